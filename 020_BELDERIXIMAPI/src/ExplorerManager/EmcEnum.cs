@@ -1,0 +1,15 @@
+namespace BELDERIX.IM.API.ExplorerManager
+{
+    public class EmcEnum
+    {
+        /// <summary>
+        /// CreateNewOnly skips profiles that already exist. OverrideExists removes the existing
+        /// group and creates it again. Profiles that are not yet present are created in both modes.
+        /// </summary>
+        public enum ImportType
+        {
+            CreateOnlyNew = 0,
+            OverrideExists = 1
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace BELDERIX.IM.API.Interlis2OID
+{
+    /// <summary>
+    /// The kinds of object identifier a value can be checked as.
+    /// </summary>
+    public enum OidType
+    {
+        STANDARDOID,
+        I32OID,
+        UUIDOID
+    }
+
+    /// <summary>
+    /// Outcomes of checking an identifier prefix; isOK means it passed.
+    /// </summary>
+    public enum TypeCheckPrefix
+    {
+        ToShort,
+        ToLong,
+        NoneCH,
+        NonePrefix,
+        isOK
+    }
+
+}

@@ -1,0 +1,16 @@
+using System;
+using Autodesk.Map.IM.Update;
+
+namespace BELDERIX.IM.CH.Casing.Extension.DataModel
+{
+    /// <summary>
+    /// Upgrade step for release 240000, with no schema changes.
+    /// </summary>
+    static class Version240000
+    {
+        internal static void SetVersion(DocumentStructure updateHelper)
+        {
+            if (updateHelper == null) throw new ArgumentNullException(nameof(updateHelper));
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+using BELDERIX.IM.API.Forms;
+using BELDERIX.IM.API.Licensing;
+using BELDERIX.API.Core.Products;
+using BELDERIX.IM.CH.Electric.DialogPlugins;
+using BELDERIX.IM.CH.Electric.Functions;
+using BELDERIX.IM.CH.Electric.Properties;
+using log4net;
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace BELDERIX.IM.CH.Electric.DialogPlugIns
+{
+    /// <summary>
+    /// DialogPlugIn EL_PAD
+    /// </summary>
+    public sealed class PadDialogPlugIn : DialogPlugIn, IModelDialogPlugin
+    {
+        #region Fields
+        public ModelAttributesCheckerSettings ModelAttributesCheckerSettings { get; private set; }
+
+        public ILog Logger
+        {
+            // Null until the Load handler runs, because the logger is only created there.
+            get { return this.logger; }
+        }
+
+        readonly ModelAttributesChecker modelAttributesChecker = new ModelAttributesChecker();
+
+        private DialogPlugInCoordinatesExtension dialogPlugInCoordinatesExtension;
+
+        private ILog logger;
+        #endregion //Fields
+
+        #region Events
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public PadDialogPlugIn()
+        {
+            this.ModelAttributesCheckerSettings = new ModelAttributesCheckerSettings("EL_PAD", "EL_PAD_MODEL", ModelAttributesCheckerSettings.DefaultIgnoreAttributeNames);
+
+            // Pad coordinates come from EL_STR_POINT, not EL_POINT, matched by FID_ATTR against
+            // this record's FID.
+            this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "EL_STR_POINT", "FID_ATTR", "FID");
+            
+            // RecordChecking uses the checker and the coordinate controls that Load prepares.
+            this.Load += Pad_Load;
+            this.RecordChecking += Pad_RecordChecking;
+        }
+
+        /// <summary>
+        /// License is available
+        /// </summary>
+        /// <returns>Boolean</returns>
+        public sealed override bool LicenseAvailable()
+        {
+            Assembly assembly = this.GetType().Assembly;
+            // The product name comes from the AssemblyProduct attribute. An unknown name gives a
+            // null product and passes a null title.
+            string productName = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
+            ProductManager productManager = ProductManager.GetInstance();
+            Product product = productManager.GetProductByName(productName);
+
+            return LicenseManager.GetInstance().ActivateLicenseV4(assembly, product?.Title, Resources.genModulName, false, false);
+        }
+		
+		/// <summary>
+        /// Load dialog
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Pad_Load(object sender, EventArgs e)
+        {
+            // Created here rather than in the constructor, so Logger reads null before the form
+            // loads.
+            this.logger = LogManager.GetLogger(this.GetType());
+
+            modelAttributesChecker.Load(this);
+
+            dialogPlugInCoordinatesExtension.InitControls();
+        }
+
+        /// <summary>
+        /// Record Checking
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Pad_RecordChecking(object sender, RecordCheckingEventArgs e)
+        {
+            // The attribute check runs before the label reload, so the coordinates shown match the
+            // checked record.
+            modelAttributesChecker.Check(this, sender, e);
+
+            dialogPlugInCoordinatesExtension.ReloadLabel();
+        }
+
+        #endregion //Events
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+using Autodesk.Map.IM.Config;
+using Autodesk.Map.IM.Graphic;
+using Autodesk.Map.IM.Graphic.Math;
+using Autodesk.Map.IM.ImageResources;
+using Autodesk.Map.IM.Settings;
+using System.Reflection;
+using System.Linq;
+using BELDERIX.API.Core.Products;
+using log4net;
+using log4net.Repository;
+using BELDERIX.IM.CH.Electric.DialogPlugins;
+using BELDERIX.IM.API.Forms;
+
+namespace BELDERIX.IM.CH.Electric.DialogPlugIns
+{
+    /// <summary>
+    /// Dialog extension for EL_VAULT records: checks model attributes against EL_VAULT_MODEL and
+    /// shows structure point coordinates.
+    /// </summary>
+    public sealed class VaultDialogPlugIn : Autodesk.Map.IM.Forms.DialogPlugIn, BELDERIX.IM.CH.Electric.DialogPlugins.IModelDialogPlugin
+    {
+        private readonly BELDERIX.IM.CH.Electric.DialogPlugins.ModelAttributesChecker modelAttributesChecker = new BELDERIX.IM.CH.Electric.DialogPlugins.ModelAttributesChecker();
+
+        BELDERIX.IM.API.Forms.DialogPlugInCoordinatesExtension dialogPlugInCoordinatesExtension;
+
+        private log4net.ILog logger;
+
+        public ModelAttributesCheckerSettings ModelAttributesCheckerSettings { get; private set; }
+
+        public log4net.ILog Logger
+        {
+            get { return logger; }
+        }
+
+        public VaultDialogPlugIn()
+        {
+            ModelAttributesCheckerSettings = new ModelAttributesCheckerSettings
+            (
+                "EL_VAULT",
+                "EL_VAULT_MODEL",
+                ModelAttributesCheckerSettings.DefaultIgnoreAttributeNames
+            );
+
+            // Vaults read coordinates from EL_STR_POINT through FID_ATTR and FID.
+            this.dialogPlugInCoordinatesExtension = new API.Forms.DialogPlugInCoordinatesExtension(this, "EL_STR_POINT", "FID_ATTR", "FID");
+
+            Load += new EventHandler(Vault_Load);
+            RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(Vault_RecordChecking);
+        }
+
+        #region Overrides
+        /// <summary>
+        /// Throws when the product attribute is absent; an unmatched product yields a null title.
+        /// </summary>
+        public override sealed bool LicenseAvailable()
+        {
+            Assembly assembly = this.GetType().Assembly;
+            string productName = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
+
+            string productTitle = ProductManager.GetInstance().GetProductByName(productName)?.Title;
+
+            return API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(assembly, productTitle, Properties.Resources.genModulName, false, false);
+        }
+        #endregion Overrides
+
+        private void Vault_Load(object sender, EventArgs e)
+        {
+            // Logger is null until the dialog loads.
+            this.logger = log4net.LogManager.GetLogger(this.GetType());
+
+            modelAttributesChecker.Load(this);
+
+            this.dialogPlugInCoordinatesExtension.InitControls();
+        }
+
+        private void Vault_RecordChecking(object sender, Autodesk.Map.IM.Forms.Events.RecordCheckingEventArgs e)
+        {
+            // Each record check runs the model check, then reloads the coordinate label.
+            modelAttributesChecker.Check(this, sender, e);
+
+            this.dialogPlugInCoordinatesExtension.ReloadLabel();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using Autodesk.Map.IM.Update;
+using BELDERIX.IM.API.DataModel;
+
+namespace BELDERIX.IM.CH.Grounding.DataModel
+{
+    internal static class Version210000
+    {
+        /// <summary>
+        /// No schema change; only records version 21.0.0 as reached.
+        /// </summary>
+        internal static void SetVersion(DocumentStructure updateHelper)
+        {
+            if (updateHelper == null) throw new ArgumentNullException(nameof(updateHelper));
+        }
+    }
+}

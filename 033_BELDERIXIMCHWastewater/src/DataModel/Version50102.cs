@@ -1,0 +1,24 @@
+using System;
+using global::Autodesk.Map.IM.Update;
+using BELDERIX.IM.API.DataModel;
+using BELDERIX.IM.CH.Wastewater.Properties;
+
+namespace BELDERIX.IM.CH.Wastewater.DataModel
+{
+    /// <summary>
+    /// Functions to update from version 5.0.1.x to version 5.0.1.2 of datamodel
+    /// </summary>
+    static class Version50102
+    {
+        /// <summary>
+        /// Main function: Set version
+        /// </summary>
+        /// <param name="updateHelper">updateHelper</param>
+        internal static void SetVersion(DocumentStructure updateHelper)
+        {
+            // No schema change for this version; only the argument check runs.
+            if (updateHelper == null)
+                throw new ArgumentNullException("updateHelper");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace BELDERIX.IM.CH.Wastewater.Functions.DamageGeometries
+{
+  /// <summary>
+  /// Sets how existing damage geometries are treated: keep them, ask, or replace them.
+  /// </summary>
+  internal enum Overwrite
+  {
+    Never = 0,
+    Ask = 1,
+    Always = 2
+  }
+}

@@ -1,0 +1,25 @@
+using System;
+using Autodesk.Map.IM.Update;
+
+namespace BELDERIX.IM.CH.Water.DataModel
+{
+    /// <summary>
+    /// Version 3.0.2 of WA data model.
+    /// </summary>
+    internal static class Version30002
+    {
+        /// <summary>
+        /// Sets the new Version.
+        /// </summary>
+        /// <param name="updateHelper">The update helper.</param>
+        internal static void SetVersion(DocumentStructure updateHelper)
+        {
+            // This step only checks its argument, and the plug-in's version list does not register
+            // it.
+            if (updateHelper == null)
+            {
+                throw new ArgumentNullException("updateHelper");
+            }
+        }
+    }
+}

@@ -1,0 +1,371 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+using Autodesk.Map.IM.Graphic;
+using Autodesk.Map.IM.Utilities;
+using BELDERIX.API.Core.Products;
+using BELDERIX.IM.API.CoordHelper;
+using BELDERIX.IM.API.Forms;
+using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.CH.Water.Controls;
+using BELDERIX.IM.CH.Water.Forms;
+using BELDERIX.IM.CH.Water.Functions;
+using BELDERIX.IM.CH.Water.Properties;
+using log4net;
+
+namespace BELDERIX.IM.CH.Water.DialogPlugIns;
+
+/// <summary>
+/// Dialog extension for fitting records: adds site selection, coordinate display and a spread menu
+/// that places nearby valve points onto overview or work plan layers.
+/// </summary>
+public class ArmatureDialogPlugIn : DialogPlugIn
+{
+	private ILog logger;
+
+	private bool isMapConnected;
+
+	internal const string UtilityName = "WASSER";
+
+	private SiteSelectControl siteSelect;
+
+	private DialogPlugInCoordinatesExtension dialogPlugInCoordinatesExtension;
+
+	public Autodesk.Map.IM.Forms.MenuItem mnuWASpread = new Autodesk.Map.IM.Forms.MenuItem();
+
+	public Autodesk.Map.IM.Forms.MenuItem mnuWASpreadWP = new Autodesk.Map.IM.Forms.MenuItem();
+
+	public Autodesk.Map.IM.Forms.MenuItem mnuSeperator = new Autodesk.Map.IM.Forms.MenuItem();
+
+	public Autodesk.Map.IM.Forms.MenuItem mnuWASpreadUP = new Autodesk.Map.IM.Forms.MenuItem();
+
+	public ArmatureDialogPlugIn()
+	{
+		if (Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Map)
+		{
+			isMapConnected = true;
+		}
+		siteSelect = new SiteSelectControl(this);
+		dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WA_POINT", "FID_ATTR", "FID");
+		base.RecordChecking += ArmatureDialogPlugIn_RecordChecking;
+		base.Load += ArmatureDialogPlugin_Load;
+		base.ModeChanging += ArmatureDialogPlugin_ModeChanging;
+	}
+
+	public sealed override bool LicenseAvailable()
+	{
+		Assembly assembly = GetType().Assembly;
+		string product = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault()!.Product;
+		string productTitle = ProductManager.GetInstance().GetProductByName(product)?.Title;
+		return LicenseManager.GetInstance().ActivateLicenseV4(assembly, productTitle, Resources.genModulName, false, false);
+	}
+
+	private void ArmatureDialogPlugin_Load(object sender, EventArgs e)
+	{
+		logger = LogManager.GetLogger(GetType());
+		siteSelect.InitControls();
+		dialogPlugInCoordinatesExtension.InitControls();
+	}
+
+	public override void OnInitMenu(object sender, MenuEventArgs e)
+	{
+		base.OnInitMenu(sender, e);
+		// This assignment overrides the product check in the constructor, so the spread menu is
+		// always added.
+		isMapConnected = true;
+		if (isMapConnected)
+		{
+			e.Menu.MenuItems.Add(mnuWASpread, Resources.DialogPlugin_AR_mnuSpread);
+			mnuWASpread.MenuItems.Add(mnuWASpreadWP, Resources.DialogPlugin_AR_mnuSpreadWP);
+			mnuWASpread.MenuItems.Add(mnuSeperator, "-");
+			mnuWASpread.MenuItems.Add(mnuWASpreadUP, Resources.DialogPlugin_AR_mnuSpreadUP);
+			// Handlers are attached each time the menu is initialised; repeated initialisation
+			// would attach them again.
+			mnuWASpreadWP.Click += mnuWASpreadWP_Click;
+			mnuWASpreadUP.Click += mnuWASpreadUP_Click;
+		}
+	}
+
+	private void ArmatureDialogPlugin_ModeChanging(object sender, EventArgs e)
+	{
+		siteSelect.ModeChange();
+	}
+
+	private void ArmatureDialogPlugIn_RecordChecking(object sender, RecordCheckingEventArgs e)
+	{
+		siteSelect.ReloadLabel();
+		dialogPlugInCoordinatesExtension.ReloadLabel();
+	}
+
+	private void mnuWASpreadWP_Click(object sender, MenuItemClickEventArgs e)
+	{
+		if (base.Application.Documents.Active == null)
+		{
+			ShowOpenFeatureFirstMessage();
+		}
+		else
+		{
+			spreadPoint(GENplanType.WP);
+		}
+	}
+
+	private void ShowOpenFeatureFirstMessage()
+	{
+		base.Application.MessageBox(Resources.GenOpenFeatureFirstMessage, Resources.ArmatureDialogPluginOpenFeatureFirstTitle);
+	}
+
+	private void mnuWASpreadUP_Click(object sender, MenuItemClickEventArgs e)
+	{
+		if (base.Application.Documents.Active == null)
+		{
+			ShowOpenFeatureFirstMessage();
+		}
+		else
+		{
+			spreadPoint(GENplanType.UP);
+		}
+	}
+
+	/// <summary>
+	/// Succeeds only for an attribute feature with exactly one linked utility feature that has a
+	/// geometry; zero or several links yield false and a null uFeat.
+	/// </summary>
+	private bool GetUtilityFeaturePoint(Feature f, out UtilityFeature uFeat)
+	{
+		uFeat = null;
+		if (f.FeatureClass.Type != FeatureClassType.Attribute)
+		{
+			return false;
+		}
+		UtilityFeatureClass instance = UtilityFeatureClassFactory.GetInstance(f);
+		if (instance == null)
+		{
+			return false;
+		}
+		UtilityFeature[] utilityFeatures = instance.GetUtilityFeatures(f);
+		if (utilityFeatures.Length == 1)
+		{
+			uFeat = utilityFeatures[0];
+			if (((Row)uFeat.GeomFeature).Geometry == null)
+			{
+				uFeat = null;
+				return false;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// For each selected fitting, finds the points within the snap radius and writes or moves one
+	/// generated point per neighbour on the chosen plan layer, offset by the configured spread
+	/// distance.
+	/// </summary>
+	private void spreadPoint(GENplanType planType)
+	{
+		SpreadFunctions spreadFunctions = new SpreadFunctions(base.Document);
+		if (!spreadFunctions.checkSettingsOK())
+		{
+			MessageBox.Show(Resources.spreadSettingsNOK, Resources.genModulName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			return;
+		}
+		FeatureClass featureClass;
+		if (planType.Equals(GENplanType.UP))
+		{
+			featureClass = base.Document.Connection.FeatureClasses["WA_GEN_UP_P"];
+		}
+		else if (planType.Equals(GENplanType.WP))
+		{
+			featureClass = base.Document.Connection.FeatureClasses["WA_GEN_WP_P"];
+		}
+		else
+		{
+			featureClass = null;
+		}
+		FeatureClass planGenP = featureClass;
+		if (planGenP == null)
+		{
+			return;
+		}
+		try
+		{
+			// An empty record set does nothing; the finally block still refreshes the dialog.
+			if (base.Dialog.Record.Count < 1)
+			{
+				return;
+			}
+			// With one record no question is asked and only the current record is used; with
+			// several, the default answer is No, which also limits the run to the current record.
+			DialogResult dialogResult = ((base.Dialog.Record.Count <= 1) ? DialogResult.OK : MessageBox.Show(Resources.ArmatureDialogPluginFilterSpreadFilteredRecords, Resources.genModulName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2));
+			long[] array = ((dialogResult == DialogResult.Yes) ? base.Dialog.Record.Fids : new long[1] { base.Dialog.Record.Fid() });
+			FeatureClass featureClass2 = base.Document.Connection.FeatureClasses["WA_PO_AR_ARMATURE"];
+			List<string> list = new List<string>();
+			for (int i = 0; i < array.Length; i++)
+			{
+				long num = array[i];
+				Feature feature = featureClass2.GetFeature(num);
+				if (feature == null)
+				{
+					list.Add(string.Format(Resources.DialogPlugin_AR_ErrorNoRecord, num));
+					continue;
+				}
+				// Fittings of a type not allowed by the settings are collected as errors instead
+				// of stopping the loop.
+				if (!spreadFunctions.checkAllowedArmature(feature.Attributes["ID_TYPE"].ValueInt))
+				{
+					list.Add(string.Format(Resources.DialogPlugin_AR_ErrorFalseType, num));
+					continue;
+				}
+				try
+				{
+					FeatureClass featureClass3 = base.Document.Connection.FeatureClasses["WA_PO_VA_VALVE"];
+					FeatureClass featureClass4 = base.Document.Connection.FeatureClasses["WA_POINT"];
+					_ = featureClass3.ID;
+					_ = featureClass4.ID;
+					// These returns leave the whole method, so remaining fittings are skipped and
+					// no summary message is shown.
+					if (!GetUtilityFeaturePoint(feature, out var uFeat))
+					{
+						return;
+					}
+					Autodesk.Map.IM.Graphic.Point point2 = ((Row)uFeat.GeomFeature).Geometry as Autodesk.Map.IM.Graphic.Point;
+					CoordinatePair orgPosition = new CoordinatePair(1L, point2.X, point2.Y);
+					if (!GetSnapRadiusPoints(point2, uFeat.GeomFeature, spreadFunctions.SnapRadius, out var list2))
+					{
+						return;
+					}
+					foreach (Feature item2 in list2)
+					{
+						long classId = item2.FeatureClass.ID;
+						long fID = item2.FID;
+						// Only the first parent is used as the attribute link of the generated
+						// point.
+						long tID = item2.ParentFeatures.TIDs.First();
+						long fAttrFID = item2.ParentFeatures.FIDs.First();
+						Autodesk.Map.IM.Graphic.Point point3 = ((Row)item2).Geometry as Autodesk.Map.IM.Graphic.Point;
+						CoordinatePair orgValve = new CoordinatePair(2L, point3.X, point3.Y);
+						CoordinatePairCalculator coordinatePairCalculator = new CoordinatePairCalculator(orgPosition, orgValve);
+						// Reuses an existing generated point for this attribute record; otherwise
+						// inserts a row and looks it up again to obtain its FID.
+						if (!SearchGenObject(fAttrFID, tID, planGenP, out var newFID))
+						{
+							Autodesk.Map.IM.Data.Provider.Command command = new Autodesk.Map.IM.Data.Provider.Command($"INSERT INTO {planGenP.Name} (FID_ATTR, F_CLASS_ID_ATTR, FID_GEOM, F_CLASS_ID_GEOM) values ({fAttrFID}, {tID}, {fID}, {classId})", base.Document.Connection);
+							command.ExecuteNonQuery();
+							SearchGenObject(fAttrFID, tID, planGenP, out newFID);
+						}
+						// If the lookup after insert fails, newFID stays 0 and GetFeature is asked
+						// for FID 0.
+						Feature feature2 = planGenP.GetFeature(newFID);
+						if (feature2 == null)
+						{
+							return;
+						}
+						// The new position lies on the line through the fitting and the valve, at
+						// the configured spread distance as computed by the calculator.
+						CoordinatePair newPosition = coordinatePairCalculator.CalculateNewPosition(orgValve, spreadFunctions.SpreadDistance);
+						((Row)feature2).Geometry = new Autodesk.Map.IM.Graphic.Point(newPosition.CoordX, newPosition.CoordY);
+						((Row)feature2).Attributes["ORIENTATION"].Value = ((Row)item2).Attributes["ORIENTATION"].Value;
+						planGenP.UpdateFeature(ref feature2);
+					}
+				}
+				catch (Autodesk.Map.IM.Exception.DbException.RootJobIsReadOnlyException ex)
+				{
+					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, ex.Message), Resources.genModulName, MessageBoxIcon.Hand);
+				}
+				catch (Autodesk.Map.IM.Exception.DbException.JobIsReadOnlyException ex2)
+				{
+					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, ex2.Message), Resources.genModulName, MessageBoxIcon.Hand);
+				}
+				catch
+				{
+					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, Resources.genErrorOperationFailed), Resources.genModulName, MessageBoxIcon.Hand);
+				}
+			}
+			// Summary: no errors, one error, up to five listed individually, or only the count
+			// when there are more.
+			if (list.Count == 0)
+			{
+				base.Application.MessageBox(Resources.DialogPlugin_AR_FunctionSuccess, Resources.genModulName, MessageBoxIcon.Asterisk);
+			}
+			else if (list.Count == 1)
+			{
+				base.Application.MessageBox(string.Format("{0}\n{1}", Resources.DialogPlugin_AR_FunctionWithError, list.First()), Resources.genModulName, MessageBoxIcon.Hand);
+			}
+			else if (list.Count <= 5)
+			{
+				string text = Resources.DialogPlugin_AR_FunctionWithErrors;
+				foreach (string item3 in list)
+				{
+					text = text + "\n" + item3;
+				}
+				base.Application.MessageBox(text, Resources.genModulName, MessageBoxIcon.Hand);
+			}
+			else
+			{
+				Autodesk.Map.IM.Forms.Application application = base.Application;
+				string format = Resources.DialogPlugin_AR_FunctionWithCountErrors;
+				int count;
+				count = list.Count;
+				application.MessageBox(string.Format(format, count.ToString()), Resources.genModulName, MessageBoxIcon.Hand);
+			}
+		}
+		catch
+		{
+			base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, Resources.genErrorOperationFailed), Resources.genModulName, MessageBoxIcon.Hand);
+		}
+		finally
+		{
+			base.Dialog.Refresh();
+			base.Dialog.Activate();
+		}
+	}
+
+	/// <summary>
+	/// Returns true only when exactly one generated point references the attribute record; none or
+	/// duplicates give false and newFID 0.
+	/// </summary>
+	private bool SearchGenObject(long fAttrFID, long fAttrClassID, FeatureClass fcGen, out long newFID)
+	{
+		newFID = 0L;
+		string query = "FID_ATTR = " + fAttrFID + " and F_CLASS_ID_ATTR = " + fAttrClassID;
+		FeatureList featureList = fcGen.GetFeatures(query);
+		if (featureList.Count == 0)
+		{
+			return false;
+		}
+		if (featureList.Count == 1)
+		{
+			newFID = featureList.First().FID;
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Collects the utility's points within snapRadius of the given point, excluding the fitting's
+	/// own point; false if the utility is absent or nothing is found.
+	/// </summary>
+	private bool GetSnapRadiusPoints(Autodesk.Map.IM.Graphic.Point point, Feature featureToRemove, double snapRadius, out FeatureList list)
+	{
+		list = null;
+		Autodesk.Map.IM.Data.Utility utility = base.Document.Connection.Utilities["WASSER"];
+		if (utility == null)
+		{
+			return false;
+		}
+		list = utility.PointFeatureClass.GetFeatures(hasGeometry: true, point, snapRadius);
+		if (list.Count == 0)
+		{
+			return false;
+		}
+		// After removal the list may be empty and true is still returned; the caller's loop then
+		// does nothing.
+		list.Remove(featureToRemove);
+		return true;
+	}
+}

@@ -1,0 +1,428 @@
+using System;
+
+using Antlr.Runtime;
+using Hashtable = System.Collections.Hashtable;
+
+
+namespace BELDERIX.IM.CH.InterlisImport.ILI 
+{
+	public partial class ILIParser : Parser
+	{
+		/// <summary>
+		/// Resolves the special states of decision 65, where the next token alone cannot pick a
+		/// path and a syntactic predicate must decide. It returns the next DFA state, or -1 while
+		/// backtracking if nothing fits. Outside backtracking it throws NoViableAltException
+		/// instead.
+		/// </summary>
+		protected internal int DFA65_SpecialStateTransition(DFA dfa, int s, IIntStream _input) {
+				ITokenStream input = (ITokenStream) _input;
+			// Keep the incoming state number, because s is overwritten with the target state. The
+			// error report must name the state where prediction failed.
+			int _s = s;
+			switch ( s )
+			{
+					case 0 :
+						// The token is read at the DFA's current position, before the rewind
+						// below. It is the lookahead symbol this state branches on.
+						int LA65_23 = input.LA(1);
+						 
+						// Save the current position so it can be restored after the predicates
+						// run. Prediction must resume exactly here, whatever synpred2_ILI
+						// consumed.
+						int index65_23 = input.Index();
+						// Rewind to the most recent mark, the start of the decision, so
+						// synpred2_ILI tries its fragment from the first token of the construct.
+						input.Rewind();
+						// -1 means no branch matched. It is kept only if every test below fails,
+						// and then it leads to the failure handling after the switch.
+						s = -1;
+						// Branches are tried in order and the first match wins. The token test
+						// comes before the predicate, so synpred2_ILI runs only when the token
+						// already fits. Reordering them can change which state is chosen, or how
+						// often the predicate runs.
+						if ( (LA65_23 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_23 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_23 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_23 == WHITESPACE) ) { s = DIG_1; }
+						else if ( (LA65_23 == NEWLINE) ) { s = DIG_2; }
+						else if ( (LA65_23 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
+						else if ( (LA65_23 == EXCLAMATION) ) { s = DIG_4; }
+						else if ( (LA65_23 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_23 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_23 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_23 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_23 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_23 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_23 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_23 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_23 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_23 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_23 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_23 == 5 || (LA65_23 >= 8 && LA65_23 <= 9) || (LA65_23 >= CAP_I && LA65_23 <= CAP_O) || LA65_23 == 20 || LA65_23 == 24 || (LA65_23 >= CAP_W && LA65_23 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+				// Restore the position saved before the rewind. Without this the DFA would
+				// continue from wherever the predicate's trial parse stopped.
+				input.Seek(index65_23);
+				// Return only a real target state. A -1 must reach the failure handling after the
+				// switch.
+				if ( s >= 0 ) return s;
+				break;
+
+					case 1 :
+						int LA65_28 = input.LA(1);
+						 
+						int index65_28 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (LA65_28 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_28 == WHITESPACE) ) { s = DIG_1; }
+						else if ( (LA65_28 == NEWLINE) ) { s = DIG_2; }
+						else if ( (LA65_28 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
+						else if ( (LA65_28 == EXCLAMATION) ) { s = DIG_4; }
+						else if ( (LA65_28 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_28 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_28 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_28 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_28 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_28 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_28 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_28 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_28 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_28 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_28 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_28 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_28 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_28 == 5 || (LA65_28 >= 8 && LA65_28 <= 9) || (LA65_28 >= CAP_I && LA65_28 <= CAP_O) || LA65_28 == 20 || LA65_28 == 24 || (LA65_28 >= CAP_W && LA65_28 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+				input.Seek(index65_28);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 2 :
+						int LA65_72 = input.LA(1);
+						 
+						int index65_72 = input.Index();
+						input.Rewind();
+						s = -1;
+						// In this state the token no longer matters. If synpred2_ILI succeeds the
+						// path goes to LOW_T, otherwise to 6, so this state can never fail.
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_72);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 3 :
+						int LA65_94 = input.LA(1);
+						 
+						int index65_94 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_94);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 4 :
+						int LA65_110 = input.LA(1);
+						 
+						int index65_110 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_110);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 5 :
+						int LA65_119 = input.LA(1);
+						 
+						int index65_119 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_119);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 6 :
+						int LA65_1 = input.LA(1);
+						 
+						int index65_1 = input.Index();
+						input.Rewind();
+						s = -1;
+						// Unlike the states above, slash here moves on without the predicate, to
+						// CAP_T rather than DIG_3. The same token is treated differently depending
+						// on the state reached.
+						if ( (LA65_1 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_1 == WHITESPACE) ) { s = CAP_R; }
+						else if ( (LA65_1 == NEWLINE) ) { s = CAP_S; }
+						else if ( (LA65_1 == EXCLAMATION) ) { s = CAP_U; }
+						else if ( (LA65_1 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_1 == SLASH) ) { s = CAP_T; }
+						else if ( (LA65_1 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_1 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_1 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_1 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_1 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_1 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_1 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_1 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_1 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_1 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_1 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_1 == 5 || (LA65_1 >= 8 && LA65_1 <= 9) || (LA65_1 >= CAP_I && LA65_1 <= CAP_O) || LA65_1 == 20 || LA65_1 == 24 || (LA65_1 >= CAP_W && LA65_1 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_1 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+				input.Seek(index65_1);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 7 :
+						int LA65_53 = input.LA(1);
+						 
+						int index65_53 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_53);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 8 :
+						int LA65_2 = input.LA(1);
+						 
+						int index65_2 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (LA65_2 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_2 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_2 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_2 == WHITESPACE) ) { s = CAP_R; }
+						else if ( (LA65_2 == NEWLINE) ) { s = CAP_S; }
+						else if ( (LA65_2 == SLASH) ) { s = CAP_T; }
+						else if ( (LA65_2 == EXCLAMATION) ) { s = CAP_U; }
+						else if ( (LA65_2 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_2 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_2 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_2 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_2 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_2 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_2 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_2 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_2 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_2 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_2 == 5 || (LA65_2 >= 8 && LA65_2 <= 9) || (LA65_2 >= CAP_I && LA65_2 <= CAP_O) || LA65_2 == 20 || LA65_2 == 24 || (LA65_2 >= CAP_W && LA65_2 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_2 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+				input.Seek(index65_2);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 9 :
+						int LA65_3 = input.LA(1);
+						 
+						int index65_3 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (LA65_3 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_3 == WHITESPACE) ) { s = DIG_1; }
+						else if ( (LA65_3 == NEWLINE) ) { s = DIG_2; }
+						else if ( (LA65_3 == EXCLAMATION) ) { s = DIG_4; }
+						else if ( (LA65_3 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_3 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
+						else if ( (LA65_3 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_3 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_3 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_3 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_3 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_3 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_3 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_3 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_3 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_3 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_3 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_3 == 5 || (LA65_3 >= 8 && LA65_3 <= 9) || (LA65_3 >= CAP_I && LA65_3 <= CAP_O) || LA65_3 == 20 || LA65_3 == 24 || (LA65_3 >= CAP_W && LA65_3 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_3 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+				input.Seek(index65_3);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 10 :
+						int LA65_4 = input.LA(1);
+						 
+						int index65_4 = input.Index();
+						input.Rewind();
+						s = -1;
+						// In this state most tokens choose their state without any predicate. Only
+						// the square bracket, bracket and minus paths still need synpred2_ILI to
+						// hold.
+						if ( (LA65_4 == WHITESPACE) ) { s = CAP_R; }
+						else if ( (LA65_4 == NEWLINE) ) { s = CAP_S; }
+						else if ( (LA65_4 == SLASH) ) { s = CAP_T; }
+						else if ( (LA65_4 == EXCLAMATION) ) { s = CAP_U; }
+						else if ( (LA65_4 == 6) ) { s = CAP_V; }
+						else if ( (LA65_4 == 7) ) { s = CAP_W; }
+						else if ( (LA65_4 == CAP_R) ) { s = CAP_X; }
+						else if ( (LA65_4 == CAP_G) ) { s = CAP_Y; }
+						else if ( (LA65_4 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_4 == CAP_T) ) { s = LOW_A; }
+						else if ( (LA65_4 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_4 == CAP_H) ) { s = LOW_C; }
+						else if ( (LA65_4 == CAP_V) ) { s = LOW_D; }
+						else if ( (LA65_4 == CAP_P) ) { s = LOW_E; }
+						else if ( (LA65_4 == CAP_S) ) { s = LOW_F; }
+						else if ( (LA65_4 == 4) ) { s = LOW_G; }
+						else if ( (LA65_4 == 5 || (LA65_4 >= 8 && LA65_4 <= 9) || (LA65_4 >= CAP_I && LA65_4 <= CAP_O) || LA65_4 == 20 || LA65_4 == 24 || (LA65_4 >= CAP_W && LA65_4 <= LOW_Z)) ) { s = LOW_H; }
+						else if ( (LA65_4 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( ((LA65_4 >= DIG_0 && LA65_4 <= DIG_9) || LA65_4 == SEMICOLON || LA65_4 == UNDERSCORE) ) { s = 6; }
+				input.Seek(index65_4);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 11 :
+						int LA65_5 = input.LA(1);
+						 
+						int index65_5 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_5);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 12 :
+						int LA65_36 = input.LA(1);
+						 
+						int index65_36 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_36);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 13 :
+						int LA65_66 = input.LA(1);
+						 
+						int index65_66 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_66);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 14 :
+						int LA65_6 = input.LA(1);
+						 
+						int index65_6 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (LA65_6 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_6 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_6 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_6 == WHITESPACE) ) { s = DIG_1; }
+						else if ( (LA65_6 == NEWLINE) ) { s = DIG_2; }
+						else if ( (LA65_6 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
+						else if ( (LA65_6 == EXCLAMATION) ) { s = DIG_4; }
+						else if ( (LA65_6 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_6 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_6 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_6 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_6 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_6 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_6 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_6 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_6 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_6 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_6 == 5 || (LA65_6 >= 8 && LA65_6 <= 9) || (LA65_6 >= CAP_I && LA65_6 <= CAP_O) || LA65_6 == 20 || LA65_6 == 24 || (LA65_6 >= CAP_W && LA65_6 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_6 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+				input.Seek(index65_6);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 15 :
+						int LA65_7 = input.LA(1);
+						 
+						int index65_7 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_7);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 16 :
+						int LA65_78 = input.LA(1);
+						 
+						int index65_78 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (LA65_78 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
+						else if ( (LA65_78 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
+						else if ( (LA65_78 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
+						else if ( (LA65_78 == WHITESPACE) ) { s = CAP_R; }
+						else if ( (LA65_78 == NEWLINE) ) { s = CAP_S; }
+						else if ( (LA65_78 == SLASH) ) { s = CAP_T; }
+						else if ( (LA65_78 == EXCLAMATION) ) { s = CAP_U; }
+						else if ( (LA65_78 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
+						else if ( (LA65_78 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
+						else if ( (LA65_78 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
+						else if ( (LA65_78 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
+						else if ( (LA65_78 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
+						else if ( (LA65_78 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						else if ( (LA65_78 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
+						else if ( (LA65_78 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						else if ( (LA65_78 == SEMICOLON) ) { s = 6; }
+						else if ( (LA65_78 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_78 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						else if ( (LA65_78 == 5 || (LA65_78 >= 8 && LA65_78 <= 9) || (LA65_78 >= CAP_I && LA65_78 <= CAP_O) || LA65_78 == 20 || LA65_78 == 24 || (LA65_78 >= CAP_W && LA65_78 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+				input.Seek(index65_78);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 17 :
+						int LA65_32 = input.LA(1);
+						 
+						int index65_32 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_32);
+				if ( s >= 0 ) return s;
+				break;
+
+					case 18 :
+						int LA65_117 = input.LA(1);
+						 
+						int index65_117 = input.Index();
+						input.Rewind();
+						s = -1;
+						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (true) ) { s = 6; }
+				input.Seek(index65_117);
+				if ( s >= 0 ) return s;
+				break;
+			}
+			// While backtracking, a dead end is a normal outcome of a trial parse. The failure is
+			// flagged and -1 is returned, so the enclosing predicate can reject this path without
+			// an exception.
+			if (state.backtracking > 0) {state.failed = true; return -1;}
+			// The exception carries the decision number 65, the state saved on entry and the token
+			// stream, for error reporting.
+			NoViableAltException nvae65 =
+				new NoViableAltException(dfa.Description, 65, _s, input);
+			// The DFA's error hook runs before the throw, so it sees every non-viable prediction
+			// made outside backtracking.
+			dfa.Error(nvae65);
+			throw nvae65;
+		}
+
+	}
+}

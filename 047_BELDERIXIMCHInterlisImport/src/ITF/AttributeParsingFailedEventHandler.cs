@@ -1,0 +1,6 @@
+namespace BELDERIX.IM.CH.InterlisImport.ITF {
+    /// <summary>
+    /// Handler for attribute parsing failures.
+    /// </summary>
+    public delegate void AttributeParsingFailedEventHandler(object sender, AttributeParsingFailedEventArgs e);
+}

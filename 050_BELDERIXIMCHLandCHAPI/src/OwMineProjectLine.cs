@@ -1,0 +1,188 @@
+using System;
+
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.DataValidation;
+using Autodesk.Map.IM.Modules.Common.API;
+
+using log4net;
+
+namespace BELDERIX.IM.CH.LandCH.API
+{
+    /// <summary>
+    /// Typed wrapper over one line feature of class LM_OW_MINE_PROJ_L; the name in this attribute,
+    /// the constant and the validation rules must match.
+    /// </summary>
+    [FeatureItem("LM_OW_MINE_PROJ_L")]
+    public class OwMineProjectLine : LineStringFeatureItem
+    {
+        public OwMineProjectLine(Feature feature) : base(feature) { }
+        
+        
+
+        #region class members
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(typeof(OwMineProjectLine));
+        
+        public const string FEATURE_CLASS_NAME = "LM_OW_MINE_PROJ_L";
+
+
+
+        #endregion
+
+        #region attributes
+        
+        
+        public const string ATTRIBUTE_ID_VALIDITY = "ID_VALIDITY";
+        
+        [FeatureAttribute("ID_VALIDITY")]
+        [AttributeValidationRule("LM_OW_MINE_PROJ_L", "ID_VALIDITY")]
+        public Int64? ValidityID
+        {
+            // A database NULL becomes null instead of being read through ValueLong, so an unset id
+            // is not read as zero.
+            get { return this.Feature.Attributes[ATTRIBUTE_ID_VALIDITY].IsDBNull ? (Int64?)null : (Int64?)this.Feature.Attributes[ATTRIBUTE_ID_VALIDITY].ValueLong; }
+            set { this.Feature.Attributes[ATTRIBUTE_ID_VALIDITY].Value = value; }
+        }
+        
+        
+
+        
+        
+        
+        public const string ATTRIBUTE_UFID = "UFID";
+        
+        [FeatureAttribute("UFID")]
+        [AttributeValidationRule("LM_OW_MINE_PROJ_L", "UFID")]
+        public Int64? UFID
+        {
+            get { return this.Feature.Attributes[ATTRIBUTE_UFID].IsDBNull ? (Int64?)null : (Int64?)this.Feature.Attributes[ATTRIBUTE_UFID].ValueLong; }
+            set { this.Feature.Attributes[ATTRIBUTE_UFID].Value = value; }
+        }
+        
+        
+        
+
+        #endregion
+
+
+        
+
+        
+
+
+        #region Methods
+        
+        /// <summary>
+        /// test if the featureClass is valid for this FeatureItem class.
+        /// </summary>
+        /// <param name="featureClass"></param>
+        /// <returns>true if the featureClass has the correct name.</returns>
+        protected override Boolean IsValidFeatureClass(FeatureClass featureClass)
+        {
+            if (featureClass == null)
+            {
+                Log.Debug("argument is null");
+                return false;
+            }
+
+            if (Log.IsDebugEnabled)
+            {
+                Log.DebugFormat("Validate FeatureClass {0}",featureClass.Name);
+            }
+
+            // Matched case-insensitively, so a class name in any letter case is accepted.
+            return String.Equals(FEATURE_CLASS_NAME, featureClass.Name, StringComparison.InvariantCultureIgnoreCase);
+        }
+        
+        /// <summary>
+        /// test if the feature is from this FeatureItem class.
+        /// </summary>
+        /// <param name="feature"></param>
+        /// <returns>true if the feature class of the feature has the correct name.</returns>
+        public static Boolean IsValidFeature(Feature feature)
+        {
+            // Returns false rather than throwing, so the check can be used as a filter on mixed
+            // input.
+            if (feature == null)
+            {
+                Log.Debug("argument is null");
+                return false;
+            }
+
+            if (Log.IsDebugEnabled)
+            {
+                Log.DebugFormat("Validate feature {0} fc: {1}", feature.FID, feature.FeatureClass);
+            }
+
+            return String.Equals(FEATURE_CLASS_NAME, feature.FeatureClass.Name, StringComparison.InvariantCultureIgnoreCase);
+        }
+        
+        /// <summary>
+        /// creates a new FeatureItem and Feature to save
+        /// </summary>
+        /// <param name="connection"></param>
+        /// <returns>the created instance</returns>
+        public static OwMineProjectLine CreateNew(TBConnection connection)
+        {
+            if (connection == null)
+                throw new ArgumentNullException("connection");
+
+            FeatureClass fc = connection.FeatureClasses[FEATURE_CLASS_NAME];
+            // A missing class in this connection's model throws rather than returning null, unlike
+            // Get.
+            if (fc == null)
+            {
+                throw new FeatureClassNotFoundException(FEATURE_CLASS_NAME);
+            }
+
+            // The new feature is only built in memory; nothing is stored until the caller saves
+            // it.
+            Feature newFeature = fc.CreateFeature();
+
+            OwMineProjectLine fi = new OwMineProjectLine(newFeature);
+
+            return fi;
+        }
+
+        /// <summary>
+        /// Returns null when no feature has this id. The connection and class are not checked, so a
+        /// null connection or a missing class fails on the member access.
+        /// </summary>
+        public static OwMineProjectLine Get(TBConnection connection, long fid)
+        {
+            FeatureClass fc = connection.FeatureClasses[FEATURE_CLASS_NAME];
+
+            Feature feature = fc.GetFeature(fid);
+
+            if (feature == null)
+                return null;
+
+            OwMineProjectLine fi = new OwMineProjectLine(feature);
+
+            return fi;
+        }
+
+        /// <summary>
+        /// Gets the specified Features.
+        /// </summary>
+        /// <param name="connection">the connection to the tb</param>
+        /// <param name="fids">Feature-IDs of the Features to return</param>
+        /// <returns>
+        /// an enumerator of feature items
+        /// </returns>
+        public static FeatureItemCollection<OwMineProjectLine> Get(TBConnection connection, Int64[] fids)
+        {
+            // Delegates to the shared base helper with this class's name, so the collection holds
+            // only features of this class.
+            return Get<OwMineProjectLine, FeatureItemCollection<OwMineProjectLine>>(connection, FEATURE_CLASS_NAME, fids);
+        }
+
+
+
+        
+        
+
+        
+
+        #endregion
+    }
+}

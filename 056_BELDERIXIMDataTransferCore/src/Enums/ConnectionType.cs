@@ -1,0 +1,12 @@
+namespace BELDERIX.IM.Data.Transfer.Core.Enums
+{
+    /// <summary>
+    /// How a connection stores its data.
+    /// </summary>
+    public enum ConnectionType
+    {
+        Database,
+        Filebased,
+        unsupported
+    }
+}

@@ -1,0 +1,189 @@
+using System.Linq;
+using Autodesk.Map.IM.Update;
+using DBResources = BELDERIX.IM.InterlisCH.Resources.DBResources;
+
+namespace BELDERIX.IM.InterlisCH.DataModel.Views;
+
+[System.Diagnostics.CodeAnalysis.SuppressMessage(
+    "Style",
+    "IDE1006:Benennungsstile",
+    Justification = "Schreibweise laut Vorlage"
+)]
+internal static class UpdateViews
+{
+    /// <summary>
+    /// Erstellt die Views
+    /// </summary>
+    internal static void Update(DocumentStructure updateHelper)
+    {
+        if (updateHelper == null)
+        {
+            throw new System.ArgumentNullException(nameof(updateHelper));
+        }
+
+        new V_PF_GRUNDSTUECKE().UpdateView(updateHelper);
+        new V_PF_HELP_GEMEINDE().UpdateView(updateHelper);
+        // Runs after both views are created so that the read-only flag also covers them, and
+        // before the caption step.
+        new BELDERIX.IM.API.DataModel.ViewsReadOnlySetter(updateHelper).SetAllViewsReadOnly();
+        SetAllViewsRepresentation(updateHelper, "{TB_DICTIONARY.Caption}: {FID}");
+    }
+
+    private static void SetAllViewsRepresentation(
+        DocumentStructure updateHelper,
+        string representation
+    )
+    {
+        // This covers every non-table feature class on the connection, not only the two views
+        // created here.
+        var fcs = updateHelper.TBConnection.FeatureClasses.Where(item => !item.IsTable);
+        foreach (var fc in fcs)
+        {
+            fc.Representation = representation;
+            // Each change is written back one by one; without Update the new representation is not
+            // stored.
+            fc.Update();
+        }
+    }
+}
+
+/// <summary>
+/// FC: V_PF_GRUNDSTUECKE
+/// </summary>
+internal class V_PF_GRUNDSTUECKE : BELDERIX.IM.API.DataModel.ViewSQLBase
+{
+    internal V_PF_GRUNDSTUECKE()
+    {
+        ViewName = "V_PF_GRUNDSTUECKE";
+        ViewCaption = DBResources.fcV_PF_GRUNDSTUECKE;
+        // Background type marks the parcel view as a background class.
+        Type = Autodesk.Map.IM.Data.FeatureClassType.Background;
+    }
+
+    protected override string GetOracleSQL()
+    {
+        // Parcels without a LIEGENSCHAFT row drop out of the view. A parcel with several rows
+        // appears once per row with the same FID. When ART is null or has no entry in
+        // GRUNDSTUECKSART_TBD, the label falls back to 'keine'.
+        return """
+            select
+             GS.FID FID,
+             GS.NBIDENT NBIDENT,
+             GS.NUMMER NUMMER,
+             nvl((select TBD.VALUE from GRUNDSTUECKSART_TBD TBD where TBD.ID = GS.ART), 'keine') ART,
+             LS.GEOM GEOM
+            from
+             GRUNDSTUECK GS,
+             LIEGENSCHAFT LS
+            where
+             GS.FID = LS.LIEGENSCHAFT_VON
+            """;
+    }
+
+    protected override string GetSQLiteSQL()
+    {
+        return """
+            select
+             GS.FID,
+             GS.NBIDENT,
+             GS.NUMMER,
+             coalesce((select TBD.VALUE from GRUNDSTUECKSART_TBD TBD where TBD.ID = GS.ART), 'keine') as ART,
+             LS.GEOM
+            from
+             GRUNDSTUECK GS
+            join LIEGENSCHAFT LS on GS.FID = LS.LIEGENSCHAFT_VON
+            """;
+    }
+
+    protected override string GetPostgreSQL()
+    {
+        return """
+            select
+             GS.FID,
+             GS.NBIDENT,
+             GS.NUMMER,
+             coalesce((select TBD.VALUE from GRUNDSTUECKSART_TBD TBD where TBD.ID = GS.ART), 'keine') as ART,
+             LS.GEOM
+            from
+             GRUNDSTUECK GS
+            join LIEGENSCHAFT LS on GS.FID = LS.LIEGENSCHAFT_VON
+            """;
+    }
+}
+
+/// <summary>
+/// FC: V_PF_HELP_GEMEINDE
+/// </summary>
+internal class V_PF_HELP_GEMEINDE : BELDERIX.IM.API.DataModel.ViewSQLBase
+{
+    internal V_PF_HELP_GEMEINDE()
+    {
+        ViewName = "V_PF_HELP_GEMEINDE";
+        ViewCaption = DBResources.fcV_PF_HELP_GEMEINDE;
+        // Help type marks this lookup list as a help class, not a map feature.
+        Type = Autodesk.Map.IM.Data.FeatureClassType.Help;
+    }
+
+    protected override string GetOracleSQL()
+    {
+        // NBNUMMER is compared as text, so BFSNR is converted with to_char. BFSNUMMER joins the
+        // canton code and the number, for example 'ZH' and '261' give 'ZH261'. Ranges without a
+        // matching municipality or canton code are left out.
+        return """
+            select
+             NB.FID,
+             NB.NBNUMMER NBNUMMER,
+             KTK.VALUE KANTONSKUERZEL,
+             GMD.NAME GEMEINDENAME,
+             KTK.VALUE || NB.NBNUMMER BFSNUMMER
+            from
+             NUMMERIERUNGSBEREICH NB,
+             KANTONSKUERZEL_TBD KTK,
+             GEMEINDE GMD
+            where
+             NB.NBNUMMER = to_char(GMD.BFSNR)
+             and NB.KT = KTK.ID
+            """;
+    }
+
+    /// <summary>
+    /// Unlike Oracle, a null operand of || makes BFSNUMMER null here.
+    /// </summary>
+    protected override string GetSQLiteSQL()
+    {
+        return """
+            select
+             NB.FID,
+             NB.NBNUMMER,
+             KTK.VALUE as KANTONSKUERZEL,
+             GMD.NAME as GEMEINDENAME,
+             KTK.VALUE || NB.NBNUMMER as BFSNUMMER
+            from
+             NUMMERIERUNGSBEREICH NB,
+             KANTONSKUERZEL_TBD KTK,
+             GEMEINDE GMD
+            where
+             NB.NBNUMMER = cast(GMD.BFSNR as TEXT)
+             and NB.KT = KTK.ID
+            """;
+    }
+
+    protected override string GetPostgreSQL()
+    {
+        return """
+            select
+             NB.FID,
+             NB.NBNUMMER,
+             KTK.VALUE as KANTONSKUERZEL,
+             GMD.NAME as GEMEINDENAME,
+             KTK.VALUE || NB.NBNUMMER as BFSNUMMER
+            from
+             NUMMERIERUNGSBEREICH NB,
+             KANTONSKUERZEL_TBD KTK,
+             GEMEINDE GMD
+            where
+             NB.NBNUMMER = cast(GMD.BFSNR as TEXT)
+             and NB.KT = KTK.ID
+            """;
+    }
+}
