@@ -32,7 +32,7 @@ namespace BELDERIX.API.Core.Products {
 		{
 			softwares.Clear();
 			string registryKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall";
-			RegistryKey rkmyUninstalls = Registry.LocalMachine.OpenSubKey(registryKey);
+			RegistryKey rkmyUninstalls = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKey);
 			if (rkmyUninstalls is not null)
 			{
 				string[] mySoftwares = rkmyUninstalls.GetSubKeyNames();

@@ -1,0 +1,20 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.ApplicationPlugIn: the host creates one
+// per plug-in class, asks LicenseAvailable() and, when that answers true, calls OnLoad.
+using System;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public abstract class ApplicationPlugIn
+    {
+        public Application Application { get; set; }
+
+        public virtual bool LicenseAvailable() => true;
+
+        public virtual void OnLoad(object sender, EventArgs e) { }
+
+        public virtual void OnInitComplete(object sender, EventArgs e) { }
+
+
+        public virtual void OnUnload(object sender, EventArgs e) { }
+    }
+}
