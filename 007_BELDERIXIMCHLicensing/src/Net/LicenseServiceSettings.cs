@@ -2,7 +2,7 @@ namespace BELDERIX.IM.CH.Licensing.Net
 {
     using System;
     using System.Configuration;
-    using BELDERIX.IM.CH.Licensing.Security.Cryptography;
+    using BELDERIX.API.Licensing.Security.Cryptography;
     using Microsoft.Win32;
     using System.Globalization;
     using System.Text;

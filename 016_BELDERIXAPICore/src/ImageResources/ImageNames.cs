@@ -34,7 +34,12 @@ namespace BELDERIX.API.Core.ImageResources
 
 		Uncheck, UncheckAll, Upload,
 
-		VersionOverview, ViewBox, ViewList
+		VersionOverview, ViewBox, ViewList,
+
+		ActionCheck, ALINATOBJ, arrow24_RightTiff, BELDERIX, BtnFilter, Bullet, CheckedGrayCircle, DataDown, DataSource, DataTarget, delete, GENERT, Hook_Check,
+		Icon_BiDirectional_30x30_a3a3a3, Icon_Database_Lite_24x24_f07f0f, Icon_Database_Oracle_24x24_2766f1, Icon_IndustryModel_Oracle_48x48_ffffff, Icon_IndustryModel_SQLite_48x48_ffffff,
+		Icon_Master_LeftArrow_30x30_ff0000, Icon_Slave_RightArrow_30x30_48bb31, IM_OPTIONPAGE_EMAIL, IM_OPTIONPAGE_SAVEAS, JobHistory, JobsOpenForm, LABELALIGN, LABELDEFS, LABELINFO,
+		Menu, NameChanged, Numbers16, Oracle, propertiesOfFeatureClass, search, SearchButton, SelectAll, SETOTRIENT, SETTING, SQLite, ZoomMinus_Active, ZoomPlus_Active
 
 	}
 
@@ -48,7 +53,11 @@ namespace BELDERIX.API.Core.ImageResources
 		Image32, 
 		Image48,
 		Image64,
-		Image128
+		Image128,
+		ExtraSmall = Image16, Size_016 = Image16,
+		Small = Image24, SIZE24x24 = Image24, Size_24x24 = Image24,
+		Regular = Image32, SIZE32x32 = Image32, Size_30x30 = Image32,
+		Medium = Image48, SIZE48x48 = Image48, Size_48x48 = Image48
 	}
 
 }
