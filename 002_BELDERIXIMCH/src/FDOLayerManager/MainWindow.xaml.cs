@@ -5,7 +5,7 @@ namespace BELDERIX.IM.CH.FDOLayerManager {
     using System.Windows.Input;
     using BELDERIX.IM.CH.FDOLayerManager.Controller;
     using BELDERIX.IM.CH.FDOLayerManager.Model;
-    using BELDERIX.IM.CH.FDOLayerManager.Settings;
+    using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Settings;
     using Microsoft.Win32;
     using BELDERIX.IM.CH.FDOLayerManager.Exceptions;
 

@@ -1,3 +1,5 @@
+using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.WpfExtensions;
+
 namespace BELDERIX.IM.CH.FDOLayerManager.WpfExtensions
 {
     public sealed class InverseBooleanConverter : BooleanConverter<bool>

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Model;
+using BELDERIX.IM.CH.FDOLayerManager.Model;
 
 namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator
 {

@@ -4,8 +4,9 @@ using System.Windows;
 using System.Windows.Input;
 
 using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Model;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Properties;
+using BELDERIX.IM.CH.FDOLayerManager.Model;
+using Properties = BELDERIX.IM.CH.FDOLayerManager.Properties;
+using Exceptions = BELDERIX.IM.CH.FDOLayerManager.Exceptions;
 using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Settings;
 
 using Microsoft.Win32;

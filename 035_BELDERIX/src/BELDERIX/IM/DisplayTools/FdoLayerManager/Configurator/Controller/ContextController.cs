@@ -1,10 +1,10 @@
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Converter;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Exceptions;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Model;
+using BELDERIX.IM.CH.FDOLayerManager.Converter;
+using BELDERIX.IM.CH.FDOLayerManager.Exceptions;
+using BELDERIX.IM.CH.FDOLayerManager.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Resources = BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Properties.Resources;
+using Resources = BELDERIX.IM.CH.FDOLayerManager.Properties.Resources;
 
 namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller
 {

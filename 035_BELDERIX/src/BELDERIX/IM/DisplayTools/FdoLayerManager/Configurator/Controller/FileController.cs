@@ -1,9 +1,9 @@
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Exceptions;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Model;
+using BELDERIX.IM.CH.FDOLayerManager.Exceptions;
+using BELDERIX.IM.CH.FDOLayerManager.Model;
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using Resources = BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Properties.Resources;
+using Resources = BELDERIX.IM.CH.FDOLayerManager.Properties.Resources;
 
 namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller
 {

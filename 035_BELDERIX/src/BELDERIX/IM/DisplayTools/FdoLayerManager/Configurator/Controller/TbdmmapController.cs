@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Model;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Reader;
+using BELDERIX.IM.CH.FDOLayerManager.Model;
+using BELDERIX.IM.CH.FDOLayerManager.Reader;
 
 namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller
 {

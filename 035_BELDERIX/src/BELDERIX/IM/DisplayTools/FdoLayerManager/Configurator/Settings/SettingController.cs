@@ -1,4 +1,3 @@
-using BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Properties;
 using Microsoft.Win32;
 using System;
 using System.Reflection;
