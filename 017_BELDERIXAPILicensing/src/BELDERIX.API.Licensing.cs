@@ -77,6 +77,12 @@ namespace BELDERIX.API.Licensing
         private readonly String[] scope = { TokenScope.LicenseActivate, TokenScope.Login };
 
         /// <summary>
+        ///     Module name and error handler of the older call form (<see cref="ActivateAndValidateV3" />).
+        /// </summary>
+        private readonly string moduleName;
+        private readonly Action<LicenseMessage> raiseLicenseError;
+
+        /// <summary>
         ///     Initialize a new instance of <see cref="LicenseManager" />.
         /// </summary>
         public LicenseManager(string clientId, string clientSecret)
@@ -111,6 +117,43 @@ namespace BELDERIX.API.Licensing
             // the config override above has been applied.
             this.authenticationStorage = new AuthenticationStorage(this.clientId);
             this.computerInformationStorage = new ComputerInformationStorage();
+        }
+
+        /// <summary>
+        ///     Initialize a new instance of <see cref="LicenseManager" /> for the older call form
+        ///     <see cref="ActivateAndValidateV3" />. Client id and secret come from the settings.
+        /// </summary>
+        /// <param name="moduleName">The name of the product used in messages in user's language.</param>
+        /// <param name="raiseLicenseError">Receives the message when the product is not licensed.</param>
+        public LicenseManager(string moduleName, Action<LicenseMessage> raiseLicenseError)
+            : this((string)null, (string)null)
+        {
+            this.moduleName = moduleName;
+            this.raiseLicenseError = raiseLicenseError;
+        }
+
+        /// <summary>
+        ///     Older call form: activates the license of the assembly's product. The not-licensed
+        ///     message is not shown but handed to the error handler of the constructor.
+        /// </summary>
+        /// <param name="assembly">The assembly that contains information about version and product.</param>
+        /// <returns>The license; null if no license information was found.</returns>
+        public License ActivateAndValidateV3(Assembly assembly)
+        {
+            License license = this.ActivateLicenseV4(
+                assembly,
+                this.moduleName,
+                (string message) => this.raiseLicenseError?.Invoke(new LicenseMessage(LicenseMessageCode.NORLAVAN22005_LicenseActivationGeneralError, message, LicenseMessageTyp.Error)),
+                () => { },
+                MessageVisibility.HideNotLicensedMessage,
+                ErrorActionMessageType.InformationOnly);
+
+            if (license?.IsValid != true)
+            {
+                this.raiseLicenseError?.Invoke(license?.ErrorMessage ?? new LicenseMessage(LicenseMessageCode.NORLAVAN22026_NoLicenseForFunction, LicenseMessageTyp.Error));
+            }
+
+            return license;
         }
 
         /// <summary>
@@ -270,9 +313,9 @@ namespace BELDERIX.API.Licensing
                 licenseActivation.ComputerInformation = this.computerInformationStorage.ReadComputerInformation();
                 licenseActivation.License = this.licenseFileStorage.ReadLicense(newlicense);
                 // A license counts as new when storage returned it in a state other than
-                // Unvalidated or Licensed. ShowMessagesValidLicense uses this flag to decide
+                // Unvalidated or Valid. ShowMessagesValidLicense uses this flag to decide
                 // whether to show a success message.
-                licenseActivation.IsNewLicense = licenseActivation.License.State != LicenseState.Unvalidated && licenseActivation.License.State != LicenseState.Licensed;
+                licenseActivation.IsNewLicense = licenseActivation.License.State != LicenseState.Unvalidated && licenseActivation.License.State != LicenseState.Valid;
 
                 // This must be called after reading the BelderixId, the ComputerInformation, and the license.
                 licenseActivation.License.CheckGenuineness(licenseActivation.BelderixId, licenseActivation.ComputerInformation);
@@ -665,9 +708,9 @@ namespace BELDERIX.API.Licensing
                 return true;
             }
 
-            // A previous authentication that ended in any state except NotStarted or Success is
+            // A previous authentication that ended in any state except NotExecuted or Success is
             // treated as still requiring login.
-            if (licenseActivation.AuthenticationState != AuthenticationState.NotStarted &&
+            if (licenseActivation.AuthenticationState != AuthenticationState.NotExecuted &&
                 licenseActivation.AuthenticationState != AuthenticationState.Success)
             {
                 return true;
@@ -709,7 +752,7 @@ namespace BELDERIX.API.Licensing
             // The order of the branches sets priority: a licensed state first, then cancellation,
             // then network errors, unknown errors and finally specific server answers. Only the
             // first matching message is shown.
-            if (license.State == LicenseState.Licensed)
+            if (license.State == LicenseState.Valid)
             {
                 return ShowMessagesValidLicense(licenseActivation, licenseInteractions);
             }

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Net.NetworkInformation;
 
-namespace BELDERIX.API.Licensing
+namespace BELDERIX.API.Licensing.Identification
 {
     /// <summary>
     /// Uses the mac address to create a cross-device/user fingerprint.
@@ -33,6 +33,42 @@ namespace BELDERIX.API.Licensing
             if (MachineIdentifierHashMatchesAnyMac(salt, machineIdentifierHash))
                 return machineIdentifierHash;
             return currentMachineIdentifierHash;
+        }
+
+        /// <summary>
+        /// Salted hash of the fully qualified computer name, so the same computer gives the same
+        /// identifier for as long as the salt is kept.
+        /// </summary>
+        public static string GetComputerIdentifier(string salt)
+        {
+            return GenerateMachineIdentifierHash(salt, GetComputerNameFullQualified());
+        }
+
+        /// <summary>
+        /// Hardware identifier from the network adapters, without salt: an existing identifier is
+        /// kept while any adapter still produces it (see <see cref="ValidateOrUpdate" />).
+        /// </summary>
+        public static string ValidateOrUpdateHardwareIdentifier(string hardwareIdentifier)
+        {
+            return ValidateOrUpdate(string.Empty, hardwareIdentifier);
+        }
+
+        /// <summary>
+        /// Computer name with its DNS domain, e.g. "pc01.example.local"; only the name when the
+        /// computer is in no domain.
+        /// </summary>
+        public static string GetComputerNameFullQualified()
+        {
+            string domainName = IPGlobalProperties.GetIPGlobalProperties().DomainName;
+            return string.IsNullOrEmpty(domainName) ? Environment.MachineName : Environment.MachineName + "." + domainName;
+        }
+
+        /// <summary>
+        /// User name with its logon domain, e.g. "DOMAIN\user".
+        /// </summary>
+        public static string GetUserNameFullQualified()
+        {
+            return Environment.UserDomainName + "\\" + Environment.UserName;
         }
 
         public static string CreateSalt()

@@ -1,7 +1,7 @@
 using BELDERIX.API.Licensing.Messages.Enums;
 using BELDERIX.API.Licensing.Properties;
 
-namespace BELDERIX.API.Licensing.Messages;
+namespace BELDERIX.API.Licensing;
 
 /// <summary>
 /// License status message whose text comes from resources by code unless custom text was given.

@@ -131,7 +131,7 @@ namespace BELDERIX.API.Licensing.ViewModels
             settings.ProxyCredentialsDomain = Domain;
             if (string.IsNullOrEmpty(settings.ProxyModuleName))
             {
-                settings.ProxyModuleName = "BELDERIX.API.Licensing.Net.BasicLicenseProxy, BELDERIX.API.Licensing";
+                settings.ProxyModuleName = "BELDERIX.API.Licensing.Net.Proxy.BasicLicenseProxy, BELDERIX.API.Licensing";
             }
             settings.ProxyPassword = Password;
             settings.ProxyUserName = User;

@@ -18,7 +18,7 @@ internal struct NativeCredential
     public string? TargetName;
 
     public nint Comment;
-    public FILETIME LastWritten;
+    public System.Runtime.InteropServices.ComTypes.FILETIME LastWritten;
     public uint CredentialBlobSize;
     /// <summary>
     /// Points to CredentialBlobSize bytes; the size is in bytes, not characters.
