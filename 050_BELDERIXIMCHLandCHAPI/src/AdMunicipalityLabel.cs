@@ -3,7 +3,6 @@ namespace BELDERIX.IM.CH.LandCH.API
     using Autodesk.Map.IM.Data;
     using Autodesk.Map.IM.Data.DataValidation;
     using Autodesk.Map.IM.Modules.Common.API;
-    using Autodesk.Map.IM.Modules.Common.API.Controls;
     using log4net;
     using System;
     using Attribute = Autodesk.Map.IM.Data.Attribute;

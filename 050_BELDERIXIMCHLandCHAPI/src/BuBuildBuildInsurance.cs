@@ -6,6 +6,7 @@ namespace BELDERIX.IM.CH.LandCH.API
     using Autodesk.Map.IM.Modules.Common.API;
     using log4net;
     using System;
+    using Attribute = Autodesk.Map.IM.Data.Attribute;
 
 
     /// <summary>

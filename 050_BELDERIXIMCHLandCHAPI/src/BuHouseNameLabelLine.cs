@@ -3,7 +3,6 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Modules.Common.API;
 using Autodesk.Map.IM.Data.DataValidation;
 
-using Autodesk.Map.IM.Data.Geometry;
 
 
 namespace BELDERIX.IM.CH.LandCH.API

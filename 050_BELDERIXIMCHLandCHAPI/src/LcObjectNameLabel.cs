@@ -5,6 +5,7 @@ namespace BELDERIX.IM.CH.LandCH.API
     using Autodesk.Map.IM.Modules.Common.API;
 
     using System;
+    using Attribute = Autodesk.Map.IM.Data.Attribute;
     
     /// <summary>
     /// Object class for FeatureClass LM_LC_OBJECT_NAME_TBL

@@ -1,24 +1,10 @@
 using System;
-using Autodesk.Map.IM.Core.Cache;
 using Autodesk.Map.IM.Modules.Common.API;
-using Autodesk.Map.IM.System.UndoRedo;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Metadata;
 using Autodesk.Map.IM.Data.DataValidation;
-using Autodesk.Map.IM.Data.EntityDeleteRules;
-using Autodesk.Map.IM.Data.EntityUpdateRules;
-using Autodesk.Map.IM.Data.Handler;
-using Autodesk.Map.IM.Core.Data;
-using Autodesk.Map.IM.Data.Registration;
-using Autodesk.Map.IM.Data.CodedValues;
-using Autodesk.Map.IM.Data.Versioning;
 using System.Diagnostics;
 using Autodesk.Map.IM.Modules.Common;
-using Autodesk.Map.IM.Modules.Common.Tools;
-using Autodesk.Map.IM.Modules.Common.Restrictions;
-using Autodesk.Map.IM.Data.Units;
 using System.Data;
-using Autodesk.Map.IM.Data.DiagnosticTools;
 
 namespace BELDERIX.IM.CH.LandCH.API
 {

@@ -1,5 +1,4 @@
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Schema;
 using Autodesk.Map.IM.Modules.Common.API;
 using Autodesk.Map.IM.Data.DataValidation;/*
 ------------------------------------

@@ -1,5 +1,6 @@
 using System;
 using Autodesk.Map.IM.Data;
+using Attribute = Autodesk.Map.IM.Data.Attribute;
 using log4net;
 namespace BELDERIX.IM.CH.LandCH.API
 {

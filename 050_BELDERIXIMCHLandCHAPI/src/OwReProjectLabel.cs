@@ -4,6 +4,7 @@ namespace BELDERIX.IM.CH.LandCH.API
     using Autodesk.Map.IM.Data;
     using Autodesk.Map.IM.Data.DataValidation;
     using Autodesk.Map.IM.Modules.Common.API;
+    using Attribute = Autodesk.Map.IM.Data.Attribute;
     using log4net;
 
     /// <summary>

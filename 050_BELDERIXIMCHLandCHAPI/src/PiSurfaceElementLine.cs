@@ -3,9 +3,7 @@ using System;
 
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.DataValidation;
-using Autodesk.Map.IM.Messages;
 using Autodesk.Map.IM.Modules.Common.API;
-using Autodesk.Map.IM.Modules.Common.API.DataValidation;
 
 using log4net;
 

@@ -2,6 +2,7 @@
 // drawings, one of which is active.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
@@ -22,6 +23,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
             return document;
         }
 
-        public IEnumerator GetEnumerator() => documents.GetEnumerator();
+        /// <summary>Walks the drawings open when the walk began, so that a walk may close them.</summary>
+        public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
+
+        /// <summary>Takes a closed drawing out; another open one becomes the active one.</summary>
+        internal void Remove(Document document)
+        {
+            documents.Remove(document);
+            if (MdiActiveDocument == document)
+            {
+                MdiActiveDocument = documents.LastOrDefault();
+            }
+        }
     }
 }

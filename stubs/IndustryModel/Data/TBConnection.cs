@@ -6,24 +6,65 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TBConnection : IDisposable
+    public class TBConnection : Provider.Connection, IDisposable
     {
         public TBConnection(string sqliteFile)
         {
             DataSource = string.IsNullOrEmpty(sqliteFile) ? ":memory:" : sqliteFile;
             DocumentName = string.IsNullOrEmpty(sqliteFile) ? "Document" : System.IO.Path.GetFileNameWithoutExtension(sqliteFile);
+            Identifier = new Provider.ConnectionIdentifier.SQLite { FileName = sqliteFile };
             Database = new SqliteConnection("Data Source=" + DataSource);
             Database.Open();
         }
 
+        /// <summary>A connection to the document database the identifier names; it opens with <see cref="Provider.Connection.Open"/>.</summary>
+        public TBConnection(Provider.ConnectionIdentifier identifier, Sys.SysConnection sysConnection)
+            : base(identifier)
+        {
+            TBSysConnection = sysConnection;
+            DataSource = (identifier as Provider.ConnectionIdentifier.SQLite)?.FileName ?? ":memory:";
+            DocumentName = System.IO.Path.GetFileNameWithoutExtension(DataSource);
+        }
+
+        /// <summary>The connection to the system database the document belongs to.</summary>
+        public Sys.SysConnection TBSysConnection { get; }
+
+        /// <summary>The location definitions of the document.</summary>
+        public System.Collections.Generic.List<Doc.LocationDef> LocationDefs { get; } = new System.Collections.Generic.List<Doc.LocationDef>();
+
         /// <summary>The SQLite file, or ":memory:".</summary>
         public string DataSource { get; }
 
-        /// <summary>The open SQLite database that holds the document's tables.</summary>
-        public SqliteConnection Database { get; }
-
         public string DocumentName { get; set; }
 
-        public void Dispose() => Database.Dispose();
+        private FeatureClassCollection featureClasses;
+
+        /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
+        public FeatureClassCollection FeatureClasses => featureClasses ?? (featureClasses = new FeatureClassCollection(this));
+
+        private RelationCollection relations;
+
+        /// <summary>The relations between the feature classes.</summary>
+        public RelationCollection Relations => relations ?? (relations = new RelationCollection(this));
+
+        /// <summary>The reference rows of the feature classes and the selected ones.</summary>
+        public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();
+
+        /// <summary>The orientation new labels take unless the user gives one, in the orientation unit.</summary>
+        public double DefaultOrientation { get; set; }
+
+        /// <summary>The units the document gives its quantities in.</summary>
+        private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree };
+
+        public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
+
+        /// <summary>An SQL command on the document's database.</summary>
+        public Provider.Command CreateCommand() => new Provider.Command(Database);
+
+        /// <summary>Raised when the user selects another job.</summary>
+        public event Events.JobEventHandler JobSelected;
+
+        public void Dispose() => Database?.Dispose();
     }
 }

@@ -10,6 +10,9 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>The connection to the system database.</summary>
+        public Data.Sys.SysConnection Connection { get; set; }
+
         /// <summary>Opens a document on a SQLite file (a new empty one when null) and activates it.</summary>
         public Document OpenDocument(string sqliteFile)
         {

@@ -16,5 +16,16 @@ namespace Autodesk.Map.IM.Forms
         public TBConnection Connection { get; }
 
         public string Name => Connection.DocumentName;
+
+        private Map.MapControl map;
+
+        /// <summary>The map (drawing window) of the document.</summary>
+        public Map.MapControl Map => map ?? (map = new Map.MapControl(this));
+
+        /// <summary>The forms of the feature classes.</summary>
+        public Dialogs.DialogCollection Dialogs { get; } = new Dialogs.DialogCollection();
+
+        /// <summary>The document's context menus.</summary>
+        public Menus ContextMenus { get; } = new Menus();
     }
 }

@@ -1,0 +1,47 @@
+// Stand-in for AutoCAD's Autodesk.AutoCAD.Colors.Color: a colour given by its method and, for the
+// index methods, its AutoCAD colour index.
+namespace Autodesk.AutoCAD.Colors
+{
+    public sealed class Color
+    {
+        private Color(ColorMethod colorMethod, short colorIndex)
+        {
+            ColorMethod = colorMethod;
+            ColorIndex = colorIndex;
+        }
+
+        /// <summary>A colour ByLayer.</summary>
+        public Color()
+            : this(ColorMethod.ByLayer, 256)
+        {
+        }
+
+        public ColorMethod ColorMethod { get; }
+
+        public short ColorIndex { get; }
+
+        /// <summary>The red part of a colour ByColor (0 for the others); so Green and Blue.</summary>
+        public byte Red { get; private set; }
+
+        public byte Green { get; private set; }
+
+        public byte Blue { get; private set; }
+
+        /// <summary>A true colour (ColorMethod ByColor).</summary>
+        public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, 0) { Red = red, Green = green, Blue = blue };
+
+        public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
+
+        /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256.</summary>
+        public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
+        {
+            if (colorIndex < 0 || colorIndex > 256)
+            {
+                throw new System.ArgumentOutOfRangeException(nameof(colorIndex), colorIndex, "A colour index runs from 0 to 256.");
+            }
+            return new Color(colorMethod, colorIndex);
+        }
+
+        public override string ToString() => ColorMethod == ColorMethod.ByColor ? $"{ColorMethod} {Red},{Green},{Blue}" : $"{ColorMethod} {ColorIndex}";
+    }
+}

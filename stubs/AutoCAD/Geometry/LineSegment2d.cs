@@ -1,0 +1,51 @@
+// Stand-in for AutoCAD's Autodesk.AutoCAD.Geometry.LineSegment2d: the straight piece between two
+// points in the plane.
+using System;
+
+namespace Autodesk.AutoCAD.Geometry
+{
+    public class LineSegment2d
+    {
+        public LineSegment2d(Point2d startPoint, Point2d endPoint)
+        {
+            StartPoint = startPoint;
+            EndPoint = endPoint;
+        }
+
+        public Point2d StartPoint { get; }
+
+        public Point2d EndPoint { get; }
+
+        /// <summary>True when the point lies on the segment, within the point tolerance.</summary>
+        public bool IsOn(Point2d point) => DistanceTo(point) <= Point2d.EqualPoint;
+
+        /// <summary>The point where the two segments cross, or null when they do not (parallel ones never do).</summary>
+        public Point2d[] IntersectWith(LineSegment2d other)
+        {
+            double dx1 = EndPoint.X - StartPoint.X, dy1 = EndPoint.Y - StartPoint.Y;
+            double dx2 = other.EndPoint.X - other.StartPoint.X, dy2 = other.EndPoint.Y - other.StartPoint.Y;
+            var denominator = dx1 * dy2 - dy1 * dx2;
+            if (Math.Abs(denominator) < 1e-20)
+            {
+                return null;
+            }
+            double sx = other.StartPoint.X - StartPoint.X, sy = other.StartPoint.Y - StartPoint.Y;
+            var t = (sx * dy2 - sy * dx2) / denominator;
+            var u = (sx * dy1 - sy * dx1) / denominator;
+            const double tolerance = 1e-10;
+            if (t < -tolerance || t > 1 + tolerance || u < -tolerance || u > 1 + tolerance)
+            {
+                return null;
+            }
+            return new[] { new Point2d(StartPoint.X + t * dx1, StartPoint.Y + t * dy1) };
+        }
+
+        internal double DistanceTo(Point2d point)
+        {
+            double dx = EndPoint.X - StartPoint.X, dy = EndPoint.Y - StartPoint.Y;
+            var lengthSquared = dx * dx + dy * dy;
+            var t = lengthSquared == 0 ? 0 : Math.Max(0, Math.Min(1, ((point.X - StartPoint.X) * dx + (point.Y - StartPoint.Y) * dy) / lengthSquared));
+            return point.GetDistanceTo(new Point2d(StartPoint.X + t * dx, StartPoint.Y + t * dy));
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Autodesk.Windows.RibbonPanelSource: what a ribbon panel holds.
+namespace Autodesk.Windows
+{
+    public class RibbonPanelSource
+    {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Title { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.Windows.RibbonSplitButton: a ribbon button with a drop-down list.
+namespace Autodesk.Windows
+{
+    public class RibbonSplitButton : RibbonButton
+    {
+    }
+}

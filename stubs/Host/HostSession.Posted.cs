@@ -1,0 +1,55 @@
+// The host's command line between commands: what a drawing's SendStringToExecute queued is typed
+// once the running command has ended, with the host going idle before each queued string.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Autodesk.AutoCAD.EditorInput;
+using AcApplication = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace Belderix.Host
+{
+    public partial class HostSession
+    {
+        private bool runningPosted;
+
+        /// <summary>
+        /// Types the strings queued on the active drawing, as AutoCAD does after a command: blanks
+        /// and line breaks end words, the first word is a command (a leading "_" or "." is the
+        /// prefix for the global or built-in name) and the words its prompts leave over are typed
+        /// after it; an unknown word is reported and skipped, Escape is dropped.
+        /// </summary>
+        public void RunPostedStrings()
+        {
+            if (runningPosted)
+            {
+                return;
+            }
+            runningPosted = true;
+            try
+            {
+                while (true)
+                {
+                    AcApplication.RaiseIdle();
+                    var document = AcApplication.DocumentManager.MdiActiveDocument;
+                    if (document == null || document.PostedStrings.Count == 0)
+                    {
+                        break;
+                    }
+                    var words = Regex.Split(document.PostedStrings.Dequeue(), "[\\s\\x1B]+").Where(w => w.Length > 0).ToList();
+                    while (words.Count > 0)
+                    {
+                        words[0] = words[0].TrimStart('_', '.');
+                        var isCommand = Commands.ContainsKey(words[0]);
+                        var isHostAction = !isCommand && HostAction(words[0]) != null;
+                        Execute(string.Join(" ", words));
+                        words = isCommand ? Editor.Answers.ToList() : isHostAction ? new List<string>() : words.Skip(1).ToList();
+                    }
+                }
+            }
+            finally
+            {
+                runningPosted = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.LocationDef: a location definition and
+// the ids of the feature classes it uses.
+namespace Autodesk.Map.IM.Data.Doc
+{
+    public class LocationDef
+    {
+        public long LineFeatureClassID { get; set; }
+
+        public long PointFeatureClassID { get; set; }
+
+        public long PolygonFeatureClassID { get; set; }
+
+        public long CollectionFeatureClassID { get; set; }
+    }
+}

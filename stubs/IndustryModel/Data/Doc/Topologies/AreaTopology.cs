@@ -1,0 +1,24 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology: an area
+// topology with its classes of centroids, of surface-to-centroid mappings, of edges (with the
+// surfaces on their sides) and of lines.
+namespace Autodesk.Map.IM.Data.Doc.Topologies
+{
+    public class AreaTopology
+    {
+        public AreaTopology(FeatureClass centroidClass, FeatureClass centroidMappingClass, FeatureClass edgeClass, FeatureClass lineClass)
+        {
+            CentroidClass = centroidClass;
+            CentroidMappingClass = centroidMappingClass;
+            EdgeClass = edgeClass;
+            LineClass = lineClass;
+        }
+
+        public FeatureClass CentroidClass { get; }
+
+        public FeatureClass CentroidMappingClass { get; }
+
+        public FeatureClass EdgeClass { get; }
+
+        public FeatureClass LineClass { get; }
+    }
+}

@@ -1,0 +1,284 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClass: one table of the document's
+// SQLite database; a feature is a row keyed by its FID column, its attributes are the columns.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class FeatureClass
+    {
+        private long lastFid;
+
+        public FeatureClass(TBConnection connection, string name)
+        {
+            Connection = connection;
+            Name = name;
+            using (var command = new SqliteCommand($"PRAGMA table_info({Quote(name)})", connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    Columns.Add(reader.GetString(1));
+                }
+            }
+        }
+
+        public TBConnection Connection { get; }
+
+        public string Name { get; }
+
+        /// <summary>The class id: F_CLASS_ID of its row in the TB_DICTIONARY table (0 when it has none).</summary>
+        public long ID => DictionaryValue("F_CLASS_ID") is object id && !(id is DBNull) ? Convert.ToInt64(id) : 0;
+
+        /// <summary>Read-only when its TB_DICTIONARY row has READ_ONLY = 1.</summary>
+        public bool ReadOnly => DictionaryValue("READ_ONLY") is object value && !(value is DBNull) && Convert.ToInt64(value) == 1;
+
+        /// <summary>A table, not a view.</summary>
+        public bool IsTable
+        {
+            get
+            {
+                using (var command = new SqliteCommand("SELECT type FROM sqlite_master WHERE name = @name COLLATE NOCASE", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    return command.ExecuteScalar() as string == "table";
+                }
+            }
+        }
+
+        /// <summary>A class of the model: it keeps its OID in an ILI2_OID_MODEL column.</summary>
+        public bool IsModelFeatureClass => Columns.Contains("ILI2_OID_MODEL", StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The value of a column of the class's TB_DICTIONARY row; null without such a row.</summary>
+        private object DictionaryValue(string column)
+        {
+            using (var exists = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = 'TB_DICTIONARY'", Connection.Database))
+            {
+                if (Convert.ToInt64(exists.ExecuteScalar()) == 0)
+                {
+                    return null;
+                }
+            }
+            using (var command = new SqliteCommand($"SELECT {Quote(column)} FROM TB_DICTIONARY WHERE UPPER(F_CLASS_NAME) = UPPER(@name)", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", Name);
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>The column names of the table, FID among them.</summary>
+        internal List<string> Columns { get; } = new List<string>();
+
+        /// <summary>
+        /// A new feature of this class with all attributes NULL and the next free FID, as a
+        /// sequence hands it out; it reaches the table with <see cref="InsertFeature"/>.
+        /// </summary>
+        public Feature CreateFeature()
+        {
+            using (var command = new SqliteCommand($"SELECT MAX(FID) FROM {Quote(Name)}", Connection.Database))
+            {
+                var max = command.ExecuteScalar();
+                lastFid = Math.Max(lastFid, max is DBNull || max == null ? 0 : Convert.ToInt64(max)) + 1;
+            }
+            var feature = new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value));
+            feature.Attributes[Feature.FidColumn].Value = lastFid;
+            return feature;
+        }
+
+        /// <summary>The feature with that FID, or null.</summary>
+        public Feature GetFeature(long fid) => Select($"{Quote(Feature.FidColumn)} = @fid", new Dictionary<string, object> { ["@fid"] = fid }).FirstOrDefault();
+
+        /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
+        public long GetFeatureCount(string whereClause)
+        {
+            using (var command = new SqliteCommand($"SELECT COUNT(*) FROM {Quote(Name)}" + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + whereClause), Connection.Database))
+            {
+                return Convert.ToInt64(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>Writes a new feature as a row of the table.</summary>
+        public void InsertFeature(ref Feature feature)
+        {
+            var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
+            Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
+        }
+
+        /// <summary>Writes the attributes of a stored feature back to its row.</summary>
+        public void UpdateFeature(ref Feature feature)
+        {
+            var names = feature.Attributes.Names.Where(n => Columns.Contains(n) && !string.Equals(n, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)).ToList();
+            if (names.Count == 0)
+            {
+                return;
+            }
+            var fid = names.Count;
+            Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
+        }
+
+        private string caption;
+
+        /// <summary>The name users see; the table name unless one is set.</summary>
+        public string Caption
+        {
+            get => caption ?? Name;
+            set => caption = value;
+        }
+
+        /// <summary>
+        /// The kind of class, read from the declared type of its GEOM column (e.g. "GEOM POINT",
+        /// "GEOM LABEL", "GEOM COMPOUNDAREAFEATURE"; Custom when it names no kind); Attribute when
+        /// the table has no GEOM column.
+        /// </summary>
+        public FeatureClassType Type
+        {
+            get
+            {
+                using (var command = new SqliteCommand("SELECT type FROM pragma_table_info(@name) WHERE name = 'GEOM' COLLATE NOCASE", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    var declared = command.ExecuteScalar() as string;
+                    return declared == null ? FeatureClassType.Attribute
+                        : Enum.TryParse(declared, true, out FeatureClassType type) ? type : FeatureClassType.Custom;
+                }
+            }
+        }
+
+        /// <summary>An attribute table: a class without geometry.</summary>
+        public bool IsAttributeTable => Type == FeatureClassType.Attribute;
+
+        /// <summary>Whether the selected job lets the user change this class (live data: yes).</summary>
+        public bool ModifiableInSelectedJob { get; set; } = true;
+
+        /// <summary>
+        /// The class of the parts of a compound class: the non-label class whose FID_PARENT column
+        /// references this table; null when there is none.
+        /// </summary>
+        public FeatureClass CompoundChildFeatureClass
+        {
+            get
+            {
+                using (var command = new SqliteCommand("SELECT m.name FROM sqlite_master m, pragma_foreign_key_list(m.name) k WHERE m.type = 'table' AND k.\"table\" = @name COLLATE NOCASE AND k.\"from\" = 'FID_PARENT' COLLATE NOCASE", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var child = Connection.FeatureClasses[reader.GetString(0)];
+                            if (child.Type != FeatureClassType.Label)
+                            {
+                                return child;
+                            }
+                        }
+                    }
+                }
+                return null;
+            }
+        }
+
+        /// <summary>The class whose table the column references (a foreign key), or null.</summary>
+        internal FeatureClass ReferencedClass(string column)
+        {
+            using (var command = new SqliteCommand("SELECT \"table\" FROM pragma_foreign_key_list(@name) WHERE \"from\" = @column COLLATE NOCASE", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", Name);
+                command.Parameters.AddWithValue("@column", column);
+                return Connection.FeatureClasses[command.ExecuteScalar() as string];
+            }
+        }
+
+        /// <summary>The label definitions of a label class.</summary>
+        public List<LabelDef> LabelDefinitions { get; } = new List<LabelDef>();
+
+        /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
+        public FeatureList GetFeatures(string whereClause)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, new Dictionary<string, object>()));
+            return features;
+        }
+
+        public void DeleteFeature(long fid) => DeleteFeatures(new[] { fid });
+
+        public void DeleteFeatures(long[] fids)
+        {
+            foreach (var fid in fids)
+            {
+                using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {Quote(Feature.FidColumn)} = @fid", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@fid", fid);
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>Places a label of the definition for the feature of this class, where the label class puts it.</summary>
+        public Feature InsertLabelFeature(long parentFid, LabelDef labelDef) => InsertLabel(parentFid, labelDef, null, 0);
+
+        /// <summary>Places a label of the definition for the feature of this class at the point, turned by the orientation.</summary>
+        public Feature InsertLabelFeature(long parentFid, LabelDef labelDef, double x, double y, double orientation) =>
+            InsertLabel(parentFid, labelDef, FormattableString.Invariant($"POINT ({x} {y})"), orientation);
+
+        /// <summary>The label row refers to its feature by FID_PARENT; the GEOM and ORIENTATION columns take the placement when the table has them.</summary>
+        private Feature InsertLabel(long parentFid, LabelDef labelDef, string geometry, double orientation)
+        {
+            var label = labelDef.LabelClass.CreateFeature();
+            label.Attributes["FID_PARENT"].Value = parentFid;
+            if (geometry != null && labelDef.LabelClass.Columns.Any(c => string.Equals(c, "GEOM", StringComparison.OrdinalIgnoreCase)))
+            {
+                label.Attributes["GEOM"].Value = geometry;
+            }
+            if (geometry != null && labelDef.LabelClass.Columns.Any(c => string.Equals(c, "ORIENTATION", StringComparison.OrdinalIgnoreCase)))
+            {
+                label.Attributes["ORIENTATION"].Value = orientation;
+            }
+            labelDef.LabelClass.InsertFeature(ref label);
+            return label;
+        }
+
+        public override string ToString() => Name;
+
+        /// <summary>The features of the rows that the SQL condition selects, its values given as parameters.</summary>
+        internal IEnumerable<Feature> Select(string whereClause, IDictionary<string, object> parameters)
+        {
+            var features = new List<Feature>();
+            using (var command = new SqliteCommand($"SELECT * FROM {Quote(Name)} f WHERE {whereClause} ORDER BY {Quote(Feature.FidColumn)}", Connection.Database))
+            {
+                foreach (var parameter in parameters)
+                {
+                    command.Parameters.AddWithValue(parameter.Key, parameter.Value);
+                }
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        var values = new Dictionary<string, object>();
+                        for (var i = 0; i < reader.FieldCount; i++)
+                        {
+                            values[reader.GetName(i)] = reader.GetValue(i);
+                        }
+                        features.Add(new Feature(this, values));
+                    }
+                }
+            }
+            return features;
+        }
+
+        internal static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
+
+        private void Execute(string sql, Feature feature, IList<string> names)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, feature.Attributes[names[i]].Value ?? DBNull.Value);
+                }
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClassType: the kinds of feature
+// class (by their geometry, or none for attribute tables).
+namespace Autodesk.Map.IM.Data
+{
+    public enum FeatureClassType
+    {
+        Attribute,
+        Attributes,
+        Point,
+        LineString,
+        Line_,
+        Polygon,
+        Collection,
+        Label,
+        Text,
+        CompoundAreaFeature,
+        CompoundLineFeature,
+        Custom,
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureList: a list of features.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class FeatureList : Rows, IEnumerable<Feature>
+    {
+        private readonly List<Feature> features = new List<Feature>();
+
+        public FeatureList()
+        {
+        }
+
+        public FeatureList(Feature feature)
+        {
+            features.Add(feature);
+        }
+
+        public override int Count => features.Count;
+
+        public Feature this[int index] => features[index];
+
+        /// <summary>The FIDs of the features, in list order.</summary>
+        public long[] FIDs => features.Select(f => f.FID).ToArray();
+
+        public void Add(Feature feature) => features.Add(feature);
+
+        public void AddRange(IEnumerable<Feature> range) => features.AddRange(range);
+
+        public override IEnumerator GetEnumerator() => features.GetEnumerator();
+
+        IEnumerator<Feature> IEnumerable<Feature>.GetEnumerator() => features.GetEnumerator();
+    }
+}

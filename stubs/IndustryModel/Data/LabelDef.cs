@@ -1,0 +1,27 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.LabelDef: a label definition of a label
+// class, by which labels are placed for the features of the labelled class.
+namespace Autodesk.Map.IM.Data
+{
+    public class LabelDef
+    {
+        public LabelDef(FeatureClass labelClass, long id, string name, bool active, bool userSelectsPosition)
+        {
+            LabelClass = labelClass;
+            ID = id;
+            Name = name;
+            Active = active;
+            UserSelectsPosition = userSelectsPosition;
+        }
+
+        /// <summary>The label class whose labels this definition places.</summary>
+        public FeatureClass LabelClass { get; }
+
+        public long ID { get; }
+
+        public string Name { get; }
+
+        public bool Active { get; }
+
+        public bool UserSelectsPosition { get; }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.Connection: an open connection to
+// the SQLite database that plays the database its identifier names.
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data.Provider
+{
+    public abstract class Connection
+    {
+        protected Connection()
+        {
+        }
+
+        protected Connection(ConnectionIdentifier identifier)
+        {
+            Identifier = identifier;
+        }
+
+        public ConnectionIdentifier Identifier { get; protected set; }
+
+        /// <summary>The open SQLite database; null until the connection is opened.</summary>
+        public SqliteConnection Database { get; protected set; }
+
+        /// <summary>Opens the database the identifier names.</summary>
+        public void Open()
+        {
+            if (Database != null)
+            {
+                return;
+            }
+            var database = new SqliteConnection(Identifier.ConnectionString);
+            database.Open();
+            Database = database;
+        }
+
+        /// <summary>Starts a transaction; the commands run on the database until it ends belong to it.</summary>
+        public Transaction BeginTransaction() => new Transaction(Database.BeginTransaction());
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataReader: reads the rows a
+// command returns.
+using System;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data.Provider
+{
+    public class DataReader : IDisposable
+    {
+        private readonly SqliteDataReader reader;
+
+        internal DataReader(SqliteDataReader reader)
+        {
+            this.reader = reader;
+        }
+
+        public bool Read() => reader.Read();
+
+        public bool IsDBNull(int index) => reader.IsDBNull(index);
+
+        public long GetInt64(int index) => Convert.ToInt64(reader.GetValue(index));
+
+        public void Dispose() => reader.Dispose();
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the Industry Model's reference rows of a document (TBConnection.ReferenceRows): the
+// reference rows of each feature class and the one selected for it, if any.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data.Reference
+{
+    public class ReferenceRowCollection
+    {
+        private readonly Dictionary<FeatureClass, List<ReferenceRow>> rows = new Dictionary<FeatureClass, List<ReferenceRow>>();
+        private readonly Dictionary<FeatureClass, ReferenceRow> selected = new Dictionary<FeatureClass, ReferenceRow>();
+
+        /// <summary>The reference rows of the feature class.</summary>
+        public IList<ReferenceRow> this[FeatureClass featureClass]
+        {
+            get
+            {
+                if (!rows.TryGetValue(featureClass, out var list))
+                {
+                    list = new List<ReferenceRow>();
+                    rows[featureClass] = list;
+                }
+                return list;
+            }
+        }
+
+        /// <summary>The selected reference row of the feature class, or null.</summary>
+        public ReferenceRow GetSelectedRow(FeatureClass featureClass) => selected.TryGetValue(featureClass, out var row) ? row : null;
+
+        public void SelectReferenceRow(ReferenceRow row) => selected[row.FeatureClass] = row;
+
+        public void DeleteSelection(FeatureClass featureClass) => selected.Remove(featureClass);
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Relation: a child class column that holds
+// the key (parent column) of a parent class feature.
+namespace Autodesk.Map.IM.Data
+{
+    public class Relation
+    {
+        public Relation(FeatureClass childFeatureClass, string childColumnName, FeatureClass parentFeatureClass, string parentColumnName)
+        {
+            ChildFeatureClass = childFeatureClass;
+            ChildColumnName = childColumnName;
+            ParentFeatureClass = parentFeatureClass;
+            ParentColumnName = parentColumnName;
+        }
+
+        public FeatureClass ChildFeatureClass { get; }
+
+        public string ChildColumnName { get; }
+
+        public FeatureClass ParentFeatureClass { get; }
+
+        public string ParentColumnName { get; }
+
+        public string ParentTableName => ParentFeatureClass.Name;
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Row: one row of a table with its attribute
+// values.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class Row
+    {
+        public Row(IDictionary<string, object> values)
+        {
+            Attributes = new AttributeCollection(values);
+        }
+
+        public AttributeCollection Attributes { get; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Rows: a list of rows of a table.
+using System.Collections;
+
+namespace Autodesk.Map.IM.Data
+{
+    public abstract class Rows : IEnumerable
+    {
+        public abstract int Count { get; }
+
+        public abstract IEnumerator GetEnumerator();
+    }
+}

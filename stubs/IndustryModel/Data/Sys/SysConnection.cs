@@ -1,0 +1,34 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.SysConnection: the connection to the
+// system database of an installation. Signing in is played: the selected user is taken as given.
+using System;
+using Autodesk.Map.IM.Data.Provider;
+
+namespace Autodesk.Map.IM.Data.Sys
+{
+    public class SysConnection : Connection
+    {
+        private string selectedUser;
+
+        public SysConnection(ConnectionIdentifier identifier)
+            : base(identifier)
+        {
+        }
+
+        public void SetSelectedUser(string user, string password)
+        {
+            if (Database == null)
+            {
+                throw new InvalidOperationException("The system connection is not open.");
+            }
+            selectedUser = user;
+        }
+
+        public void LoadMetaTables()
+        {
+            if (selectedUser == null)
+            {
+                throw new InvalidOperationException("No user is selected.");
+            }
+        }
+    }
+}

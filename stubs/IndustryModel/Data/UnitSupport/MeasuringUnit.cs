@@ -1,0 +1,9 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UnitSupport.MeasuringUnit: the units a
+// quantity can be given in.
+namespace Autodesk.Map.IM.Data.UnitSupport
+{
+    public enum MeasuringUnit
+    {
+        Degree,
+    }
+}

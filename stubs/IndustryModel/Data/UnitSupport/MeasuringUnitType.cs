@@ -1,0 +1,9 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UnitSupport.MeasuringUnitType: the kinds of
+// quantity a document has a unit for.
+namespace Autodesk.Map.IM.Data.UnitSupport
+{
+    public enum MeasuringUnitType
+    {
+        Orientation,
+    }
+}

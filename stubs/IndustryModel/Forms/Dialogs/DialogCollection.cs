@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's collection of a document's feature class forms (Document.Dialogs):
+// one form per feature class.
+using System.Collections.Generic;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Forms.Dialogs
+{
+    public class DialogCollection
+    {
+        private readonly Dictionary<FeatureClass, Dialog> dialogs = new Dictionary<FeatureClass, Dialog>();
+
+        [System.Runtime.CompilerServices.IndexerName("Dialog")]
+        public Dialog this[FeatureClass featureClass] => Item(featureClass);
+
+        public Dialog Item(FeatureClass featureClass)
+        {
+            if (!dialogs.TryGetValue(featureClass, out var dialog))
+            {
+                dialog = new Dialog(featureClass);
+                dialogs[featureClass] = dialog;
+            }
+            return dialog;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DocumentContextMenuType: the context
+// menus of a document.
+namespace Autodesk.Map.IM.Forms
+{
+    public enum DocumentContextMenuType
+    {
+        MapContentManager,
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Interaction.ProgressBarTask: runs its
+// Execute handlers as one task with a progress bar; the stand-in runs them at once, with no window.
+using System;
+
+namespace Autodesk.Map.IM.Forms.Interaction
+{
+    public class ProgressBarTask
+    {
+        public event EventHandler Execute;
+
+        public bool ShowCancelButton { get; set; }
+
+        public int Min { get; set; }
+
+        public int Max { get; set; }
+
+        public int Value { get; set; }
+
+        public string Status { get; set; }
+
+        public void Run() => Execute?.Invoke(this, EventArgs.Empty);
+
+        public void PerformStep() => Value = Math.Min(Value + 1, Max);
+
+        public void Done() => Value = Max;
+    }
+}

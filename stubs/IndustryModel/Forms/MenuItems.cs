@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.MenuItems: the items of a menu in the
+// order they were added, and the host's named slots (the stand-in host fills none).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public class MenuItems : IEnumerable
+    {
+        private readonly List<MenuItem> items = new List<MenuItem>();
+        private readonly Dictionary<NamedMenuItemType, MenuItem> namedItems = new Dictionary<NamedMenuItemType, MenuItem>();
+
+        /// <summary>Adds the item with its caption at the end of the menu.</summary>
+        public void Add(MenuItem item, string caption)
+        {
+            item.Text = caption;
+            items.Add(item);
+        }
+
+        /// <summary>The host's item in that named slot, or null when the menu has none.</summary>
+        public MenuItem Item(NamedMenuItemType namedItem) => namedItems.TryGetValue(namedItem, out var item) ? item : null;
+
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
+// per DocumentContextMenuType; the host has each of them, empty until plug-ins add items.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public class Menus
+    {
+        private readonly Dictionary<DocumentContextMenuType, Menu> menus = new Dictionary<DocumentContextMenuType, Menu>();
+
+        public Menu Item(DocumentContextMenuType menuType)
+        {
+            if (!menus.TryGetValue(menuType, out var menu))
+            {
+                menu = new Menu();
+                menus[menuType] = menu;
+            }
+            return menu;
+        }
+    }
+}

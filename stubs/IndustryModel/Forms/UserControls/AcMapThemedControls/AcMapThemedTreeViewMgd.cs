@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's AcMapThemedTreeViewMgd: a tree view in the host's theme.
+using System.Windows.Forms;
+
+namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
+{
+    public class AcMapThemedTreeViewMgd : TreeView
+    {
+        public bool IsThemeSupportable { get; set; }
+    }
+}

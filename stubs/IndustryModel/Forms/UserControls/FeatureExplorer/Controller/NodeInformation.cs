@@ -1,0 +1,27 @@
+// Stand-in for the Industry Model's NodeInformation: one node of a feature explorer tree.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
+{
+    public abstract class NodeInformation
+    {
+        private readonly List<NodeInformation> subnodes = new List<NodeInformation>();
+
+        protected NodeInformation(string caption, string imageName)
+        {
+            Caption = caption;
+            ImageName = imageName;
+        }
+
+        public string Caption { get; }
+
+        public string ImageName { get; }
+
+        /// <summary>What identifies the node; the caption unless a node says otherwise.</summary>
+        public virtual object Key => Caption;
+
+        public bool HasSubnodes => subnodes.Count > 0;
+
+        public IList<NodeInformation> GetSubnodes() => subnodes;
+    }
+}

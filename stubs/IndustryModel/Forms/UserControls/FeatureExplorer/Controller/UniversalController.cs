@@ -1,0 +1,34 @@
+// Stand-in for the Industry Model's UniversalController: the node tree and the actions that a
+// feature explorer control shows for a document.
+using System.Collections.Generic;
+using Autodesk.Map.IM.Data.Util;
+using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Web;
+
+namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
+{
+    public class UniversalController
+    {
+        /// <summary>Runs the optional action first, then hands this controller to the control.</summary>
+        public UniversalController(Document document, FeatureExplorerUserControl control, GenericDelegate<UniversalController> actionToPerformFirst)
+        {
+            Document = document;
+            actionToPerformFirst?.Invoke(this);
+            control.Controller = this;
+        }
+
+        public UniversalController(Document document, WebFeatureExplorerUserControl control, GenericDelegate<UniversalController> actionToPerformFirst)
+        {
+            Document = document;
+            actionToPerformFirst?.Invoke(this);
+            control.Controller = this;
+        }
+
+        public Document Document { get; }
+
+        /// <summary>The top nodes of the tree.</summary>
+        public List<NodeInformation> Nodes { get; } = new List<NodeInformation>();
+
+        /// <summary>The actions the control offers; a controller adds its own.</summary>
+        public virtual IList<UniversalAction> CreateActions() => new List<UniversalAction>();
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.ImageResources.Tiff.TiffNames: the names of the
+// host's built-in icons.
+namespace Autodesk.Map.IM.ImageResources.Tiff
+{
+    public enum TiffNames
+    {
+        Attribute, Centroid, Check, Collection, ComplexLineString, ComplexPolygon, Cuttooldelete,
+        Delete, DeleteType, DeselectObject, Empty, Entity_Info, FM_DELETE_FEATURES,
+        FM_DIGITIZE_FEATURES, FM_HIGHLIGHT_FEATURE, FM_SHOW_DIALOG, FSFormsShowForm,
+        FSFormsShowInMap, FormsField, Highlight, Label, LineString, List, Mapcreatefeature, Maptext,
+        NewObjectDelete, NewObjectEditAttributes, ObjectbasedworkflowNewCompundNode, OpenData,
+        PickIntoTable, Point, PointAdd, Polygon, Refresh, Report, SelectObject, ShowDlgForm, Sort,
+        Themes, TypeToolMgdClassFeatureLink, UnHighlight, bmp151, bmp21, bmp22,
+    }
+}

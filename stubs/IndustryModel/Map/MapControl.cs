@@ -1,0 +1,171 @@
+// Stand-in for the Industry Model's map of a document (Autodesk.Map.IM.Map): the drawing window in
+// which the user picks, digitizes and highlights features. Every pick is a prompt on the command
+// line that takes the next answer the host was given (a FID, "x,y" coordinates, a keyword).
+// Digitized geometry goes to the GEOM column as WKT text when the table has one.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Map.MapLogic;
+using Autodesk.Map.IM.Map.MeasuringUnitOptions;
+using Autodesk.Map.IM.Map.PromptResults;
+using AcApplication = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace Autodesk.Map.IM.Map
+{
+    public class MapControl
+    {
+        private readonly Document document;
+        private int drawBursts;
+
+        internal MapControl(Document document)
+        {
+            this.document = document;
+        }
+
+        /// <summary>The FIDs highlighted in the map, in the order they were highlighted.</summary>
+        public List<long> HighlightedFids { get; } = new List<long>();
+
+        /// <summary>The map is connected while a drawing is open.</summary>
+        public bool IsConnected(bool connect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
+
+        /// <summary>Lets the user pick a feature; the answer is its FID. False when nothing is picked.</summary>
+        public bool ChooseFeature(string prompt, out Feature feature, out FeatureClass featureClass, out int subIndex, out int subLayerIndex)
+        {
+            feature = null;
+            featureClass = null;
+            subIndex = 0;
+            subLayerIndex = 0;
+            if (!long.TryParse(Editor.NextAnswer(prompt), out var fid))
+            {
+                return false;
+            }
+            featureClass = document.Connection.FeatureClasses.GetFeatureClassWithFID(fid);
+            feature = featureClass?.GetFeature(fid);
+            return feature != null;
+        }
+
+        public void HighlightFeatures(FeatureList features, HighlightModes mode, bool zoomTo = false) => HighlightFeatures(features.FIDs, mode, zoomTo);
+
+        public void HighlightFeatures(long[] fids, HighlightModes mode, bool zoomTo = false)
+        {
+            if (mode == HighlightModes.Replace || mode == HighlightModes.igeHighlightReplace)
+            {
+                HighlightedFids.Clear();
+            }
+            HighlightedFids.AddRange(fids.Where(f => !HighlightedFids.Contains(f)));
+            Editor.Output.WriteLine($"Highlighted FIDs: {string.Join(", ", HighlightedFids)}");
+        }
+
+        public void UnhighlightFeatures()
+        {
+            HighlightedFids.Clear();
+            Editor.Output.WriteLine("Highlighted FIDs: none");
+        }
+
+        /// <summary>Holds back redraws until the token is disposed; the map redraws once then.</summary>
+        public DrawBurstToken InitiateDrawBurst()
+        {
+            drawBursts++;
+            return new DrawBurstToken(() => drawBursts--);
+        }
+
+        /// <summary>The index of the keyword answered, or -1.</summary>
+        public int GetKeyword(MapPromptKeywordOptions options)
+        {
+            var answer = Editor.NextAnswer($"{options.Message} [{string.Join("/", options.KeyWordList)}]");
+            return options.KeyWordList.FindIndex(k => string.Equals(k, answer, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Digitizes features of the class: each answer is the "x,y;x,y..." vertices of one
+        /// geometry; the features are inserted, below the parent feature (FID_PARENT) when one is
+        /// given. Stops at the first missing answer, or after one feature for a single digitize.
+        /// </summary>
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature = null)
+            => InsertGeometries(featureClass, type, prompt, singleFeature, parentFeature);
+
+        /// <summary>
+        /// Makes features of drawing entities the user selects; each answer gives the vertices of
+        /// one selected entity, as for <see cref="DigitizeFeatures"/>.
+        /// </summary>
+        public FeatureList InsertEntitiesFromGraphics(FeatureClass featureClass, string prompt, bool singleSelection, Feature parentFeature = null)
+            => InsertGeometries(featureClass, featureClass.Type, prompt, singleSelection, parentFeature);
+
+        /// <summary>The point answered as "x,y", or null.</summary>
+        public Graphic.Point GetPoint(string prompt)
+        {
+            var points = ParsePoints(Editor.NextAnswer(prompt));
+            return points.Count == 1 ? points[0] : null;
+        }
+
+        /// <summary>The orientation answered (in the option's unit); false when none is given.</summary>
+        public bool GetOrientation(string prompt, Graphic.Point basePoint, MeasuringUnitDoubleOption option, ref double orientation)
+        {
+            if (!double.TryParse(Editor.NextAnswer($"{prompt} <{option.Value.ToString(CultureInfo.InvariantCulture)}>"), NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
+            {
+                return false;
+            }
+            orientation = value;
+            return true;
+        }
+
+        private FeatureList InsertGeometries(FeatureClass featureClass, FeatureClassType type, string prompt, bool single, Feature parentFeature)
+        {
+            var features = new FeatureList();
+            List<Graphic.Point> points;
+            while ((points = ParsePoints(Editor.NextAnswer(prompt))).Count > 0)
+            {
+                var feature = featureClass.CreateFeature();
+                if (featureClass.Columns.Any(c => string.Equals(c, "GEOM", StringComparison.OrdinalIgnoreCase)))
+                {
+                    feature.Attributes["GEOM"].Value = Wkt(type, points);
+                }
+                if (parentFeature != null)
+                {
+                    feature.Attributes["FID_PARENT"].Value = parentFeature.FID;
+                }
+                featureClass.InsertFeature(ref feature);
+                features.Add(feature);
+                if (single)
+                {
+                    break;
+                }
+            }
+            return features;
+        }
+
+        private static string Wkt(FeatureClassType type, List<Graphic.Point> points)
+        {
+            var coordinates = string.Join(", ", points.Select(p => string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.X, p.Y)));
+            switch (type)
+            {
+                case FeatureClassType.Point:
+                    return $"POINT ({coordinates})";
+                case FeatureClassType.Polygon:
+                case FeatureClassType.CompoundAreaFeature:
+                    return $"POLYGON (({coordinates}))";
+                default:
+                    return points.Count == 1 ? $"POINT ({coordinates})" : $"LINESTRING ({coordinates})";
+            }
+        }
+
+        private static List<Graphic.Point> ParsePoints(string answer)
+        {
+            var points = new List<Graphic.Point>();
+            foreach (var vertex in (answer ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var xy = vertex.Split(',');
+                if (xy.Length != 2 || !double.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x) || !double.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+                {
+                    return new List<Graphic.Point>();
+                }
+                points.Add(new Graphic.Point(x, y));
+            }
+            return points;
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Modules.Common.API.FeatureItem: the base of the
+// typed wrappers around one feature; its Get methods read the wrapped features from the feature
+// class tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Modules.Common.API
+{
+    public abstract class FeatureItem
+    {
+        public const string ATTRIBUTE_FID = "FID";
+
+        /// <summary>Wraps the feature; a feature of a class that the wrapper does not take is refused.</summary>
+        protected FeatureItem(Feature feature)
+        {
+            if (feature == null)
+            {
+                throw new ArgumentNullException(nameof(feature));
+            }
+            if (!IsValidFeatureClass(feature.FeatureClass))
+            {
+                throw new ArgumentException($"{GetType().Name} does not wrap features of {feature.FeatureClass?.Name}.", nameof(feature));
+            }
+            Feature = feature;
+        }
+
+        public Feature Feature { get; }
+
+        public TBConnection Connection => Feature.FeatureClass.Connection;
+
+        public long FID => Feature.FID;
+
+        /// <summary>Whether features of this class can be wrapped by this item type.</summary>
+        protected abstract bool IsValidFeatureClass(FeatureClass featureClass);
+
+        /// <summary>The wrapped feature of that class with that FID, or null when there is none.</summary>
+        public static T Get<T>(TBConnection connection, string featureClassName, long fid) where T : FeatureItem
+        {
+            var feature = FeatureClassOf(connection, featureClassName).GetFeature(fid);
+            return feature == null ? null : Wrap<T>(feature);
+        }
+
+        /// <summary>The wrapped features of that class whose attribute holds the value (for instance the children of a parent FID).</summary>
+        public static C Get<T, C>(TBConnection connection, string featureClassName, string attributeName, long value)
+            where T : FeatureItem where C : FeatureItemCollection<T>, new()
+        {
+            var features = FeatureClassOf(connection, featureClassName).Select($"{FeatureClass.Quote(attributeName)} = @value", new Dictionary<string, object> { ["@value"] = value });
+            return Collect<T, C>(features);
+        }
+
+        /// <summary>The wrapped features of that class with those FIDs; FIDs not found are left out.</summary>
+        public static C Get<T, C>(TBConnection connection, string featureClassName, IEnumerable<long> fids)
+            where T : FeatureItem where C : FeatureItemCollection<T>, new()
+        {
+            var featureClass = FeatureClassOf(connection, featureClassName);
+            return Collect<T, C>((fids ?? Enumerable.Empty<long>()).Select(featureClass.GetFeature).Where(f => f != null));
+        }
+
+        private static FeatureClass FeatureClassOf(TBConnection connection, string featureClassName) =>
+            connection.FeatureClasses[featureClassName] ?? throw new FeatureClassNotFoundException(featureClassName);
+
+        private static C Collect<T, C>(IEnumerable<Feature> features) where T : FeatureItem where C : FeatureItemCollection<T>, new()
+        {
+            var items = new C();
+            items.AddRange(features.Select(Wrap<T>));
+            return items;
+        }
+
+        private static T Wrap<T>(Feature feature) => (T)Activator.CreateInstance(typeof(T), feature);
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityFeature: one utility object,
+// an attribute feature with one of its geometry features.
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Utilities
+{
+    public class UtilityFeature
+    {
+        internal UtilityFeature(Feature attrFeature, Feature geomFeature)
+        {
+            AttrFeature = attrFeature;
+            GeomFeature = geomFeature;
+        }
+
+        public Feature AttrFeature { get; }
+
+        public Feature GeomFeature { get; }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityFeatureClass: a utility class
+// made of an attribute class and a geometry class whose FID_ATTR column refers to the attribute
+// feature.
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Forms;
+
+namespace Autodesk.Map.IM.Utilities
+{
+    public class UtilityFeatureClass
+    {
+        public UtilityFeatureClass(FeatureClass attrFeatureClass, FeatureClass geomFeatureClass)
+        {
+            AttrFeatureClass = attrFeatureClass;
+            GeomFeatureClass = geomFeatureClass;
+        }
+
+        public FeatureClass AttrFeatureClass { get; }
+
+        public FeatureClass GeomFeatureClass { get; }
+
+        /// <summary>The attribute feature paired with each of its geometry features.</summary>
+        public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
+
+        public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(FeatureList attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
+
+        /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
+        public void DeleteFeature(UtilityFeature utilityFeature)
+        {
+            GeomFeatureClass.DeleteFeature(utilityFeature.GeomFeature.FID);
+            if (GeomFeatureClass.GetFeatureCount($"FID_ATTR = {utilityFeature.AttrFeature.FID}") == 0)
+            {
+                AttrFeatureClass.DeleteFeature(utilityFeature.AttrFeature.FID);
+            }
+        }
+
+        /// <summary>Digitizes one utility object: its geometry, then a new attribute feature for it; null when cancelled.</summary>
+        public UtilityFeature Digitize(Document document) => Complete(document.Map.DigitizeFeatures(GeomFeatureClass, GeomFeatureClass.Type, $"Digitize {AttrFeatureClass.Caption}:", null, true)).FirstOrDefault();
+
+        public UtilityFeature[] DigitizeMultiple(Document document) => Complete(document.Map.DigitizeFeatures(GeomFeatureClass, GeomFeatureClass.Type, $"Digitize {AttrFeatureClass.Caption}:", null, false));
+
+        /// <summary>Makes one utility object of a drawing entity the user selects; null when cancelled.</summary>
+        public UtilityFeature ConvertFeature(Document document) => Complete(document.Map.InsertEntitiesFromGraphics(GeomFeatureClass, $"Select entity for {AttrFeatureClass.Caption}:", true)).FirstOrDefault();
+
+        public UtilityFeature[] ConvertMultipleFeatures(Document document) => Complete(document.Map.InsertEntitiesFromGraphics(GeomFeatureClass, $"Select entities for {AttrFeatureClass.Caption}:", false));
+
+        private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>
+        {
+            var attr = AttrFeatureClass.CreateFeature();
+            AttrFeatureClass.InsertFeature(ref attr);
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            GeomFeatureClass.UpdateFeature(ref geom);
+            return new UtilityFeature(attr, geom);
+        }).ToArray();
+    }
+}

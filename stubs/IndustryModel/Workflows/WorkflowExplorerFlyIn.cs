@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's workflow explorer fly-in: the side panel in which a workflow
+// shows its control. The host keeps the shown control and says what it shows.
+using System.Windows.Forms;
+using Autodesk.AutoCAD.EditorInput;
+
+namespace Autodesk.Map.IM.Workflows
+{
+    public class WorkflowExplorerFlyIn
+    {
+        /// <summary>The control the fly-in shows, or null.</summary>
+        public Control Control { get; private set; }
+
+        public void ShowControl(Control control)
+        {
+            Control = control;
+            Editor.Output.WriteLine($"Workflow fly-in shows {control.GetType().Name}");
+        }
+
+        public void HideUserControls()
+        {
+            Control = null;
+            Editor.Output.WriteLine("Workflow fly-in hidden");
+        }
+    }
+}

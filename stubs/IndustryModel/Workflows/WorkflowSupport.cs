@@ -1,0 +1,18 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.WorkflowSupport: what a workflow gets
+// from the host, its document and the fly-in to show its control in.
+using Autodesk.Map.IM.Forms;
+
+namespace Autodesk.Map.IM.Workflows
+{
+    public class WorkflowSupport
+    {
+        public WorkflowSupport(Document document)
+        {
+            Document = document;
+        }
+
+        public Document Document { get; }
+
+        public WorkflowExplorerFlyIn WorkflowExplorerFlyIn { get; } = new WorkflowExplorerFlyIn();
+    }
+}
