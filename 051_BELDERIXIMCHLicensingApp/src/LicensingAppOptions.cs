@@ -32,16 +32,12 @@ namespace BELDERIX.IM.CH.LicensingApp
 
 		/// <summary>
 		/// Builds the help text from the option attributes, including any parse errors held in the
-		/// parser state.
+		/// parser result.
 		/// </summary>
-		[HelpOption('?', "help")]
-		public string GetUsage()
+		public string GetUsage(ParserResult<LicensingAppOptions> parserResult)
 		{
-			return CommandLine.Text.HelpText.AutoBuild(this, helpText => CommandLine.Text.HelpText.DefaultParsingErrorsHandler(this, helpText));
+			return CommandLine.Text.HelpText.AutoBuild(parserResult, helpText => CommandLine.Text.HelpText.DefaultParsingErrorsHandler(parserResult, helpText), example => example);
 		}
-
-		[ParserState]
-		public IParserState LastParserState { get; set; }
 
 		public void WriteProxySettings(Action<string, string> writeSetting)
 		{

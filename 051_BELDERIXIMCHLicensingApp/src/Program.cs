@@ -31,13 +31,7 @@ namespace BELDERIX.IM.CH.LicensingApp
 			// No arguments opens the window; any argument runs the console path.
 			if (IsGuiMode(args))
 			{
-				// The console belonging to the process is hidden so only the window is visible.
-				HideConsoleWindow();
-
-				System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(true);
-				var window = new System.Windows.Application();
-
-				window.Run(new MainWindow());
+				RunWindow();
 			}
 			else
 			{
@@ -53,8 +47,10 @@ namespace BELDERIX.IM.CH.LicensingApp
 				var showUsage = true;
 
 				var licensingAppOptions = new LicensingAppOptions();
-				if (CommandLine.Parser.Default.ParseArguments(modifiedArgs.ToArray(), licensingAppOptions))
+				var parserResult = CommandLine.Parser.Default.ParseArguments<LicensingAppOptions>(modifiedArgs);
+				if (parserResult is Parsed<LicensingAppOptions> parsed)
 				{
+					licensingAppOptions = parsed.Value;
 
 					// Proxy settings are written before the licensee update, so they are stored
 					// even when the licensee values are rejected.
@@ -86,13 +82,13 @@ namespace BELDERIX.IM.CH.LicensingApp
 				if (showUsage)
 				{
 					// Parse errors get a short message; otherwise the full usage text is printed.
-					if (licensingAppOptions.LastParserState?.Errors?.Count > 0)
+					if ((parserResult as NotParsed<LicensingAppOptions>)?.Errors.Any(error => !error.StopsProcessing) == true)
 					{
 						Console.WriteLine(Resources.InvalidLicensingAppParameters);
 					}
 					else
 					{
-						Console.WriteLine(licensingAppOptions.GetUsage());
+						Console.WriteLine(licensingAppOptions.GetUsage(parserResult));
 					}
 
 					Environment.ExitCode = 99;
@@ -101,6 +97,20 @@ namespace BELDERIX.IM.CH.LicensingApp
 
 			// Keeps the console open only while a debugger is attached.
 			WaitForDeveloper();
+		}
+
+		/// <summary>
+		/// Kept apart from Main, so the console path runs without loading the window libraries.
+		/// </summary>
+		private static void RunWindow()
+		{
+			// The console belonging to the process is hidden so only the window is visible.
+			HideConsoleWindow();
+
+			System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(true);
+			var window = new System.Windows.Application();
+
+			window.Run(new MainWindow());
 		}
 
 		private static void WriteProxySettingsInformation()

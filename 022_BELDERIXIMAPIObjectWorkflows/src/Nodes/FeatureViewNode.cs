@@ -138,7 +138,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
             ContextMenuStrip.Items.Add(new ToolStripMenuItem(Resources.RemoveFeature, null, new EventHandler(RemoveFeature_Click), "remove"));
             // Unlinking needs a parent relation and is never offered on label objects, which are
             // removed by deleting them.
-            if (StructureNode.RelationType != WfStructureNodeRelationType.Independent && Feature.FeatureClass.Type != FeatureClassType.Label)
+            if (StructureNode.RelationType != WfStructureNodeRelationType.NoRelation && Feature.FeatureClass.Type != FeatureClassType.Label)
                 ContextMenuStrip.Items["remove"].Visible = true;
             else
                 ContextMenuStrip.Items["remove"].Visible = false;
@@ -250,7 +250,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
                         bool ret = DeleteFeatures();
                         // Dependent nodes rebuild their parent's subtree; this needs a node two
                         // levels up and throws otherwise.
-                        if (StructureNode.RelationType != WfStructureNodeRelationType.Independent)
+                        if (StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
                         {
                             BaseViewNode parentnode = (BaseViewNode)Parent.Parent;
                             Feature parent = parentnode.Feature;

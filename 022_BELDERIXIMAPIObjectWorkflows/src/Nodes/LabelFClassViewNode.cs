@@ -7,6 +7,7 @@ using AcMapThemeUtilMgd;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.ImageResources.Tiff;
+using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Map.MeasuringUnitOptions;
 using Autodesk.Map.IM.Data.Reference;
 using Autodesk.Map.IM.Data.UnitSupport;

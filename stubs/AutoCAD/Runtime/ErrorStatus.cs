@@ -16,5 +16,6 @@ namespace Autodesk.AutoCAD.Runtime
         NullObjectId,
         WasErased,
         NoActiveTransactions,
+        UnacceptableEntity,
     }
 }

@@ -1,0 +1,19 @@
+namespace BELDERIX.IM.Data.Tools.Core.Process
+{
+    /// <summary>
+    /// The outcome of a step: whether it succeeded, and the data it gives back (for a rejection,
+    /// the reason).
+    /// </summary>
+    public class Result<T>
+    {
+        public Result(bool success, T data)
+        {
+            Success = success;
+            Data = data;
+        }
+
+        public bool Success { get; }
+
+        public T Data { get; }
+    }
+}
