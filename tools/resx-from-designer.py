@@ -46,7 +46,7 @@ def main(path, force):
                     val = val[:-1]
             else:
                 val = words(key)
-            rows.append('  <data name="%s" xml:space="preserve">\n    <value>%s</value>\n  </data>' % (key, html.escape(val, quote=False)))
+            rows.append('  <data name="%s" xml:space="preserve">\n    <value>%s</value>\n  </data>' % (key, html.escape(html.unescape(val), quote=False)))
         else:
             fname, tname = KINDS.get(typ, KINDS['byte[]'])
             rel = os.path.relpath(os.path.join(PH, fname), os.path.dirname(out)).replace('/', '\\')

@@ -3,13 +3,6 @@ using System.Text;
 
 using OSGeo.FDO.Expression;
 using OSGeo.FDO.Schema;
-using OSGeo.FDO.Commands;
-using OSGeo.FDO.Filter;
-using OSGeo.FDO.Connections;
-using OSGeo.FDO.Connections.Capabilities;
-using OSGeo.FDO.Geometry;
-using OSGeo.FDO.Commands.Schema;
-using OSGeo.FDO.Connections.Schema;
 
 using OSGeo.MapGuide;
 

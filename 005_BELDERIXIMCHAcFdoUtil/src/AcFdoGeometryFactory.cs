@@ -189,10 +189,10 @@ namespace BELDERIX.IM.CH.AcFdoUtil
                 var type = (GeometryType)geom.GeometryType;
                 switch ( type )
                 {
-                    case GeometryType.LineString:
-                    case GeometryType.MultiLineString:
-                    case GeometryType.CurveString:
-                    case GeometryType.MultiCurveString:
+                    case GeometryType.GeometryType_LineString:
+                    case GeometryType.GeometryType_MultiLineString:
+                    case GeometryType.GeometryType_CurveString:
+                    case GeometryType.GeometryType_MultiCurveString:
                         // Line-like shapes have no area, so they are buffered into polygons before
                         // subtracting; polygons are used as they are.
                         bBuffering = true;

@@ -101,10 +101,10 @@ namespace BELDERIX.IM.CH.AcFdoUtil
                                 var geom_type = (GeometryType)geometry.GeometryType;
                                 switch (geom_type)
                                 {
-                                    case GeometryType.LineString:
-                                    case GeometryType.MultiLineString:
-                                    case GeometryType.CurveString:
-                                    case GeometryType.MultiCurveString:
+                                    case GeometryType.GeometryType_LineString:
+                                    case GeometryType.GeometryType_MultiLineString:
+                                    case GeometryType.GeometryType_CurveString:
+                                    case GeometryType.GeometryType_MultiCurveString:
                                         check_geom_type = true;
                                         break;
                                     default: break;

@@ -4,7 +4,6 @@ using System.Linq;
 using BELDERIX.IM.CH.AcadUtil;
 
 using Acad = Autodesk.AutoCAD.ApplicationServices.Application;
-using AcWin = Autodesk.AutoCAD.Windows;
 using Acgi = Autodesk.AutoCAD.GraphicsInterface;
 
 using Autodesk.AutoCAD.DatabaseServices;
@@ -13,18 +12,9 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
 
 using Autodesk.Gis.Map.Platform.Interop;
-using Autodesk.Gis.Map.Platform.Services;
-using Autodesk.Gis.Map.Platform.Core.Runtime;
 
 using OSGeo.FDO.Expression;
-using OSGeo.FDO.Commands;
-using OSGeo.FDO.Filter;
-using OSGeo.FDO.Connections;
-using OSGeo.FDO.Geometry;
 using OSGeo.FDO.Schema;
-using OSGeo.FDO.Connections.Capabilities;
-using OSGeo.FDO.Commands.Schema;
-using OSGeo.FDO.Connections.Schema;
 using OSGeo.FDO.Common;
 
 using OSGeo.MapGuide;

@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using OSGeo.MapGuide;
-using OSGeo.MapGuide.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using BELDERIX.AC.API.AcUtils;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
 using Autodesk.Gis.Map.Platform.Interop;
 using OSGeo.FDO.Common;
 using OSGeo.MapGuide;
@@ -33,6 +34,7 @@ namespace BELDERIX.IM.AC.API.Fdo
         /// Prompts users for selecting anything. Based on the selection set, create Feature Readers. Iterate through the Feature Reader, convert the Feature Geometry into AutoCAD drawable 
         /// geometry with filtering types that are supported by AutoCAD entities
         /// </summary>
+        [CommandMethod("FLIST")]
         public void FList()
         {
             FListWithFeatureReaders();
@@ -512,6 +514,7 @@ namespace BELDERIX.IM.AC.API.Fdo
 
             SelectionSet oSelectionSet = oSelectionResult.Value;
             int iNumSelected = oSelectionSet.Count;
+            bool bMainSelectionAdded = false;
             foreach (SelectedObject oSelectedObject in oSelectionSet)
             {
                 // Each picked object is classified. Objects that are not map features are ignored,
@@ -524,6 +527,10 @@ namespace BELDERIX.IM.AC.API.Fdo
                 {
                     // use GetSelection(SelectionSet ss) to have more efficient performance than using 
                     // GetFeatures(SubEntityId[] subEntityIds) in the case of multiple features Main entity.
+                    // It holds the features of every main entity of the set, so it is added once.
+                    if (bMainSelectionAdded)
+                        continue;
+                    bMainSelectionAdded = true;
                     MgSelectionBase selection = AcMapFeatureEntityService.GetSelection(oSelectionSet);
                     selectionCol.Add(selection);
                 }

@@ -22,11 +22,26 @@ namespace Belderix.Host
         public DialogAnswerer(TextWriter output)
         {
             this.output = output;
+            ForgetMissingLastFolder();
             timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToList().ForEach(Answer);
             timer.Start();
         }
 
         public void Dispose() => timer.Dispose();
+
+        /// <summary>
+        /// Mono's file dialogs open in the folder they were last used in and refuse every answer
+        /// while that folder no longer exists: it is set back to the temp folder then.
+        /// </summary>
+        private static void ForgetMissingLastFolder()
+        {
+            var config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            var lastFolder = config?.GetMethod("GetValue", new[] { typeof(string), typeof(string) })?.Invoke(null, new object[] { "FileDialog", "LastFolder" }) as string;
+            if (lastFolder != null && !Directory.Exists(lastFolder))
+            {
+                config.GetMethod("SetValue", new[] { typeof(string), typeof(string), typeof(object) })?.Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
+            }
+        }
 
         private void Answer(Form form)
         {

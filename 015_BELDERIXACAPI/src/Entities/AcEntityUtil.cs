@@ -24,7 +24,7 @@ namespace BELDERIX.AC.API.Entities
         /// Appends to model space of the active document's database, locking the document for the
         /// call. The caller owns the transaction and must commit it.
         /// </summary>
-        public static ObjectId AppendToDatabase(Entity ent, Transaction tr)
+        public static ObjectId AppendToDatabase(this Entity ent, Transaction tr)
         {
             if (ent == null)
             {

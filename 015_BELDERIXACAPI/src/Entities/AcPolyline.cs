@@ -1,7 +1,6 @@
 using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.DatabaseServices.Filters;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
@@ -103,10 +102,8 @@ namespace BELDERIX.AC.API.Entities
             // names, so 0.25 becomes "LineWeight025". A value with no matching member leaves the
             // current weight unchanged.
             lineWeight *= 100;
-            LineWeight myLineWeight;
-            if (Enum.TryParse(typeof(LineWeight), $"LineWeight{lineWeight:000}", out object myEnum))
+            if (Enum.TryParse($"LineWeight{lineWeight:000}", out LineWeight myLineWeight))
             {
-                myLineWeight = (LineWeight)myEnum;
                 this.lineWeight = myLineWeight;
             }
         }

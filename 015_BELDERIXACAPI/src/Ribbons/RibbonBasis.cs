@@ -399,7 +399,7 @@ public abstract class RibbonBasis
    /// <param name="icon">Ribbon Button Icon.</param>
    /// <param name="image">Ribbon Button Image.</param>
    /// <returns>Returns a Ribbon Split Button.</returns>
-   protected RibbonSplitButton CreateRibbonSplitButton(Icon icon, Image image)
+   protected RibbonSplitButton CreateRibbonSplitButton(Icon icon = null, Image image = null)
    {
       RibbonSplitButton btn = new RibbonSplitButton();
       btn.CommandHandler = new AcRibbonCommandHandler();

@@ -20,6 +20,8 @@ public enum LicenseType
 	[Description("LicenseType_AboOffline")]
 	ABO_OFF,
 	[Description("LicenseType_NfrOffline")]
-	NFR_OFF
+	NFR_OFF,
+	Server,
+	Standalone
 	
 }

@@ -45,7 +45,7 @@ namespace BELDERIX.API.LicensingApp.ViewModels
         };
 
     private static readonly string licDirectoryPath = Path.Combine(
-      Environment.GetEnvironmentVariable("APPDATA"),
+      Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
       LICFOLDERNAME);
 
     private static readonly string licFilePath = Path.Combine(
@@ -53,7 +53,7 @@ namespace BELDERIX.API.LicensingApp.ViewModels
       LICFILENAME);
 
     private static readonly string authDirectoryPath = Path.Combine(
-      Environment.GetEnvironmentVariable("APPDATA"),
+      Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
       AUTHFOLDERNAME);
 
     private BelderixId belderixId;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Navigation;
 
-using BELDERIX.API.Licensing.Net.Controller;
 using BELDERIX.API.Licensing.Views;
 using BELDERIX.API.LicensingApp.Options;
 using BELDERIX.API.LicensingApp.ViewModels;
@@ -35,7 +34,7 @@ namespace BELDERIX.API.LicensingApp.Views
             mainViewModel = new();
             // Init runs again on each "sign in" click from the user menu. This first call loads
             // the state the pages show.
-            mainViewModel.Init(isForAppUse: true);
+            mainViewModel.Init(login: true);
 
             DataContext = mainViewModel;
 
@@ -97,7 +96,7 @@ namespace BELDERIX.API.LicensingApp.Views
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
         private void LoginMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            mainViewModel.Init(isForAppUse: true);
+            mainViewModel.Init(login: true);
         }
 
         /// <summary>

@@ -788,8 +788,8 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Controllers
 				PropertyDetailLandCover newLandcover =
 							new PropertyDetailLandCover(bbarea.Art.GetXmlEnumAttributeValueFromEnum(), bbarea.Flaechenmass);
 				newLandcover.DescriptionType = bbarea.ArtBezeichnung;
-				// Land cover of type P is flagged as building area.
-				if (bbarea.Art == GB2AVBBArt.P)
+				// Land cover of type Gebaeude is flagged as building area.
+				if (bbarea.Art == GB2AVBBArt.Gebaeude)
 				{
 					newLandcover.IsBuildingArea = true;
 				}

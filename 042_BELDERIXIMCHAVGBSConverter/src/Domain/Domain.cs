@@ -444,7 +444,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
             {
                 countAreas++;
 
-                if (landcoverArea.Art == GB2AVGrundstuecksbeschriebBodbdAnteilArt.Item1)
+                if (landcoverArea.Art == GB2AVBBArt.Gebaeude)
                 {
                     totalLandcoverArtAnteil1 += landcoverArea.Flaechenmass;
                     hasArt1 = true;
@@ -459,7 +459,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
 
             var diffLandcoverareasAndPropertyArea = propertyArea - totalLandcoverAreaSum;
 
-            // In case there is landcover art 1
+            // In case there is building landcover (Gebaeude)
             // and that's the only area => assign everything to this area.
             if (hasArt1 && countAreas == 1)
             {
@@ -474,7 +474,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
             double inc = 0;
             foreach (var landcoverArea in landcoverAreas)
             {
-                if (landcoverArea.Art != GB2AVGrundstuecksbeschriebBodbdAnteilArt.Item1)
+                if (landcoverArea.Art != GB2AVBBArt.Gebaeude)
                 {
                     var factor = landcoverArea.Flaechenmass / anteilFactor;
 

@@ -148,6 +148,29 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
             this.itemsField = ArrayExtensions.RemoveItem<object>(this.itemsField, toRemoveLiegenschaftRange);
         }
 
+        public void Copy(IDataContent dataContent)
+        {
+            KIND = dataContent.KIND;
+            BID = dataContent.BID;
+            ENDSTATE = dataContent.ENDSTATE;
+            STARTSTATE = dataContent.STARTSTATE;
+            TOPICS = dataContent.TOPICS;
+
+            // Only the object types of a property description are taken over.
+            var allowedTypes = new System.Collections.Generic.List<System.Type>
+            {
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebLiegenschaft),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebFlaeche),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAVBemerkungGrundstueck),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAVBemerkung),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAnteil),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebGebaeude),
+                typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebGrundstueckGebaeude)
+            };
+
+            itemsField = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(dataContent.Items, sourceItem => allowedTypes.Contains(sourceItem.GetType())));
+        }
+
         /// <remarks />
 
         [System.Xml.Serialization.XmlElementAttribute("GB2AV.Grundstuecksbeschrieb.AVBemerkung", typeof(GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAVBemerkung))]

@@ -43,7 +43,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 
             foreach (var bodbdAnteil in this.BodbdAnteil) {
                 bodbdAnteilCount++;
-                if (bodbdAnteil.Art == GB2AVGrundstuecksbeschriebBodbdAnteilArt.Gebaeude) {
+                if (bodbdAnteil.Art == GB2AVBBArt.Gebaeude) {
                     totalBuildingAreas += bodbdAnteil.Flaechenmass;
                     isBuildingCoverInvolved = true;
                 }

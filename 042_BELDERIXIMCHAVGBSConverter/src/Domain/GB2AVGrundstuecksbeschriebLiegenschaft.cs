@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 using System.CodeDom.Compiler;
-using BELDERIX.IM.CH.AVGBS.Converter.Extensions;
 
 namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 {

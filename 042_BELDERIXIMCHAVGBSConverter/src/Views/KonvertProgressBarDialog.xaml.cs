@@ -1,5 +1,4 @@
 using BELDERIX.IM.CH.AVGBS.Converter.Functions;
-using BELDERIX.IM.CH.AVGBS.Converter.LanguageResources.Resx;
 using System;
 using System.Windows;
 using System.Windows.Controls;

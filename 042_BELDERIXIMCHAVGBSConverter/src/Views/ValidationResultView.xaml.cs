@@ -1,5 +1,4 @@
 using BELDERIX.IM.CH.AVGBS.Converter.Functions;
-using BELDERIX.IM.CH.AVGBS.Converter.LanguageResources.Resx;
 using BELDERIX.IM.CH.AVGBS.Converter.Logging;
 using System;
 using System.Collections.Generic;

@@ -23,6 +23,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         /// <summary>The host's COM automation object; the stand-in host has none.</summary>
         public static object AcadApplication => null;
 
+        /// <summary>The host's information center.</summary>
+        public static InfoCenter InfoCenter { get; } = new InfoCenter();
+
         public static event SystemVariableChangedEventHandler SystemVariableChanged;
 
         public static event EventHandler Idle;

@@ -26,6 +26,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         /// <summary>Walks the drawings open when the walk began, so that a walk may close them.</summary>
         public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
 
+        /// <summary>Runs the callback with the data in the host's command context (here: at once) and gives its task.</summary>
+        public System.Threading.Tasks.Task ExecuteInCommandContextAsync(System.Func<object, System.Threading.Tasks.Task> callback, object data) => callback(data);
+
         /// <summary>Takes a closed drawing out; another open one becomes the active one.</summary>
         internal void Remove(Document document)
         {

@@ -1,6 +1,5 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.DatabaseServices.DBText: single-line text, justified on
 // its position (measured like MText).
-using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices

@@ -61,6 +61,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The current linetype.</summary>
         public ObjectId Celtype { get; set; }
 
+        /// <summary>The number of decimal places of linear units (LUPREC), 4 in a new drawing.</summary>
+        public int Luprec { get; set; } = 4;
+
         /// <summary>The lower corner of the model space entities' box (1e20 each way when there are none).</summary>
         public Point3d Extmin => ModelSpaceExtents()?.MinPoint ?? new Point3d(1e20, 1e20, 1e20);
 

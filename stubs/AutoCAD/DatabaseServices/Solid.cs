@@ -1,6 +1,5 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.DatabaseServices.Solid: a filled area of three or four
 // corners (filled as the triangles 1-2-3 and 2-3-4).
-using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices

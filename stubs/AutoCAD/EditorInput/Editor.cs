@@ -58,6 +58,40 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public PromptSelectionResult SelectAll() => Select(entity => true);
 
+        /// <summary>
+        /// Asks for objects: the answer ALL, or W (window) or C (crossing) followed by two corner
+        /// answers "x,y"; no answer cancels.
+        /// </summary>
+        public PromptSelectionResult GetSelection() => GetSelection(new PromptSelectionOptions());
+
+        public PromptSelectionResult GetSelection(PromptSelectionOptions options)
+        {
+            var message = options.MessageForAdding ?? "Select objects:";
+            while (true)
+            {
+                var answer = NextAnswer(message)?.ToUpperInvariant();
+                if (answer == null || answer.Length == 0)
+                {
+                    return new PromptSelectionResult(answer == null ? PromptStatus.Cancel : PromptStatus.None, null);
+                }
+                if (answer == "ALL")
+                {
+                    return SelectAll();
+                }
+                if (answer == "W" || answer == "C")
+                {
+                    var first = AskPoint("First corner:");
+                    var second = first.Status == PromptStatus.OK ? AskPoint("Other corner:") : first;
+                    if (second.Status != PromptStatus.OK)
+                    {
+                        return new PromptSelectionResult(PromptStatus.Cancel, null);
+                    }
+                    return answer == "W" ? SelectWindow(first.Value, second.Value) : SelectCrossingWindow(first.Value, second.Value);
+                }
+                Output.WriteLine("Invalid selection.");
+            }
+        }
+
         /// <summary>Draws a temporary vector on screen; the stand-in host has no screen.</summary>
         public void DrawVector(Point3d from, Point3d to, int color, bool drawHighlighted)
         {

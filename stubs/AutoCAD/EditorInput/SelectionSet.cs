@@ -1,9 +1,11 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.EditorInput.SelectionSet: the selected objects.
+using System.Collections;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class SelectionSet
+    public class SelectionSet : IEnumerable
     {
         private readonly ObjectId[] ids;
 
@@ -13,5 +15,9 @@ namespace Autodesk.AutoCAD.EditorInput
         }
 
         public ObjectId[] GetObjectIds() => (ObjectId[])ids.Clone();
+
+        public int Count => ids.Length;
+
+        public IEnumerator GetEnumerator() => ids.Select(id => new SelectedObject(id)).GetEnumerator();
     }
 }

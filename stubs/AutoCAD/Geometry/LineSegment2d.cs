@@ -6,15 +6,41 @@ namespace Autodesk.AutoCAD.Geometry
 {
     public class LineSegment2d
     {
+        /// <summary>A segment from the origin to (1,0).</summary>
+        public LineSegment2d()
+            : this(Point2d.Origin, new Point2d(1, 0))
+        {
+        }
+
         public LineSegment2d(Point2d startPoint, Point2d endPoint)
         {
             StartPoint = startPoint;
             EndPoint = endPoint;
         }
 
-        public Point2d StartPoint { get; }
+        public Point2d StartPoint { get; private set; }
 
-        public Point2d EndPoint { get; }
+        public Point2d EndPoint { get; private set; }
+
+        public Point2d MidPoint => new Point2d((StartPoint.X + EndPoint.X) / 2, (StartPoint.Y + EndPoint.Y) / 2);
+
+        /// <summary>The unit vector from the start to the end point (zero for a zero-length segment).</summary>
+        public Vector2d Direction
+        {
+            get
+            {
+                var length = StartPoint.GetDistanceTo(EndPoint);
+                return length == 0 ? new Vector2d(0, 0) : new Vector2d((EndPoint.X - StartPoint.X) / length, (EndPoint.Y - StartPoint.Y) / length);
+            }
+        }
+
+        /// <summary>Moves the segment onto the two points.</summary>
+        public LineSegment2d Set(Point2d startPoint, Point2d endPoint)
+        {
+            StartPoint = startPoint;
+            EndPoint = endPoint;
+            return this;
+        }
 
         /// <summary>True when the point lies on the segment, within the point tolerance.</summary>
         public bool IsOn(Point2d point) => DistanceTo(point) <= Point2d.EqualPoint;

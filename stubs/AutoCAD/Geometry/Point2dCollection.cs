@@ -5,5 +5,6 @@ namespace Autodesk.AutoCAD.Geometry
 {
     public class Point2dCollection : Collection<Point2d>
     {
+        public new Point2dCollectionEnumerator GetEnumerator() => new Point2dCollectionEnumerator(Items);
     }
 }

@@ -11,6 +11,57 @@ namespace Autodesk.Map.IM.Data
         public Feature(FeatureClass featureClass, IDictionary<string, object> values) : base(values)
         {
             FeatureClass = featureClass;
+            if (featureClass != null)
+            {
+                foreach (var definition in featureClass.Attributes)
+                {
+                    Attributes[definition.Name]?.Define(definition);
+                }
+            }
+        }
+
+        /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
+        public Graphic.Geometry Geometry
+        {
+            get => Attributes.Geometry;
+            set => Attributes.Get("GEOM").Value = value?.ToWkt();
+        }
+
+        /// <summary>Sets the attribute's value when the feature has the attribute (null sets NULL); false when it has not.</summary>
+        public bool TrySetAttributeValue<T>(string attributeName, T? value) where T : struct
+        {
+            var attribute = attributeName == null ? null : Attributes[attributeName];
+            if (attribute == null)
+            {
+                return false;
+            }
+            attribute.Value = value;
+            return true;
+        }
+
+        /// <summary>
+        /// The features this one belongs to: those its FID_ATTR (attribute feature of a utility
+        /// geometry) and FID_PARENT columns refer to.
+        /// </summary>
+        public FeatureList ParentFeatures
+        {
+            get
+            {
+                var parents = new FeatureList();
+                foreach (var column in new[] { "FID_ATTR", "FID_PARENT" })
+                {
+                    var reference = Attributes[column];
+                    if (reference != null && !reference.IsDBNull)
+                    {
+                        var parent = FeatureClass.Connection.FeatureClasses.GetFeatureClassWithFID(reference.ValueLong)?.GetFeature(reference.ValueLong);
+                        if (parent != null)
+                        {
+                            parents.Add(parent);
+                        }
+                    }
+                }
+                return parents;
+            }
         }
 
         public FeatureClass FeatureClass { get; }

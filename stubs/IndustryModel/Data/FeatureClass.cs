@@ -15,14 +15,6 @@ namespace Autodesk.Map.IM.Data
         {
             Connection = connection;
             Name = name;
-            using (var command = new SqliteCommand($"PRAGMA table_info({Quote(name)})", connection.Database))
-            using (var reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                {
-                    Columns.Add(reader.GetString(1));
-                }
-            }
         }
 
         public TBConnection Connection { get; }
@@ -33,7 +25,11 @@ namespace Autodesk.Map.IM.Data
         public long ID => DictionaryValue("F_CLASS_ID") is object id && !(id is DBNull) ? Convert.ToInt64(id) : 0;
 
         /// <summary>Read-only when its TB_DICTIONARY row has READ_ONLY = 1.</summary>
-        public bool ReadOnly => DictionaryValue("READ_ONLY") is object value && !(value is DBNull) && Convert.ToInt64(value) == 1;
+        public bool ReadOnly
+        {
+            get => pendingReadOnly ?? (DictionaryValue("READ_ONLY") is object value && !(value is DBNull) && Convert.ToInt64(value) == 1);
+            set => pendingReadOnly = value;
+        }
 
         /// <summary>A table, not a view.</summary>
         public bool IsTable
@@ -69,7 +65,68 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The column names of the table, FID among them.</summary>
-        internal List<string> Columns { get; } = new List<string>();
+        internal List<string> Columns => Attributes.Select(a => a.Name).ToList();
+
+        /// <summary>The attribute definitions: the columns of the table as they are now, with their declared types.</summary>
+        public Attributes Attributes
+        {
+            get
+            {
+                var definitions = new List<Attribute>();
+                using (var command = new SqliteCommand($"PRAGMA table_info({Quote(Name)})", Connection.Database))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
+                    }
+                }
+                return new Attributes(definitions);
+            }
+        }
+
+        /// <summary>All features of the class.</summary>
+        public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>The rule bases (attached feature rules) of the class.</summary>
+        public IEnumerable<RuleBase> RuleBases => Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+
+        /// <summary>The topic the class belongs to: TB_DICTIONARY.TOPIC_ID; null when it has none.</summary>
+        public long ParentTopicID
+        {
+            get => DictionaryValue("TOPIC_ID") is object id && !(id is DBNull) ? Convert.ToInt64(id) : 0;
+            set => pendingTopicId = value;
+        }
+
+        private long? pendingTopicId;
+        private bool? pendingReadOnly;
+
+        public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);
+
+        /// <summary>Writes the changed class properties (read-only flag, topic) to its TB_DICTIONARY row.</summary>
+        public void Update()
+        {
+            if (pendingReadOnly.HasValue)
+            {
+                WriteDictionaryValue("READ_ONLY", pendingReadOnly.Value ? 1 : 0);
+                pendingReadOnly = null;
+            }
+            if (pendingTopicId.HasValue)
+            {
+                WriteDictionaryValue("TOPIC_ID", pendingTopicId.Value);
+                pendingTopicId = null;
+            }
+        }
+
+        private void WriteDictionaryValue(string column, object value)
+        {
+            using (var command = new SqliteCommand($"UPDATE TB_DICTIONARY SET {Quote(column)} = @value WHERE UPPER(F_CLASS_NAME) = UPPER(@name)", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@value", value);
+                command.Parameters.AddWithValue("@name", Name);
+                command.ExecuteNonQuery();
+            }
+        }
 
         /// <summary>
         /// A new feature of this class with all attributes NULL and the next free FID, as a
@@ -80,7 +137,7 @@ namespace Autodesk.Map.IM.Data
             using (var command = new SqliteCommand($"SELECT MAX(FID) FROM {Quote(Name)}", Connection.Database))
             {
                 var max = command.ExecuteScalar();
-                lastFid = Math.Max(lastFid, max is DBNull || max == null ? 0 : Convert.ToInt64(max)) + 1;
+                lastFid = System.Math.Max(lastFid, max is DBNull || max == null ? 0 : Convert.ToInt64(max)) + 1;
             }
             var feature = new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value));
             feature.Attributes[Feature.FidColumn].Value = lastFid;
@@ -99,16 +156,18 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
-        /// <summary>Writes a new feature as a row of the table.</summary>
+        /// <summary>Writes a new feature as a row of the table, after the insert feature rules of the class ran on it.</summary>
         public void InsertFeature(ref Feature feature)
         {
+            Connection.RuleBases.Fire(feature, global::Autodesk.Map.IM.FeatureRules.RuleTriggerEvent.Insert);
             var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
         }
 
-        /// <summary>Writes the attributes of a stored feature back to its row.</summary>
+        /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)
         {
+            Connection.RuleBases.Fire(feature, global::Autodesk.Map.IM.FeatureRules.RuleTriggerEvent.Update);
             var names = feature.Attributes.Names.Where(n => Columns.Contains(n) && !string.Equals(n, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)).ToList();
             if (names.Count == 0)
             {

@@ -1,12 +1,14 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClassCollection: the feature classes
 // of one document, found by name among the tables of its SQLite database.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClassCollection
+    public class FeatureClassCollection : IEnumerable<FeatureClass>
     {
         private readonly TBConnection connection;
         private readonly Dictionary<string, FeatureClass> classes = new Dictionary<string, FeatureClass>(StringComparer.OrdinalIgnoreCase);
@@ -42,6 +44,46 @@ namespace Autodesk.Map.IM.Data
                 return featureClass;
             }
         }
+
+        /// <summary>The feature class stored in the table of that name; a name without a table is an error.</summary>
+        public FeatureClass Get(string name) => this[name] ?? throw new FeatureClassNotFoundException(name);
+
+        public bool TryGet(string name, out FeatureClass featureClass)
+        {
+            featureClass = this[name];
+            return featureClass != null;
+        }
+
+        /// <summary>The feature class with that class id (TB_DICTIONARY.F_CLASS_ID), or null.</summary>
+        public FeatureClass this[long id] => this.FirstOrDefault(c => c.ID == id);
+
+        public int Count => TableNames().Count;
+
+        /// <summary>The features with those FIDs, each from the class that holds it; FIDs not found are left out.</summary>
+        public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes) =>
+            new FeatureList(fids.Select(fid => GetFeatureClassWithFID(fid)?.GetFeature(fid)).Where(f => f != null).ToList());
+
+        /// <summary>The classes of the document: its tables and views that have an FID column, by name.</summary>
+        public IEnumerator<FeatureClass> GetEnumerator() => TableNames().Select(n => this[n]).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private List<string> TableNames()
+        {
+            var names = new List<string>();
+            using (var command = new SqliteCommand("SELECT m.name FROM sqlite_master m, pragma_table_info(m.name) c WHERE m.type IN ('table', 'view') AND c.name = 'FID' COLLATE NOCASE ORDER BY m.name", connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    names.Add(reader.GetString(0));
+                }
+            }
+            return names;
+        }
+
+        /// <summary>Forgets the classes read so far, so that changed tables are read again.</summary>
+        internal void Clear() => classes.Clear();
 
         /// <summary>The class of the feature with that FID (FIDs are unique in a document), or null.</summary>
         public FeatureClass GetFeatureClassWithFID(long fid)

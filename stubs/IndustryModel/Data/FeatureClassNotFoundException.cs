@@ -4,7 +4,7 @@ using System;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClassNotFoundException : Exception
+    public class FeatureClassNotFoundException : System.Exception
     {
         public FeatureClassNotFoundException(string featureClassName)
             : base($"Feature class {featureClassName} not found.")

@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Data
         Attributes,
         Point,
         LineString,
+        Line,
         Line_,
         Polygon,
         Collection,

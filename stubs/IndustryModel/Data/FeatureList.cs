@@ -18,6 +18,17 @@ namespace Autodesk.Map.IM.Data
             features.Add(feature);
         }
 
+        public FeatureList(IEnumerable<Feature> features)
+        {
+            this.features.AddRange(features);
+        }
+
+        /// <summary>The features with those FIDs, of whichever classes hold them; FIDs not found are left out.</summary>
+        public FeatureList(TBConnection connection, long[] fids, bool loadAttributes)
+        {
+            features.AddRange(connection.FeatureClasses.GetFeatures(fids, loadAttributes).features);
+        }
+
         public override int Count => features.Count;
 
         public Feature this[int index] => features[index];
@@ -29,8 +40,11 @@ namespace Autodesk.Map.IM.Data
 
         public void AddRange(IEnumerable<Feature> range) => features.AddRange(range);
 
-        public override IEnumerator GetEnumerator() => features.GetEnumerator();
+        /// <summary>The list as a list of its own (a copy).</summary>
+        public FeatureList ToFeatureList() => new FeatureList(features);
 
-        IEnumerator<Feature> IEnumerable<Feature>.GetEnumerator() => features.GetEnumerator();
+        protected override IEnumerator GetRows() => features.GetEnumerator();
+
+        public IEnumerator<Feature> GetEnumerator() => features.GetEnumerator();
     }
 }

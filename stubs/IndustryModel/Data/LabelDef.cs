@@ -23,5 +23,22 @@ namespace Autodesk.Map.IM.Data
         public bool Active { get; }
 
         public bool UserSelectsPosition { get; }
+
+        /// <summary>The SQL that selects the texts of the labels.</summary>
+        public string SelectStatement { get; set; }
+
+        /// <summary>The label the definition belongs to.</summary>
+        public LabelOfDef Label => new LabelOfDef(LabelClass);
+
+        /// <summary>The label of a label definition: its label class.</summary>
+        public class LabelOfDef
+        {
+            internal LabelOfDef(FeatureClass labelFeatureClass)
+            {
+                LabelFeatureClass = labelFeatureClass;
+            }
+
+            public FeatureClass LabelFeatureClass { get; }
+        }
     }
 }

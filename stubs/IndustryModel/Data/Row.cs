@@ -8,9 +8,9 @@ namespace Autodesk.Map.IM.Data
     {
         public Row(IDictionary<string, object> values)
         {
-            Attributes = new AttributeCollection(values);
+            Attributes = new Attributes(values);
         }
 
-        public AttributeCollection Attributes { get; }
+        public Attributes Attributes { get; }
     }
 }

@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data
     {
         public abstract int Count { get; }
 
-        public abstract IEnumerator GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetRows();
+
+        /// <summary>The rows, in order.</summary>
+        protected abstract IEnumerator GetRows();
     }
 }

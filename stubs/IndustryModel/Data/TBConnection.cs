@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.Data
             Identifier = new Provider.ConnectionIdentifier.SQLite { FileName = sqliteFile };
             Database = new SqliteConnection("Data Source=" + DataSource);
             Database.Open();
+            TBSysConnection = Sys.SysConnection.SignedIn(Environment.UserName);
         }
 
         /// <summary>A connection to the document database the identifier names; it opens with <see cref="Provider.Connection.Open"/>.</summary>
@@ -61,6 +62,49 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>An SQL command on the document's database.</summary>
         public Provider.Command CreateCommand() => new Provider.Command(Database);
+
+        /// <summary>Whether the database has a table or view of that name.</summary>
+        public bool ExistsTable(string tableName)
+        {
+            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
+            {
+                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
+                return Convert.ToInt64(command.ExecuteScalar()) > 0;
+            }
+        }
+
+        public string ConnectionString => Database.ConnectionString;
+
+        /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
+        public void LoadMetaTables(bool loadAll) => FeatureClasses.Clear();
+
+        private RuleBaseCollection ruleBases;
+
+        /// <summary>The feature rules attached to the feature classes.</summary>
+        public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
+
+        private TbSettingCollection tbSettings;
+
+        /// <summary>The rows of the settings table.</summary>
+        public TbSettingCollection TbSettings => tbSettings ?? (tbSettings = new TbSettingCollection(this));
+
+        public TopicCollection Topics => new TopicCollection(this);
+
+        public DomainCollection Domains => new DomainCollection(this);
+
+        public LabelDefCollection LabelDefs => new LabelDefCollection(this);
+
+        public Doc.Topologies.TopologyList Topologies { get; } = new Doc.Topologies.TopologyList();
+
+        public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
+
+        /// <summary>Values callers keep on the connection.</summary>
+        public UserTagCollection UserTags { get; } = new UserTagCollection();
+
+        private Explorer.TreeExplorer treeExplorer;
+
+        /// <summary>The tree explorer profiles of the document.</summary>
+        public Explorer.TreeExplorer TreeExplorer => treeExplorer ?? (treeExplorer = new Explorer.TreeExplorer(this, TBSysConnection?.SelectedUser));
 
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;

@@ -6,7 +6,35 @@ namespace Autodesk.Map.IM.Forms
 {
     public class Application
     {
-        public List<Document> Documents { get; } = new List<Document>();
+        public Application()
+        {
+            Documents = new DocumentList(this);
+        }
+
+        /// <summary>The open documents.</summary>
+        public DocumentList Documents { get; }
+
+        /// <summary>The host's main menus.</summary>
+        public Menus Menus { get; } = new Menus();
+
+        /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
+        public void MessageBox(string prompt, string title) => MessageBox(prompt, title, System.Windows.Forms.MessageBoxIcon.None);
+
+        public void MessageBox(string prompt, string title, System.Windows.Forms.MessageBoxIcon icon) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Message \"{title}\": {prompt}");
+
+        /// <summary>The open documents of an application, the active one among them.</summary>
+        public class DocumentList : List<Document>
+        {
+            private readonly Application application;
+
+            internal DocumentList(Application application)
+            {
+                this.application = application;
+            }
+
+            public Document Active => application.ActiveDocument;
+        }
 
         public Document ActiveDocument { get; set; }
 

@@ -14,6 +14,9 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitComplete(object sender, EventArgs e) { }
 
+        /// <summary>The host's menus are set up; plug-ins add their items.</summary>
+        public virtual void OnInitMenus(object sender, Events.MenusEventArgs e) { }
+
 
         public virtual void OnUnload(object sender, EventArgs e) { }
     }

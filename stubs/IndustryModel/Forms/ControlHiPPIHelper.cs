@@ -8,6 +8,6 @@ namespace Autodesk.Map.IM.Forms
     public static class ControlHiPPIHelper
     {
         /// <summary>The size in pixels at the screen's scaling (23 at 150% gives 35).</summary>
-        public static int ReCalcValueUnderHiPPI(int value) => (int)Math.Round(value * HiDpi.GetDpiScalingValue());
+        public static int ReCalcValueUnderHiPPI(int value) => (int)System.Math.Round(value * HiDpi.GetDpiScalingValue());
     }
 }

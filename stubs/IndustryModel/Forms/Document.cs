@@ -1,14 +1,48 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Document: one open document.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Forms
 {
     public class Document
     {
+        private static readonly ConditionalWeakTable<TBConnection, Document> documents = new ConditionalWeakTable<TBConnection, Document>();
+
         public Document(Application application, TBConnection connection)
         {
             Application = application;
             Connection = connection;
+            Dialogs = new Dialogs.DialogCollection(this);
+            documents.Remove(connection);
+            documents.Add(connection, this);
+        }
+
+        /// <summary>The open document of the connection, or null.</summary>
+        internal static Document Of(TBConnection connection) => connection != null && documents.TryGetValue(connection, out var document) ? document : null;
+
+        public Application ApplicationObject => Application;
+
+        /// <summary>The settings stored in the document's database.</summary>
+        public Settings.Database Settings => new Settings.Database(Connection);
+
+        /// <summary>Opens the form of each feature class with its features.</summary>
+        public void OpenDialog(FeatureList features)
+        {
+            foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))
+            {
+                Dialogs.Item(group.First().FeatureClass).Show(group.Select(f => f.FID).ToArray());
+            }
+        }
+
+        public void OpenDialog(IList<FcFidPair> features)
+        {
+            foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))
+            {
+                Dialogs.Item(group.First().FeatureClass).Show(group.Select(f => f.Fid).ToArray());
+            }
         }
 
         public Application Application { get; }
@@ -23,7 +57,7 @@ namespace Autodesk.Map.IM.Forms
         public Map.MapControl Map => map ?? (map = new Map.MapControl(this));
 
         /// <summary>The forms of the feature classes.</summary>
-        public Dialogs.DialogCollection Dialogs { get; } = new Dialogs.DialogCollection();
+        public Dialogs.DialogCollection Dialogs { get; }
 
         /// <summary>The document's context menus.</summary>
         public Menus ContextMenus { get; } = new Menus();

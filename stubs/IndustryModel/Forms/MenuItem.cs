@@ -7,5 +7,10 @@ namespace Autodesk.Map.IM.Forms
         public string Text { get; set; }
 
         public object Tag { get; set; }
+
+        public event Events.MenuItemClickEventHandler Click;
+
+        /// <summary>Clicks the item as the user does.</summary>
+        public void PerformClick() => Click?.Invoke(this, new Events.MenuItemClickEventArgs());
     }
 }

@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Forms
             items.Add(item);
         }
 
+        /// <summary>Adds the item with the caption it has at the end of the menu.</summary>
+        public void Add(MenuItem item) => items.Add(item);
+
         /// <summary>The host's item in that named slot, or null when the menu has none.</summary>
         public MenuItem Item(NamedMenuItemType namedItem) => namedItems.TryGetValue(namedItem, out var item) ? item : null;
 

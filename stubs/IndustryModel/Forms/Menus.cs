@@ -8,6 +8,19 @@ namespace Autodesk.Map.IM.Forms
     {
         private readonly Dictionary<DocumentContextMenuType, Menu> menus = new Dictionary<DocumentContextMenuType, Menu>();
 
+        private readonly Dictionary<ApplicationMenuType, Menu> applicationMenus = new Dictionary<ApplicationMenuType, Menu>();
+
+        /// <summary>The host's main menu of that kind.</summary>
+        public Menu Item(ApplicationMenuType menuType)
+        {
+            if (!applicationMenus.TryGetValue(menuType, out var menu))
+            {
+                menu = new Menu();
+                applicationMenus[menuType] = menu;
+            }
+            return menu;
+        }
+
         public Menu Item(DocumentContextMenuType menuType)
         {
             if (!menus.TryGetValue(menuType, out var menu))

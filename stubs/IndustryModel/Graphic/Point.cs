@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Point: a point of the map.
 namespace Autodesk.Map.IM.Graphic
 {
-    public class Point
+    public class Point : Geometry
     {
         public Point(double x, double y)
         {
@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Graphic
         public double X { get; set; }
 
         public double Y { get; set; }
+
+        public override string ToWkt() => $"POINT ({Coordinates(new[] { this })})";
     }
 }

@@ -52,7 +52,7 @@ namespace Autodesk.Map.IM.Map
 
         public void HighlightFeatures(long[] fids, HighlightModes mode, bool zoomTo = false)
         {
-            if (mode == HighlightModes.Replace || mode == HighlightModes.igeHighlightReplace)
+            if (mode == HighlightModes.Replace || mode == HighlightModes.igeHighlightReplace || mode == HighlightModes.Set)
             {
                 HighlightedFids.Clear();
             }
@@ -100,6 +100,20 @@ namespace Autodesk.Map.IM.Map
         {
             var points = ParsePoints(Editor.NextAnswer(prompt));
             return points.Count == 1 ? points[0] : null;
+        }
+
+        /// <summary>The line answered as its "x,y;x,y..." vertices (two at least); its LineString is null otherwise.</summary>
+        public MapPromptLineStringResult GetLineString(MapPromptLineStringOptions options)
+        {
+            var points = ParsePoints(Editor.NextAnswer(options.Message));
+            return new MapPromptLineStringResult(points.Count >= 2 ? new Graphic.LineString(points) : null);
+        }
+
+        /// <summary>The area answered as its "x,y;x,y..." ring (three vertices at least), or null.</summary>
+        public Graphic.Geometry GetPolygon(string prompt)
+        {
+            var points = ParsePoints(Editor.NextAnswer(prompt));
+            return points.Count >= 3 ? new Graphic.Polygon(points) : null;
         }
 
         /// <summary>The orientation answered (in the option's unit); false when none is given.</summary>

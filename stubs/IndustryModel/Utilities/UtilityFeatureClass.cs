@@ -24,7 +24,23 @@ namespace Autodesk.Map.IM.Utilities
         public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
             GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
 
-        public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(FeatureList attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
+        public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
+
+        /// <summary>The kind of geometry: that of the geometry class.</summary>
+        public FeatureClassType GeometryType => GeomFeatureClass.Type;
+
+        /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
+        public List<UtilityFeature> GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+            geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
+                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToList();
+
+        /// <summary>The utility features of attribute features of any utility classes.</summary>
+        public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
+            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
+
+        /// <summary>The utility features of geometry features of any utility classes.</summary>
+        public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
+            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)

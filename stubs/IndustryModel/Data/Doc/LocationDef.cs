@@ -4,6 +4,8 @@ namespace Autodesk.Map.IM.Data.Doc
 {
     public class LocationDef
     {
+        public string Name { get; set; }
+
         public long LineFeatureClassID { get; set; }
 
         public long PointFeatureClassID { get; set; }

@@ -14,6 +14,12 @@ namespace Autodesk.Map.IM.Data.Provider
             command = connection.CreateCommand();
         }
 
+        public Command(string commandText, Connection connection)
+            : this(connection.Database)
+        {
+            CommandText = commandText;
+        }
+
         public string CommandText
         {
             get => command.CommandText;
@@ -21,6 +27,9 @@ namespace Autodesk.Map.IM.Data.Provider
         }
 
         public DataReader ExecuteReader() => new DataReader(command.ExecuteReader());
+
+        /// <summary>Runs the statement; the number of rows it changed.</summary>
+        public int ExecuteNonQuery() => command.ExecuteNonQuery();
 
         public void Dispose() => command.Dispose();
     }

@@ -20,6 +20,13 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public long GetInt64(int index) => Convert.ToInt64(reader.GetValue(index));
 
+        public int GetInt32(int index) => Convert.ToInt32(reader.GetValue(index));
+
+        /// <summary>The value as text; null for NULL.</summary>
+        public string GetString(int index) => reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        public int GetOrdinal(string name) => reader.GetOrdinal(name);
+
         public void Dispose() => reader.Dispose();
     }
 }

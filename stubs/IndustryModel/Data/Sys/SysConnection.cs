@@ -23,6 +23,12 @@ namespace Autodesk.Map.IM.Data.Sys
             selectedUser = user;
         }
 
+        /// <summary>The system connection of a document opened by the host, signed in as the user.</summary>
+        internal static SysConnection SignedIn(string user) => new SysConnection(null) { selectedUser = user };
+
+        /// <summary>The signed-in user; null until one is selected.</summary>
+        public string SelectedUser => selectedUser;
+
         public void LoadMetaTables()
         {
             if (selectedUser == null)

@@ -8,6 +8,16 @@ namespace Autodesk.Map.IM.Forms.Dialogs
     public class DialogCollection
     {
         private readonly Dictionary<FeatureClass, Dialog> dialogs = new Dictionary<FeatureClass, Dialog>();
+        private readonly Document document;
+
+        public DialogCollection()
+        {
+        }
+
+        internal DialogCollection(Document document)
+        {
+            this.document = document;
+        }
 
         [System.Runtime.CompilerServices.IndexerName("Dialog")]
         public Dialog this[FeatureClass featureClass] => Item(featureClass);
@@ -16,7 +26,7 @@ namespace Autodesk.Map.IM.Forms.Dialogs
         {
             if (!dialogs.TryGetValue(featureClass, out var dialog))
             {
-                dialog = new Dialog(featureClass);
+                dialog = new Dialog(featureClass, document);
                 dialogs[featureClass] = dialog;
             }
             return dialog;

@@ -4,7 +4,11 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 {
     public class DialogRecord
     {
-        internal long[] Fids { get; set; } = new long[0];
+        /// <summary>The FIDs of the shown features, the current one first.</summary>
+        public long[] Fids { get; internal set; } = new long[0];
+
+        /// <summary>Whether the form shows a record.</summary>
+        public bool Available => Fids.Length > 0;
 
         public int Count => Fids.Length;
 

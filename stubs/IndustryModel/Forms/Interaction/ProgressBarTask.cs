@@ -20,7 +20,7 @@ namespace Autodesk.Map.IM.Forms.Interaction
 
         public void Run() => Execute?.Invoke(this, EventArgs.Empty);
 
-        public void PerformStep() => Value = Math.Min(Value + 1, Max);
+        public void PerformStep() => Value = System.Math.Min(Value + 1, Max);
 
         public void Done() => Value = Max;
     }

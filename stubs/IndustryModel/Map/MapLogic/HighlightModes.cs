@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Map.MapLogic.HighlightModes: how highlighted
-// features join those already highlighted (the Replace kinds clear them first).
+// features join those already highlighted (the Replace kinds and Set clear them first).
 namespace Autodesk.Map.IM.Map.MapLogic
 {
     public enum HighlightModes
@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Map.MapLogic
         HighlightIn,
         Replace,
         igeHighlightReplace,
+        Set,
     }
 }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
 {
-    public class AcMapThemedTreeViewMgd : TreeView
+    public class AcMapThemedTreeViewMgd : System.Windows.Forms.TreeView
     {
         public bool IsThemeSupportable { get; set; }
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 {
-    public abstract class NodeInformation
+    public abstract class NodeInformation : INodeInformation
     {
         private readonly List<NodeInformation> subnodes = new List<NodeInformation>();
 

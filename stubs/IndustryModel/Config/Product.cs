@@ -1,0 +1,14 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
+// Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
+// stand-alone desktop.
+namespace Autodesk.Map.IM.Config
+{
+    public enum Product
+    {
+        CAD,
+        ENV,
+        ProductAssetCreator,
+        ProductImDataEditor,
+        ProductDevelopmentKit = CAD,
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Attributes: the attributes of one feature,
+// or the attribute definitions (columns) of a feature class, by column name (case-insensitive, as
+// the database's column names are).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class Attributes : IEnumerable<Attribute>
+    {
+        private readonly List<Attribute> attributes = new List<Attribute>();
+
+        public Attributes(IDictionary<string, object> values)
+        {
+            foreach (var value in values)
+            {
+                attributes.Add(new Attribute(value.Key, value.Value));
+            }
+        }
+
+        internal Attributes(IEnumerable<Attribute> attributes)
+        {
+            this.attributes.AddRange(attributes);
+        }
+
+        /// <summary>The attribute of that name, or null when there is none.</summary>
+        public Attribute this[string name] => attributes.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public int Count => attributes.Count;
+
+        public bool Contains(string name) => this[name] != null;
+
+        public bool TryGet(string name, out Attribute attribute)
+        {
+            attribute = this[name];
+            return attribute != null;
+        }
+
+        /// <summary>The attribute of that name; a name that is missing is an error.</summary>
+        public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
+
+        /// <summary>The geometry of the GEOM attribute (WKT text), or null.</summary>
+        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
+
+        internal IEnumerable<string> Names => attributes.Select(a => a.Name);
+
+        public IEnumerator<Attribute> GetEnumerator() => attributes.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}

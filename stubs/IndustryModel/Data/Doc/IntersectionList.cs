@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's intersection definitions of a document
+// (TBConnection.Intersections), kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Data.Doc
+{
+    public class IntersectionList : List<Intersection>
+    {
+        /// <summary>The intersection of that name, or null.</summary>
+        public Intersection this[string name] => this.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public bool Contains(string name) => this[name] != null;
+    }
+}

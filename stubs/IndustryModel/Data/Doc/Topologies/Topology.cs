@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's topology of a document: its name and id.
+namespace Autodesk.Map.IM.Data.Doc.Topologies
+{
+    public class Topology
+    {
+        public Topology(long id, string name)
+        {
+            ID = id;
+            Name = name;
+        }
+
+        public long ID { get; }
+
+        public string Name { get; }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DbDataType: the provider's kind of
+// a column value.
+namespace Autodesk.Map.IM.Data.Provider
+{
+    public enum DbDataType
+    {
+        Variant,
+        VarChar,
+        Binary,
+        Bit,
+        TinyInt,
+        SmallInt,
+        Int,
+        BigInt,
+        Real,
+        Float,
+        DateTime,
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.RuleBase: a feature rule attached to a
+// feature class, with its parameters and whether it is active.
+namespace Autodesk.Map.IM.Data
+{
+    public class RuleBase
+    {
+        internal RuleBase(FeatureClass featureClass, RuleDef ruleDef, string[] parameters, object target)
+        {
+            FeatureClass = featureClass;
+            RuleDef = ruleDef;
+            Parameters = parameters;
+            Target = target;
+        }
+
+        public FeatureClass FeatureClass { get; }
+
+        public RuleDef RuleDef { get; }
+
+        public bool Active { get; set; } = true;
+
+        public string[] Parameters { get; set; }
+
+        /// <summary>The plug-in object the rule was attached with; null when the host creates one each time.</summary>
+        internal object Target { get; }
+    }
+}

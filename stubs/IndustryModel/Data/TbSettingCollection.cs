@@ -1,0 +1,71 @@
+// Stand-in for the Industry Model's settings table of a document (TBConnection.TbSettings): the rows
+// of TB_SETTINGS (ITEMTHEMA in upper case, ITEMKEY, ITEMVALUE, USER_ID), created when first needed.
+// The dependency "CurrentUser" gives the rows of the user, any other those of "ALL".
+using System;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class TbSettingCollection
+    {
+        private readonly TBConnection connection;
+
+        internal TbSettingCollection(TBConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        /// <summary>The setting, or null when none is stored.</summary>
+        public TbSetting GetSetting(string thema, string key, string dependency, string userName)
+        {
+            if (!connection.ExistsTable("TB_SETTINGS"))
+            {
+                return null;
+            }
+            var userId = UserId(dependency, userName);
+            using (var command = new SqliteCommand("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", connection.Database))
+            {
+                command.Parameters.AddWithValue("@thema", thema.ToUpperInvariant());
+                command.Parameters.AddWithValue("@key", key);
+                command.Parameters.AddWithValue("@user", userId);
+                using (var reader = command.ExecuteReader())
+                {
+                    return reader.Read() ? new TbSetting(thema, key, userId, reader.IsDBNull(0) ? null : reader.GetString(0)) : null;
+                }
+            }
+        }
+
+        /// <summary>Writes the setting's value to its row.</summary>
+        public void Update(TbSetting setting)
+        {
+            Execute("UPDATE TB_SETTINGS SET ITEMVALUE = @value WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", setting);
+        }
+
+        /// <summary>A new empty setting row.</summary>
+        internal TbSetting Add(string thema, string key, string dependency)
+        {
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT)", connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            var setting = new TbSetting(thema, key, UserId(dependency, null), null);
+            Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
+            return setting;
+        }
+
+        private static string UserId(string dependency, string userName) =>
+            dependency == Settings.Dependency.CurrentUser.ToString() ? userName ?? Environment.UserName : "ALL";
+
+        private void Execute(string sql, TbSetting setting)
+        {
+            using (var command = new SqliteCommand(sql, connection.Database))
+            {
+                command.Parameters.AddWithValue("@thema", setting.Thema.ToUpperInvariant());
+                command.Parameters.AddWithValue("@key", setting.Key);
+                command.Parameters.AddWithValue("@value", (object)setting.Value ?? DBNull.Value);
+                command.Parameters.AddWithValue("@user", setting.UserId);
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

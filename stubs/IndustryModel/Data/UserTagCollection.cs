@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's user tags of a connection (TBConnection.UserTags): values that
+// callers keep on the connection, by key.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class UserTagCollection
+    {
+        private readonly Dictionary<UserTagKey, object> tags = new Dictionary<UserTagKey, object>();
+
+        public void Add(UserTagKey key, object value) => tags.Add(key, value);
+
+        /// <summary>The value of the key when there is one of that type.</summary>
+        public bool TryGetValue<T>(UserTagKey key, out T value)
+        {
+            if (tags.TryGetValue(key, out var tag) && tag is T typed)
+            {
+                value = typed;
+                return true;
+            }
+            value = default(T);
+            return false;
+        }
+    }
+}

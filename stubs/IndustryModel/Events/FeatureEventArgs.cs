@@ -1,0 +1,17 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Events.FeatureEventArgs: a written feature,
+// handed to an after-insert/update feature rule.
+using System;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Events
+{
+    public class FeatureEventArgs : EventArgs
+    {
+        public FeatureEventArgs(Feature feature)
+        {
+            Feature = feature;
+        }
+
+        public Feature Feature { get; }
+    }
+}

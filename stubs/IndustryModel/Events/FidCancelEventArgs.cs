@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Events.FidCancelEventArgs: the FID of a feature
+// about to be deleted, handed to a before-delete feature rule.
+using System.ComponentModel;
+
+namespace Autodesk.Map.IM.Events
+{
+    public class FidCancelEventArgs : CancelEventArgs
+    {
+        public FidCancelEventArgs(long fid)
+        {
+            Fid = fid;
+        }
+
+        public long Fid { get; }
+    }
+}

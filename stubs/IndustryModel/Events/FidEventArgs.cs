@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Events.FidEventArgs: the FID of a deleted
+// feature, handed to an after-delete feature rule.
+using System;
+
+namespace Autodesk.Map.IM.Events
+{
+    public class FidEventArgs : EventArgs
+    {
+        public FidEventArgs(long fid)
+        {
+            Fid = fid;
+        }
+
+        public long Fid { get; }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.FeatureRules.BeforeInsertUpdateFeatureRuleDefAttribute:
+// marks a method of a feature rule plug-in as a rule that runs before features are inserted or
+// updated (as its trigger says).
+using System;
+
+namespace Autodesk.Map.IM.FeatureRules
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class BeforeInsertUpdateFeatureRuleDefAttribute : Attribute
+    {
+        public BeforeInsertUpdateFeatureRuleDefAttribute(long id, string name, string description, RuleTriggerEvent triggerEvent, string version)
+        {
+            Id = id;
+            Name = name;
+            Description = description;
+            TriggerEvent = triggerEvent;
+            Version = version;
+        }
+
+        public long Id { get; }
+
+        public string Name { get; }
+
+        public string Description { get; }
+
+        public RuleTriggerEvent TriggerEvent { get; }
+
+        public string Version { get; }
+    }
+}

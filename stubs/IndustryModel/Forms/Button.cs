@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Button: a button on a feature class form.
+namespace Autodesk.Map.IM.Forms
+{
+    public class Button : DialogControls.Control
+    {
+        public Button(string name)
+            : base(name)
+        {
+        }
+
+        public string Text { get; set; } = string.Empty;
+    }
+}

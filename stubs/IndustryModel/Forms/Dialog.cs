@@ -1,0 +1,61 @@
+// Stand-in for the Industry Model's feature class form (Autodesk.Map.IM.Forms.Dialog): the host shows
+// no window; it says which features the form shows, and the first of them is the current record.
+// Its controls are those the form's plug-ins find by name; its mode changes are announced before
+// they happen.
+using System;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public class Dialog
+    {
+        internal Dialog(FeatureClass featureClass, Document document = null)
+        {
+            FeatureClass = featureClass;
+            Document = document;
+        }
+
+        public FeatureClass FeatureClass { get; }
+
+        public Document Document { get; }
+
+        public Application ApplicationObject => Document?.Application;
+
+        public TBConnection Connection => FeatureClass.Connection;
+
+        public FeatureClassType FeatureClassType => FeatureClass.Type;
+
+        /// <summary>The records the form shows.</summary>
+        public Dialogs.DialogRecord Record { get; } = new Dialogs.DialogRecord();
+
+        /// <summary>The form's controls by their names.</summary>
+        public DialogControls.DialogControlCollection Controls { get; } = new DialogControls.DialogControlCollection();
+
+        public DialogMode Mode { get; private set; } = DialogMode.Standby;
+
+        /// <summary>Raised before the mode changes, while Mode is still the old one.</summary>
+        public event EventHandler ModeChanging;
+
+        public void Show(Feature feature) => Show(new[] { feature.FID });
+
+        public void Show(long[] fids)
+        {
+            Record.Fids = fids;
+            Editor.Output.WriteLine($"Form {FeatureClass.Caption} shows FIDs: {(fids.Length == 0 ? "none" : string.Join(", ", fids))}");
+            ChangeMode(fids.Length == 0 ? DialogMode.Standby : DialogMode.View);
+        }
+
+        /// <summary>Switches the form to the mode (as the user does with its buttons).</summary>
+        public void ChangeMode(DialogMode mode)
+        {
+            ModeChanging?.Invoke(this, EventArgs.Empty);
+            Mode = mode;
+        }
+
+        /// <summary>Shows the current data of the records again.</summary>
+        public void Refresh() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} refreshed");
+
+        public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
+    }
+}

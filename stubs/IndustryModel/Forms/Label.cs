@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Label: a text on a feature class form.
+namespace Autodesk.Map.IM.Forms
+{
+    public class Label : DialogControls.Control
+    {
+        public Label(string name)
+            : base(name)
+        {
+        }
+
+        public string Text { get; set; } = string.Empty;
+    }
+}

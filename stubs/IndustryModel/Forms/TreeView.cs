@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.TreeView: a tree of nodes on a feature class
+// form.
+namespace Autodesk.Map.IM.Forms
+{
+    public class TreeView : DialogControls.Control
+    {
+        public TreeView(string name)
+            : base(name)
+        {
+        }
+
+        public TreeNodeList Nodes { get; } = new TreeNodeList();
+
+        /// <summary>Draws the tree again (the stand-in keeps no drawing).</summary>
+        public void Refresh()
+        {
+        }
+    }
+}

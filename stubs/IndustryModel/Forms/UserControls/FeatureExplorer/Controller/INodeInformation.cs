@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's INodeInformation: a node of a feature explorer tree.
+namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
+{
+    public interface INodeInformation
+    {
+        string Caption { get; }
+
+        object Key { get; }
+    }
+}

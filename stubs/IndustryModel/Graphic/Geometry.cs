@@ -1,0 +1,44 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Geometry: a geometry of a feature. The
+// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace Autodesk.Map.IM.Graphic
+{
+    public abstract class Geometry
+    {
+        /// <summary>The geometry as WKT text.</summary>
+        public abstract string ToWkt();
+
+        public override string ToString() => ToWkt();
+
+        /// <summary>The geometry of WKT text; null for null or empty text or a kind the stand-in does not know.</summary>
+        public static Geometry FromWkt(string wkt)
+        {
+            if (string.IsNullOrWhiteSpace(wkt))
+            {
+                return null;
+            }
+            var kind = Regex.Match(wkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant();
+            var points = Regex.Matches(wkt, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
+                .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+            switch (kind)
+            {
+                case "POINT":
+                    return points.Count == 1 ? points[0] : null;
+                case "LINESTRING":
+                    return new LineString(points);
+                case "POLYGON":
+                    return new Polygon(points);
+                default:
+                    return null;
+            }
+        }
+
+        internal static string Coordinates(IEnumerable<Point> points) =>
+            string.Join(", ", points.Select(p => string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.X, p.Y)));
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.LineString: a line through its vertices.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Graphic
+{
+    public class LineString : Geometry
+    {
+        public LineString(IEnumerable<Point> points)
+        {
+            Points = points.ToList();
+        }
+
+        public List<Point> Points { get; }
+
+        /// <summary>The sum of the lengths of its segments.</summary>
+        public double Length => Points.Zip(Points.Skip(1), (a, b) => System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y))).Sum();
+
+        public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
+
+        public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
+    }
+}

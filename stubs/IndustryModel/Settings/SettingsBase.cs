@@ -1,0 +1,39 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Settings.SettingsBase: settings by theme and key,
+// kept as rows of the TB_SETTINGS table (ITEMTHEMA in upper case, ITEMKEY, ITEMVALUE, USER_ID: the
+// user for CurrentUser settings, else "ALL") of a document's database.
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Settings
+{
+    public abstract class SettingsBase
+    {
+        private readonly TBConnection connection;
+
+        protected SettingsBase(TBConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        /// <summary>The stored value, or null when there is none.</summary>
+        public string ReadString(string theme, string key, Dependency dependency) =>
+            connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null)?.Value;
+
+        /// <summary>The stored value as a boolean ("True"/"False", "1"/"0"); the default when none is stored or it is no boolean.</summary>
+        public bool ReadBoolean(string theme, string key, Dependency dependency, bool defaultValue)
+        {
+            var text = ReadString(theme, key, dependency);
+            if (text == "1" || text == "0")
+            {
+                return text == "1";
+            }
+            return bool.TryParse(text, out var value) ? value : defaultValue;
+        }
+
+        public void Write(string theme, string key, Dependency dependency, string value)
+        {
+            var setting = connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null) ?? connection.TbSettings.Add(theme, key, dependency.ToString());
+            setting.Value = value;
+            connection.TbSettings.Update(setting);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.UpdateMessageType: the kinds of message of
+// a data model update.
+namespace Autodesk.Map.IM.Update
+{
+    public enum UpdateMessageType
+    {
+        Information,
+        Detail,
+        Warning,
+        Error,
+    }
+}

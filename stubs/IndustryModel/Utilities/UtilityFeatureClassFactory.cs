@@ -1,0 +1,26 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityFeatureClassFactory: finds the
+// utility class a feature class belongs to: a geometry class whose FID_ATTR column refers (foreign
+// key) to the attribute class, or the attribute class such a geometry class refers to.
+using System;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Utilities
+{
+    public static class UtilityFeatureClassFactory
+    {
+        /// <summary>The utility class of the feature class, or null when it belongs to none.</summary>
+        public static UtilityFeatureClass GetInstance(FeatureClass featureClass)
+        {
+            var attrFeatureClass = featureClass.ReferencedClass("FID_ATTR");
+            if (attrFeatureClass != null)
+            {
+                return new UtilityFeatureClass(attrFeatureClass, featureClass);
+            }
+            var geomFeatureClass = featureClass.Connection.FeatureClasses.FirstOrDefault(c => string.Equals(c.ReferencedClass("FID_ATTR")?.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase));
+            return geomFeatureClass == null ? null : new UtilityFeatureClass(featureClass, geomFeatureClass);
+        }
+
+        public static UtilityFeatureClass GetInstance(Feature feature) => GetInstance(feature.FeatureClass);
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.ComboBoxData: the data of a
+// workflow's combo box: the items offered and the one selected.
+namespace Autodesk.Map.IM.Workflows.Forms
+{
+    public class ComboBoxData : WorkflowData
+    {
+        public ComboBoxData(WorkflowSupport workflowSupport, string key, string title, string settingsThema, string settingsKey)
+            : base(workflowSupport, key, title, settingsThema, settingsKey)
+        {
+        }
+
+        public DataItem[] AvailableItems { get; set; } = new DataItem[0];
+
+        public DataItem SelectedItem { get; set; }
+
+        public class DataItem
+        {
+            public DataItem(string text)
+            {
+                Text = text;
+            }
+
+            public string Text { get; }
+
+            public override string ToString() => Text;
+        }
+    }
+}

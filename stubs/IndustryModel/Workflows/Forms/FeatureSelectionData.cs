@@ -1,0 +1,21 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.FeatureSelectionData: the features
+// the user selected for a workflow, by feature class and by utility feature class.
+using System.Collections.Generic;
+using Autodesk.Map.IM.Collections.Generic;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Utilities;
+
+namespace Autodesk.Map.IM.Workflows.Forms
+{
+    public class FeatureSelectionData : WorkflowData
+    {
+        public FeatureSelectionData(WorkflowSupport workflowSupport, string key)
+            : base(workflowSupport, key, key, null, key)
+        {
+        }
+
+        public ITbDictionary<FeatureClass, ICollection<Feature>> SelectedFeatures { get; } = new TbDictionary<FeatureClass, ICollection<Feature>>();
+
+        public ITbDictionary<UtilityFeatureClass, ICollection<UtilityFeature>> SelectedUtilityFeatures { get; } = new TbDictionary<UtilityFeatureClass, ICollection<UtilityFeature>>();
+    }
+}
