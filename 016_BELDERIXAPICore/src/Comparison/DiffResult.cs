@@ -14,7 +14,7 @@ namespace BELDERIX.API.Core.Comparison
 		{
 		}
 
-		public DiffResult(object first, object second, Type objectType, string comparedFieldName, bool isEqual, bool isIgnored)
+		public DiffResult(object first, object second, Type objectType, string comparedFieldName, bool isEqual, bool isIgnored = false)
 		{
 			First = first;
 			Second = second;

@@ -3,6 +3,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
     using Autodesk.Map.IM.Data;
     using Autodesk.Map.IM.Data.Reference;
     using Autodesk.Map.IM.Forms;

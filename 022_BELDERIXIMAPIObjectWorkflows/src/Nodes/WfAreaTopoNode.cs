@@ -6,6 +6,7 @@ using BELDERIX.IM.API.ObjectWorkflows.Properties;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 #nullable enable
 namespace BELDERIX.IM.API.ObjectWorkflows.Nodes

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.API.ObjectWorkflows.FeatureChecks;
