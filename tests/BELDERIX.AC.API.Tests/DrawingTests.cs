@@ -238,5 +238,17 @@ namespace BELDERIX.AC.API.Tests
         /// <summary>Draws one horizontal polyline at y = 5 per (from x, to x); their ids.</summary>
         private static List<ObjectId> DrawLines(params (double From, double To)[] lines) =>
             lines.Select(l => new AcPolyline(new Point2dCollection { new Point2d(l.From, 5), new Point2d(l.To, 5) }).CreateAndAppendToDatabase()).ToList();
+
+        [Fact]
+        public void PickedCornersGiveTheWindowInWorldCoordinates()
+        {
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            new[] { "10,20", "40,5" }.ToList().ForEach(Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue);
+
+            var extents = AcEditorUtils.SelectCorner();
+
+            Assert.Equal(new Point2d(10, 5), new Point2d(Math.Round(extents.MinPoint.X, 6), Math.Round(extents.MinPoint.Y, 6)));
+            Assert.Equal(new Point2d(40, 20), new Point2d(Math.Round(extents.MaxPoint.X, 6), Math.Round(extents.MaxPoint.Y, 6)));
+        }
     }
 }
