@@ -9,10 +9,10 @@ namespace BELDERIX.IM.API.Authentication;
 /// </summary>
 public class AuthenticationController
 {
-    /// <summary>
-    /// Static properties initialise in textual order before the fields they read further down, so
-    /// these would see null. The initialisers may need to be reordered.
-    /// </summary>
+    // Declared before the properties that read them: static initialisers run in textual order.
+    private static readonly string clientId = "YOUR_CLIENT_ID";
+    private static readonly string clientSecret = "YOUR_CLIENT_SECRET";
+
     internal static string ClientId { get; } = clientId;
     internal static string ClientSecret { get; } = clientSecret;
 
@@ -30,9 +30,6 @@ public class AuthenticationController
     {
         return authenticationStorage.RemoveBelderixId();
     }
-
-    private static readonly string clientId = "YOUR_CLIENT_ID";
-    private static readonly string clientSecret = "YOUR_CLIENT_SECRET";
 
     private AuthenticationStorage authenticationStorage;
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Utilities;
 using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Properties;

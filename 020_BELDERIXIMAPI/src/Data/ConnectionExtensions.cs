@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
 using BELDERIX.API.Core.Diagnostics;
-using BELDERIX.API.Settings;
 using BELDERIX.IM.API.Functions;
 using Dependency = Autodesk.Map.IM.Settings.Dependency;
 

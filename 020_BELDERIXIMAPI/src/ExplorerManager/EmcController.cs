@@ -1,7 +1,6 @@
 using Autodesk.Map.IM.Data.Explorer;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.FeatureRules;
-using BELDERIX.API.Settings;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Properties;
 using log4net;

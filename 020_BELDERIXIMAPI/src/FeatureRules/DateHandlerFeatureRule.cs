@@ -3,7 +3,6 @@ using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Update;
 using System;
 using System.Linq;
-using BELDERIX.IM.API.Utilities;
 using log4net;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Forms;

@@ -3,6 +3,7 @@ using BELDERIX.IM.API.CoordHelper;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller;
+using Attribute = Autodesk.Map.IM.Data.Attribute;
 
 namespace BELDERIX.IM.API.Forms
 {

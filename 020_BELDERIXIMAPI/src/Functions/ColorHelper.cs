@@ -11,7 +11,7 @@ public class ColorHelper
 
         if (hexValue.StartsWith("#"))
         {
-            hexValue = hexValue[1..];
+            hexValue = hexValue.Substring(1);
         }
 
         if (hexValue.Length != 6)

@@ -65,7 +65,7 @@ namespace BELDERIX.IM.API.Functions
     /// If converters parameter is null, only a default converter will be set, if a <see cref="FeatureClass"/> is used the
     /// <see cref="FeatureClass"/> will be set.
     /// </summary>
-    public UserFriendlyStringConverterFactory(IEnumerable<KeyValuePair<FeatureClass, Func<Feature, string>>>? converters)
+    public UserFriendlyStringConverterFactory(IEnumerable<KeyValuePair<FeatureClass, Func<Feature, string>>>? converters = null)
     {
       // Duplicate feature class keys in the input make Dictionary.Add throw.
       if (converters != null)

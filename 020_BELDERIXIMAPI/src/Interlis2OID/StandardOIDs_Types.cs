@@ -5,6 +5,8 @@ namespace BELDERIX.IM.API.Interlis2OID
     /// </summary>
     public enum OidType
     {
+        /// <summary>No OID type is set in the settings.</summary>
+        None,
         STANDARDOID,
         I32OID,
         UUIDOID

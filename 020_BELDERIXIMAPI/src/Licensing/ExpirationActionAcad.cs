@@ -46,7 +46,7 @@ namespace BELDERIX.IM.API.Licensing
             });
 
             ExpirationActionData expirationActionData;
-            // Any other payload, including null, falls back to the unknown product name and Trial,
+            // Any other payload, including null, falls back to the unknown product name and Flex,
             // so the message still shows code 22020.
             if(data is ExpirationActionData)
             {
@@ -57,7 +57,7 @@ namespace BELDERIX.IM.API.Licensing
                 expirationActionData = new ExpirationActionData()
                 {
                     TranslatedProductName = BELDERIX.API.Licensing.Properties.Resources.UnknownProduct,
-                    LicenseType = LicenseType.Trial,
+                    LicenseType = LicenseType.FLEX,
                 };
             }
 
@@ -74,14 +74,14 @@ namespace BELDERIX.IM.API.Licensing
             string message;
             int messageCode;
 
-            // Trial, Demo and any other license type map to codes 22020, 22021 and 22022.
+            // Flex, Abo and any other (offline) license type map to codes 22020, 22021 and 22022.
             switch (licenseType)
             {
-                case BELDERIX.API.Licensing.Enums.LicenseType.Trial:
+                case BELDERIX.API.Licensing.Enums.LicenseType.FLEX:
                     message = BELDERIX.API.Licensing.Properties.Resources.ErrorCode_NORLAVAN22020;
                     messageCode = 22020;
                     break;
-                case BELDERIX.API.Licensing.Enums.LicenseType.Demo:
+                case BELDERIX.API.Licensing.Enums.LicenseType.ABO:
                     message = BELDERIX.API.Licensing.Properties.Resources.ErrorCode_NORLAVAN22021;
                     messageCode = 22021;
                     break;
@@ -93,7 +93,7 @@ namespace BELDERIX.IM.API.Licensing
 
             LicenseInteractionsUI licenseInteractions = new LicenseInteractionsUI(
                 translatedProductName,
-                ErrorActionMessageType.Quit);
+                ErrorActionMessageType.QuitApplication);
 
             LicenseMessage licenseMessage = new LicenseMessage()
             {

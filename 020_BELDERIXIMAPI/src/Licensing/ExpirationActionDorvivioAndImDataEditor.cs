@@ -28,15 +28,15 @@ namespace BELDERIX.IM.API.Licensing
             string message;
             int messageCode;
 
-            // Trial, Demo and any other type map to codes 22023, 22024 and 22025, separate from
+            // Flex, Abo and any other (offline) type map to codes 22023, 22024 and 22025, separate from
             // the ones used when quitting.
             switch (licenseType)
             {
-                case BELDERIX.API.Licensing.Enums.LicenseType.Trial:
+                case BELDERIX.API.Licensing.Enums.LicenseType.FLEX:
                     message = BELDERIX.API.Licensing.Properties.Resources.ErrorCode_NORLAVAN22023;
                     messageCode = 22023;
                     break;
-                case BELDERIX.API.Licensing.Enums.LicenseType.Demo:
+                case BELDERIX.API.Licensing.Enums.LicenseType.ABO:
                     message = BELDERIX.API.Licensing.Properties.Resources.ErrorCode_NORLAVAN22024;
                     messageCode = 22024;
                     break;
@@ -48,7 +48,7 @@ namespace BELDERIX.IM.API.Licensing
 
             LicenseInteractionsUI licenseInteractions = new LicenseInteractionsUI(
                 translatedProductName,
-                ErrorActionMessageType.Nothing);
+                ErrorActionMessageType.InformationOnly);
 
             LicenseMessage licenseMessage = new LicenseMessage()
             {

@@ -93,8 +93,8 @@ namespace BELDERIX.IM.API.Licensing
 				translatedFunctionName,
 				LogError,
 				LicenseExpirationAction(expirationActionData),
-				showMessageOnNotLicensed ? MessageVisibility.CustomProperty : MessageVisibility.Nothing,
-				quitOnNotLicensed ? ErrorActionMessageType.Quit : ErrorActionMessageType.DisableNow);
+				showMessageOnNotLicensed ? MessageVisibility.ShowAll : MessageVisibility.HideNotLicensedMessage,
+				quitOnNotLicensed ? ErrorActionMessageType.QuitApplication : ErrorActionMessageType.DisableFunction);
 
 			// A null license is treated as not licensed.
 			if (license?.IsValid != true)

@@ -940,5 +940,136 @@ namespace BELDERIX.IM.API.Properties {
                 return ResourceManager.GetString("WorkflowsSelectWorldView", resourceCulture);
             }
         }
+            internal static string Attribute {
+            get {
+                return ResourceManager.GetString("Attribute", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureClass {
+            get {
+                return ResourceManager.GetString("FeatureClass", resourceCulture);
+            }
+        }
+        
+        internal static string Table {
+            get {
+                return ResourceManager.GetString("Table", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidAttribute_Caption {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidAttribute_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidAttribute_Status {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidAttribute_Status", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidAttribute_Titel {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidAttribute_Titel", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Description {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Description", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Fix_CouldNotReadOIDSettings {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Fix_CouldNotReadOIDSettings", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Fix_Error {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Fix_Error", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Fix_PrefixMissing {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Fix_PrefixMissing", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Fix_Result {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Fix_Result", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Fix_Status {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Fix_Status", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_NotAvailableInBatch {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_NotAvailableInBatch", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_SlowProcessMessage {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_SlowProcessMessage", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_SlowProcessTitle {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_SlowProcessTitle", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Status {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Status", resourceCulture);
+            }
+        }
+        
+        internal static string OneClickIli2OidValue_Title {
+            get {
+                return ResourceManager.GetString("OneClickIli2OidValue_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ReportLogoOneClickAnalyzeError {
+            get {
+                return ResourceManager.GetString("ReportLogoOneClickAnalyzeError", resourceCulture);
+            }
+        }
+        
+        internal static string ReportLogoOneClickDescription {
+            get {
+                return ResourceManager.GetString("ReportLogoOneClickDescription", resourceCulture);
+            }
+        }
+        
+        internal static string ReportLogoOneClickTitle {
+            get {
+                return ResourceManager.GetString("ReportLogoOneClickTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ReportLogoOneClickTitleError {
+            get {
+                return ResourceManager.GetString("ReportLogoOneClickTitleError", resourceCulture);
+            }
+        }
+        
+        internal static string norlavan20007msg {
+            get {
+                return ResourceManager.GetString("norlavan20007msg", resourceCulture);
+            }
+        }
     }
 }

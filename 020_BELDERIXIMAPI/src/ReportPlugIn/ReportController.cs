@@ -1,7 +1,5 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Doc;
-using Autodesk.Map.IM.Data.MetaData;
-using Autodesk.Map.IM.Data.Reports;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using System;
