@@ -12,6 +12,7 @@ using BELDERIX.IM.CH.Modules;
 using BELDERIX.IM.CH.Modules.Properties;
 using BELDERIX.API.Core.Products;
 using Autodesk.Map.IM.Config;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Modules
 {

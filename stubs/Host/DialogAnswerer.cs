@@ -13,8 +13,11 @@ using Autodesk.AutoCAD.EditorInput;
 
 namespace Belderix.Host
 {
-    public sealed class DialogAnswerer : IDisposable
+    public sealed partial class DialogAnswerer : IDisposable
     {
+        /// <summary>The answerers alive; one inside another leaves the answering to the outer one.</summary>
+        private static int alive;
+
         private readonly TextWriter output;
         private readonly Timer timer = new Timer { Interval = 50 };
         private readonly HashSet<Form> answered = new HashSet<Form>();
@@ -24,10 +27,17 @@ namespace Belderix.Host
             this.output = output;
             ForgetMissingLastFolder();
             timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToList().ForEach(Answer);
-            timer.Start();
+            if (alive++ == 0)
+            {
+                timer.Start();
+            }
         }
 
-        public void Dispose() => timer.Dispose();
+        public void Dispose()
+        {
+            alive--;
+            timer.Dispose();
+        }
 
         /// <summary>
         /// Mono's file dialogs open in the folder they were last used in and refuse every answer
@@ -59,6 +69,11 @@ namespace Belderix.Host
             }
             else if (form.GetType().DeclaringType == typeof(CommonDialog) && form.AcceptButton is Button accept)
             {
+                if (!ThumbnailsStopped(form))
+                {
+                    answered.Remove(form);
+                    return;
+                }
                 var fileName = Editor.Answers.Count > 0 ? Editor.Answers.Dequeue() : null;
                 output.WriteLine($"Dialog \"{form.Text}\": {fileName ?? "cancelled"}");
                 if (fileName == null)
@@ -69,6 +84,10 @@ namespace Belderix.Host
                 // The file name box is the one editable combo box of the dialog.
                 form.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
                 accept.PerformClick();
+            }
+            else
+            {
+                form.BeginInvoke(new Action(() => FillWindow(form)));
             }
         }
     }

@@ -110,7 +110,7 @@ namespace Belderix.Host
                 }
                 else
                 {
-                    feature.Attributes[name].Value = text;
+                    (feature.Attributes[name] ?? throw new ArgumentException($"The feature has no attribute {name}.")).Value = text;
                 }
             }
         }

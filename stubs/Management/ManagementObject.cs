@@ -12,6 +12,8 @@ namespace System.Management
             this.properties = new Dictionary<string, object>(properties, StringComparer.OrdinalIgnoreCase);
         }
 
+        public object GetPropertyValue(string propertyName) => this[propertyName];
+
         public object this[string propertyName] =>
             properties.TryGetValue(propertyName, out var value) ? value : throw new ArgumentException($"The object has no property {propertyName}.", nameof(propertyName));
     }

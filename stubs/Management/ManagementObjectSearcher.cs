@@ -1,13 +1,14 @@
 // Stand-in for System.Management.ManagementObjectSearcher: runs a WQL query on a scope. It knows the
-// one class the project asks for: Win32_ComputerSystem, whose TotalPhysicalMemory it reads from the
-// kernel (/proc/meminfo).
+// classes the project asks for: Win32_ComputerSystem, whose TotalPhysicalMemory it reads from the
+// kernel (/proc/meminfo), and Win32_OperatingSystem, whose Caption is the system's name
+// (PRETTY_NAME of /etc/os-release).
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly ManagementScope scope;
         private readonly ObjectQuery query;
@@ -16,6 +17,16 @@ namespace System.Management
         {
             this.scope = scope;
             this.query = query;
+        }
+
+        /// <summary>A query on this machine's namespace.</summary>
+        public ManagementObjectSearcher(string queryString)
+            : this(new ManagementScope(@"\\.\root\CIMV2", new ConnectionOptions()), new ObjectQuery(queryString))
+        {
+        }
+
+        public void Dispose()
+        {
         }
 
         public ManagementObjectCollection Get()
@@ -28,9 +39,17 @@ namespace System.Management
             {
                 case "WIN32_COMPUTERSYSTEM":
                     return new ManagementObjectCollection(new[] { new ManagementObject(new Dictionary<string, object> { ["TotalPhysicalMemory"] = TotalPhysicalMemory() }) });
+                case "WIN32_OPERATINGSYSTEM":
+                    return new ManagementObjectCollection(new[] { new ManagementObject(new Dictionary<string, object> { ["Caption"] = OperatingSystemName() }) });
                 default:
                     throw new NotSupportedException($"The WMI class {query.ClassName} is not known here.");
             }
+        }
+
+        private static string OperatingSystemName()
+        {
+            var match = Regex.Match(File.ReadAllText("/etc/os-release"), "^PRETTY_NAME=\"?([^\"\n]*)", RegexOptions.Multiline);
+            return match.Groups[1].Value;
         }
 
         private static ulong TotalPhysicalMemory()

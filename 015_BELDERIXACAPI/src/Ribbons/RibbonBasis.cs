@@ -351,7 +351,7 @@ public abstract class RibbonBasis
    /// <param name="image">Ribbon Button Image.</param>
    /// <param name="size">Ribbon Button size.</param>
    /// <returns>Returns Ribbon Button.</returns>
-   protected RibbonButton CreateRibbonButton(string text, string command, string title, string content, string expandedContent, Icon icon, Image image, RibbonItemSize size)
+   protected RibbonButton CreateRibbonButton(string text, string command, string title, string content, string expandedContent, Icon icon, Image image, RibbonItemSize size = RibbonItemSize.Standard)
    {
       RibbonButton btn = new RibbonButton();
       RibbonItem rItem = new RibbonItem();

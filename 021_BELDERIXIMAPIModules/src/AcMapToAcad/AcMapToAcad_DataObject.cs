@@ -411,13 +411,18 @@ namespace BELDERIX.IM.API.Modules.AcMapToAcad
                 validationErrors.Add(string.Format("- " + Resources.AcMapToAcadFileFolderDoesNotExist, SaveFilePath.DirectoryName));
                 return;
             }
-            // A FileNotFoundException here is expected when the target file does not exist yet.
+            // A FileNotFoundException here is expected when the target file does not exist yet,
+            // a PlatformNotSupportedException where the file system keeps no access control lists.
             // Any other failure is reported as an access error.
             try
             {
                 SaveFilePath.GetAccessControl();
             }
             catch (FileNotFoundException)
+            {
+                //just continue
+            }
+            catch (PlatformNotSupportedException)
             {
                 //just continue
             }

@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Windows;
 using BELDERIX.AC.API.Ribbons;
 using BELDERIX.IM.API.Modules.Constants;
-using BELDERIX.IM.API.Modules.Helper;
 using BELDERIX.IM.API.Modules.Properties;
 using System.Drawing;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BELDERIX.AC.API.Edit;
 using BELDERIX.AC.API.AcUtils;
 using System.Linq;
-using BELDERIX.AC.API.XData;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using BELDERIX.IM.AC.API.View;
 using BELDERIX.IM.API.Modules.Properties;

@@ -1,4 +1,3 @@
-using BELDERIX.IM.API.Modules.Helper;
 using BELDERIX.IM.API.Modules.Properties;
 using OSGeo.MapGuide;
 using System.IO.Compression;

@@ -5,7 +5,6 @@ using BELDERIX.AC.API.Ribbons;
 using BELDERIX.IM.API.Modules.Constants;
 using BELDERIX.IM.API.Modules.Ribbons;
 using BELDERIX.IM.API.Modules.Properties;
-using t = BELDERIX.AC.API.AcUtils.AcTrans;
 
 namespace BELDERIX.IM.API.Modules.DynamicLabels
 {

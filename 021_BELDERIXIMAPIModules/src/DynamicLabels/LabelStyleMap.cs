@@ -1,10 +1,8 @@
-using BELDERIX.AC.API.AcFDO;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.AC.API.Styles;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using t = BELDERIX.AC.API.AcUtils.AcTrans;
 using System.Windows.Forms;
 
 
@@ -129,7 +127,7 @@ namespace BELDERIX.IM.API.Modules.DynamicLabels
             SetTextStyleValues(dmParams);
             SetLayerAndTextStyle();
             SetColorParameterValues(dmParams);
-            SetHeight(dmParams.FONTHEIGHT, dmParams.sizeContext, mapViewScale);
+            SetHeight(dmParams.FONTHEIGHT, dmParams.sizeContext == Autodesk.Map.IM.Display.DisplayModelManagement.Schema.SizeContextType.DeviceUnits ? ISizeContextType.DeviceUnits : ISizeContextType.MappingUnits, mapViewScale);
             SetStyleAlignment(dmParams.HORIZONTALALIGNMENT, dmParams.VERTICALALIGNMENT);
             SetColorCompound(dmParams.TEXTCOLOR);
         }

@@ -6,7 +6,6 @@ using BELDERIX.AC.API.Entities;
 using OSGeo.MapGuide;
 using System;
 using System.Collections.Generic;
-using t = BELDERIX.AC.API.AcUtils.AcTrans;
 
 namespace BELDERIX.IM.API.Modules.DynamicLabels
 {

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using Autodesk.Map.IM.Forms.Desktop;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace BELDERIX.IM.API.Modules.VersionOverview
 {
@@ -149,7 +150,7 @@ namespace BELDERIX.IM.API.Modules.VersionOverview
         {
             try
             {
-                var fileSaveHelper = new FileSaveHelperDesktop(FileSaveType.SaveHTML, "VersionOverview");
+                var fileSaveHelper = new FileSaveHelperDesktop(FileSaveType.HTML, "VersionOverview");
 
                 // A cancelled save dialog is turned into FileNotFoundException so it ends in the
                 // "aborted" message rather than the generic "failed" one. This catch must stay

@@ -144,7 +144,7 @@ namespace BELDERIX.IM.API.Modules.VersionOverview
                 var filePath = string.Empty;
 
                 var saver = new BELDERIX.API.Core.DataExporter.FileSaveHelperDesktop(
-                    BELDERIX.API.Core.DataExporter.FileSaveType.Html,
+                    BELDERIX.API.Core.DataExporter.FileSaveType.HTML,
                     "VersionOverview"
                 );
 

@@ -62,7 +62,7 @@ internal sealed class VersionOverviewHtmlWriter
                     Resources.VersionOverviewTableReportSoftwareTH2,
                 },
             },
-            dataRows: this.CreateRowsBELDERIXSoftware(versionOverviewController));
+            rows: this.CreateRowsBELDERIXSoftware(versionOverviewController));
 
         yield return new InformationTable(
             title: Resources.VersionOverviewParentNodeAutodeskProducts,
@@ -74,7 +74,7 @@ internal sealed class VersionOverviewHtmlWriter
                     Resources.VersionOverviewTableReportSoftwareTH2,
                 },
             },
-            dataRows: this.CreateRowsAutodeskSoftware(versionOverviewController));
+            rows: this.CreateRowsAutodeskSoftware(versionOverviewController));
     }
 
     private IEnumerable<IEnumerable<string>> CreateRowsGeneralInfo(

@@ -92,6 +92,42 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
+        /// <summary>Asks for a text: the answer (up to its first blank unless spaces are allowed); no answer cancels.</summary>
+        public PromptResult GetString(PromptStringOptions options)
+        {
+            var answer = NextAnswer(options.Message);
+            if (answer == null)
+            {
+                return new PromptResult(PromptStatus.Cancel, null);
+            }
+            return new PromptResult(PromptStatus.OK, options.AllowSpaces ? answer : answer.Split(' ')[0]);
+        }
+
+        /// <summary>
+        /// Asks for a number: an empty answer gives None when allowed, no answer Cancel, and one
+        /// that is no number (or empty when not allowed) is asked again.
+        /// </summary>
+        public PromptDoubleResult GetDouble(PromptDoubleOptions options)
+        {
+            while (true)
+            {
+                var answer = NextAnswer(options.Message);
+                if (answer == null)
+                {
+                    return new PromptDoubleResult(PromptStatus.Cancel, 0);
+                }
+                if (answer.Length == 0 && options.AllowNone)
+                {
+                    return new PromptDoubleResult(PromptStatus.None, 0);
+                }
+                if (double.TryParse(answer, NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
+                {
+                    return new PromptDoubleResult(PromptStatus.OK, value);
+                }
+                Output.WriteLine("Requires numeric value.");
+            }
+        }
+
         /// <summary>Draws a temporary vector on screen; the stand-in host has no screen.</summary>
         public void DrawVector(Point3d from, Point3d to, int color, bool drawHighlighted)
         {

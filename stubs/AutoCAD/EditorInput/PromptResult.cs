@@ -8,6 +8,15 @@ namespace Autodesk.AutoCAD.EditorInput
             Status = status;
         }
 
+        internal PromptResult(PromptStatus status, string stringResult)
+            : this(status)
+        {
+            StringResult = stringResult;
+        }
+
         public PromptStatus Status { get; }
+
+        /// <summary>The text answered to a text prompt.</summary>
+        public string StringResult { get; }
     }
 }

@@ -20,6 +20,8 @@ namespace Autodesk.AutoCAD.Geometry
 
         public static Vector3d XAxis => new Vector3d(1, 0, 0);
 
+        public static Vector3d YAxis => new Vector3d(0, 1, 0);
+
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
 
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);

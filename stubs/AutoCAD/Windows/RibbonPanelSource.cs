@@ -8,5 +8,7 @@ namespace Autodesk.Windows
         public string Name { get; set; }
 
         public string Title { get; set; }
+
+        public System.Collections.ObjectModel.Collection<RibbonItem> Items { get; } = new System.Collections.ObjectModel.Collection<RibbonItem>();
     }
 }

@@ -3,5 +3,8 @@ namespace Autodesk.Windows
 {
     public class RibbonSplitButton : RibbonButton
     {
+        public System.Collections.ObjectModel.Collection<RibbonItem> Items { get; } = new System.Collections.ObjectModel.Collection<RibbonItem>();
+
+        public RibbonImageSize ListImageSize { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop.
+// stand-alone desktop. AcMap is the same host under the name the modules use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -10,5 +10,6 @@ namespace Autodesk.Map.IM.Config
         ProductAssetCreator,
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
+        AcMap = CAD,
     }
 }

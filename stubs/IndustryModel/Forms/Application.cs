@@ -9,7 +9,18 @@ namespace Autodesk.Map.IM.Forms
         public Application()
         {
             Documents = new DocumentList(this);
+            Active = this;
+            Services.Add(new Display.GraphicsGeneration.GraphicsGenerator());
         }
+
+        /// <summary>The running application (the one created last).</summary>
+        public static Application Active { get; private set; }
+
+        /// <summary>The application's services (the graphics generator, ...).</summary>
+        public ServiceList Services { get; } = new ServiceList();
+
+        /// <summary>The application's connections.</summary>
+        public ConnectionToolList ConnectionTools => new ConnectionToolList(this);
 
         /// <summary>The open documents.</summary>
         public DocumentList Documents { get; }

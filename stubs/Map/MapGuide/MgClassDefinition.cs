@@ -31,5 +31,7 @@ namespace OSGeo.MapGuide
         public MgPropertyDefinitionCollection GetIdentityProperties() => identityProperties;
 
         public string GetDefaultGeometryPropertyName() => defaultGeometryPropertyName;
+
+        public string DefaultGeometryPropertyName => defaultGeometryPropertyName;
     }
 }

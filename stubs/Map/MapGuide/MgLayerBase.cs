@@ -17,6 +17,7 @@ namespace OSGeo.MapGuide
         public MgLayerBase(string featureClassName, string featureGeometryName)
         {
             FeatureClassName = featureClassName;
+            Name = featureClassName;
             ClassDefinition = new MgClassDefinition(featureClassName, featureGeometryName);
         }
 
@@ -70,6 +71,85 @@ namespace OSGeo.MapGuide
         }
 
         public string GetFeatureGeometryName() => ClassDefinition.GetDefaultGeometryPropertyName();
+
+        /// <summary>The layer's name in the map; the feature class name unless it is given another.</summary>
+        public string Name { get; set; }
+
+        public bool Visible { get; set; } = true;
+
+        public bool GetVisible() => Visible;
+
+        public string GetFeatureClassName() => FeatureClassName;
+
+        public MgClassDefinition GetClassDefinition() => ClassDefinition;
+
+        /// <summary>
+        /// A reader over the features the options' filter is true for, in the layer's order. The
+        /// filter is an FDO expression ("NAME" = 'x' AND NUMBER &gt; 3, IN, LIKE, NULL) over the data
+        /// properties; MgException when it cannot be read.
+        /// </summary>
+        public MgFeatureReader SelectFeatures(MgFeatureQueryOptions options)
+        {
+            var selected = new List<int>();
+            if (string.IsNullOrWhiteSpace(options.Filter))
+            {
+                selected.AddRange(System.Linq.Enumerable.Range(0, features.Count));
+            }
+            else
+            {
+                var table = new System.Data.DataTable();
+                foreach (var property in ClassDefinition.GetProperties())
+                {
+                    if (property is MgDataPropertyDefinition data)
+                    {
+                        table.Columns.Add(property.Name, ClrType(data.DataType));
+                    }
+                }
+                for (var i = 0; i < features.Count; i++)
+                {
+                    var row = table.NewRow();
+                    foreach (var value in Values(i))
+                    {
+                        if (table.Columns.Contains(value.Key))
+                        {
+                            row[value.Key] = value.Value ?? DBNull.Value;
+                        }
+                    }
+                    table.Rows.Add(row);
+                }
+                try
+                {
+                    // FDO quotes identifiers with double quotes, the data table with brackets.
+                    var filter = System.Text.RegularExpressions.Regex.Replace(options.Filter, "\"([^\"]*)\"", "[$1]");
+                    foreach (var row in table.Select(filter))
+                    {
+                        selected.Add(table.Rows.IndexOf(row));
+                    }
+                }
+                catch (Exception e) when (e is System.Data.EvaluateException || e is System.Data.SyntaxErrorException)
+                {
+                    throw new MgException($"The filter \"{options.Filter}\" cannot be read: {e.Message}");
+                }
+            }
+            selected.Sort();
+            return new MgFeatureReader(ClassDefinition, selected.ConvertAll(i => features[i]), selected.ConvertAll(Values));
+        }
+
+        private static Type ClrType(int propertyType)
+        {
+            switch (propertyType)
+            {
+                case MgPropertyType.Boolean: return typeof(bool);
+                case MgPropertyType.Byte: return typeof(byte);
+                case MgPropertyType.DateTime: return typeof(DateTime);
+                case MgPropertyType.Single: return typeof(float);
+                case MgPropertyType.Double: return typeof(double);
+                case MgPropertyType.Int16: return typeof(short);
+                case MgPropertyType.Int32: return typeof(int);
+                case MgPropertyType.Int64: return typeof(long);
+                default: return typeof(string);
+            }
+        }
 
         /// <summary>Adds a feature with the geometry that the text describes and draws it in the active drawing: the entities drawn.</summary>
         public ObjectId[] AddFeature(string geometryText)

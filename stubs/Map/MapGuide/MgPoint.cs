@@ -11,6 +11,8 @@ namespace OSGeo.MapGuide
 
         public MgCoordinate Coordinate { get; }
 
+        public MgCoordinate GetCoordinate() => Coordinate;
+
         public MgCoordinateIterator GetCoordinates() => new MgCoordinateIterator(new[] { Coordinate });
     }
 }

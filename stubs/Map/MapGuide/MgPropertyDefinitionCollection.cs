@@ -11,5 +11,8 @@ namespace OSGeo.MapGuide
         public int IndexOf(string name) => Items.Select((p, i) => (p, i)).Where(x => x.p.Name == name).Select(x => x.i).DefaultIfEmpty(-1).First();
 
         public MgPropertyDefinition GetItem(int index) => this[index];
+
+        /// <summary>Whether the class has a property of that name.</summary>
+        public bool Contains(string name) => IndexOf(name) >= 0;
     }
 }

@@ -20,6 +20,9 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The open SQLite database; null until the connection is opened.</summary>
         public SqliteConnection Database { get; protected set; }
 
+        /// <summary>The version of the database server (SQLite's); null while not open.</summary>
+        public string ServerVersion => Database?.ServerVersion;
+
         /// <summary>Opens the database the identifier names.</summary>
         public void Open()
         {

@@ -1,0 +1,21 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.ApplicationOptionPage: a page of the
+// application's (administrator's) options. The host creates it, gives it the application and shows
+// it; ActivatedFirstTime is raised when the user first opens it.
+using System;
+using System.Windows.Forms;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public class ApplicationOptionPage : UserControl
+    {
+        public Application Application { get; set; }
+
+        /// <summary>The page's entry in the options' menu.</summary>
+        public string MenuItemText { get; set; }
+
+        public event EventHandler ActivatedFirstTime;
+
+        /// <summary>The user opens the page for the first time (called by the host).</summary>
+        public void RaiseActivatedFirstTime() => ActivatedFirstTime?.Invoke(this, EventArgs.Empty);
+    }
+}

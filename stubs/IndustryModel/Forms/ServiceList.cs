@@ -1,0 +1,12 @@
+// Stand-in for the Industry Model application's services: found by the type they serve.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Forms
+{
+    public class ServiceList : List<object>
+    {
+        /// <summary>The service that is a T; null when there is none.</summary>
+        public T GetService<T>() where T : class => this.OfType<T>().FirstOrDefault();
+    }
+}
