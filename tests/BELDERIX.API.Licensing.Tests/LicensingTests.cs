@@ -33,9 +33,15 @@ namespace BELDERIX.API.Licensing.Tests
     {
         public LicensingFixture()
         {
-            AppData = Path.Combine(Path.GetTempPath(), "h017-" + Guid.NewGuid().ToString("N"));
+            // The library keeps its paths from their first use in the process: a temporary folder
+            // that an earlier test assembly set is used again.
+            AppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            if (string.IsNullOrEmpty(AppData) || !AppData.StartsWith(Path.GetTempPath(), StringComparison.Ordinal))
+            {
+                AppData = Path.Combine(Path.GetTempPath(), "h017-" + Guid.NewGuid().ToString("N"));
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
+            }
             Directory.CreateDirectory(AppData);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
             Assert.StartsWith(AppData, PathHelper.LicenseFilePath);
             Server = new LicenseServerV4StandIn(SettingsFromConfig.Instance.UriAuthority);
         }
