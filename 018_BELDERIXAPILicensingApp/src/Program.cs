@@ -52,13 +52,7 @@ namespace BELDERIX.API.LicensingApp
             // unknown one, takes the command-line path.
             if (IsGuiMode(args))
             {
-                // The GUI run starts from a console process, so the console window is hidden
-                // before the WPF window appears.
-                HideConsoleWindow();
-                System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(defaultValue: true);
-                Application app = new();
-
-                app.Run(new MainWindow());
+                RunWindow();
             }
             else
             {
@@ -80,6 +74,20 @@ namespace BELDERIX.API.LicensingApp
                 // the parser prints its own text and nothing is saved.
                 _ = Parser.Default.ParseArguments<LicensingAppOptions>(arguments).WithParsed(RunCommandLine);
             }
+        }
+
+        /// <summary>
+        /// Kept apart from Main, so the command-line path runs without loading the window libraries.
+        /// </summary>
+        private static void RunWindow()
+        {
+            // The GUI run starts from a console process, so the console window is hidden
+            // before the WPF window appears.
+            HideConsoleWindow();
+            System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(defaultValue: true);
+            Application app = new();
+
+            app.Run(new MainWindow());
         }
 
         /// <summary>

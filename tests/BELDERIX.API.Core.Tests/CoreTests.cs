@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using BELDERIX.API.Core.Comparison;
+using BELDERIX.API.Core.Diagnostics;
 using BELDERIX.API.Core.FunctionalExtensions;
 using BELDERIX.API.Core.HtmlCreator;
 using BELDERIX.API.Core.ImageResources;
@@ -107,6 +108,13 @@ namespace BELDERIX.API.Core.Tests
             Assert.Equal(new[] { 2, 2, 1 }, Enumerable.Range(1, 5).Chunk(2).Select(c => c.Count()));
             Assert.Throws<ArgumentOutOfRangeException>(() => new[] { 1 }.Chunk(0));
             Assert.False(((IEnumerable<int>)null).Head().IsSome());
+        }
+
+        [Fact]
+        public void StringGuardsNameTheMissingParameter()
+        {
+            Assert.Equal("name", Assert.Throws<ArgumentException>(() => " ".ThrowIfStringIsNullOrWhitespace("name")).ParamName);
+            Assert.Equal("name", Assert.Throws<ArgumentException>(() => "".ThrowIfStringIsNullOrEmpty("name")).ParamName);
         }
     }
 }

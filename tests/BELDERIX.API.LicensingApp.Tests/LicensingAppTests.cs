@@ -18,7 +18,6 @@ using BELDERIX.API.Licensing.Net.Proxy.Models;
 using BELDERIX.API.Licensing.Net.Proxy.Storage;
 using BELDERIX.API.LicensingApp.Options;
 using BELDERIX.API.LicensingApp.ViewModels;
-using CommandLine;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -102,16 +101,15 @@ namespace BELDERIX.API.LicensingApp.Tests
 
         private static List<LicenseDAL> ReadLicenseFile() => JsonConvert.DeserializeObject<List<LicenseDAL>>(File.ReadAllText(PathHelper.LicenseFilePath));
 
-        /// <summary>Runs the command-line branch of Main: its parser, then Program.RunCommandLine.</summary>
+        /// <summary>Starts the program's Main with a command line.</summary>
         private static string RunCommandLine(params string[] args)
         {
-            var runCommandLine = typeof(LicensingAppOptions).Assembly.GetType("BELDERIX.API.LicensingApp.Program").GetMethod("RunCommandLine", BindingFlags.NonPublic | BindingFlags.Static);
             var output = new StringWriter();
             var console = Console.Out;
             Console.SetOut(output);
             try
             {
-                Parser.Default.ParseArguments<LicensingAppOptions>(args).WithParsed(options => runCommandLine.Invoke(null, new object[] { options }));
+                typeof(LicensingAppOptions).Assembly.EntryPoint.Invoke(null, new object[] { args });
             }
             finally
             {

@@ -137,7 +137,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Tests
 
             session.Execute("WFBUTTON selObjBtn 1");
             session.Execute("WFBUTTON checkBtn");
-            Assert.Contains("  Object Check Results\n    Entrance without number\n      LM_BU_ENTRANCE FID: 102", output.ToString().Replace("\r", ""));
+            Assert.Contains("Window \"Check results\" opened\n  Object Check Results\n    Entrance without number\n      LM_BU_ENTRANCE FID: 102", output.ToString().Replace("\r", ""));
 
             session.Execute($"RESULTACTION FEATURE_CHECKER_CREATE_REPORT {report}");
             var lines = File.ReadAllLines(report);

@@ -19,7 +19,7 @@ public static class ArgumentExtensions
 	{
 		if (string.IsNullOrWhiteSpace(value))
 		{
-			throw new ArgumentException(paramName);
+			throw new ArgumentException("Value cannot be null, empty or white space.", paramName);
 		}
 	}
 
@@ -27,7 +27,7 @@ public static class ArgumentExtensions
 	{
 		if (string.IsNullOrEmpty(value))
 		{
-			throw new ArgumentException(paramName);
+			throw new ArgumentException("Value cannot be null or empty.", paramName);
 		}
 	}
 }

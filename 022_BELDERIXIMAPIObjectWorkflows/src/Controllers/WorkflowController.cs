@@ -14,6 +14,7 @@ using BELDERIX.IM.API.ObjectWorkflows.FeatureChecks;
 using BELDERIX.IM.API.ObjectWorkflows.Nodes;
 using BELDERIX.IM.API.ObjectWorkflows.Properties;
 using BELDERIX.IM.API.ObjectWorkflows.Views;
+using BELDERIX.IM.CH.CheckerCommon;
 using Autodesk.Gis.Map.HiPPI;
 
 namespace BELDERIX.IM.API.ObjectWorkflows.Controllers
