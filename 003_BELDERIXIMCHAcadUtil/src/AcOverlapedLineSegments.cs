@@ -430,13 +430,12 @@ namespace BELDERIX.IM.CH.AcadUtil
                             {
                                 otherPoint = line.StartPoint;
                             }
-                            // lineStart runs from the reached endpoint to the piece's other end.
-                            // Its start is therefore the joined end, which fits bStartOnStart =
-                            // bStartOnEnd.
+                            // lineStart runs from the reached endpoint to the piece's other end,
+                            // so its free end is its end point.
                             lineStart = new LineSegment2d(actPoint, otherPoint);
                             linesInSegment.RemoveAt(index);
 
-                            bStartOnStart = bStartOnEnd;
+                            bStartOnStart = true;
                         }
                     }
 
@@ -486,7 +485,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                             if (bStartOnEnd)
                             {
                                 otherPoint = line.EndPoint;
-                                bEndOnStart = true;
                             }
                             else
                             {

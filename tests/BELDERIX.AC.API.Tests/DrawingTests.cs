@@ -206,6 +206,22 @@ namespace BELDERIX.AC.API.Tests
         }
 
         [Fact]
+        public void APieceRunningAgainstTheSegmentLeavesTheSameRestAsOneRunningWithIt()
+        {
+            Assert.Equal("0-2;6-10", OverlapRest((6, 2)));
+            Assert.Equal("10-7;2-5", OverlapRest((0, 2), (7, 5)));
+        }
+
+        /// <summary>The not overlapped rest of (0,0)-(10,0) under pieces (from x, to x) at y = 0.</summary>
+        private static string OverlapRest(params (double From, double To)[] pieces)
+        {
+            var a = new List<LineSegment2d> { new LineSegment2d(new Point2d(0, 0), new Point2d(10, 0)) };
+            var b = pieces.Select(p => new LineSegment2d(new Point2d(p.From, 0), new Point2d(p.To, 0))).ToList();
+            AcOverlapedLineSegments.Search_Overlaped_LineSegments(ref a, ref b, out _, out var notOverlapped, ObjectId.Null);
+            return string.Join(";", notOverlapped.Select(s => $"{s.StartPoint.X}-{s.EndPoint.X}"));
+        }
+
+        [Fact]
         public void GonBearingsBecomeRadiansAndBoundariesGiveTheirMidPointAndAxes()
         {
             Assert.Equal(Math.PI / 2, AcMath.ConvertGonToRadiant(0), 12);

@@ -387,7 +387,9 @@ namespace BELDERIX.AC.API.Entities
                             start_candidat = new LineSegment2d(pt, pt_aux);
                             // remove from the list of object of seg_b
                             linesInSegment.RemoveAt(indexOfcandidat);
-                            foundStartCandidatPointByStart = foundPoint_aux_by_start;
+                            // start_candidat starts at the point reached, so its free end is its
+                            // end point.
+                            foundStartCandidatPointByStart = true;
                         }
                     }
                     // Mirror of the start case, measured from A's end point.
@@ -437,10 +439,6 @@ namespace BELDERIX.AC.API.Entities
                             end_candidat = new LineSegment2d(pt, pt_aux);
                             // remove from the list of object of seg_b
                             linesInSegment.RemoveAt(indexOfcandidat);
-                            if (foundPoint_aux_by_end)
-                            {
-                                foundEndCandidatPointByStart = true;
-                            }
                         }
                     }
                     // Walks from the free end of the start chain toward A's end. Each gap to the
