@@ -270,7 +270,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     LineSegment2d line = linesInSegment[i];
                                     if (line.StartPoint == lineStart.StartPoint)
                                     {
-                                        bStartOnEnd = true;
+                                        bEndOnEnd = true;
                                     }
                                     else if (line.StartPoint == lineStart.EndPoint)
                                     {
@@ -282,7 +282,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     }
                                     else if (line.EndPoint == lineStart.EndPoint)
                                     {
-                                        bEndOnEnd = true;
+                                        bStartOnEnd = true;
                                     }
 
                                     if (bStartOnEnd || bEndOnEnd)
@@ -345,7 +345,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     LineSegment2d line = linesInSegment[i];
                                     if (line.StartPoint == lineEnd.StartPoint)
                                     {
-                                        bStartOnEnd = true;
+                                        bEndOnEnd = true;
                                     }
                                     else if (line.StartPoint == lineEnd.EndPoint)
                                     {
@@ -357,7 +357,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     }
                                     else if (line.EndPoint == lineEnd.EndPoint)
                                     {
-                                        bEndOnEnd = true;
+                                        bStartOnEnd = true;
                                     }
 
                                     if (bStartOnEnd || bEndOnEnd)

@@ -240,6 +240,7 @@ namespace BELDERIX.IM.CH.AcadUtil.Tests
         {
             Assert.Equal("0-2;6-10", OverlapRest((6, 2)));
             Assert.Equal("10-7;2-5", OverlapRest((0, 2), (7, 5)));
+            Assert.Equal("4-10", OverlapRest((0, 2), (4, 2)));
         }
 
         /// <summary>The not overlapped rest of (0,0)-(10,0) under pieces (from x, to x) at y = 0.</summary>

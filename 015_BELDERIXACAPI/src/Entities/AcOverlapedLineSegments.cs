@@ -244,7 +244,7 @@ namespace BELDERIX.AC.API.Entities
                                     var seg_item = linesInSegment[j];
                                     if (seg_item.StartPoint == start_candidat.StartPoint)
                                     {
-                                        isStart = true;
+                                        isEnd = true;
                                     }
                                     else if (seg_item.StartPoint == start_candidat.EndPoint)
                                     {
@@ -256,7 +256,7 @@ namespace BELDERIX.AC.API.Entities
                                     }
                                     else if (seg_item.EndPoint == start_candidat.EndPoint)
                                     {
-                                        isEnd = true;
+                                        isStart = true;
                                     }
                                     if (isStart || isEnd)
                                     {
@@ -310,7 +310,7 @@ namespace BELDERIX.AC.API.Entities
                                     var seg_item = linesInSegment[j];
                                     if (seg_item.StartPoint == end_candidat.StartPoint)
                                     {
-                                        isStart = true;
+                                        isEnd = true;
                                     }
                                     else if (seg_item.StartPoint == end_candidat.EndPoint)
                                     {
@@ -322,7 +322,7 @@ namespace BELDERIX.AC.API.Entities
                                     }
                                     else if (seg_item.EndPoint == end_candidat.EndPoint)
                                     {
-                                        isEnd = true;
+                                        isStart = true;
                                     }
                                     if (isStart || isEnd)
                                     {
