@@ -17,5 +17,6 @@ namespace Autodesk.Map.IM.Data
         CompoundAreaFeature,
         CompoundLineFeature,
         Custom,
+        grid,
     }
 }

@@ -109,6 +109,19 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
 
+        /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
+        public JobList Jobs { get; } = new JobList();
+
+        public bool SupportsJobs => Jobs.Selected != null;
+
+        /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>
+        public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
+        {
+            ["Service"] = DataSource,
+            ["Username"] = TBSysConnection?.SelectedUser ?? Environment.UserName,
+            ["DataStore"] = DocumentName,
+        };
+
         public void Dispose() => Database?.Dispose();
     }
 }

@@ -39,9 +39,13 @@ namespace Autodesk.Map.IM.Forms
 
         public void Show(Feature feature) => Show(new[] { feature.FID });
 
+        /// <summary>The SQL condition selecting the records the form shows ("FID in (...)" after Show).</summary>
+        public string Filter { get; set; } = string.Empty;
+
         public void Show(long[] fids)
         {
             Record.Fids = fids;
+            Filter = fids.Length == 0 ? string.Empty : $"FID in ({string.Join(",", fids)})";
             Editor.Output.WriteLine($"Form {FeatureClass.Caption} shows FIDs: {(fids.Length == 0 ? "none" : string.Join(", ", fids))}");
             ChangeMode(fids.Length == 0 ? DialogMode.Standby : DialogMode.View);
         }

@@ -14,6 +14,10 @@ namespace OSGeo.MapGuide
 
         public MgLayerCollection GetLayers() => layers;
 
+        private readonly MgLayerGroupCollection layerGroups = new MgLayerGroupCollection();
+
+        public MgLayerGroupCollection GetLayerGroups() => layerGroups;
+
         public double GetViewScale() => (double)AcApplication.GetSystemVariable("VIEWSIZE") / ScreenHeight();
 
         /// <summary>Zooms the view about its centre to the scale.</summary>

@@ -5,10 +5,10 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
 {
     public class Override
     {
-        [XmlAttribute]
+        [XmlElement]
         public string ParameterIdentifier { get; set; }
 
-        [XmlAttribute]
+        [XmlElement]
         public string ParameterValue { get; set; }
     }
 }

@@ -11,5 +11,9 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
 
         [XmlAttribute]
         public string DefaultValue { get; set; }
+
+        /// <summary>The values the parameter takes (grid layers: its colour).</summary>
+        [XmlElement("ParameterValueDictionary")]
+        public Override[] ParameterValueDictionary { get; set; }
     }
 }

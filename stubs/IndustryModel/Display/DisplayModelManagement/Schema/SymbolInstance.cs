@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
         public ParameterOverrides ParameterOverrides { get; set; } = new ParameterOverrides();
 
         public SizeContextType SizeContext { get; set; }
+
+        /// <summary>The symbol's parameters with their values (grid layers).</summary>
+        public SymbolType Symbol { get; set; }
     }
 }
