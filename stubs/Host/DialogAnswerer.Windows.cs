@@ -51,11 +51,17 @@ namespace Belderix.Host
         /// <summary>
         /// Mono's file dialog makes thumbnails of the folder's images on a thread of its own, which
         /// locks up with the dialog when it closes meanwhile: the thumbnails are stopped first and the
-        /// dialog is answered on a later tick.
+        /// dialog is answered on a later tick. It reads the folder on another thread too, which fails
+        /// when the dialog has closed before it is done: the dialog is answered after that thread ends.
         /// </summary>
         private static bool ThumbnailsStopped(Form form)
         {
             var view = Controls(form).FirstOrDefault(c => c.GetType().Name == "MWFFileView");
+            var vfs = view?.GetType().GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(view);
+            if (vfs?.GetType().GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(vfs) is System.Threading.Thread { IsAlive: true })
+            {
+                return false;
+            }
             var creator = view?.GetType().GetField("thumbCreator", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(view);
             var stopped = creator?.GetType().GetField("stopped", BindingFlags.NonPublic | BindingFlags.Instance);
             if (stopped == null || (bool)stopped.GetValue(creator))
