@@ -53,6 +53,16 @@ namespace BELDERIX.AC.API.Tests
         }
 
         [Fact]
+        public void PostedCommandsRunFromTheCommandLineOnceTheRunningCommandHasEnded()
+        {
+            var (session, _) = Start();
+            AcUtilsUnmanaged.AcedPostCommand("H015_ECHO posted\n");
+            Assert.Empty(TestCommands.Words);
+            session.RunPostedStrings();
+            Assert.Equal(new[] { "posted" }, TestCommands.Words);
+        }
+
+        [Fact]
         public void ClickingARibbonButtonRunsItsCommandAndAnEmptyOneNothing()
         {
             var (session, _) = Start();

@@ -18,6 +18,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
             ["WSCURRENT"] = "Drafting & Annotation",
         };
 
+        /// <summary>The native core's acedPostCommand queues on the command line from the start.</summary>
+        static Application() => NativeCommandLine.Join();
+
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 
         /// <summary>The host's COM automation object; the stand-in host has none.</summary>
