@@ -12,6 +12,7 @@ using BELDERIX.AC.API.AcApplication;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.AC.API.Area;
 using BELDERIX.AC.API.Edit;
+using BELDERIX.AC.API.Entities;
 using BELDERIX.AC.API.Ribbons;
 using Belderix.Host;
 using Xunit;
@@ -96,15 +97,38 @@ namespace BELDERIX.AC.API.Tests
         }
 
         [Fact]
-        public void MapTrimQueuesTheTrimScriptWithTheRoundedBoxAndClosesTheDrawingUnlessKeptOpen()
+        public void MapTrimKeepsWhatLiesInsideTheRoundedBoxSavesAndClosesTheDrawingUnlessKeptOpen()
         {
-            Start();
+            var (session, output) = Start();
+            var drawing = Path.Combine(Path.GetTempPath(), "h015-maptrim.dwg");
+            Application.DocumentManager.Add(drawing);
+            var kept = new AcPolyline(new Point2dCollection { new Point2d(1.5, 3), new Point2d(3, 3) }).CreateAndAppendToDatabase();
+            new AcPolyline(new Point2dCollection { new Point2d(5, 3), new Point2d(6, 3) }).CreateAndAppendToDatabase();
             AcEditorUtils.MapTrim(new WExtents(new Point2d(1.00049, 2), new Point2d(3.5, 4.0006)), false);
             var posted = AcHelper.Doc().PostedStrings.ToList();
             Assert.Equal(2, posted.Count);
             Assert.StartsWith("_cmddia 0 _maptrim _define 1,2 1,4.001 3.5,4.001 3.5,2 1,2 \n _no _no _Outside", posted[0]);
             Assert.EndsWith("_cmddia 1 _qsave _close _no\n", posted[0]);
             Assert.Equal("\x1B", posted[1]);
+
+            session.RunPostedStrings();
+            Assert.DoesNotContain("Unknown command", output.ToString());
+            Assert.Equal(new[] { $"{kept} Polyline 0" }, File.ReadAllLines(drawing));
+            Assert.NotEqual(drawing, AcHelper.Doc()?.Name);
+            Assert.Equal((short)1, Application.GetSystemVariable("CMDDIA"));
+        }
+
+        [Fact]
+        public void ZoomExtentsFitsTheDrawingIntoTheViewAndZoomPreviousGoesBack()
+        {
+            Start();
+            new AcPolyline(new Point2dCollection { new Point2d(10, 20), new Point2d(50, 30) }).CreateAndAppendToDatabase();
+            var (centre, size) = (Application.GetSystemVariable("VIEWCTR"), Application.GetSystemVariable("VIEWSIZE"));
+            AcUtilsUnmanaged.Invoke_ZoomExtents();
+            Assert.Equal(new Point3d(30, 25, 0), (Point3d)Application.GetSystemVariable("VIEWCTR"));
+            Assert.Equal(30.0, (double)Application.GetSystemVariable("VIEWSIZE"));
+            AcUtilsUnmanaged.Invoke_ZoomPrevious();
+            Assert.Equal((centre, size), (Application.GetSystemVariable("VIEWCTR"), Application.GetSystemVariable("VIEWSIZE")));
         }
 
         [Fact]

@@ -11,6 +11,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         private static readonly Dictionary<string, object> systemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
+            ["CMDDIA"] = (short)1,
             ["COLORTHEME"] = (short)0,
             ["SCREENSIZE"] = new Point2d(800, 600),
             ["VIEWCTR"] = new Point3d(0, 0, 0),
@@ -23,8 +24,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 
-        /// <summary>The host's COM automation object; the stand-in host has none.</summary>
-        public static object AcadApplication => null;
+        /// <summary>The host's COM automation object.</summary>
+        public static object AcadApplication { get; } = new Interop.AcadApplication();
 
         /// <summary>The host's information center.</summary>
         public static InfoCenter InfoCenter { get; } = new InfoCenter();

@@ -1,7 +1,5 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.ApplicationServices.DocumentExtension: closing a drawing.
-// The stand-in saves a drawing as a text listing of its model space entities (id, type, layer),
-// one a line.
-using System.IO;
+using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
@@ -9,13 +7,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         public static void CloseAndSave(Document document, string fileName)
         {
-            using (var writer = new StreamWriter(fileName))
-            {
-                foreach (var entity in document.Database.ModelSpaceEntities())
-                {
-                    writer.WriteLine($"{entity.Id} {entity.GetType().Name} {entity.Layer}");
-                }
-            }
+            document.Database.SaveAs(fileName, DwgVersion.Current);
             CloseAndDiscard(document);
         }
 

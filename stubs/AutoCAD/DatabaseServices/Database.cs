@@ -77,6 +77,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
         }
 
+        /// <summary>The stand-in saves a drawing as a text listing of its model space entities (id, type, layer), one a line.</summary>
+        public void SaveAs(string fileName, DwgVersion version)
+        {
+            System.IO.File.WriteAllLines(fileName, ModelSpaceEntities().Select(entity => $"{entity.Id} {entity.GetType().Name} {entity.Layer}"));
+            Modified = false;
+        }
+
         internal DBObject Lookup(long handle) => objects.TryGetValue(handle, out var dbObject) ? dbObject : null;
 
         internal ObjectId Register(DBObject dbObject)
