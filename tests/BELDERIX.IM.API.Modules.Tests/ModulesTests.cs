@@ -116,10 +116,14 @@ namespace BELDERIX.IM.API.Modules.Tests
             var drawing = Path.Combine(folder, "plan.dwg");
             File.WriteAllText(template, "template");
             var scale = AcMapMap.GetCurrentMap().GetViewScale();
+            session.Execute("MAPFEATURE WA_PIPE \"LINESTRING (0 0, 3 4)\"");
 
             session.Execute($"AC_MAPTOACAD \"textBox_SelectDrawing_Template={template}\" \"textBox_FileLocation={drawing}\" radioButton_UseScale textBox_Scale=250 button_Export");
 
-            Assert.Equal("template", File.ReadAllText(drawing));
+            var lines = File.ReadAllLines(drawing);
+            Assert.Equal(2, lines.Length);
+            Assert.Equal("template", lines[0]);
+            Assert.Matches("^\\S+ Polyline WA_PIPE$", lines[1]);
             Assert.Contains($"{drawing} (DWG 2018)", output.ToString());
             Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
         }

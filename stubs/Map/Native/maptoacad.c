@@ -1,8 +1,16 @@
 /* Stand-in for Map 3D's native export module MapToAcad.arx, which writes the current map into a
- * drawing file. The stand-in host has no drawing file format: it writes the new drawing as a copy
- * of the template (an empty file without one). Returns 0 when the file is written, else 1. The
- * paths come as UTF-16 (DllImport with CharSet.Unicode). */
+ * drawing file. It writes the new drawing as the AutoCAD stand-in saves one (a listing of its
+ * entities, a line each): the template's lines (none without one), then the entities of the current
+ * map's features, which the stand-in's managed side appends (StandInSetAppendFeatures). Returns 0
+ * when the file is written, else 1. The paths come as UTF-16 (DllImport with CharSet.Unicode). */
 #include <stdio.h>
+
+static void (*append_features)(const char *);
+
+void StandInSetAppendFeatures(void (*append)(const char *))
+{
+    append_features = append;
+}
 
 /* UTF-16 to UTF-8, into out (size bytes). */
 static void utf8(const unsigned short *in, char *out, size_t size)
@@ -37,6 +45,7 @@ int ExportDWG(int generateXData, int generateOneEntityPerFeature, const unsigned
     char save[4096], dwt[4096], buffer[8192];
     FILE *out, *in;
     size_t read;
+    char last = '\n';
     (void)generateXData; (void)generateOneEntityPerFeature; (void)saveFormat;
     utf8(saveFilePath, save, sizeof save);
     utf8(dwtFilePath, dwt, sizeof dwt);
@@ -47,9 +56,19 @@ int ExportDWG(int generateXData, int generateOneEntityPerFeature, const unsigned
     in = dwt[0] ? fopen(dwt, "rb") : NULL;
     while (in && (read = fread(buffer, 1, sizeof buffer, in)) > 0) {
         fwrite(buffer, 1, read, out);
+        last = buffer[read - 1];
     }
     if (in) {
         fclose(in);
     }
-    return fclose(out) == 0 ? 0 : 1;
+    if (last != '\n') {
+        fputc('\n', out);
+    }
+    if (fclose(out) != 0) {
+        return 1;
+    }
+    if (append_features) {
+        append_features(save);
+    }
+    return 0;
 }

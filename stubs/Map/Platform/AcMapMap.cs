@@ -8,6 +8,9 @@ namespace Autodesk.Gis.Map.Platform
     {
         private static readonly ConditionalWeakTable<Document, AcMapMap> maps = new ConditionalWeakTable<Document, AcMapMap>();
 
+        /// <summary>The native map-to-drawing export writes the maps' features from the start.</summary>
+        static AcMapMap() => NativeMapExport.Join();
+
         /// <summary>The map of the active drawing.</summary>
         public static AcMapMap GetCurrentMap() => maps.GetValue(Application.DocumentManager.MdiActiveDocument, document => new AcMapMap());
     }

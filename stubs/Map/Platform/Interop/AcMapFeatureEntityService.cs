@@ -35,6 +35,17 @@ namespace Autodesk.Gis.Map.Platform.Interop
         private static MgSelectionBase Selection(IEnumerable<ObjectId> ids) =>
             new MgSelectionBase(ids.Where(id => id.IsValid && features.ContainsKey(id)).Select(id => features[id]));
 
+        /// <summary>The entities of the layers' features that are not erased, a line each as the AutoCAD stand-in saves a drawing (id, type, map layer).</summary>
+        internal static IEnumerable<string> Listing(IEnumerable<MgLayerBase> layers)
+        {
+            var shown = layers.ToList();
+            using (var transaction = AcApplication.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
+            {
+                return features.Where(f => shown.Contains(f.Value.Layer) && f.Key.IsValid)
+                    .Select(f => $"{f.Key} {transaction.GetObject(f.Key, OpenMode.ForRead).GetType().Name} {f.Value.Layer.Name}").ToList();
+            }
+        }
+
         /// <summary>Draws the feature's geometry in model space of the active drawing and records its entities.</summary>
         internal static ObjectId[] Draw(MgLayerBase layer, int feature, MgGeometry geometry)
         {
