@@ -123,6 +123,8 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Tests
 
             Assert.Equal(DBNull.Value, Scalar("SELECT FID_BUILDING FROM LM_BU_ENTRANCE WHERE FID = 102"));
             Assert.Equal(1L, Scalar("SELECT FID_BUILDING FROM LM_BU_ENTRANCE WHERE FID = 103"));
+            // The point geometries are read and written back as they were.
+            Assert.Equal("POINT (2 2)|POINT (3 3)", Scalar("SELECT group_concat(GEOM, '|') FROM LM_BU_ENTRANCE WHERE FID IN (102, 103)"));
             Assert.Equal(new[] { "      FID: 101", "      FID: 103" }, Tree().Where(l => l.StartsWith("      FID: 10")));
         }
 

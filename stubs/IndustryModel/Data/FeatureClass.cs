@@ -317,7 +317,9 @@ namespace Autodesk.Map.IM.Data
                         var values = new Dictionary<string, object>();
                         for (var i = 0; i < reader.FieldCount; i++)
                         {
-                            values[reader.GetName(i)] = reader.GetValue(i);
+                            // Mono.Data.Sqlite reads a value by its column's declared type, and takes
+                            // POINT (which holds "INT") for a whole number: geometries are read as the text stored.
+                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? reader.GetString(i) : reader.GetValue(i);
                         }
                         features.Add(new Feature(this, values));
                     }
