@@ -15,6 +15,8 @@ namespace Host.Tests
             session.Start(null);
 
             Assert.Contains("Loaded BELDERIX.API.Core", output.ToString());
+            // Types that cannot load under Mono (007's WPF licence window) are passed over quietly.
+            Assert.DoesNotContain("TypeLoadException", output.ToString());
             Assert.False(session.Execute("NOSUCHCOMMAND 1 2"));
             Assert.Contains("Unknown command \"NOSUCHCOMMAND\".", output.ToString());
         }
