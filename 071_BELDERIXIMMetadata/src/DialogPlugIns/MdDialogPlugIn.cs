@@ -16,6 +16,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
     using Autodesk.Map.IM.Forms.Events;
     using BELDERIX.API.Core.Products;
     using log4net;
+    using Product = Autodesk.Map.IM.Config.Product;
 
     public partial class MdDialogPlugIn : DialogPlugIn
     {

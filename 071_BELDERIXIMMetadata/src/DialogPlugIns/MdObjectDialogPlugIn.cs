@@ -11,6 +11,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
     using BELDERIX.API.Core.Products;
     using Autodesk.Map.IM.Data;
     using log4net;
+    using Product = Autodesk.Map.IM.Config.Product;
     using Autodesk.Map.IM.ImageResources.Tiff;
 
     public partial class MdObjectDialogPlugIn : DialogPlugIn

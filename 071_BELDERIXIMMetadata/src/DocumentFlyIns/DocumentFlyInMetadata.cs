@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.Metadata.DocumentFlyIns
 {

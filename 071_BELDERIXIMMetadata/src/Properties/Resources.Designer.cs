@@ -1020,6 +1020,15 @@ namespace BELDERIX.IM.Metadata.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to mdAssignMetadata.
+        /// </summary>
+        public static string mdAssignMetadata {
+            get {
+                return ResourceManager.GetString("mdAssignMetadata", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Metadaten zuweisen.
         /// </summary>
         public static string wfAssignMetadata {

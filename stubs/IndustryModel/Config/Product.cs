@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.Config
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        AutoCAD = CAD,
+        Autocad = CAD,
+        Map,
     }
 }

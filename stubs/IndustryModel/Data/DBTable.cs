@@ -1,8 +1,18 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DBTable: a table of the document's database.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DBTable: a table of the document's database,
+// its rows keyed by their ID column.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Autodesk.Map.IM.Data.Provider;
+using Mono.Data.Sqlite;
+
 namespace Autodesk.Map.IM.Data
 {
-    public class DBTable
+    public class DBTable : IEnumerable<Row>
     {
+        private const string IdColumn = "ID";
         private readonly TBConnection connection;
 
         public DBTable(TBConnection connection, string tableName)
@@ -13,6 +23,112 @@ namespace Autodesk.Map.IM.Data
 
         public string TableName { get; }
 
+        public string Name => TableName;
+
+        public Connection Connection => connection;
+
         public bool Exists() => connection.ExistsTable(TableName);
+
+        /// <summary>The table's columns.</summary>
+        public Attributes Attributes => new Attributes(Columns().ToDictionary(c => c, c => (object)DBNull.Value));
+
+        /// <summary>A new row (not yet stored) with every column empty.</summary>
+        public Row CreateRow() => new Row(Columns().ToDictionary(c => c, c => (object)DBNull.Value)) { Table = this };
+
+        /// <summary>The row with that ID, or null.</summary>
+        public Row GetRow(long id) => Select($"{Quote(IdColumn)} = @id", new List<DataParameter> { new DataParameter("id", DbDataType.Int64, id, System.Data.ParameterDirection.Input) }).FirstOrDefault();
+
+        public Rows GetRows() => new RowList(Select(null, null));
+
+        /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
+        public Rows GetRows(bool includeBlobAttributes, string whereClause, List<DataParameter> parameters) => new RowList(Select(whereClause, parameters));
+
+        public long GetRowCount(string whereClause)
+        {
+            using (var command = Command($"SELECT COUNT(*) FROM {Quote(TableName)}", whereClause, null))
+            {
+                return Convert.ToInt64(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>Stores the new row; the database gives its ID when it has none.</summary>
+        public bool InsertRow(ref Row row)
+        {
+            var values = row.Attributes.Where(a => !a.IsDBNull).ToList();
+            using (var command = new SqliteCommand($"INSERT INTO {Quote(TableName)} ({string.Join(", ", values.Select(a => Quote(a.Name)))}) VALUES ({string.Join(", ", values.Select((a, i) => "@p" + i))})", connection.Database))
+            {
+                for (var i = 0; i < values.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[i].Value);
+                }
+                if (command.ExecuteNonQuery() != 1)
+                {
+                    return false;
+                }
+            }
+            if (row.Attributes[IdColumn] is Attribute id && id.IsDBNull)
+            {
+                using (var command = new SqliteCommand("SELECT last_insert_rowid()", connection.Database))
+                {
+                    id.Value = command.ExecuteScalar();
+                }
+            }
+            row.Table = this;
+            return true;
+        }
+
+        /// <summary>Deletes the rows the SQL condition selects; answers how many.</summary>
+        public int DeleteRows(string whereClause)
+        {
+            using (var command = Command($"DELETE FROM {Quote(TableName)}", whereClause, null))
+            {
+                return command.ExecuteNonQuery();
+            }
+        }
+
+        public IEnumerator<Row> GetEnumerator() => Select(null, null).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private List<string> Columns()
+        {
+            var columns = new List<string>();
+            using (var command = new SqliteCommand($"PRAGMA table_info({Quote(TableName)})", connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    columns.Add(reader.GetString(1));
+                }
+            }
+            return columns;
+        }
+
+        private List<Row> Select(string whereClause, List<DataParameter> parameters)
+        {
+            var rows = new List<Row>();
+            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    rows.Add(new Row(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue)) { Table = this });
+                }
+            }
+            return rows;
+        }
+
+        /// <summary>The statement with the condition; Oracle's :name parameters become SQLite's @name.</summary>
+        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters)
+        {
+            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1")), connection.Database);
+            foreach (var parameter in parameters ?? new List<DataParameter>())
+            {
+                command.Parameters.AddWithValue("@" + parameter.Name, parameter.Value);
+            }
+            return command;
+        }
+
+        private static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
     }
 }

@@ -89,7 +89,7 @@ namespace Autodesk.Map.IM.Data
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
 
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
-        public IEnumerable<RuleBase> RuleBases => Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+        public RuleBaseCollection RuleBases => new RuleBaseCollection(Connection, Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)));
 
         /// <summary>The topic the class belongs to: TB_DICTIONARY.TOPIC_ID; null when it has none.</summary>
         public long ParentTopicID
@@ -159,15 +159,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Writes a new feature as a row of the table, after the insert feature rules of the class ran on it.</summary>
         public void InsertFeature(ref Feature feature)
         {
-            Connection.RuleBases.Fire(feature, global::Autodesk.Map.IM.FeatureRules.RuleTriggerEvent.Insert);
+            Connection.RuleBases.Fire(feature, RuleTriggerEvent.Insert);
             var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
+            Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
         }
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)
         {
-            Connection.RuleBases.Fire(feature, global::Autodesk.Map.IM.FeatureRules.RuleTriggerEvent.Update);
+            Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);
             var names = feature.Attributes.Names.Where(n => Columns.Contains(n) && !string.Equals(n, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)).ToList();
             if (names.Count == 0)
             {
@@ -175,6 +176,7 @@ namespace Autodesk.Map.IM.Data
             }
             var fid = names.Count;
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
+            Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
         }
 
         private string caption;
@@ -262,6 +264,26 @@ namespace Autodesk.Map.IM.Data
 
         public void DeleteFeature(long fid) => DeleteFeatures(new[] { fid });
 
+        /// <summary>Deletes the features; answers how many were deleted.</summary>
+        public int DeleteFeatures(IEnumerable<long> fids)
+        {
+            var existing = fids.Where(fid => GetFeature(fid) != null).ToArray();
+            DeleteFeatures(existing);
+            return existing.Length;
+        }
+
+        /// <summary>Deletes the features the SQL condition selects; answers how many.</summary>
+        public int DeleteFeatures(string whereClause) => DeleteFeatures(GetFeatures(whereClause).Select(f => f.FID));
+
+        /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
+
+        /// <summary>The class above this one in the model's tree; classes here stand side by side, so none.</summary>
+        public FeatureClass ParentFeatureClass => null;
+
+        /// <summary>The classes below this one; none (see ParentFeatureClass).</summary>
+        public IList<FeatureClass> ChildFeatureClasses { get; } = new List<FeatureClass>();
+
         public void DeleteFeatures(long[] fids)
         {
             foreach (var fid in fids)
@@ -271,6 +293,7 @@ namespace Autodesk.Map.IM.Data
                     command.Parameters.AddWithValue("@fid", fid);
                     command.ExecuteNonQuery();
                 }
+                Connection.RuleBases.FireAfterDelete(this, fid);
             }
         }
 

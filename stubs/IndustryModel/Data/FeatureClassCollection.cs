@@ -85,6 +85,26 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Forgets the classes read so far, so that changed tables are read again.</summary>
         internal void Clear() => classes.Clear();
 
+        /// <summary>The FIDs by the class of their feature; FIDs of no feature are left out.</summary>
+        public IDictionary<FeatureClass, ICollection<long>> GetFeatureClassesWithFIDs(IEnumerable<long> fids)
+        {
+            var result = new Dictionary<FeatureClass, ICollection<long>>();
+            foreach (var fid in fids)
+            {
+                var featureClass = GetFeatureClassWithFID(fid);
+                if (featureClass == null)
+                {
+                    continue;
+                }
+                if (!result.TryGetValue(featureClass, out var classFids))
+                {
+                    result[featureClass] = classFids = new List<long>();
+                }
+                classFids.Add(fid);
+            }
+            return result;
+        }
+
         /// <summary>The class of the feature with that FID (FIDs are unique in a document), or null.</summary>
         public FeatureClass GetFeatureClassWithFID(long fid)
         {

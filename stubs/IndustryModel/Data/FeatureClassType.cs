@@ -17,5 +17,15 @@ namespace Autodesk.Map.IM.Data
         CompoundAreaFeature,
         CompoundLineFeature,
         Custom,
+        ntPoint = Point,
+        ntLine = Line,
+        ntArea = Polygon,
+        ntNetworkLabel = Label,
+        ntObject = Attribute,
+        ntObjectEvent = Custom + 1,
+        ntObjectFeature,
+        ntObjectLinkEvent,
+        ntObjectLinkFeature,
+        ntObjectView,
     }
 }

@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Data
         }
 
         public Attributes Attributes { get; }
+
+        /// <summary>The table the row belongs to.</summary>
+        public DBTable Table { get; internal set; }
     }
 }

@@ -3,7 +3,8 @@
 // before-insert/update rules of its class, as the host does: the plug-in (the one the rule was
 // attached with, else a new one) gets the connection, is asked LicenseAvailable() and, when that
 // answers true, its rule method is called with the feature and the rule's parameters. A rule that
-// cancels stops the write.
+// cancels stops the write. After-insert/update rules run after the row is written, after-delete
+// rules after the row is deleted.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,16 @@ namespace Autodesk.Map.IM.Data
             this.connection = connection;
         }
 
+        /// <summary>The given rule bases (those of one feature class).</summary>
+        internal RuleBaseCollection(TBConnection connection, IEnumerable<RuleBase> ruleBases)
+            : this(connection)
+        {
+            this.ruleBases.AddRange(ruleBases);
+        }
+
+        /// <summary>Whether a rule base of the definition is among these.</summary>
+        public bool Contains(RuleDef ruleDef) => ruleBases.Any(r => r.RuleDef.Method == ruleDef.Method && r.RuleDef.PlugInType == ruleDef.PlugInType);
+
         /// <summary>Attaches a rule method to a feature class, with the default values of its parameters; a rule already attached is made active again.</summary>
         internal RuleBase Attach(FeatureClass featureClass, MethodInfo method, object target)
         {
@@ -34,11 +45,49 @@ namespace Autodesk.Map.IM.Data
                 existing.Active = true;
                 return existing;
             }
-            var definition = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
             var parameters = method.GetCustomAttributes<RuleParameterAttribute>().OrderBy(p => p.Index).Select(p => p.DefaultValue).ToArray();
-            var ruleBase = new RuleBase(featureClass, new RuleDef(method, plugInType, definition?.Id ?? 0, definition?.Name ?? method.Name, definition?.TriggerEvent), parameters, target);
+            var ruleBase = new RuleBase(featureClass, RuleDef.Of(method, plugInType), parameters, target);
             ruleBases.Add(ruleBase);
             return ruleBase;
+        }
+
+        /// <summary>Attaches the rule to the feature class, with the default values of its parameters.</summary>
+        public RuleBase Add(RuleDef RuleDef, FeatureClass FC) => Attach(FC, RuleDef.Method, null);
+
+        /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
+        public void Update(RuleBase ruleBase) => Update(ruleBase, true);
+
+        /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
+        public void UpdateTriggers()
+        {
+        }
+
+        /// <summary>Runs the active after-delete rules of the feature class on the deleted FID.</summary>
+        internal void FireAfterDelete(FeatureClass featureClass, long fid)
+        {
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && r.RuleDef.AfterDelete && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList())
+            {
+                Invoke(ruleBase, new[] { new FidEventArgs(fid) });
+            }
+        }
+
+        /// <summary>Creates the rule's plug-in with the connection and calls the rule, when its licence is available.</summary>
+        private void Invoke(RuleBase ruleBase, object eventArgs)
+        {
+            var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
+            plugIn.Connection = connection;
+            if (!plugIn.LicenseAvailable())
+            {
+                return;
+            }
+            try
+            {
+                ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
+            }
+            catch (TargetInvocationException e) when (e.InnerException != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
         }
 
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
@@ -54,21 +103,13 @@ namespace Autodesk.Map.IM.Data
         {
             foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())
             {
-                var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
-                plugIn.Connection = connection;
-                if (!plugIn.LicenseAvailable())
+                if ((triggerEvent & (RuleTriggerEvent.AfterInsert | RuleTriggerEvent.AfterUpdate)) != 0)
                 {
+                    Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
                     continue;
                 }
                 var eventArgs = new[] { new FeatureCancelEventArgs(feature) };
-                try
-                {
-                    ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
-                }
-                catch (TargetInvocationException e) when (e.InnerException != null)
-                {
-                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
+                Invoke(ruleBase, eventArgs);
                 if (eventArgs[0].Cancel)
                 {
                     throw new InvalidOperationException($"The feature rule {ruleBase.RuleDef.Name} cancelled writing {feature.FeatureClass.Name} {feature.FID}.");

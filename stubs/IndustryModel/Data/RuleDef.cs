@@ -32,5 +32,20 @@ namespace Autodesk.Map.IM.Data
         internal MethodInfo Method { get; }
 
         internal RuleTriggerEvent? TriggerEvent { get; }
+
+        /// <summary>An after-delete rule.</summary>
+        internal bool AfterDelete { get; private set; }
+
+        /// <summary>The definition that the method's rule attribute gives.</summary>
+        internal static RuleDef Of(MethodInfo method, System.Type plugInType)
+        {
+            var before = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
+            var after = method.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>();
+            var afterDelete = method.GetCustomAttribute<AfterDeleteFeatureRuleDefAttribute>();
+            return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? afterDelete?.Id ?? 0, before?.Name ?? after?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
+            {
+                AfterDelete = afterDelete != null,
+            };
+        }
     }
 }

@@ -83,6 +83,15 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature rules attached to the feature classes.</summary>
         public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
 
+        /// <summary>The feature rule definitions of the loaded plug-ins.</summary>
+        public RuleDefCollection RuleDefs { get; } = new RuleDefCollection();
+
+        /// <summary>The workflows of the document.</summary>
+        public WorkflowCollection Workflows => new WorkflowCollection(this);
+
+        /// <summary>Whether the document is on a server database (Oracle) rather than a file.</summary>
+        public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
+
         private TbSettingCollection tbSettings;
 
         /// <summary>The rows of the settings table.</summary>

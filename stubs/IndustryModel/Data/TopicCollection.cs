@@ -32,7 +32,7 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        topics.Add(new Topic(reader.GetInt64(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2)));
+                        topics.Add(new Topic(connection, reader.GetInt64(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2)));
                     }
                 }
             }

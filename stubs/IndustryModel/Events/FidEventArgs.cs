@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Events
         }
 
         public long Fid { get; }
+
+        public long FID => Fid;
     }
 }

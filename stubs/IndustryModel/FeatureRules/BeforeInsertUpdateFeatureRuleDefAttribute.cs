@@ -2,6 +2,7 @@
 // marks a method of a feature rule plug-in as a rule that runs before features are inserted or
 // updated (as its trigger says).
 using System;
+using RuleTriggerEvent = Autodesk.Map.IM.Data.RuleTriggerEvent;
 
 namespace Autodesk.Map.IM.FeatureRules
 {

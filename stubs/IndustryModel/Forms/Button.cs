@@ -9,5 +9,15 @@ namespace Autodesk.Map.IM.Forms
         }
 
         public string Text { get; set; } = string.Empty;
+
+        public string ToolTipText { get; set; } = string.Empty;
+
+        /// <summary>The button's control on the desktop form (its image).</summary>
+        public Desktop.DesktopButton Desktop { get; } = new Desktop.DesktopButton();
+
+        public event System.EventHandler Click;
+
+        /// <summary>Clicks the button as the user does.</summary>
+        public void PerformClick() => Click?.Invoke(this, System.EventArgs.Empty);
     }
 }

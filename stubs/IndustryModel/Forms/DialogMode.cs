@@ -8,5 +8,7 @@ namespace Autodesk.Map.IM.Forms
         View,
         Search,
         Edit,
+        Normal = View,
+        ReadOnly = View,
     }
 }

@@ -1,15 +1,57 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DialogPlugIn: a plug-in of a feature class
-// form; the host gives it the form it belongs to.
+// form; the host gives it the form it belongs to and raises its events as the form opens
+// (Load, InitComplete, InitMenu), shows a record (RecordChecking) and changes its mode
+// (ModeChanging, from the form's own event).
+using System;
+using Autodesk.Map.IM.Forms.Events;
+
 namespace Autodesk.Map.IM.Forms
 {
     public abstract class DialogPlugIn
     {
-        public Dialog Dialog { get; set; }
+        private Dialog dialog;
+
+        public Dialog Dialog
+        {
+            get => dialog;
+            set
+            {
+                if (dialog != null)
+                {
+                    dialog.ModeChanging -= OnModeChanging;
+                }
+                dialog = value;
+                if (dialog != null)
+                {
+                    dialog.ModeChanging += OnModeChanging;
+                }
+            }
+        }
 
         public Document Document => Dialog?.Document;
 
         public Application Application => Document?.Application;
 
         public virtual bool LicenseAvailable() => true;
+
+        public event EventHandler Load;
+
+        public event EventHandler InitComplete;
+
+        public event MenuEventHandler InitMenu;
+
+        public event EventHandler ModeChanging;
+
+        public event RecordCheckingEventHandler RecordChecking;
+
+        public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+
+        public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+
+        public void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
+
+        public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
+
+        private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }
 }

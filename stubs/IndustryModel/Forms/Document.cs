@@ -37,6 +37,27 @@ namespace Autodesk.Map.IM.Forms
             }
         }
 
+        /// <summary>Opens the form of the feature class with the features the SQL condition selects (all when it is empty).</summary>
+        public void OpenDialog(string featureClassName, string whereClause)
+        {
+            var featureClass = Connection.FeatureClasses.Get(featureClassName);
+            Dialogs.Item(featureClass).Show(featureClass.GetFeatures(string.IsNullOrEmpty(whereClause) ? "1 = 1" : whereClause).Select(f => f.FID).ToArray());
+        }
+
+        /// <summary>Opens the form of the feature class with the features of those FIDs.</summary>
+        public void OpenDialog(string featureClassName, long[] fids, bool asTable) =>
+            Dialogs.Item(Connection.FeatureClasses.Get(featureClassName)).Show(fids);
+
+        /// <summary>Opens the form of the feature's class with the feature.</summary>
+        public void OpenDialog(Feature feature) => Dialogs.Item(feature.FeatureClass).Show(feature);
+
+        /// <summary>Opens the form of the class of the feature with that FID, with the feature.</summary>
+        public void OpenDialog(long fid)
+        {
+            var featureClass = Connection.FeatureClasses.GetFeatureClassWithFID(fid) ?? throw new ArgumentException($"There is no feature {fid}.", nameof(fid));
+            Dialogs.Item(featureClass).Show(new[] { fid });
+        }
+
         public void OpenDialog(IList<FcFidPair> features)
         {
             foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))

@@ -17,8 +17,19 @@ namespace Autodesk.Map.IM.Forms
 
 
 
-        public virtual void OnInitComplete(object sender, EventArgs e) { }
+        /// <summary>Raised when the document is open (by OnInitComplete).</summary>
+        public event EventHandler InitComplete;
 
-        public virtual void OnUnload(object sender, EventArgs e) { }
+        /// <summary>Raised when the document closes (by OnUnload).</summary>
+        public event EventHandler Unload;
+
+        /// <summary>Raised when the document's menus are set up, for the plug-in to add its items (by OnInitMenus).</summary>
+        public event Events.MenusEventHandler InitMenus;
+
+        public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+
+        public virtual void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
+        public virtual void OnInitMenus(object sender, Events.MenusEventArgs e) => InitMenus?.Invoke(sender, e);
     }
 }

@@ -9,5 +9,9 @@ namespace Autodesk.Map.IM.Forms
         }
 
         public string Text { get; set; } = string.Empty;
+
+        public string ToolTipText { get; set; } = string.Empty;
+
+        public System.Drawing.Color ForeColor { get; set; } = System.Drawing.Color.Black;
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.MenuItems: the items of a menu in the
-// order they were added, and the host's named slots (the stand-in host fills none).
+// order they were added, and the host's named slots.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -22,6 +22,14 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The host's item in that named slot, or null when the menu has none.</summary>
         public MenuItem Item(NamedMenuItemType namedItem) => namedItems.TryGetValue(namedItem, out var item) ? item : null;
+
+        /// <summary>Puts the host's own item into the named slot, at the end of the menu.</summary>
+        internal void AddNamed(NamedMenuItemType namedItem, string caption)
+        {
+            var item = new MenuItem();
+            Add(item, caption);
+            namedItems[namedItem] = item;
+        }
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
-// per DocumentContextMenuType; the host has each of them, empty until plug-ins add items.
+// per DocumentContextMenuType; the host has each of them, with its Export and Import items, to which
+// plug-ins add theirs.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -26,6 +27,8 @@ namespace Autodesk.Map.IM.Forms
             if (!menus.TryGetValue(menuType, out var menu))
             {
                 menu = new Menu();
+                menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
+                menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
                 menus[menuType] = menu;
             }
             return menu;

@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Forms
     public enum NamedMenuItemType
     {
         ItemCustom1,
+        Export,
+        Import,
     }
 }

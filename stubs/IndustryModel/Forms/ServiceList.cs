@@ -8,5 +8,8 @@ namespace Autodesk.Map.IM.Forms
     {
         /// <summary>The service that is a T; null when there is none.</summary>
         public T GetService<T>() where T : class => this.OfType<T>().FirstOrDefault();
+
+        /// <summary>The service that is of the type; null when there is none.</summary>
+        public object GetService(System.Type serviceType) => this.FirstOrDefault(serviceType.IsInstanceOfType);
     }
 }

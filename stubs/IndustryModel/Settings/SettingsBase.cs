@@ -29,6 +29,13 @@ namespace Autodesk.Map.IM.Settings
             return bool.TryParse(text, out var value) ? value : defaultValue;
         }
 
+        /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
+        public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
+            long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
+
+        public void Write(string theme, string key, Dependency dependency, long value) =>
+            Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
         public void Write(string theme, string key, Dependency dependency, string value)
         {
             var setting = connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null) ?? connection.TbSettings.Add(theme, key, dependency.ToString());

@@ -92,6 +92,50 @@ namespace Autodesk.Map.IM.Update
             TBConnection.LoadMetaTables(false);
         }
 
+        /// <summary>A workflow method of a workflow plug-in.</summary>
+        public delegate void WorkflowMethod();
+
+        /// <summary>The script that starts the workflow method: its assembly file, class and method.</summary>
+        public static string CreateWorkflowScriptForMethod(WorkflowMethod workflowMethod) =>
+            $"{workflowMethod.Method.Module.Name}|{workflowMethod.Method.DeclaringType.FullName}|{workflowMethod.Method.Name}";
+
+        /// <summary>Writes a category node of the workflow tree (a node without script).</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
+
+        /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)
+        {
+            Execute("CREATE TABLE IF NOT EXISTS TB_WORKFLOW (ID INTEGER PRIMARY KEY, NAME TEXT UNIQUE, CAPTION TEXT, ID_PARENT INTEGER, PICTURE TEXT, PRIORITY INTEGER, SCRIPT TEXT, IS_SYSTEM INTEGER, TARGET TEXT)");
+            using (var command = new SqliteCommand("INSERT INTO TB_WORKFLOW (NAME, CAPTION, ID_PARENT, PICTURE, PRIORITY, SCRIPT, IS_SYSTEM, TARGET) VALUES (@name, @caption, @parent, @picture, @priority, @script, @system, @target) " +
+                "ON CONFLICT(NAME) DO UPDATE SET CAPTION = excluded.CAPTION, ID_PARENT = excluded.ID_PARENT, PICTURE = excluded.PICTURE, PRIORITY = excluded.PRIORITY, SCRIPT = excluded.SCRIPT, IS_SYSTEM = excluded.IS_SYSTEM, TARGET = excluded.TARGET", TBConnection.Database))
+            {
+                command.Parameters.AddWithValue("@name", name);
+                command.Parameters.AddWithValue("@caption", caption);
+                command.Parameters.AddWithValue("@parent", (object)parent?.ID ?? DBNull.Value);
+                command.Parameters.AddWithValue("@picture", picture);
+                command.Parameters.AddWithValue("@priority", priority);
+                command.Parameters.AddWithValue("@script", (object)script ?? DBNull.Value);
+                command.Parameters.AddWithValue("@system", isSystem ? 1 : 0);
+                command.Parameters.AddWithValue("@target", target.ToString());
+                command.ExecuteNonQuery();
+            }
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} ({caption}){(parent == null ? string.Empty : " under " + parent.Name)}");
+        }
+
+        /// <summary>Runs the SQL with its parameters; answers the number of rows it changed.</summary>
+        internal int ExecuteSql(string sql, params (string Name, object Value)[] parameters)
+        {
+            using (var command = new SqliteCommand(sql, TBConnection.Database))
+            {
+                foreach (var parameter in parameters)
+                {
+                    command.Parameters.AddWithValue(parameter.Name, parameter.Value);
+                }
+                return command.ExecuteNonQuery();
+            }
+        }
+
         private void Execute(string sql)
         {
             using (var command = new SqliteCommand(sql, TBConnection.Database))

@@ -16,6 +16,9 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in shows {control.GetType().Name}");
         }
 
+        /// <summary>Shows the workflow container.</summary>
+        public void ShowWorkflowContainer(Forms.IWorkflowContainer workflowContainer) => ShowControl((Control)workflowContainer);
+
         public void HideUserControls()
         {
             Control = null;

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Workflows
     public abstract class WorkflowPlugIn
     {
         public WorkflowSupport WorkflowSupport { get; set; }
+
+        public global::Autodesk.Map.IM.Forms.Document Document => WorkflowSupport?.Document;
     }
 }

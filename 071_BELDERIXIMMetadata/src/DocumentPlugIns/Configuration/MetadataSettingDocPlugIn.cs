@@ -14,6 +14,9 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.Metadata.Properties;
 
 using System.ComponentModel;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration
 {

@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Data.Doc
         public long ID { get; }
 
         public string Name { get; }
+
+        /// <summary>The feature class that keeps the intersection's features, if any.</summary>
+        public FeatureClass IntersectionFeatureClass { get; set; }
     }
 }

@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
+        public virtual bool EnterpriseMode => false;
+
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
 
@@ -25,6 +28,8 @@ namespace Autodesk.Map.IM.Data.Provider
         public class Oracle : ConnectionIdentifier
         {
             public override string DatabaseType => "Oracle";
+
+            public override bool EnterpriseMode => true;
 
             internal override string ConnectionString => "Data Source=:memory:";
         }

@@ -15,5 +15,6 @@ namespace Autodesk.Map.IM.Data.Provider
         Real,
         Float,
         DateTime,
+        Int64,
     }
 }

@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         NewObjectDelete, NewObjectEditAttributes, ObjectbasedworkflowNewCompundNode, OpenData,
         PickIntoTable, Point, PointAdd, Polygon, Refresh, Report, SelectObject, ShowDlgForm, Sort,
         Themes, TypeToolMgdClassFeatureLink, UnHighlight, bmp151, bmp21, bmp22,
+        OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
+        Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
+        Default, Topic,
     }
 }

@@ -22,6 +22,15 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
             public string Text { get; }
 
+            public DataItem(string text, object tag)
+                : this(text)
+            {
+                Tag = tag;
+            }
+
+            /// <summary>The object the item stands for.</summary>
+            public object Tag { get; }
+
             public override string ToString() => Text;
         }
     }

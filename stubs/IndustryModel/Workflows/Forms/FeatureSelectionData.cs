@@ -14,6 +14,16 @@ namespace Autodesk.Map.IM.Workflows.Forms
         {
         }
 
+        /// <summary>A selection limited to the selectable classes; the displayed ones are those the user sees.</summary>
+        public FeatureSelectionData(WorkflowSupport workflowSupport, IList<FeatureClass> selectableFeatureClasses, IList<FeatureClass> displayedFeatureClasses, string key, string settingsThema)
+            : base(workflowSupport, key, key, settingsThema, key)
+        {
+            SelectableFeatureClasses = selectableFeatureClasses;
+        }
+
+        /// <summary>The classes whose features the user may select; null for all.</summary>
+        public IList<FeatureClass> SelectableFeatureClasses { get; }
+
         public ITbDictionary<FeatureClass, ICollection<Feature>> SelectedFeatures { get; } = new TbDictionary<FeatureClass, ICollection<Feature>>();
 
         public ITbDictionary<UtilityFeatureClass, ICollection<UtilityFeature>> SelectedUtilityFeatures { get; } = new TbDictionary<UtilityFeatureClass, ICollection<UtilityFeature>>();

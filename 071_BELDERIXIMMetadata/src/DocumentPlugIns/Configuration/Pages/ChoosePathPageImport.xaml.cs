@@ -30,7 +30,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
 
             if (String.IsNullOrEmpty(dataObject.PathImp))
             {
-                validationErrors.Add(Resources.ErrorNoFileSelected);
+                validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
             }
             else
             {
@@ -39,7 +39,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                 // Directory is null when the path has no parent folder, as with a drive root.
                 if (fileInfo.Directory == null || !fileInfo.Directory.Exists)
                 {
-                    validationErrors.Add(Resources.ErrorDirectoryDoesNotExist);
+                    validationErrors.Add(Properties.Resources.ErrorDirectoryDoesNotExist);
                 }
                 else
                 {
@@ -50,15 +50,15 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                         // message as an empty selection.
                         if ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline)
                         {
-                            validationErrors.Add(Resources.ErrorNoFileSelected);
+                            validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                         }
                         else if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                         {
-                            validationErrors.Add(Resources.ErrorNoFileSelected);
+                            validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                         }
                         else if ((fileInfo.Attributes & FileAttributes.System) == FileAttributes.System)
                         {
-                            validationErrors.Add(Resources.ErrorNoFileSelected);
+                            validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                         }
                     }
                 }
@@ -73,7 +73,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
         {
             using (var fileDialog = new OpenFileDialog())
             {
-                fileDialog.Title = Resources.BrowseFileTitle;
+                fileDialog.Title = Properties.Resources.BrowseFileTitle;
                 fileDialog.Multiselect = false;
                 fileDialog.CheckFileExists = false;
                 fileDialog.CheckPathExists = true;

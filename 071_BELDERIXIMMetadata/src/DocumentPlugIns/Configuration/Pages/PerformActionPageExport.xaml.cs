@@ -42,11 +42,11 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
 
             if (status.IsCancelRequested())
             {
-                AddLogMessage(Resources.CancelledLogMessage, LogMessageType.Information);
+                AddLogMessage(Properties.Resources.CancelledLogMessage, LogMessageType.Information);
                 return TaskResult.Cancel;
             }
 
-            AddLogMessage(Resources.SuccessfulLogMessage, LogMessageType.Information);
+            AddLogMessage(Properties.Resources.SuccessfulLogMessage, LogMessageType.Information);
 
             dataObject.CanCloseSilently = true;
             // The buttons are changed through the Dispatcher because the automatic task may run
@@ -66,15 +66,15 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
             // Maximum is kept at 1 or more, so an empty table still gives a valid progress range;
             // for example, 0 rows gives Maximum 1.
             status.Maximum = count > 0 ? count : 1;
-            status.Status = Resources.ExportMetadataSettingMessage;
+            status.Status = Properties.Resources.ExportMetadataSettingMessage;
 
-            AddLogMessage(string.Format(Resources.CreateXmlFileMessage, dataObject.Path), LogMessageType.Information);
+            AddLogMessage(string.Format(Properties.Resources.CreateXmlFileMessage, dataObject.Path), LogMessageType.Information);
 
             // An existing file is written over; this only logs a warning.
             if (File.Exists(dataObject.Path))
             {
                 AddLogMessage(
-                    Resources.OverrideXmlFileMessage, LogMessageType.Warning);
+                    Properties.Resources.OverrideXmlFileMessage, LogMessageType.Warning);
             }
 
             XmlTextWriter xmlWriter = null;
@@ -90,7 +90,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
 
                 foreach (var setting in MdSettings.GetAll(dataObject.TbConnection))
                 {
-                    AddLogMessage(Resources.ExportSingleSettingMessage + setting.FeatureClassName, LogMessageType.Debug);
+                    AddLogMessage(Properties.Resources.ExportSingleSettingMessage + setting.FeatureClassName, LogMessageType.Debug);
                     xmlWriter.WriteStartElement("MdSetting");
                     xmlWriter.WriteElementString("FeatureClassName", setting.FeatureClassName);
                     xmlWriter.WriteEndElement();
@@ -99,7 +99,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
 
                 xmlWriter.WriteEndElement();
 
-                status.Status = Resources.CompletingExportMessage;
+                status.Status = Properties.Resources.CompletingExportMessage;
                 // Sets the bar to full even when the counted rows and the written rows differ.
                 status.Value = status.Maximum;
             }
@@ -118,7 +118,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
         /// </summary>
         private void ConfigureButtons()
         {
-            Controller.RenameButton("CancelButton", Resources.ButtonClose);
+            Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
             Controller.DisablePreviousNavigationLinks();
         }
     }

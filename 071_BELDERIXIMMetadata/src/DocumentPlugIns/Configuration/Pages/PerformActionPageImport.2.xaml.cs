@@ -34,7 +34,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
 
             WizardDataObject wizardDataObject = (WizardDataObject)dataContext;
             status.Maximum = 1;
-            status.Status = Resources.ImportMetadataSettingsMessage;
+            status.Status = Properties.Resources.ImportMetadataSettingsMessage;
 
             try
             {
@@ -56,7 +56,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                         FeatureClass featureClass = wizardDataObject.TbConnection.FeatureClasses[featureClassName];
                         if (featureClass == null)
                         {
-                            this.AddLogMessage(string.Format(Resources.MdSettingImportedFeatureClassNameNotFoundInIM, featureClassName), LogMessageType.Warning);
+                            this.AddLogMessage(string.Format(Properties.Resources.MdSettingImportedFeatureClassNameNotFoundInIM, featureClassName), LogMessageType.Warning);
                             status.PerformStep();
                             continue;
                         }
@@ -64,7 +64,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                         // A class that already has a settings row is skipped, not overwritten.
                         if (mdSettings.Any(elem => elem.FeatureClassId == featureClass.ID))
                         {
-                            this.AddLogMessage(string.Format(Resources.MdSettingImportedFeatureClassNameExists, featureClassName), LogMessageType.Information);
+                            this.AddLogMessage(string.Format(Properties.Resources.MdSettingImportedFeatureClassNameExists, featureClassName), LogMessageType.Information);
                             status.PerformStep();
                             continue;
                         }
@@ -72,12 +72,12 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                         MdSettings mdSettingsNew = MdSettings.Add(featureClass.ID, wizardDataObject.TbConnection);
                         if (mdSettingsNew == null)
                         {
-                            this.AddLogMessage(string.Format(Resources.MdSettingsFeatureClassNameSettingNotImported, featureClassName), LogMessageType.Error);
+                            this.AddLogMessage(string.Format(Properties.Resources.MdSettingsFeatureClassNameSettingNotImported, featureClassName), LogMessageType.Error);
                         }
                         else
                         {
                             mdSettings.Add(mdSettingsNew);
-                            this.AddLogMessage(string.Format(Resources.MdSettingsFeatureClassNameSettingImported, featureClassName), LogMessageType.Information);
+                            this.AddLogMessage(string.Format(Properties.Resources.MdSettingsFeatureClassNameSettingImported, featureClassName), LogMessageType.Information);
                         }
 
                         status.PerformStep();
@@ -89,21 +89,21 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
             }
             catch (System.IO.FileNotFoundException)
             {
-                this.AddLogMessage(Resources.DoNotCanOpenConfigFileMessage, LogMessageType.Warning);
+                this.AddLogMessage(Properties.Resources.DoNotCanOpenConfigFileMessage, LogMessageType.Warning);
             }
             catch
             {
-                this.AddLogMessage(Resources.ErrorImportMessage, LogMessageType.Error);
+                this.AddLogMessage(Properties.Resources.ErrorImportMessage, LogMessageType.Error);
             }
 
             if (status.IsCancelRequested())
             {
-                this.AddLogMessage(Resources.CancelledLogMessage, LogMessageType.Default);
+                this.AddLogMessage(Properties.Resources.CancelledLogMessage, LogMessageType.Default);
                 return TaskResult.Cancel;
             }
 
-            this.AddLogMessage(Resources.SuccessfulLogMessageImport, LogMessageType.Default);
-            this.AddLogMessage(Resources.ReopenModuleInformationMessage, LogMessageType.Information);
+            this.AddLogMessage(Properties.Resources.SuccessfulLogMessageImport, LogMessageType.Default);
+            this.AddLogMessage(Properties.Resources.ReopenModuleInformationMessage, LogMessageType.Information);
 
             // The wizard closes silently when all tasks were successful.
             wizardDataObject.CanCloseSilently = true;
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
         private void ConfigureButtons()
         {
             // Once the task has finished, the cancel button acts as a plain close button.
-            this.Controller.RenameButton("CancelButton", Resources.ButtonClose);
+            this.Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
             this.Controller.DisablePreviousNavigationLinks();
         }
     }

@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.TBCommandFlags: where a
+// command shows.
+using System;
+
+namespace Autodesk.Map.IM.CommandRegistry.API
+{
+    [Flags]
+    public enum TBCommandFlags
+    {
+        None = 0,
+        HiddenMenuToolbar = 1,
+    }
+}

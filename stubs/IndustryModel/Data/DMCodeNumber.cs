@@ -1,0 +1,22 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCodeNumber: the code of a data model
+// (e.g. 84.17.40).
+namespace Autodesk.Map.IM.Data
+{
+    public class DMCodeNumber
+    {
+        public DMCodeNumber(int major, int minor, int number)
+        {
+            Major = major;
+            Minor = minor;
+            Number = number;
+        }
+
+        public int Major { get; }
+
+        public int Minor { get; }
+
+        public int Number { get; }
+
+        public override string ToString() => $"{Major}.{Minor}.{Number}";
+    }
+}

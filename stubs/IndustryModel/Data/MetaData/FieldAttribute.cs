@@ -1,0 +1,26 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.FieldAttribute: declares a column of
+// a system table that a MetaDataEntry class wraps.
+using System;
+
+namespace Autodesk.Map.IM.Data.MetaData
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class FieldAttribute : System.Attribute
+    {
+        public FieldAttribute(string name, Type type)
+        {
+            Name = name;
+            Type = type;
+        }
+
+        public string Name { get; }
+
+        public Type Type { get; }
+
+        public bool HasIndex { get; set; }
+
+        public bool IndexIsUnique { get; set; }
+
+        public bool IsReadOnly { get; set; }
+    }
+}

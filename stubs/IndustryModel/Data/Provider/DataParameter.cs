@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a parameter of a SQL
+// statement, with its name, kind, value and direction.
+using System.Data;
+
+namespace Autodesk.Map.IM.Data.Provider
+{
+    public class DataParameter
+    {
+        public DataParameter(string name, DbDataType dbDataType, object value, ParameterDirection direction)
+        {
+            Name = name;
+            DbDataType = dbDataType;
+            Value = value;
+            Direction = direction;
+        }
+
+        public string Name { get; }
+
+        public DbDataType DbDataType { get; }
+
+        public object Value { get; }
+
+        public ParameterDirection Direction { get; }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.FeatureRules.AfterInsertUpdateFeatureRuleDefAttribute:
+// marks a method of a feature rule plug-in as a rule that runs after features were inserted or
+// updated (as its trigger says).
+using System;
+using RuleTriggerEvent = Autodesk.Map.IM.Data.RuleTriggerEvent;
+
+namespace Autodesk.Map.IM.FeatureRules
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class AfterInsertUpdateFeatureRuleDefAttribute : Attribute
+    {
+        public AfterInsertUpdateFeatureRuleDefAttribute(long id, string name, string description, RuleTriggerEvent triggerEvent, string version)
+        {
+            Id = id;
+            Name = name;
+            Description = description;
+            TriggerEvent = triggerEvent;
+            Version = version;
+        }
+
+        public long Id { get; }
+
+        public string Name { get; }
+
+        public string Description { get; }
+
+        public RuleTriggerEvent TriggerEvent { get; }
+
+        public string Version { get; }
+    }
+}

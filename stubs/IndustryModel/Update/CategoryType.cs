@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.CategoryType: the category a data model
+// update belongs to.
+namespace Autodesk.Map.IM.Update
+{
+    public enum CategoryType
+    {
+        Custom,
+        Workflows,
+    }
+}

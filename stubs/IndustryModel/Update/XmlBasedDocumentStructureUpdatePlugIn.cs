@@ -1,0 +1,61 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn: a
+// data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
+// the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
+// <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
+// document lacks them and runs the version steps in order of their version.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
+
+namespace Autodesk.Map.IM.Update
+{
+    public abstract class XmlBasedDocumentStructureUpdatePlugIn
+    {
+        public abstract DMCodeNumber DataModelCode { get; }
+
+        public abstract string DataModelCodeText { get; }
+
+        public virtual bool LicenseAvailable() => true;
+
+        public virtual bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier) => true;
+
+        public virtual CategoryType Category() => CategoryType.Custom;
+
+        protected abstract void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName);
+
+        protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
+
+        /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
+        protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses() =>
+            GetType().Assembly.GetTypes().Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
+
+        /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
+        public void Update(DocumentStructure updateHelper)
+        {
+            GetXmlStructurePath(out var file, out var resourceName);
+            XDocument dataModel;
+            using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
+                ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
+            {
+                dataModel = XDocument.Load(stream);
+            }
+            foreach (var table in dataModel.Descendants("Table"))
+            {
+                var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
+                updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
+            }
+            updateHelper.TBConnection.LoadMetaTables(true);
+            foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
+            {
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");
+                version.Update(updateHelper);
+            }
+        }
+    }
+}

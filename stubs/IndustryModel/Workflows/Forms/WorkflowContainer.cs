@@ -1,0 +1,48 @@
+// Stand-in for the Industry Model's workflow container (what WorkflowContainerFactory.Create makes): a
+// page with the user controls one above the other and the fly-in's OK and Cancel buttons (tool strip
+// buttons "OK" and "Cancel"), which close it.
+using System;
+using System.Windows.Forms;
+
+namespace Autodesk.Map.IM.Workflows.Forms
+{
+    internal class WorkflowContainer : UserControl, IWorkflowContainer
+    {
+        private readonly FlowLayoutPanel controls = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoScroll = true };
+
+        public WorkflowContainer(string title)
+        {
+            Text = title;
+            var toolStrip = new ToolStrip { Dock = DockStyle.Bottom };
+            foreach (var result in new[] { DialogResult.OK, DialogResult.Cancel })
+            {
+                var button = new ToolStripButton(result.ToString()) { Name = result.ToString() };
+                button.Click += (sender, e) => Close(result);
+                toolStrip.Items.Add(button);
+            }
+            Controls.Add(controls);
+            Controls.Add(toolStrip);
+        }
+
+        public event EventHandler Closed;
+
+        public DialogResult DialogResult { get; private set; } = DialogResult.None;
+
+        public WorkflowDataList DataList { get; } = new WorkflowDataList();
+
+        public void AddUserControl(Control userControl)
+        {
+            controls.Controls.Add(userControl);
+            if (userControl.Tag is WorkflowData data)
+            {
+                DataList.Add(data);
+            }
+        }
+
+        private void Close(DialogResult result)
+        {
+            DialogResult = result;
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

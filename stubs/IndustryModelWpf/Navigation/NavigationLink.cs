@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Navigation.NavigationLink: one
+// step of a wizard, a label and the page it shows.
+using System.Windows.Controls;
+
+namespace Autodesk.Map.IM.Forms.WpfControls.Navigation
+{
+    public class NavigationLink : ContentControl
+    {
+        public string Label { get; set; }
+    }
+}

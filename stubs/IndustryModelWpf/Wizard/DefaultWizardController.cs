@@ -1,0 +1,63 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Wizard.DefaultWizardController:
+// builds the wizard window from a navigation panel and steps through its pages.
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Autodesk.Map.IM.Forms.WpfControls.Navigation;
+using Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages;
+
+namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
+{
+    public class DefaultWizardController
+    {
+        private readonly WizardDataObject dataObject;
+        private System.Windows.Controls.Button cancelButton;
+        private NavigationPanel panel;
+
+        public DefaultWizardController(Application application, WizardDataObject dataObject)
+        {
+            Application = application;
+            this.dataObject = dataObject;
+        }
+
+        public Application Application { get; }
+
+        /// <summary>A window with the panel's first page; each page gets the data object and this controller.</summary>
+        public object CreateWizardWindow(string title, NavigationPanel panel)
+        {
+            this.panel = panel;
+            foreach (var page in panel.Links.Select(l => l.Content).OfType<BasePage>())
+            {
+                page.DataContext = dataObject;
+                page.Controller = this;
+                page.InitUI();
+            }
+            cancelButton = new System.Windows.Controls.Button { Name = "CancelButton", Content = "Cancel" };
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal };
+            buttons.Children.Add(cancelButton);
+            var body = new DockPanel();
+            DockPanel.SetDock(buttons, Dock.Bottom);
+            body.Children.Add(buttons);
+            body.Children.Add(new ContentControl { Content = panel.Links.FirstOrDefault()?.Content });
+            var window = new Window { Title = title, Content = body, DataContext = dataObject };
+            cancelButton.Click += (s, e) => window.Close();
+            return window;
+        }
+
+        public void RenameButton(string buttonName, string text)
+        {
+            if (cancelButton != null && cancelButton.Name == buttonName)
+            {
+                cancelButton.Content = text;
+            }
+        }
+
+        public void DisablePreviousNavigationLinks()
+        {
+            foreach (var link in panel?.Links ?? Enumerable.Empty<NavigationLink>())
+            {
+                link.IsEnabled = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages.BasePage: one page of
+// a wizard; it checks its input before the wizard moves on.
+using System.Collections.Generic;
+using System.Windows.Controls;
+
+namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
+{
+    public class BasePage : UserControl
+    {
+        public string Title { get; set; }
+
+        public DefaultWizardController Controller { get; set; }
+
+        public virtual void InitUI()
+        {
+        }
+
+        /// <summary>The errors and warnings of the page's input; no errors lets the wizard move on.</summary>
+        public bool Validate(IList<string> validationErrors, IList<string> validationWarnings)
+        {
+            OnValidateSemanticalErrorsAndWarnings(ref validationErrors, ref validationWarnings);
+            return validationErrors.Count == 0;
+        }
+
+        protected virtual void OnValidateSemanticalErrorsAndWarnings(ref IList<string> validationErrors, ref IList<string> validationWarnings)
+        {
+        }
+    }
+}

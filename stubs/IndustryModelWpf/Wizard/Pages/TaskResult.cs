@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages.TaskResult: how an
+// automatic wizard task ended.
+namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
+{
+    public enum TaskResult
+    {
+        Ok,
+        Cancel,
+        Error,
+    }
+}
