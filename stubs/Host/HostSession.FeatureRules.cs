@@ -27,20 +27,34 @@ namespace Belderix.Host
             var plugInName = words[1].Contains('.') ? words[1].Substring(0, words[1].LastIndexOf('.')) : null;
             var ruleName = words[1].Substring(words[1].LastIndexOf('.') + 1);
             var rules = assemblies.SelectMany(Types).Where(t => typeof(FeatureRulePlugIn).IsAssignableFrom(t) && !t.IsAbstract && (plugInName == null || t.Name == plugInName || t.FullName == plugInName))
-                .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Instance)).Where(m => m.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>() != null).ToList();
-            var method = rules.FirstOrDefault(m => string.Equals(m.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>().Name, ruleName, StringComparison.OrdinalIgnoreCase))
+                .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Instance)).Where(m => RuleName(m) != null).ToList();
+            var method = rules.FirstOrDefault(m => string.Equals(RuleName(m), ruleName, StringComparison.OrdinalIgnoreCase))
                 ?? rules.FirstOrDefault(m => string.Equals(m.Name, ruleName, StringComparison.OrdinalIgnoreCase))
                 ?? throw new ArgumentException($"No feature rule {words[1]}.");
-            var plugIn = Activator.CreateInstance(method.ReflectedType);
-            var rule = (BeforeInsertUpdateFeatureRuleDelegate)Delegate.CreateDelegate(typeof(BeforeInsertUpdateFeatureRuleDelegate), plugIn, method);
-            new DocumentStructure(Document.Connection).AddFeatureRule(rule, featureClass);
-            var ruleBase = featureClass.RuleBases.Last(r => r.RuleDef.ClassName == method.ReflectedType.FullName && r.RuleDef.Name == method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>().Name);
+            if (method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>() != null)
+            {
+                var plugIn = Activator.CreateInstance(method.ReflectedType);
+                var rule = (BeforeInsertUpdateFeatureRuleDelegate)Delegate.CreateDelegate(typeof(BeforeInsertUpdateFeatureRuleDelegate), plugIn, method);
+                new DocumentStructure(Document.Connection).AddFeatureRule(rule, featureClass);
+            }
+            else
+            {
+                // The after-insert/update and after-delete rules are attached by their definition.
+                Document.Connection.RuleBases.Add(Document.Connection.RuleDefs[RuleName(method), method.ReflectedType.Module.Name, method.ReflectedType.FullName], featureClass);
+            }
+            var ruleBase = featureClass.RuleBases.Last(r => r.RuleDef.ClassName == method.ReflectedType.FullName && r.RuleDef.Name == RuleName(method));
             if (words.Count > 2)
             {
                 ruleBase.Parameters = words.Skip(2).ToArray();
             }
             output.WriteLine($"Feature rule {ruleBase.RuleDef.Name} ({method.ReflectedType.FullName}) on {featureClass.Name}, parameters: {string.Join(", ", ruleBase.Parameters)}");
         }
+
+        /// <summary>The name of the feature rule the method is (before or after insert/update, after delete), or null.</summary>
+        private static string RuleName(MethodInfo method) =>
+            method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>()?.Name
+            ?? method.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>()?.Name
+            ?? method.GetCustomAttribute<AfterDeleteFeatureRuleDefAttribute>()?.Name;
 
         /// <summary>FEATURE CLASS FID: prints the stored attribute values of the feature.</summary>
         [HostAction("FEATURE")]

@@ -1,8 +1,9 @@
 // Stand-in for the Industry Model's feature class form (Autodesk.Map.IM.Forms.Dialog): the host shows
 // no window; it says which features the form shows, and the first of them is the current record.
-// Its controls are those the form's plug-ins find by name; its mode changes are announced before
-// they happen.
+// Its controls are those its design names (the document's form definitions), which the form's
+// plug-ins find by name; its mode changes are announced before they happen.
 using System;
+using System.Linq;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Map.IM.Data;
 
@@ -57,5 +58,38 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} refreshed");
 
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
+
+        /// <summary>
+        /// Puts on the form the API controls its design names: the Button and Label elements of the
+        /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
+        /// </summary>
+        internal void AddDesignedControls()
+        {
+            if (!Connection.ExistsTable("TB_FORMS"))
+            {
+                return;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT DEFINITION FROM TB_FORMS", Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var forms = System.Xml.Linq.XDocument.Parse(reader.GetString(0)).Descendants("Form")
+                        .Where(f => string.Equals((string)f.Attribute("FeatureClass"), FeatureClass.Name, StringComparison.OrdinalIgnoreCase));
+                    foreach (var element in forms.SelectMany(f => f.Elements()))
+                    {
+                        var name = (string)element.Attribute("Name");
+                        if (element.Name == "Button")
+                        {
+                            Controls.Add(new Button(name));
+                        }
+                        else if (element.Name == "Label")
+                        {
+                            Controls.Add(new Label(name));
+                        }
+                    }
+                }
+            }
+        }
     }
 }

@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         public bool Contains(string name) => controls.ContainsKey(name);
 
+        /// <summary>The form's controls.</summary>
+        public IEnumerable<Control> All => controls.Values;
+
         /// <summary>The control of that name, or null.</summary>
         public Control ApiItem(string name) => controls.TryGetValue(name, out var control) ? control : null;
     }

@@ -27,6 +27,7 @@ namespace Autodesk.Map.IM.Forms.Dialogs
             if (!dialogs.TryGetValue(featureClass, out var dialog))
             {
                 dialog = new Dialog(featureClass, document);
+                dialog.AddDesignedControls();
                 dialogs[featureClass] = dialog;
             }
             return dialog;

@@ -1,0 +1,28 @@
+// Part of the host program: the Industry Model's command registry and command map (the services
+// ICommandRegistry and ICommandAdapter of the application). Plug-ins register commands by name; a
+// typed line with such a name runs the command with the rest of the line as its arguments.
+using System;
+using System.Collections.Generic;
+using Autodesk.Map.IM.CommandRegistry.API;
+using Autodesk.Map.IM.Services;
+
+namespace Belderix.Host
+{
+    public class HostCommandRegistry : ICommandRegistry, ICommandAdapter
+    {
+        private readonly Dictionary<string, CommandExecute> commands = new Dictionary<string, CommandExecute>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The commands of the command map, by name.</summary>
+        public Dictionary<string, TBCommandAttribute> CommandMap { get; } = new Dictionary<string, TBCommandAttribute>(StringComparer.OrdinalIgnoreCase);
+
+        public void Register(string commandName, string documentName, CommandExecute commandExecute) => commands[commandName] = commandExecute;
+
+        public void Unregister(string commandName) => commands.Remove(commandName);
+
+        public void AddCommandToMap(List<TBCommandAttribute> commandAttributes) => commandAttributes.ForEach(c => CommandMap[c.Name] = c);
+
+        public bool Contains(string commandName) => commands.ContainsKey(commandName);
+
+        public void Run(string commandName, object[] args) => commands[commandName](args);
+    }
+}

@@ -1,0 +1,94 @@
+// The host's feature class forms with their dialog plug-ins: the user opens the form of a class on
+// features; the host attaches a plug-in of each loaded dialog plug-in class to it (when its licence
+// is available), raises its events as the form opens and shows the record, and the user clicks the
+// form's buttons and menu items.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+
+namespace Belderix.Host
+{
+    public partial class HostSession
+    {
+        private readonly Dictionary<Dialog, Menu> formMenus = new Dictionary<Dialog, Menu>();
+
+        /// <summary>
+        /// FORM CLASS FID[,FID...] [CLICK answers...]...: opens the form of the class on the features,
+        /// with the dialog plug-ins, and clicks: $NAME a button of the form, "MENU/ITEM" an item of
+        /// its menu; the answers after a click go to the windows it opens. Prints the form's
+        /// controls and menu afterwards.
+        /// </summary>
+        [HostAction("FORM")]
+        public void OpenForm(IList<string> words)
+        {
+            var dialog = Document.Dialogs.Item(FeatureClassNamed(words[0]));
+            var plugIns = new List<DialogPlugIn>();
+            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract))
+            {
+                var plugIn = (DialogPlugIn)Activator.CreateInstance(type);
+                plugIn.Dialog = dialog;
+                var licensed = plugIn.LicenseAvailable();
+                output.WriteLine($"Dialog plug-in {type.FullName}: licence {(licensed ? "available" : "not available")}");
+                if (licensed)
+                {
+                    plugIns.Add(plugIn);
+                }
+            }
+            ShowForm(dialog, plugIns, words[1].Split(',').Select(ParseFid).ToArray(), words.Skip(2).ToList());
+        }
+
+        /// <summary>Opens the form with the plug-ins attached, shows the features, clicks and prints the form.</summary>
+        public void ShowForm(Dialog dialog, IList<DialogPlugIn> plugIns, long[] fids, IList<string> clicks)
+        {
+            var menu = new Menu();
+            formMenus[dialog] = menu;
+            foreach (var plugIn in plugIns)
+            {
+                plugIn.Dialog = dialog;
+                plugIn.OnLoad(dialog, EventArgs.Empty);
+                plugIn.OnInitComplete(dialog, EventArgs.Empty);
+                plugIn.OnInitMenu(dialog, new MenuEventArgs(menu));
+            }
+            dialog.Show(fids);
+            plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
+            var isClick = new Func<string, bool>(w => w.StartsWith("$") || w.Contains('/'));
+            for (var i = 0; i < clicks.Count; i++)
+            {
+                if (!isClick(clicks[i]))
+                {
+                    continue;
+                }
+                var answers = clicks.Skip(i + 1).TakeWhile(w => !isClick(w));
+                output.WriteLine($"Clicked {clicks[i]}");
+                if (clicks[i].StartsWith("$"))
+                {
+                    var button = dialog.Controls.ApiItem(clicks[i]) as Button ?? throw new ArgumentException($"The form has no button {clicks[i]}.");
+                    RunWithAnswers(answers, button.PerformClick);
+                }
+                else
+                {
+                    var item = clicks[i].Split('/').Aggregate((MenuItem)null, (parent, text) =>
+                        (parent?.MenuItems ?? menu.MenuItems).OfType<MenuItem>().FirstOrDefault(m => m.Text == text) ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}."));
+                    RunWithAnswers(answers, item.PerformClick);
+                }
+            }
+            PrintForm(dialog, menu);
+        }
+
+        private void PrintForm(Dialog dialog, Menu menu)
+        {
+            output.WriteLine($"Form {dialog.FeatureClass.Caption} ({dialog.Mode})");
+            foreach (var control in dialog.Controls.All)
+            {
+                var text = control is Button button ? button.Text : control is Label label ? label.Text : Convert.ToString(control.ColumnValue);
+                output.WriteLine($"  {control.Name} = {text}{(control.Enabled ? string.Empty : " (disabled)")}");
+            }
+            foreach (var item in menu.MenuItems.OfType<MenuItem>())
+            {
+                output.WriteLine($"  Menu {item.Text}: {string.Join(", ", item.MenuItems.OfType<MenuItem>().Select(m => m.Text))}");
+            }
+        }
+    }
+}
