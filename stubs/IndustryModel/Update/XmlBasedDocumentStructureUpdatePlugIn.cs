@@ -30,9 +30,21 @@ namespace Autodesk.Map.IM.Update
         protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
 
         /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
-        protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses() =>
-            GetType().Assembly.GetTypes().Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+        protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()
+        {
+            Type[] types;
+            try
+            {
+                types = GetType().Assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                // Types that do not load here (WPF under Mono) are no update steps.
+                types = e.Types.Where(t => t != null).ToArray();
+            }
+            return types.Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
+        }
 
         /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
         public void Update(DocumentStructure updateHelper)
