@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
-// per DocumentContextMenuType; the host has each of them, with its Export and Import items, to which
-// plug-ins add theirs.
+// per DocumentContextMenuType; the host has each of them (the feature menu with its Export and Import
+// items), to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -27,8 +27,11 @@ namespace Autodesk.Map.IM.Forms
             if (!menus.TryGetValue(menuType, out var menu))
             {
                 menu = new Menu();
-                menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
-                menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                if (menuType == DocumentContextMenuType.Feature)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
                 menus[menuType] = menu;
             }
             return menu;
