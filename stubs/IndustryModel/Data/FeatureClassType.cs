@@ -18,5 +18,15 @@ namespace Autodesk.Map.IM.Data
         CompoundLineFeature,
         Custom,
         grid,
+        ntPoint = Point,
+        ntLine = Line,
+        ntArea = Polygon,
+        ntNetworkLabel = Label,
+        ntObject = Attribute,
+        ntObjectEvent = grid + 1,
+        ntObjectFeature,
+        ntObjectLinkEvent,
+        ntObjectLinkFeature,
+        ntObjectView,
     }
 }
