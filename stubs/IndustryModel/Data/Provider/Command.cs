@@ -26,10 +26,21 @@ namespace Autodesk.Map.IM.Data.Provider
             set => command.CommandText = value;
         }
 
-        public DataReader ExecuteReader() => new DataReader(command.ExecuteReader());
+        /// <summary>The parameters, bound by name (":name" in the SQL) when the command runs.</summary>
+        public DataParameterCollection Parameters { get; } = new DataParameterCollection();
+
+        public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
         /// <summary>Runs the statement; the number of rows it changed.</summary>
-        public int ExecuteNonQuery() => command.ExecuteNonQuery();
+        public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
+
+        private SqliteCommand Bind()
+        {
+            command.Parameters.Clear();
+            foreach (var parameter in Parameters)
+                command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);
+            return command;
+        }
 
         public void Dispose() => command.Dispose();
     }

@@ -58,6 +58,13 @@ namespace Autodesk.Map.IM.Modules.Common.API
             return Collect<T, C>((fids ?? Enumerable.Empty<long>()).Select(featureClass.GetFeature).Where(f => f != null));
         }
 
+        /// <summary>All the wrapped features of that class.</summary>
+        public static C Get<T, C>(TBConnection connection, string featureClassName)
+            where T : FeatureItem where C : FeatureItemCollection<T>, new()
+        {
+            return Collect<T, C>(FeatureClassOf(connection, featureClassName).GetFeatures());
+        }
+
         private static FeatureClass FeatureClassOf(TBConnection connection, string featureClassName) =>
             connection.FeatureClasses[featureClassName] ?? throw new FeatureClassNotFoundException(featureClassName);
 

@@ -1,0 +1,25 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a named value bound
+// into a command's SQL (":name").
+using System.Data;
+
+namespace Autodesk.Map.IM.Data.Provider
+{
+    public class DataParameter
+    {
+        public DataParameter(string name, DbDataType type, object value, ParameterDirection direction)
+        {
+            Name = name;
+            Type = type;
+            Value = value;
+            Direction = direction;
+        }
+
+        public string Name { get; }
+
+        public DbDataType Type { get; }
+
+        public object Value { get; set; }
+
+        public ParameterDirection Direction { get; }
+    }
+}
