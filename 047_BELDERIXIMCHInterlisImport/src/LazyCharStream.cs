@@ -479,9 +479,9 @@ namespace BELDERIX.IM.CH.InterlisImport
             this.AdvancePosition(false, false);
         }
 
-        public int Index()
+        public int Index
         {
-            return this.index;
+            get { return this.index; }
         }
 
         public int LA(int i)

@@ -232,7 +232,7 @@ namespace BELDERIX.IM.CH.InterlisImport
                 token = this.buffer[this.bufferIndex];
             }
 
-            // This moves the stream itself past off-channel tokens, so LT(1) changes Index() when
+            // This moves the stream itself past off-channel tokens, so LT(1) changes Index when
             // hidden tokens come first.
             while (token.Channel != this.channel)
             {
@@ -483,10 +483,18 @@ namespace BELDERIX.IM.CH.InterlisImport
             this.cachedLT1 = token;
         }
 
-        public int Index()
+        public int Index
         {
             // This is the absolute index of the current token, counting off-channel tokens.
-            return this.startIndex + this.bufferIndex;
+            get { return this.startIndex + this.bufferIndex; }
+        }
+
+        /// <summary>
+        /// The index of the furthest token read so far.
+        /// </summary>
+        public int Range
+        {
+            get { return this.buffer == null ? -1 : this.startIndex + this.buffer.Count - 1; }
         }
 
         public int LA(int i)
