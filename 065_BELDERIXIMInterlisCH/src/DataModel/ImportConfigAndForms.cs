@@ -101,9 +101,9 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                         sr_T = myFile_T.ReadToEnd();
                         myFile_T.Close();
                         // Write ili file
-                        BELDERIX.IM.CH.InterlisImport.Structure.TableFileStorageStream.WriteFile(updateHelper.TBConnection, iliFile, BELDERIX.IM.CH.InterlisImport.Structure.FileType.ILI, sr_I, useProgressMessages);
+                        BELDERIX.IM.CH.InterlisImport.Structure.TableFileStorageStream.WriteFile(updateHelper.TBConnection, iliFile, BELDERIX.IM.CH.InterlisImport.Structure.FileType.InterlisStructure, sr_I, useProgressMessages);
                         // Write tbm file
-                        BELDERIX.IM.CH.InterlisImport.Structure.TableFileStorageStream.WriteFile(updateHelper.TBConnection, tbmFile, BELDERIX.IM.CH.InterlisImport.Structure.FileType.TBM, sr_T, useProgressMessages);
+                        BELDERIX.IM.CH.InterlisImport.Structure.TableFileStorageStream.WriteFile(updateHelper.TBConnection, tbmFile, BELDERIX.IM.CH.InterlisImport.Structure.FileType.TopobaseMapping, sr_T, useProgressMessages);
                     }
                     catch
                     {
