@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a parameter of a SQL
-// statement, with its name, kind, value and direction.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a named value bound
+// into a command's SQL (":name"), with its kind and direction.
 using System.Data;
 
 namespace Autodesk.Map.IM.Data.Provider
@@ -18,7 +18,7 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public DbDataType DbDataType { get; }
 
-        public object Value { get; }
+        public object Value { get; set; }
 
         public ParameterDirection Direction { get; }
     }
