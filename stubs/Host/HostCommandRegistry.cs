@@ -19,7 +19,13 @@ namespace Belderix.Host
 
         public void Unregister(string commandName) => commands.Remove(commandName);
 
-        public void AddCommandToMap(List<TBCommandAttribute> commandAttributes) => commandAttributes.ForEach(c => CommandMap[c.Name] = c);
+        public void AddCommandToMap(IList<TBCommandAttribute> commandAttributes)
+        {
+            foreach (var c in commandAttributes)
+            {
+                CommandMap[c.Name] = c;
+            }
+        }
 
         public bool Contains(string commandName) => commands.ContainsKey(commandName);
 

@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.Interlis2.Logging
         private void InitLogger(string logFilePath, string documentName)
         {
             logger = new CustomerFriendlyLogger(FileLogger.Create(logFilePath, false), true);
-            logger.WriteFileHeader("Interlis 2 - Export", documentName);
+            logger.WriteHeader("Interlis 2 - Export", documentName);
         }
 
         internal void WriteTime()
@@ -118,7 +118,7 @@ namespace BELDERIX.IM.CH.Interlis2.Logging
         {
             // Writes the footer on every call, even after the logger is disposed, so Dispose must
             // be called only once.
-            logger.WriteFileFooter();
+            logger.WriteFooter();
             Dispose(true);
             GC.SuppressFinalize(this);
         }

@@ -12,7 +12,6 @@ using Autodesk.Map.IM.Workflows;
 
 using BELDERIX.IM.API;
 using BELDERIX.IM.API.Extensions;
-using BELDERIX.IM.CH.Interlis2.Config;
 using BELDERIX.IM.CH.Interlis2.DbTables;
 using BELDERIX.IM.CH.Interlis2.InterlisExport;
 using BELDERIX.IM.CH.Interlis2.Properties;
@@ -110,7 +109,7 @@ namespace BELDERIX.IM.CH.Interlis2.UI
 
 			string errorMessage = string.Empty;
 
-			using (ExportProgressDataCommandLine progressData = new ExportProgressDataCommandLine(commandLineFeedback: true))
+			using (ExportProgressDataCommandLine progressData = new ExportProgressDataCommandLine(timerEnabled: true))
 			{
 				progressData.WriteStatus();
 

@@ -42,6 +42,9 @@ namespace Autodesk.Map.IM.Data
         public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
 
         /// <summary>The geometry of the GEOM attribute (WKT text), or null.</summary>
+        /// <summary>The key attribute (FID).</summary>
+        public Attribute PrimaryKey => this[Feature.FidColumn];
+
         public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
 
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);

@@ -43,6 +43,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, List<DataParameter> parameters) => new RowList(Select(whereClause, parameters));
 
+        /// <summary>The rows the SQL condition selects.</summary>
+        public Rows GetRows(string whereClause) => new RowList(Select(whereClause, null));
+
+        /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
+        public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters));
+
+        /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
+        public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
+            new RowList(Select(whereClause, parameters, orderClause));
+
         public long GetRowCount(string whereClause)
         {
             using (var command = Command($"SELECT COUNT(*) FROM {Quote(TableName)}", whereClause, null))
@@ -104,10 +114,10 @@ namespace Autodesk.Map.IM.Data
             return columns;
         }
 
-        private List<Row> Select(string whereClause, List<DataParameter> parameters)
+        private List<Row> Select(string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
             var rows = new List<Row>();
-            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters))
+            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters, orderClause))
             using (var reader = command.ExecuteReader())
             {
                 while (reader.Read())
@@ -119,9 +129,10 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The statement with the condition; Oracle's :name parameters become SQLite's @name.</summary>
-        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters)
+        private SqliteCommand Command(string sql, string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
-            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1")), connection.Database);
+            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1"))
+                + (string.IsNullOrWhiteSpace(orderClause) ? string.Empty : " ORDER BY " + orderClause), connection.Database);
             foreach (var parameter in parameters ?? new List<DataParameter>())
             {
                 command.Parameters.AddWithValue("@" + parameter.Name, parameter.Value);

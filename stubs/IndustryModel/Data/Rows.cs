@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data
     {
         public abstract int Count { get; }
 
+        /// <summary>The row at the index (in the order the rows are listed).</summary>
+        public Row this[int index] => System.Linq.Enumerable.ElementAt(System.Linq.Enumerable.Cast<Row>(this), index);
+
         IEnumerator IEnumerable.GetEnumerator() => GetRows();
 
         /// <summary>The rows, in order.</summary>

@@ -56,9 +56,34 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
+
+        /// <summary>
+        /// The IN conditions on a column for the values, in batches of at most 1000, each with its
+        /// parameters (:in0, :in1, ...), e.g. "F.FID IN (:in0, :in1)".
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            string columnName, System.Collections.Generic.IEnumerable<long> values, Attribute attribute)
+        {
+            var all = System.Linq.Enumerable.ToList(values);
+            for (var start = 0; start < all.Count; start += 1000)
+            {
+                var parameters = new System.Collections.Generic.List<Provider.DataParameter>();
+                for (var i = start; i < System.Math.Min(start + 1000, all.Count); i++)
+                {
+                    parameters.Add(new Provider.DataParameter("in" + (i - start), Provider.DbDataType.Int64, all[i], System.Data.ParameterDirection.Input));
+                }
+                var names = string.Join(", ", System.Linq.Enumerable.Select(parameters, p => ":" + p.Name));
+                yield return new System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>($"{columnName} IN ({names})", parameters);
+            }
+        }
+
+        /// <summary>The IN conditions on the attribute's column (see the overload with a column name).</summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            System.Collections.Generic.IEnumerable<long> values, Attribute attribute) =>
+            BuildMultipleInConditionsEnumerable(attribute.Name, values, attribute);
 
         /// <summary>An SQL command on the document's database.</summary>
         public Provider.Command CreateCommand() => new Provider.Command(Database);

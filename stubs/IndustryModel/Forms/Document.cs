@@ -82,5 +82,8 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The document's context menus.</summary>
         public Menus ContextMenus { get; } = new Menus();
+
+        /// <summary>Whether the document is the administrator's preview of a document (none here).</summary>
+        public bool IsAdminPreview { get; set; }
     }
 }

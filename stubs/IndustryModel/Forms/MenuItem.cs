@@ -3,6 +3,18 @@ namespace Autodesk.Map.IM.Forms
 {
     public class MenuItem
     {
+        public MenuItem()
+        {
+        }
+
+        /// <summary>An item with a name by which it can be found.</summary>
+        public MenuItem(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
         /// <summary>The caption given when the item was added to a menu.</summary>
         public string Text { get; set; }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Geometry: a geometry of a feature. The
-// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON).
+// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON, MULTIPOLYGON).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,8 +23,7 @@ namespace Autodesk.Map.IM.Graphic
                 return null;
             }
             var kind = Regex.Match(wkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant();
-            var points = Regex.Matches(wkt, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
-                .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+            var points = Points(wkt);
             switch (kind)
             {
                 case "POINT":
@@ -32,11 +31,25 @@ namespace Autodesk.Map.IM.Graphic
                 case "LINESTRING":
                     return new LineString(points);
                 case "POLYGON":
-                    return new Polygon(points);
+                    return Rings(wkt);
+                case "MULTIPOLYGON":
+                    return new MultiPolygon(Regex.Split(wkt, @"\)\s*\)\s*,").Select(Rings));
                 default:
                     return null;
             }
         }
+
+        /// <summary>A polygon of WKT rings "(x y, ...), (x y, ...)": the first is the outer ring, the others its holes.</summary>
+        private static Polygon Rings(string wkt)
+        {
+            var rings = Regex.Split(wkt, @"\)\s*,").Select(r => new Polygon(Points(r))).ToList();
+            rings[0].Holes.AddRange(rings.Skip(1));
+            return rings[0];
+        }
+
+        private static List<Point> Points(string wkt) =>
+            Regex.Matches(wkt, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
+                .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
 
         internal static string Coordinates(IEnumerable<Point> points) =>
             string.Join(", ", points.Select(p => string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.X, p.Y)));

@@ -1,10 +1,11 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.LineString: a line through its vertices.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Autodesk.Map.IM.Graphic
 {
-    public class LineString : Geometry
+    public class LineString : Geometry, IEnumerable<LinePoint>
     {
         public LineString(IEnumerable<Point> points)
         {
@@ -19,5 +20,10 @@ namespace Autodesk.Map.IM.Graphic
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
         public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
+
+        /// <summary>The vertices as line points (straight segments unless a vertex says otherwise).</summary>
+        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(LinePoint.Of).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

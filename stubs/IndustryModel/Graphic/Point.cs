@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Graphic
 
         public double Y { get; set; }
 
+        /// <summary>The height; 0 for the 2D points the stand-in reads from WKT.</summary>
+        public double Z { get; set; }
+
         public override string ToWkt() => $"POINT ({Coordinates(new[] { this })})";
     }
 }

@@ -1,10 +1,11 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Polygon: an area bounded by one ring.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Autodesk.Map.IM.Graphic
 {
-    public class Polygon : Geometry
+    public class Polygon : Geometry, IEnumerable<LinePoint>
     {
         public Polygon(IEnumerable<Point> ring)
         {
@@ -13,6 +14,26 @@ namespace Autodesk.Map.IM.Graphic
 
         public List<Point> Ring { get; }
 
-        public override string ToWkt() => $"POLYGON (({Coordinates(Ring)}))";
+        /// <summary>The inner rings.</summary>
+        public List<Polygon> Holes { get; } = new List<Polygon>();
+
+        public int HolesCount => Holes.Count;
+
+        public Polygon GetHoleAt(int index) => Holes[index];
+
+        public Point StartPoint => Ring.FirstOrDefault();
+
+        public Point EndPoint => Ring.LastOrDefault();
+
+        /// <summary>Whether the ring ends where it starts.</summary>
+        public bool IsClosed => Ring.Count > 2 && StartPoint.X == EndPoint.X && StartPoint.Y == EndPoint.Y && StartPoint.Z == EndPoint.Z;
+
+        public override string ToWkt() =>
+            $"POLYGON ({string.Join(", ", new[] { this }.Concat(Holes).Select(r => $"({Coordinates(r.Ring)})"))})";
+
+        /// <summary>The outer ring's vertices as line points.</summary>
+        public IEnumerator<LinePoint> GetEnumerator() => Ring.Select(LinePoint.Of).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Settings
         ByDocument,
         File,
         Document,
+        Connection,
+        UserDocument,
     }
 }

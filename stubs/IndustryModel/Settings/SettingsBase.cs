@@ -33,6 +33,33 @@ namespace Autodesk.Map.IM.Settings
         public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
+        /// <summary>Whether a value is stored under the theme and key.</summary>
+        public bool Exists(string theme, string key, Dependency dependency) => ReadString(theme, key, dependency) != null;
+
+        /// <summary>The stored value; the default when none is stored.</summary>
+        public string ReadString(string theme, string key, Dependency dependency, string defaultValue) =>
+            ReadString(theme, key, dependency) ?? defaultValue;
+
+        /// <summary>The stored list (values separated by ";"); the default when none is stored.</summary>
+        public System.Collections.Generic.IList<T> ReadCollection<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IList<T> defaultValue)
+        {
+            var text = ReadString(theme, key, dependency);
+            if (text == null)
+            {
+                return defaultValue;
+            }
+            var list = new System.Collections.Generic.List<T>();
+            foreach (var item in text.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                list.Add((T)System.Convert.ChangeType(item, typeof(T), System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return list;
+        }
+
+        /// <summary>Stores the list, values separated by ";".</summary>
+        public void Write<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IEnumerable<T> values) =>
+            Write(theme, key, dependency, string.Join(";", System.Linq.Enumerable.Select(values, v => System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))));
+
         public void Write(string theme, string key, Dependency dependency, long value) =>
             Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 

@@ -15,9 +15,9 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract class XmlBasedDocumentStructureUpdatePlugIn
     {
-        public abstract DMCodeNumber DataModelCode { get; }
+        public virtual DMCodeNumber DataModelCode => null;
 
-        public abstract string DataModelCodeText { get; }
+        public virtual string DataModelCodeText => GetType().Namespace;
 
         public virtual bool LicenseAvailable() => true;
 
@@ -28,6 +28,15 @@ namespace Autodesk.Map.IM.Update
         protected abstract void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName);
 
         protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
+
+        /// <summary>Lets the plug-in add handlers to the update's version steps (called before the steps run).</summary>
+        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
+        {
+        }
+
+        /// <summary>The highest version of the plug-in's update steps (0.0 when it has none).</summary>
+        protected Version GetCurrentVersion() =>
+            GetConventionalStructureVersions().Select(v => new Version(v.Version.Major, v.Version.Minor, v.Version.Build)).DefaultIfEmpty(new Version(0, 0)).Max();
 
         /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
         protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()
@@ -63,6 +72,7 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
             updateHelper.TBConnection.LoadMetaTables(true);
+            AttachVersionEvents(new Dictionary<Version, XmlBasedStructureVersionEvents>());
             foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
             {
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");

@@ -19,6 +19,11 @@ namespace Autodesk.Map.IM.Workflows
         /// <summary>Shows the workflow container.</summary>
         public void ShowWorkflowContainer(Forms.IWorkflowContainer workflowContainer) => ShowControl((Control)workflowContainer);
 
+        /// <summary>The title above the shown control.</summary>
+        public string WorkflowTitle { get; private set; }
+
+        public void SetWorkflowTitle(string title) => WorkflowTitle = title;
+
         public void HideUserControls()
         {
             Control = null;

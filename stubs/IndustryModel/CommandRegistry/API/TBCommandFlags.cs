@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
     {
         None = 0,
         HiddenMenuToolbar = 1,
+        POST_LAYOUT_CLOSE_COMMAND = 2,
     }
 }

@@ -22,5 +22,8 @@ namespace Autodesk.Map.IM.Data.MetaData
         public bool IndexIsUnique { get; set; }
 
         public bool IsReadOnly { get; set; }
+
+        /// <summary>The INormalizer that turns a stored value into the index's value.</summary>
+        public Type IndexNormalizer { get; set; }
     }
 }

@@ -1,12 +1,16 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataReader: reads the rows a
-// command returns.
+// command returns. A value of a geometry column (declared POINT, LINE, POLYGON, GEOMETRY, ...) is
+// given as the Graphic.DatabaseValues of its stored text.
 using System;
+using System.Data;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Provider
 {
-    public class DataReader : IDisposable
+    public class DataReader : IDisposable, IDataRecord
     {
+        private static readonly string[] GeometryTypes = { "POINT", "LINE", "LINESTRING", "POLYGON", "MULTIPOLYGON", "GEOMETRY" };
+
         private readonly SqliteDataReader reader;
 
         internal DataReader(SqliteDataReader reader)
@@ -26,6 +30,63 @@ namespace Autodesk.Map.IM.Data.Provider
         public string GetString(int index) => reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
 
         public int GetOrdinal(string name) => reader.GetOrdinal(name);
+
+        /// <summary>The columns of the result (ColumnName, ColumnOrdinal, DataType, AllowDBNull, ...).</summary>
+        public DataTable GetSchemaTable() => reader.GetSchemaTable();
+
+        public object GetValue(int index)
+        {
+            var value = reader.GetValue(index);
+            return value is string text && Array.IndexOf(GeometryTypes, (reader.GetDataTypeName(index) ?? string.Empty).ToUpperInvariant()) >= 0
+                ? new Graphic.DatabaseValues(text)
+                : value;
+        }
+
+        public int GetValues(object[] values)
+        {
+            var count = System.Math.Min(values.Length, reader.FieldCount);
+            for (var i = 0; i < count; i++)
+            {
+                values[i] = GetValue(i);
+            }
+            return count;
+        }
+
+        public int FieldCount => reader.FieldCount;
+
+        public object this[int i] => GetValue(i);
+
+        public object this[string name] => GetValue(GetOrdinal(name));
+
+        public string GetName(int i) => reader.GetName(i);
+
+        public string GetDataTypeName(int i) => reader.GetDataTypeName(i);
+
+        public Type GetFieldType(int i) => reader.GetFieldType(i);
+
+        public bool GetBoolean(int i) => Convert.ToBoolean(reader.GetValue(i));
+
+        public byte GetByte(int i) => Convert.ToByte(reader.GetValue(i));
+
+        public long GetBytes(int i, long fieldOffset, byte[] buffer, int bufferoffset, int length) => reader.GetBytes(i, fieldOffset, buffer, bufferoffset, length);
+
+        public char GetChar(int i) => reader.GetChar(i);
+
+        public long GetChars(int i, long fieldoffset, char[] buffer, int bufferoffset, int length) => reader.GetChars(i, fieldoffset, buffer, bufferoffset, length);
+
+        public Guid GetGuid(int i) => reader.GetGuid(i);
+
+        public short GetInt16(int i) => Convert.ToInt16(reader.GetValue(i));
+
+        public float GetFloat(int i) => Convert.ToSingle(reader.GetValue(i));
+
+        public double GetDouble(int i) => Convert.ToDouble(reader.GetValue(i));
+
+        public decimal GetDecimal(int i) => Convert.ToDecimal(reader.GetValue(i));
+
+        public DateTime GetDateTime(int i) => reader.GetDateTime(i);
+
+        public IDataReader GetData(int i) => reader.GetData(i);
 
         public void Dispose() => reader.Dispose();
     }

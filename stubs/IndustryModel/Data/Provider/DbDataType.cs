@@ -16,5 +16,6 @@ namespace Autodesk.Map.IM.Data.Provider
         Float,
         DateTime,
         Int64,
+        String,
     }
 }

@@ -17,12 +17,17 @@ namespace Autodesk.Map.IM.Data.UnitSupport
             return ((turn - converted) % fullCircle + fullCircle) % fullCircle;
         }
 
-        private static double FullCircle(MeasuringUnit unit)
+        internal static double FullCircle(MeasuringUnit unit)
         {
             switch (unit)
             {
                 case MeasuringUnit.Degree:
+                case MeasuringUnit.DegreeDecimal:
                     return 360.0;
+                case MeasuringUnit.Radian:
+                    return 2 * System.Math.PI;
+                case MeasuringUnit.DecimalGradian:
+                    return 400.0;
                 default:
                     throw new NotSupportedException($"{unit} is no angle unit.");
             }

@@ -1,8 +1,7 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Services.ICommandRegistry: the host's commands by
+// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandRegistry: the host's commands by
 // name, each bound to a document.
-using Autodesk.Map.IM.CommandRegistry.API;
 
-namespace Autodesk.Map.IM.Services
+namespace Autodesk.Map.IM.CommandRegistry.API
 {
     public interface ICommandRegistry
     {

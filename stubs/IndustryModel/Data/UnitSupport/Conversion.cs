@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UnitSupport.Conversion: converts angles between
+// units and zero directions.
+namespace Autodesk.Map.IM.Data.UnitSupport
+{
+    public static class Conversion
+    {
+        /// <summary>
+        /// The angle, given in one unit counted from one zero direction (radians), in another unit
+        /// counted from another zero direction: value + fromZero - toZero, in [0, full circle).
+        /// </summary>
+        public static double BetweenAzimuths(double value, MeasuringUnit fromUnit, double fromZero, MeasuringUnit toUnit, double toZero)
+        {
+            var fullCircle = 2 * System.Math.PI;
+            var radians = value / MeasuringUnitExtensions.FullCircle(fromUnit) * fullCircle + fromZero - toZero;
+            radians = (radians % fullCircle + fullCircle) % fullCircle;
+            return radians / fullCircle * MeasuringUnitExtensions.FullCircle(toUnit);
+        }
+    }
+}
