@@ -87,6 +87,16 @@ namespace Autodesk.Map.IM.Data
             return true;
         }
 
+        /// <summary>Stores the new row (see InsertRow(ref Row)).</summary>
+        public bool InsertRow(ref Row row, bool checkConstraints, bool fireEvents) => InsertRow(ref row);
+
+        /// <summary>Deletes the rows of those IDs; answers how many.</summary>
+        public int DeleteRows(List<long> ids) =>
+            ids.Count == 0 ? 0 : DeleteRows($"{Quote(IdColumn)} IN ({string.Join(", ", ids.Select(id => id.ToString(System.Globalization.CultureInfo.InvariantCulture)))})");
+
+        /// <summary>Deletes the row the SQL condition selects.</summary>
+        public int DeleteRow(string whereClause) => DeleteRows(whereClause);
+
         /// <summary>Deletes the rows the SQL condition selects; answers how many.</summary>
         public int DeleteRows(string whereClause)
         {

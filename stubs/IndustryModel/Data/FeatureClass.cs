@@ -19,6 +19,100 @@ namespace Autodesk.Map.IM.Data
 
         public TBConnection Connection { get; }
 
+        /// <summary>A new class of the topic, stored by Create.</summary>
+        public FeatureClass(TBConnection connection, string name, string caption, FeatureClassType type, Topic topic)
+            : this(connection, name)
+        {
+            Caption = caption;
+            newType = type;
+            pending["TOPIC_ID"] = topic.ID;
+        }
+
+        private readonly FeatureClassType? newType;
+
+        /// <summary>Class properties set on the object, written to its TB_DICTIONARY row by Create.</summary>
+        private readonly Dictionary<string, object> pending = new Dictionary<string, object>();
+
+        private object Value(string column) => pending.TryGetValue(column, out var value) ? value : DictionaryValue(column);
+
+        public bool Active
+        {
+            get => !(Value("ACTIVE") is object value) || value is DBNull || Convert.ToInt64(value) != 0;
+            set => pending["ACTIVE"] = value ? 1 : 0;
+        }
+
+        /// <summary>The coordinate dimensions (TB_DICTIONARY.DIMENSION; 2 when none is stored).</summary>
+        public int Dimensions
+        {
+            get => Value("DIMENSION") is object value && !(value is DBNull) ? Convert.ToInt32(value) : 2;
+            set => pending["DIMENSION"] = value;
+        }
+
+        public double Tolerance
+        {
+            get => Value("TOLERANCE") is object value && !(value is DBNull) ? Convert.ToDouble(value) : 0;
+            set => pending["TOLERANCE"] = value;
+        }
+
+        public string SpatialMask
+        {
+            get => Value("SPATIAL_RELATE") as string;
+            set => pending["SPATIAL_RELATE"] = value;
+        }
+
+        /// <summary>The class's coordinate system (TB_DICTIONARY.SRID); null when none is stored.</summary>
+        public CoordinateSystem CoordinateSystem => Value("SRID") is object srid && !(srid is DBNull) ? new CoordinateSystem(Convert.ToInt64(srid)) : null;
+
+        /// <summary>Whether the database has no table or view of the class's name.</summary>
+        public bool TableDoesNotExist
+        {
+            get => pending.TryGetValue("TABLE_DOES_NOT_EXIST", out var value) ? (bool)value : !Connection.ExistsTable(Name);
+            set => pending["TABLE_DOES_NOT_EXIST"] = value;
+        }
+
+        /// <summary>
+        /// Stores the new class: its TB_DICTIONARY row (the columns the table has), and its table
+        /// (FID, GEOM of its type) unless the database has one or the class is to have none.
+        /// </summary>
+        public void Create(bool createTable)
+        {
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT)", Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            var values = new Dictionary<string, object>(pending) { ["F_CLASS_NAME"] = Name, ["CAPTION"] = Caption, ["F_CLASS_TYPE"] = newType?.ToString(), ["READ_ONLY"] = ReadOnly ? 1 : 0 };
+            var tableDoesNotExist = TableDoesNotExist;
+            values.Remove("TABLE_DOES_NOT_EXIST");
+            var columns = new List<string>();
+            using (var command = new SqliteCommand("SELECT name FROM pragma_table_info('TB_DICTIONARY')", Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    columns.Add(reader.GetString(0));
+                }
+            }
+            var names = values.Keys.Where(k => columns.Contains(k, StringComparer.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"INSERT INTO TB_DICTIONARY ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", Connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[names[i]] ?? DBNull.Value);
+                }
+                command.ExecuteNonQuery();
+            }
+            if (createTable && tableDoesNotExist && !(pending.TryGetValue("TABLE_DOES_NOT_EXIST", out var none) && (bool)none))
+            {
+                var geometry = newType == null || newType == FeatureClassType.Attribute ? string.Empty : $", GEOM {newType.ToString().ToUpperInvariant()}";
+                using (var command = new SqliteCommand($"CREATE TABLE {Quote(Name)} (FID INTEGER PRIMARY KEY{geometry})", Connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            pending.Clear();
+            Connection.FeatureClasses.Clear();
+        }
+
         public string Name { get; }
 
         /// <summary>The class id: F_CLASS_ID of its row in the TB_DICTIONARY table (0 when it has none).</summary>

@@ -38,10 +38,10 @@ namespace Autodesk.Map.IM.Data
 
         public string DocumentName { get; set; }
 
-        private FeatureClassCollection featureClasses;
+        private FeatureClasses featureClasses;
 
         /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
-        public FeatureClassCollection FeatureClasses => featureClasses ?? (featureClasses = new FeatureClassCollection(this));
+        public FeatureClasses FeatureClasses => featureClasses ?? (featureClasses = new FeatureClasses(this));
 
         private RelationCollection relations;
 
@@ -59,6 +59,9 @@ namespace Autodesk.Map.IM.Data
             new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
+
+        /// <summary>The tables and views of the document's database.</summary>
+        public DAL.Schema.ISchemaInfo GetSchemaInfo() => new DAL.Schema.SchemaInfo(this);
 
         /// <summary>
         /// The IN conditions on a column for the values, in batches of at most 1000, each with its
@@ -122,7 +125,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows of the settings table.</summary>
         public TbSettingCollection TbSettings => tbSettings ?? (tbSettings = new TbSettingCollection(this));
 
-        public TopicCollection Topics => new TopicCollection(this);
+        public Topics Topics => new Topics(this);
 
         public DomainCollection Domains => new DomainCollection(this);
 

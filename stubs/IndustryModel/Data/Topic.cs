@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Topic: a topic (group of feature classes),
-// a row of the TB_TOPIC table (ID, NAME, CAPTION).
+// a row of the TB_TOPIC table (ID, NAME, CAPTION, PARENT_ID).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -15,7 +15,25 @@ namespace Autodesk.Map.IM.Data
             Caption = caption ?? name;
         }
 
-        public long ID { get; }
+        /// <summary>A new topic, stored by Topics.Add.</summary>
+        public Topic(TBConnection connection, string name, string caption)
+            : this(connection, 0, name, caption)
+        {
+        }
+
+        /// <summary>A new topic below another, stored by Topics.Add.</summary>
+        public Topic(TBConnection connection, string name, string caption, long parentTopicId)
+            : this(connection, 0, name, caption)
+        {
+            ParentTopicID = parentTopicId;
+        }
+
+        public long ID { get; internal set; }
+
+        /// <summary>The ID of the topic above this one; 0 for a topic at the top.</summary>
+        public long ParentTopicID { get; internal set; }
+
+        public bool HasFeatureClasses => FeatureClasses.Count > 0;
 
         public string Name { get; }
 
@@ -23,11 +41,11 @@ namespace Autodesk.Map.IM.Data
 
         private readonly TBConnection connection;
 
-        /// <summary>The topic above this one; topics here stand side by side, so none.</summary>
-        public Topic ParentTopic => null;
+        /// <summary>The topic above this one, or null.</summary>
+        public Topic ParentTopic => ParentTopicID > 0 ? connection.Topics[ParentTopicID] : null;
 
-        /// <summary>The topics below this one; none (see ParentTopic).</summary>
-        public List<Topic> ChildTopics { get; } = new List<Topic>();
+        /// <summary>The topics below this one.</summary>
+        public List<Topic> ChildTopics => connection.Topics.Where(t => t.ParentTopicID == ID && ID > 0).ToList();
 
         /// <summary>The feature classes of the topic (TB_DICTIONARY.TOPIC_ID).</summary>
         public List<FeatureClass> FeatureClasses => connection.FeatureClasses.Where(c => c.ParentTopicID == ID).ToList();

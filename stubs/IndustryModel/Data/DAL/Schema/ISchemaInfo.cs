@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Data.DAL.Schema
     {
         /// <summary>The table or view of the name; null when there is none.</summary>
         ITable GetTable(string name);
+
+        void CreateView(string name, string viewDefinition, bool replaceExisting);
     }
 }

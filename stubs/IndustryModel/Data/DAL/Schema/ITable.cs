@@ -10,5 +10,7 @@ namespace Autodesk.Map.IM.Data.DAL.Schema
 
         /// <summary>The view's SELECT statement; null for a table.</summary>
         string ViewDefinition { get; }
+
+        void Drop(bool cascade);
     }
 }

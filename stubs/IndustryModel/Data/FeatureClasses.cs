@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClassCollection: the feature classes
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClasses: the feature classes
 // of one document, found by name among the tables of its SQLite database.
 using System;
 using System.Collections;
@@ -8,12 +8,12 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClassCollection : IEnumerable<FeatureClass>
+    public class FeatureClasses : IEnumerable<FeatureClass>
     {
         private readonly TBConnection connection;
         private readonly Dictionary<string, FeatureClass> classes = new Dictionary<string, FeatureClass>(StringComparer.OrdinalIgnoreCase);
 
-        public FeatureClassCollection(TBConnection connection)
+        public FeatureClasses(TBConnection connection)
         {
             this.connection = connection;
         }
@@ -48,6 +48,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class stored in the table of that name; a name without a table is an error.</summary>
         public FeatureClass Get(string name) => this[name] ?? throw new FeatureClassNotFoundException(name);
 
+        public bool Contains(string name) => this[name] != null;
+
         public bool TryGet(string name, out FeatureClass featureClass)
         {
             featureClass = this[name];
@@ -80,6 +82,27 @@ namespace Autodesk.Map.IM.Data
                 }
             }
             return names;
+        }
+
+        /// <summary>Removes the class: its TB_DICTIONARY row, and its table (a view stays).</summary>
+        public void Remove(FeatureClass featureClass)
+        {
+            if (connection.ExistsTable("TB_DICTIONARY"))
+            {
+                using (var command = new SqliteCommand("DELETE FROM TB_DICTIONARY WHERE UPPER(F_CLASS_NAME) = UPPER(@name)", connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", featureClass.Name);
+                    command.ExecuteNonQuery();
+                }
+            }
+            if (featureClass.IsTable)
+            {
+                using (var command = new SqliteCommand($"DROP TABLE {FeatureClass.Quote(featureClass.Name)}", connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            Clear();
         }
 
         /// <summary>Forgets the classes read so far, so that changed tables are read again.</summary>
