@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataReader: reads the rows a
-// command returns. A value of a geometry column (declared as a FeatureClassType: POINT, LINE,
-// POLYGON, ...) is given as the Graphic.DatabaseValues of its stored text.
+// command returns. A value of a geometry column (declared POINT, LINE, POLYGON, ...) is given as the
+// Graphic.DatabaseValues of its stored text.
 using System;
 using System.Data;
 using Mono.Data.Sqlite;
@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Data.Provider
 {
     public class DataReader : IDisposable, IDataRecord
     {
+        private static readonly string[] GeometryTypes = { "POINT", "LINE", "LINESTRING", "POLYGON", "MULTIPOLYGON", "COLLECTION", "LABEL", "GEOMETRY" };
+
         private readonly SqliteDataReader reader;
 
         internal DataReader(SqliteDataReader reader)
@@ -37,7 +39,7 @@ namespace Autodesk.Map.IM.Data.Provider
         /// which holds "INT", as a number: the text stored is read instead).
         /// </summary>
         public object GetValue(int index) =>
-            !reader.IsDBNull(index) && Enum.TryParse(reader.GetDataTypeName(index), true, out FeatureClassType _)
+            !reader.IsDBNull(index) && Array.IndexOf(GeometryTypes, (reader.GetDataTypeName(index) ?? string.Empty).ToUpperInvariant()) >= 0
                 ? new Graphic.DatabaseValues(reader.GetString(index))
                 : reader.GetValue(index);
 
