@@ -12,7 +12,7 @@ namespace Belderix.Host
     {
         /// <summary>
         /// OPTIONS PAGE [FIELD=value ...] [CANCEL] [answers...]: opens the option page of that class
-        /// (when its licence is available), sets its fields (check boxes take True/False, lists the
+        /// (when its licence is available; showing it raises its Load), sets its fields (check boxes take True/False, lists the
         /// item text, others the text), prints them and closes the options; message boxes take the
         /// answers.
         /// </summary>
@@ -29,6 +29,7 @@ namespace Belderix.Host
                     return;
                 }
                 page.OnInitPage();
+                page.CreateControl();
                 page.RaiseActivatedFirstTime();
                 var cancelled = words.Skip(1).Any(w => string.Equals(w, "CANCEL", StringComparison.OrdinalIgnoreCase));
                 foreach (var assignment in words.Skip(1).Where(w => w.Contains('=')).Select(w => w.Split(new[] { '=' }, 2)))

@@ -11,7 +11,7 @@ namespace BELDERIX.IM.CH.Interlis2.DocumentPlugIns
         /// each must be there for the user; otherwise the user is told which one is missing.
         /// </summary>
         /// <returns>true when all configuration tables can be read.</returns>
-        private bool CheckIliTablesPrivileges()
+        internal bool CheckIliTablesPrivileges()
         {
             try
             {
