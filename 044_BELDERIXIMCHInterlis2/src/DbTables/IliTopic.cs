@@ -114,6 +114,18 @@ namespace BELDERIX.IM.CH.Interlis2.DbTables
         }
 
         /// <summary>
+        /// The basket id (BID) stored for the topic, where the table has that column (045's
+        /// export reads it); otherwise null.
+        /// </summary>
+        public string Bid
+        {
+            get
+            {
+                return this.row.Attributes.Contains("BID") ? this.row.Attributes.Get("BID").ValueString : null;
+            }
+        }
+
+        /// <summary>
         /// Name des ILI Topics
         /// </summary>
         public string IliTopicName

@@ -2,8 +2,8 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API;
 using BELDERIX.IM.API.Interlis2OID;
-using BELDERIX.IM.CH.Interlis2Export.DbTables;
-using BELDERIX.IM.CH.Interlis2Export.ILIDataType;
+using BELDERIX.IM.CH.Interlis2.DbTables;
+using BELDERIX.IM.CH.Interlis2.ILIDataType;
 using System;
 using System.Xml;
 
@@ -68,7 +68,7 @@ namespace BELDERIX.IM.CH.Interlis2Export.InterlisExport
 
             // If the OID type and prefix cannot be read or fail the check, the flag stays false
             // and basket ids fall back to the default prefix scheme.
-            if (chekcer.GetAndCheckOidTypeAndPrefix(genericSettings, ref interlis2OidType, ref interlis2OidPrefix))
+            if (chekcer.GetAndCheckOidTypeAndPrefix(genericSettings, out interlis2OidType, out interlis2OidPrefix))
             {
                 interlis2OidTypeIsDefined = true;
             }
@@ -125,8 +125,8 @@ namespace BELDERIX.IM.CH.Interlis2Export.InterlisExport
         }
 
         /// <summary>
-        /// A stored BID always wins. StableOidWithPrefix pads the topic id to 8 digits, e.g. prefix
-        /// "abc" and id 7 give "abc00000007". RandomOid gives a new value on every call, so the
+        /// A stored BID always wins. STANDARDOID pads the topic id to 8 digits, e.g. prefix
+        /// "abc" and id 7 give "abc00000007". UUIDOID gives a new value on every call, so the
         /// result must be kept if it is needed again.
         /// </summary>
         internal string GetCurrentTopicBID()
@@ -137,11 +137,11 @@ namespace BELDERIX.IM.CH.Interlis2Export.InterlisExport
             {
                 switch(interlis2OidType)
                 {
-                    case OidType.StableOidWithPrefix:
+                    case OidType.STANDARDOID:
                         return string.Format("{0}{1:D8}", interlis2OidPrefix, currentIliTopic.Id);
-                    case OidType.RandomOid:
+                    case OidType.UUIDOID:
                         return Guid.NewGuid().ToString();
-                    case OidType.StatubleID:
+                    case OidType.I32OID:
                         return currentIliTopic.Id.ToString();
 
                     default:

@@ -1,5 +1,5 @@
 using BELDERIX.API.Core.Logging;
-using BELDERIX.IM.CH.Interlis2Export.Properties;
+using BELDERIX.IM.CH.Interlis2.Properties;
 using System;
 
 

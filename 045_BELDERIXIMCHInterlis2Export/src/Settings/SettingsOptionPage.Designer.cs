@@ -16,7 +16,7 @@ namespace BELDERIX.IM.CH.Interlis2Export.Settings
 		private System.Windows.Forms.GroupBox SettingsGroupBox;
 		private System.Windows.Forms.Label senderTitleLabel;
 		private System.Windows.Forms.TextBox Sender;
-        private BELDERIX.IM.CH.Interlis2Export.Controler.Interlis2Settings interlis2Settings;
+        private BELDERIX.IM.CH.Interlis2.Controler.Interlis2Settings interlis2Settings;
 
 		public SettingsOptionPage()
 		{
@@ -35,15 +35,15 @@ namespace BELDERIX.IM.CH.Interlis2Export.Settings
 			var product = BELDERIX.API.Core.Products.ProductManager.GetInstance().GetProductByName(productName);
 			var productTitle = product?.Title;
 
-			return IM.API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(typeAssembly, productTitle, Properties.Resources.genModulName, false, false);
+			return IM.API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(typeAssembly, productTitle, Interlis2.Properties.Resources.genModulName, false, false);
 		}
 
 		private void SettingsOptionPage_Load(object sender, EventArgs e)
 		{
-			this.Text = Properties.Resources.SettingsDialogMenuTitle;
+			this.Text = Interlis2.Properties.Resources.SettingsDialogMenuTitle;
 			this.BannerPictureBox.Image = API.EmbResHelper.GetLogoSmallBitmap();
 
-			interlis2Settings = Controler.Interlis2Settings.GetInstance(this.Document.Connection);
+			interlis2Settings = Interlis2.Controler.Interlis2Settings.GetInstance(this.Document.Connection);
 		}
 
 		private void SettingsOptionPage_Unload(object sender, Autodesk.Map.IM.Forms.Events.CancelEventArgs e)

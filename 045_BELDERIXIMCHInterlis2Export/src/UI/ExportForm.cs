@@ -2,16 +2,18 @@ using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
 using Autodesk.Map.IM.Util;
 using Autodesk.Map.IM.Workflows;
 using AcMapThemeUtilMgd;
-using BELDERIX.IM.CH.Interlis2Export.Controler;
+using BELDERIX.IM.CH.Interlis2.Controler;
 using log4net;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
+using BELDERIX.IM.CH.Interlis2.InterlisExport;
 using BELDERIX.IM.CH.Interlis2Export.InterlisExport;
-using BELDERIX.IM.CH.Interlis2Export.DbTables;
-using BELDERIX.IM.CH.Interlis2Export.Properties;
+using BELDERIX.IM.CH.Interlis2.UI;
+using BELDERIX.IM.CH.Interlis2.DbTables;
+using BELDERIX.IM.CH.Interlis2.Properties;
 
 namespace BELDERIX.IM.CH.Interlis2Export.UI
 {
@@ -361,7 +363,7 @@ namespace BELDERIX.IM.CH.Interlis2Export.UI
 						// they can never be selected for export.
 						if (iliTable.FeatureClass == null)
 						{
-							mapLogger.ErrorFormat(Resources.norlavan20027msg, Resources.genModulName, iliTable.Id, iliTable.FClassName);
+							mapLogger.ErrorFormat(Resources.norlavan21001msg, Resources.genModulName, iliTable.Id, iliTable.FClassName);
 							continue;
 						}
 						topicNode.Nodes.Add(GetTreeNode(iliTable));
