@@ -18,6 +18,7 @@ using BELDERIX.IM.CH.AVGBS.DataModel;
 using BELDERIX.IM.CH.AVGBS.Implementations;
 using BELDERIX.IM.CH.AVGBS.Properties;
 using BELDERIX.IM.CH.AVGBS.Serialization;
+using BELDERIX.IM.CH.Serialization;
 using BELDERIX.IM.CH.AVGBS.Implementations.CH;
 using System.Globalization;
 
@@ -347,7 +348,7 @@ namespace BELDERIX.IM.CH.AVGBS {
             ser.CheckXmlContent(filename);
             if (ser.CheckResults.Count > 0)
             {
-                this.UserFeedback.ShowXmlValidatonErrors(ser.CheckResults);
+                this.UserFeedback.ShowXmlValidatonErrors(ser.CheckResults.Select(m => new System.Xml.Schema.XmlSchemaException(m)).ToList());
                 return false;
             }
             return true;
@@ -448,7 +449,7 @@ namespace BELDERIX.IM.CH.AVGBS {
 
             Serializer<Transfer> ser = new Serializer<Transfer>(new StreamReader(AVGBS.GetAvgbsXmlSchemaStream()));
             if (!ser.CheckXmlContent(filename)) {
-                this.UserFeedback.ShowXmlValidatonErrors(ser.CheckResults);
+                this.UserFeedback.ShowXmlValidatonErrors(ser.CheckResults.Select(m => new System.Xml.Schema.XmlSchemaException(m)).ToList());
                 return false;
             }
 

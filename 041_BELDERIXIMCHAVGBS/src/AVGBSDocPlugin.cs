@@ -9,6 +9,7 @@ using Autodesk.Map.IM.Data.Jobs3;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.CH.AVGBS.DataModel;
 using Autodesk.Map.IM.Config;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 namespace BELDERIX.IM.CH.AVGBS
 {

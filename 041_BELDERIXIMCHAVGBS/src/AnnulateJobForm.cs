@@ -50,7 +50,7 @@ namespace BELDERIX.IM.CH.AVGBS {
         /// built in memory and nothing is written to the database.
         /// </summary>
         private void BtnOk_Click(object sender, EventArgs e) {
-            AVGBSFactory factory = AVGBSFactory.GetInstance(this.connection);
+            AVGBS factory = AVGBSFactory.GetInstance(this.connection);
             this._annulatedJob = new DeletedJob();          
             this._annulatedJob.JobID = job.ID;
             this._annulatedJob.Name = job.Name;

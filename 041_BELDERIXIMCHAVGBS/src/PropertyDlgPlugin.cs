@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Autodesk.Map.IM.Connection.Filter;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Graphic;
-using Autodesk.Map.IM.Data.Graphic.Record;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
-using Autodesk.Map.IM.Graphic.Query;
-using Autodesk.Map.IM.Util;
 using BELDERIX.IM.CH.AVGBS.DataModel;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 namespace BELDERIX.IM.CH.AVGBS
 {

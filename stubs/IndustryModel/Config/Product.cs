@@ -9,6 +9,9 @@ namespace Autodesk.Map.IM.Config
         ENV,
         ProductAssetCreator,
         ProductImDataEditor,
+        IMServer,
+        LandManager,
+        BatchEngine,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
     }

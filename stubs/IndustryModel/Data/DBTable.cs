@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DBTable: a table of the document's database.
 namespace Autodesk.Map.IM.Data
 {
-    public class DBTable
+    public class DBTable : Table
     {
         private readonly TBConnection connection;
 
@@ -11,7 +11,9 @@ namespace Autodesk.Map.IM.Data
             TableName = tableName;
         }
 
-        public string TableName { get; }
+        public override string TableName { get; }
+
+        public override TBConnection Connection => connection;
 
         public bool Exists() => connection.ExistsTable(TableName);
     }

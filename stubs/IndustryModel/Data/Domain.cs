@@ -23,12 +23,12 @@ namespace Autodesk.Map.IM.Data
         public string Caption => Name;
 
         /// <summary>The entries, read from the table.</summary>
-        public List<DomainEntry> Entries
+        public DomainEntryList Entries
         {
             get
             {
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
-                var entries = new List<DomainEntry>();
+                var entries = new DomainEntryList();
                 using (var command = new SqliteCommand($"SELECT ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
                 using (var reader = command.ExecuteReader())
                 {
@@ -41,7 +41,7 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
-        /// <summary>Writes the entry's short value to its row (the table gets a SHORT_VALUE column when it has none).</summary>
+        /// <summary>Writes the entry's value and short value to its row (the table gets a SHORT_VALUE column when it has none).</summary>
         internal void Update(DomainEntry entry)
         {
             if (!new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE"))
@@ -51,8 +51,9 @@ namespace Autodesk.Map.IM.Data
                     alter.ExecuteNonQuery();
                 }
             }
-            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET SHORT_VALUE = @value WHERE ID = @id", connection.Database))
+            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET VALUE = @text, SHORT_VALUE = @value WHERE ID = @id", connection.Database))
             {
+                command.Parameters.AddWithValue("@text", entry.Value);
                 command.Parameters.AddWithValue("@value", entry.ShortValue);
                 command.Parameters.AddWithValue("@id", entry.ID);
                 command.ExecuteNonQuery();

@@ -15,11 +15,11 @@ namespace Autodesk.Map.IM.Data
 
         public long ID { get; }
 
-        public string Value { get; }
+        public string Value { get; set; }
 
         public string ShortValue { get; set; }
 
-        /// <summary>Writes the changed short value to the domain table.</summary>
+        /// <summary>Writes the changed value and short value to the domain table.</summary>
         public void Update() => domain.Update(this);
     }
 }

@@ -7,7 +7,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClass
+    public partial class FeatureClass
     {
         private long lastFid;
 

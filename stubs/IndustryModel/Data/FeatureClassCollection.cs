@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClassCollection : IEnumerable<FeatureClass>
+    public partial class FeatureClassCollection : IEnumerable<FeatureClass>
     {
         private readonly TBConnection connection;
         private readonly Dictionary<string, FeatureClass> classes = new Dictionary<string, FeatureClass>(StringComparer.OrdinalIgnoreCase);

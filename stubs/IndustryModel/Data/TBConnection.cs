@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TBConnection : Provider.Connection, IDisposable
+    public partial class TBConnection : Provider.Connection, IDisposable
     {
         public TBConnection(string sqliteFile)
         {
@@ -76,7 +76,11 @@ namespace Autodesk.Map.IM.Data
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
-        public void LoadMetaTables(bool loadAll) => FeatureClasses.Clear();
+        public void LoadMetaTables(bool loadAll)
+        {
+            FeatureClasses.Clear();
+            MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+        }
 
         private RuleBaseCollection ruleBases;
 
@@ -109,6 +113,10 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
 
-        public void Dispose() => Database?.Dispose();
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Database?.Dispose();
+        }
     }
 }

@@ -32,7 +32,12 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        topics.Add(new Topic(reader.GetInt64(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2)));
+                        var id = reader.GetInt64(0);
+                        if (!connection.TopicCache.TryGetValue(id, out var topic))
+                        {
+                            connection.TopicCache[id] = topic = new Topic(id, reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2));
+                        }
+                        topics.Add(topic);
                     }
                 }
             }

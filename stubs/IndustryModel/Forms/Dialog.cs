@@ -46,6 +46,19 @@ namespace Autodesk.Map.IM.Forms
             ChangeMode(fids.Length == 0 ? DialogMode.Standby : DialogMode.View);
         }
 
+        /// <summary>Opens the form with the features its filter selects.</summary>
+        public void Show()
+        {
+            Visible = true;
+            Show(FeatureClass.GetFeatureIDs(string.IsNullOrEmpty(Filter) ? "1 = 1" : Filter));
+        }
+
+        /// <summary>Whether the form is open.</summary>
+        public bool Visible { get; private set; }
+
+        /// <summary>The SQL condition that selects the form's records; empty for all.</summary>
+        public string Filter { get; set; } = string.Empty;
+
         /// <summary>Switches the form to the mode (as the user does with its buttons).</summary>
         public void ChangeMode(DialogMode mode)
         {

@@ -11,5 +11,10 @@ namespace Autodesk.Map.IM.Forms
         public Application Application => Document?.Application;
 
         public virtual bool LicenseAvailable() => true;
+
+        /// <summary>Called when the form builds its menu: the plug-in adds its items.</summary>
+        public virtual void OnInitMenu(object sender, Events.MenuEventArgs e)
+        {
+        }
     }
 }

@@ -23,6 +23,13 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The host's item in that named slot, or null when the menu has none.</summary>
         public MenuItem Item(NamedMenuItemType namedItem) => namedItems.TryGetValue(namedItem, out var item) ? item : null;
 
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public MenuItem this[NamedMenuItemType namedItem] => Item(namedItem);
+
+        /// <summary>The item with that caption, or null.</summary>
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public MenuItem this[string text] => items.Find(i => i.Text == text);
+
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 }

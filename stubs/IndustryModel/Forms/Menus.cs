@@ -21,6 +21,9 @@ namespace Autodesk.Map.IM.Forms
             return menu;
         }
 
+        [System.Runtime.CompilerServices.IndexerName("Menu")]
+        public Menu this[DocumentContextMenuType menuType] => Item(menuType);
+
         public Menu Item(DocumentContextMenuType menuType)
         {
             if (!menus.TryGetValue(menuType, out var menu))

@@ -10,5 +10,11 @@ namespace Autodesk.Map.IM.Settings
             : base(connection)
         {
         }
+
+        /// <summary>The settings of the document for that user ("ALL": every user).</summary>
+        public Database(TBConnection connection, string userName)
+            : base(connection)
+        {
+        }
     }
 }

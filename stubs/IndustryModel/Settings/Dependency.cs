@@ -11,5 +11,7 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        UserDocument,
+        CurrentUserComputer,
     }
 }

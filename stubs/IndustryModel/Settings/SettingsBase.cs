@@ -18,6 +18,10 @@ namespace Autodesk.Map.IM.Settings
         public string ReadString(string theme, string key, Dependency dependency) =>
             connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null)?.Value;
 
+        /// <summary>The stored value, or the default when there is none.</summary>
+        public string ReadString(string theme, string key, Dependency dependency, string defaultValue) =>
+            ReadString(theme, key, dependency) ?? defaultValue;
+
         /// <summary>The stored value as a boolean ("True"/"False", "1"/"0"); the default when none is stored or it is no boolean.</summary>
         public bool ReadBoolean(string theme, string key, Dependency dependency, bool defaultValue)
         {
@@ -28,6 +32,8 @@ namespace Autodesk.Map.IM.Settings
             }
             return bool.TryParse(text, out var value) ? value : defaultValue;
         }
+
+        public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 
         public void Write(string theme, string key, Dependency dependency, string value)
         {

@@ -16,6 +16,15 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in shows {control.GetType().Name}");
         }
 
+        /// <summary>The title the fly-in shows above its control.</summary>
+        public string WorkflowTitle { get; private set; }
+
+        public void SetWorkflowTitle(string title)
+        {
+            WorkflowTitle = title;
+            Editor.Output.WriteLine($"Workflow fly-in title: {title}");
+        }
+
         public void HideUserControls()
         {
             Control = null;

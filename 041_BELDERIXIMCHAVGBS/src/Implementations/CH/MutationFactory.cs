@@ -401,7 +401,7 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations.CH {
 					}
 					
 					// if the main feature is a parcel we will also has to check the intersections
-					if (property.SpecializationType == SpecializationType.Parcel && !include) { 
+					if (property.SpecializationType == PropertySpecType.Parcel && !include) { 
                     	cmd.Parameters["fid"].Value = property.FidProperty;
                         using (var rdr = cmd.ExecuteReader()) {
                             if (rdr.Read()) {

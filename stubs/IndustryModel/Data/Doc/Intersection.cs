@@ -1,16 +1,11 @@
 // Stand-in for the Industry Model's intersection definition of a document: its name and id.
 namespace Autodesk.Map.IM.Data.Doc
 {
-    public class Intersection
+    public class Intersection : Data.Intersection
     {
         public Intersection(long id, string name)
+            : base(id, name)
         {
-            ID = id;
-            Name = name;
         }
-
-        public long ID { get; }
-
-        public string Name { get; }
     }
 }

@@ -20,6 +20,14 @@ namespace Autodesk.Map.IM.Data.Provider
             CommandText = commandText;
         }
 
+        /// <summary>The values of the statement's :name parameters.</summary>
+        public DataParameterCollection Parameters => parameters ?? (parameters = new DataParameterCollection(command.Parameters));
+
+        private DataParameterCollection parameters;
+
+        /// <summary>The first column of the first row; null when there is none.</summary>
+        public object ExecuteScalar() => command.ExecuteScalar();
+
         public string CommandText
         {
             get => command.CommandText;

@@ -26,7 +26,13 @@ namespace Autodesk.Map.IM.Data.Provider
         {
             public override string DatabaseType => "Oracle";
 
-            internal override string ConnectionString => "Data Source=:memory:";
+            /// <summary>The login user: the schema of the document.</summary>
+            public string UserName { get; set; }
+
+            /// <summary>The SQLite file that plays the schema; none gives a private in-memory database.</summary>
+            public string FileName { get; set; }
+
+            internal override string ConnectionString => string.IsNullOrEmpty(FileName) ? "Data Source=:memory:" : new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;
         }
     }
 }

@@ -25,6 +25,14 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The value as text; null for NULL.</summary>
         public string GetString(int index) => reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
 
+        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The value as a date; SQLite keeps dates as text.</summary>
+        public DateTime GetDateTime(int index) => reader.GetValue(index) is DateTime date ? date : DateTime.Parse(Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The value as a boolean: 1/0 or true/false.</summary>
+        public bool GetBoolean(int index) => reader.GetValue(index) is string text ? text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) : Convert.ToInt64(reader.GetValue(index)) != 0;
+
         public int GetOrdinal(string name) => reader.GetOrdinal(name);
 
         public void Dispose() => reader.Dispose();

@@ -15,5 +15,12 @@ namespace Autodesk.Map.IM.Data.Provider
         Real,
         Float,
         DateTime,
+        Int64,
+        Number,
+        FloatingPointNumber,
+        Double,
+        Varchar,
+        String,
+        NString,
     }
 }

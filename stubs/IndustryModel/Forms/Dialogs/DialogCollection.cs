@@ -22,6 +22,10 @@ namespace Autodesk.Map.IM.Forms.Dialogs
         [System.Runtime.CompilerServices.IndexerName("Dialog")]
         public Dialog this[FeatureClass featureClass] => Item(featureClass);
 
+        /// <summary>The form of the feature class of that name.</summary>
+        [System.Runtime.CompilerServices.IndexerName("Dialog")]
+        public Dialog this[string featureClassName] => Item(document.Connection.FeatureClasses.Get(featureClassName));
+
         public Dialog Item(FeatureClass featureClass)
         {
             if (!dialogs.TryGetValue(featureClass, out var dialog))

@@ -1,0 +1,31 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.BulkInserter: writes many new features
+// into their tables (here one by one, as each is handed in).
+namespace Autodesk.Map.IM.Data.DAL
+{
+    public class BulkInserter
+    {
+        public enum InsertMethod
+        {
+            Insert,
+            Copy
+        }
+
+        private BulkInserter()
+        {
+        }
+
+        public static BulkInserter Create(TBConnection connection, InsertMethod method) => new BulkInserter();
+
+        public void HandleFeature(Feature feature) => feature.FeatureClass.InsertFeature(ref feature);
+
+        /// <summary>All features of that class are handed in.</summary>
+        public void FeatureClassFinished(FeatureClass featureClass)
+        {
+        }
+
+        /// <summary>Returns when every feature handed in is written.</summary>
+        public void WaitForCompletion()
+        {
+        }
+    }
+}

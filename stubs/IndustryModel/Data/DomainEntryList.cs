@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's entries of a domain (Domain.Entries): in table order, and by ID.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class DomainEntryList : List<DomainEntry>
+    {
+        /// <summary>The entry with that ID; a missing ID is an error.</summary>
+        public DomainEntry this[long id] => Find(e => e.ID == id) ?? throw new KeyNotFoundException($"The domain has no entry {id}.");
+    }
+}

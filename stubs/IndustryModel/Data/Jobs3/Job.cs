@@ -1,0 +1,86 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.Job: a job of the document, a row of
+// the TB_JOB table (ID, NAME, COMMENTARY) with its topics and perimeters.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data.Jobs3
+{
+    public class Job
+    {
+        private readonly TBConnection connection;
+
+        internal Job(TBConnection connection, long id)
+        {
+            this.connection = connection;
+            ID = id;
+        }
+
+        public long ID { get; }
+
+        public string Name { get; internal set; }
+
+        public string Commentary { get; internal set; }
+
+        /// <summary>The topics of the job with their current states.</summary>
+        public List<JobTopic> JobTopics
+        {
+            get
+            {
+                var topics = new List<JobTopic>();
+                if (!connection.ExistsTable("TB_JOB_TOPIC"))
+                {
+                    return topics;
+                }
+                var hasStates = connection.ExistsTable("TB_JOB_TOPIC_STATE");
+                var sql = "SELECT t.ID, t.TOPIC_ID, " + (hasStates ? "(SELECT s.JOB_STATE_ID FROM TB_JOB_TOPIC_STATE s WHERE s.JOB_TOPIC_ID = t.ID ORDER BY s.ROWID DESC LIMIT 1)" : "NULL")
+                          + " FROM TB_JOB_TOPIC t WHERE t.JOB_ID = @job ORDER BY t.ID";
+                using (var command = new SqliteCommand(sql, connection.Database))
+                {
+                    command.Parameters.AddWithValue("@job", ID);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var topicId = Convert.ToInt64(reader.GetValue(1));
+                            var state = reader.IsDBNull(2) ? null : connection.JobStates[Convert.ToInt64(reader.GetValue(2))];
+                            topics.Add(new JobTopic(Convert.ToInt64(reader.GetValue(0)), connection.Topics.FirstOrDefault(t => t.ID == topicId), state));
+                        }
+                    }
+                }
+                return topics;
+            }
+        }
+
+        /// <summary>Whether every topic of the job is in a final state.</summary>
+        public bool IsInFinalState
+        {
+            get
+            {
+                var topics = JobTopics;
+                return topics.Count > 0 && topics.All(t => t.CurrentJobState != null && t.CurrentJobState.FinalState);
+            }
+        }
+
+        /// <summary>The job's perimeter of that kind, or null.</summary>
+        public JobPerimeter GetJobPerimeter(PerimeterType type)
+        {
+            if (!connection.ExistsTable("TB_JOB_PERIMETER"))
+            {
+                return null;
+            }
+            using (var command = new SqliteCommand("SELECT ID, GEOM FROM TB_JOB_PERIMETER WHERE JOB_ID = @job AND PERIMETER_TYPE = @type", connection.Database))
+            {
+                command.Parameters.AddWithValue("@job", ID);
+                command.Parameters.AddWithValue("@type", (int)type);
+                using (var reader = command.ExecuteReader())
+                {
+                    return reader.Read() ? new JobPerimeter(Convert.ToInt64(reader.GetValue(0)), reader.IsDBNull(1) ? null : Graphic.Geometry.FromWkt(reader.GetString(1))) : null;
+                }
+            }
+        }
+
+        public override string ToString() => Name;
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for the Industry Model's jobs of a document (TBConnection.Jobs): the rows of the TB_JOB
+// table, each job one object for the connection's life, and the job the user works in (job 1, the
+// live data, until another is selected).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data.Jobs3
+{
+    public class JobCollection : IEnumerable<Job>
+    {
+        private readonly TBConnection connection;
+        private readonly Dictionary<long, Job> jobs = new Dictionary<long, Job>();
+        private Job selected;
+
+        internal JobCollection(TBConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        /// <summary>Whether queries see the rows that jobs deleted.</summary>
+        public bool ShowDeletedRows { get; set; }
+
+        /// <summary>The job the user works in.</summary>
+        public Job Selected
+        {
+            get => selected ?? (selected = this[1]);
+            set
+            {
+                selected = value;
+                connection.OnJobSelected(value.ID);
+            }
+        }
+
+        /// <summary>The job with that ID, or null.</summary>
+        public Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
+
+        public bool Contains(long id) => this[id] != null;
+
+        private List<Job> Read()
+        {
+            var result = new List<Job>();
+            if (!connection.ExistsTable("TB_JOB"))
+            {
+                return result;
+            }
+            using (var command = new SqliteCommand("SELECT ID, NAME, COMMENTARY FROM TB_JOB ORDER BY ID", connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var id = Convert.ToInt64(reader.GetValue(0));
+                    if (!jobs.TryGetValue(id, out var job))
+                    {
+                        jobs[id] = job = new Job(connection, id);
+                    }
+                    job.Name = reader.IsDBNull(1) ? null : Convert.ToString(reader.GetValue(1));
+                    job.Commentary = reader.IsDBNull(2) ? null : Convert.ToString(reader.GetValue(2));
+                    result.Add(job);
+                }
+            }
+            return result;
+        }
+
+        public IEnumerator<Job> GetEnumerator() => Read().GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobState: a state a job topic can be
+// in, a row of the TB_JOB_STATE table (ID, NAME, DELETE_STATE, FINAL_STATE).
+namespace Autodesk.Map.IM.Data.Jobs3
+{
+    public class JobState
+    {
+        internal JobState(long id, string name, bool deleteState, bool finalState)
+        {
+            ID = id;
+            Name = name;
+            DeleteState = deleteState;
+            FinalState = finalState;
+        }
+
+        public long ID { get; }
+
+        public string Name { get; }
+
+        /// <summary>Entering this state deletes the job.</summary>
+        public bool DeleteState { get; }
+
+        public bool FinalState { get; }
+
+        public override string ToString() => Name;
+    }
+}

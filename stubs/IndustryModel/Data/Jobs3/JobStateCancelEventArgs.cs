@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobStateCancelEventArgs: a job about
+// to enter a new state; a handler may cancel the change.
+using System.ComponentModel;
+
+namespace Autodesk.Map.IM.Data.Jobs3
+{
+    public class JobStateCancelEventArgs : CancelEventArgs
+    {
+        public JobStateCancelEventArgs(Job job, JobState newState)
+        {
+            Job = job;
+            NewState = newState;
+        }
+
+        public Job Job { get; }
+
+        public JobState NewState { get; }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.TBConnection on an Oracle schema: the
+// document's SQLite database plays the schema of an Oracle user.
+namespace Autodesk.Map.IM.Data
+{
+    public partial class TBConnection
+    {
+        /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
+        public void PlayOracleSchema(string userName) =>
+            Identifier = new Provider.ConnectionIdentifier.Oracle { UserName = userName, FileName = DataSource };
+
+        /// <summary>Whether the connection was closed for good.</summary>
+        public bool IsDisposed { get; private set; }
+
+        public bool IsOpen => !IsDisposed && Database?.State == System.Data.ConnectionState.Open;
+    }
+}

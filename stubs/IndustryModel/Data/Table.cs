@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Table: a table of a document's database.
+namespace Autodesk.Map.IM.Data
+{
+    public abstract class Table
+    {
+        public abstract string TableName { get; }
+
+        public abstract TBConnection Connection { get; }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.Xml.XmlBasedStructureVersionEvents: the
+// events around one version of an XML data model update.
+using System;
+
+namespace Autodesk.Map.IM.Update.Xml
+{
+    public class XmlBasedStructureVersionEvents
+    {
+        public event EventHandler BeforeStructureUpdate;
+
+        public event EventHandler AfterStructureUpdate;
+
+        internal void OnBefore(object sender) => BeforeStructureUpdate?.Invoke(sender, EventArgs.Empty);
+
+        internal void OnAfter(object sender) => AfterStructureUpdate?.Invoke(sender, EventArgs.Empty);
+    }
+}
