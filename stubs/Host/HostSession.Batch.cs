@@ -9,7 +9,7 @@ namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties and runs it.</summary>
+        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas) and runs it in the batch engine.</summary>
         [HostAction("BATCH")]
         public void RunBatchClient(IList<string> words)
         {
@@ -18,10 +18,22 @@ namespace Belderix.Host
             foreach (var parameter in words.Skip(1).Select(w => w.Split(new[] { '=' }, 2)))
             {
                 var property = type.GetProperty(parameter[0]) ?? throw new ArgumentException($"{type.Name} has no parameter {parameter[0]}.");
-                property.SetValue(client, parameter.Length > 1 ? parameter[1] : null);
+                var text = parameter.Length > 1 ? parameter[1] : null;
+                if (typeof(ICollection<string>).IsAssignableFrom(property.PropertyType))
+                {
+                    var values = (ICollection<string>)Activator.CreateInstance(property.PropertyType);
+                    (text ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ForEach(values.Add);
+                    property.SetValue(client, values);
+                }
+                else
+                {
+                    property.SetValue(client, text == null || property.PropertyType == typeof(string) ? text : Convert.ChangeType(text, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                }
             }
             var console = Console.Out;
+            var product = Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning;
             Console.SetOut(output);
+            Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.BatchEngine;
             try
             {
                 client.Run();
@@ -29,6 +41,7 @@ namespace Belderix.Host
             finally
             {
                 Console.SetOut(console);
+                Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = product;
             }
         }
     }

@@ -4,6 +4,7 @@ namespace Autodesk.Map.IM.Config
 {
     public static class ProductInfo
     {
-        public static Product CurrentlyRunning => Product.CAD;
+        /// <summary>The product the plug-ins run in: the desktop, or the batch engine while the host runs a batch client.</summary>
+        public static Product CurrentlyRunning { get; set; } = Product.CAD;
     }
 }
