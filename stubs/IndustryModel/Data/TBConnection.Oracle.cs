@@ -1,9 +1,15 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.TBConnection on an Oracle schema: the
-// document's SQLite database plays the schema of an Oracle user.
+// document's SQLite database plays the schema of an Oracle user, with the Oracle functions its SQL uses.
 namespace Autodesk.Map.IM.Data
 {
     public partial class TBConnection
     {
+        /// <summary>The Oracle functions the parts' SQL uses, for every database opened from now on.</summary>
+        static TBConnection()
+        {
+            Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Nvl));
+        }
+
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
         public void PlayOracleSchema(string userName) =>
             Identifier = new Provider.ConnectionIdentifier.Oracle { UserName = userName, FileName = DataSource };

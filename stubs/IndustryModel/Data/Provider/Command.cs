@@ -26,7 +26,11 @@ namespace Autodesk.Map.IM.Data.Provider
         private DataParameterCollection parameters;
 
         /// <summary>The first column of the first row; null when there is none.</summary>
-        public object ExecuteScalar() => command.ExecuteScalar();
+        public object ExecuteScalar()
+        {
+            command.CommandText = OracleSql.Translate(command.CommandText);
+            return command.ExecuteScalar();
+        }
 
         public string CommandText
         {
@@ -34,10 +38,18 @@ namespace Autodesk.Map.IM.Data.Provider
             set => command.CommandText = value;
         }
 
-        public DataReader ExecuteReader() => new DataReader(command.ExecuteReader());
+        public DataReader ExecuteReader()
+        {
+            command.CommandText = OracleSql.Translate(command.CommandText);
+            return new DataReader(command.ExecuteReader());
+        }
 
         /// <summary>Runs the statement; the number of rows it changed.</summary>
-        public int ExecuteNonQuery() => command.ExecuteNonQuery();
+        public int ExecuteNonQuery()
+        {
+            command.CommandText = OracleSql.Translate(command.CommandText);
+            return command.ExecuteNonQuery();
+        }
 
         public void Dispose() => command.Dispose();
     }

@@ -1,0 +1,98 @@
+// Stand-in for the Oracle SQL that the SQLite databases playing Oracle schemas lack: DECODE(expr,
+// search1, result1, ..., [default]) is written as the CASE expression it means (NULL matching NULL,
+// as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
+// "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Autodesk.Map.IM.Data.Provider
+{
+    internal static class OracleSql
+    {
+        public static string Translate(string sql)
+        {
+            sql = OuterJoins(sql);
+            var start = IndexOfDecode(sql, 0);
+            while (start >= 0)
+            {
+                var open = sql.IndexOf('(', start);
+                var arguments = Arguments(sql, open, out var close);
+                var text = new StringBuilder("(CASE");
+                int i;
+                for (i = 1; i + 1 < arguments.Count; i += 2)
+                {
+                    text.Append($" WHEN ({arguments[0]}) IS ({arguments[i]}) THEN {arguments[i + 1]}");
+                }
+                text.Append(i < arguments.Count ? $" ELSE {arguments[i]} END)" : " END)");
+                sql = sql.Substring(0, start) + Translate(text.ToString()) + sql.Substring(close + 1);
+                start = IndexOfDecode(sql, start + 1);
+            }
+            return sql;
+        }
+
+        private static string OuterJoins(string sql)
+        {
+            var join = new Regex(@"(\band\s+)?([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)(\s+and\b)?", RegexOptions.IgnoreCase);
+            for (var m = join.Match(sql); m.Success; m = join.Match(sql))
+            {
+                var alias = m.Groups[3].Value;
+                var condition = $"{m.Groups[2].Value} = {alias}.{m.Groups[4].Value}";
+                sql = sql.Substring(0, m.Index) + (m.Groups[1].Success && m.Groups[5].Success ? " and" : string.Empty) + sql.Substring(m.Index + m.Length);
+                var table = new Regex($@",\s*(\w+)\s+{alias}\b", RegexOptions.IgnoreCase).Match(sql);
+                sql = sql.Remove(table.Index, table.Length);
+                var where = new Regex(@"\bwhere\b", RegexOptions.IgnoreCase).Match(sql, table.Index);
+                sql = sql.Insert(where.Index, $"LEFT JOIN {table.Groups[1].Value} {alias} ON {condition} ");
+            }
+            return sql;
+        }
+
+        private static int IndexOfDecode(string sql, int from)
+        {
+            for (var i = sql.IndexOf("decode", from, StringComparison.OrdinalIgnoreCase); i >= 0; i = sql.IndexOf("decode", i + 1, StringComparison.OrdinalIgnoreCase))
+            {
+                var before = i == 0 ? ' ' : sql[i - 1];
+                var rest = sql.Substring(i + 6).TrimStart();
+                if (!char.IsLetterOrDigit(before) && before != '_' && rest.StartsWith("("))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>The top-level arguments between the parenthesis at open and its match (close).</summary>
+        private static List<string> Arguments(string sql, int open, out int close)
+        {
+            var arguments = new List<string>();
+            var depth = 0;
+            var quoted = false;
+            var begin = open + 1;
+            for (var i = open; i < sql.Length; i++)
+            {
+                var c = sql[i];
+                if (c == '\'')
+                {
+                    quoted = !quoted;
+                }
+                else if (!quoted && c == '(')
+                {
+                    depth++;
+                }
+                else if (!quoted && c == ')' && --depth == 0)
+                {
+                    arguments.Add(sql.Substring(begin, i - begin).Trim());
+                    close = i;
+                    return arguments;
+                }
+                else if (!quoted && c == ',' && depth == 1)
+                {
+                    arguments.Add(sql.Substring(begin, i - begin).Trim());
+                    begin = i + 1;
+                }
+            }
+            throw new ArgumentException("DECODE without its closing parenthesis: " + sql);
+        }
+    }
+}
