@@ -85,5 +85,72 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
             // 100 was added once (and found again when the filter added it), 101 took the next ID.
             Assert.Equal("2:101:0", Query("select group_concat(ID || ':' || FID_OW_PROPERTY || ':' || EXPORTED) from TB_AVGBS_PROP_EXPORT"));
         }
+
+        [Fact]
+        public void BatchExportsTheExportListAsValidPropertyDescriptionsAndMarksThemExported()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Execute("INSERT INTO TB_AVGBS_PROP_EXPORT VALUES (1, 100, NULL, 0)");
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=2 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains(Resources.SuccessfullyFinished, output.ToString());
+                Assert.DoesNotContain(Resources.BatchXmlErrors, output.ToString());
+                var xml = File.ReadAllText(Path.Combine(folder, Resources.PropertyDescFilenameCH));
+                Assert.Contains("<Flaechenmass>812.5</Flaechenmass>", xml);
+                Assert.Contains("<BFSNr>261</BFSNr>", xml);
+                // Land cover: the decoded types with their areas rounded to one decimal.
+                Assert.Contains("<Art>befestigt.Trottoir</Art>\n            <Flaechenmass>692.4</Flaechenmass>", xml.Replace("\r", string.Empty));
+                Assert.Equal("1", Query("select EXPORTED from TB_AVGBS_PROP_EXPORT where FID_OW_PROPERTY = 100"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void InvalidTransferFileIsRejectedAndImportsNothing()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(Files, "Ownership.xml")).Replace(" BID=\"b1\"", string.Empty));
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=7 InputFileName=" + file);
+
+                Assert.Contains(Resources.BatchXmlErrors, output.ToString());
+                Assert.DoesNotContain(Resources.SuccessfullyFinished, output.ToString());
+                Assert.Equal("0", Query("select count(*) from AVGBS_PERSON"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void BatchRefusesUnknownModesAndPendingJobsWithoutTheOwnershipTopic()
+        {
+            session.Execute("BATCH AVGBSBatchExecuter OperationMode=9");
+            Assert.Contains(string.Format(Resources.BatchError, Resources.UnsupportedOpMode), output.ToString());
+
+            // Job 7 has its LM_OWNERSHIP topic in the open state, not pending.
+            Execute("UPDATE TB_JOB_TOPIC_STATE SET JOB_STATE_ID = 1");
+            session.Execute("BATCH AVGBSBatchExecuter OperationMode=5 JobId=7");
+            Assert.Contains(string.Format(Resources.TopicIsNotInJob, "Eigentum"), output.ToString());
+        }
+
+        [Fact]
+        public void AvgbsClassesCannotBeMadeJobEnabled()
+        {
+            Execute("CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, READ_ONLY INTEGER, TOPIC_ID INTEGER); INSERT INTO TB_DICTIONARY VALUES (30, 'AVGBS_PERSON', 0, 2), (31, 'LM_OW_PROPERTY', 0, 1)");
+            var classes = Connection.FeatureClasses;
+
+            Assert.False(classes.ChangeJobEnableState(classes["AVGBS_PERSON"], true));
+            Assert.True(classes.ChangeJobEnableState(classes["AVGBS_PERSON"], false));
+            Assert.True(classes.ChangeJobEnableState(classes["LM_OW_PROPERTY"], true));
+        }
     }
 }
