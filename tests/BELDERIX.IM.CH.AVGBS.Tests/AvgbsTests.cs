@@ -152,5 +152,46 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
             Assert.True(classes.ChangeJobEnableState(classes["AVGBS_PERSON"], false));
             Assert.True(classes.ChangeJobEnableState(classes["LM_OW_PROPERTY"], true));
         }
+
+        [Fact]
+        public void DeletingAnOwnershipJobRecordsItsAnnulment()
+        {
+            session.Execute("JOBSTATE 7 3 \"RtxtBxComment=Mutation zurueckgezogen\" BtnOk");
+
+            Assert.Contains("Job 1234 is Deleted", output.ToString());
+            Assert.Equal("1|7|1234|ZH0200000042|Mutation zurueckgezogen", Query("select ID || '|' || JOB_ID || '|' || NAME || '|' || IDENTND || '|' || COMMENTARY from TB_AVGBS_DEL_JOBS"));
+        }
+
+        [Fact]
+        public void BatchExportsAnAnnulledJobAsMutationTable()
+        {
+            Execute("INSERT INTO TB_AVGBS_DEL_JOBS VALUES (3, 9, '1240', 'ZH0200000042', 'Mutation zurueckgezogen', 0)");
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=6 AnnulatedJobId=3 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains(Resources.SuccessfullyFinished, output.ToString());
+                var xml = File.ReadAllText(Path.Combine(folder, Resources.WithdrawnMutationFilenameCH));
+                Assert.Contains("<GB2AV.Mutationstabelle.AVMutationsAnnulation TID=\"x3\">", xml);
+                Assert.Contains("<Nummer>1240</Nummer>", xml);
+                Assert.Equal("1", Query("select EXPORTED from TB_AVGBS_DEL_JOBS"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void DeletingAJobWithoutTheOwnershipTopicRecordsNothing()
+        {
+            Execute("UPDATE TB_JOB_TOPIC SET TOPIC_ID = 2");
+            session.Execute("JOBSTATE 7 3");
+
+            Assert.Contains("Job 1234 is Deleted", output.ToString());
+            Assert.Equal("0", Query("select count(*) from TB_AVGBS_DEL_JOBS"));
+        }
     }
 }
