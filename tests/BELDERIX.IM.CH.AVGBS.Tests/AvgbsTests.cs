@@ -193,5 +193,33 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
             Assert.Contains("Job 1234 is Deleted", output.ToString());
             Assert.Equal("0", Query("select count(*) from TB_AVGBS_DEL_JOBS"));
         }
+
+        [Fact]
+        public void BatchExportsThePendingJobAsMutationTable()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=5 JobId=7 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains(Resources.SuccessfullyFinished, output.ToString());
+                Assert.DoesNotContain(Resources.BatchXmlErrors, output.ToString());
+                var xml = File.ReadAllText(Path.Combine(folder, Resources.MutationInformationFilenameCH)).Replace("\r", string.Empty);
+                Assert.Contains("<EndeTechnBereit>2026-12-01</EndeTechnBereit>", xml);
+                Assert.Contains("<NBIdent>ZH0200000042</NBIdent>", xml);
+                // 102 was deleted by the job; 101 lies in the job's perimeter, takes 25 m2 of 100
+                // and is affected as the job inserted its real estate.
+                Assert.Contains("<geloeschteGrundstuecke>\n          <GB2AV.GrundstueckNummer>\n            <Nummer>102</Nummer>", xml);
+                Assert.Contains("<Korrektur>2</Korrektur>\n        <korrigiertesFlaechenmass>902</korrigiertesFlaechenmass>", xml);
+                Assert.Contains("<Nummer>100</Nummer>\n              </GB2AV.GrundstueckNummer>\n            </von>\n            <Flaechenmass>25</Flaechenmass>", xml);
+                Assert.Contains("<betroffeneGrundstuecke REF=\"x101\" />", xml);
+                Assert.DoesNotContain("TID=\"x100\"", xml);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

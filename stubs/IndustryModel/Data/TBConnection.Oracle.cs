@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Data
         static TBConnection()
         {
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Nvl));
+            Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.SdoRelate));
         }
 
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
