@@ -221,5 +221,14 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void ExportMenuShowsTheExportFormInTheWorkflowFlyIn()
+        {
+            session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+
+            Assert.Contains("Workflow fly-in shows ExportForm", output.ToString());
+            Assert.Contains("Workflow fly-in title: " + Resources.AVGBSExport, output.ToString());
+        }
     }
 }
