@@ -270,7 +270,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     LineSegment2d line = linesInSegment[i];
                                     if (line.StartPoint == lineStart.StartPoint)
                                     {
-                                        bStartOnEnd = true;
+                                        bEndOnEnd = true;
                                     }
                                     else if (line.StartPoint == lineStart.EndPoint)
                                     {
@@ -282,7 +282,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     }
                                     else if (line.EndPoint == lineStart.EndPoint)
                                     {
-                                        bEndOnEnd = true;
+                                        bStartOnEnd = true;
                                     }
 
                                     if (bStartOnEnd || bEndOnEnd)
@@ -345,7 +345,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     LineSegment2d line = linesInSegment[i];
                                     if (line.StartPoint == lineEnd.StartPoint)
                                     {
-                                        bStartOnEnd = true;
+                                        bEndOnEnd = true;
                                     }
                                     else if (line.StartPoint == lineEnd.EndPoint)
                                     {
@@ -357,7 +357,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                     }
                                     else if (line.EndPoint == lineEnd.EndPoint)
                                     {
-                                        bEndOnEnd = true;
+                                        bStartOnEnd = true;
                                     }
 
                                     if (bStartOnEnd || bEndOnEnd)
@@ -430,13 +430,12 @@ namespace BELDERIX.IM.CH.AcadUtil
                             {
                                 otherPoint = line.StartPoint;
                             }
-                            // lineStart runs from the reached endpoint to the piece's other end.
-                            // Its start is therefore the joined end, which fits bStartOnStart =
-                            // bStartOnEnd.
+                            // lineStart runs from the reached endpoint to the piece's other end,
+                            // so its free end is its end point.
                             lineStart = new LineSegment2d(actPoint, otherPoint);
                             linesInSegment.RemoveAt(index);
 
-                            bStartOnStart = bStartOnEnd;
+                            bStartOnStart = true;
                         }
                     }
 
@@ -486,7 +485,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                             if (bStartOnEnd)
                             {
                                 otherPoint = line.EndPoint;
-                                bEndOnStart = true;
                             }
                             else
                             {

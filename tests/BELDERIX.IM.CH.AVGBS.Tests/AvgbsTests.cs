@@ -78,9 +78,9 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         [Fact]
         public void PropertyFormMenuKeepsTheExportList()
         {
-            session.Execute($"FORMMENU LM_OW_PROPERTY 100 {Quoted("AV-GBS/" + Resources.AddPropertyToLst)} OK");
-            session.Execute($"FORMMENU LM_OW_PROPERTY 100,101 {Quoted("AV-GBS/" + Resources.AddFilteredPropertiesToLst)} OK");
-            session.Execute($"FORMMENU LM_OW_PROPERTY 100 {Quoted("AV-GBS/" + Resources.RemovePropertyFromLst)} OK");
+            session.Execute($"FORM LM_OW_PROPERTY 100 {Quoted("AV-GBS/" + Resources.AddPropertyToLst)} OK");
+            session.Execute($"FORM LM_OW_PROPERTY 100,101 {Quoted("AV-GBS/" + Resources.AddFilteredPropertiesToLst)} OK");
+            session.Execute($"FORM LM_OW_PROPERTY 100 {Quoted("AV-GBS/" + Resources.RemovePropertyFromLst)} OK");
 
             // 100 was added once (and found again when the filter added it), 101 took the next ID.
             Assert.Equal("2:101:0", Query("select group_concat(ID || ':' || FID_OW_PROPERTY || ':' || EXPORTED) from TB_AVGBS_PROP_EXPORT"));

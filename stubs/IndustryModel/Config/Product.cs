@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Config
         BatchEngine,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        AutoCAD = CAD,
+        Autocad = CAD,
+        Map,
     }
 }

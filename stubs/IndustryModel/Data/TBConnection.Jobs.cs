@@ -8,13 +8,10 @@ namespace Autodesk.Map.IM.Data
 {
     public partial class TBConnection
     {
-        private Jobs3.JobCollection jobs;
         private Jobs3.JobStateCollection jobStates;
 
         /// <summary>Each topic once, so that the same topic is the same object.</summary>
         internal Dictionary<long, Topic> TopicCache { get; } = new Dictionary<long, Topic>();
-
-        public Jobs3.JobCollection Jobs => jobs ?? (jobs = new Jobs3.JobCollection(this));
 
         public Jobs3.JobStateCollection JobStates => jobStates ?? (jobStates = new Jobs3.JobStateCollection(this));
 

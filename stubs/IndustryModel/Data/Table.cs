@@ -5,6 +5,6 @@ namespace Autodesk.Map.IM.Data
     {
         public abstract string TableName { get; }
 
-        public abstract TBConnection Connection { get; }
+        public abstract TBConnection TableConnection { get; }
     }
 }

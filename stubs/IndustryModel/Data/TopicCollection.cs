@@ -35,7 +35,7 @@ namespace Autodesk.Map.IM.Data
                         var id = reader.GetInt64(0);
                         if (!connection.TopicCache.TryGetValue(id, out var topic))
                         {
-                            connection.TopicCache[id] = topic = new Topic(id, reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2));
+                            connection.TopicCache[id] = topic = new Topic(connection, id, reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2));
                         }
                         topics.Add(topic);
                     }

@@ -8,7 +8,7 @@ namespace Autodesk.Map.IM.Forms
 
         public object Tag { get; set; }
 
-        /// <summary>The items of the submenu this item opens.</summary>
+        /// <summary>The items of the item's submenu.</summary>
         public MenuItems MenuItems { get; } = new MenuItems();
 
         public event Events.MenuItemClickEventHandler Click;

@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        Document,
         UserDocument,
         CurrentUserComputer,
     }

@@ -1,30 +1,48 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersionBase: one
-// step of a data model update written in code; the update runs it on the document when its
-// condition holds.
-using Autodesk.Map.IM.Data;
-
+// step of a data model update, bringing the document to its version.
 namespace Autodesk.Map.IM.Update
 {
     public abstract class DocumentStructureUpdateVersionBase
     {
-        /// <summary>The document the update runs on.</summary>
-        public TBConnection TBConnection { get; set; }
-
-        public abstract VersionNumber Version { get; }
-
-        public abstract string Commentary { get; }
-
-        public abstract bool UpdateCondition { get; }
-
-        public abstract void UpdateStructure();
-
-        /// <summary>The messages the step sent.</summary>
-        public System.Collections.Generic.List<string> Messages { get; } = new System.Collections.Generic.List<string>();
-
-        protected void SendUpdateInfoMessage(string message)
+        protected DocumentStructureUpdateVersionBase(VersionNumber version, string description)
         {
-            Messages.Add(message);
-            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Update Information: {message}");
+            Version = version;
+            Description = description;
         }
+
+        /// <summary>A step that gives its version, commentary, condition and work by overriding them.</summary>
+        protected DocumentStructureUpdateVersionBase()
+        {
+        }
+
+        public virtual VersionNumber Version { get; }
+
+        public string Description { get; }
+
+        public virtual string Commentary => Description;
+
+        /// <summary>Whether the step's work is to be done on the document.</summary>
+        public virtual bool UpdateCondition => true;
+
+        /// <summary>The document the step runs on.</summary>
+        public Data.TBConnection TBConnection { get; set; }
+
+        /// <summary>The step's work on <see cref="TBConnection"/>.</summary>
+        public virtual void UpdateStructure()
+        {
+        }
+
+        /// <summary>Runs the step on the document (its work when its condition holds).</summary>
+        public virtual void Update(DocumentStructure updateHelper)
+        {
+            TBConnection = updateHelper.TBConnection;
+            if (UpdateCondition)
+            {
+                UpdateStructure();
+            }
+        }
+
+        protected void SendUpdateInfoMessage(string message) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Update Information: {message}");
     }
 }

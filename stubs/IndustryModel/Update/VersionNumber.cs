@@ -4,15 +4,23 @@ using System;
 
 namespace Autodesk.Map.IM.Update
 {
-    public class VersionNumber
+    public class VersionNumber : IComparable<VersionNumber>
     {
         public VersionNumber(int major, int minor, int build)
         {
-            Version = new Version(major, minor, build);
+            Major = major;
+            Minor = minor;
+            Build = build;
         }
 
-        public Version Version { get; }
+        public int Major { get; }
 
-        public override string ToString() => Version.ToString();
+        public int Minor { get; }
+
+        public int Build { get; }
+
+        public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));
+
+        public override string ToString() => $"{Major}.{Minor}.{Build}";
     }
 }

@@ -17,6 +17,12 @@ namespace Autodesk.Map.IM.Data.Jobs3
             ID = id;
         }
 
+        /// <summary>A job of that ID that the document's tables do not hold (no topics, no perimeters).</summary>
+        public Job(long id)
+            : this(null, id)
+        {
+        }
+
         public long ID { get; }
 
         public string Name { get; internal set; }
@@ -29,7 +35,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
             get
             {
                 var topics = new List<JobTopic>();
-                if (!connection.ExistsTable("TB_JOB_TOPIC"))
+                if (connection == null || !connection.ExistsTable("TB_JOB_TOPIC"))
                 {
                     return topics;
                 }
@@ -66,7 +72,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
         /// <summary>The job's perimeter of that kind, or null.</summary>
         public JobPerimeter GetJobPerimeter(PerimeterType type)
         {
-            if (!connection.ExistsTable("TB_JOB_PERIMETER"))
+            if (connection == null || !connection.ExistsTable("TB_JOB_PERIMETER"))
             {
                 return null;
             }

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.FieldAttribute: one column of the
-// table a meta data entry class stands for, with its type and index.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.FieldAttribute: declares a column of
+// a system table that a MetaDataEntry class wraps.
 using System;
 
 namespace Autodesk.Map.IM.Data.MetaData
@@ -17,12 +17,11 @@ namespace Autodesk.Map.IM.Data.MetaData
 
         public Type Type { get; }
 
-        /// <summary>Set once, by the entry or the database; never written back by Update.</summary>
-        public bool IsReadOnly { get; set; }
-
         public bool HasIndex { get; set; }
 
         public bool IndexIsUnique { get; set; }
+
+        public bool IsReadOnly { get; set; }
 
         /// <summary>An <see cref="INormalizer"/> type that turns the values into their index keys.</summary>
         public Type IndexNormalizer { get; set; }

@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Data.MetaData
                 if (entries == null)
                 {
                     entries = new List<T>();
-                    using (var command = new SqliteCommand($"SELECT * FROM {FeatureClass.Quote(Table.TableName)}", Table.Connection.Database))
+                    using (var command = new SqliteCommand($"SELECT * FROM {FeatureClass.Quote(Table.TableName)}", Table.TableConnection.Database))
                     using (var reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -118,7 +118,7 @@ namespace Autodesk.Map.IM.Data.MetaData
         /// <summary>Writes the entry as a new row; an unset ID takes the next past the highest.</summary>
         public void Add(T entry)
         {
-            var database = Table.Connection.Database;
+            var database = Table.TableConnection.Database;
             var keyField = KeyField;
             if (entry[keyField.Name] == null)
             {
@@ -144,7 +144,7 @@ namespace Autodesk.Map.IM.Data.MetaData
         public void Remove(T entry)
         {
             var keyField = KeyField;
-            using (var command = new SqliteCommand($"DELETE FROM {FeatureClass.Quote(Table.TableName)} WHERE {FeatureClass.Quote(keyField.Name)} = @key", Table.Connection.Database))
+            using (var command = new SqliteCommand($"DELETE FROM {FeatureClass.Quote(Table.TableName)} WHERE {FeatureClass.Quote(keyField.Name)} = @key", Table.TableConnection.Database))
             {
                 command.Parameters.AddWithValue("@key", ToDb(entry[keyField.Name]));
                 command.ExecuteNonQuery();
@@ -156,7 +156,7 @@ namespace Autodesk.Map.IM.Data.MetaData
         {
             var keyField = KeyField;
             var names = fields.Where(f => !f.IsReadOnly).Select(f => f.Name).ToList();
-            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Table.TableName)} SET {string.Join(", ", names.Select((n, i) => FeatureClass.Quote(n) + " = @p" + i))} WHERE {FeatureClass.Quote(keyField.Name)} = @key", Table.Connection.Database))
+            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Table.TableName)} SET {string.Join(", ", names.Select((n, i) => FeatureClass.Quote(n) + " = @p" + i))} WHERE {FeatureClass.Quote(keyField.Name)} = @key", Table.TableConnection.Database))
             {
                 for (var i = 0; i < names.Count; i++)
                 {

@@ -20,35 +20,30 @@ namespace Autodesk.Map.IM.Data.Provider
             CommandText = commandText;
         }
 
-        /// <summary>The values of the statement's :name parameters.</summary>
-        public DataParameterCollection Parameters => parameters ?? (parameters = new DataParameterCollection(command.Parameters));
-
-        private DataParameterCollection parameters;
-
-        /// <summary>The first column of the first row; null when there is none.</summary>
-        public object ExecuteScalar()
-        {
-            command.CommandText = OracleSql.Translate(command.CommandText);
-            return command.ExecuteScalar();
-        }
-
         public string CommandText
         {
             get => command.CommandText;
             set => command.CommandText = value;
         }
 
-        public DataReader ExecuteReader()
-        {
-            command.CommandText = OracleSql.Translate(command.CommandText);
-            return new DataReader(command.ExecuteReader());
-        }
+        /// <summary>The parameters, bound by name (":name" in the SQL) when the command runs.</summary>
+        public DataParameterCollection Parameters { get; } = new DataParameterCollection();
+
+        public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
         /// <summary>Runs the statement; the number of rows it changed.</summary>
-        public int ExecuteNonQuery()
+        public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
+
+        /// <summary>The first column of the first row; null when there is none.</summary>
+        public object ExecuteScalar() => Bind().ExecuteScalar();
+
+        private SqliteCommand Bind()
         {
             command.CommandText = OracleSql.Translate(command.CommandText);
-            return command.ExecuteNonQuery();
+            command.Parameters.Clear();
+            foreach (var parameter in Parameters)
+                command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);
+            return command;
         }
 
         public void Dispose() => command.Dispose();

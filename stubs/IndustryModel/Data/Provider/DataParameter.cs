@@ -1,35 +1,30 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: the value of one
-// :name parameter of a command.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a named value bound
+// into a command's SQL (":name"), with its kind and direction.
 using System.Data;
-using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Provider
 {
     public class DataParameter
     {
-        public DataParameter(string name, DbDataType type, ParameterDirection direction)
+        public DataParameter(string name, DbDataType dbDataType, object value, ParameterDirection direction)
         {
             Name = name;
-            Type = type;
-            Inner = new SqliteParameter(":" + name) { Direction = direction };
+            DbDataType = dbDataType;
+            Value = value;
+            Direction = direction;
         }
 
-        public DataParameter(string name, DbDataType type, object value, ParameterDirection direction)
-            : this(name, type, direction)
+        public DataParameter(string name, DbDataType dbDataType, ParameterDirection direction)
+            : this(name, dbDataType, null, direction)
         {
-            Value = value;
         }
 
         public string Name { get; }
 
-        public DbDataType Type { get; }
+        public DbDataType DbDataType { get; }
 
-        internal SqliteParameter Inner { get; }
+        public object Value { get; set; }
 
-        public object Value
-        {
-            get => Inner.Value;
-            set => Inner.Value = value is bool flag ? (flag ? 1 : 0) : value;
-        }
+        public ParameterDirection Direction { get; }
     }
 }

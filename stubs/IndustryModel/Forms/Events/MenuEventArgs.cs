@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Events.MenuEventArgs: the menu of a form,
-// handed to its dialog plug-ins to add their items.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Events.MenuEventArgs: one menu (a form's
+// menu), handed to the plug-ins to add their items.
 using System;
 
 namespace Autodesk.Map.IM.Forms.Events

@@ -1,5 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls.AcMapThemedButton:
-// the WinForms Button in the host's colours.
+// Stand-in for the Industry Model's AcMapThemedButton: a button in the host's theme.
 namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
 {
     public class AcMapThemedButton : System.Windows.Forms.Button
@@ -7,8 +6,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
         /// <summary>Takes the colours of the host's current theme.</summary>
         public void SetThemeColor()
         {
-            BackColor = AcMapThemeUtilMgd.AcMapCurrentTheme.PaletteTabBackgroundColor;
-            ForeColor = AcMapThemeUtilMgd.AcMapCurrentTheme.ControlTextColor;
+            BackColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.PaletteTabBackgroundColor;
+            ForeColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.ControlTextColor;
         }
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls.AcMapThemedGroupBox:
-// the WinForms GroupBox in the host's colours.
+// Stand-in for the Industry Model's AcMapThemedGroupBox: a groupbox in the host's theme.
 namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
 {
     public class AcMapThemedGroupBox : System.Windows.Forms.GroupBox

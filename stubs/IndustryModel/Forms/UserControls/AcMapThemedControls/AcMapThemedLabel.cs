@@ -1,5 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls.AcMapThemedLabel:
-// the WinForms Label in the host's colours.
+// Stand-in for the Industry Model's AcMapThemedLabel: a label in the host's theme.
 namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
 {
     public class AcMapThemedLabel : System.Windows.Forms.Label

@@ -1,21 +1,22 @@
-// Stand-in for the Industry Model's jobs of a document (TBConnection.Jobs): the rows of the TB_JOB
-// table, each job one object for the connection's life, and the job the user works in (job 1, the
-// live data, until another is selected).
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.JobList: the jobs of a document
+// (TBConnection.Jobs), the rows of the TB_JOB table, each job one object for the connection's life,
+// and the job the user works in (job 1, the live data, until another is selected; none in a document
+// without jobs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Mono.Data.Sqlite;
 
-namespace Autodesk.Map.IM.Data.Jobs3
+namespace Autodesk.Map.IM.Data
 {
-    public class JobCollection : IEnumerable<Job>
+    public class JobList : IEnumerable<Jobs3.Job>
     {
         private readonly TBConnection connection;
-        private readonly Dictionary<long, Job> jobs = new Dictionary<long, Job>();
-        private Job selected;
+        private readonly Dictionary<long, Jobs3.Job> jobs = new Dictionary<long, Jobs3.Job>();
+        private Jobs3.Job selected;
 
-        internal JobCollection(TBConnection connection)
+        internal JobList(TBConnection connection)
         {
             this.connection = connection;
         }
@@ -24,24 +25,27 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public bool ShowDeletedRows { get; set; }
 
         /// <summary>The job the user works in.</summary>
-        public Job Selected
+        public Jobs3.Job Selected
         {
             get => selected ?? (selected = this[1]);
             set
             {
                 selected = value;
-                connection.OnJobSelected(value.ID);
+                if (value != null)
+                {
+                    connection.OnJobSelected(value.ID);
+                }
             }
         }
 
         /// <summary>The job with that ID, or null.</summary>
-        public Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
+        public Jobs3.Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
 
         public bool Contains(long id) => this[id] != null;
 
-        private List<Job> Read()
+        private List<Jobs3.Job> Read()
         {
-            var result = new List<Job>();
+            var result = new List<Jobs3.Job>();
             if (!connection.ExistsTable("TB_JOB"))
             {
                 return result;
@@ -54,7 +58,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
                     var id = Convert.ToInt64(reader.GetValue(0));
                     if (!jobs.TryGetValue(id, out var job))
                     {
-                        jobs[id] = job = new Job(connection, id);
+                        jobs[id] = job = new Jobs3.Job(connection, id);
                     }
                     job.Name = reader.IsDBNull(1) ? null : Convert.ToString(reader.GetValue(1));
                     job.Commentary = reader.IsDBNull(2) ? null : Convert.ToString(reader.GetValue(2));
@@ -64,7 +68,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
             return result;
         }
 
-        public IEnumerator<Job> GetEnumerator() => Read().GetEnumerator();
+        public IEnumerator<Jobs3.Job> GetEnumerator() => Read().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
