@@ -1,7 +1,6 @@
 using System;
 
 using Autodesk.Map.IM.Config;
-using Autodesk.Map.IM.API;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.CH.AcRibbons;
 

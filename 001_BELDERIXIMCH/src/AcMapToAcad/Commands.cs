@@ -6,9 +6,9 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 
-using Autodesk.Map.IM.API;
 
 using BELDERIX.IM.CH.AcadUtil;
+using Exception = System.Exception;
 
 
 namespace BELDERIX.IM.CH.AcMapToAcad

@@ -9,7 +9,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 
-using Autodesk.AutoCAD.Windows;
 using BELDERIX.IM.CH.AcadUtil;
 
 

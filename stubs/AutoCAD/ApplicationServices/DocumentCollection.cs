@@ -23,6 +23,19 @@ namespace Autodesk.AutoCAD.ApplicationServices
             return document;
         }
 
+        /// <summary>
+        /// Opens a drawing file and makes it the active one. The stand-in host has no drawing file
+        /// format, so the drawing opens empty; a missing file fails as in AutoCAD.
+        /// </summary>
+        public Document Open(string fileName, bool forReadOnly)
+        {
+            if (!System.IO.File.Exists(fileName))
+            {
+                throw new Runtime.Exception(Runtime.ErrorStatus.FilerError);
+            }
+            return Add(fileName);
+        }
+
         /// <summary>Walks the drawings open when the walk began, so that a walk may close them.</summary>
         public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
 

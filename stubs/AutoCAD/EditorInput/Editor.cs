@@ -128,6 +128,11 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
+        /// <summary>Regenerates the drawing's display; the stand-in host has no screen.</summary>
+        public void Regen()
+        {
+        }
+
         /// <summary>Draws a temporary vector on screen; the stand-in host has no screen.</summary>
         public void DrawVector(Point3d from, Point3d to, int color, bool drawHighlighted)
         {

@@ -17,5 +17,6 @@ namespace Autodesk.AutoCAD.Runtime
         WasErased,
         NoActiveTransactions,
         UnacceptableEntity,
+        FilerError,
     }
 }

@@ -8,5 +8,6 @@ namespace Autodesk.Windows
     {
         None = 0,
         NoText = 1,
+        HideText = 2,
     }
 }

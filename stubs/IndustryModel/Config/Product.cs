@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop. AcMap is the same host under the name the modules use.
+// stand-alone desktop. AcMap (and AutoCAD) is the same host under the name the modules use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.Config
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        AutoCAD = CAD,
     }
 }

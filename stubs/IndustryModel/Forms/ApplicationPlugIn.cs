@@ -8,6 +8,9 @@ namespace Autodesk.Map.IM.Forms
     {
         public Application Application { get; set; }
 
+        /// <summary>What the host knows of the plug-in: its class and assembly.</summary>
+        public PlugInInfo PlugIn => new PlugInInfo(GetType());
+
         public virtual bool LicenseAvailable() => true;
 
         public virtual void OnLoad(object sender, EventArgs e) { }
