@@ -24,7 +24,7 @@ namespace BELDERIX.IM.API.Modules.Tests
     public class ModulesTests : IDisposable
     {
         /// <summary>A display model with one label layer: LABEL_TEXT of the features of KIND 'A', up to scale 2000.</summary>
-        private const string LabelDisplayModel = @"<DisplayModel><Map><Definition Units=""m""/><Layer>
+        private const string LabelDisplayModel = @"<DisplayModel><Map><Definition Units=""1""/><Layer>
   <DisplayModelMapLayerType><MapLayer Name=""TB:GB_LABEL""/></DisplayModelMapLayerType>
   <VectorLayerDefinition><VectorScaleRange MinScale=""0"" MaxScale=""2000""><CompositeTypeStyle><CompositeRule>
     <Filter>""KIND"" = 'A'</Filter>

@@ -309,7 +309,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
             while (true)
             {
 
-                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "FID", ref featureId);
+                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "FID", out featureId);
                 if (string.IsNullOrEmpty(featureId))
                 {
                     if (!featureReader.ReadNext()) { break; }
@@ -339,7 +339,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
                 double orientation = 0;
 
                 string orientationValue = "0";
-                if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "ORIENTATION", ref orientationValue)) 
+                if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "ORIENTATION", out orientationValue)) 
                 {
                     if (!string.IsNullOrEmpty(orientationValue))
                     {
@@ -356,7 +356,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
                 // The label field is chosen by a substring test on the CONTENT expression. Any
                 // CONTENT that mentions LABEL_TEXT4 reads that column instead of LABEL_TEXT.
                 string nameOfLabelField = dmParams.CONTENT.Contains("LABEL_TEXT4") ? "LABEL_TEXT4" : "LABEL_TEXT";
-                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, nameOfLabelField, ref labelValue);
+                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, nameOfLabelField, out labelValue);
 
                 if (!string.IsNullOrEmpty(labelValue))
                 {
@@ -366,13 +366,13 @@ namespace BELDERIX.IM.CH.DynamicLabels
                     if (dmParams.CONTENT.Contains("PRE"))
                     {
                         string prefix = string.Empty;
-                        AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "PRE", ref prefix);
+                        AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "PRE", out prefix);
                         labelValue = string.Format("{0}{1}", prefix, labelValue);
                     }
                     if (dmParams.CONTENT.Contains("SUF"))
                     {
                         string suffix = string.Empty;
-                        AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "SUF", ref suffix);
+                        AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "SUF", out suffix);
                         labelValue = string.Format("{0}{1}", labelValue, suffix);
                     }
 
@@ -396,9 +396,9 @@ namespace BELDERIX.IM.CH.DynamicLabels
 
 
                     string horAlignment = string.Empty;
-                    AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "HORIZONTAL_ALIGNMENT", ref horAlignment);
+                    AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "HORIZONTAL_ALIGNMENT", out horAlignment);
                     string verAlignment = string.Empty;
-                    AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "VERTICAL_ALIGNMENT", ref verAlignment);
+                    AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, "VERTICAL_ALIGNMENT", out verAlignment);
 
                     labelStyleMap.SetStyleAlignment(horAlignment, verAlignment);
 
@@ -441,7 +441,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
                     if (labelStyleMap.ColorLookup == true)
                     {
                         string valueOfLookupProperty = string.Empty;
-                        if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, labelStyleMap.ColorLookupProperty, ref valueOfLookupProperty))
+                        if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, labelStyleMap.ColorLookupProperty, out valueOfLookupProperty))
                             labelStyleMap.SetColorLookup(valueOfLookupProperty);
                     }
                     
@@ -450,7 +450,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
                     if (propDefs.Contains(dmParams.TEXTCOLOR))
                     {
                         string valueOfColorProperty = string.Empty;
-                        if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, dmParams.TEXTCOLOR, ref valueOfColorProperty))
+                        if (AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, dmParams.TEXTCOLOR, out valueOfColorProperty))
                         {
                             long lngCompoundTextColor = 0;
                             // The colour is stored as a number and passed on as uppercase hex,

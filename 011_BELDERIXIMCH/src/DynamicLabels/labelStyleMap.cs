@@ -148,7 +148,7 @@ namespace BELDERIX.IM.CH.DynamicLabels
             
             SetColorParameterValues(dmParams);
             
-            SetHeight(dmParams.FONTHEIGHT, dmParams.sizeContext, mapViewScale);
+            SetHeight(dmParams.FONTHEIGHT, dmParams.sizeContext == Autodesk.Map.IM.Display.DisplayModelManagement.Schema.SizeContextType.DeviceUnits ? ISizeContextType.DeviceUnits : ISizeContextType.MappingUnits, mapViewScale);
             
             SetStyleAlignment(dmParams.HORIZONTALALIGNMENT, dmParams.VERTICALALIGNMENT);
 

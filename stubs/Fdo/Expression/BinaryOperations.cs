@@ -7,5 +7,6 @@ namespace OSGeo.FDO.Expression
         BinaryOperations_Subtract,
         BinaryOperations_Multiply,
         BinaryOperations_Divide,
+        Multiply = BinaryOperations_Multiply,
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop. AcMap (and AutoCAD) is the same host under the name the modules use.
+// stand-alone desktop. AcMap (AutoCAD, Desktop, MgPlatformPro) is the same host under the names the modules use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Config
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         AutoCAD = CAD,
+        Desktop = CAD,
+        MgPlatformPro = CAD,
     }
 }

@@ -8,6 +8,18 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         public static object GetSystemVariable(string name) => ApplicationServices.Application.GetSystemVariable(name);
 
+        public static event SystemVariableChangedEventHandler SystemVariableChanged
+        {
+            add => ApplicationServices.Application.SystemVariableChanged += value;
+            remove => ApplicationServices.Application.SystemVariableChanged -= value;
+        }
+
+        public static event System.EventHandler Idle
+        {
+            add => ApplicationServices.Application.Idle += value;
+            remove => ApplicationServices.Application.Idle -= value;
+        }
+
         public static void Quit() => DocumentCollectionExtension.CloseAll(DocumentManager);
     }
 }

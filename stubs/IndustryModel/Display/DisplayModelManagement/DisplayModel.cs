@@ -1,5 +1,5 @@
 // The stand-in's display model (see IDisplayModel), read from its XML file by XmlSerializer:
-//   <DisplayModel><Map><Definition Units="m"/><Layer>...</Layer>...</Map></DisplayModel>
+//   <DisplayModel><Map><Definition Units="1"/><Layer>...</Layer>...</Map></DisplayModel>
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;

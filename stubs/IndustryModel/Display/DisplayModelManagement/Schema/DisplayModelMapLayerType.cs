@@ -6,8 +6,8 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
 {
     public class DisplayModelMapLayerType
     {
-        /// <summary>The map layer (a MapLayerCommonType).</summary>
+        /// <summary>The map layer.</summary>
         [XmlElement("MapLayer", typeof(MapLayerCommonType))]
-        public object MapLayer { get; set; }
+        public MapLayerCommonType MapLayer { get; set; }
     }
 }

@@ -6,8 +6,8 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
 {
     public class DisplayModelMapType
     {
-        /// <summary>The map's units (e.g. "m").</summary>
+        /// <summary>The map's units (metres per map unit, e.g. 1).</summary>
         [XmlAttribute]
-        public string Units { get; set; }
+        public double Units { get; set; }
     }
 }
