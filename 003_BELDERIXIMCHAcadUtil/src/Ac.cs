@@ -68,7 +68,7 @@ namespace BELDERIX.IM.CH.AcadUtil
             AcHelper.AppendMessageToCmdLine(message);
         }
 
-        public static void ErrorToCmdLine(Exception ex)
+        public static void ErrorToCmdLine(this Exception ex)
         {
             AcHelper.ErrorToCmdLine(ex);
         }

@@ -4,6 +4,17 @@ namespace Autodesk.Windows
 {
     public class RibbonItem
     {
+        public string Name { get; set; }
+
+        public string Description { get; set; }
+
+        /// <summary>What the plug-in keeps with the item.</summary>
+        public object Tag { get; set; }
+
+        public bool IsVisible { get; set; } = true;
+
+        public bool IsActive { get; set; }
+
         public string Text { get; set; }
 
         public bool ShowText { get; set; }

@@ -9,5 +9,6 @@ namespace Autodesk.Windows
         None = 0,
         NoText = 1,
         HideText = 2,
+        NoResize = 4,
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's settings table of a document (TBConnection.TbSettings): the rows
 // of TB_SETTINGS (ITEMTHEMA in upper case, ITEMKEY, ITEMVALUE, USER_ID), created when first needed.
-// The dependency "CurrentUser" gives the rows of the user, any other those of "ALL".
+// The dependency "CurrentUser" (or "User") gives the rows of the user, any other those of "ALL".
 using System;
 using Mono.Data.Sqlite;
 
@@ -54,7 +54,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         private static string UserId(string dependency, string userName) =>
-            dependency == Settings.Dependency.CurrentUser.ToString() ? userName ?? Environment.UserName : "ALL";
+            dependency == Settings.Dependency.CurrentUser.ToString() || dependency == Settings.Dependency.User.ToString() ? userName ?? Environment.UserName : "ALL";
 
         private void Execute(string sql, TbSetting setting)
         {

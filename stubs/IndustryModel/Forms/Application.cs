@@ -49,6 +49,20 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>The application's settings (kept in the active document's database); null without one.</summary>
+        public Autodesk.Map.IM.Settings.Database Settings => ActiveDocument == null ? null : new Autodesk.Map.IM.Settings.Database(ActiveDocument.Connection);
+
+        /// <summary>The folder the application runs from.</summary>
+        public string RootDirectory => System.AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>Reads the application's settings again (the stand-in reads them on each access).</summary>
+        public void Refresh()
+        {
+        }
+
+        /// <summary>A workspace (document) has been opened; raised by OpenDocument.</summary>
+        public event System.EventHandler WorkspaceOpened;
+
         /// <summary>The connection to the system database.</summary>
         public Data.Sys.SysConnection Connection { get; set; }
 
@@ -58,6 +72,7 @@ namespace Autodesk.Map.IM.Forms
             var document = new Document(this, new Data.TBConnection(sqliteFile));
             Documents.Add(document);
             ActiveDocument = document;
+            WorkspaceOpened?.Invoke(this, System.EventArgs.Empty);
             return document;
         }
     }

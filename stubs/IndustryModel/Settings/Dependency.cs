@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Settings.Dependency: whom a setting applies to.
-// The stand-in keeps CurrentUser settings per user and all others for all users.
+// The stand-in keeps CurrentUser (User) settings per user and all others for all users.
 namespace Autodesk.Map.IM.Settings
 {
     public enum Dependency
@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        User,
+        System,
+        IM_DEPENDENCY_DWGFILE,
     }
 }

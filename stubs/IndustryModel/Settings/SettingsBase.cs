@@ -18,6 +18,9 @@ namespace Autodesk.Map.IM.Settings
         public string ReadString(string theme, string key, Dependency dependency) =>
             connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null)?.Value;
 
+        /// <summary>Whether a value is stored.</summary>
+        public bool Exists(string theme, string key, Dependency dependency) => ReadString(theme, key, dependency) != null;
+
         /// <summary>The stored value as a boolean ("True"/"False", "1"/"0"); the default when none is stored or it is no boolean.</summary>
         public bool ReadBoolean(string theme, string key, Dependency dependency, bool defaultValue)
         {

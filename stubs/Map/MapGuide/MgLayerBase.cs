@@ -79,6 +79,43 @@ namespace OSGeo.MapGuide
 
         public bool GetVisible() => Visible;
 
+        public bool IsVisible() => Visible;
+
+        public void SetVisible(bool visible)
+        {
+            refreshNeeded |= Visible != visible;
+            Visible = visible;
+        }
+
+        public bool Selectable
+        {
+            get => selectable;
+            set
+            {
+                refreshNeeded |= selectable != value;
+                selectable = value;
+            }
+        }
+
+        private bool selectable = true;
+
+        private bool refreshNeeded;
+
+        public bool GetSelectable() => Selectable;
+
+        public void SetSelectable(bool selectable) => Selectable = selectable;
+
+        public string GetName() => Name;
+
+        /// <summary>The layer group the layer belongs to; null when it stands at the top of the map.</summary>
+        public MgLayerGroup Group { get; set; }
+
+        /// <summary>Whether a change of the layer is not shown yet.</summary>
+        public bool NeedsRefresh() => refreshNeeded;
+
+        /// <summary>Shows the layer's changes (the stand-in host has no screen to draw again).</summary>
+        public void ForceRefresh() => refreshNeeded = false;
+
         public string GetFeatureClassName() => FeatureClassName;
 
         public MgClassDefinition GetClassDefinition() => ClassDefinition;

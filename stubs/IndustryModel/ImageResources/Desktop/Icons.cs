@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.ImageResources.Desktop.Icons: the desktop's
+// built-in icons. Their art cannot be had, so each is a blank icon of its size.
+using System.Drawing;
+
+namespace Autodesk.Map.IM.ImageResources.Desktop
+{
+    public static class Icons
+    {
+        public static Icon open_14x1416 => Icon.FromHandle(new Bitmap(14, 14).GetHicon());
+    }
+}
