@@ -1,5 +1,6 @@
 // The host's command line between commands: what a drawing's SendStringToExecute queued is typed
-// once the running command has ended, with the host going idle before each queued string.
+// once the running command has ended, with the host going idle before each queued string; then
+// those of another drawing, which comes to the front.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -33,7 +34,13 @@ namespace Belderix.Host
                     var document = AcApplication.DocumentManager.MdiActiveDocument;
                     if (document == null || document.PostedStrings.Count == 0)
                     {
-                        break;
+                        // A drawing's queued strings run once it comes to the front.
+                        document = AcApplication.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().FirstOrDefault(d => d.PostedStrings.Count > 0);
+                        if (document == null)
+                        {
+                            break;
+                        }
+                        AcApplication.DocumentManager.MdiActiveDocument = document;
                     }
                     var words = Regex.Split(document.PostedStrings.Dequeue(), "[\\s\\x1B]+").Where(w => w.Length > 0).ToList();
                     while (words.Count > 0)

@@ -405,10 +405,15 @@ namespace BELDERIX.IM.CH.AcMapToAcad
             try
             {
                 // A missing target file is expected for a new export, so FileNotFoundException is
-                // ignored; any other exception here is treated as an access problem.
+                // ignored, as is PlatformNotSupportedException where the file system keeps no access
+                // control lists; any other exception here is treated as an access problem.
                 SaveFilePath.GetAccessControl();
             }
             catch (FileNotFoundException)
+            {
+                // ignore
+            }
+            catch (PlatformNotSupportedException)
             {
                 // ignore
             }

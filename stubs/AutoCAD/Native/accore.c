@@ -1,4 +1,4 @@
-/* Stand-in for the two functions of AutoCAD's native core (accore.dll) that the parts call
+/* Stand-in for the functions of AutoCAD's native core (accore.dll) that the parts call
  * through DllImport. The stand-in drawing has no user coordinate system and a plan view at the
  * origin, so world, user and display coordinates are the same, and there is no screen to redraw. */
 #define RTNORM 5100
@@ -16,4 +16,14 @@ int acedRedraw(const long long *name, int mode)
 {
     (void)name; (void)mode;
     return RTNORM;
+}
+
+/* acedPostCommand: posts a command string to the active drawing, where an empty string cancels the
+ * command in progress. The stand-in host runs one command after the other, so none is in progress
+ * when a plug-in calls it: the cancel is accepted at once (true). Its decorated 64-bit export name
+ * cannot be an ELF symbol; the parts' .dll.config maps it here (dllentry). */
+int acedPostCommand(const unsigned short *expr)
+{
+    (void)expr;
+    return 1;
 }
