@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.Gis.Map.Platform;
+using BELDERIX.IM.CH.AcMapToAcad;
+using Belderix.Host;
+using Microsoft.Win32;
+using Xunit;
+using AcApplication = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace BELDERIX.IM.CH.AcMapToAcad.Tests
+{
+    /// <summary>Each test starts the host with this part loaded and a new drawing and document open.</summary>
+    public class AcMapToAcadTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "h001-" + Guid.NewGuid().ToString("N"));
+
+        public AcMapToAcadTests()
+        {
+            Directory.CreateDirectory(folder);
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(AcMapToAcadLoader).Assembly.Location });
+            session.Start(null);
+        }
+
+        public void Dispose() => Directory.Delete(folder, true);
+
+        [Fact]
+        public void MapToAcadExportsTheMapAtTheChosenScaleFromTheTemplateAndRestoresTheScale()
+        {
+            var template = Path.Combine(folder, "plan.dwt");
+            var drawing = Path.Combine(folder, "plan.dwg");
+            File.WriteAllText(template, "template");
+            var scale = Math.Round(AcMapMap.GetCurrentMap().GetViewScale());
+
+            session.Execute($"AC_MAPTOACAD \"textBox_SelectDrawing_Template={template}\" \"textBox_FileLocation={drawing}\" checkBox_openAfterCreated=False radioButton_UseScale textBox_Scale=250 button_Export");
+
+            Assert.Equal("template", File.ReadAllText(drawing));
+            Assert.Contains("Command: Ac_MapToAcad_SetViewScaleWithZoom", output.ToString());
+            Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
+            // The dialog's settings are kept for the next time.
+            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\BELDERIX\SwissApps\AcMapToAcad"))
+            {
+                Assert.Equal(drawing, key.GetValue("SaveFilePath"));
+                Assert.Equal(250, key.GetValue("Scale"));
+            }
+        }
+
+        [Fact]
+        public void MapToAcadWithAWindowOpensTheDrawingDrawsTheWindowOnItsLayerAndTrimsToIt()
+        {
+            var drawing = Path.Combine(folder, "window.dwg");
+
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseScaleActual radioButton_UseSelectedWindow 10,10 60,40 checkBox_openAfterCreated=True checkBox_DrawExtents=True checkBox_Clip=True button_Export");
+
+            var opened = AcApplication.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().Single(d => d.Name == drawing);
+            using (var tr = opened.Database.TransactionManager.StartTransaction())
+            {
+                var blockTable = (BlockTable)tr.GetObject(opened.Database.BlockTableId, OpenMode.ForRead);
+                var modelSpace = (BlockTableRecord)tr.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                var window = Assert.Single(modelSpace.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<Polyline>());
+                Assert.Equal(("Ac_MapToAcad_Extents", 4), (window.Layer, window.NumberOfVertices));
+            }
+            Assert.Contains("_maptrim _define 10,10 10,40 60,40 60,10 10,10", output.ToString());
+            Assert.DoesNotContain("_close", output.ToString());
+        }
+
+        [Fact]
+        public void MapToAcadRefusesAFileWhoseExtensionIsNotTheChosenFormats()
+        {
+            var drawing = Path.Combine(folder, "plan.dxf");
+
+            session.Execute($"AC_MAPTOACAD textBox_SelectDrawing_Template= \"textBox_FileLocation={drawing}\" button_Export");
+
+            Assert.DoesNotContain("Export...", output.ToString());
+            Assert.False(File.Exists(drawing));
+        }
+    }
+}
