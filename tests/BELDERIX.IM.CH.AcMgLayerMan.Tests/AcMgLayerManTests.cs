@@ -47,6 +47,8 @@ namespace BELDERIX.IM.CH.AcMgLayerMan.Tests
         [Fact]
         public void LayManWritesTheSnapshotOfTheLayerStatesUnderTheRepositoryAndRemoveDeletesIt()
         {
+            // The repository setting is read through the application's system connection.
+            session.Application.Connection = session.Document.Connection.TBSysConnection;
             session.Document.Settings.Write("DISPLAYMODEL", "REPOSITORYPATH", Dependency.User, folder);
             var snapshot = Path.Combine(folder, "DM_Settings", "AcMgLayerDefault.laysel");
 

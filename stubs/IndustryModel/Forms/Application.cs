@@ -72,8 +72,6 @@ namespace Autodesk.Map.IM.Forms
             var document = new Document(this, new Data.TBConnection(sqliteFile));
             Documents.Add(document);
             ActiveDocument = document;
-            // The application is signed in to the system database while a document is open.
-            Connection = Connection ?? document.Connection.TBSysConnection;
             WorkspaceOpened?.Invoke(this, System.EventArgs.Empty);
             return document;
         }
