@@ -115,13 +115,29 @@ namespace BELDERIX.IM.API.Modules.Tests
             var template = Path.Combine(folder, "plan.dwt");
             var drawing = Path.Combine(folder, "plan.dwg");
             File.WriteAllText(template, "template");
-            var scale = AcMapMap.GetCurrentMap().GetViewScale();
+            var scale = Math.Round(AcMapMap.GetCurrentMap().GetViewScale());
 
-            session.Execute($"AC_MAPTOACAD \"textBox_SelectDrawing_Template={template}\" \"textBox_FileLocation={drawing}\" radioButton_UseScale textBox_Scale=250 button_Export");
+            session.Execute($"AC_MAPTOACAD \"textBox_SelectDrawing_Template={template}\" \"textBox_FileLocation={drawing}\" checkBox_openAfterCreated=False radioButton_UseScale textBox_Scale=250 button_Export");
 
             Assert.Equal("template", File.ReadAllText(drawing));
-            Assert.Contains($"{drawing} (DWG 2018)", output.ToString());
+            Assert.Contains("Command: Ac_MapToAcad_ProcessDrawing", output.ToString());
             Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
+        }
+
+        [Fact]
+        public void MapToAcadWithAWindowOpensTheDrawingAndDrawsTheWindowOnItsLayer()
+        {
+            var drawing = Path.Combine(folder, "window.dwg");
+
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseScaleActual radioButton_UseSelectedWindow 10,10 60,40 checkBox_openAfterCreated=True checkBox_DrawExtents=True button_Export");
+
+            var opened = AcApplication.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().Single(d => d.Name == drawing);
+            using (var tr = opened.Database.TransactionManager.StartTransaction())
+            {
+                var blockTable = (BlockTable)tr.GetObject(opened.Database.BlockTableId, OpenMode.ForRead);
+                var modelSpace = (BlockTableRecord)tr.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                Assert.Equal("Ac_MapToAcad_Extents", Assert.Single(modelSpace.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<Polyline>()).Layer);
+            }
         }
 
         [Fact]
@@ -131,7 +147,7 @@ namespace BELDERIX.IM.API.Modules.Tests
 
             session.Execute($"AC_MAPTOACAD textBox_SelectDrawing_Template= \"textBox_FileLocation={drawing}\" button_Export");
 
-            Assert.Contains("Invalid file extension.", output.ToString());
+            Assert.Contains("Die angegebene Datei hat nicht die Endung", output.ToString());
             Assert.DoesNotContain("Export...", output.ToString());
             Assert.False(File.Exists(drawing));
         }
