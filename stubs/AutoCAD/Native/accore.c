@@ -18,12 +18,22 @@ int acedRedraw(const long long *name, int mode)
     return RTNORM;
 }
 
-/* acedPostCommand: posts a command string to the active drawing, where an empty string cancels the
- * command in progress. The stand-in host runs one command after the other, so none is in progress
- * when a plug-in calls it: the cancel is accepted at once (true). Its decorated 64-bit export name
- * cannot be an ELF symbol; the parts' .dll.config maps it here (dllentry). */
-int acedPostCommand(const unsigned short *expr)
+/* acedPostCommand: queues the command string on the host's command line, where it runs once the
+ * running command has ended. The stand-in's managed side hands in the function that queues it
+ * (StandInSetPostCommand); Mono's dll map gives the decorated C++ name of the export this plain
+ * name, which an ELF export cannot carry. The string comes as UTF-8 (CharSet.Auto under Mono). */
+static void (*post_command)(const char *);
+
+void StandInSetPostCommand(void (*queue)(const char *))
 {
-    (void)expr;
+    post_command = queue;
+}
+
+_Bool acedPostCommand(const char *expression)
+{
+    if (!post_command) {
+        return 0;
+    }
+    post_command(expression);
     return 1;
 }

@@ -83,6 +83,15 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature rules attached to the feature classes.</summary>
         public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
 
+        /// <summary>The feature rule definitions of the loaded plug-ins.</summary>
+        public RuleDefCollection RuleDefs { get; } = new RuleDefCollection();
+
+        /// <summary>The workflows of the document.</summary>
+        public WorkflowCollection Workflows => new WorkflowCollection(this);
+
+        /// <summary>Whether the document is on a server database (Oracle) rather than a file.</summary>
+        public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
+
         private TbSettingCollection tbSettings;
 
         /// <summary>The rows of the settings table.</summary>
@@ -108,6 +117,19 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
+
+        /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
+        public JobList Jobs { get; } = new JobList();
+
+        public bool SupportsJobs => Jobs.Selected != null;
+
+        /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>
+        public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
+        {
+            ["Service"] = DataSource,
+            ["Username"] = TBSysConnection?.SelectedUser ?? Environment.UserName,
+            ["DataStore"] = DocumentName,
+        };
 
         public void Dispose() => Database?.Dispose();
     }

@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.Settings
         User,
         System,
         IM_DEPENDENCY_DWGFILE,
+        Document,
     }
 }

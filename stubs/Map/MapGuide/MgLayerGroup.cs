@@ -8,6 +8,6 @@ namespace OSGeo.MapGuide
             Name = name;
         }
 
-        public string Name { get; }
+        public string Name { get; set; }
     }
 }
