@@ -35,10 +35,13 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
             var drawing = Path.Combine(folder, "plan.dwg");
             File.WriteAllText(template, "template");
             var scale = Math.Round(AcMapMap.GetCurrentMap().GetViewScale());
+            session.Execute("MAPFEATURE ROADS \"LINESTRING (0 0, 3 4)\"");
 
             session.Execute($"AC_MAPTOACAD \"textBox_SelectDrawing_Template={template}\" \"textBox_FileLocation={drawing}\" checkBox_openAfterCreated=False radioButton_UseScale textBox_Scale=250 button_Export");
 
-            Assert.Equal("template", File.ReadAllText(drawing));
+            var lines = File.ReadAllLines(drawing);
+            Assert.Equal("template", lines[0]);
+            Assert.Matches("^\\S+ Polyline ROADS$", Assert.Single(lines.Skip(1)));
             Assert.Contains("Command: Ac_MapToAcad_SetViewScaleWithZoom", output.ToString());
             Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
             // The dialog's settings are kept for the next time.
