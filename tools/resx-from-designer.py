@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Writes the .resx that a Properties/*.Designer.cs asks for (see README, "Resources").
 
-Strings take the value that the Designer's "Looks up a localized string similar to" comment gives,
+Strings take the value that the Designer's "Looks up a localized string similar to" comment (or the
+German "Sucht eine lokalisierte Zeichenfolge, die ... ähnelt") gives,
 else a text made from the key; images, icons and other binaries point at the blank placeholders in
 placeholders/. Prints the EmbeddedResource line (with the manifest name the ResourceManager asks
 for) to put into the part's project. An existing .resx is left alone unless --force is given.
@@ -38,7 +39,8 @@ def main(path, force):
         key = km.group(1)
         typ = typ.replace('global::', '')
         if typ in ('string', 'System.String'):
-            dm = re.search(r'similar to (.*?)\s*(?:///\s*)?</summary>', doc, re.S)
+            dm = (re.search(r'similar to (.*?)\s*(?:///\s*)?</summary>', doc, re.S)
+                  or re.search(r'Zeichenfolge, die (.*?) ähnelt\.\s*(?:///\s*)?</summary>', doc, re.S))
             if dm:
                 val = re.sub(r'\n\s*///\s?', '\n', dm.group(1)).strip()
                 val = re.sub(r'\s*\[rest of string was truncated\]";?\.?$', '', val)

@@ -3,6 +3,7 @@ using Autodesk.Map.IM.Exception.DbException;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Logging;
 using BELDERIX.IM.Data.Transfer.Core.Transfer;
 using BELDERIX.IM.Data.Transfer.Core.UI;

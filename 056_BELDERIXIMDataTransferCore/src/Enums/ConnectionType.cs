@@ -7,6 +7,9 @@ namespace BELDERIX.IM.Data.Transfer.Core.Enums
     {
         Database,
         Filebased,
-        unsupported
+        unsupported,
+        None,
+        Sqlite,
+        SystemConnection
     }
 }

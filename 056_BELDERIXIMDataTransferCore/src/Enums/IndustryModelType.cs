@@ -7,6 +7,12 @@ namespace BELDERIX.IM.Data.Transfer.Core.Enums
     {
         Master = 1,
         Slave = 2,
-        NotSet = -1
+        NotSet = -1,
+        None = NotSet,
+        // The names the sync plug-ins use: the master model, and the copy whose edits are
+        // recorded and merged back.
+        DwgDb = Master,
+        EdDb = Slave,
+        Belderix_Sync_Database = Slave
     }
 }

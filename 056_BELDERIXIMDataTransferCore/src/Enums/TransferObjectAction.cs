@@ -7,6 +7,9 @@ namespace BELDERIX.IM.Data.Transfer.Core.Enums
     {
         UseSlave,
         UseMaster,
-        Skip
+        Skip,
+        NoConflict,
+        Conflict,
+        Ignore
     }
 }

@@ -7,6 +7,11 @@ namespace BELDERIX.IM.Data.Transfer.Core.Enums
     {
         New = 1,
         Modified = 2,
-        Deleted = 3
+        Deleted = 3,
+        // The names the sync plug-ins use for the same kinds.
+        Add = New,
+        Added = New,
+        Update = Modified,
+        Delete = Deleted
     }
 }

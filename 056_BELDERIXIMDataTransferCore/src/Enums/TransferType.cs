@@ -9,5 +9,8 @@ namespace BELDERIX.IM.Data.Transfer.Core.Enums
         Merge,
         Sync,
         Import,
+        Synchronize,
+        // A transfer of the data alone, without the domains.
+        Test
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Logging;
 using BELDERIX.IM.Data.Transfer.Core.Properties;
 using Attribute = Autodesk.Map.IM.Data.Attribute;

@@ -2,6 +2,7 @@ using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.Data.Transfer.Core.Database;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Logging;
 using BELDERIX.IM.Data.Transfer.Core.Properties;
 using BELDERIX.IM.Data.Transfer.Core.UI;

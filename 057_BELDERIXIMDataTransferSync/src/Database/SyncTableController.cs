@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Data;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Exceptions;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Logging;
 using BELDERIX.IM.Data.Transfer.Core.Settings;
 using BELDERIX.IM.Data.Transfer.Core.Transfer;

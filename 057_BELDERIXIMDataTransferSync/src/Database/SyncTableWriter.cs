@@ -1,6 +1,7 @@
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Transfer;
 using BELDERIX.IM.Data.Transfer.Sync.Properties;
 using log4net;

@@ -4,6 +4,7 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Sync.Database;
 using BELDERIX.IM.Data.Transfer.Sync.Properties;
 using Autodesk.Map.IM.Data;

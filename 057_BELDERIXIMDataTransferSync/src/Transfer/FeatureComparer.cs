@@ -4,6 +4,7 @@ using BELDERIX.IM.API.Comparison;
 using BELDERIX.API.Core.Comparison;
 using BELDERIX.IM.Data.Transfer.Core.Logging;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using System;
 

@@ -15,6 +15,12 @@ namespace Autodesk.Map.IM.Data
             Name = name;
         }
 
+        /// <summary>A new domain; it reaches the database with DomainCollection.Insert.</summary>
+        public Domain(TBConnection connection, string name, string caption)
+            : this(connection, name)
+        {
+        }
+
         public string Name { get; }
 
         /// <summary>The domain's id in TB_DICTIONARY (F_CLASS_ID), 0 when it has none.</summary>
@@ -22,11 +28,18 @@ namespace Autodesk.Map.IM.Data
 
         public string Caption => Name;
 
-        /// <summary>The entries, read from the table.</summary>
-        public List<DomainEntry> Entries
+        private List<DomainEntry> entries;
+
+        /// <summary>The entries, read from the table when first asked for; changes to the list reach the table with DomainCollection.Update.</summary>
+        public List<DomainEntry> Entries => entries ?? (entries = ReadEntries());
+
+        private List<DomainEntry> ReadEntries()
         {
-            get
             {
+                if (!connection.ExistsTable(Name))
+                {
+                    return new List<DomainEntry>();
+                }
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
                 var entries = new List<DomainEntry>();
                 using (var command = new SqliteCommand($"SELECT ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
@@ -38,6 +51,30 @@ namespace Autodesk.Map.IM.Data
                     }
                 }
                 return entries;
+            }
+        }
+
+        /// <summary>Writes the entries of the list as the rows of the domain table (made when missing).</summary>
+        internal void WriteEntries()
+        {
+            using (var create = new SqliteCommand($"CREATE TABLE IF NOT EXISTS {FeatureClass.Quote(Name)} (ID INTEGER PRIMARY KEY, VALUE TEXT, SHORT_VALUE TEXT)", connection.Database))
+            {
+                create.ExecuteNonQuery();
+            }
+            var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
+            using (var delete = new SqliteCommand($"DELETE FROM {FeatureClass.Quote(Name)}", connection.Database))
+            {
+                delete.ExecuteNonQuery();
+            }
+            foreach (var entry in Entries)
+            {
+                using (var insert = new SqliteCommand($"INSERT INTO {FeatureClass.Quote(Name)} (ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)}) VALUES (@id, @value{(hasShortValue ? ", @short" : string.Empty)})", connection.Database))
+                {
+                    insert.Parameters.AddWithValue("@id", entry.ID);
+                    insert.Parameters.AddWithValue("@value", (object)entry.Value ?? System.DBNull.Value);
+                    insert.Parameters.AddWithValue("@short", (object)entry.ShortValue ?? System.DBNull.Value);
+                    insert.ExecuteNonQuery();
+                }
             }
         }
 

@@ -13,6 +13,24 @@ namespace Autodesk.Map.IM.Data
             ShortValue = shortValue;
         }
 
+        /// <summary>A new entry of the domain; it reaches the table with the domain's update.</summary>
+        public DomainEntry(Domain domain, long id, string value, string commentary, bool active)
+            : this(domain, id, value, null)
+        {
+            Commentary = commentary;
+            Active = active;
+        }
+
+        public string Commentary { get; }
+
+        public bool Active { get; } = true;
+
+        public System.DateTime DateOfCreation { get; set; }
+
+        public string Designer { get; set; }
+
+        public long Priority { get; set; }
+
         public long ID { get; }
 
         public string Value { get; }

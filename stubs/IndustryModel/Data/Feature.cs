@@ -27,18 +27,6 @@ namespace Autodesk.Map.IM.Data
             set => Attributes.Get("GEOM").Value = value?.ToWkt();
         }
 
-        /// <summary>Sets the attribute's value when the feature has the attribute (null sets NULL); false when it has not.</summary>
-        public bool TrySetAttributeValue<T>(string attributeName, T? value) where T : struct
-        {
-            var attribute = attributeName == null ? null : Attributes[attributeName];
-            if (attribute == null)
-            {
-                return false;
-            }
-            attribute.Value = value;
-            return true;
-        }
-
         /// <summary>
         /// The features this one belongs to: those its FID_ATTR (attribute feature of a utility
         /// geometry) and FID_PARENT columns refer to.

@@ -88,6 +88,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
 
+        /// <summary>The relations in which this class is the parent.</summary>
+        public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
         public IEnumerable<RuleBase> RuleBases => Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)).ToList();
 
@@ -142,6 +145,39 @@ namespace Autodesk.Map.IM.Data
             var feature = new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value));
             feature.Attributes[Feature.FidColumn].Value = lastFid;
             return feature;
+        }
+
+        /// <summary>A new feature of this class with the next free FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(Feature source) => CopyValues(CreateFeature(), source);
+
+        /// <summary>A feature of this class with that FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(long fid, Feature source)
+        {
+            var feature = CopyValues(new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value)), source);
+            feature.Attributes[Feature.FidColumn].Value = fid;
+            return feature;
+        }
+
+        private static Feature CopyValues(Feature feature, Feature source)
+        {
+            foreach (var attribute in source.Attributes.Where(a => !string.Equals(a.Name, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)))
+            {
+                var target = feature.Attributes[attribute.Name];
+                if (target != null)
+                {
+                    target.Value = attribute.Value;
+                }
+            }
+            return feature;
+        }
+
+        /// <summary>Deletes the rows that the SQL condition selects.</summary>
+        public void DeleteFeatures(string whereClause)
+        {
+            using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {whereClause}", Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>The feature with that FID, or null.</summary>

@@ -59,6 +59,15 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => TableNames().Count;
 
+        /// <summary>The feature class with that class id; an id without a class is an error.</summary>
+        public FeatureClass Get(long id) => this[id] ?? throw new FeatureClassNotFoundException(id.ToString());
+
+        public bool TryGet(long id, out FeatureClass featureClass)
+        {
+            featureClass = this[id];
+            return featureClass != null;
+        }
+
         /// <summary>The features with those FIDs, each from the class that holds it; FIDs not found are left out.</summary>
         public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes) =>
             new FeatureList(fids.Select(fid => GetFeatureClassWithFID(fid)?.GetFeature(fid)).Where(f => f != null).ToList());

@@ -21,5 +21,10 @@ namespace Autodesk.Map.IM.Data
         public string ParentColumnName { get; }
 
         public string ParentTableName => ParentFeatureClass.Name;
+
+        public string ChildTableName => ChildFeatureClass.Name;
+
+        /// <summary>"D" for a child that depends on its parent (deleted with it), else "N".</summary>
+        public string RelationType { get; internal set; } = "N";
     }
 }

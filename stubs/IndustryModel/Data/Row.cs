@@ -12,5 +12,20 @@ namespace Autodesk.Map.IM.Data
         }
 
         public Attributes Attributes { get; }
+
+        /// <summary>The table the row was read from or made for; null for a feature.</summary>
+        public DBTable Table { get; internal set; }
+
+        /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
+        public bool TrySetAttributeValue<T>(string attributeName, T? value) where T : struct
+        {
+            var attribute = attributeName == null ? null : Attributes[attributeName];
+            if (attribute == null)
+            {
+                return false;
+            }
+            attribute.Value = value;
+            return true;
+        }
     }
 }

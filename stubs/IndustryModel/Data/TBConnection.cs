@@ -38,15 +38,15 @@ namespace Autodesk.Map.IM.Data
 
         public string DocumentName { get; set; }
 
-        private FeatureClassCollection featureClasses;
+        private FeatureClasses featureClasses;
 
         /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
-        public FeatureClassCollection FeatureClasses => featureClasses ?? (featureClasses = new FeatureClassCollection(this));
+        public FeatureClasses FeatureClasses => featureClasses ?? (featureClasses = new FeatureClasses(this));
 
-        private RelationCollection relations;
+        private Relations relations;
 
         /// <summary>The relations between the feature classes.</summary>
-        public RelationCollection Relations => relations ?? (relations = new RelationCollection(this));
+        public Relations Relations => relations ?? (relations = new Relations(this));
 
         /// <summary>The reference rows of the feature classes and the selected ones.</summary>
         public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TbSettingCollection
+    public class TbSettingCollection : System.Collections.Generic.IEnumerable<TbSetting>
     {
         private readonly TBConnection connection;
 
@@ -41,13 +41,45 @@ namespace Autodesk.Map.IM.Data
             Execute("UPDATE TB_SETTINGS SET ITEMVALUE = @value WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", setting);
         }
 
-        /// <summary>A new empty setting row.</summary>
-        internal TbSetting Add(string thema, string key, string dependency)
+        /// <summary>Writes a new row.</summary>
+        public void Insert(TbSetting setting)
+        {
+            CreateTable();
+            Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
+        }
+
+        /// <summary>All rows, read now.</summary>
+        public System.Collections.Generic.IEnumerator<TbSetting> GetEnumerator()
+        {
+            var settings = new System.Collections.Generic.List<TbSetting>();
+            if (connection.ExistsTable("TB_SETTINGS"))
+            {
+                using (var command = new SqliteCommand("SELECT ITEMTHEMA, ITEMKEY, USER_ID, ITEMVALUE FROM TB_SETTINGS", connection.Database))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        settings.Add(new TbSetting(reader.GetString(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2), reader.IsDBNull(3) ? null : reader.GetString(3)));
+                    }
+                }
+            }
+            return settings.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private void CreateTable()
         {
             using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT)", connection.Database))
             {
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>A new empty setting row.</summary>
+        internal TbSetting Add(string thema, string key, string dependency)
+        {
+            CreateTable();
             var setting = new TbSetting(thema, key, UserId(dependency, null), null);
             Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
             return setting;

@@ -10,6 +10,8 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(UserTagKey key, object value) => tags.Add(key, value);
 
+        public void Add<T>(UserTagKey key, T value) => tags.Add(key, value);
+
         /// <summary>The value of the key when there is one of that type.</summary>
         public bool TryGetValue<T>(UserTagKey key, out T value)
         {

@@ -5,5 +5,8 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
+        DocumentTreeView,
     }
 }

@@ -7,6 +7,7 @@ namespace Autodesk.Map.IM.Settings
         ALL,
         AllUsers,
         CurrentUser,
+        User,
         Config,
         DocSpecSys,
         ByDocument,

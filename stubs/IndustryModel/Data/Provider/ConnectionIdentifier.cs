@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>The database named in short: the file of a SQLite database, else its type.</summary>
+        public virtual string ShortConnectionString => DatabaseType;
+
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
 
@@ -17,6 +20,8 @@ namespace Autodesk.Map.IM.Data.Provider
             public string FileName { get; set; }
 
             public override string DatabaseType => "SQLite";
+
+            public override string ShortConnectionString => FileName;
 
             /// <summary>The file must exist: a connection opens a database, it creates none.</summary>
             internal override string ConnectionString => new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;

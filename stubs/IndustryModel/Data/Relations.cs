@@ -1,0 +1,43 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Relations: all relations of a document, read
+// from the foreign keys of its tables (a child column referencing a parent table's column, FID when
+// none is named).
+using System.Collections;
+using System.Collections.Generic;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class Relations : RelationCollection, IEnumerable<Relation>
+    {
+        internal Relations(TBConnection connection) : base(connection)
+        {
+            TBConnection = connection;
+        }
+
+        public TBConnection TBConnection { get; }
+
+        public IEnumerator<Relation> GetEnumerator()
+        {
+            var relations = new List<Relation>();
+            using (var command = new SqliteCommand("SELECT m.name, k.\"from\", k.\"table\", k.\"to\", k.on_delete FROM sqlite_master m, pragma_foreign_key_list(m.name) k WHERE m.type = 'table'", TBConnection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var child = TBConnection.FeatureClasses[reader.GetString(0)];
+                    var parent = TBConnection.FeatureClasses[reader.GetString(2)];
+                    if (child != null && parent != null)
+                    {
+                        var parentColumn = reader.IsDBNull(3) ? Feature.FidColumn : reader.GetString(3);
+                        // A cascading delete makes the child depend on the parent.
+                        var type = string.Equals(reader.GetValue(4) as string, "CASCADE", System.StringComparison.OrdinalIgnoreCase) ? "D" : "N";
+                        relations.Add(new Relation(child, reader.GetString(1), parent, parentColumn) { RelationType = type });
+                    }
+                }
+            }
+            return relations.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
