@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Settings;
 using BELDERIX.IM.Data.Transfer.Core.UI;
 using BELDERIX.IM.Data.Transfer.Sync.Properties;
@@ -13,6 +14,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Settings;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.Data.Transfer.Sync.DocumentPlugIns
 {
@@ -84,7 +86,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.DocumentPlugIns
         {
             // Documents without a configured connection type are skipped, so no warning appears
             // for them.
-            if (ConnectionTypeSettingsController.GetConnectionType(Document.Connection, false) == ConnectionType.None)
+            if (ConnectionTypeSettingsController.GetConnectionType(Document.Connection, false) == IndustryModelType.None)
                 return;
 
             if (string.IsNullOrEmpty(((SettingsBase)Document.Settings).ReadString("BELDERIX.OID.SETTINGS",

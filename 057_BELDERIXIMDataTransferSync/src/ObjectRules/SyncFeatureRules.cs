@@ -40,8 +40,8 @@ namespace BELDERIX.IM.Data.Transfer.Sync.ObjectRules
             var syncController = new SyncTableController();
             foreach (var featureEventArgs in eventArgs)
             {
-                // New features are recorded as Master entries, not as Modified.
-                syncController.InsertEntry(featureEventArgs.Feature.FeatureClass.Connection, featureEventArgs.Feature, TransferObjectType.Master);
+                // New features are recorded as Added entries, not as Modified.
+                syncController.InsertEntry(featureEventArgs.Feature.FeatureClass.Connection, featureEventArgs.Feature, TransferObjectType.Added);
             }
         }
 

@@ -21,7 +21,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
     /// Runs transfer (main database to empty working copy), merge (working copy edits back to main)
     /// and sync (merge, then transfer). Merge and Sync need PrepairMerge to have run first.
     /// </summary>
-    public class TransferController
+    public class TransferController : ITransferController
     {
         internal readonly DatabaseAccessObject dao = new DatabaseAccessObject();
 

@@ -256,7 +256,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.ViewModels
             }
 
             MasterConnection = connection;
-            MasterConnectionProvider = connection.Database;
+            MasterConnectionProvider = connection.Identifier.DatabaseType;
             MasterConnectionName = connection.Identifier.ShortConnectionString;
 
             // The selection button stays disabled while a master is set; only
@@ -288,7 +288,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.ViewModels
                 return;
             }
             SlaveConnection = connection;
-            SlaveConnectionProvider = connection.Database;
+            SlaveConnectionProvider = connection.Identifier.DatabaseType;
             SlaveConnectionName = connection.Identifier.ShortConnectionString;
             IsEnabledSlaveConnectionButton = false;
             CheckIsReadyForDataSync();

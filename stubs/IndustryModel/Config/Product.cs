@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.Config
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        MapManager = CAD,
     }
 }

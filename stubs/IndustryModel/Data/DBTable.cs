@@ -84,6 +84,21 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Writes the row's values to the row of the table with its ID.</summary>
+        public void UpdateRow(ref Row row)
+        {
+            var names = row.Attributes.Select(a => a.Name).Where(n => !string.Equals(n, "ID", StringComparison.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(TableName)} SET {string.Join(", ", names.Select((n, i) => FeatureClass.Quote(n) + " = @p" + i))} WHERE ID = @id", connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, row.Attributes[names[i]].Value);
+                }
+                command.Parameters.AddWithValue("@id", row.Attributes.Get("ID").Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>Deletes the row of the table with the row's ID.</summary>
         public void DeleteRow(Row row)
         {

@@ -298,10 +298,12 @@ namespace Autodesk.Map.IM.Data
 
         public void DeleteFeature(long fid) => DeleteFeatures(new[] { fid });
 
+        /// <summary>Deletes the features, each after the before-delete feature rules of the class ran on it.</summary>
         public void DeleteFeatures(long[] fids)
         {
             foreach (var fid in fids)
             {
+                Connection.RuleBases.FireDelete(this, fid);
                 using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {Quote(Feature.FidColumn)} = @fid", Connection.Database))
                 {
                     command.Parameters.AddWithValue("@fid", fid);

@@ -59,6 +59,9 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => TableNames().Count;
 
+        /// <summary>Whether the document has a feature class of that name.</summary>
+        public bool Contains(string name) => this[name] != null;
+
         /// <summary>The feature class with that class id; an id without a class is an error.</summary>
         public FeatureClass Get(long id) => this[id] ?? throw new FeatureClassNotFoundException(id.ToString());
 

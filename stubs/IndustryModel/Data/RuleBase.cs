@@ -18,6 +18,9 @@ namespace Autodesk.Map.IM.Data
 
         public bool Active { get; set; } = true;
 
+        /// <summary>Stores the changed rule base.</summary>
+        public void Update() => FeatureClass.Connection.RuleBases.Update(this, true);
+
         public string[] Parameters { get; set; }
 
         /// <summary>The plug-in object the rule was attached with; null when the host creates one each time.</summary>

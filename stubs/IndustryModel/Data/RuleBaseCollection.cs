@@ -34,11 +34,50 @@ namespace Autodesk.Map.IM.Data
                 existing.Active = true;
                 return existing;
             }
-            var definition = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
             var parameters = method.GetCustomAttributes<RuleParameterAttribute>().OrderBy(p => p.Index).Select(p => p.DefaultValue).ToArray();
-            var ruleBase = new RuleBase(featureClass, new RuleDef(method, plugInType, definition?.Id ?? 0, definition?.Name ?? method.Name, definition?.TriggerEvent), parameters, target);
+            var ruleBase = new RuleBase(featureClass, RuleDef.Of(method, plugInType), parameters, target);
             ruleBases.Add(ruleBase);
             return ruleBase;
+        }
+
+        /// <summary>Attaches the registered rule to the feature class, active or not.</summary>
+        public RuleBase Add(RuleDef ruleDef, bool active, FeatureClass featureClass)
+        {
+            var ruleBase = Attach(featureClass, ruleDef.Method, null);
+            ruleBase.Active = active;
+            return ruleBase;
+        }
+
+        /// <summary>The stand-in runs the rules itself (see Fire): there are no database triggers to make again.</summary>
+        public void UpdateTriggers()
+        {
+        }
+
+        /// <summary>Runs the active before-delete rules of the feature's class, as the host does before it deletes the feature.</summary>
+        internal void FireDelete(FeatureClass featureClass, long fid)
+        {
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent == RuleTriggerEvent.Delete).ToList())
+            {
+                var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
+                plugIn.Connection = connection;
+                if (!plugIn.LicenseAvailable())
+                {
+                    continue;
+                }
+                var eventArgs = new[] { new FidCancelEventArgs(featureClass, fid) };
+                try
+                {
+                    ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
+                }
+                catch (TargetInvocationException e) when (e.InnerException != null)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+                if (eventArgs[0].Cancel)
+                {
+                    throw new InvalidOperationException($"The feature rule {ruleBase.RuleDef.Name} cancelled deleting {featureClass.Name} {fid}.");
+                }
+            }
         }
 
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
@@ -52,7 +91,7 @@ namespace Autodesk.Map.IM.Data
 
         internal void Fire(Feature feature, RuleTriggerEvent triggerEvent)
         {
-            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && r.RuleDef.TriggerEvent != RuleTriggerEvent.Delete && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())
             {
                 var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
                 plugIn.Connection = connection;

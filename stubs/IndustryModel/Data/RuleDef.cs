@@ -17,7 +17,20 @@ namespace Autodesk.Map.IM.Data
             TriggerEvent = triggerEvent;
         }
 
+        /// <summary>The definition of a rule method of a feature rule plug-in class.</summary>
+        internal static RuleDef Of(MethodInfo method, System.Type plugInType)
+        {
+            var definition = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
+            var deleteDefinition = method.GetCustomAttribute<BeforeDeleteFeatureRuleDefAttribute>();
+            return deleteDefinition != null
+                ? new RuleDef(method, plugInType, deleteDefinition.Id, deleteDefinition.Name, RuleTriggerEvent.Delete)
+                : new RuleDef(method, plugInType, definition?.Id ?? 0, definition?.Name ?? method.Name, definition?.TriggerEvent);
+        }
+
         public long ID { get; }
+
+        /// <summary>The column the rule computes, where the administrator named one.</summary>
+        public string ExecuteColumn { get; set; }
 
         /// <summary>The rule's name, e.g. "GB_Insert_DateCreation_BI".</summary>
         public string Name { get; }

@@ -2,6 +2,7 @@
 // feature classes are tables of an in-process SQLite database (a file, or memory when none is
 // given).
 using System;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
@@ -82,6 +83,43 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The feature rules attached to the feature classes.</summary>
         public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
+
+        /// <summary>
+        /// The feature rules registered with the document: the rule methods of the feature rule
+        /// plug-in classes loaded into the process.
+        /// </summary>
+        public System.Collections.Generic.List<RuleDef> RuleDefs =>
+            System.Linq.Enumerable.ToList(
+                from assembly in AppDomain.CurrentDomain.GetAssemblies()
+                where !assembly.IsDynamic
+                from type in LoadableTypes(assembly)
+                where typeof(global::Autodesk.Map.IM.FeatureRules.FeatureRulePlugIn).IsAssignableFrom(type) && !type.IsAbstract
+                from method in type.GetMethods()
+                where System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeInsertUpdateFeatureRuleDefAttribute>(method) != null
+                    || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeDeleteFeatureRuleDefAttribute>(method) != null
+                select RuleDef.Of(method, type));
+
+        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return System.Linq.Enumerable.Where(e.Types, t => t != null);
+            }
+        }
+
+        private UFIDTable ufid;
+
+        /// <summary>The document's table of unique feature ids.</summary>
+        public UFIDTable UFID => ufid ?? (ufid = new UFIDTable(this));
+
+        /// <summary>The stand-in hands out each class's next FID from the class's table (see FeatureClass.CreateFeature): there is no sequence to set back.</summary>
+        public void ResetFIDSequence()
+        {
+        }
 
         private TbSettingCollection tbSettings;
 

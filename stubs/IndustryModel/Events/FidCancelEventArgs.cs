@@ -11,6 +11,17 @@ namespace Autodesk.Map.IM.Events
             Fid = fid;
         }
 
+        public FidCancelEventArgs(Data.FeatureClass featureClass, long fid)
+            : this(fid)
+        {
+            FeatureClass = featureClass;
+        }
+
         public long Fid { get; }
+
+        public long FID => Fid;
+
+        /// <summary>The class of the feature.</summary>
+        public Data.FeatureClass FeatureClass { get; }
     }
 }

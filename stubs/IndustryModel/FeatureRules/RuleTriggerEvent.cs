@@ -12,5 +12,9 @@ namespace Autodesk.Map.IM.FeatureRules
         InsertUpdate = Insert | Update,
         OnInsert = Insert,
         OnUpdate = Update,
+        BeforeInsert = Insert,
+        BeforeUpdate = Update,
+        Delete = 4,
+        BeforeDelete = Delete,
     }
 }

@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitComplete(object sender, EventArgs e) { }
 
+        /// <summary>The document's context menus are set up: the plug-in adds its items.</summary>
+        public virtual void OnInitMenus(object sender, Events.MenusEventArgs e) { }
+
         public virtual void OnUnload(object sender, EventArgs e) { }
     }
 }

@@ -8,6 +8,9 @@ namespace Autodesk.Map.IM.Forms
 
         public object Tag { get; set; }
 
+        /// <summary>The items of the item's submenu.</summary>
+        public MenuItems MenuItems { get; } = new MenuItems();
+
         public event Events.MenuItemClickEventHandler Click;
 
         /// <summary>Clicks the item as the user does.</summary>

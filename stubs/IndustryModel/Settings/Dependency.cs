@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Settings
         AllUsers,
         CurrentUser,
         User,
+        Database,
         Config,
         DocSpecSys,
         ByDocument,
