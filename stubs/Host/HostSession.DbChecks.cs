@@ -24,6 +24,11 @@ namespace Belderix.Host
             var fix = words.Count > 1 && words[1] == "FIX";
             var statusDisplay = new ConsoleStatusDisplay(false);
             output.WriteLine($"Check {check.Title}");
+            if (!check.IsSupported)
+            {
+                output.WriteLine("  The check is not supported for this document.");
+                return check;
+            }
             RunWithAnswers(words.Skip(fix ? 2 : 1), () =>
             {
                 if (Try(check.GetType(), () => check.Analyze(statusDisplay)))

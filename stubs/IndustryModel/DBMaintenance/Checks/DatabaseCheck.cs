@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.DBMaintenance.Checks
 
         public abstract string Description { get; }
 
+        /// <summary>Whether the check is offered for the document; the host runs only supported checks.</summary>
+        public virtual bool IsSupported => true;
+
         /// <summary>The open document; null in a batch run.</summary>
         public Forms.Document Document { get; set; }
 

@@ -6,13 +6,16 @@ namespace Autodesk.Map.IM.DBMaintenance.Checks
 {
     public class Result
     {
-        public Result(Enum error, object[] values)
+        public Result(Enum error, params object[] values)
         {
             Error = error;
             Values = values;
         }
 
         public Enum Error { get; }
+
+        /// <summary>The kind of finding (the same as Error).</summary>
+        public Enum Issue => Error;
 
         public object[] Values { get; }
 
