@@ -47,7 +47,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.DocumentPlugIns
             if (ProductInfo.CurrentlyRunning != Product.MapManager)
                 return;
 
-            var documentMenu = e.Menus.Item(DocumentContextMenuType.DocumentTreeView);
+            var documentMenu = e.Menus.Item(DocumentContextMenuType.DocumentContextMenu);
             var contextMenu = new ContextMenu();
             // If the root document context menu cannot be created, nothing is added.
             if (!contextMenu.CreateRootDocumentContextMenu(e, false))

@@ -7,6 +7,5 @@ namespace Autodesk.Map.IM.Forms
         MapContentManager,
         DocumentContextMenu,
         DocumentContextMenuSystemDomainAdministration,
-        DocumentTreeView,
     }
 }

@@ -1,0 +1,52 @@
+// The context menus of the open document: the document plug-ins add their items when the menus
+// are set up, and the user clicks an item.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+
+namespace Belderix.Host
+{
+    public partial class HostSession
+    {
+        private bool documentMenusInitialized;
+
+        /// <summary>
+        /// DOCMENU TYPE ["item/subitem" answers...]: prints the items of the document's context
+        /// menu of that type (sub-items after a slash) and clicks the one of that path. The menus
+        /// are set up (each attached document plug-in's OnInitMenus) the first time.
+        /// </summary>
+        [HostAction("DOCMENU")]
+        public void ClickDocumentMenuItem(IList<string> words)
+        {
+            if (!documentMenusInitialized)
+            {
+                documentMenusInitialized = true;
+                DocumentPlugIns.ForEach(plugIn => Try(plugIn.GetType(), () => plugIn.OnInitMenus(Document, new MenusEventArgs(Document.ContextMenus))));
+            }
+            var menuType = (DocumentContextMenuType)Enum.Parse(typeof(DocumentContextMenuType), words[0], true);
+            var items = Paths(Document.ContextMenus.Item(menuType).MenuItems, string.Empty).ToList();
+            output.WriteLine($"Menu {menuType}: {string.Join(", ", items.Select(i => i.Key))}");
+            if (words.Count > 1)
+            {
+                var item = items.FirstOrDefault(i => i.Key == words[1]).Value ?? throw new ArgumentException($"The menu {menuType} has no item {words[1]}.");
+                output.WriteLine($"Clicked {words[1]}");
+                RunWithAnswers(words.Skip(2), item.PerformClick);
+            }
+        }
+
+        private static IEnumerable<KeyValuePair<string, MenuItem>> Paths(MenuItems items, string parent)
+        {
+            foreach (var item in items.OfType<MenuItem>())
+            {
+                var path = parent + item.Text;
+                yield return new KeyValuePair<string, MenuItem>(path, item);
+                foreach (var child in Paths(item.MenuItems, path + "/"))
+                {
+                    yield return child;
+                }
+            }
+        }
+    }
+}
