@@ -33,8 +33,20 @@ namespace Autodesk.Map.IM.Update
 
         /// <summary>The version steps that are classes of their own in the plug-in's assembly.</summary>
         protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses() =>
-            GetType().Assembly.GetTypes().Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+            LoadableTypes().Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
+
+        private IEnumerable<Type> LoadableTypes()
+        {
+            try
+            {
+                return GetType().Assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
 
         /// <summary>Creates the module's tables and runs its version steps that the document lacks, in order.</summary>
         public void Update(DocumentStructure documentStructure)
