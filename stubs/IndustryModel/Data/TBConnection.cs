@@ -88,16 +88,34 @@ namespace Autodesk.Map.IM.Data
         /// The feature rules registered with the document: the rule methods of the feature rule
         /// plug-in classes loaded into the process.
         /// </summary>
-        public System.Collections.Generic.List<RuleDef> RuleDefs =>
-            System.Linq.Enumerable.ToList(
-                from assembly in AppDomain.CurrentDomain.GetAssemblies()
-                where !assembly.IsDynamic
-                from type in LoadableTypes(assembly)
-                where typeof(global::Autodesk.Map.IM.FeatureRules.FeatureRulePlugIn).IsAssignableFrom(type) && !type.IsAbstract
-                from method in type.GetMethods()
-                where System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeInsertUpdateFeatureRuleDefAttribute>(method) != null
-                    || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeDeleteFeatureRuleDefAttribute>(method) != null
-                select RuleDef.Of(method, type));
+        public System.Collections.Generic.List<RuleDef> RuleDefs
+        {
+            get
+            {
+                var ruleDefs = new System.Collections.Generic.List<RuleDef>();
+                foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes).Where(IsFeatureRulePlugIn))
+                {
+                    ruleDefs.AddRange(type.GetMethods()
+                        .Where(m => System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeInsertUpdateFeatureRuleDefAttribute>(m) != null
+                            || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeDeleteFeatureRuleDefAttribute>(m) != null)
+                        .Select(m => RuleDef.Of(m, type)));
+                }
+                return ruleDefs;
+            }
+        }
+
+        /// <summary>A feature rule plug-in class; a type that names types which do not load here (WPF) is none.</summary>
+        private static bool IsFeatureRulePlugIn(Type type)
+        {
+            try
+            {
+                return typeof(global::Autodesk.Map.IM.FeatureRules.FeatureRulePlugIn).IsAssignableFrom(type) && !type.IsAbstract;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+        }
 
         private static System.Collections.Generic.IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
         {
@@ -107,7 +125,7 @@ namespace Autodesk.Map.IM.Data
             }
             catch (System.Reflection.ReflectionTypeLoadException e)
             {
-                return System.Linq.Enumerable.Where(e.Types, t => t != null);
+                return e.Types.Where(t => t != null);
             }
         }
 
