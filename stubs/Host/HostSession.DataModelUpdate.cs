@@ -1,5 +1,5 @@
-// The host's data model update: the data model modules (structure update plug-ins) of the loaded
-// parts bring the open document to their newest version.
+// The host's data model update (the update wizard): each data model update of the loaded parts that
+// is available for the document's database and licensed brings the document's structure up to date.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,24 +10,27 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// DATAMODELUPDATE [PLUGIN]: runs the update of each loaded data model module (or of the
-        /// one named) that is licensed and available for the document's database, and prints its
-        /// messages. Message boxes take the typed answers.
+        /// DATAMODELUPDATE [CLASS [answers...]]: runs the data model updates (of that class only, when
+        /// named) on the document. Message boxes take the typed answers.
         /// </summary>
         [HostAction("DATAMODELUPDATE")]
         public void UpdateDataModel(IList<string> words)
         {
-            var types = assemblies.SelectMany(Types).Where(t => typeof(XmlBasedDocumentStructureUpdatePlugIn).IsAssignableFrom(t) && !t.IsAbstract
-                && (words.Count == 0 || t.Name == words[0] || t.FullName == words[0])).ToList();
-            foreach (var type in types)
+            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(XmlBasedDocumentStructureUpdatePlugIn).IsAssignableFrom(t) && !t.IsAbstract && (words.Count == 0 || t.Name == words[0] || t.FullName == words[0])).ToList())
             {
                 var plugIn = (XmlBasedDocumentStructureUpdatePlugIn)Activator.CreateInstance(type);
-                var licensed = plugIn.LicenseAvailable();
-                output.WriteLine($"Data model {plugIn.DataModelCodeText} ({plugIn.DataModelCode}): licence {(licensed ? "available" : "not available")}");
-                if (licensed && plugIn.IsModuleAvailable(Document.Connection.Identifier))
+                if (!plugIn.IsModuleAvailable(Document.Connection.Identifier))
                 {
-                    RunWithAnswers(words.Skip(1), () => Try(type, () => plugIn.Update(new DocumentStructure(Document.Connection))));
+                    output.WriteLine($"Data model update {type.FullName}: not available for {Document.Connection.Identifier.DatabaseType}");
+                    continue;
                 }
+                if (!plugIn.LicenseAvailable())
+                {
+                    output.WriteLine($"Data model update {type.FullName}: licence not available");
+                    continue;
+                }
+                output.WriteLine($"Data model update {plugIn.DataModelCodeText} ({plugIn.DataModelCode}, {plugIn.Category()})");
+                RunWithAnswers(words.Skip(1), () => Try(type, () => plugIn.Update(new DocumentStructure(Document.Connection))));
             }
         }
     }

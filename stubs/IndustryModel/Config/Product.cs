@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Config
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
+        AutoCAD = CAD,
+        Autocad = CAD,
+        Map,
     }
 }

@@ -17,5 +17,16 @@ namespace Autodesk.Map.IM.Data
         CompoundAreaFeature,
         CompoundLineFeature,
         Custom,
+        grid,
+        ntPoint = Point,
+        ntLine = Line,
+        ntArea = Polygon,
+        ntNetworkLabel = Label,
+        ntObject = Attribute,
+        ntObjectEvent = grid + 1,
+        ntObjectFeature,
+        ntObjectLinkEvent,
+        ntObjectLinkFeature,
+        ntObjectView,
     }
 }

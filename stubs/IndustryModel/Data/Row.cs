@@ -13,7 +13,7 @@ namespace Autodesk.Map.IM.Data
 
         public Attributes Attributes { get; }
 
-        /// <summary>The table the row was read from or made for; null for a feature.</summary>
+        /// <summary>The table the row belongs to; null for a feature.</summary>
         public DBTable Table { get; internal set; }
 
         /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>

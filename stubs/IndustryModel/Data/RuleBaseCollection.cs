@@ -3,7 +3,8 @@
 // before-insert/update rules of its class, as the host does: the plug-in (the one the rule was
 // attached with, else a new one) gets the connection, is asked LicenseAvailable() and, when that
 // answers true, its rule method is called with the feature and the rule's parameters. A rule that
-// cancels stops the write.
+// cancels stops the write. After-insert/update rules run after the row is written; before-delete
+// rules run before the row is deleted (one that cancels stops the delete), after-delete rules after.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,16 @@ namespace Autodesk.Map.IM.Data
             this.connection = connection;
         }
 
+        /// <summary>The given rule bases (those of one feature class).</summary>
+        internal RuleBaseCollection(TBConnection connection, IEnumerable<RuleBase> ruleBases)
+            : this(connection)
+        {
+            this.ruleBases.AddRange(ruleBases);
+        }
+
+        /// <summary>Whether a rule base of the definition is among these.</summary>
+        public bool Contains(RuleDef ruleDef) => ruleBases.Any(r => r.RuleDef.Method == ruleDef.Method && r.RuleDef.PlugInType == ruleDef.PlugInType);
+
         /// <summary>Attaches a rule method to a feature class, with the default values of its parameters; a rule already attached is made active again.</summary>
         internal RuleBase Attach(FeatureClass featureClass, MethodInfo method, object target)
         {
@@ -40,7 +51,10 @@ namespace Autodesk.Map.IM.Data
             return ruleBase;
         }
 
-        /// <summary>Attaches the registered rule to the feature class, active or not.</summary>
+        /// <summary>Attaches the rule to the feature class, with the default values of its parameters.</summary>
+        public RuleBase Add(RuleDef RuleDef, FeatureClass FC) => Attach(FC, RuleDef.Method, null);
+
+        /// <summary>Attaches the rule to the feature class, active or not.</summary>
         public RuleBase Add(RuleDef ruleDef, bool active, FeatureClass featureClass)
         {
             var ruleBase = Attach(featureClass, ruleDef.Method, null);
@@ -48,35 +62,53 @@ namespace Autodesk.Map.IM.Data
             return ruleBase;
         }
 
-        /// <summary>The stand-in runs the rules itself (see Fire): there are no database triggers to make again.</summary>
+        /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
+        public void Update(RuleBase ruleBase) => Update(ruleBase, true);
+
+        /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()
         {
         }
 
-        /// <summary>Runs the active before-delete rules of the feature's class, as the host does before it deletes the feature.</summary>
-        internal void FireDelete(FeatureClass featureClass, long fid)
+        /// <summary>Runs the active before-delete rules of the feature class, as the host does before it deletes the feature.</summary>
+        internal void FireBeforeDelete(FeatureClass featureClass, long fid)
         {
-            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent == RuleTriggerEvent.Delete).ToList())
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && r.RuleDef.BeforeDelete && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList())
             {
-                var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
-                plugIn.Connection = connection;
-                if (!plugIn.LicenseAvailable())
-                {
-                    continue;
-                }
                 var eventArgs = new[] { new FidCancelEventArgs(featureClass, fid) };
-                try
-                {
-                    ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
-                }
-                catch (TargetInvocationException e) when (e.InnerException != null)
-                {
-                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
+                Invoke(ruleBase, eventArgs);
                 if (eventArgs[0].Cancel)
                 {
                     throw new InvalidOperationException($"The feature rule {ruleBase.RuleDef.Name} cancelled deleting {featureClass.Name} {fid}.");
                 }
+            }
+        }
+
+        /// <summary>Runs the active after-delete rules of the feature class on the deleted FID.</summary>
+        internal void FireAfterDelete(FeatureClass featureClass, long fid)
+        {
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && r.RuleDef.AfterDelete && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList())
+            {
+                Invoke(ruleBase, new[] { new FidEventArgs(fid) });
+            }
+        }
+
+        /// <summary>Creates the rule's plug-in with the connection and calls the rule, when its licence is available.</summary>
+        private void Invoke(RuleBase ruleBase, object eventArgs)
+        {
+            var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
+            plugIn.Connection = connection;
+            if (!plugIn.LicenseAvailable())
+            {
+                return;
+            }
+            try
+            {
+                ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
+            }
+            catch (TargetInvocationException e) when (e.InnerException != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
         }
 
@@ -91,23 +123,15 @@ namespace Autodesk.Map.IM.Data
 
         internal void Fire(Feature feature, RuleTriggerEvent triggerEvent)
         {
-            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && r.RuleDef.TriggerEvent != RuleTriggerEvent.Delete && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())
             {
-                var plugIn = (FeatureRulePlugIn)(ruleBase.Target ?? Activator.CreateInstance(ruleBase.RuleDef.PlugInType));
-                plugIn.Connection = connection;
-                if (!plugIn.LicenseAvailable())
+                if ((triggerEvent & (RuleTriggerEvent.AfterInsert | RuleTriggerEvent.AfterUpdate)) != 0)
                 {
+                    Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
                     continue;
                 }
                 var eventArgs = new[] { new FeatureCancelEventArgs(feature) };
-                try
-                {
-                    ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
-                }
-                catch (TargetInvocationException e) when (e.InnerException != null)
-                {
-                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
+                Invoke(ruleBase, eventArgs);
                 if (eventArgs[0].Cancel)
                 {
                     throw new InvalidOperationException($"The feature rule {ruleBase.RuleDef.Name} cancelled writing {feature.FeatureClass.Name} {feature.FID}.");

@@ -17,16 +17,6 @@ namespace Autodesk.Map.IM.Data
             TriggerEvent = triggerEvent;
         }
 
-        /// <summary>The definition of a rule method of a feature rule plug-in class.</summary>
-        internal static RuleDef Of(MethodInfo method, System.Type plugInType)
-        {
-            var definition = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
-            var deleteDefinition = method.GetCustomAttribute<BeforeDeleteFeatureRuleDefAttribute>();
-            return deleteDefinition != null
-                ? new RuleDef(method, plugInType, deleteDefinition.Id, deleteDefinition.Name, RuleTriggerEvent.Delete)
-                : new RuleDef(method, plugInType, definition?.Id ?? 0, definition?.Name ?? method.Name, definition?.TriggerEvent);
-        }
-
         public long ID { get; }
 
         /// <summary>The column the rule computes, where the administrator named one.</summary>
@@ -45,5 +35,29 @@ namespace Autodesk.Map.IM.Data
         internal MethodInfo Method { get; }
 
         internal RuleTriggerEvent? TriggerEvent { get; }
+
+        /// <summary>A before-delete rule.</summary>
+        internal bool BeforeDelete { get; private set; }
+
+        /// <summary>An after-delete rule.</summary>
+        internal bool AfterDelete { get; private set; }
+
+        /// <summary>Whether the method is a rule: it has one of the rule attributes.</summary>
+        internal bool IsRule => TriggerEvent.HasValue || BeforeDelete || AfterDelete;
+
+        /// <summary>The definition that the method's rule attribute gives.</summary>
+        internal static RuleDef Of(MethodInfo method, System.Type plugInType)
+        {
+            var before = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
+            var after = method.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>();
+            var beforeDelete = method.GetCustomAttribute<BeforeDeleteFeatureRuleDefAttribute>();
+            var afterDelete = method.GetCustomAttribute<AfterDeleteFeatureRuleDefAttribute>();
+            return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? beforeDelete?.Id ?? afterDelete?.Id ?? 0,
+                before?.Name ?? after?.Name ?? beforeDelete?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
+            {
+                BeforeDelete = beforeDelete != null,
+                AfterDelete = afterDelete != null,
+            };
+        }
     }
 }

@@ -84,50 +84,14 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature rules attached to the feature classes.</summary>
         public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
 
-        /// <summary>
-        /// The feature rules registered with the document: the rule methods of the feature rule
-        /// plug-in classes loaded into the process.
-        /// </summary>
-        public System.Collections.Generic.List<RuleDef> RuleDefs
-        {
-            get
-            {
-                var ruleDefs = new System.Collections.Generic.List<RuleDef>();
-                foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes).Where(IsFeatureRulePlugIn))
-                {
-                    ruleDefs.AddRange(type.GetMethods()
-                        .Where(m => System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeInsertUpdateFeatureRuleDefAttribute>(m) != null
-                            || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Autodesk.Map.IM.FeatureRules.BeforeDeleteFeatureRuleDefAttribute>(m) != null)
-                        .Select(m => RuleDef.Of(m, type)));
-                }
-                return ruleDefs;
-            }
-        }
+        /// <summary>The feature rule definitions of the loaded plug-ins.</summary>
+        public RuleDefCollection RuleDefs { get; } = new RuleDefCollection();
 
-        /// <summary>A feature rule plug-in class; a type that names types which do not load here (WPF) is none.</summary>
-        private static bool IsFeatureRulePlugIn(Type type)
-        {
-            try
-            {
-                return typeof(global::Autodesk.Map.IM.FeatureRules.FeatureRulePlugIn).IsAssignableFrom(type) && !type.IsAbstract;
-            }
-            catch (TypeLoadException)
-            {
-                return false;
-            }
-        }
+        /// <summary>The workflows of the document.</summary>
+        public WorkflowCollection Workflows => new WorkflowCollection(this);
 
-        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
-        {
-            try
-            {
-                return assembly.GetTypes();
-            }
-            catch (System.Reflection.ReflectionTypeLoadException e)
-            {
-                return e.Types.Where(t => t != null);
-            }
-        }
+        /// <summary>Whether the document is on a server database (Oracle) rather than a file.</summary>
+        public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
 
         private UFIDTable ufid;
 
@@ -164,6 +128,19 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
+
+        /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
+        public JobList Jobs { get; } = new JobList();
+
+        public bool SupportsJobs => Jobs.Selected != null;
+
+        /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>
+        public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
+        {
+            ["Service"] = DataSource,
+            ["Username"] = TBSysConnection?.SelectedUser ?? Environment.UserName,
+            ["DataStore"] = DocumentName,
+        };
 
         public void Dispose() => Database?.Dispose();
     }

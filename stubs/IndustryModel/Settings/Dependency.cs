@@ -13,5 +13,6 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        Document,
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.CategoryType: the kind of a data model
-// update module.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.CategoryType: the category a data model
+// update belongs to.
 namespace Autodesk.Map.IM.Update
 {
     public enum CategoryType
     {
+        Custom,
+        Workflows,
         DatabaseStructure,
         Application,
     }

@@ -1,19 +1,19 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersion: a version
-// step that runs a method.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersion: a data
+// model update step that runs a method.
 namespace Autodesk.Map.IM.Update
 {
     public class DocumentStructureUpdateVersion : DocumentStructureUpdateVersionBase
     {
         public delegate void StructureUpdateVersionMethod(DocumentStructure updateHelper);
 
-        private readonly StructureUpdateVersionMethod method;
+        private readonly StructureUpdateVersionMethod update;
 
-        public DocumentStructureUpdateVersion(VersionNumber version, string description, StructureUpdateVersionMethod method)
+        public DocumentStructureUpdateVersion(VersionNumber version, string description, StructureUpdateVersionMethod update)
             : base(version, description)
         {
-            this.method = method;
+            this.update = update;
         }
 
-        public override void Execute(DocumentStructure documentStructure) => method(documentStructure);
+        public override void Update(DocumentStructure updateHelper) => update(updateHelper);
     }
 }

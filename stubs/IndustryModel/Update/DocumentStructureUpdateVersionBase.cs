@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersionBase: one
-// version step of a data model update.
+// step of a data model update, bringing the document to its version.
 namespace Autodesk.Map.IM.Update
 {
     public abstract class DocumentStructureUpdateVersionBase
@@ -14,7 +14,6 @@ namespace Autodesk.Map.IM.Update
 
         public string Description { get; }
 
-        /// <summary>Brings the document to this version.</summary>
-        public abstract void Execute(DocumentStructure documentStructure);
+        public abstract void Update(DocumentStructure updateHelper);
     }
 }

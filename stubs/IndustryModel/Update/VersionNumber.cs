@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.VersionNumber: the version a data model
-// update brings a document to.
+// update step brings the document to.
 using System;
 
 namespace Autodesk.Map.IM.Update
@@ -8,13 +8,21 @@ namespace Autodesk.Map.IM.Update
     {
         public VersionNumber(int major, int minor, int build)
         {
-            Version = new Version(major, minor, build);
+            Major = major;
+            Minor = minor;
+            Build = build;
         }
 
-        internal Version Version { get; }
+        public int Major { get; }
 
-        public int CompareTo(VersionNumber other) => Version.CompareTo(other?.Version);
+        public int Minor { get; }
 
-        public override string ToString() => Version.ToString();
+        public int Build { get; }
+
+        internal Version Version => new Version(Major, Minor, Build);
+
+        public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));
+
+        public override string ToString() => $"{Major}.{Minor}.{Build}";
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn: a
-// data model module. The host's data model update creates the tables its structure file (.genx)
-// names, then runs the version steps above the version the document has of the module (kept in
-// TB_SETTINGS, theme DATAMODEL, key the module's code). The stand-in's structure file is
-//   <DataModel><Table Name="T"><Column Name="C" Type="SQL type" /> ...</Table> ...</DataModel>
+// data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
+// the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
+// <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
+// document lacks them and runs, in order, the version steps above the version the document has of
+// the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,62 +18,61 @@ namespace Autodesk.Map.IM.Update
     {
         private const string VersionTheme = "DATAMODEL";
 
-        public virtual bool LicenseAvailable() => true;
-
         public abstract DMCodeNumber DataModelCode { get; }
 
         public abstract string DataModelCodeText { get; }
 
-        public abstract bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier);
+        public virtual bool LicenseAvailable() => true;
 
-        public abstract CategoryType Category();
+        public virtual bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier) => true;
+
+        public virtual CategoryType Category() => CategoryType.Custom;
 
         protected abstract void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName);
 
         protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
 
-        /// <summary>The version steps that are classes of their own in the plug-in's assembly.</summary>
-        protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses() =>
-            LoadableTypes().Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
-                .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
-
-        private IEnumerable<Type> LoadableTypes()
+        /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
+        protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()
         {
+            Type[] types;
             try
             {
-                return GetType().Assembly.GetTypes();
+                types = GetType().Assembly.GetTypes();
             }
             catch (System.Reflection.ReflectionTypeLoadException e)
             {
-                return e.Types.Where(t => t != null);
+                // Types that do not load here (WPF under Mono) are no update steps.
+                types = e.Types.Where(t => t != null).ToArray();
             }
+            return types.Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>Creates the module's tables and runs its version steps that the document lacks, in order.</summary>
-        public void Update(DocumentStructure documentStructure)
+        /// <summary>Creates the data model's tables and runs the update steps the document lacks.</summary>
+        public void Update(DocumentStructure updateHelper)
         {
-            var connection = documentStructure.TBConnection;
             GetXmlStructurePath(out var file, out var resourceName);
-            using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName))
+            XDocument dataModel;
+            using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
+                ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
             {
-                foreach (var table in XDocument.Load(stream).Root.Elements("Table"))
-                {
-                    var name = (string)table.Attribute("Name");
-                    var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
-                    using (var command = new Mono.Data.Sqlite.SqliteCommand($"CREATE TABLE IF NOT EXISTS \"{name}\" ({string.Join(", ", columns)})", connection.Database))
-                    {
-                        command.ExecuteNonQuery();
-                    }
-                    documentStructure.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {name}");
-                }
+                dataModel = XDocument.Load(stream);
             }
-            connection.LoadMetaTables(false);
+            foreach (var table in dataModel.Descendants("Table"))
+            {
+                var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
+                updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
+            }
+            var connection = updateHelper.TBConnection;
+            connection.LoadMetaTables(true);
             var setting = connection.TbSettings.GetSetting(VersionTheme, DataModelCode.ToString(), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
-            foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version.Version))
+            foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version))
             {
-                documentStructure.SendUpdateInfoMessage($"{DataModelCodeText} {step.Version}: {step.Description}");
-                step.Execute(documentStructure);
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {step.Version}: {step.Description}");
+                step.Update(updateHelper);
                 setting = setting ?? connection.TbSettings.Add(VersionTheme, DataModelCode.ToString(), "ALL");
                 setting.Value = step.Version.ToString();
                 connection.TbSettings.Update(setting);

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.MetaDataEntry: base of a class that
-// stands for one row of a client table, whose columns its Field attributes name.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.MetaDataEntry: the base of a class
+// that wraps a row of a system table.
 namespace Autodesk.Map.IM.Data.MetaData
 {
     public abstract class MetaDataEntry

@@ -10,6 +10,9 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The database named in short: the file of a SQLite database, else its type.</summary>
         public virtual string ShortConnectionString => DatabaseType;
 
+        /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
+        public virtual bool EnterpriseMode => false;
+
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
 
@@ -30,6 +33,8 @@ namespace Autodesk.Map.IM.Data.Provider
         public class Oracle : ConnectionIdentifier
         {
             public override string DatabaseType => "Oracle";
+
+            public override bool EnterpriseMode => true;
 
             internal override string ConnectionString => "Data Source=:memory:";
         }
