@@ -15,13 +15,24 @@ namespace BELDERIX.IM.Data.Tools.Core.Database
     {
         Database,
         Filebased,
-        unsupported
+        unsupported,
+        // The kinds of target the data tools name: a SQLite document is file based, a PostgreSQL
+        // one a database; OPUS PostGIS is a database of its own kind.
+        File = Filebased,
+        Sqlite = Filebased,
+        PostgreSQL = Database,
+        OPUSPostGIS = 3
     }
 
     public enum WriteType
     {
         Insert = 0,
         Update = 1,
+        // The import's kinds of write: a new feature is inserted, an existing one and a relation
+        // set afterwards (UpdateTX) are updated.
+        New = 2,
+        Existing = 3,
+        UpdateTX = 4,
     }
 
     /// <summary>

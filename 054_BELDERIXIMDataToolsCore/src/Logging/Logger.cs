@@ -12,7 +12,10 @@ namespace BELDERIX.IM.Data.Tools.Core.Logging
     {
         private readonly string logFilePath;
         private readonly bool extendedLog;
+        private readonly DateTime started = DateTime.Now;
         private StreamWriter writer;
+        private bool hasErrors;
+        private bool hasWarnings;
 
         public Logger(WorkflowType workflowType, string moduleName, bool extendedLog)
         {
@@ -39,7 +42,53 @@ namespace BELDERIX.IM.Data.Tools.Core.Logging
 
         public void WriteError(string message)
         {
+            hasErrors = true;
             Write("ERROR  ", message);
+        }
+
+        public void WriteWarning(string message)
+        {
+            hasWarnings = true;
+            Write("WARNING", message);
+        }
+
+        public void WriteInfo(string message)
+        {
+            Write("INFO   ", message);
+        }
+
+        /// <summary>
+        /// An info line set apart from the lines around it, e.g. the start of a step.
+        /// </summary>
+        public void WriteInfoHeader(string message)
+        {
+            Write("INFO   ", string.Format("---------- {0} ----------", message));
+        }
+
+        /// <summary>
+        /// The time passed since the logger was created, e.g. "Elapsed 00:01:05".
+        /// </summary>
+        public void WriteTime()
+        {
+            Write("INFO   ", string.Format("Elapsed {0:hh\\:mm\\:ss}", DateTime.Now - started));
+        }
+
+        /// <summary>
+        /// Writes the text as it is, without time or level.
+        /// </summary>
+        public void WriteLine(string text)
+        {
+            writer.WriteLine(text);
+        }
+
+        public bool HasErrors()
+        {
+            return hasErrors;
+        }
+
+        public bool HasWarnings()
+        {
+            return hasWarnings;
         }
 
         private void Write(string level, string message)

@@ -17,3 +17,22 @@ namespace BELDERIX.IM.Data.Tools.Core.Process
         public T Data { get; }
     }
 }
+
+namespace BELDERIX.IM.Data.Tools.Core.Process
+{
+    /// <summary>
+    /// The outcome of a step as a status of the caller's kind, with the data it gives back.
+    /// </summary>
+    public class Result<TStatus, TData>
+    {
+        public Result(TStatus status, TData data)
+        {
+            Status = status;
+            Data = data;
+        }
+
+        public TStatus Status { get; }
+
+        public TData Data { get; }
+    }
+}

@@ -8,6 +8,7 @@ namespace BELDERIX.IM.Data.Tools.Core.Workflow
         Transfer = 0,
         Merge = 1,
         Sync = 2,
-        Import = 3
+        Import = 3,
+        Export = 4
     }
 }

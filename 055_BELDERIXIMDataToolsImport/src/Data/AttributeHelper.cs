@@ -1,6 +1,5 @@
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.Data.Tools.Core.Database;
-using BELDERIX.IM.Data.Tools.Import.Log;
 
 namespace BELDERIX.IM.Data.Tools.Import.Data
 {

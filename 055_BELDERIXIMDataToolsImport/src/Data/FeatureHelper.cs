@@ -1,4 +1,5 @@
 using Autodesk.Map.IM.Data;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Tools.Core.Data;
 using BELDERIX.IM.Data.Tools.Core.Database;
 using BELDERIX.IM.Data.Tools.Core.Logging;
@@ -24,7 +25,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
             try
             {
                 int insertOrUpdateFeatureCount;
-                if(writeType == WriteType.Insert)
+                if(writeType == WriteType.New)
                 {
                     logger.WriteDebug(string.Format(Resources.FeatureWriteInsertBulk, targetFeatureClass.Name, featureItems.Count));
                     insertOrUpdateFeatureCount = targetFeatureClass.InsertFeatures(featureItems.Select(item => item.Feature));
@@ -66,7 +67,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
         private static Dictionary<long, long> GetWritenFeatures(List<(Feature Feature, long SourceFid)> featureItems, FeatureClass targetFeatureClass, WriteType writeType, Logger logger)
         {
             var hasOid = targetFeatureClass.HasOID();
-            if(writeType == WriteType.Insert)
+            if(writeType == WriteType.New)
             {
                 // Reads every FID in the target class ("1=1" matches every row), so the cost grows
                 // with the size of the target table, not with the size of the batch.
@@ -104,7 +105,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
 
                 try
                 {
-                    if (writeType == WriteType.Insert)
+                    if (writeType == WriteType.New)
                     {
                         logger.WriteDebug(string.Format(Resources.FeatureWriteInsert, targetFeatureClass.Name, oid));
                         

@@ -81,7 +81,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
             SourceConnection = sourceConnection;
             TargetConnection = targeConnection;            
             // Any database name other than exactly "SQLite" is treated as PostgreSQL.
-            if (TargetConnection.Database == "SQLite")
+            if (TargetConnection.Identifier.DatabaseType == "SQLite")
             {
                 TargetConnectionType = ConnectionType.Sqlite;
             }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using Autodesk.Map.IM.Forms.Events;
 using log4net;
 using Autodesk.Map.IM.Config;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.Data.Tools.Import.DocumentPlugIns
 {

@@ -1,5 +1,6 @@
 using BELDERIX.IM.Data.Tools.Import.Data;
 using BELDERIX.IM.Data.Tools.Import.Properties;
+using System.Threading.Tasks;
 
 
 namespace BELDERIX.IM.Data.Tools.Import.ImportSteps
@@ -25,6 +26,14 @@ namespace BELDERIX.IM.Data.Tools.Import.ImportSteps
     public bool Condition(ImportData importData)
     {
       return importData.Settings.ImportDomains;
+    }
+
+    /// <summary>
+    /// Writes no domains: the step only runs with ImportDomains, which ImportSettings never sets.
+    /// </summary>
+    public Task<ResultStatus> RunAsync(ImportData importData)
+    {
+      return Task.FromResult(ResultStatus.Success);
     }
 }
 }

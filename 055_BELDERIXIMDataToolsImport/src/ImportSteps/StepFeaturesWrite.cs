@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Tools.Core.Data;
 using BELDERIX.IM.Data.Tools.Core.Database;
 using BELDERIX.IM.Data.Tools.Core.Logging;

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using AttributeInfo = BELDERIX.IM.Data.Tools.Import.Data.AttributeInfo;
 using FeatureClassInfo = BELDERIX.IM.Data.Tools.Import.Data.FeatureClassInfo;
+using Counters = BELDERIX.IM.Data.Tools.Import.Data.Counters;
 
 namespace BELDERIX.IM.Data.Tools.Import.ImportSteps
 {

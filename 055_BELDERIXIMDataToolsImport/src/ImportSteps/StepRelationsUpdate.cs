@@ -1,8 +1,8 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Tools.Core.Data;
 using BELDERIX.IM.Data.Tools.Core.Database;
-using BELDERIX.IM.Data.Tools.Core.Import;
 using BELDERIX.IM.Data.Tools.Core.Logging;
 using BELDERIX.IM.Data.Tools.Import.Data;
 using BELDERIX.IM.Data.Tools.Import.Properties;

@@ -3,7 +3,7 @@ using BELDERIX.IM.Data.Tools.Import.Data;
 using BELDERIX.IM.Data.Tools.Import.Properties;
 using System;
 using System.Threading.Tasks;
-using Transaction = BELDERIX.IM.Data.Tools.Core.Database.Transaction;
+using Transaction = BELDERIX.IM.Data.Tools.Core.Database.ITransaction;
 using TransactionHelper = BELDERIX.IM.Data.Tools.Core.Database.TransactionHelper;
 
 namespace BELDERIX.IM.Data.Tools.Import.ImportSteps

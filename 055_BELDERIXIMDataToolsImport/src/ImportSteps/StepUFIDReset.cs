@@ -1,11 +1,8 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Providers;
 using BELDERIX.IM.Data.Tools.Core.Data;
-using BELDERIX.IM.Data.Tools.Core.Import;
 using BELDERIX.IM.Data.Tools.Core.Logging;
-using BELDERIX.IM.Data.Tools.Core.Progress;
 using BELDERIX.IM.Data.Tools.Import.Data;
-using BELDERIX.IM.Data.Tools.Import.Forms;
 using BELDERIX.IM.Data.Tools.Import.Properties;
 using System;
 using System.Linq;

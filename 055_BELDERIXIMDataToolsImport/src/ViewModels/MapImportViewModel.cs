@@ -15,10 +15,8 @@ using BELDERIX.IM.Data.Tools.Core.Database;
 using BELDERIX.IM.Data.Tools.Import.Controllers;
 using BELDERIX.IM.Data.Tools.Core.Logging;
 using BELDERIX.IM.Data.Tools.Core.UI;
-using BELDERIX.IM.Data.Tools.Core.Utils.FileHandling;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.Data.Tools.Core.Workflow;
-using BELDERIX.IM.Data.Tools.Core.Workflow.StatusDisplay;
 using BELDERIX.IM.Data.Tools.Import.Data;
 using BELDERIX.IM.Data.Tools.Import.Messages;
 using BELDERIX.IM.Data.Tools.Import.Properties;
@@ -145,7 +143,7 @@ namespace BELDERIX.IM.Data.Tools.Import.ViewModels
       if (connection == null) return;
 
       this.SourceConnection = connection;
-      this.SourceConnectionProvider = connection.Database;
+      this.SourceConnectionProvider = connection.Identifier.DatabaseType;
       this.SourceConnectionName = connection.Identifier.ShortConnectionString;
 
       this.EnabledSourceConnectionButton = false;
@@ -185,7 +183,7 @@ namespace BELDERIX.IM.Data.Tools.Import.ViewModels
       if (connection == null) return;
 
       this.TargetConnection = connection;
-      this.TargetConnectionProvider = connection.Database;
+      this.TargetConnectionProvider = connection.Identifier.DatabaseType;
       this.TargetConnectionName = connection.Identifier.ShortConnectionString;
     }
 
@@ -202,7 +200,7 @@ namespace BELDERIX.IM.Data.Tools.Import.ViewModels
 
       if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
       {
-        string connectionIdentifier = dialog.ConnectionIdentifier;
+        ConnectionIdentifier connectionIdentifier = dialog.ConnectionIdentifier;
 
         SysConnection sysConnection = this.sourceConnectionController.CreateDbSysConnection(connectionIdentifier,
           dialog.Username, dialog.Password);

@@ -6,6 +6,7 @@ using Autodesk.Map.IM.Forms;
 using BELDERIX.API.Core.ImageResources;
 using BELDERIX.IM.Data.Tools.Core.Graphics;
 using BELDERIX.IM.Data.Tools.Import.ViewModels;
+using Button = System.Windows.Controls.Button;
 
 namespace BELDERIX.IM.Data.Tools.Import.Views
 {

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop. AcMap is the same host under the name the modules use.
+// stand-alone desktop. AcMap is the same host under the name the modules use,
+// Manager under the name the data tools use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -11,5 +12,6 @@ namespace Autodesk.Map.IM.Config
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        Manager = CAD,
     }
 }

@@ -73,6 +73,12 @@ namespace Autodesk.Map.IM.Data
 
         public bool IsPrimaryKey { get; internal set; }
 
+        /// <summary>Whether the column takes NULL (a column without NOT NULL).</summary>
+        public bool Nullable { get; internal set; } = true;
+
+        /// <summary>The column's default value; null when it has none.</summary>
+        public object Default { get; internal set; }
+
         /// <summary>The first number in the declared type's brackets: the length of a text column, the precision of a number.</summary>
         public int Precision => TypeSize(1);
 
@@ -132,6 +138,8 @@ namespace Autodesk.Map.IM.Data
         {
             DeclaredType = definition.DeclaredType;
             IsPrimaryKey = definition.IsPrimaryKey;
+            Nullable = definition.Nullable;
+            Default = definition.Default;
             caption = definition.caption;
             Description = definition.Description;
         }

@@ -78,7 +78,7 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
+                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0, Nullable = Convert.ToInt64(reader.GetValue(3)) == 0, Default = reader.IsDBNull(4) ? null : reader.GetValue(4) });
                     }
                 }
                 return new Attributes(definitions);
@@ -87,6 +87,50 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>The features with those FIDs; FIDs not found are left out.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, IEnumerable<long> fids) =>
+            new FeatureList(fids.Select(GetFeature).Where(f => f != null).ToList());
+
+        /// <summary>The FIDs of the rows that the SQL condition selects.</summary>
+        public List<long> GetFeatureIDs(string whereClause)
+        {
+            var fids = new List<long>();
+            using (var command = new SqliteCommand($"SELECT {Quote(Feature.FidColumn)} FROM {Quote(Name)} f WHERE {whereClause} ORDER BY {Quote(Feature.FidColumn)}", Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    fids.Add(Convert.ToInt64(reader.GetValue(0)));
+                }
+            }
+            return fids;
+        }
+
+        /// <summary>
+        /// The relations in which this class is the child: its foreign keys, each a column holding
+        /// the key (the referenced column, else FID) of a parent table.
+        /// </summary>
+        public List<Relation> ParentRelations
+        {
+            get
+            {
+                var relations = new List<Relation>();
+                using (var command = new SqliteCommand("SELECT \"table\", \"from\", \"to\" FROM pragma_foreign_key_list(@name)", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var parent = Connection.FeatureClasses[reader.GetString(0)] ?? throw new FeatureClassNotFoundException(reader.GetString(0));
+                            relations.Add(new Relation(this, reader.GetString(1), parent, reader.IsDBNull(2) ? Feature.FidColumn : reader.GetString(2)));
+                        }
+                    }
+                }
+                return relations;
+            }
+        }
 
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
         public IEnumerable<RuleBase> RuleBases => Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)).ToList();
@@ -148,6 +192,8 @@ namespace Autodesk.Map.IM.Data
         public Feature GetFeature(long fid) => Select($"{Quote(Feature.FidColumn)} = @fid", new Dictionary<string, object> { ["@fid"] = fid }).FirstOrDefault();
 
         /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
+        public long GetFeatureCount() => GetFeatureCount(string.Empty);
+
         public long GetFeatureCount(string whereClause)
         {
             using (var command = new SqliteCommand($"SELECT COUNT(*) FROM {Quote(Name)}" + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + whereClause), Connection.Database))
@@ -175,6 +221,32 @@ namespace Autodesk.Map.IM.Data
             }
             var fid = names.Count;
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
+        }
+
+        /// <summary>Writes the new features one after another (see InsertFeature); answers how many were written.</summary>
+        public int InsertFeatures(IEnumerable<Feature> features)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                InsertFeature(ref written);
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>Writes the stored features back one after another (see UpdateFeature); answers how many were written.</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                UpdateFeature(ref written);
+                count++;
+            }
+            return count;
         }
 
         private string caption;

@@ -21,5 +21,8 @@ namespace Autodesk.Map.IM.Data
         public string ParentColumnName { get; }
 
         public string ParentTableName => ParentFeatureClass.Name;
+
+        /// <summary>Whether the parent is a feature class (a table with FIDs), not a domain table.</summary>
+        public bool RelationBetweenFeatureClasses => ParentFeatureClass.Attributes.Contains(Feature.FidColumn);
     }
 }

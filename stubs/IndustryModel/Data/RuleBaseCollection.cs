@@ -50,6 +50,14 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>
+        /// Builds the database triggers of the active rules anew. The stand-in fires the active
+        /// rules on each write itself, so a rule switched on or off takes effect at once.
+        /// </summary>
+        public void UpdateTriggers()
+        {
+        }
+
         internal void Fire(Feature feature, RuleTriggerEvent triggerEvent)
         {
             foreach (var ruleBase in ruleBases.Where(r => r.Active && string.Equals(r.FeatureClass.Name, feature.FeatureClass.Name, StringComparison.OrdinalIgnoreCase) && r.RuleDef.TriggerEvent.HasValue && (r.RuleDef.TriggerEvent.Value & triggerEvent) != 0).ToList())

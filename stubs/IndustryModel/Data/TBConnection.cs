@@ -38,10 +38,26 @@ namespace Autodesk.Map.IM.Data
 
         public string DocumentName { get; set; }
 
-        private FeatureClassCollection featureClasses;
+        private FeatureClasses featureClasses;
 
         /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
-        public FeatureClassCollection FeatureClasses => featureClasses ?? (featureClasses = new FeatureClassCollection(this));
+        public FeatureClasses FeatureClasses => featureClasses ?? (featureClasses = new FeatureClasses(this));
+
+        /// <summary>The spatial reference id the document keeps its geometries in (0: none given).</summary>
+        public long Srid { get; set; }
+
+        private Providers.UFID ufid;
+
+        /// <summary>The register of the document's unique feature ids.</summary>
+        public Providers.UFID UFID => ufid ?? (ufid = new Providers.UFID(this));
+
+        /// <summary>
+        /// Sets the FID sequence behind the highest FID in use. The stand-in hands out each new FID
+        /// after the highest one in the feature's table, so the sequence already follows the rows.
+        /// </summary>
+        public void ResetFIDSequence()
+        {
+        }
 
         private RelationCollection relations;
 

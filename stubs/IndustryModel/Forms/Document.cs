@@ -49,6 +49,8 @@ namespace Autodesk.Map.IM.Forms
 
         public TBConnection Connection { get; }
 
+        public TBConnection TBConnection => Connection;
+
         public string Name => Connection.DocumentName;
 
         private Map.MapControl map;

@@ -5,5 +5,6 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        GISModelLayers,
     }
 }

@@ -13,12 +13,19 @@ namespace Autodesk.Map.IM.Forms
         public virtual bool LicenseAvailable() => true;
 
 
-        public virtual void OnLoad(object sender, EventArgs e) { }
+        public event EventHandler Load;
 
+        public event EventHandler Unload;
 
+        /// <summary>Raised when the host sets up the document's context menus.</summary>
+        public event Events.MenusEventHandler InitMenus;
+
+        public virtual void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+
+        public virtual void OnInitMenus(object sender, Events.MenusEventArgs e) => InitMenus?.Invoke(sender, e);
 
         public virtual void OnInitComplete(object sender, EventArgs e) { }
 
-        public virtual void OnUnload(object sender, EventArgs e) { }
+        public virtual void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
     }
 }

@@ -3,6 +3,21 @@ namespace Autodesk.Map.IM.Forms
 {
     public class MenuItem
     {
+        public MenuItem()
+        {
+        }
+
+        /// <summary>An item with a name of its own (the host finds it by that name).</summary>
+        public MenuItem(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        /// <summary>The items of the submenu this item opens.</summary>
+        public MenuItems MenuItems { get; } = new MenuItems();
+
         /// <summary>The caption given when the item was added to a menu.</summary>
         public string Text { get; set; }
 

@@ -18,7 +18,13 @@ namespace Autodesk.Map.IM.Forms
         }
 
         /// <summary>Adds the item with the caption it has at the end of the menu.</summary>
-        public void Add(MenuItem item) => items.Add(item);
+        public MenuItem Add(MenuItem item)
+        {
+            items.Add(item);
+            return item;
+        }
+
+        public int Count => items.Count;
 
         /// <summary>The host's item in that named slot, or null when the menu has none.</summary>
         public MenuItem Item(NamedMenuItemType namedItem) => namedItems.TryGetValue(namedItem, out var item) ? item : null;

@@ -35,6 +35,13 @@ namespace Autodesk.Map.IM.Data.Provider
             Database = database;
         }
 
+        /// <summary>Closes the database; Open opens it again.</summary>
+        public void Close()
+        {
+            Database?.Dispose();
+            Database = null;
+        }
+
         /// <summary>Starts a transaction; the commands run on the database until it ends belong to it.</summary>
         public Transaction BeginTransaction() => new Transaction(Database.BeginTransaction());
     }

@@ -29,6 +29,9 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The signed-in user; null until one is selected.</summary>
         public string SelectedUser => selectedUser;
 
+        /// <summary>The documents (industry models) of the installation the user may open; no server runs here, so a server installation has none.</summary>
+        public DocumentCollection Documents { get; } = new DocumentCollection();
+
         public void LoadMetaTables()
         {
             if (selectedUser == null)
