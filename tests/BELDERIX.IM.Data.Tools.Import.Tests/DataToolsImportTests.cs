@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Belderix.Host;
@@ -29,7 +30,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
         public DataToolsImportTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(DataImportDocumentPlugIn).Assembly.Location });
+            session.LoadAssemblies(new[] { typeof(DataImportDocumentPlugIn).Assembly.Location, GetType().Assembly.Location });
         }
 
         private static string NewSqliteFile(params string[] sql)
@@ -107,6 +108,19 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
             Assert.Equal("7:PE,8:PVC", Query(target, "SELECT GROUP_CONCAT(FID || ':' || MATERIAL) FROM (SELECT * FROM WA_PIPE ORDER BY FID)"));
             // The valve refers to its pipe by the pipe's FID in the target.
             Assert.Equal("V1:8", Query(target, "SELECT ILI2_OID || ':' || FID_PIPE FROM WA_VALVE"));
+        }
+
+        [Fact]
+        public void FeatureRulesAreSuspendedWhileImportingAndActiveAfterwards()
+        {
+            var target = OpenTarget(Schema);
+            Assert.True(session.Execute("FEATURERULE WA_PIPE TEST_Lock"), output.ToString());
+            var source = new TBConnection(NewSqliteFile(Schema, "INSERT INTO WA_PIPE VALUES (1, 'P1', 'PE')"));
+
+            Assert.Equal(ResultStatus.Success, Run(source, target, checkOnly: false));
+
+            Assert.Equal("1", Query(target, "SELECT COUNT(*) FROM WA_PIPE"));
+            Assert.True(target.RuleBases.Single().Active);
         }
 
         [Fact]
