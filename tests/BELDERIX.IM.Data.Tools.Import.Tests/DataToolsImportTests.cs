@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Belderix.Host;
 using BELDERIX.IM.API.ProgressBar;
+using BELDERIX.IM.Data.Tools.Core.Database;
 using BELDERIX.IM.Data.Tools.Core.Logging;
 using BELDERIX.IM.Data.Tools.Core.Workflow;
 using BELDERIX.IM.Data.Tools.Import;
@@ -48,6 +50,17 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
                 }
             }
             return file;
+        }
+
+        /// <summary>A drawing with the SQLite database embedded, as the import window's SQLite source opens it.</summary>
+        private static string NewDrawing(string sqliteFile)
+        {
+            var drawing = Path.Combine(Path.GetTempPath(), "p055_" + Path.GetRandomFileName() + ".dwg");
+            using (var archive = ZipFile.Open(drawing, ZipArchiveMode.Create))
+            {
+                archive.CreateEntryFromFile(sqliteFile, "embedded/DB1");
+            }
+            return drawing;
         }
 
         private static string Query(TBConnection connection, string sql)
@@ -99,11 +112,15 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
         public void ImportInsertsNewFeaturesUpdatesThoseOfTheSameOidAndRelinksRelations()
         {
             var target = OpenTarget(Schema, "INSERT INTO WA_PIPE VALUES (7, 'P1', 'steel')");
-            var source = new TBConnection(NewSqliteFile(Schema,
+            var drawing = NewDrawing(NewSqliteFile(Schema,
                 "INSERT INTO WA_PIPE VALUES (1, 'P1', 'PE'), (2, 'P2', 'PVC')",
                 "INSERT INTO WA_VALVE VALUES (3, 'V1', 2)"));
 
-            Assert.Equal(ResultStatus.Success, Run(source, target, checkOnly: false));
+            using (var controller = new ConnectionController())
+            using (var source = controller.CreateFileConnection(drawing))
+            {
+                Assert.Equal(ResultStatus.Success, Run(source, target, checkOnly: false));
+            }
 
             Assert.Equal("7:PE,8:PVC", Query(target, "SELECT GROUP_CONCAT(FID || ':' || MATERIAL) FROM (SELECT * FROM WA_PIPE ORDER BY FID)"));
             // The valve refers to its pipe by the pipe's FID in the target.
