@@ -141,6 +141,20 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
         }
 
         [Fact]
+        public void CircularRelationIsSetOnceTheFeatureItPointsToIsWritten()
+        {
+            const string pipes = "CREATE TABLE WA_PIPE (FID INTEGER PRIMARY KEY, ILI2_OID VARCHAR(16), FID_NEXT INTEGER REFERENCES WA_PIPE(FID));" +
+                "CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, READ_ONLY INTEGER, TOPIC_ID INTEGER)";
+            var target = OpenTarget(pipes, "INSERT INTO WA_PIPE VALUES (7, 'P0', NULL)");
+            var source = new TBConnection(NewSqliteFile(pipes, "INSERT INTO WA_PIPE VALUES (1, 'P1', 2), (2, 'P2', NULL)"));
+
+            Assert.Equal(ResultStatus.Success, Run(source, target, checkOnly: false));
+
+            // The first pipe was written before the one it points to had its FID in the target.
+            Assert.Equal("P1:9", Query(target, "SELECT ILI2_OID || ':' || FID_NEXT FROM WA_PIPE WHERE FID = 8"));
+        }
+
+        [Fact]
         public void ImportIntoTheSameDatabaseIsAborted()
         {
             var target = OpenTarget(Schema);
