@@ -26,5 +26,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>"D" for a child that depends on its parent (deleted with it), else "N".</summary>
         public string RelationType { get; internal set; } = "N";
+
+        /// <summary>Whether the parent is a feature class (a table with FIDs), not a domain table.</summary>
+        public bool RelationBetweenFeatureClasses => ParentFeatureClass.Attributes.Contains(Feature.FidColumn);
     }
 }

@@ -2,7 +2,6 @@
 // feature classes are tables of an in-process SQLite database (a file, or memory when none is
 // given).
 using System;
-using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
@@ -43,6 +42,22 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
         public FeatureClasses FeatureClasses => featureClasses ?? (featureClasses = new FeatureClasses(this));
+
+        /// <summary>The spatial reference id the document keeps its geometries in (0: none given).</summary>
+        public long Srid { get; set; }
+
+        private Providers.UFID ufid;
+
+        /// <summary>The register of the document's unique feature ids.</summary>
+        public Providers.UFID UFID => ufid ?? (ufid = new Providers.UFID(this));
+
+        /// <summary>
+        /// Sets the FID sequence behind the highest FID in use. The stand-in hands out each new FID
+        /// after the highest one in the feature's table, so the sequence already follows the rows.
+        /// </summary>
+        public void ResetFIDSequence()
+        {
+        }
 
         private Relations relations;
 
@@ -92,16 +107,6 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Whether the document is on a server database (Oracle) rather than a file.</summary>
         public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
-
-        private UFIDTable ufid;
-
-        /// <summary>The document's table of unique feature ids.</summary>
-        public UFIDTable UFID => ufid ?? (ufid = new UFIDTable(this));
-
-        /// <summary>The stand-in hands out each class's next FID from the class's table (see FeatureClass.CreateFeature): there is no sequence to set back.</summary>
-        public void ResetFIDSequence()
-        {
-        }
 
         private TbSettingCollection tbSettings;
 
