@@ -1,6 +1,8 @@
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using BELDERIX.IM.Data.Tools.Core.Logging;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 
 namespace BELDERIX.IM.Data.Tools.Core.Data
@@ -51,7 +53,9 @@ namespace BELDERIX.IM.Data.Tools.Core.Data
                 {
                     return (null, false);
                 }
-                features = featureClass.GetFeatures(oidAttributeName + " = '" + oid.Replace("'", "''") + "'").ToList();
+                var oidParameter = new List<DataParameter> { new DataParameter("oid", DbDataType.VarChar, oid, ParameterDirection.Input) };
+                var fids = new DBTable(featureClass.Connection, featureClass.Name).GetRows(false, oidAttributeName + " = :oid", oidParameter).OfType<Row>().Select(row => row.Attributes["FID"].ValueLong);
+                features = featureClass.GetFeatures(false, fids.OrderBy(fid => fid)).ToList();
             }
 
             if (features.Count == 0)
