@@ -21,5 +21,13 @@ namespace Autodesk.Map.IM.Data
         public string ParentColumnName { get; }
 
         public string ParentTableName => ParentFeatureClass.Name;
+
+        public string ChildTableName => ChildFeatureClass.Name;
+
+        /// <summary>"D" for a child that depends on its parent (deleted with it), else "N".</summary>
+        public string RelationType { get; internal set; } = "N";
+
+        /// <summary>Whether the parent is a feature class (a table with FIDs), not a domain table.</summary>
+        public bool RelationBetweenFeatureClasses => ParentFeatureClass.Attributes.Contains(Feature.FidColumn);
     }
 }

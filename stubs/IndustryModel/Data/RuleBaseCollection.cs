@@ -3,8 +3,8 @@
 // before-insert/update rules of its class, as the host does: the plug-in (the one the rule was
 // attached with, else a new one) gets the connection, is asked LicenseAvailable() and, when that
 // answers true, its rule method is called with the feature and the rule's parameters. A rule that
-// cancels stops the write. After-insert/update rules run after the row is written, after-delete
-// rules after the row is deleted.
+// cancels stops the write. After-insert/update rules run after the row is written; before-delete
+// rules run before the row is deleted (one that cancels stops the delete), after-delete rules after.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,12 +54,34 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Attaches the rule to the feature class, with the default values of its parameters.</summary>
         public RuleBase Add(RuleDef RuleDef, FeatureClass FC) => Attach(FC, RuleDef.Method, null);
 
+        /// <summary>Attaches the rule to the feature class, active or not.</summary>
+        public RuleBase Add(RuleDef ruleDef, bool active, FeatureClass featureClass)
+        {
+            var ruleBase = Attach(featureClass, ruleDef.Method, null);
+            ruleBase.Active = active;
+            return ruleBase;
+        }
+
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
 
         /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()
         {
+        }
+
+        /// <summary>Runs the active before-delete rules of the feature class, as the host does before it deletes the feature.</summary>
+        internal void FireBeforeDelete(FeatureClass featureClass, long fid)
+        {
+            foreach (var ruleBase in ruleBases.Where(r => r.Active && r.RuleDef.BeforeDelete && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList())
+            {
+                var eventArgs = new[] { new FidCancelEventArgs(featureClass, fid) };
+                Invoke(ruleBase, eventArgs);
+                if (eventArgs[0].Cancel)
+                {
+                    throw new InvalidOperationException($"The feature rule {ruleBase.RuleDef.Name} cancelled deleting {featureClass.Name} {fid}.");
+                }
+            }
         }
 
         /// <summary>Runs the active after-delete rules of the feature class on the deleted FID.</summary>

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Update
     {
         Custom,
         Workflows,
+        DatabaseStructure,
+        Application,
     }
 }

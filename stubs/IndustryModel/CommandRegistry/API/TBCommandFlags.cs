@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.TBCommandFlags: where a
-// command shows.
+// command shows and when it may run.
 using System;
 
 namespace Autodesk.Map.IM.CommandRegistry.API
@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
     {
         None = 0,
         HiddenMenuToolbar = 1,
+        AlwaysEnabled = 2,
     }
 }
