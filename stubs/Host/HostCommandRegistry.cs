@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Map.IM.CommandRegistry.API;
-using Autodesk.Map.IM.Services;
 
 namespace Belderix.Host
 {

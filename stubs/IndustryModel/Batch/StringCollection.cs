@@ -1,8 +1,10 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a list of texts a batch
-// job is given as one parameter.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a batch parameter holding
+// several texts.
+using System.Collections.Generic;
+
 namespace Autodesk.Map.IM.Batch
 {
-    public class StringCollection : System.Collections.Specialized.StringCollection
+    public class StringCollection : List<string>
     {
     }
 }

@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class DBTable : IEnumerable<Row>
+    public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
         private readonly TBConnection connection;
@@ -21,7 +21,9 @@ namespace Autodesk.Map.IM.Data
             TableName = tableName;
         }
 
-        public string TableName { get; }
+        public override string TableName { get; }
+
+        public override TBConnection TableConnection => connection;
 
         public string Name => TableName;
 
@@ -96,6 +98,31 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Deletes the row the SQL condition selects.</summary>
         public int DeleteRow(string whereClause) => DeleteRows(whereClause);
+
+        /// <summary>Writes the row's values to the row of the table with its ID.</summary>
+        public void UpdateRow(ref Row row)
+        {
+            var names = row.Attributes.Select(a => a.Name).Where(n => !string.Equals(n, IdColumn, StringComparison.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"UPDATE {Quote(TableName)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, row.Attributes[names[i]].Value);
+                }
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Deletes the row of the table with the row's ID.</summary>
+        public void DeleteRow(Row row)
+        {
+            using (var command = new SqliteCommand($"DELETE FROM {Quote(TableName)} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
 
         /// <summary>Deletes the rows the SQL condition selects; answers how many.</summary>
         public int DeleteRows(string whereClause)

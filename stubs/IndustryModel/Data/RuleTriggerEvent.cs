@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.RuleTriggerEvent: when a feature rule runs
-// (OnInsert/OnUpdate are the same moments as Insert/Update; the After moments follow the write).
+// (OnInsert/OnUpdate and BeforeInsert/BeforeUpdate are the same moments as Insert/Update; the After
+// moments follow the write).
 using System;
 
 namespace Autodesk.Map.IM.Data
@@ -12,6 +13,8 @@ namespace Autodesk.Map.IM.Data
         InsertUpdate = Insert | Update,
         OnInsert = Insert,
         OnUpdate = Update,
+        BeforeInsert = Insert,
+        BeforeUpdate = Update,
         AfterInsert = 4,
         AfterUpdate = 8,
     }

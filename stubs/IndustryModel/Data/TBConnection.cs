@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TBConnection : Provider.Connection, IDisposable
+    public partial class TBConnection : Provider.Connection, IDisposable
     {
         public TBConnection(string sqliteFile)
         {
@@ -43,10 +43,26 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature classes: the tables of <see cref="Database"/>.</summary>
         public FeatureClasses FeatureClasses => featureClasses ?? (featureClasses = new FeatureClasses(this));
 
-        private RelationCollection relations;
+        /// <summary>The spatial reference id the document keeps its geometries in (0: none given).</summary>
+        public long Srid { get; set; }
+
+        private Providers.UFID ufid;
+
+        /// <summary>The register of the document's unique feature ids.</summary>
+        public Providers.UFID UFID => ufid ?? (ufid = new Providers.UFID(this));
+
+        /// <summary>
+        /// Sets the FID sequence behind the highest FID in use. The stand-in hands out each new FID
+        /// after the highest one in the feature's table, so the sequence already follows the rows.
+        /// </summary>
+        public void ResetFIDSequence()
+        {
+        }
+
+        private Relations relations;
 
         /// <summary>The relations between the feature classes.</summary>
-        public RelationCollection Relations => relations ?? (relations = new RelationCollection(this));
+        public Relations Relations => relations ?? (relations = new Relations(this));
 
         /// <summary>The reference rows of the feature classes and the selected ones.</summary>
         public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();
@@ -104,7 +120,11 @@ namespace Autodesk.Map.IM.Data
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
-        public void LoadMetaTables(bool loadAll) => FeatureClasses.Clear();
+        public void LoadMetaTables(bool loadAll)
+        {
+            FeatureClasses.Clear();
+            MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+        }
 
         private RuleBaseCollection ruleBases;
 
@@ -147,7 +167,9 @@ namespace Autodesk.Map.IM.Data
         public event Events.JobEventHandler JobSelected;
 
         /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
-        public JobList Jobs { get; } = new JobList();
+        public JobList Jobs => jobs ?? (jobs = new JobList(this));
+
+        private JobList jobs;
 
         public bool SupportsJobs => Jobs.Selected != null;
 
@@ -159,6 +181,10 @@ namespace Autodesk.Map.IM.Data
             ["DataStore"] = DocumentName,
         };
 
-        public void Dispose() => Database?.Dispose();
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Database?.Dispose();
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
-        public void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
+        public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
 
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 

@@ -5,7 +5,11 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DocumentMenu,
+        GISModelLayers,
         SelectionTool,
         Toolbox,
     }

@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Forms
         {
         }
 
-        /// <summary>An item with a name by which it can be found.</summary>
+        /// <summary>An item with a name of its own (the host finds it by that name).</summary>
         public MenuItem(string name)
         {
             Name = name;
@@ -15,13 +15,13 @@ namespace Autodesk.Map.IM.Forms
 
         public string Name { get; }
 
+        /// <summary>The items of the submenu this item opens.</summary>
+        public MenuItems MenuItems { get; } = new MenuItems();
+
         /// <summary>The caption given when the item was added to a menu.</summary>
         public string Text { get; set; }
 
         public object Tag { get; set; }
-
-        /// <summary>The items of the item's submenu.</summary>
-        public MenuItems MenuItems { get; } = new MenuItems();
 
         public event Events.MenuItemClickEventHandler Click;
 

@@ -19,6 +19,8 @@ namespace Autodesk.Map.IM.Update
 
         public int Build { get; }
 
+        internal Version Version => new Version(Major, Minor, Build);
+
         public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));
 
         public override string ToString() => $"{Major}.{Minor}.{Build}";

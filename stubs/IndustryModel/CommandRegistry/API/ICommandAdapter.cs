@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandAdapter: puts commands into the
-// host's command map.
+// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandAdapter: puts commands
+// into the host's command map.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.CommandRegistry.API

@@ -1,6 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandRegistry: the host's commands by
-// name, each bound to a document.
-
+// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandRegistry: the host's
+// commands by name, each bound to a document.
 namespace Autodesk.Map.IM.CommandRegistry.API
 {
     public interface ICommandRegistry

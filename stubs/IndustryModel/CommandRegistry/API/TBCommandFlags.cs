@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.TBCommandFlags: where a
-// command shows.
+// command shows and when it may run.
 using System;
 
 namespace Autodesk.Map.IM.CommandRegistry.API
@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.CommandRegistry.API
     {
         None = 0,
         HiddenMenuToolbar = 1,
-        POST_LAYOUT_CLOSE_COMMAND = 2,
+        AlwaysEnabled = 2,
+        POST_LAYOUT_CLOSE_COMMAND = 4,
     }
 }

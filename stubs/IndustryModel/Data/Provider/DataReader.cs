@@ -29,6 +29,14 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The value as text; null for NULL.</summary>
         public string GetString(int index) => reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
 
+        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The value as a date; SQLite keeps dates as text.</summary>
+        public DateTime GetDateTime(int index) => reader.GetValue(index) is DateTime date ? date : DateTime.Parse(Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The value as a boolean: 1/0 or true/false.</summary>
+        public bool GetBoolean(int index) => reader.GetValue(index) is string text ? text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) : Convert.ToInt64(reader.GetValue(index)) != 0;
+
         public int GetOrdinal(string name) => reader.GetOrdinal(name);
 
         /// <summary>The columns of the result (ColumnName, ColumnOrdinal, DataType, AllowDBNull, ...).</summary>
@@ -65,8 +73,6 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public Type GetFieldType(int i) => reader.GetFieldType(i);
 
-        public bool GetBoolean(int i) => Convert.ToBoolean(reader.GetValue(i));
-
         public byte GetByte(int i) => Convert.ToByte(reader.GetValue(i));
 
         public long GetBytes(int i, long fieldOffset, byte[] buffer, int bufferoffset, int length) => reader.GetBytes(i, fieldOffset, buffer, bufferoffset, length);
@@ -81,11 +87,7 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public float GetFloat(int i) => Convert.ToSingle(reader.GetValue(i));
 
-        public double GetDouble(int i) => Convert.ToDouble(reader.GetValue(i));
-
         public decimal GetDecimal(int i) => Convert.ToDecimal(reader.GetValue(i));
-
-        public DateTime GetDateTime(int i) => reader.GetDateTime(i);
 
         public IDataReader GetData(int i) => reader.GetData(i);
 
