@@ -128,6 +128,17 @@ namespace BELDERIX.IM.CH.Interlis2.Tests
         }
 
         [Fact]
+        public void TheSelectionMenuOffersTheExportButRefusesItInTheAdminPreview()
+        {
+            session.Document.IsAdminPreview = true;
+
+            Assert.True(session.Execute("DOCMENU SelectionTool \"Doc Context Menu Belderix Export Title/Doc Context Menu Export Item Title\" OK"));
+
+            Assert.Contains("norlavan21005msg", output.ToString());
+            Assert.DoesNotContain("Workflow fly-in shows", output.ToString());
+        }
+
+        [Fact]
         public void TheExportFormOpensOnlyWhenTheConfigurationTablesCanBeRead()
         {
             var plugIn = session.DocumentPlugIns.OfType<Interlis2DocPlugIn>().Single();
