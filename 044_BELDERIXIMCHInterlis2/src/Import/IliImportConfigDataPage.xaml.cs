@@ -4,7 +4,6 @@ using Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages;
 using Autodesk.Map.IM.Collections.Generic;
 
 using BELDERIX.IM.API;
-using BELDERIX.IM.CH.Interlis2.Config;
 using BELDERIX.IM.CH.Interlis2.DbTables;
 using BELDERIX.IM.CH.Interlis2.UI;
 

@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.Exception
         }
 
         public System.Type ExceptionType { get; }
+
+        /// <summary>Whether exceptions derived from the type count too.</summary>
+        public bool MatchInheriting { get; set; }
     }
 }

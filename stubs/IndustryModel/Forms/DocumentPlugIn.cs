@@ -12,6 +12,9 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual bool LicenseAvailable() => true;
 
+        /// <summary>Whether the plug-in is available for the document (the host asks before loading it).</summary>
+        public virtual bool IsPlugInAvailable => true;
+
 
         /// <summary>Raised when the host loads the plug-in (by <see cref="OnLoad"/>).</summary>
         public event EventHandler Load;

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
-// per DocumentContextMenuType; the host has each of them (the feature menu with its Export and Import
-// items), to which plug-ins add their items.
+// per DocumentContextMenuType; the host has each of them (the feature and toolbox menus with their
+// Export and Import items), to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Forms
             if (!menus.TryGetValue(menuType, out var menu))
             {
                 menu = new Menu();
-                if (menuType == DocumentContextMenuType.Feature)
+                if (menuType == DocumentContextMenuType.Feature || menuType == DocumentContextMenuType.Toolbox)
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");

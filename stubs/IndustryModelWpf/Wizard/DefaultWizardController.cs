@@ -23,7 +23,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
         public Application Application { get; }
 
         /// <summary>A window with the panel's first page; each page gets the data object and this controller.</summary>
-        public object CreateWizardWindow(string title, NavigationPanel panel)
+        public WizardWindow CreateWizardWindow(string title, NavigationPanel panel)
         {
             this.panel = panel;
             foreach (var page in panel.Links.Select(l => l.Content).OfType<BasePage>())
@@ -39,7 +39,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             DockPanel.SetDock(buttons, Dock.Bottom);
             body.Children.Add(buttons);
             body.Children.Add(new ContentControl { Content = panel.Links.FirstOrDefault()?.Content });
-            var window = new Window { Title = title, Content = body, DataContext = dataObject };
+            var window = new WizardWindow { Title = title, Content = body, DataContext = dataObject };
             cancelButton.Click += (s, e) => window.Close();
             return window;
         }
@@ -49,6 +49,34 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             if (cancelButton != null && cancelButton.Name == buttonName)
             {
                 cancelButton.Content = text;
+            }
+        }
+
+        /// <summary>Hides the window's button of that name (the stand-in window has only its CancelButton).</summary>
+        public void HideButton(string buttonName)
+        {
+            if (cancelButton != null && cancelButton.Name == buttonName)
+            {
+                cancelButton.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>Disables the links of the pages after the shown (first) one.</summary>
+        public void DisableFollowingNavigationLinks()
+        {
+            foreach (var link in (panel?.Links ?? Enumerable.Empty<NavigationLink>()).Skip(1))
+            {
+                link.IsEnabled = false;
+            }
+        }
+
+        /// <summary>Enables the link of the page after the shown (first) one.</summary>
+        public void EnableNextLink()
+        {
+            var next = panel?.Links.Skip(1).FirstOrDefault();
+            if (next != null)
+            {
+                next.IsEnabled = true;
             }
         }
 

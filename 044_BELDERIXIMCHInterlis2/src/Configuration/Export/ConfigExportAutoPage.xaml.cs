@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         {
             // The log file name and template come from resources; SetLogFilePlaceholders fills the
             // template's placeholders at the end of each run.
-            get { return Resources.I2C_ConfigLogFileName; }
+            get { return Properties.Resources.I2C_ConfigLogFileName; }
         }
 
         /// ------------------------------------------------------------
@@ -41,7 +41,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         /// ------------------------------------------------------------
         public override string LogFileTemplate
         {
-            get { return Resources.I2C_ConfigLogTemplate; }
+            get { return Properties.Resources.I2C_ConfigLogTemplate; }
         }
 
         /// ------------------------------------------------------------
@@ -181,7 +181,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
             // Runs on every exit path of the task, so the log always gets a full set of
             // placeholders. START_DATE is the moment this method runs, after the work is done.
             DateTime now = DateTime.Now;
-            SetLogFilePlaceholderValue("ACTION", Resources.I2C_NavigationPanel_Action_Export);
+            SetLogFilePlaceholderValue("ACTION", Properties.Resources.I2C_NavigationPanel_Action_Export);
             SetLogFilePlaceholderValue("DOCUMENT", dataObject.Document.Name);
             // IliModel can be null when the task fails early, so the name is guarded and becomes
             // "-".
@@ -313,7 +313,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
 
             Controller.HideButton("HelpButton");
             Controller.HideButton("NextButton");
-            Controller.RenameButton("CancelButton", Resources.ConfigPanelsButtonClose);
+            Controller.RenameButton("CancelButton", Properties.Resources.ConfigPanelsButtonClose);
 
             base.InitUI();
         }
@@ -357,12 +357,12 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
 
                 IStatusDisplay statussequence = new StatusDisplaySequence(status);
                 status.Value = 0;
-                status.Status = Resources.IEConfigExportTitle;
+                status.Status = Properties.Resources.IEConfigExportTitle;
                 status.PerformStep();
 
                 if (!CreateIEConfiguration(status, dataObject))
                 {
-                    AddLogMessage(Resources.I2C_ErrorIEConfigurationCreationFailed, LogMessageType.Error);
+                    AddLogMessage(Properties.Resources.I2C_ErrorIEConfigurationCreationFailed, LogMessageType.Error);
                     SetLogFilePlaceholders(dataObject, TaskResult.Error);
                     // If cancellation was requested, the result is Cancelled, while the log
                     // placeholders still say Error.
@@ -371,10 +371,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
 
                 // After a successful run, closing the wizard no longer asks for confirmation.
                 dataObject.ConfirmClose = false;
-                AddLogMessage(Resources.I2C_InterlisExportConfigurationSuccessfully, LogMessageType.Info);
+                AddLogMessage(Properties.Resources.I2C_InterlisExportConfigurationSuccessfully, LogMessageType.Info);
                 SetLogFilePlaceholders(dataObject, TaskResult.Ok);
                 status.Value = status.Maximum;
-                status.Status = Resources.I2C_InterlisExportConfigurationSuccessfully;
+                status.Status = Properties.Resources.I2C_InterlisExportConfigurationSuccessfully;
 
             }
             catch (Exception e)
@@ -423,14 +423,14 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         {
             // Labels are logged as Detail and so appear in the DETAILS placeholder; the values are
             // Info and reach only log4net.
-            AddLogMessage(Resources.I2C_NavigationPanel_InterlisExportConfiguration, LogMessageType.Info);
-            AddLogMessage(Resources.I2C_NavigationPanel_Action, LogMessageType.Detail);
-            AddLogMessage(Resources.I2C_NavigationPanel_Action_Export, LogMessageType.Info);
-            AddLogMessage(Resources.I2C_NavigationPanel_IliModel, LogMessageType.Detail);
+            AddLogMessage(Properties.Resources.I2C_NavigationPanel_InterlisExportConfiguration, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.I2C_NavigationPanel_Action, LogMessageType.Detail);
+            AddLogMessage(Properties.Resources.I2C_NavigationPanel_Action_Export, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.I2C_NavigationPanel_IliModel, LogMessageType.Detail);
             AddLogMessage(dataObject.IliModelName, LogMessageType.Info);
-            AddLogMessage(Resources.I2C_NavigationPanel_IliModelCaption, LogMessageType.Detail);
+            AddLogMessage(Properties.Resources.I2C_NavigationPanel_IliModelCaption, LogMessageType.Detail);
             AddLogMessage(dataObject.IliModelCaption, LogMessageType.Info);
-            AddLogMessage(Resources.I2C_DataPage_IEConfigFiles_FileBrowsePrompt, LogMessageType.Detail);
+            AddLogMessage(Properties.Resources.I2C_DataPage_IEConfigFiles_FileBrowsePrompt, LogMessageType.Detail);
             AddLogMessage(dataObject.IEConfigFilePath, LogMessageType.Info);
             AddLogMessage("...", LogMessageType.Detail);
         }
@@ -475,7 +475,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                 }
                 else
                 {
-                    AddLogMessage(Resources.I2C_IliModelWasDeletedInDatabase, LogMessageType.Detail);
+                    AddLogMessage(Properties.Resources.I2C_IliModelWasDeletedInDatabase, LogMessageType.Detail);
                 }
                 if (!ok) return false;
             }

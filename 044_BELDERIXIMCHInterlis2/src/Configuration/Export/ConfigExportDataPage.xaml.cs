@@ -100,13 +100,13 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
             // A null model and a model with an empty name give the same error.
             if (DataObject.IliModel == null)
             {
-                validationErrors.Add(Resources.I2C_InterlisModelNotSelectedOrNotExists);
+                validationErrors.Add(Properties.Resources.I2C_InterlisModelNotSelectedOrNotExists);
             }
             else
             {
                 if (string.IsNullOrEmpty(DataObject.IliModelName))
                 {
-                    validationErrors.Add(Resources.I2C_InterlisModelNotSelectedOrNotExists);
+                    validationErrors.Add(Properties.Resources.I2C_InterlisModelNotSelectedOrNotExists);
                 }
                 else
                 {
@@ -120,7 +120,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                             FileInfo f = BrowseForConfigFile();
                             if (f == null)
                             {
-                                validationErrors.Add(Resources.I2C_NoIEConfigFileSelected);
+                                validationErrors.Add(Properties.Resources.I2C_NoIEConfigFileSelected);
                                 return;
                             }
                             else
@@ -135,12 +135,12 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                     {
                         // Any answer other than Yes keeps the user on the page with an error
                         // message.
-                        if (System.Windows.MessageBox.Show(String.Format("{0}" + "\n" + "\n" + "{1}", Resources.I2C_DeleteIiliModelInDatabaseReally, DataObject.IliModelName),
+                        if (System.Windows.MessageBox.Show(String.Format("{0}" + "\n" + "\n" + "{1}", Properties.Resources.I2C_DeleteIiliModelInDatabaseReally, DataObject.IliModelName),
                                                            "",
                                                            MessageBoxButton.YesNo,
                                                            MessageBoxImage.Question) !=  MessageBoxResult.Yes)
                         {
-                            validationErrors.Add(Resources.I2C_IliConfigurationAlreadyExisting);
+                            validationErrors.Add(Properties.Resources.I2C_IliConfigurationAlreadyExisting);
                             return;
                         }
                         
@@ -165,12 +165,12 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                 using (OpenFileDialog dlg = new OpenFileDialog())
                 {
 
-                    dlg.Title = Resources.I2C_TitleOpenIECFile;
+                    dlg.Title = Properties.Resources.I2C_TitleOpenIECFile;
                     dlg.ReadOnlyChecked = true;
                     // The file is written, so it need not exist, but its folder must.
                     dlg.CheckFileExists = false;
                     dlg.CheckPathExists = true;
-                    dlg.Filter = Resources.I2C_AllConfigurationFilesDescription;
+                    dlg.Filter = Properties.Resources.I2C_AllConfigurationFilesDescription;
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
                         return new FileInfo(dlg.FileName);

@@ -15,6 +15,11 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         {
         }
 
+        /// <summary>Called when the wizard leaves the page or closes.</summary>
+        public virtual void CleanUpUI()
+        {
+        }
+
         /// <summary>The errors and warnings of the page's input; no errors lets the wizard move on.</summary>
         public bool Validate(IList<string> validationErrors, IList<string> validationWarnings)
         {

@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Information,
         Warning,
         Error,
+        Info = Information,
+        Detail = Debug,
     }
 }

@@ -7,5 +7,9 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Ok,
         Cancel,
         Error,
+        Successful = Ok,
+        Cancelled = Cancel,
+        Canceled = Cancel,
+        Errors = Error,
     }
 }
