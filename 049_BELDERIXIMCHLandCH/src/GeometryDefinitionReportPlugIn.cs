@@ -2,7 +2,6 @@ using System.Data;
 
 using Autodesk.Map.IM.Documents;
 using Autodesk.Map.IM.Forms.Report.PlugIn;
-using BELDERIX.IM.API.Dependency;
 
 namespace BELDERIX.IM.CH.LandCH
 {

@@ -4,7 +4,6 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.SpatialOperations;
 using BELDERIX.AC.API.Entities;
-using BELDERIX.IM.API.Common;
 using Autodesk.Map.IM.Data.Geometries;
 using Autodesk.Map.IM.AreaTopology;
 

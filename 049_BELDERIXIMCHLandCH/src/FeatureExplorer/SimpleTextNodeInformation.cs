@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer;
 using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller;
-using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation;
+using static Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation;
 
 namespace BELDERIX.IM.CH.LandCH.FeatureExplorer
 {

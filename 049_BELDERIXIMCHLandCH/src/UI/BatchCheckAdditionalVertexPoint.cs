@@ -4,6 +4,7 @@ using BELDERIX.IM.CH.LandCH.Logging;
 using BELDERIX.IM.CH.LandCH.Properties;
 using BELDERIX.IM.API.ProgressBar;
 using System;
+using Autodesk.Map.IM.Data;
 using System.Linq;
 
 namespace BELDERIX.IM.CH.LandCH.UI

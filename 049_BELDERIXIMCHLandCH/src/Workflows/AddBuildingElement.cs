@@ -25,7 +25,6 @@ using Autodesk.Map.IM.API.Batch;
 using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.Forms.Windows;
 
-using BELDERIX.IM.API.Dependency;
 using BELDERIX.IM.CH.LandCH.Properties;
 
 

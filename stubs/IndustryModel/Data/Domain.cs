@@ -23,12 +23,12 @@ namespace Autodesk.Map.IM.Data
         public string Caption => Name;
 
         /// <summary>The entries, read from the table.</summary>
-        public List<DomainEntry> Entries
+        public DomainEntries Entries
         {
             get
             {
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
-                var entries = new List<DomainEntry>();
+                var entries = new DomainEntries();
                 using (var command = new SqliteCommand($"SELECT ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
                 using (var reader = command.ExecuteReader())
                 {

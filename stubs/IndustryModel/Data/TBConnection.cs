@@ -109,6 +109,11 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
 
+        private Jobs3.JobList jobs;
+
+        /// <summary>The document's jobs.</summary>
+        public Jobs3.JobList Jobs => jobs ?? (jobs = new Jobs3.JobList(this));
+
         public void Dispose() => Database?.Dispose();
     }
 }

@@ -26,5 +26,9 @@ namespace Autodesk.Map.IM.FeatureRules
         public RuleTriggerEvent TriggerEvent { get; }
 
         public string Version { get; }
+
+        public string Group { get; set; }
+
+        public string Column { get; set; }
     }
 }

@@ -21,6 +21,9 @@ namespace Autodesk.Map.IM.Update
 
         public TBConnection TBConnection { get; }
 
+        /// <summary>A workflow method of a workflow plug-in, to be registered in the document.</summary>
+        public delegate void WorkflowMethod();
+
         public Data.Provider.Connection Connection => TBConnection;
 
         /// <summary>The messages the update sent, with their kind.</summary>

@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller;
-using BELDERIX.IM.CH.LandCH.PublicMutationCheck;
 using BELDERIX.IM.API.ProgressBar;
 using System.Collections.Generic;
 using System.Linq;

@@ -26,7 +26,14 @@ namespace Autodesk.Map.IM.Data.Provider
             set => command.CommandText = value;
         }
 
+        /// <summary>The parameters, bound by name (an Oracle ":name" in the text binds too).</summary>
+        public DataParameterCollection Parameters => parameters ?? (parameters = new DataParameterCollection(command));
+
+        private DataParameterCollection parameters;
+
         public DataReader ExecuteReader() => new DataReader(command.ExecuteReader());
+
+        public object ExecuteScalar() => command.ExecuteScalar();
 
         /// <summary>Runs the statement; the number of rows it changed.</summary>
         public int ExecuteNonQuery() => command.ExecuteNonQuery();

@@ -27,6 +27,11 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public int GetOrdinal(string name) => reader.GetOrdinal(name);
 
+        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>A geometry column (kept as WKT text).</summary>
+        public Graphic.Geometry GetGeometry(int index) => reader.IsDBNull(index) ? null : Graphic.Geometry.FromWkt(reader.GetString(index));
+
         public void Dispose() => reader.Dispose();
     }
 }

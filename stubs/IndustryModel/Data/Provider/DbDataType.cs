@@ -15,5 +15,12 @@ namespace Autodesk.Map.IM.Data.Provider
         Real,
         Float,
         DateTime,
+        Int64,
+        Long,
+        Double,
+        String,
+        Text,
+        ManagedInteger32,
+        DT_INTEGER,
     }
 }

@@ -13,6 +13,55 @@ namespace Autodesk.Map.IM.Workflows.Forms
             SettingsKey = settingsKey;
         }
 
+        protected WorkflowData(WorkflowSupport workflowSupport, string key, string settingsThema, string settingsKey)
+            : this(workflowSupport, key, null, settingsThema, settingsKey)
+        {
+        }
+
+        public delegate void DataChangedDelegate(WorkflowData sender, System.EventArgs e);
+
+        /// <summary>Raised when a value of the data changes.</summary>
+        public event DataChangedDelegate DataChanged;
+
+        /// <summary>Raised when the control's enabled state changes.</summary>
+        public event DataChangedDelegate EnabledChanged;
+
+        protected void OnDataChanged() => DataChanged?.Invoke(this, System.EventArgs.Empty);
+
+        private bool controlEnabled = true;
+
+        public bool ControlEnabled
+        {
+            get => controlEnabled;
+            set
+            {
+                controlEnabled = value;
+                EnabledChanged?.Invoke(this, System.EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Tells the data that the workflow's interaction with the map succeeded.</summary>
+        public virtual void InteractionSuccessful()
+        {
+        }
+
+        /// <summary>Whether the data holds what the workflow needs to go on.</summary>
+        public virtual bool DataComplete => true;
+
+        /// <summary>Reads the values last kept in the document settings.</summary>
+        public virtual void RetrieveSettings()
+        {
+        }
+
+        /// <summary>Keeps the values in the document settings.</summary>
+        public virtual void SaveSettings()
+        {
+        }
+
+        public Autodesk.Map.IM.Forms.Document Document => WorkflowSupport.Document;
+
+        public Autodesk.Map.IM.Settings.Dependency SettingsDependency => Autodesk.Map.IM.Settings.Dependency.ByDocument;
+
         public WorkflowSupport WorkflowSupport { get; }
 
         public string Key { get; }

@@ -3,7 +3,7 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 {
     public interface INodeInformation
     {
-        string Caption { get; }
+        string Text { get; }
 
         object Key { get; }
     }

@@ -15,6 +15,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         public string Caption { get; }
 
+        public string Text => Caption;
+
         public string ImageName { get; }
 
         /// <summary>What identifies the node; the caption unless a node says otherwise.</summary>
@@ -23,5 +25,13 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
         public bool HasSubnodes => subnodes.Count > 0;
 
         public IList<NodeInformation> GetSubnodes() => subnodes;
+
+        /// <summary>How many features a node stands for.</summary>
+        public enum Amount
+        {
+            None,
+            One,
+            Many,
+        }
     }
 }

@@ -1,0 +1,14 @@
+// Stand-in for the Industry Model's PointNumberGroup: a point group of the point numbering, with its number range.
+namespace Autodesk.Map.IM.BaseFeatureRules.PointNumbering.Layer
+{
+    public class PointNumberGroup
+    {
+        public string Name { get; set; }
+
+        public string GenericField { get; set; }
+
+        public long? RangeMinimum { get; set; }
+
+        public long? RangeMaximum { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's PointNumberGroupList: the point groups of the point numbering.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.BaseFeatureRules.PointNumbering.Layer
+{
+
+    public class PointNumberGroupList : List<PointNumberGroup>
+    {
+    }
+}

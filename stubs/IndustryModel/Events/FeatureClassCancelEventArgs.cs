@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's FeatureClassCancelEventArgs: raised before a structure update adds or removes a feature class; a handler may cancel.
+namespace Autodesk.Map.IM.Events
+{
+    public class FeatureClassCancelEventArgs : System.ComponentModel.CancelEventArgs
+    {
+        public FeatureClassCancelEventArgs(string featureClassName)
+        {
+            FeatureClassName = featureClassName;
+        }
+
+        public string FeatureClassName { get; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Industry Model's InteractionEventArgs: raised when a workflow's interaction with the map starts or ends.
+using System;
+
+namespace Autodesk.Map.IM.Forms.Events
+{
+
+    public class InteractionEventArgs : EventArgs
+    {
+    }
+}

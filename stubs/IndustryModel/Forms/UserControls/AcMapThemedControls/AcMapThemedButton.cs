@@ -1,0 +1,7 @@
+// Stand-in for the Industry Model's AcMapThemedButton: a button in the host's theme.
+namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
+{
+    public class AcMapThemedButton : System.Windows.Forms.Button
+    {
+    }
+}

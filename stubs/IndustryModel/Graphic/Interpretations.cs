@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's Interpretations: what a line point is (a vertex, or the start, middle or end of an arc).
+namespace Autodesk.Map.IM.Graphic
+{
+    public enum Interpretations
+    {
+        None,
+        ArcStart,
+        ArcMiddle,
+        ArcEnd,
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Industry Model's LinePoint: a point of a line with its interpretation.
+namespace Autodesk.Map.IM.Graphic
+{
+    public class LinePoint : Point
+    {
+        public LinePoint(double x, double y) : this(x, y, Interpretations.None)
+        {
+        }
+
+        public LinePoint(double x, double y, Interpretations interpretation) : base(x, y)
+        {
+            Interpretation = interpretation;
+        }
+
+        public Interpretations Interpretation { get; set; }
+    }
+}

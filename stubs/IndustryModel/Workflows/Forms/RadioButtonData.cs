@@ -1,0 +1,40 @@
+// Stand-in for the Industry Model's RadioButtonData: the data of a workflow's radio buttons: the items offered and the one chosen.
+namespace Autodesk.Map.IM.Workflows.Forms
+{
+    public class RadioButtonData : WorkflowData
+    {
+        public RadioButtonData(WorkflowSupport workflowSupport, string key, string title, bool isGroupBoxVisible, string settingsThema, string settingsKey)
+            : base(workflowSupport, key, title, settingsThema, settingsKey)
+        {
+            IsGroupBoxVisible = isGroupBoxVisible;
+        }
+
+        public bool IsGroupBoxVisible { get; }
+
+        public DataItem[] AvailableItems { get; set; } = new DataItem[0];
+
+        public DataItem SelectedItem { get; set; }
+
+        public class DataItem
+        {
+            public DataItem(string text, string key) : this(text, key, false)
+            {
+            }
+
+            public DataItem(string text, string key, bool isDefault)
+            {
+                Text = text;
+                Key = key;
+                IsDefault = isDefault;
+            }
+
+            public string Text { get; }
+
+            public string Key { get; }
+
+            public bool IsDefault { get; }
+
+            public override string ToString() => Text;
+        }
+    }
+}
