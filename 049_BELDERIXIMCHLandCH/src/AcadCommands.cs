@@ -30,7 +30,7 @@ namespace BELDERIX.IM.CH.LandCH
                 var jt = new JobTableExcelExport();
                 jt.CreateJobTable(doc.Connection);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 ApplicationPlugIn.StaticApplication.ShowErrorMessage(e, Resources.GenerateJobTable, e.Message);
                 LogManager.GetLogger(GetType()).Error(e.Message, e);

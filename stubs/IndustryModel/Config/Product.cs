@@ -11,5 +11,11 @@ namespace Autodesk.Map.IM.Config
         ProductImDataEditor,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        AutoCAD,
+        AutoCADMap,
+        Map,
+        VULCAN,
+        ProCORE,
+        IndustryModelPointNumbering,
     }
 }

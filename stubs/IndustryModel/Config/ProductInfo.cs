@@ -5,5 +5,11 @@ namespace Autodesk.Map.IM.Config
     public static class ProductInfo
     {
         public static Product CurrentlyRunning => Product.CAD;
+
+        /// <summary>The Industry Model application (the product the stand-in host runs as).</summary>
+        public const Product Application = Product.CAD;
+
+        /// <summary>The Industry Model desktop.</summary>
+        public const Product Desktop = Product.ENV;
     }
 }

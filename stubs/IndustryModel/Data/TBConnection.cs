@@ -114,6 +114,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The document's jobs.</summary>
         public Jobs3.JobList Jobs => jobs ?? (jobs = new Jobs3.JobList(this));
 
+        /// <summary>The data models (modules) installed in the document.</summary>
+        public DataModelCodeCollection DataModelCodes => new DataModelCodeCollection(this);
+
+        /// <summary>The installed version of each data model.</summary>
+        public DataModelCodeCollection Versions => DataModelCodes;
+
         public void Dispose() => Database?.Dispose();
     }
 }

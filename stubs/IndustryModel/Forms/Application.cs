@@ -49,6 +49,10 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>Shows an error to the user (the stand-in host prints it).</summary>
+        public void ShowErrorMessage(System.Exception exception, string title, string message) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Error \"{title}\": {message}");
+
         /// <summary>The connection to the system database.</summary>
         public Data.Sys.SysConnection Connection { get; set; }
 

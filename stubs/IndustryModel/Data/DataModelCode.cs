@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's data model code entry of a document: a module's code with its installed version, a row of TB_DATAMODEL (COMPANY, CODE, SUBCODE, VERSION as "major.minor.revision").
+namespace Autodesk.Map.IM.Data
+{
+    public class DataModelCode
+    {
+        internal DataModelCode(DMCodeNumber code, VersionNumber versionNumber)
+        {
+            Code = code;
+            VersionNumber = versionNumber;
+        }
+
+        public DMCodeNumber Code { get; }
+
+        public VersionNumber VersionNumber { get; }
+    }
+}
