@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.LandCH.Logging
             // The log file is opened and gets its header as soon as the logger is created.
             logger = new CustomerFriendlyLogger(FileLogger.Create(logFilePath, false), true);
 
-            logger.WriteFileHeader(Resources.genModulName, documentName);
+            logger.WriteHeader(Resources.genModulName, documentName);
         }
 
         #endregion Constructor
@@ -153,7 +153,7 @@ namespace BELDERIX.IM.CH.LandCH.Logging
         {
             // The footer is written before disposing, and on every Dispose call; the finalizer
             // writes no footer and does not dispose the inner logger.
-            logger.WriteFileFooter();
+            logger.WriteFooter();
             Dispose(true);
             GC.SuppressFinalize(this);
         }

@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Data
         public string TableName { get; }
 
         public bool Exists() => connection.ExistsTable(TableName);
+
+        /// <summary>The table's columns.</summary>
+        public Attributes Attributes => new FeatureClass(connection, TableName).Attributes;
     }
 }

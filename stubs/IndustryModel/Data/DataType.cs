@@ -12,6 +12,8 @@ namespace Autodesk.Map.IM.Data
         Numeric,
         Integer,
         Float,
+        Double = Float,
+        ManagedFloat,
         DateTime,
         Binary,
     }

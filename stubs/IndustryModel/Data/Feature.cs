@@ -73,6 +73,16 @@ namespace Autodesk.Map.IM.Data
         /// The compound feature that this part belongs to: the feature of the compound class that
         /// FID_PARENT references; null when there is none.
         /// </summary>
+        /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
+        public FeatureList ChildFeatures
+        {
+            get
+            {
+                var child = FeatureClass.CompoundChildFeatureClass;
+                return child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+            }
+        }
+
         public Feature CompoundParentFeature
         {
             get

@@ -249,8 +249,50 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The class of the parent (FID_PARENT) of a label or compound element, or null.</summary>
+        public FeatureClass ParentFeatureClass => Attributes.Contains("FID_PARENT") ? ReferencedClass("FID_PARENT") : null;
+
+        /// <summary>The label class of this class (its name with "_TBL"), or null.</summary>
+        public FeatureClass LabelFeatureClass => Connection.FeatureClasses[Name + "_TBL"];
+
+        /// <summary>The relations to the classes this class's foreign keys reference.</summary>
+        public List<Relation> ParentRelations
+        {
+            get
+            {
+                var relations = new List<Relation>();
+                using (var command = new SqliteCommand("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(@name)", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var parent = Connection.FeatureClasses[reader.GetString(1)];
+                            if (parent != null)
+                            {
+                                relations.Add(new Relation(this, reader.GetString(0), parent, reader.IsDBNull(2) ? "FID" : reader.GetString(2)));
+                            }
+                        }
+                    }
+                }
+                return relations;
+            }
+        }
+
+        /// <summary>The spatial tolerance of the class (the document's default).</summary>
+        public double Tolerance => Connection.DefaultSpatialTolerance;
+
         /// <summary>The label definitions of a label class.</summary>
         public List<LabelDef> LabelDefinitions { get; } = new List<LabelDef>();
+
+        /// <summary>The features whose area (polygon) holds the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point)
+        {
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
+            return features;
+        }
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)

@@ -17,5 +17,15 @@ namespace Autodesk.Map.IM.Data
         CompoundAreaFeature,
         CompoundLineFeature,
         Custom,
+        Compound,
+        PlotCompound,
+        CompoundElement,
+        CompoundSurface,
+        Surface,
+        SurfaceSimple,
+        Symbol,
+        LineOrBoundary,
+        Basic,
+        View,
     }
 }

@@ -38,6 +38,8 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(Feature feature) => features.Add(feature);
 
+        public void RemoveAt(int index) => features.RemoveAt(index);
+
         public void AddRange(IEnumerable<Feature> range) => features.AddRange(range);
 
         /// <summary>The list as a list of its own (a copy).</summary>

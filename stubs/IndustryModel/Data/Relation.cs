@@ -21,5 +21,8 @@ namespace Autodesk.Map.IM.Data
         public string ParentColumnName { get; }
 
         public string ParentTableName => ParentFeatureClass.Name;
+
+        /// <summary>The relation's id: child table and column (the stand-in keeps no relation ids).</summary>
+        public string ID => $"{ChildFeatureClass.Name}.{ChildColumnName}";
     }
 }

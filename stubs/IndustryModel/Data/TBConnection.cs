@@ -2,6 +2,8 @@
 // feature classes are tables of an in-process SQLite database (a file, or memory when none is
 // given).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
@@ -119,6 +121,33 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The installed version of each data model.</summary>
         public DataModelCodeCollection Versions => DataModelCodes;
+
+        /// <summary>The spatial tolerance of the document (1 mm).</summary>
+        public double DefaultSpatialTolerance { get; set; } = 0.001;
+
+        /// <summary>Whether the document works with jobs (it has the job table).</summary>
+        public bool IsJobEnabled => ExistsTable("TB_JOB");
+
+        public bool IsOpen => Database != null;
+
+        /// <summary>The label classes of the document.</summary>
+        public Doc.LabelClasses Labels => new Doc.LabelClasses();
+
+        /// <summary>
+        /// Splits "COLUMN in (...)" conditions over the values into parameterized chunks (1000 values
+        /// each, as Oracle allows), each with its parameters.
+        /// </summary>
+        public IEnumerable<KeyValuePair<string, IList<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(Provider.DbDataType type, IEnumerable<long> values, string tableAlias, string column)
+        {
+            var all = values.ToList();
+            for (int start = 0; start < all.Count; start += 1000)
+            {
+                var chunk = all.Skip(start).Take(1000).ToList();
+                var parameters = chunk.Select((v, i) => new Provider.DataParameter($"in{start + i}", type, v, System.Data.ParameterDirection.Input)).ToList();
+                yield return new KeyValuePair<string, IList<Provider.DataParameter>>(
+                    $"{tableAlias}.{column} in ({string.Join(", ", parameters.Select(p => ":" + p.Name))})", parameters);
+            }
+        }
 
         public void Dispose() => Database?.Dispose();
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's user tags of a connection (TBConnection.UserTags): values that
 // callers keep on the connection, by key.
 using System.Collections.Generic;
+using Autodesk.Map.IM.Data.Doc;
 
 namespace Autodesk.Map.IM.Data
 {
@@ -9,6 +10,21 @@ namespace Autodesk.Map.IM.Data
         private readonly Dictionary<UserTagKey, object> tags = new Dictionary<UserTagKey, object>();
 
         public void Add(UserTagKey key, object value) => tags.Add(key, value);
+
+        /// <summary>Adds the value, replacing one under the key when told to.</summary>
+        public void Add(UserTagKey key, object value, bool replace)
+        {
+            if (replace)
+            {
+                tags[key] = value;
+            }
+            else
+            {
+                tags.Add(key, value);
+            }
+        }
+
+        public bool ContainsKey(UserTagKey key) => tags.ContainsKey(key);
 
         /// <summary>The value of the key when there is one of that type.</summary>
         public bool TryGetValue<T>(UserTagKey key, out T value)

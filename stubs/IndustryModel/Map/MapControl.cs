@@ -29,6 +29,90 @@ namespace Autodesk.Map.IM.Map
         /// <summary>The FIDs highlighted in the map, in the order they were highlighted.</summary>
         public List<long> HighlightedFids { get; } = new List<long>();
 
+        /// <summary>Raised before the user digitizes features of a class.</summary>
+        public event EventHandler<MapServices.DigitizeService.BeforeDigitizeFeaturesEventArgs> BeforeDigitizeFeatures;
+
+        /// <summary>Raised after the user digitized features of a class.</summary>
+        public event EventHandler<MapServices.DigitizeService.AfterDigitizeFeaturesEventArgs> AfterDigitizeFeatures;
+
+        /// <summary>How temporary outlines are drawn.</summary>
+        public DocumentSettings DocumentSettings { get; } = new DocumentSettings();
+
+        /// <summary>Whether the map offers the function (the stand-in offers all while connected).</summary>
+        public bool IsValid(Members member) => IsConnected();
+
+        /// <summary>Writes a message to the command line.</summary>
+        public void WriteMessage(string message) => Editor.Output.WriteLine(message);
+
+        /// <summary>Lets the user pick a feature (its FID is answered).</summary>
+        public MapPromptFeatureResult SelectFeature(string prompt) =>
+            ChooseFeature(prompt, out var feature, out _, out _, out _) ? new MapPromptFeatureResult(Status.Normal, feature) : new MapPromptFeatureResult(Status.Cancel, null);
+
+        /// <summary>Lets the user pick features (their FIDs are answered, separated by commas).</summary>
+        public MapPromptFeatureListResult SelectFeatures(string prompt)
+        {
+            var features = new FeatureList();
+            foreach (var text in (Editor.NextAnswer(prompt) ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (long.TryParse(text.Trim(), out var fid) && document.Connection.FeatureClasses.GetFeatureClassWithFID(fid)?.GetFeature(fid) is Feature feature)
+                {
+                    features.Add(feature);
+                }
+            }
+            return new MapPromptFeatureListResult(features.Count > 0 ? Status.Normal : Status.Cancel, features);
+        }
+
+        /// <summary>Places a label of the feature at the point answered ("x,y").</summary>
+        public Feature CreateLabel(string prompt, string orientationPrompt, MeasuringUnitDoubleOption orientation, Feature parentFeature, LabelDef labelDefinition)
+        {
+            var point = GetPoint(prompt);
+            return point == null ? null : CreateLabel(parentFeature, labelDefinition, point, 100);
+        }
+
+        /// <summary>Places a label of each feature of the selection at the point answered for it.</summary>
+        public FeatureList CreateLabel(LabelDef labelDefinition, string prompt, string orientationPrompt, MeasuringUnitDoubleOption orientation, DefaultSelectionProvider selection)
+        {
+            var labels = new FeatureList();
+            foreach (var feature in selection.Features)
+            {
+                var label = CreateLabel(prompt, orientationPrompt, orientation, feature, labelDefinition);
+                if (label != null)
+                {
+                    labels.Add(label);
+                }
+            }
+            return labels;
+        }
+
+        /// <summary>Inserts a label of the feature at the point.</summary>
+        public Feature CreateLabel(Feature parentFeature, LabelDef labelDefinition, Graphic.Point position, double size) =>
+            parentFeature.FeatureClass.LabelFeatureClass?.InsertLabelFeature(parentFeature.FID, labelDefinition, position.X, position.Y, 0);
+
+        private long nextEntity;
+
+        /// <summary>The temporary outlines drawn, by entity id.</summary>
+        public Dictionary<long, Graphic.Polygon> NativeEntities { get; } = new Dictionary<long, Graphic.Polygon>();
+
+        /// <summary>Draws a temporary outline of the polygon; the ids of the entities drawn.</summary>
+        public long[] DrawNativeEntityPolygon(Graphic.Polygon polygon, short colorIndex, string patternName, double patternSpace, double patternScale)
+        {
+            NativeEntities[++nextEntity] = polygon;
+            return new[] { nextEntity };
+        }
+
+        public void EraseNativeEntities(long[] ids)
+        {
+            foreach (var id in ids)
+            {
+                NativeEntities.Remove(id);
+            }
+        }
+
+        public DrawBurstToken InitiateDrawBurst(bool regenerate) => InitiateDrawBurst();
+
+        /// <summary>The index of the keyword answered, or -1.</summary>
+        public int GetKeyword(string message, string[] keywords) => GetKeyword(new MapPromptKeywordOptions(message, keywords));
+
         /// <summary>The map is connected while a drawing is open.</summary>
         public bool IsConnected(bool connect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
 

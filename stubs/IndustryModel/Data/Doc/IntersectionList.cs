@@ -12,5 +12,9 @@ namespace Autodesk.Map.IM.Data.Doc
         public Intersection this[string name] => this.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
 
         public bool Contains(string name) => this[name] != null;
+
+        /// <summary>The intersections whose primary class is the class.</summary>
+        public List<Intersection> this[FeatureClass primaryFeatureClass] =>
+            this.Where(i => string.Equals(i.PrimaryFeatureClassName, primaryFeatureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList();
     }
 }

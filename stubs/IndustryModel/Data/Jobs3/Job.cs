@@ -23,7 +23,44 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public string Commentary { get; set; }
 
-        /// <summary>The job's topics with their current job states.</summary>
+        /// <summary>The job list the job belongs to.</summary>
+    public JobList Collection => Connection.Jobs;
+
+    /// <summary>Reads the additional attributes as the list registered them (the stand-in reads TB_JOB directly).</summary>
+    public void UseMetaDataInfoOf(JobList jobList)
+    {
+    }
+
+    /// <summary>The value of an additional attribute (a column of TB_JOB).</summary>
+    public T GetExtendedValue<T>(string name)
+    {
+        if (!new FeatureClass(Connection, "TB_JOB").Attributes.Contains(name))
+        {
+            throw new System.ArgumentOutOfRangeException(nameof(name));
+        }
+        using (var command = new SqliteCommand($"SELECT \"{name}\" FROM TB_JOB WHERE ID = @id", Connection.Database))
+        {
+            command.Parameters.AddWithValue("@id", ID);
+            var value = command.ExecuteScalar();
+            return value == null || value is System.DBNull ? default(T) : (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+
+    public void SetExtendedValue(string name, object value)
+    {
+        if (!new FeatureClass(Connection, "TB_JOB").Attributes.Contains(name))
+        {
+            throw new System.ArgumentOutOfRangeException(nameof(name));
+        }
+        using (var command = new SqliteCommand($"UPDATE TB_JOB SET \"{name}\" = @value WHERE ID = @id", Connection.Database))
+        {
+            command.Parameters.AddWithValue("@id", ID);
+            command.Parameters.AddWithValue("@value", value is bool flag ? (flag ? 1 : 0) : value);
+            command.ExecuteNonQuery();
+        }
+    }
+
+    /// <summary>The job's topics with their current job states.</summary>
         public List<JobTopic> JobTopics
         {
             get

@@ -41,5 +41,28 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public Job Selected => Items.Find(j => j.ID == (selectedId == 0 ? 1 : selectedId));
 
         public void SetSelectedJob(long jobId) => selectedId = jobId;
+
+    public void SetSelectedJob(Job job) => selectedId = job.ID;
+
+    public bool Contains(long jobId) => Items.Exists(j => j.ID == jobId);
+
+    public Job this[long jobId] => Items.Find(j => j.ID == jobId);
+
+    public Job this[string name] => Items.Find(j => j.Name == name);
+
+    /// <summary>Adds the attribute as a column of TB_JOB unless it is there; false when it was.</summary>
+    public bool TryRegisterAdditionalAttribute(FieldAttribute attribute)
+    {
+        if (!connection.ExistsTable("TB_JOB") || new FeatureClass(connection, "TB_JOB").Attributes.Contains(attribute.Name))
+        {
+            return false;
+        }
+        var type = attribute.Type == typeof(string) ? "TEXT" : attribute.Type == typeof(double) ? "REAL" : "INTEGER";
+        using (var command = new SqliteCommand($"ALTER TABLE TB_JOB ADD COLUMN \"{attribute.Name}\" {type}", connection.Database))
+        {
+            command.ExecuteNonQuery();
+        }
+        return true;
+    }
     }
 }

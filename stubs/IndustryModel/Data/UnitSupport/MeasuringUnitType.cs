@@ -5,5 +5,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnitType
     {
         Orientation,
+        Angle,
+        Length,
+        Area,
+        PlaneCoordinate,
     }
 }

@@ -10,5 +10,6 @@ namespace Autodesk.Map.IM.Map.MapLogic
         Replace,
         igeHighlightReplace,
         Set,
+        Features,
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UserTagKey: the key of a value a caller keeps
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.UserTagKey: the key of a value a caller keeps
 // on a connection (TBConnection.UserTags); keys of the same type are equal.
 using System;
 
-namespace Autodesk.Map.IM.Data
+namespace Autodesk.Map.IM.Data.Doc
 {
     public sealed class UserTagKey
     {
