@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Data
 
         public string ShortValue { get; set; }
 
+        /// <summary>Whether the value may be chosen (the stand-in's domains have no inactive values).</summary>
+        public bool Active => true;
+
         /// <summary>Writes the changed short value to the domain table.</summary>
         public void Update() => domain.Update(this);
     }

@@ -294,6 +294,9 @@ namespace Autodesk.Map.IM.Data
             return features;
         }
 
+        /// <summary>The features of the rows that the SQL condition selects (attributes are always read).</summary>
+        public FeatureList GetFeatures(bool loadAttributes, string whereClause) => GetFeatures(whereClause);
+
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)
         {

@@ -9,5 +9,10 @@ namespace Autodesk.Map.IM.Forms
         }
 
         public string Text { get; set; } = string.Empty;
+
+        public event System.EventHandler Click;
+
+        /// <summary>Clicks the button (the user does).</summary>
+        public void PerformClick() => Click?.Invoke(this, System.EventArgs.Empty);
     }
 }

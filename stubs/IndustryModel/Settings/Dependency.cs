@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        Node,
     }
 }

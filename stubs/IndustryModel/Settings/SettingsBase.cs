@@ -29,6 +29,16 @@ namespace Autodesk.Map.IM.Settings
             return bool.TryParse(text, out var value) ? value : defaultValue;
         }
 
+        public string ReadString(string theme, string key, Dependency dependency, string defaultValue) =>
+            ReadString(theme, key, dependency) ?? defaultValue;
+
+        /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
+        public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
+            int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;
+
+        public void Write(string theme, string key, Dependency dependency, int value) =>
+            Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
         public void Write(string theme, string key, Dependency dependency, string value)
         {
             var setting = connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null) ?? connection.TbSettings.Add(theme, key, dependency.ToString());

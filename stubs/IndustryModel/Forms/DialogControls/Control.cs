@@ -9,7 +9,21 @@ namespace Autodesk.Map.IM.Forms.DialogControls
             Name = name;
         }
 
-        public string Name { get; }
+        public Control()
+        {
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>The control's value as text (null when empty).</summary>
+        public string Value
+        {
+            get => ColumnValue is System.DBNull || ColumnValue == null ? null : System.Convert.ToString(ColumnValue, System.Globalization.CultureInfo.InvariantCulture);
+            set => ColumnValue = (object)value ?? System.DBNull.Value;
+        }
+
+        /// <summary>Whether the user changed the value since the record was shown.</summary>
+        public bool ValueChanged { get; set; }
 
         /// <summary>The value of the form's column that the control shows (DBNull when empty).</summary>
         public object ColumnValue { get; set; } = System.DBNull.Value;

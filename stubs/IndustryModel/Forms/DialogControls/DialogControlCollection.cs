@@ -13,7 +13,13 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         public bool Contains(string name) => controls.ContainsKey(name);
 
+        /// <summary>The control of that name, or null; for an API control, the button it holds.</summary>
+        public Control ApiItem(string name) => controls.TryGetValue(name, out var control) ? (control as ApiControl)?.Item ?? control : null;
+
         /// <summary>The control of that name, or null.</summary>
-        public Control ApiItem(string name) => controls.TryGetValue(name, out var control) ? control : null;
+        public Control Item(string name) => controls.TryGetValue(name, out var control) ? control : null;
+
+        /// <summary>The controls, by name.</summary>
+        public IEnumerable<Control> All => controls.Values;
     }
 }
