@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 
@@ -17,16 +18,22 @@ namespace Belderix.Host
 
         public DialogPlugIn FormPlugIn { get; private set; }
 
+        /// <summary>The plug-in of each form, attached once and loaded when the form first opens.</summary>
+        private readonly Dictionary<(Dialog, Type), DialogPlugIn> formPlugIns = new Dictionary<(Dialog, Type), DialogPlugIn>();
+
         /// <summary>
         /// FORM PLUGIN CLASS FID ...: opens the form of the class for the features, with the dialog
         /// plug-in (a loaded type's name) attached; the controls show the first feature's values.
+        /// The plug-in hears Load when the form opens the first time.
         /// </summary>
         [HostAction("FORM")]
         public Dialog OpenForm(IList<string> words)
         {
             var featureClass = FeatureClassNamed(words[1]);
             Form = Document.Dialogs.Item(featureClass);
-            FormPlugIn = (DialogPlugIn)Activator.CreateInstance(LoadedType<DialogPlugIn>(words[0]));
+            var type = LoadedType<DialogPlugIn>(words[0]);
+            var opened = formPlugIns.TryGetValue((Form, type), out var plugIn);
+            FormPlugIn = plugIn ?? (formPlugIns[(Form, type)] = (DialogPlugIn)Activator.CreateInstance(type));
             FormPlugIn.Dialog = Form;
             if (!FormPlugIn.LicenseAvailable())
             {
@@ -42,7 +49,10 @@ namespace Belderix.Host
                 control.ValueChanged = false;
                 Form.Controls.Add(control);
             }
-            FormPlugIn.RaiseLoad();
+            if (!opened)
+            {
+                FormPlugIn.RaiseLoad();
+            }
             return Form;
         }
 
@@ -79,13 +89,21 @@ namespace Belderix.Host
             return feature;
         }
 
-        /// <summary>FORMBUTTON NAME: clicks the button a plug-in put on the open form.</summary>
+        /// <summary>
+        /// FORMBUTTON NAME [ANSWER ...]: clicks the button a plug-in put on the open form; the answers
+        /// go to the message boxes it shows.
+        /// </summary>
         [HostAction("FORMBUTTON")]
         public void ClickFormButton(IList<string> words)
         {
             var button = Form.Controls.ApiItem(words[0]) as Button ?? throw new ArgumentException($"The form has no button {words[0]}.");
             output.WriteLine($"Form {Form.FeatureClass.Name}: {button.Text} clicked");
-            button.PerformClick();
+            Editor.Answers.Clear();
+            words.Skip(1).ToList().ForEach(Editor.Answers.Enqueue);
+            using (new DialogAnswerer(output))
+            {
+                button.PerformClick();
+            }
         }
     }
 }

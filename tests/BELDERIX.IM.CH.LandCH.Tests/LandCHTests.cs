@@ -1,6 +1,8 @@
 using System.IO;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.CH.LandCH.DialogPlugIns;
+using BELDERIX.IM.CH.LandCH.Egrid;
 using BELDERIX.IM.CH.LandCH.PropertiesInJob;
 using Belderix.Host;
 using Xunit;
@@ -58,6 +60,46 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.True(session.Execute("FORMSAVE START_INDEX=9 END_INDEX=40"));
 
             Assert.Equal("Oberdorfstrasse", LabelText(2));
+        }
+
+        private void SetEgridSettings()
+        {
+            var settings = session.Document.Settings;
+            settings.Write(EgrisSettings.ItemThema, EgrisSettings.ItemKeyPrefix, Dependency.Node, "1234");
+            settings.Write(EgrisSettings.ItemThema, EgrisSettings.ItemKeyMinRange, Dependency.Node, 1);
+            settings.Write(EgrisSettings.ItemThema, EgrisSettings.ItemKeyMaxRange, Dependency.Node, 999999);
+        }
+
+        private string Egrid(long fid) => Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeature(fid).Attributes["EGRIS_EGRID"].ValueString;
+
+        [Fact]
+        public void TheEgridButtonGivesAPropertyTheEgridOfItsPrefixAndCounter()
+        {
+            SetEgridSettings();
+            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 10"));
+            Assert.True(session.Execute("FORMBUTTON $APICREATEEGRID"));
+
+            // 1234 000005, each digit + 7 mod 10, pairs reordered by the last digit, mod 97 check.
+            Assert.Equal("CH727777018934", Egrid(10));
+        }
+
+        [Fact]
+        public void AnEgridThatIsThereStaysWithAWarning()
+        {
+            SetEgridSettings();
+            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 11"));
+            Assert.True(session.Execute("FORMBUTTON $APICREATEEGRID"));
+
+            Assert.Equal("CH0000000001", Egrid(11));
+            Assert.Contains("Egrid Warning Egrid Exists", output.ToString());
+        }
+
+        [Fact]
+        public void WithoutValidEgridSettingsTheButtonIsDisabled()
+        {
+            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 10"));
+
+            Assert.False(session.Form.Controls.ApiItem("$APICREATEEGRID").Enabled);
         }
 
         [Fact]
