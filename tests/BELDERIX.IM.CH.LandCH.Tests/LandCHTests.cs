@@ -102,6 +102,53 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.False(session.Form.Controls.ApiItem("$APICREATEEGRID").Enabled);
         }
 
+        private void InstallLandCHDataModel()
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "INSERT INTO TB_DATAMODEL VALUES (2, 9, 2, '22.0.0')";
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void TheJobTableOfAPendingJobWithoutPerimeterReportsThatItHasNoIntersections()
+        {
+            InstallLandCHDataModel();
+            Assert.True(session.Execute("JOB 3"));
+            Assert.True(session.Execute("AC_MUTTABLE"));
+
+            Assert.Contains("Error \"Generate Job Table\": Exception Job Table No Intersections", output.ToString());
+        }
+
+        [Theory]
+        [InlineData(false, "1", "Exception No Land CHData Model")]
+        [InlineData(true, "1", "Exception Job Table Job Is Not Valid")]
+        [InlineData(true, "4", "Exception Job Table Job Is Not Valid")]
+        public void TheJobTableNeedsTheLandCHDataModelAndAPendingJob(bool installed, string job, string error)
+        {
+            if (installed)
+            {
+                InstallLandCHDataModel();
+            }
+            Assert.True(session.Execute("JOB " + job));
+            Assert.True(session.Execute("AC_MUTTABLE"));
+
+            Assert.Contains("Error \"Generate Job Table\": " + error, output.ToString());
+        }
+
+        [Fact]
+        public void JobInfoOfAJobWithoutPerimeterHasTheErrorAndNoProperties()
+        {
+            Connection.Jobs.SetSelectedJob(3);
+
+            var info = new JobInfo(Connection);
+
+            Assert.True(info.HasErrors);
+            Assert.Equal("No perimeter", info.Errors);
+            Assert.Empty(info.AllProperties);
+        }
+
         [Fact]
         public void AJobIsPendingOrOpenByTheStateOfItsOwnershipTopicOnly()
         {
