@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using Autodesk.Map.IM.Data;
+using Attribute = Autodesk.Map.IM.Data.Attribute;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.CH.LandCH.DialogPlugIns;
 using BELDERIX.IM.CH.LandCH.Egrid;
@@ -147,6 +149,32 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.True(info.HasErrors);
             Assert.Equal("No perimeter", info.Errors);
             Assert.Empty(info.AllProperties);
+        }
+
+        private Attribute MutationPerimeterOfInserted(string job)
+        {
+            Assert.True(session.Execute("FEATURERULE LM_OW_PROPERTY LM_MutationRelation_BI"));
+            Assert.True(session.Execute("JOB " + job));
+            session.Execute("INSERT LM_OW_PROPERTY PROPERTY_NUMBER=200");
+            return Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeatures("PROPERTY_NUMBER = '200'").SingleOrDefault()?.Attributes["FID_AD_MUTPERIMETER"];
+        }
+
+        [Fact]
+        public void AFeatureInsertedInAJobIsLinkedToTheJobsMutationPerimeter()
+        {
+            Assert.Equal(50, MutationPerimeterOfInserted("3").ValueLong);
+        }
+
+        [Fact]
+        public void AJobWithTwoMutationPerimetersLinksNone()
+        {
+            Assert.True(MutationPerimeterOfInserted("4").IsDBNull);
+        }
+
+        [Fact]
+        public void NothingIsInsertedInAMaintenanceJob()
+        {
+            Assert.Null(MutationPerimeterOfInserted("5"));
         }
 
         [Fact]

@@ -16,15 +16,22 @@ namespace Autodesk.Map.IM.Data
         public Attribute(string name, object value)
         {
             Name = name;
-            Value = value;
+            this.value = value ?? DBNull.Value;
         }
+
+        /// <summary>Whether the value was changed since the feature was read.</summary>
+        public bool Modified { get; private set; }
 
         public string Name { get; }
 
         public object Value
         {
             get => value;
-            set => this.value = value ?? DBNull.Value;
+            set
+            {
+                this.value = value ?? DBNull.Value;
+                Modified = true;
+            }
         }
 
         public bool IsDBNull => value is DBNull;

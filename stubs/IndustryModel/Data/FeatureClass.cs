@@ -294,6 +294,28 @@ namespace Autodesk.Map.IM.Data
             return features;
         }
 
+        /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
+        public Feature GetFeature(long fid, bool loadAttributes, bool loadGeometry) => GetFeature(fid);
+
+        /// <summary>The features of the rows that the condition selects, with its ":name" parameters.</summary>
+        public FeatureList GetFeatures(string whereClause, IEnumerable<Provider.DataParameter> parameters)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
+            return features;
+        }
+
+        /// <summary>The FIDs of the rows that the SQL condition selects.</summary>
+        public List<long> GetFeatureIDs(string whereClause) => GetFeatures(whereClause).Select(f => f.FID).ToList();
+
+        /// <summary>The features whose geometry relates to the geometry as the mask says.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Spatial_Mask.Struct mask, Graphic.Geometry geometry)
+        {
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry != null && mask.Holds(f.Geometry, geometry)));
+            return features;
+        }
+
         /// <summary>The features of the rows that the SQL condition selects (attributes are always read).</summary>
         public FeatureList GetFeatures(bool loadAttributes, string whereClause) => GetFeatures(whereClause);
 

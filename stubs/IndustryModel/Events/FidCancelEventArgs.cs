@@ -12,5 +12,10 @@ namespace Autodesk.Map.IM.Events
         }
 
         public long Fid { get; }
+
+        public long FID => Fid;
+
+        /// <summary>The class of the feature.</summary>
+        public Data.FeatureClass FeatureClass { get; set; }
     }
 }

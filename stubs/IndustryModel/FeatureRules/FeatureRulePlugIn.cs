@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.FeatureRules
         public TBConnection Connection { get; set; }
 
         public virtual bool LicenseAvailable() => true;
+
+        /// <summary>Tells the user why a rule refused (the stand-in host prints it).</summary>
+        protected void ShowMessage(string message) => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Feature rule: {message}");
     }
 }

@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>The geometry as WKT text.</summary>
         public abstract string ToWkt();
 
+        /// <summary>The geometry as an SQL literal of the geometry column (the stand-in keeps WKT text).</summary>
+        public string GetSqlLiteral(Geometry geometry) => "'" + geometry.ToWkt() + "'";
+
         public override string ToString() => ToWkt();
 
         /// <summary>The geometry of WKT text; null for null or empty text or a kind the stand-in does not know.</summary>

@@ -4,6 +4,7 @@ namespace Autodesk.Map.IM.Graphic
     public enum Interpretations
     {
         None,
+        Linear,
         ArcStart,
         ArcMiddle,
         ArcEnd,

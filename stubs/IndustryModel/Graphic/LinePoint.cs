@@ -3,7 +3,7 @@ namespace Autodesk.Map.IM.Graphic
 {
     public class LinePoint : Point
     {
-        public LinePoint(double x, double y) : this(x, y, Interpretations.None)
+        public LinePoint(double x, double y) : this(x, y, Interpretations.Linear)
         {
         }
 

@@ -4,8 +4,13 @@ using System.Linq;
 
 namespace Autodesk.Map.IM.Graphic
 {
-    public class LineString : Geometry
+    public class LineString : Geometry, IEnumerable<LinePoint>
     {
+        /// <summary>The vertices as line points (a plain vertex is a linear one).</summary>
+        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(p => p as LinePoint ?? new LinePoint(p.X, p.Y)).GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
         public LineString(IEnumerable<Point> points)
         {
             Points = points.ToList();

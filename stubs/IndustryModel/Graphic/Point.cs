@@ -13,6 +13,10 @@ namespace Autodesk.Map.IM.Graphic
 
         public double Y { get; set; }
 
+        /// <summary>Whether the other point lies within the tolerance of this one.</summary>
+        public bool Tolerance2DEquals(Geometry other, double tolerance) =>
+            other is Point point && System.Math.Sqrt((point.X - X) * (point.X - X) + (point.Y - Y) * (point.Y - Y)) <= tolerance;
+
         public override string ToWkt() => $"POINT ({Coordinates(new[] { this })})";
     }
 }
