@@ -178,6 +178,26 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
+        public void TheIntersectionBatchCheckLogsTheSurfacesWhoseIntersectionAreasDoNotAddUp()
+        {
+            // The document's intersection of the real estate surfaces, as its data model defines it.
+            Connection.Intersections.Add(new Intersection(1, "TSUR_IFLS")
+            {
+                PrimaryFeatureClassName = "LM_REAL_ESTATE_TSUR",
+                IntersectionFeatureClassName = "LM_IS_TSUR_IFLS",
+                IntersectionFeatureClass = Connection.FeatureClasses["LM_IS_TSUR_IFLS"],
+            });
+            var logFile = Path.GetTempFileName();
+
+            Assert.True(session.Execute($"BATCH BatchCheckRealEstateIntersections LogFile={logFile}"));
+
+            var log = File.ReadAllText(logFile);
+            File.Delete(logFile);
+            Assert.DoesNotContain("FID [60]", log);
+            Assert.Contains("FID [61]", log);
+        }
+
+        [Fact]
         public void AJobIsPendingOrOpenByTheStateOfItsOwnershipTopicOnly()
         {
             var job3 = Connection.Jobs[3];
