@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Spatial_Mask;
+using static Autodesk.Map.IM.Data.Spatial_Mask;
 using Autodesk.Map.IM.Graphic;
 using BELDERIX.IM.CH.LandCH.Properties;
 

@@ -9,7 +9,7 @@ using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Jobs3;
 using Autodesk.Map.IM.Data.Provider;
-using Autodesk.Map.IM.Data.Spatial_Mask;
+using static Autodesk.Map.IM.Data.Spatial_Mask;
 using Autodesk.Map.IM.Logging;
 using BELDERIX.IM.CH.LandCH.Properties;
 using JetBrains.Annotations;
@@ -526,7 +526,7 @@ namespace BELDERIX.IM.CH.LandCH
 		{
 			// The FID test excludes the point itself, so only another feature at an equal position
 			// counts. The SQL uses the Oracle Spatial sdo_relate function.
-			return fc.GetFeatureIDs("sdo_relate(f.geom, " + fc.Attributes.Geometry.GetSqlLiteral(point) + " , \'mask=equal\') = \'TRUE\' and (f.FID < " + featureID + " or f.FID > " + featureID + ")").Count > 0;
+			return fc.GetFeatureIDs("sdo_relate(f.geom, " + fc.Attributes.Geometry.GetSqlLiteral(point) + " , \'mask=equal\') = \'TRUE\' and (f.FID < " + featureID + " or f.FID > " + featureID + ")").Length > 0;
 		}
 
 		/// <summary>

@@ -1,9 +1,9 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a list parameter of a batch job.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a batch parameter holding
+// several texts.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Batch
 {
-
     public class StringCollection : List<string>
     {
     }

@@ -3,7 +3,7 @@ namespace Autodesk.Map.IM.Data
 {
     public class DataModelCode
     {
-        internal DataModelCode(DMCodeNumber code, VersionNumber versionNumber)
+        internal DataModelCode(DMCodeNumber code, Update.VersionNumber versionNumber)
         {
             Code = code;
             VersionNumber = versionNumber;
@@ -11,6 +11,6 @@ namespace Autodesk.Map.IM.Data
 
         public DMCodeNumber Code { get; }
 
-        public VersionNumber VersionNumber { get; }
+        public Update.VersionNumber VersionNumber { get; }
     }
 }

@@ -17,7 +17,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         public DataModelCode this[DMCodeNumber code] =>
-            this.FirstOrDefault(c => c.Code.Equals(code)) ?? new DataModelCode(code, new VersionNumber(0, 0, 0));
+            this.FirstOrDefault(c => c.Code.Equals(code)) ?? new DataModelCode(code, new Update.VersionNumber(0, 0, 0));
 
         public IEnumerator<DataModelCode> GetEnumerator()
         {
@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Data
                     while (reader.Read())
                     {
                         var version = reader.GetString(3).Split('.').Select(int.Parse).ToArray();
-                        codes.Add(new DataModelCode(new DMCodeNumber(reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2)), new VersionNumber(version[0], version[1], version[2])));
+                        codes.Add(new DataModelCode(new DMCodeNumber(reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2)), new Update.VersionNumber(version[0], version[1], version[2])));
                     }
                 }
             }

@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's intersection definition of a document: its name and id.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersection: an intersection of the
+// document, with the job states it is computed in.
 namespace Autodesk.Map.IM.Data
 {
     public class Intersection
@@ -13,6 +14,9 @@ namespace Autodesk.Map.IM.Data
 
         public string Name { get; }
 
+        /// <summary>The job states the intersection is computed in.</summary>
+        public string JobStates { get; set; }
+
         public IntersectionType Type { get; set; } = IntersectionType.Geometrical;
 
         /// <summary>The class whose features are intersected (the primary class).</summary>
@@ -21,7 +25,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The class the intersection writes its results to.</summary>
         public string IntersectionFeatureClassName { get; set; }
 
-        /// <summary>The class the results are written to.</summary>
+        /// <summary>The feature class that keeps the intersection's features, if any.</summary>
         public FeatureClass IntersectionFeatureClass { get; set; }
+
+        /// <summary>Keeps the changed properties (the document holds its intersections in memory).</summary>
+        public void Update()
+        {
+        }
     }
 }

@@ -1,28 +1,29 @@
-// Stand-in for the Industry Model's IMException: the base of the host's exceptions.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Exception.IMException: the base of the product's
+// exceptions.
+using System.Runtime.Serialization;
+
 namespace Autodesk.Map.IM.Exception
 {
+    [System.Serializable]
     public class IMException : System.Exception
     {
-        public IMException()
+        public IMException(string message)
+            : base(message)
         {
         }
 
-        public IMException(string message) : base(message)
+        public IMException(string message, System.Exception inner, string details)
+            : base(message, inner)
+        {
+            Details = details;
+        }
+
+        protected IMException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 
-        public IMException(string message, System.Exception innerException) : base(message, innerException)
-        {
-        }
-
-        /// <summary>The third argument names the help topic of the message.</summary>
-        public IMException(string message, System.Exception innerException, string helpTopic) : base(message, innerException)
-        {
-            HelpLink = helpTopic;
-        }
-
-        protected IMException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
-        {
-        }
+        /// <summary>Further text about the fault, or null.</summary>
+        public string Details { get; }
     }
 }

@@ -1,10 +1,32 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DialogPlugIn: a plug-in of a feature class
-// form; the host gives it the form it belongs to.
+// form; the host gives it the form it belongs to and raises its events as the form opens
+// (Load, InitComplete, InitMenu), shows a record (RecordChecking) and changes its mode
+// (ModeChanging, from the form's own event).
+using System;
+using Autodesk.Map.IM.Forms.Events;
+
 namespace Autodesk.Map.IM.Forms
 {
     public abstract class DialogPlugIn
     {
-        public Dialog Dialog { get; set; }
+        private Dialog dialog;
+
+        public Dialog Dialog
+        {
+            get => dialog;
+            set
+            {
+                if (dialog != null)
+                {
+                    dialog.ModeChanging -= OnModeChanging;
+                }
+                dialog = value;
+                if (dialog != null)
+                {
+                    dialog.ModeChanging += OnModeChanging;
+                }
+            }
+        }
 
         public Document Document => Dialog?.Document;
 
@@ -12,21 +34,29 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual bool LicenseAvailable() => true;
 
-        /// <summary>Raised when the form opens.</summary>
-        public event System.EventHandler Load;
+        public event EventHandler Load;
+
+        public event EventHandler InitComplete;
+
+        public event MenuEventHandler InitMenu;
+
+        public event EventHandler ModeChanging;
+
+        public event RecordCheckingEventHandler RecordChecking;
+
+        public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+
+        public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+
+        public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
+
+        public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
-        public event Events.RecordModifyCancelEventHandler RecordUpdating;
+        public event RecordModifyCancelEventHandler RecordUpdating;
 
-        /// <summary>The host opened the form.</summary>
-        public void RaiseLoad() => Load?.Invoke(Dialog, System.EventArgs.Empty);
+        public void OnRecordUpdating(object sender, RecordModifyCancelEventArgs e) => RecordUpdating?.Invoke(sender, e);
 
-        /// <summary>The host is about to write the record; false when a handler cancelled.</summary>
-        public bool RaiseRecordUpdating()
-        {
-            var e = new Events.RecordModifyCancelEventArgs();
-            RecordUpdating?.Invoke(Dialog, e);
-            return !e.Cancel;
-        }
+        private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }
 }

@@ -5,5 +5,8 @@ namespace Autodesk.Map.IM.Forms
     public enum NamedMenuItemType
     {
         ItemCustom1,
+        Export,
+        Import,
+        UtilitiesMenu,
     }
 }

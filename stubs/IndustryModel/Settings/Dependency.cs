@@ -11,6 +11,9 @@ namespace Autodesk.Map.IM.Settings
         DocSpecSys,
         ByDocument,
         File,
+        Document,
+        UserDocument,
+        CurrentUserComputer,
         Node,
     }
 }

@@ -1,9 +1,7 @@
-// Stand-in for the Industry Model's DocumentStructureUpdateVersionBase: one version step of a structure update.
-using Autodesk.Map.IM.Data;
-
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersionBase: one
+// step of a data model update, bringing the document to its version.
 namespace Autodesk.Map.IM.Update
 {
-
     public abstract class DocumentStructureUpdateVersionBase
     {
         protected DocumentStructureUpdateVersionBase(VersionNumber version, string description)
@@ -12,10 +10,39 @@ namespace Autodesk.Map.IM.Update
             Description = description;
         }
 
-        public VersionNumber Version { get; }
+        /// <summary>A step that gives its version, commentary, condition and work by overriding them.</summary>
+        protected DocumentStructureUpdateVersionBase()
+        {
+        }
+
+        public virtual VersionNumber Version { get; }
 
         public string Description { get; }
 
-        public abstract void Update(DocumentStructure updateHelper);
+        public virtual string Commentary => Description;
+
+        /// <summary>Whether the step's work is to be done on the document.</summary>
+        public virtual bool UpdateCondition => true;
+
+        /// <summary>The document the step runs on.</summary>
+        public Data.TBConnection TBConnection { get; set; }
+
+        /// <summary>The step's work on <see cref="TBConnection"/>.</summary>
+        public virtual void UpdateStructure()
+        {
+        }
+
+        /// <summary>Runs the step on the document (its work when its condition holds).</summary>
+        public virtual void Update(DocumentStructure updateHelper)
+        {
+            TBConnection = updateHelper.TBConnection;
+            if (UpdateCondition)
+            {
+                UpdateStructure();
+            }
+        }
+
+        protected void SendUpdateInfoMessage(string message) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Update Information: {message}");
     }
 }

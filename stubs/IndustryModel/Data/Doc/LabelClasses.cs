@@ -4,6 +4,6 @@ namespace Autodesk.Map.IM.Data.Doc
     public class LabelClasses
     {
         /// <summary>The class whose labels the label class holds (FID_PARENT), or null.</summary>
-        public FeatureClass GetParentFeatureClass(FeatureClass labelFeatureClass) => labelFeatureClass?.ParentFeatureClass;
+        public FeatureClass GetParentFeatureClass(FeatureClass labelFeatureClass) => labelFeatureClass?.ReferencedClass("FID_PARENT");
     }
 }

@@ -1,83 +1,94 @@
-// Stand-in for the Industry Model's Jobs3 Job: one job, a row of TB_JOB (ID, NAME, COMMENTARY); its topics' states come from TB_JOB_TOPIC (ID_JOB, TOPIC_NAME, ID_JOB_STATE) and its perimeters from TB_JOB_PERIMETER (ID, ID_JOB, PERIMETER_TYPE, GEOM as WKT).
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.Job: a job of the document, a row of
+// the TB_JOB table (ID, NAME, COMMENTARY) with its topics and perimeters.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Jobs3
 {
-
     public class Job
     {
-        internal Job(TBConnection connection, long id, string name, string commentary)
+        private readonly TBConnection connection;
+
+        internal Job(TBConnection connection, long id)
         {
-            Connection = connection;
+            this.connection = connection;
             ID = id;
-            Name = name;
-            Commentary = commentary;
         }
 
-        public TBConnection Connection { get; }
+        /// <summary>A job of that ID that the document's tables do not hold (no topics, no perimeters).</summary>
+        public Job(long id)
+            : this(null, id)
+        {
+        }
 
         public long ID { get; }
 
-        public string Name { get; set; }
+        public string Name { get; internal set; }
 
-        public string Commentary { get; set; }
+        public string Commentary { get; internal set; }
 
         /// <summary>The job list the job belongs to.</summary>
-    public JobList Collection => Connection.Jobs;
+        public JobList Collection => connection.Jobs;
 
-    /// <summary>Reads the additional attributes as the list registered them (the stand-in reads TB_JOB directly).</summary>
-    public void UseMetaDataInfoOf(JobList jobList)
-    {
-    }
+        /// <summary>Reads the additional attributes as the list registered them (the stand-in reads TB_JOB directly).</summary>
+        public void UseMetaDataInfoOf(JobList jobList)
+        {
+        }
 
-    /// <summary>The value of an additional attribute (a column of TB_JOB).</summary>
-    public T GetExtendedValue<T>(string name)
-    {
-        if (!new FeatureClass(Connection, "TB_JOB").Attributes.Contains(name))
+        /// <summary>The value of an additional attribute (a column of TB_JOB).</summary>
+        public T GetExtendedValue<T>(string name)
         {
-            throw new System.ArgumentOutOfRangeException(nameof(name));
+            if (!new FeatureClass(connection, "TB_JOB").Attributes.Contains(name))
+            {
+                throw new ArgumentOutOfRangeException(nameof(name));
+            }
+            using (var command = new SqliteCommand($"SELECT \"{name}\" FROM TB_JOB WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", ID);
+                var value = command.ExecuteScalar();
+                return value == null || value is DBNull ? default(T) : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
         }
-        using (var command = new SqliteCommand($"SELECT \"{name}\" FROM TB_JOB WHERE ID = @id", Connection.Database))
-        {
-            command.Parameters.AddWithValue("@id", ID);
-            var value = command.ExecuteScalar();
-            return value == null || value is System.DBNull ? default(T) : (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
-        }
-    }
 
-    public void SetExtendedValue(string name, object value)
-    {
-        if (!new FeatureClass(Connection, "TB_JOB").Attributes.Contains(name))
+        public void SetExtendedValue(string name, object value)
         {
-            throw new System.ArgumentOutOfRangeException(nameof(name));
+            if (!new FeatureClass(connection, "TB_JOB").Attributes.Contains(name))
+            {
+                throw new ArgumentOutOfRangeException(nameof(name));
+            }
+            using (var command = new SqliteCommand($"UPDATE TB_JOB SET \"{name}\" = @value WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", ID);
+                command.Parameters.AddWithValue("@value", value is bool flag ? (flag ? 1 : 0) : value);
+                command.ExecuteNonQuery();
+            }
         }
-        using (var command = new SqliteCommand($"UPDATE TB_JOB SET \"{name}\" = @value WHERE ID = @id", Connection.Database))
-        {
-            command.Parameters.AddWithValue("@id", ID);
-            command.Parameters.AddWithValue("@value", value is bool flag ? (flag ? 1 : 0) : value);
-            command.ExecuteNonQuery();
-        }
-    }
 
-    /// <summary>The job's topics with their current job states.</summary>
+        /// <summary>The topics of the job with their current states.</summary>
         public List<JobTopic> JobTopics
         {
             get
             {
                 var topics = new List<JobTopic>();
-                if (!Connection.ExistsTable("TB_JOB_TOPIC"))
+                if (connection == null || !connection.ExistsTable("TB_JOB_TOPIC"))
                 {
                     return topics;
                 }
-                using (var command = new SqliteCommand("SELECT TOPIC_NAME, ID_JOB_STATE FROM TB_JOB_TOPIC WHERE ID_JOB = @id", Connection.Database))
+                var hasStates = connection.ExistsTable("TB_JOB_TOPIC_STATE");
+                var sql = "SELECT t.ID, t.TOPIC_ID, " + (hasStates ? "(SELECT s.JOB_STATE_ID FROM TB_JOB_TOPIC_STATE s WHERE s.JOB_TOPIC_ID = t.ID ORDER BY s.ROWID DESC LIMIT 1)" : "NULL")
+                          + " FROM TB_JOB_TOPIC t WHERE t.JOB_ID = @job ORDER BY t.ID";
+                using (var command = new SqliteCommand(sql, connection.Database))
                 {
-                    command.Parameters.AddWithValue("@id", ID);
+                    command.Parameters.AddWithValue("@job", ID);
                     using (var reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {
-                            topics.Add(new JobTopic(new Topic(0, reader.GetString(0), null), System.Convert.ToInt64(reader.GetValue(1))));
+                            var topicId = Convert.ToInt64(reader.GetValue(1));
+                            var state = reader.IsDBNull(2) ? null : connection.JobStates[Convert.ToInt64(reader.GetValue(2))];
+                            topics.Add(new JobTopic(Convert.ToInt64(reader.GetValue(0)), connection.Topics.FirstOrDefault(t => t.ID == topicId), state));
                         }
                     }
                 }
@@ -85,23 +96,34 @@ namespace Autodesk.Map.IM.Data.Jobs3
             }
         }
 
-        /// <summary>The job's perimeter of that type, or null when it has none.</summary>
+        /// <summary>Whether every topic of the job is in a final state.</summary>
+        public bool IsInFinalState
+        {
+            get
+            {
+                var topics = JobTopics;
+                return topics.Count > 0 && topics.All(t => t.CurrentJobState != null && t.CurrentJobState.FinalState);
+            }
+        }
+
+        /// <summary>The job's perimeter of that kind, or null.</summary>
         public JobPerimeter GetJobPerimeter(PerimeterType type)
         {
-            if (!Connection.ExistsTable("TB_JOB_PERIMETER"))
+            if (connection == null || !connection.ExistsTable("TB_JOB_PERIMETER"))
             {
                 return null;
             }
-            using (var command = new SqliteCommand("SELECT ID, GEOM FROM TB_JOB_PERIMETER WHERE ID_JOB = @id AND (PERIMETER_TYPE = @type OR @type = @any) ORDER BY ID LIMIT 1", Connection.Database))
+            using (var command = new SqliteCommand("SELECT ID, GEOM FROM TB_JOB_PERIMETER WHERE JOB_ID = @job AND PERIMETER_TYPE = @type", connection.Database))
             {
-                command.Parameters.AddWithValue("@id", ID);
+                command.Parameters.AddWithValue("@job", ID);
                 command.Parameters.AddWithValue("@type", (int)type);
-                command.Parameters.AddWithValue("@any", (int)PerimeterType.AnyInteract);
                 using (var reader = command.ExecuteReader())
                 {
-                    return reader.Read() ? new JobPerimeter(System.Convert.ToInt64(reader.GetValue(0)), reader.IsDBNull(1) ? null : Graphic.Geometry.FromWkt(reader.GetString(1))) : null;
+                    return reader.Read() ? new JobPerimeter(Convert.ToInt64(reader.GetValue(0)), reader.IsDBNull(1) ? null : Graphic.Geometry.FromWkt(reader.GetString(1))) : null;
                 }
             }
         }
+
+        public override string ToString() => Name;
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's JobPerimeter: the perimeter (area of work) of a job.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobPerimeter: a row of the
+// TB_JOB_PERIMETER table (ID, JOB_ID, PERIMETER_TYPE, GEOM).
 namespace Autodesk.Map.IM.Data.Jobs3
 {
     public class JobPerimeter

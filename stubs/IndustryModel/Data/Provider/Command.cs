@@ -26,17 +26,25 @@ namespace Autodesk.Map.IM.Data.Provider
             set => command.CommandText = value;
         }
 
-        /// <summary>The parameters, bound by name (an Oracle ":name" in the text binds too).</summary>
-        public DataParameterCollection Parameters => parameters ?? (parameters = new DataParameterCollection(command));
+        /// <summary>The parameters, bound by name (":name" in the SQL) when the command runs.</summary>
+        public DataParameterCollection Parameters { get; } = new DataParameterCollection();
 
-        private DataParameterCollection parameters;
-
-        public DataReader ExecuteReader() => new DataReader(command.ExecuteReader());
-
-        public object ExecuteScalar() => command.ExecuteScalar();
+        public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
         /// <summary>Runs the statement; the number of rows it changed.</summary>
-        public int ExecuteNonQuery() => command.ExecuteNonQuery();
+        public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
+
+        /// <summary>The first column of the first row; null when there is none.</summary>
+        public object ExecuteScalar() => Bind().ExecuteScalar();
+
+        private SqliteCommand Bind()
+        {
+            command.CommandText = OracleSql.Translate(command.CommandText);
+            command.Parameters.Clear();
+            foreach (var parameter in Parameters)
+                command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);
+            return command;
+        }
 
         public void Dispose() => command.Dispose();
     }

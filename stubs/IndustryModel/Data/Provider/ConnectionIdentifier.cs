@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
+        public virtual bool EnterpriseMode => false;
+
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
 
@@ -26,7 +29,15 @@ namespace Autodesk.Map.IM.Data.Provider
         {
             public override string DatabaseType => "Oracle";
 
-            internal override string ConnectionString => "Data Source=:memory:";
+            public override bool EnterpriseMode => true;
+
+            /// <summary>The login user: the schema of the document.</summary>
+            public string UserName { get; set; }
+
+            /// <summary>The SQLite file that plays the schema; none gives a private in-memory database.</summary>
+            public string FileName { get; set; }
+
+            internal override string ConnectionString => string.IsNullOrEmpty(FileName) ? "Data Source=:memory:" : new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;
         }
     }
 }

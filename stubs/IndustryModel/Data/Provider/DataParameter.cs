@@ -1,27 +1,27 @@
-// Stand-in for the Industry Model's DataParameter: a named parameter of a command.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Provider.DataParameter: a named value bound
+// into a command's SQL (":name"), with its kind and direction.
 using System.Data;
 
 namespace Autodesk.Map.IM.Data.Provider
 {
-
     public class DataParameter
     {
-        public DataParameter(string name, DbDataType type, ParameterDirection direction)
-            : this(name, type, null, direction)
-        {
-        }
-
-        public DataParameter(string name, DbDataType type, object value, ParameterDirection direction)
+        public DataParameter(string name, DbDataType dbDataType, object value, ParameterDirection direction)
         {
             Name = name;
-            Type = type;
+            DbDataType = dbDataType;
             Value = value;
             Direction = direction;
         }
 
+        public DataParameter(string name, DbDataType dbDataType, ParameterDirection direction)
+            : this(name, dbDataType, null, direction)
+        {
+        }
+
         public string Name { get; }
 
-        public DbDataType Type { get; }
+        public DbDataType DbDataType { get; }
 
         public object Value { get; set; }
 

@@ -16,11 +16,11 @@ namespace Autodesk.Map.IM.Data.Provider
         Float,
         DateTime,
         Int64,
-        Long,
+        Number,
+        FloatingPointNumber,
         Double,
+        Varchar,
         String,
-        Text,
-        ManagedInteger32,
-        DT_INTEGER,
+        NString,
     }
 }
