@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Desktop;
 using TreeNode = System.Windows.Forms.TreeNode;
 using TreeView = System.Windows.Forms.TreeView;
 

@@ -1,8 +1,31 @@
-// Stand-in for the Industry Model's document administration page as the desktop forms name it
-// (Autodesk.Map.IM.Forms.Desktop.DocumentAdminPage): the same page as Forms.DocumentAdminPage.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Desktop.DocumentAdminPage: a page of the document's
+// administration. The host creates it, gives it the document and asks LicenseAvailable();
+// ActivatedFirstTime is raised when the administrator first opens it, Reset when the page's values
+// are to be read again.
+using System;
+using System.Windows.Forms;
+
 namespace Autodesk.Map.IM.Forms.Desktop
 {
-    public class DocumentAdminPage : Autodesk.Map.IM.Forms.DocumentAdminPage
+    public class DocumentAdminPage : UserControl
     {
+        public Document Document { get; set; }
+
+        public Application Application => Document?.Application;
+
+        /// <summary>The page's entry in the administration's menu.</summary>
+        public string MenuItemText { get; set; }
+
+        public virtual bool LicenseAvailable() => true;
+
+        public event EventHandler ActivatedFirstTime;
+
+        public event EventHandler Reset;
+
+        /// <summary>The administrator opens the page for the first time (called by the host).</summary>
+        public void RaiseActivatedFirstTime() => ActivatedFirstTime?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>The page's values are read again (called by the host).</summary>
+        public void RaiseReset() => Reset?.Invoke(this, EventArgs.Empty);
     }
 }
