@@ -10,7 +10,7 @@ namespace BELDERIX.IM.CH.LandCH.Logic
 		/// </summary>
 		/// <param name="value">value</param>
 		/// <returns>int-version of last number, if available, otherwise -1</returns>
-		public static long GetLastNumberValueFromString(string value)
+		public static long GetLastNumberValueFromString(this string value)
 		{
 			try
 			{
@@ -32,7 +32,7 @@ namespace BELDERIX.IM.CH.LandCH.Logic
 		/// </summary>
 		/// <param name="value">value</param>
 		/// <returns>int-version if available, otherwise -1</returns>
-		public static long GetNumberValueFromString(string value)
+		public static long GetNumberValueFromString(this string value)
 		{
 			// Anything that is not a whole number fitting in a long, e.g. "12.5" or empty text,
 			// gives -1, so -1 cannot be told apart from a parsed -1.
