@@ -17,6 +17,17 @@ namespace Autodesk.Map.IM.Data
 
         public int Number { get; }
 
+        /// <summary>The parts under the names of the code's company, code and subcode.</summary>
+        public int Company => Major;
+
+        public int Code => Minor;
+
+        public int SubCode => Number;
+
+        public override bool Equals(object obj) => obj is DMCodeNumber other && other.ToString() == ToString();
+
+        public override int GetHashCode() => ToString().GetHashCode();
+
         public override string ToString() => $"{Major}.{Minor}.{Number}";
     }
 }

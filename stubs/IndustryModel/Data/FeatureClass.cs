@@ -335,8 +335,33 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The label class of this class (its name with "_TBL"), or null.</summary>
+        public FeatureClass LabelFeatureClass => Connection.FeatureClasses[Name + "_TBL"];
+
+        /// <summary>The spatial tolerance of the class (the document's default).</summary>
+        public double Tolerance => Connection.DefaultSpatialTolerance;
+
         /// <summary>The label definitions of a label class.</summary>
         public List<LabelDef> LabelDefinitions { get; } = new List<LabelDef>();
+
+        /// <summary>The features whose area (polygon) holds the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point)
+        {
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
+            return features;
+        }
+
+        /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
+        public Feature GetFeature(long fid, bool loadAttributes, bool loadGeometry) => GetFeature(fid);
+
+        /// <summary>The features of the rows that the condition selects, with its ":name" parameters.</summary>
+        public FeatureList GetFeatures(string whereClause, IEnumerable<Provider.DataParameter> parameters)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
+            return features;
+        }
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)

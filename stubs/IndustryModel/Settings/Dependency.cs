@@ -18,5 +18,6 @@ namespace Autodesk.Map.IM.Settings
         Document,
         UserDocument,
         CurrentUserComputer,
+        Node,
     }
 }
