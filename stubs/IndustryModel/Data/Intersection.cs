@@ -17,6 +17,17 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The job states the intersection is computed in.</summary>
         public string JobStates { get; set; }
 
+        public IntersectionType Type { get; set; } = IntersectionType.Geometrical;
+
+        /// <summary>The class whose features are intersected (the primary class).</summary>
+        public string PrimaryFeatureClassName { get; set; }
+
+        /// <summary>The class the intersection writes its results to.</summary>
+        public string IntersectionFeatureClassName { get; set; }
+
+        /// <summary>The feature class that keeps the intersection's features, if any.</summary>
+        public FeatureClass IntersectionFeatureClass { get; set; }
+
         /// <summary>Keeps the changed properties (the document holds its intersections in memory).</summary>
         public void Update()
         {

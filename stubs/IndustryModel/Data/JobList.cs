@@ -43,6 +43,25 @@ namespace Autodesk.Map.IM.Data
 
         public bool Contains(long id) => this[id] != null;
 
+        public void SetSelectedJob(Jobs3.Job job) => Selected = job;
+
+        public void SetSelectedJob(long jobId) => Selected = this[jobId];
+
+        /// <summary>Adds the attribute as a column of TB_JOB unless it is there; false when it was.</summary>
+        public bool TryRegisterAdditionalAttribute(MetaData.FieldAttribute attribute)
+        {
+            if (!connection.ExistsTable("TB_JOB") || new FeatureClass(connection, "TB_JOB").Attributes.Contains(attribute.Name))
+            {
+                return false;
+            }
+            var type = attribute.Type == typeof(string) ? "TEXT" : attribute.Type == typeof(double) ? "REAL" : "INTEGER";
+            using (var command = new SqliteCommand($"ALTER TABLE TB_JOB ADD COLUMN \"{attribute.Name}\" {type}", connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            return true;
+        }
+
         private List<Jobs3.Job> Read()
         {
             var result = new List<Jobs3.Job>();

@@ -22,6 +22,6 @@ namespace Autodesk.Map.IM.Events
         public long FID => Fid;
 
         /// <summary>The class of the feature.</summary>
-        public Data.FeatureClass FeatureClass { get; }
+        public Data.FeatureClass FeatureClass { get; set; }
     }
 }

@@ -1,10 +1,13 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Interpretations: how a vertex of a line is
-// read.
+// Stand-in for the Industry Model's Interpretations: what a line point is (a vertex, or the start, middle or end of an arc).
 namespace Autodesk.Map.IM.Graphic
 {
     public enum Interpretations
     {
-        Line,
-        Arc,
+        None,
+        Linear,
+        ArcStart,
+        ArcMiddle,
+        ArcEnd,
+        Arc = ArcMiddle,
     }
 }

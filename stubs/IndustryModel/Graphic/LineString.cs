@@ -1,5 +1,4 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.LineString: a line through its vertices.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,6 +6,11 @@ namespace Autodesk.Map.IM.Graphic
 {
     public class LineString : Geometry, IEnumerable<LinePoint>
     {
+        /// <summary>The vertices as line points (a plain vertex is a linear one).</summary>
+        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(p => p as LinePoint ?? new LinePoint(p.X, p.Y)).GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
         public LineString(IEnumerable<Point> points)
         {
             Points = points.ToList();
@@ -20,10 +24,5 @@ namespace Autodesk.Map.IM.Graphic
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
         public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
-
-        /// <summary>The vertices as line points (straight segments unless a vertex says otherwise).</summary>
-        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(LinePoint.Of).GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

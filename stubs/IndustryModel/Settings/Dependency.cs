@@ -18,6 +18,7 @@ namespace Autodesk.Map.IM.Settings
         Document,
         UserDocument,
         CurrentUserComputer,
+        Node,
         Connection,
     }
 }

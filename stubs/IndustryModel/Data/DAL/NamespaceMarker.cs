@@ -1,5 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL namespace: the project imports it
-// without naming any of its types, so this internal marker only makes the namespace exist.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL namespace: imported without naming any of its types.
 namespace Autodesk.Map.IM.Data.DAL
 {
     internal static class NamespaceMarker

@@ -5,6 +5,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
     public enum PerimeterType
     {
         Calculation = 1,
-        Right = 2
+        Right = 2,
+        Exterior = 3,
+        AnyInteract = 4,
     }
 }

@@ -23,6 +23,9 @@ namespace Autodesk.Map.IM.Data.MetaData
 
         public bool IsReadOnly { get; set; }
 
+        /// <summary>Whether the attribute extends a system table (a column added to it).</summary>
+        public bool IsExtendedAttribute { get; set; }
+
         /// <summary>An <see cref="INormalizer"/> type that turns the values into their index keys.</summary>
         public Type IndexNormalizer { get; set; }
     }

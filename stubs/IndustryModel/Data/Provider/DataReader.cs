@@ -29,8 +29,6 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The value as text; null for NULL.</summary>
         public string GetString(int index) => reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
 
-        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
-
         /// <summary>The value as a date; SQLite keeps dates as text.</summary>
         public DateTime GetDateTime(int index) => reader.GetValue(index) is DateTime date ? date : DateTime.Parse(Convert.ToString(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 
@@ -90,6 +88,11 @@ namespace Autodesk.Map.IM.Data.Provider
         public decimal GetDecimal(int i) => Convert.ToDecimal(reader.GetValue(i));
 
         public IDataReader GetData(int i) => reader.GetData(i);
+
+        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>A geometry column (kept as WKT text).</summary>
+        public Graphic.Geometry GetGeometry(int index) => reader.IsDBNull(index) ? null : Graphic.Geometry.FromWkt(reader.GetString(index));
 
         public void Dispose() => reader.Dispose();
     }

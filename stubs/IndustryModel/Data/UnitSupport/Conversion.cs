@@ -1,9 +1,11 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UnitSupport.Conversion: converts angles between
-// units and zero directions.
+// Stand-in for the Industry Model's unit Conversion: values between the internal units (radians, meters) and a unit.
 namespace Autodesk.Map.IM.Data.UnitSupport
 {
     public static class Conversion
     {
+        public static double FromInternalUnit(double value, MeasuringUnit unit) =>
+            unit == MeasuringUnit.Degree ? value * 180 / System.Math.PI : value;
+
         /// <summary>
         /// The angle, given in one unit counted from one zero direction (radians), in another unit
         /// counted from another zero direction: value + fromZero - toZero, in [0, full circle).

@@ -6,7 +6,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     {
         Degree,
         DegreeDecimal,
-        Radian,
         DecimalGradian,
+        Meter,
+        SquareMeter,
+        Radian,
     }
 }

@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         public IEnumerable<Control> All => controls.Values;
 
         /// <summary>The control of that name, or null.</summary>
-        public Control ApiItem(string name) => controls.TryGetValue(name, out var control) ? control : null;
+        public Control ApiItem(string name) => controls.TryGetValue(name, out var control) ? (control as ApiControl)?.Item ?? control : null;
+
+        /// <summary>The control of that name, or null.</summary>
+        public Control Item(string name) => controls.TryGetValue(name, out var control) ? control : null;
     }
 }
