@@ -95,6 +95,25 @@ namespace BELDERIX.IM.CH.Interlis2.Tests
         }
 
         [Fact]
+        public void BatchExportWritesEachRingOfASurfaceAsABoundaryAndSkipsOpenRings()
+        {
+            Configure();
+            Sql(@"CREATE TABLE WA_ZONE (FID INTEGER PRIMARY KEY, GEOM POLYGON, TID TEXT);
+                  INSERT INTO WA_ZONE VALUES (20, 'POLYGON ((0 0, 10 0, 10 10, 0 0), (1 1, 2 1, 2 2, 1 1))', 'Z1'), (21, 'POLYGON ((0 0, 5 0, 5 5))', 'Z2');
+                  INSERT INTO IL2_TABLE VALUES (2, 1, 'WA_ZONE', 'Zone', 1, NULL, 0, NULL, 'SELECT FID, TID FROM WA_ZONE', 2);
+                  INSERT INTO IL2_ATTRIBUTE VALUES (3, 1, '', 'Flaeche', '0.0', NULL, 2, 'SURFACE2D', 0, 'SELECT F.FID, F.GEOM FROM WA_ZONE F', 1);");
+
+            BatchExport();
+
+            var xtf = File.ReadAllText(Xtf);
+            var zone1 = xtf.Substring(xtf.IndexOf("TID=\"Z1\""));
+            zone1 = zone1.Substring(0, zone1.IndexOf("</Wasser.Leitungen.Zone>"));
+            Assert.Equal(2, zone1.Split(new[] { "<BOUNDARY>" }, StringSplitOptions.None).Length - 1);
+            var zone2 = xtf.Substring(xtf.IndexOf("TID=\"Z2\""));
+            Assert.DoesNotContain("<BOUNDARY>", zone2.Substring(0, zone2.IndexOf("</Wasser.Leitungen.Zone>")));
+        }
+
+        [Fact]
         public void BatchExportOfAModelWithoutConfigurationWritesNothing()
         {
             Configure();
