@@ -5,6 +5,8 @@ using System.Xml.Schema;
 using System.Windows;
 using System.Reflection;
 using System.Windows.Forms;
+using Menu = Autodesk.Map.IM.Forms.Menu;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Doc;
 using Autodesk.Map.IM.Data.Doc.Topologies;

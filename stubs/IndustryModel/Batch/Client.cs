@@ -14,6 +14,8 @@ namespace Autodesk.Map.IM.Batch
 
         public TBConnection Connection { get; }
 
-        public abstract void Run();
+        public virtual void Run()
+        {
+        }
     }
 }

@@ -14,5 +14,7 @@ namespace Autodesk.Map.IM.Config
         AutoCAD = CAD,
         Autocad = CAD,
         Map,
+        IM_SIT,
+        TopoExplorer,
     }
 }

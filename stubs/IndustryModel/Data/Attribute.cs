@@ -19,6 +19,13 @@ namespace Autodesk.Map.IM.Data
             Value = value;
         }
 
+        /// <summary>A value for the column of that definition.</summary>
+        public Attribute(Attribute definition)
+            : this(definition.Name, null)
+        {
+            DeclaredType = definition.DeclaredType;
+        }
+
         public string Name { get; }
 
         public object Value

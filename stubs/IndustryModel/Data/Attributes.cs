@@ -30,6 +30,8 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => attributes.Count;
 
+        public void Add(Attribute attribute) => attributes.Add(attribute);
+
         public bool Contains(string name) => this[name] != null;
 
         public bool TryGet(string name, out Attribute attribute)

@@ -11,6 +11,15 @@ namespace Autodesk.Map.IM.Data
             Number = number;
         }
 
+        /// <summary>The code written as "major.minor.number".</summary>
+        public DMCodeNumber(string code)
+        {
+            var parts = code.Split('.');
+            Major = int.Parse(parts[0]);
+            Minor = int.Parse(parts[1]);
+            Number = int.Parse(parts[2]);
+        }
+
         public int Major { get; }
 
         public int Minor { get; }
@@ -18,5 +27,9 @@ namespace Autodesk.Map.IM.Data
         public int Number { get; }
 
         public override string ToString() => $"{Major}.{Minor}.{Number}";
+
+        public override bool Equals(object obj) => obj is DMCodeNumber other && other.ToString() == ToString();
+
+        public override int GetHashCode() => ToString().GetHashCode();
     }
 }

@@ -48,6 +48,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class stored in the table of that name; a name without a table is an error.</summary>
         public FeatureClass Get(string name) => this[name] ?? throw new FeatureClassNotFoundException(name);
 
+        public bool Contains(string name) => this[name] != null;
+
         public bool TryGet(string name, out FeatureClass featureClass)
         {
             featureClass = this[name];

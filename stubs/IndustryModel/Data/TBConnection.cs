@@ -51,6 +51,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The reference rows of the feature classes and the selected ones.</summary>
         public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();
 
+        /// <summary>The data model codes (modules) of the document: the CODE column of table TB_DM_CODE, if there is one.</summary>
+        public DMCodeCollection DataModelCodes => new DMCodeCollection(this);
+
         /// <summary>The orientation new labels take unless the user gives one, in the orientation unit.</summary>
         public double DefaultOrientation { get; set; }
 

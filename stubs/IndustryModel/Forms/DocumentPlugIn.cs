@@ -13,7 +13,10 @@ namespace Autodesk.Map.IM.Forms
         public virtual bool LicenseAvailable() => true;
 
 
-        public virtual void OnLoad(object sender, EventArgs e) { }
+        public virtual void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+
+        /// <summary>Raised when the host loads the plug-in for the document (by OnLoad).</summary>
+        public event EventHandler Load;
 
 
 

@@ -15,6 +15,8 @@ namespace Autodesk.Map.IM.Forms
 
         public bool Clickable { get; set; }
 
+        public bool Expanded { get; set; }
+
         public Menu ContextMenu { get; set; }
 
         public TreeNodeList Nodes { get; } = new TreeNodeList();

@@ -23,7 +23,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
         public Application Application { get; }
 
         /// <summary>A window with the panel's first page; each page gets the data object and this controller.</summary>
-        public object CreateWizardWindow(string title, NavigationPanel panel)
+        public WizardWindow CreateWizardWindow(string title, NavigationPanel panel)
         {
             this.panel = panel;
             foreach (var page in panel.Links.Select(l => l.Content).OfType<BasePage>())
@@ -39,7 +39,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             DockPanel.SetDock(buttons, Dock.Bottom);
             body.Children.Add(buttons);
             body.Children.Add(new ContentControl { Content = panel.Links.FirstOrDefault()?.Content });
-            var window = new Window { Title = title, Content = body, DataContext = dataObject };
+            var window = new WizardWindow { Title = title, Content = body, DataContext = dataObject };
             cancelButton.Click += (s, e) => window.Close();
             return window;
         }
@@ -49,6 +49,15 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             if (cancelButton != null && cancelButton.Name == buttonName)
             {
                 cancelButton.Content = text;
+            }
+        }
+
+        /// <summary>Hides the wizard's button of that name.</summary>
+        public void HideButton(string buttonName)
+        {
+            if (cancelButton != null && cancelButton.Name == buttonName)
+            {
+                cancelButton.Visibility = Visibility.Collapsed;
             }
         }
 

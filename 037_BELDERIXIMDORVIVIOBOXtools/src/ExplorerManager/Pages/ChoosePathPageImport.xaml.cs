@@ -36,14 +36,14 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             WizardDataObject dataContext = (WizardDataObject)base.DataContext;
             if (string.IsNullOrEmpty(dataContext.PathImp))
             {
-                validationErrors.Add(Resources.ErrorNoFileSelected);
+                validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                 return;
             }
             FileInfo fileInfo = new FileInfo(dataContext.PathImp);
             if (fileInfo.Directory == null ||
                 !fileInfo.Directory.Exists)
             {
-                validationErrors.Add(Resources.ErrorDirectoryDoesNotExist);
+                validationErrors.Add(Properties.Resources.ErrorDirectoryDoesNotExist);
                 return;
             }
 
@@ -53,17 +53,17 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             {
                 if ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline)
                 {
-                    validationErrors.Add(Resources.ErrorNoFileSelected);
+                    validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                     return;
                 }
                 if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                 {
-                    validationErrors.Add(Resources.ErrorNoFileSelected);
+                    validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                     return;
                 }
                 if ((fileInfo.Attributes & FileAttributes.System) == FileAttributes.System)
                 {
-                    validationErrors.Add(Resources.ErrorNoFileSelected);
+                    validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                 }
             }
         }
@@ -76,7 +76,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
         {
             using (System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog())
             {
-                dlg.Title = Resources.BrowseReportFileTitle;
+                dlg.Title = Properties.Resources.BrowseReportFileTitle;
                 dlg.Multiselect = false;
                 dlg.CheckFileExists = false;
                 dlg.CheckPathExists = true;

@@ -13,7 +13,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             // Choosing all profiles also fixes the action, so the page is valid without a further
             // choice.
             data.SelectAllProfiles = true;
-            data.Action = Resources.AllProfileActionString;
+            data.Action = Properties.Resources.AllProfileActionString;
         }
 
         private void checkBoxAll_UncheckedChanged(object sender, System.EventArgs e)
@@ -41,12 +41,12 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             // box was ticked.
             if (data.SelectAllProfiles)
             {
-                data.Action = Resources.AllProfileActionString;
+                data.Action = Properties.Resources.AllProfileActionString;
             }
             // A null or empty action blocks moving on with an error.
             if (string.IsNullOrEmpty(data.Action))
             {
-                validationErrors.Add(Resources.ErrorNoActionSelected);
+                validationErrors.Add(Properties.Resources.ErrorNoActionSelected);
             }
         }
     }

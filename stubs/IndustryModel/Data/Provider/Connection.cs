@@ -23,6 +23,8 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The version of the database server (SQLite's); null while not open.</summary>
         public string ServerVersion => Database?.ServerVersion;
 
+        public bool IsOpen => Database != null;
+
         /// <summary>Opens the database the identifier names.</summary>
         public void Open()
         {

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's reference rows of a document (TBConnection.ReferenceRows): the
 // reference rows of each feature class and the one selected for it, if any.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Map.IM.Data.Reference
 {
@@ -22,6 +23,13 @@ namespace Autodesk.Map.IM.Data.Reference
                 return list;
             }
         }
+
+        /// <summary>The reference row of that name of the feature class, or null.</summary>
+        public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
+
+        private long lastId;
+
+        internal long NextId() => ++lastId;
 
         /// <summary>The selected reference row of the feature class, or null.</summary>
         public ReferenceRow GetSelectedRow(FeatureClass featureClass) => selected.TryGetValue(featureClass, out var row) ? row : null;

@@ -7,5 +7,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Ok,
         Cancel,
         Error,
+        Success,
+        Cancelled,
     }
 }

@@ -24,18 +24,18 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 			// Return early because FileInfo throws on an empty path.
 			if (string.IsNullOrEmpty(wizardDataObject.Path))
 			{
-				validationErrors.Add(Resources.ErrorNoPathSelected);
+				validationErrors.Add(Properties.Resources.ErrorNoPathSelected);
 				return;
 			}
 			FileInfo fileInfo = new FileInfo(wizardDataObject.Path);
 			// Directory is null for a root path, and that counts as a missing directory.
 			if (fileInfo.Directory == null || !fileInfo.Directory.Exists)
 			{
-				validationErrors.Add(Resources.ErrorDirectoryDoesNotExist);
+				validationErrors.Add(Properties.Resources.ErrorDirectoryDoesNotExist);
 			}
 			else if (fileInfo.Exists && ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline || (fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly || (fileInfo.Attributes & FileAttributes.System) == FileAttributes.System))
 			{
-				validationErrors.Add(Resources.ErrorFileNotValid);
+				validationErrors.Add(Properties.Resources.ErrorFileNotValid);
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 		{
 			using (WinForms.OpenFileDialog openFileDialog = new WinForms.OpenFileDialog())
 			{
-				openFileDialog.Title = Resources.BrowseReportFileTitle;
+				openFileDialog.Title = Properties.Resources.BrowseReportFileTitle;
 				openFileDialog.Multiselect = false;
 				// Off so that a new file name can be typed.
 				openFileDialog.CheckFileExists = false;

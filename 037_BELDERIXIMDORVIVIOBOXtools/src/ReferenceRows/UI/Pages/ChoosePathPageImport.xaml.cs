@@ -31,17 +31,17 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 			// Return early because FileInfo throws on an empty path.
 			if (string.IsNullOrEmpty(wizardDataObject.Path))
 			{
-				validationErrors.Add(Resources.ErrorNoFileSelected);
+				validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
 				return;
 			}
 			FileInfo fileInfo = new FileInfo(wizardDataObject.Path);
 			if (fileInfo.Directory == null || !fileInfo.Directory.Exists)
 			{
-				validationErrors.Add(Resources.ErrorDirectoryDoesNotExist);
+				validationErrors.Add(Properties.Resources.ErrorDirectoryDoesNotExist);
 			}
 			else if (fileInfo.Exists && ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline || (fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly || (fileInfo.Attributes & FileAttributes.System) == FileAttributes.System))
 			{
-				validationErrors.Add(Resources.ErrorNoFileSelected);
+				validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 		{
 			using (WinForms.OpenFileDialog openFileDialog = new WinForms.OpenFileDialog())
 			{
-				openFileDialog.Title = Resources.BrowseReportFileTitle;
+				openFileDialog.Title = Properties.Resources.BrowseReportFileTitle;
 				openFileDialog.Multiselect = false;
 				openFileDialog.CheckFileExists = false;
 				openFileDialog.CheckPathExists = true;

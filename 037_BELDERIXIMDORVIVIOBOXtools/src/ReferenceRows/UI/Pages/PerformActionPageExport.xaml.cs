@@ -46,7 +46,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
       const int totalProgress = 2;
 
       status.Maximum = totalProgress;
-      status.Status = Resources.ReferenceRowsWizardMessageExporting;
+      status.Status = Properties.Resources.ReferenceRowsWizardMessageExporting;
       status.Value++;
 
       var wizLogConverter = new WizardLogConverter();
@@ -59,20 +59,20 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
         var referenceRowsController = new ReferenceRowsController(wizardData.TbConnection, wizLogConverter);
         if (referenceRowsController.Export(wizardData.Path))
         {
-          AddLogMessage(Resources.ReferenceRowsWizardMessageExportSuccess, LogMessageType.Success);
+          AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageExportSuccess, LogMessageType.Success);
         }
         else
         {
-          AddLogMessage(Resources.ReferenceRowsWizardMessageExportFail, LogMessageType.Error);
+          AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageExportFail, LogMessageType.Error);
         }
       }
       catch (SecurityException)
       {
-        AddLogMessage(Resources.ReferenceRowsWizardMessageCheckFilePermission, LogMessageType.Warning);
+        AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageCheckFilePermission, LogMessageType.Warning);
       }
       catch
       {
-        AddLogMessage(Resources.ReferenceRowsWizardMessageExportFail, LogMessageType.Error);
+        AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageExportFail, LogMessageType.Error);
       }
 
       status.Value++;
@@ -80,11 +80,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
       // cancel?
       if (status.IsCancelRequested())
       {
-        AddLogMessage(Resources.CancelledLogMessage, LogMessageType.Message);
+        AddLogMessage(Properties.Resources.CancelledLogMessage, LogMessageType.Message);
         return TaskResult.Cancelled;
       }
 
-      AddLogMessage(Resources.SuccessfulLogMessage, LogMessageType.Message);
+      AddLogMessage(Properties.Resources.SuccessfulLogMessage, LogMessageType.Message);
       // Lets the wizard close without asking, since there is nothing left to lose.
       wizardData.CanCloseSilently = true;
       // Button changes are posted to the dispatcher because this method may run off the UI thread.
@@ -94,7 +94,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 
     private void ConfigureButtons()
     {
-      Controller.RenameButton("CancelButton", Resources.ButtonClose);
+      Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
       Controller.DisablePreviousNavigationLinks();
     }
   }

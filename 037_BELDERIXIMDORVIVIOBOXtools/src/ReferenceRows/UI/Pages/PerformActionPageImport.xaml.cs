@@ -44,7 +44,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
       const int totalProgress = 2;
 
       status.Maximum = totalProgress;
-      status.Status = Resources.ReferenceRowsWizardMessageImporting;
+      status.Status = Properties.Resources.ReferenceRowsWizardMessageImporting;
       status.Value++;
 
       var wizLogConverter = new WizardLogConverter();
@@ -57,20 +57,20 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
         // together with the choice to delete them first.
         if (referenceRowsController.Import(wizardData.Path, !wizardData.NewOnly, wizardData.DeleteExisting))
         {
-          AddLogMessage(Resources.ReferenceRowsWizardMessageImportSuccess, LogMessageType.Success);
+          AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageImportSuccess, LogMessageType.Success);
         }
         else
         {
-          AddLogMessage(Resources.ReferenceRowsWizardMessageImportFail, LogMessageType.Error);
+          AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageImportFail, LogMessageType.Error);
         }
       }
       catch (FileNotFoundException)
       {
-        AddLogMessage(Resources.ReferenceRowsWizardMessageUnableToReadFile, LogMessageType.Warning);
+        AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageUnableToReadFile, LogMessageType.Warning);
       }
       catch
       {
-        AddLogMessage(Resources.ReferenceRowsWizardMessageImportFail, LogMessageType.Error);
+        AddLogMessage(Properties.Resources.ReferenceRowsWizardMessageImportFail, LogMessageType.Error);
       }
 
       status.Value++;
@@ -78,11 +78,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
       // cancel?
       if (status.IsCancelRequested())
       {
-        AddLogMessage(Resources.CancelledLogMessage, LogMessageType.Message);
+        AddLogMessage(Properties.Resources.CancelledLogMessage, LogMessageType.Message);
         return TaskResult.Cancelled;
       }
 
-      AddLogMessage(Resources.SuccessfulLogMessageImport, LogMessageType.Message);
+      AddLogMessage(Properties.Resources.SuccessfulLogMessageImport, LogMessageType.Message);
       wizardData.CanCloseSilently = true;
       // Button changes are posted to the dispatcher because this method may run off the UI thread.
       Dispatcher.BeginInvoke(DispatcherPriority.Normal, new GenericDelegate(ConfigureButtons));
@@ -91,7 +91,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 
     private void ConfigureButtons()
     {
-      Controller.RenameButton("CancelButton", Resources.ButtonClose);
+      Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
       Controller.DisablePreviousNavigationLinks();
     }
   }

@@ -3,9 +3,15 @@
 // surfaces on their sides) and of lines.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
-    public class AreaTopology
+    public class AreaTopology : Topology
     {
         public AreaTopology(FeatureClass centroidClass, FeatureClass centroidMappingClass, FeatureClass edgeClass, FeatureClass lineClass)
+            : this(0, null, centroidClass, centroidMappingClass, edgeClass, lineClass)
+        {
+        }
+
+        public AreaTopology(long id, string name, FeatureClass centroidClass, FeatureClass centroidMappingClass, FeatureClass edgeClass, FeatureClass lineClass)
+            : base(id, name)
         {
             CentroidClass = centroidClass;
             CentroidMappingClass = centroidMappingClass;

@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's topology of a document: its name and id.
+// Stand-in for the Industry Model's topology of a document: its name and id, and whether it is initialized.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class Topology
@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public long ID { get; }
 
         public string Name { get; }
+
+        /// <summary>Whether a maintenance run has initialized the topology.</summary>
+        public bool IsInitialized { get; set; }
     }
 }

@@ -1,0 +1,15 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCode: one data model code (module) of a
+// document.
+namespace Autodesk.Map.IM.Data
+{
+    public class DMCode
+    {
+        public DMCode(string dataModelCode)
+        {
+            DataModelCode = dataModelCode;
+        }
+
+        /// <summary>The code as text, e.g. "84.17.40".</summary>
+        public string DataModelCode { get; }
+    }
+}

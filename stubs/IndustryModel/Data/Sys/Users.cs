@@ -1,0 +1,31 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.Users: the users of the installation's
+// system database, by id. The installation always holds its administrator.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data.Sys
+{
+    public class Users : IEnumerable<User>
+    {
+        /// <summary>The id of the installation's administrator.</summary>
+        public static readonly Guid AdministratorId = new Guid("4c251b33-6181-4162-ad00-dd3a29f349b4");
+
+        private readonly Dictionary<Guid, User> users = new Dictionary<Guid, User>();
+
+        public Users()
+        {
+            Add(new User(AdministratorId, "Administrator"));
+        }
+
+        public User this[Guid id] => users[id];
+
+        public bool Contains(Guid id) => users.ContainsKey(id);
+
+        public void Add(User user) => users[user.ID] = user;
+
+        public IEnumerator<User> GetEnumerator() => users.Values.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
