@@ -1,5 +1,6 @@
 // The batch runner of the host: a batch client of a loaded part runs on the open document's
-// connection with the job's parameters; what it writes to the console is printed.
+// connection with the job's parameters (text, converted to the parameter's type where it has a
+// converter, e.g. a list); what it writes to the console is printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,9 @@ namespace Belderix.Host
             foreach (var parameter in words.Skip(1).Select(w => w.Split(new[] { '=' }, 2)))
             {
                 var property = type.GetProperty(parameter[0]) ?? throw new ArgumentException($"{type.Name} has no parameter {parameter[0]}.");
-                property.SetValue(client, parameter.Length > 1 ? parameter[1] : null);
+                var value = parameter.Length > 1 ? parameter[1] : null;
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType);
+                property.SetValue(client, value != null && property.PropertyType != typeof(string) && converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromString(value) : value);
             }
             var console = Console.Out;
             Console.SetOut(output);

@@ -2265,7 +2265,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Between {0} and {1} there are missing modules link..
+        ///   Looks up a localized string similar to The document lacks the modules {0}..
         /// </summary>
         public static string ReferenceRowsMessageModulesMissing {
             get {

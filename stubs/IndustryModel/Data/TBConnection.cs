@@ -106,7 +106,10 @@ namespace Autodesk.Map.IM.Data
 
         public LabelDefCollection LabelDefs => new LabelDefCollection(this);
 
-        public Doc.Topologies.TopologyList Topologies { get; } = new Doc.Topologies.TopologyList();
+        private Doc.Topologies.TopologyList topologies;
+
+        /// <summary>The topologies of the document, read once from its table TB_TOPOLOGY (if there is one).</summary>
+        public Doc.Topologies.TopologyList Topologies => topologies ?? (topologies = Doc.Topologies.TopologyList.Read(this));
 
         public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
 

@@ -36,7 +36,7 @@ namespace Autodesk.Map.IM.Data.Reference
 
         public Attributes ReferenceAttributes { get; } = new Attributes(new Dictionary<string, object>());
 
-        private IList<ReferenceRow> Rows => FeatureClass.Connection.ReferenceRows[FeatureClass];
+        private List<ReferenceRow> Rows => FeatureClass.Connection.ReferenceRows.Rows(FeatureClass);
 
         /// <summary>Adds the row to its feature class's reference rows with a new id.</summary>
         public void Create()

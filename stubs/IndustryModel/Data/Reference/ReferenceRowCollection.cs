@@ -10,18 +10,17 @@ namespace Autodesk.Map.IM.Data.Reference
         private readonly Dictionary<FeatureClass, List<ReferenceRow>> rows = new Dictionary<FeatureClass, List<ReferenceRow>>();
         private readonly Dictionary<FeatureClass, ReferenceRow> selected = new Dictionary<FeatureClass, ReferenceRow>();
 
-        /// <summary>The reference rows of the feature class.</summary>
-        public IList<ReferenceRow> this[FeatureClass featureClass]
+        /// <summary>The reference rows of the feature class, as they are when read.</summary>
+        public IList<ReferenceRow> this[FeatureClass featureClass] => new List<ReferenceRow>(Rows(featureClass));
+
+        internal List<ReferenceRow> Rows(FeatureClass featureClass)
         {
-            get
+            if (!rows.TryGetValue(featureClass, out var list))
             {
-                if (!rows.TryGetValue(featureClass, out var list))
-                {
-                    list = new List<ReferenceRow>();
-                    rows[featureClass] = list;
-                }
-                return list;
+                list = new List<ReferenceRow>();
+                rows[featureClass] = list;
             }
+            return list;
         }
 
         /// <summary>The reference row of that name of the feature class, or null.</summary>

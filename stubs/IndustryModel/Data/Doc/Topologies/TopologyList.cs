@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's topologies of a document (TBConnection.Topologies), kept in
-// memory.
+// memory; read from the document's table TB_TOPOLOGY (ID, NAME, TYPE 'AREA' or 'LOGICAL', F_CLASSES:
+// the comma-separated feature classes, for an area topology centroid, centroid mapping, edge, line).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +10,30 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
     public class TopologyList : List<Topology>
     {
         /// <summary>The topology of that name, or null.</summary>
+        internal static TopologyList Read(TBConnection connection)
+        {
+            var list = new TopologyList();
+            if (connection.Database == null || !connection.ExistsTable("TB_TOPOLOGY"))
+            {
+                return list;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT ID, NAME, TYPE, F_CLASSES FROM TB_TOPOLOGY ORDER BY ID", connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var classes = (reader.IsDBNull(3) ? string.Empty : reader.GetString(3)).Split(',')
+                        .Select(n => n.Trim()).Where(n => n.Length > 0).Select(n => connection.FeatureClasses[n] ?? new FeatureClass(connection, n)).ToArray();
+                    var id = reader.GetInt64(0);
+                    var name = reader.GetString(1);
+                    var type = reader.IsDBNull(2) ? string.Empty : reader.GetString(2);
+                    list.Add(type == "AREA" ? new AreaTopology(id, name, classes.ElementAtOrDefault(0), classes.ElementAtOrDefault(1), classes.ElementAtOrDefault(2), classes.ElementAtOrDefault(3))
+                        : type == "LOGICAL" ? new LogicalTopology(id, name, classes) : new Topology(id, name));
+                }
+            }
+            return list;
+        }
+
         public Topology this[string name] => this.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
     }
 }

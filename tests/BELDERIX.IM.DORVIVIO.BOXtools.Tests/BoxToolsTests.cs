@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Reference;
+using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
+using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
+using Belderix.Host;
+using log4net;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
+{
+    /// <summary>
+    /// The BOXtools jobs started from the host on a document with an area topology LS (its classes
+    /// present), a logical topology WA (its class missing) and a feature class with two reference
+    /// rows. The licence server refuses, so the tests of licensed jobs begin past the check.
+    /// </summary>
+    public class BoxToolsTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string file = Path.GetTempFileName();
+
+        public BoxToolsTests()
+        {
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(TopologyStarterBatch).Assembly.Location });
+            session.Start(null);
+            Sql(@"CREATE TABLE LS_CENTROID (FID INTEGER PRIMARY KEY, GEOM POINT);
+                  CREATE TABLE LS_EDGE (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  CREATE TABLE LS_LINE (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  CREATE TABLE WA_VALVE (FID INTEGER PRIMARY KEY, GEOM POINT, TYPE TEXT, DIAMETER INTEGER);
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  CREATE TABLE TB_DM_CODE (CODE TEXT);
+                  INSERT INTO TB_TOPOLOGY VALUES (1, 'LS', 'AREA', 'LS_CENTROID,LS_CENTROID_MAP,LS_EDGE,LS_LINE'), (2, 'WA', 'LOGICAL', 'WA_PIPE');
+                  INSERT INTO TB_DM_CODE VALUES ('84.17.40');");
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            Connection.Dispose();
+            File.Delete(file);
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        private void Sql(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private ReferenceRow AddReferenceRow(string name, bool isPublic, string type)
+        {
+            var valves = Connection.FeatureClasses["WA_VALVE"];
+            var row = new ReferenceRow(valves) { Name = name, IsPublic = isPublic, UserId = Autodesk.Map.IM.Data.Sys.Users.AdministratorId.ToString() };
+            row.Create();
+            row.ReferenceAttributes.Add(new Autodesk.Map.IM.Data.Attribute(valves.Attributes["TYPE"]) { Value = type });
+            row.Update();
+            return row;
+        }
+
+        [Fact]
+        public void TopologyStarterBatchStartsTheNamedTopologiesAndLogsEachResult()
+        {
+            session.Execute($"BATCH {typeof(TopologyStarterBatch).FullName} \"TopologyNames=ls, WA\" LogFile={file}");
+
+            var log = File.ReadAllText(file);
+            Assert.Contains("INFO    Topologie erstellt/angepasst für LS", log);
+            Assert.Contains("ERROR   Topologie erstellt/angepasst für WA", log);
+            Assert.Contains("feature class WA_PIPE does not exist", log);
+            Assert.True(Connection.Topologies["LS"].IsInitialized);
+            Assert.False(Connection.Topologies["WA"].IsInitialized);
+        }
+
+        [Fact]
+        public void ReferenceRowsExportWritesThePublicRowsAndImportCreatesThemAgain()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            AddReferenceRow("Private", false, "Hydrant");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+
+            Assert.True(controller.Export(file));
+            Assert.True(controller.Import(file, false, true));
+
+            var rows = Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]];
+            Assert.Equal("Standard", rows.Single().Name);
+            Assert.Equal("Schieber", rows.Single().ReferenceAttributes["TYPE"].ValueString);
+        }
+
+        [Fact]
+        public void ReferenceRowsImportRefusesAFileOfAModuleTheDocumentLacks()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+            Assert.True(controller.Export(file));
+            Sql("DELETE FROM TB_DM_CODE");
+
+            Assert.False(controller.Import(file, true, true));
+            Assert.Single(Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]]);
+        }
+    }
+}
