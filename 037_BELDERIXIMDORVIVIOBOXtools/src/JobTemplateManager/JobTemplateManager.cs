@@ -4,6 +4,7 @@ using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Forms.WpfControls.Wizard;
 using System;
 using System.ComponentModel;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 using System.Linq;
 using System.Reflection;
 using System.Windows;

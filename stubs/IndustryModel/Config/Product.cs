@@ -16,5 +16,7 @@ namespace Autodesk.Map.IM.Config
         Map,
         IM_SIT,
         TopoExplorer,
+        ApplicationImportExport,
+        Asset,
     }
 }

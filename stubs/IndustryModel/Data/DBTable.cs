@@ -25,7 +25,7 @@ namespace Autodesk.Map.IM.Data
 
         public string Name => TableName;
 
-        public Connection Connection => connection;
+        public Provider.Connection Connection => connection;
 
         public bool Exists() => connection.ExistsTable(TableName);
 

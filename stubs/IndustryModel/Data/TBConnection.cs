@@ -127,6 +127,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
         public JobList Jobs { get; } = new JobList();
 
+        public Jobs3.JobTemplateCollection JobTemplates { get; } = new Jobs3.JobTemplateCollection();
+
         public bool SupportsJobs => Jobs.Selected != null;
 
         /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Forms
     {
         MapContentManager,
         Feature,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
     }
 }

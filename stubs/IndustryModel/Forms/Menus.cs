@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
-// per DocumentContextMenuType; the host has each of them (the feature menu with its Export and Import
-// items), to which plug-ins add their items.
+// per DocumentContextMenuType; the host has each of them (the feature and database manager menus with
+// their Export and Import items, the document tree root menu with its data export and import items),
+// to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -31,6 +32,16 @@ namespace Autodesk.Map.IM.Forms
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
+                if (menuType == DocumentContextMenuType.DatabaseManager)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
+                if (menuType == DocumentContextMenuType.ContextMenuDocumentTreeRoot)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.DATAEXPORT, "Export");
+                    menu.MenuItems.AddNamed(NamedMenuItemType.DATAIMPORT, "Import");
                 }
                 menus[menuType] = menu;
             }

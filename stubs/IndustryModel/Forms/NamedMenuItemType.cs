@@ -7,5 +7,7 @@ namespace Autodesk.Map.IM.Forms
         ItemCustom1,
         Export,
         Import,
+        DATAEXPORT,
+        DATAIMPORT,
     }
 }

@@ -23,6 +23,10 @@ namespace Autodesk.Map.IM.Data.Explorer
 
         public int Prio { get; }
 
+        public long DefinitionID => DefID;
+
+        public int Priority => Prio;
+
         public TreeItemCollection Items { get; }
     }
 }

@@ -26,5 +26,13 @@ namespace Autodesk.Map.IM.Data.Explorer
         public long GroupDefID { get; set; }
 
         public long StatementID { get; set; }
+
+        public string WhereClause { get; set; }
+
+        /// <summary>The item's node types (TB_EXPLORER_ITEM.NODETYPES, comma-separated).</summary>
+        public string[] NodeTypesAsStringArray { get; internal set; } = new string[0];
+
+        /// <summary>Whether the item shows a feature class of the document (one of that name).</summary>
+        public bool IsFeatureClass => TreeExplorer.Connection.FeatureClasses[Name] != null;
     }
 }

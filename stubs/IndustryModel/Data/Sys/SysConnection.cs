@@ -5,7 +5,7 @@ using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Data.Sys
 {
-    public class SysConnection : Connection
+    public class SysConnection : Provider.Connection
     {
         private string selectedUser;
 

@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Error,
         Success,
         Message,
+        Info,
     }
 }

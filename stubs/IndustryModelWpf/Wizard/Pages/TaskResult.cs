@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Error,
         Success,
         Cancelled,
+        SuccessAllowNext,
+        FailureAllowRetry,
     }
 }
