@@ -14,10 +14,11 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview
 {
-    public partial class DocOptPageReferenceRowsOverview : DocumentAdminPage
+    public partial class DocOptPageReferenceRowsOverview : Autodesk.Map.IM.Forms.DocumentAdminPage
     {
         private ReferenceRecordsController referenceRecordsController;
         private ILog logger;

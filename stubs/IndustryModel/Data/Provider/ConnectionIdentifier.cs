@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
 
+        /// <summary>The database in short, as shown to users.</summary>
+        public virtual string ShortConnectionString => DatabaseType;
+
         public static T Create<T>() where T : ConnectionIdentifier, new() => new T();
 
         public class SQLite : ConnectionIdentifier
@@ -20,6 +23,8 @@ namespace Autodesk.Map.IM.Data.Provider
             public string FileName { get; set; }
 
             public override string DatabaseType => "SQLite";
+
+            public override string ShortConnectionString => FileName;
 
             /// <summary>The file must exist: a connection opens a database, it creates none.</summary>
             internal override string ConnectionString => new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Map.IM.Data.Sys
 {
@@ -18,7 +19,11 @@ namespace Autodesk.Map.IM.Data.Sys
             Add(new User(AdministratorId, "Administrator"));
         }
 
-        public User this[Guid id] => users[id];
+        /// <summary>The user with that id, or null.</summary>
+        public User this[Guid id] => users.TryGetValue(id, out var user) ? user : null;
+
+        /// <summary>The user of that name, or null.</summary>
+        public User this[string name] => users.Values.FirstOrDefault(u => u.Name == name);
 
         public bool Contains(Guid id) => users.ContainsKey(id);
 
