@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Reference;
 using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
+using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
 using Belderix.Host;
 using log4net;
 using Mono.Data.Sqlite;
@@ -103,6 +104,26 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
 
             Assert.False(controller.Import(file, true, true));
             Assert.Single(Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]]);
+        }
+    
+        [Fact]
+        public void ReferenceRowsOverviewListsTheRowsByClassAndPublishesOneFromItsContextMenu()
+        {
+            var row = AddReferenceRow("Privat", false, "Schieber");
+            using (var page = new DocOptPageReferenceRowsOverview { Document = session.Document })
+            {
+                session.UseDocumentAdminPage(page, new string[0]);
+                Assert.Contains("[ ] WA_VALVE (WA_VALVE)", output.ToString());
+                Assert.Contains("[ ] Privat (Administrator)", output.ToString());
+
+                var tree = page.Controls.Find("TreeViewReferenceRows", true).OfType<System.Windows.Forms.TreeView>().Single();
+                var node = tree.Nodes[0].Nodes[0];
+                Assert.False(node.ContextMenuStrip.Items["makePrivate"].Enabled);
+                node.ContextMenuStrip.Items["makePublic"].PerformClick();
+
+                Assert.True(row.IsPublic);
+                Assert.False(node.ContextMenuStrip.Items["makePublic"].Enabled);
+            }
         }
     }
 }
