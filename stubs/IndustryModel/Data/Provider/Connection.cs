@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public bool IsOpen => Database != null;
 
+        /// <summary>The database connection underneath (its server version, ...).</summary>
+        public System.Data.Common.DbConnection CommonConnection => Database;
+
         /// <summary>Opens the database the identifier names.</summary>
         public void Open()
         {

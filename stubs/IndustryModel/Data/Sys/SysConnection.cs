@@ -26,6 +26,8 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The system connection of a document opened by the host, signed in as the user.</summary>
         internal static SysConnection SignedIn(string user) => new SysConnection(null) { selectedUser = user };
 
+        public string ConnectionString => Database?.ConnectionString;
+
         /// <summary>The users of the installation.</summary>
         public Users Users { get; } = new Users();
 
