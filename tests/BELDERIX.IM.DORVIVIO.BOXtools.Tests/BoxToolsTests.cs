@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Reference;
+using Autodesk.Map.IM.Config;
 using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
+using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
 using Belderix.Host;
@@ -124,6 +126,25 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                 Assert.True(row.IsPublic);
                 Assert.False(node.ContextMenuStrip.Items["makePublic"].Enabled);
             }
+        }
+    
+        [Fact]
+        public void StartAllTopologiesInTopoExplorerRunsEveryTopologyAndReportsTheFailure()
+        {
+            ProductInfo.CurrentlyRunning = Product.TopoExplorer;
+            try
+            {
+                session.DocumentPlugIns.Add(new AllTopologiesDocumentPlugIn { Document = session.Document });
+                session.Execute("DOCMENU 4001 \"Create or update topologies\"");
+            }
+            finally
+            {
+                ProductInfo.CurrentlyRunning = Product.CAD;
+            }
+
+            Assert.True(Connection.Topologies["LS"].IsInitialized);
+            Assert.Contains("Clicked Create or update topologies", output.ToString());
+            Assert.Contains("Message \"Create Topologies\": There are errors in", output.ToString());
         }
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.ProductInfo: which host product runs; the
-// stand-in host plays AutoCAD Map 3D with its Industry Model.
+// stand-in host plays AutoCAD Map 3D with its Industry Model unless a run says it plays another.
 namespace Autodesk.Map.IM.Config
 {
     public static class ProductInfo
     {
-        public static Product CurrentlyRunning => Product.CAD;
+        public static Product CurrentlyRunning { get; set; } = Product.CAD;
     }
 }
