@@ -15,8 +15,8 @@ namespace Belderix.Host
     {
         /// <summary>
         /// ADMINOPTIONS PAGE [BUTTON ...]: opens the application option page of that class, prints
-        /// its labels and trees and clicks the named buttons; the answers after a button go to the
-        /// file dialogs and message boxes it shows.
+        /// its labels and trees and clicks the named buttons (when its licence is available); the
+        /// answers after a button go to the file dialogs and message boxes it shows.
         /// </summary>
         [HostAction("ADMINOPTIONS")]
         public void ShowApplicationOptionPage(IList<string> words)
@@ -25,28 +25,39 @@ namespace Belderix.Host
             using (var page = (ApplicationOptionPage)Activator.CreateInstance(type))
             {
                 page.Application = Application;
-                page.CreateControl();
-                page.RaiseActivatedFirstTime();
-                output.WriteLine($"Option page {page.Text}");
-                foreach (var label in Descendants<Label>(page).Where(l => !string.IsNullOrEmpty(l.Name)))
+                if (!page.LicenseAvailable())
                 {
-                    output.WriteLine($"  {label.Name} = {label.Text}");
+                    output.WriteLine($"Option page {type.FullName}: licence not available");
+                    return;
                 }
-                foreach (var tree in Descendants<TreeView>(page))
+                UseApplicationOptionPage(page, words.Skip(1).ToList());
+            }
+        }
+
+        /// <summary>Opens the page for the first time, prints its labels and trees and clicks its buttons.</summary>
+        public void UseApplicationOptionPage(ApplicationOptionPage page, IList<string> words)
+        {
+            page.CreateControl();
+            page.RaiseActivatedFirstTime();
+            output.WriteLine($"Option page {page.Text}");
+            foreach (var label in Descendants<Label>(page).Where(l => !string.IsNullOrEmpty(l.Name)))
+            {
+                output.WriteLine($"  {label.Name} = {label.Text}");
+            }
+            foreach (var tree in Descendants<TreeView>(page))
+            {
+                PrintNodes(tree.Nodes, "  ");
+            }
+            Editor.Answers.Clear();
+            words.ToList().ForEach(Editor.Answers.Enqueue);
+            using (new DialogAnswerer(output))
+            {
+                while (Editor.Answers.Count > 0)
                 {
-                    PrintNodes(tree.Nodes, "  ");
-                }
-                Editor.Answers.Clear();
-                words.Skip(1).ToList().ForEach(Editor.Answers.Enqueue);
-                using (new DialogAnswerer(output))
-                {
-                    while (Editor.Answers.Count > 0)
-                    {
-                        var name = Editor.Answers.Dequeue();
-                        var button = Descendants<System.Windows.Forms.Button>(page).FirstOrDefault(b => b.Name == name) ?? throw new ArgumentException($"The option page has no button {name}.");
-                        output.WriteLine($"Clicked {button.Name}");
-                        button.PerformClick();
-                    }
+                    var name = Editor.Answers.Dequeue();
+                    var button = Descendants<System.Windows.Forms.Button>(page).FirstOrDefault(b => b.Name == name) ?? throw new ArgumentException($"The option page has no button {name}.");
+                    output.WriteLine($"Clicked {button.Name}");
+                    button.PerformClick();
                 }
             }
         }

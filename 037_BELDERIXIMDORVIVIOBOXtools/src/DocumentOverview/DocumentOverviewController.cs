@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
+using Document = Autodesk.Map.IM.Data.Sys.Document;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
 {

@@ -13,9 +13,9 @@ namespace Autodesk.Map.IM.Data
     public class DBTable : IEnumerable<Row>
     {
         private const string IdColumn = "ID";
-        private readonly TBConnection connection;
+        private readonly Provider.Connection connection;
 
-        public DBTable(TBConnection connection, string tableName)
+        public DBTable(Provider.Connection connection, string tableName)
         {
             this.connection = connection;
             TableName = tableName;

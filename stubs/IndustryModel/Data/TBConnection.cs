@@ -66,16 +66,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>An SQL command on the document's database.</summary>
         public Provider.Command CreateCommand() => new Provider.Command(Database);
 
-        /// <summary>Whether the database has a table or view of that name.</summary>
-        public bool ExistsTable(string tableName)
-        {
-            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
-            {
-                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
-                return Convert.ToInt64(command.ExecuteScalar()) > 0;
-            }
-        }
-
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>

@@ -13,9 +13,17 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The page's entry in the options' menu.</summary>
         public string MenuItemText { get; set; }
 
+        /// <summary>Whether the page may open; the host asks before it shows the page.</summary>
+        public virtual bool LicenseAvailable() => true;
+
         public event EventHandler ActivatedFirstTime;
 
         /// <summary>The user opens the page for the first time (called by the host).</summary>
         public void RaiseActivatedFirstTime() => ActivatedFirstTime?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>Raised when the page's values are to be read again.</summary>
+        public event EventHandler Reset;
+
+        public void RaiseReset() => Reset?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -40,6 +40,16 @@ namespace Autodesk.Map.IM.Data.Provider
             Database = database;
         }
 
+        /// <summary>Whether the database has a table or view of that name.</summary>
+        public bool ExistsTable(string tableName)
+        {
+            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
+            {
+                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
+                return System.Convert.ToInt64(command.ExecuteScalar()) > 0;
+            }
+        }
+
         /// <summary>Starts a transaction; the commands run on the database until it ends belong to it.</summary>
         public Transaction BeginTransaction() => new Transaction(Database.BeginTransaction());
     }

@@ -28,8 +28,49 @@ namespace Autodesk.Map.IM.Data.Sys
 
         public string ConnectionString => Database?.ConnectionString;
 
-        /// <summary>The users of the installation.</summary>
-        public Users Users { get; } = new Users();
+        private readonly Users users = new Users();
+
+        /// <summary>
+        /// The users of the installation: those of the system database's table TB_USER (ID, NAME,
+        /// ISADMIN) when it has one, else the installation's administrator.
+        /// </summary>
+        public Users Users => Database != null && ExistsTable("TB_USER") ? new Users(this) : users;
+
+        /// <summary>The user groups (TB_USERGROUP: ID, NAME; members in TB_USERGROUP_USER: USERGROUP_ID, USER_ID).</summary>
+        public UserGroups UserGroups => new UserGroups(this);
+
+        /// <summary>The workspaces (TB_WORKSPACE: ID, NAME).</summary>
+        public Workspaces Workspaces => new Workspaces(this);
+
+        /// <summary>The documents (TB_DOCUMENT: ID, NAME).</summary>
+        public Documents Documents => new Documents(this);
+
+        /// <summary>The documents of the workspaces (TB_WORKSPACE_DOCUMENT: WORKSPACE_ID, DOCUMENT_ID).</summary>
+        public WorkspaceDocumentList WorkspaceDocumentList => new WorkspaceDocumentList(this);
+
+        /// <summary>The workspaces of the user groups (TB_USERGROUP_WORKSPACE: USERGROUP_ID, WORKSPACE_ID).</summary>
+        public UserGroupWorkspaces UserGroupWorkspaces => new UserGroupWorkspaces(this);
+
+        /// <summary>The rows of the query, each as its column values; none when the table is missing.</summary>
+        internal System.Collections.Generic.List<object[]> Read(string table, string sql)
+        {
+            var rows = new System.Collections.Generic.List<object[]>();
+            if (Database == null || !ExistsTable(table))
+            {
+                return rows;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand(sql, Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var values = new object[reader.FieldCount];
+                    reader.GetValues(values);
+                    rows.Add(values);
+                }
+            }
+            return rows;
+        }
 
         /// <summary>The signed-in user; null until one is selected.</summary>
         public string SelectedUser => selectedUser;

@@ -14,5 +14,7 @@ namespace Autodesk.Map.IM.Data.Sys
         public Guid ID { get; }
 
         public string Name { get; }
+
+        public bool IsAdmin { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.Users: the users of the installation's
-// system database, by id. The installation always holds its administrator.
+// system database, by id. An installation without a user table holds its administrator.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +20,14 @@ namespace Autodesk.Map.IM.Data.Sys
         }
 
         /// <summary>The user with that id, or null.</summary>
+        internal Users(SysConnection connection)
+        {
+            foreach (var row in connection.Read("TB_USER", "SELECT ID, NAME, ISADMIN FROM TB_USER"))
+            {
+                Add(new User(new Guid(Convert.ToString(row[0])), Convert.ToString(row[1])) { IsAdmin = Convert.ToInt64(row[2] is DBNull ? 0 : row[2]) == 1 });
+            }
+        }
+
         public User this[Guid id] => users.TryGetValue(id, out var user) ? user : null;
 
         /// <summary>The user of that name, or null.</summary>

@@ -27,5 +27,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
 
         /// <summary>The index of the icon of that name; -1 when there is none.</summary>
         public static int GetImageIndex(string name) => Imagelist.Images.IndexOfKey(name);
+
+        public static int GetImageIndex(TiffNames name) => GetImageIndex(name.ToString());
     }
 }

@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic,
+        MapError16,
     }
 }

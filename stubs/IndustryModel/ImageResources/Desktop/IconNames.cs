@@ -1,0 +1,22 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.ImageResources.Desktop.IconNames: the names of the
+// desktop's icons.
+namespace Autodesk.Map.IM.ImageResources.Desktop
+{
+    public enum IconNames
+    {
+        ActiveReference,
+        DOCUMENT,
+        ExportExternalData,
+        File,
+        Form,
+        GROUP,
+        PERSON,
+        PERSONDOCUMENT,
+        Report,
+        State,
+        Validate,
+        WARNING,
+        WORKSPACECLOSED,
+        WORKSPACEDOCUMENT,
+    }
+}
