@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Reference;
 using Autodesk.Map.IM.Config;
 using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
+using BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
@@ -145,6 +146,56 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
             Assert.True(Connection.Topologies["LS"].IsInitialized);
             Assert.Contains("Clicked Create or update topologies", output.ToString());
             Assert.Contains("Message \"Create Topologies\": There are errors in", output.ToString());
+        }
+    
+        [Fact]
+        public void DocumentOverviewShowsGroupsWithUsersAndProjectsAndExportsThemToExcel()
+        {
+            var sysFile = Path.GetTempFileName();
+            var excelFile = Path.GetTempFileName() + ".xlsx";
+            try
+            {
+                using (var sys = new SqliteConnection("Data Source=" + sysFile))
+                using (var command = sys.CreateCommand())
+                {
+                    sys.Open();
+                    command.CommandText = @"CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER);
+                        CREATE TABLE TB_USERGROUP (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_USERGROUP_USER (USERGROUP_ID TEXT, USER_ID TEXT);
+                        CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_DOCUMENT (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
+                        CREATE TABLE TB_USERGROUP_WORKSPACE (USERGROUP_ID TEXT, WORKSPACE_ID TEXT);
+                        INSERT INTO TB_USER VALUES ('11111111-0000-0000-0000-000000000001', 'meier', 0), ('11111111-0000-0000-0000-000000000002', 'huber', 1);
+                        INSERT INTO TB_USERGROUP VALUES ('22222222-0000-0000-0000-000000000001', 'Wasser');
+                        INSERT INTO TB_USERGROUP_USER VALUES ('22222222-0000-0000-0000-000000000001', '11111111-0000-0000-0000-000000000001');
+                        INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
+                        INSERT INTO TB_DOCUMENT VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC');
+                        INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');
+                        INSERT INTO TB_USERGROUP_WORKSPACE VALUES ('22222222-0000-0000-0000-000000000001', '33333333-0000-0000-0000-000000000001');";
+                    command.ExecuteNonQuery();
+                }
+                var sysConnection = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = sysFile });
+                sysConnection.Open();
+                session.Application.Connection = sysConnection;
+                using (var page = new AppOptPageDocumentOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ExportExcelButton", excelFile });
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("    meier", output.ToString());
+                Assert.Contains("      WA_DOC", output.ToString());
+                var workbook = File.ReadAllText(excelFile);
+                Assert.Contains("[Select User Groups:]", workbook);
+                Assert.Contains("Wasser\tmeier", workbook);
+                Assert.Contains("Gemeinde\tWA_DOC", workbook);
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(excelFile);
+            }
         }
     }
 }
