@@ -40,17 +40,15 @@ namespace Belderix.Host
         }
 
         /// <summary>
-        /// Mono's file dialogs open in the folder they were last used in and refuse every answer
-        /// while that folder no longer exists: it is set back to the temp folder then.
+        /// Mono's file dialogs open in the folder they were last used in, refuse every answer while
+        /// that folder no longer exists, and read it (files, thumbnails) on threads that fail when the
+        /// dialog closes first: they are set to open in an empty folder of the host's.
         /// </summary>
         private static void ForgetMissingLastFolder()
         {
             var config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
-            var lastFolder = config?.GetMethod("GetValue", new[] { typeof(string), typeof(string) })?.Invoke(null, new object[] { "FileDialog", "LastFolder" }) as string;
-            if (lastFolder != null && !Directory.Exists(lastFolder))
-            {
-                config.GetMethod("SetValue", new[] { typeof(string), typeof(string), typeof(object) })?.Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
-            }
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BelderixHostDialogs")).FullName;
+            config?.GetMethod("SetValue", new[] { typeof(string), typeof(string), typeof(object) })?.Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
         }
 
         private void Answer(Form form)

@@ -1,6 +1,5 @@
 // The batch runner of the host: a batch client of a loaded part runs on the open document's
-// connection with the job's parameters (text, converted to the parameter's type where it has a
-// converter, e.g. a list); what it writes to the console is printed.
+// connection with the job's parameters; what it writes to the console is printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +9,7 @@ namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties and runs it.</summary>
+        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas) and runs it in the batch engine.</summary>
         [HostAction("BATCH")]
         public void RunBatchClient(IList<string> words)
         {
@@ -19,12 +18,22 @@ namespace Belderix.Host
             foreach (var parameter in words.Skip(1).Select(w => w.Split(new[] { '=' }, 2)))
             {
                 var property = type.GetProperty(parameter[0]) ?? throw new ArgumentException($"{type.Name} has no parameter {parameter[0]}.");
-                var value = parameter.Length > 1 ? parameter[1] : null;
-                var converter = System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType);
-                property.SetValue(client, value != null && property.PropertyType != typeof(string) && converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromString(value) : value);
+                var text = parameter.Length > 1 ? parameter[1] : null;
+                if (typeof(ICollection<string>).IsAssignableFrom(property.PropertyType))
+                {
+                    var values = (ICollection<string>)Activator.CreateInstance(property.PropertyType);
+                    (text ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ForEach(values.Add);
+                    property.SetValue(client, values);
+                }
+                else
+                {
+                    property.SetValue(client, text == null || property.PropertyType == typeof(string) ? text : Convert.ChangeType(text, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                }
             }
             var console = Console.Out;
+            var product = Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning;
             Console.SetOut(output);
+            Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.BatchEngine;
             try
             {
                 client.Run();
@@ -32,6 +41,7 @@ namespace Belderix.Host
             finally
             {
                 Console.SetOut(console);
+                Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = product;
             }
         }
     }

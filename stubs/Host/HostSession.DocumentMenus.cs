@@ -1,5 +1,5 @@
-// The host's document context menus: the document plug-ins add their items when the menus are set
-// up, and the user clicks an item.
+// The context menus of the open document: the document plug-ins add their items when the menus
+// are set up, and the user clicks an item.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,9 +13,9 @@ namespace Belderix.Host
         private bool documentMenusInitialized;
 
         /// <summary>
-        /// DOCMENU TYPE ["ITEM/SUBITEM" answers...]: prints the items of the document's context menu
-        /// of that type (a name or a number) and clicks the item at that path of item texts. The
-        /// menus are set up (each attached document plug-in's OnInitMenus) the first time.
+        /// DOCMENU TYPE ["item/subitem" answers...]: prints the items of the document's context
+        /// menu of that type (sub-items after a slash) and clicks the one of that path. The menus
+        /// are set up (each attached document plug-in's OnInitMenus) the first time.
         /// </summary>
         [HostAction("DOCMENU")]
         public void ClickDocumentMenuItem(IList<string> words)
@@ -25,15 +25,27 @@ namespace Belderix.Host
                 documentMenusInitialized = true;
                 DocumentPlugIns.ForEach(plugIn => Try(plugIn.GetType(), () => plugIn.OnInitMenus(Document, new MenusEventArgs(Document.ContextMenus))));
             }
-            var menuType = int.TryParse(words[0], out var number) ? (DocumentContextMenuType)number : (DocumentContextMenuType)Enum.Parse(typeof(DocumentContextMenuType), words[0], true);
-            var items = Document.ContextMenus.Item(menuType).MenuItems.OfType<MenuItem>().ToList();
-            output.WriteLine($"Context menu {words[0]}: {string.Join(", ", items.Select(i => i.MenuItems.OfType<MenuItem>().Any() ? $"{i.Text} ({string.Join(", ", i.MenuItems.OfType<MenuItem>().Select(s => s.Text))})" : i.Text))}");
+            var menuType = (DocumentContextMenuType)Enum.Parse(typeof(DocumentContextMenuType), words[0], true);
+            var items = Paths(Document.ContextMenus.Item(menuType).MenuItems, string.Empty).ToList();
+            output.WriteLine($"Menu {menuType}: {string.Join(", ", items.Select(i => i.Key))}");
             if (words.Count > 1)
             {
-                var item = words[1].Split('/').Aggregate((MenuItem)null, (parent, text) => (parent == null ? items : parent.MenuItems.OfType<MenuItem>()).FirstOrDefault(i => i.Text == text))
-                    ?? throw new ArgumentException($"The context menu {words[0]} has no item {words[1]}.");
+                var item = items.FirstOrDefault(i => i.Key == words[1] || i.Key.Replace("&", string.Empty) == words[1]).Value ?? throw new ArgumentException($"The menu {menuType} has no item {words[1]}.");
                 output.WriteLine($"Clicked {words[1]}");
                 RunWithAnswers(words.Skip(2), item.PerformClick);
+            }
+        }
+
+        private static IEnumerable<KeyValuePair<string, MenuItem>> Paths(MenuItems items, string parent)
+        {
+            foreach (var item in items.OfType<MenuItem>())
+            {
+                var path = parent + item.Text;
+                yield return new KeyValuePair<string, MenuItem>(path, item);
+                foreach (var child in Paths(item.MenuItems, path + "/"))
+                {
+                    yield return child;
+                }
             }
         }
     }

@@ -72,7 +72,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
         [Fact]
         public void TopologyStarterBatchStartsTheNamedTopologiesAndLogsEachResult()
         {
-            session.Execute($"BATCH {typeof(TopologyStarterBatch).FullName} \"TopologyNames=ls, WA\" LogFile={file}");
+            session.Execute($"BATCH {typeof(TopologyStarterBatch).FullName} TopologyNames=ls,WA LogFile={file}");
 
             var log = File.ReadAllText(file);
             Assert.Contains("INFO    Topologie erstellt/angepasst für LS", log);
@@ -163,14 +163,14 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                         CREATE TABLE TB_USERGROUP (ID TEXT, NAME TEXT);
                         CREATE TABLE TB_USERGROUP_USER (USERGROUP_ID TEXT, USER_ID TEXT);
                         CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
-                        CREATE TABLE TB_DOCUMENT (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
                         CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
                         CREATE TABLE TB_USERGROUP_WORKSPACE (USERGROUP_ID TEXT, WORKSPACE_ID TEXT);
                         INSERT INTO TB_USER VALUES ('11111111-0000-0000-0000-000000000001', 'meier', 0), ('11111111-0000-0000-0000-000000000002', 'huber', 1);
                         INSERT INTO TB_USERGROUP VALUES ('22222222-0000-0000-0000-000000000001', 'Wasser');
                         INSERT INTO TB_USERGROUP_USER VALUES ('22222222-0000-0000-0000-000000000001', '11111111-0000-0000-0000-000000000001');
                         INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
-                        INSERT INTO TB_DOCUMENT VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC');
+                        INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', '');
                         INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');
                         INSERT INTO TB_USERGROUP_WORKSPACE VALUES ('22222222-0000-0000-0000-000000000001', '33333333-0000-0000-0000-000000000001');";
                     command.ExecuteNonQuery();

@@ -4,6 +4,7 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.Data.Transfer.Core.Enums;
 using BELDERIX.IM.Data.Transfer.Core.Extensions;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.Data.Transfer.Sync.Database;
 using BELDERIX.IM.Data.Transfer.Sync.Properties;
 using Autodesk.Map.IM.Data;
@@ -39,8 +40,8 @@ namespace BELDERIX.IM.Data.Transfer.Sync.ObjectRules
             var syncController = new SyncTableController();
             foreach (var featureEventArgs in eventArgs)
             {
-                // New features are recorded as Master entries, not as Modified.
-                syncController.InsertEntry(featureEventArgs.Feature.FeatureClass.Connection, featureEventArgs.Feature, TransferObjectType.Master);
+                // New features are recorded as Added entries, not as Modified.
+                syncController.InsertEntry(featureEventArgs.Feature.FeatureClass.Connection, featureEventArgs.Feature, TransferObjectType.Added);
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop. AcMap is the same host under the name the modules use.
+// stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
+// Manager under the name the data tools use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -9,14 +10,21 @@ namespace Autodesk.Map.IM.Config
         ENV,
         ProductAssetCreator,
         ProductImDataEditor,
+        IMServer,
+        LandManager,
+        BatchEngine,
+        Map,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        MapManager = CAD,
         AutoCAD = CAD,
+        Desktop = CAD,
+        MgPlatformPro = CAD,
         Autocad = CAD,
-        Map,
         IM_SIT,
         TopoExplorer,
         ApplicationImportExport,
         Asset,
+        Manager = CAD,
     }
 }

@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClassCollection : IEnumerable<FeatureClass>
+    public partial class FeatureClassCollection : IEnumerable<FeatureClass>
     {
         private readonly TBConnection connection;
         private readonly Dictionary<string, FeatureClass> classes = new Dictionary<string, FeatureClass>(StringComparer.OrdinalIgnoreCase);
@@ -48,8 +48,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class stored in the table of that name; a name without a table is an error.</summary>
         public FeatureClass Get(string name) => this[name] ?? throw new FeatureClassNotFoundException(name);
 
-        public bool Contains(string name) => this[name] != null;
-
         public bool TryGet(string name, out FeatureClass featureClass)
         {
             featureClass = this[name];
@@ -60,6 +58,18 @@ namespace Autodesk.Map.IM.Data
         public FeatureClass this[long id] => this.FirstOrDefault(c => c.ID == id);
 
         public int Count => TableNames().Count;
+
+        /// <summary>Whether the document has a feature class of that name.</summary>
+        public bool Contains(string name) => this[name] != null;
+
+        /// <summary>The feature class with that class id; an id without a class is an error.</summary>
+        public FeatureClass Get(long id) => this[id] ?? throw new FeatureClassNotFoundException(id.ToString());
+
+        public bool TryGet(long id, out FeatureClass featureClass)
+        {
+            featureClass = this[id];
+            return featureClass != null;
+        }
 
         /// <summary>The features with those FIDs, each from the class that holds it; FIDs not found are left out.</summary>
         public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes) =>

@@ -70,7 +70,12 @@ namespace Autodesk.Map.IM.Forms
 
         public TBConnection Connection { get; }
 
+        public TBConnection TBConnection => Connection;
+
         public string Name => Connection.DocumentName;
+
+        /// <summary>The document's id in the system database (empty for one not read from it).</summary>
+        public System.Guid ID { get; internal set; }
 
         private Map.MapControl map;
 

@@ -5,8 +5,12 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
         Feature,
         DatabaseManager,
         ContextMenuDocumentTreeRoot,
+        DocumentMenu,
+        GISModelLayers,
     }
 }

@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.Forms
         Import,
         DATAEXPORT,
         DATAIMPORT,
+        UtilitiesMenu,
+        GISModelLayersNewFeatureClassMenu,
     }
 }

@@ -18,6 +18,13 @@ namespace Autodesk.Map.IM.Settings
         public string ReadString(string theme, string key, Dependency dependency) =>
             connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null)?.Value;
 
+        /// <summary>The stored value, or the default when there is none.</summary>
+        public string ReadString(string theme, string key, Dependency dependency, string defaultValue) =>
+            ReadString(theme, key, dependency) ?? defaultValue;
+
+        /// <summary>Whether a value is stored.</summary>
+        public bool Exists(string theme, string key, Dependency dependency) => ReadString(theme, key, dependency) != null;
+
         /// <summary>The stored value as a boolean ("True"/"False", "1"/"0"); the default when none is stored or it is no boolean.</summary>
         public bool ReadBoolean(string theme, string key, Dependency dependency, bool defaultValue)
         {
@@ -32,6 +39,8 @@ namespace Autodesk.Map.IM.Settings
         /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
         public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
+
+        public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 
         public void Write(string theme, string key, Dependency dependency, long value) =>
             Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));

@@ -7,14 +7,14 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>The database named in short: the file of a SQLite database, else its type.</summary>
+        public virtual string ShortConnectionString => DatabaseType;
+
         /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
         public virtual bool EnterpriseMode => false;
 
         /// <summary>The SQLite connection string of the database that plays this one.</summary>
         internal abstract string ConnectionString { get; }
-
-        /// <summary>The database in short, as shown to users.</summary>
-        public virtual string ShortConnectionString => DatabaseType;
 
         public static T Create<T>() where T : ConnectionIdentifier, new() => new T();
 
@@ -36,7 +36,13 @@ namespace Autodesk.Map.IM.Data.Provider
 
             public override bool EnterpriseMode => true;
 
-            internal override string ConnectionString => "Data Source=:memory:";
+            /// <summary>The login user: the schema of the document.</summary>
+            public string UserName { get; set; }
+
+            /// <summary>The SQLite file that plays the schema; none gives a private in-memory database.</summary>
+            public string FileName { get; set; }
+
+            internal override string ConnectionString => string.IsNullOrEmpty(FileName) ? "Data Source=:memory:" : new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;
         }
     }
 }

@@ -16,5 +16,11 @@ namespace Autodesk.Map.IM.Data.Provider
         Float,
         DateTime,
         Int64,
+        Number,
+        FloatingPointNumber,
+        Double,
+        Varchar,
+        String,
+        NString,
     }
 }

@@ -42,9 +42,6 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The workspaces (TB_WORKSPACE: ID, NAME).</summary>
         public Workspaces Workspaces => new Workspaces(this);
 
-        /// <summary>The documents (TB_DOCUMENT: ID, NAME).</summary>
-        public Documents Documents => new Documents(this);
-
         /// <summary>The documents of the workspaces (TB_WORKSPACE_DOCUMENT: WORKSPACE_ID, DOCUMENT_ID).</summary>
         public WorkspaceDocumentList WorkspaceDocumentList => new WorkspaceDocumentList(this);
 
@@ -71,6 +68,8 @@ namespace Autodesk.Map.IM.Data.Sys
             }
             return rows;
         }
+        /// <summary>The industry models of the system database.</summary>
+        public Documents Documents => new Documents(Database);
 
         /// <summary>The signed-in user; null until one is selected.</summary>
         public string SelectedUser => selectedUser;

@@ -6,7 +6,7 @@ namespace Autodesk.Map.IM.Data.Sys
 {
     public class WorkspaceDocument
     {
-        internal WorkspaceDocument(Guid workspaceId, Document document)
+        internal WorkspaceDocument(Guid workspaceId, Forms.Document document)
         {
             WorkspaceId = workspaceId;
             Document = document;
@@ -14,7 +14,7 @@ namespace Autodesk.Map.IM.Data.Sys
 
         public Guid WorkspaceId { get; }
 
-        public Document Document { get; }
+        public Forms.Document Document { get; }
 
         public Guid DocumentId => Document.ID;
     }

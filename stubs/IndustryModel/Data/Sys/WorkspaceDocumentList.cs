@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.WorkspaceDocumentList: the documents of
-// the workspaces of the system database (links to unknown documents are left out).
+// the workspaces of the system database, by the documents' ids (links to unknown documents are left out).
 using System;
 using System.Collections;
 using System.Collections.Generic;
