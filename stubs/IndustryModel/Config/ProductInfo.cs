@@ -6,5 +6,8 @@ namespace Autodesk.Map.IM.Config
     {
         /// <summary>The product the plug-ins run in: the desktop, or the batch engine while the host runs a batch client.</summary>
         public static Product CurrentlyRunning { get; set; } = Product.CAD;
+
+        /// <summary>The name of the running host product.</summary>
+        public static string CurrentProductName => "AutoCAD Map 3D";
     }
 }

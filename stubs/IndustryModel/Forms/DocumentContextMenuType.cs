@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Forms
         ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
+        SelectionTool,
+        Toolbox,
     }
 }
