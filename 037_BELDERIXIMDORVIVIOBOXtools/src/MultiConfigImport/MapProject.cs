@@ -12,7 +12,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Report;
 using BELDERIX.IM.DORVIVIO.BOXtools.Properties;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
-using BELDERIX.IM.CH.Interlis2Export.Configuration;
+using BELDERIX.IM.CH.Interlis2.Configuration;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
 {
@@ -178,7 +178,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
                 // A new ExportConfig per file; clearSpace is always true here.
                 var exportConfig = new ExportConfig(document.TBConnection.GetDocument());
                 string errorMessage = string.Empty;
-                if (exportConfig.Import(config, clearSpace, out errorMessage) && string.IsNullOrEmpty(errorMessage))
+                if (exportConfig.Import(config, clearSpace, ref errorMessage) && string.IsNullOrEmpty(errorMessage))
                 {
                     logger.Info(string.Format(Resources.MultiConfigImport_Ili2ImportSuccess, Path.GetFileName(config), Name));
                 }
