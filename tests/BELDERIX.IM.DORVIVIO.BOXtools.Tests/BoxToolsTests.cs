@@ -110,6 +110,22 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
         }
     
         [Fact]
+        public void ReferenceRowsImportKeepsAnExistingRowUnlessItMayOverwriteIt()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+            Assert.True(controller.Export(file));
+            var valves = Connection.FeatureClasses["WA_VALVE"];
+            Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].Value = "Hydrant";
+
+            Assert.True(controller.Import(file, false, false));
+            Assert.Equal("Hydrant", Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].ValueString);
+
+            Assert.True(controller.Import(file, true, false));
+            Assert.Equal("Schieber", Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].ValueString);
+        }
+
+        [Fact]
         public void ReferenceRowsOverviewListsTheRowsByClassAndPublishesOneFromItsContextMenu()
         {
             var row = AddReferenceRow("Privat", false, "Schieber");
