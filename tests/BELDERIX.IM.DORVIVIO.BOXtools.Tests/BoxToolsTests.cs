@@ -37,9 +37,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                   CREATE TABLE LS_LINE (FID INTEGER PRIMARY KEY, GEOM LINE);
                   CREATE TABLE WA_VALVE (FID INTEGER PRIMARY KEY, GEOM POINT, TYPE TEXT, DIAMETER INTEGER);
                   CREATE TABLE TB_TOPOLOGY (ID INTEGER, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
-                  CREATE TABLE TB_DM_CODE (CODE TEXT);
+                  CREATE TABLE TB_DATAMODEL (COMPANY INTEGER, CODE INTEGER, SUBCODE INTEGER, VERSION TEXT);
                   INSERT INTO TB_TOPOLOGY VALUES (1, 'LS', 'AREA', 'LS_CENTROID,LS_CENTROID_MAP,LS_EDGE,LS_LINE'), (2, 'WA', 'LOGICAL', 'WA_PIPE');
-                  INSERT INTO TB_DM_CODE VALUES ('84.17.40');");
+                  INSERT INTO TB_DATAMODEL VALUES (84, 17, 40, '1.0.0');");
         }
 
         public void Dispose()
@@ -103,7 +103,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
             AddReferenceRow("Standard", true, "Schieber");
             var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
             Assert.True(controller.Export(file));
-            Sql("DELETE FROM TB_DM_CODE");
+            Sql("DELETE FROM TB_DATAMODEL");
 
             Assert.False(controller.Import(file, true, true));
             Assert.Single(Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]]);

@@ -18,7 +18,7 @@ using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview
 {
-    public partial class DocOptPageReferenceRowsOverview : Autodesk.Map.IM.Forms.DocumentAdminPage
+    public partial class DocOptPageReferenceRowsOverview : DocumentAdminPage
     {
         private ReferenceRecordsController referenceRecordsController;
         private ILog logger;

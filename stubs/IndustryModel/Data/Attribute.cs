@@ -16,7 +16,7 @@ namespace Autodesk.Map.IM.Data
         public Attribute(string name, object value)
         {
             Name = name;
-            Value = value;
+            this.value = value ?? DBNull.Value;
         }
 
         /// <summary>A value for the column of that definition.</summary>
@@ -26,12 +26,19 @@ namespace Autodesk.Map.IM.Data
             DeclaredType = definition.DeclaredType;
         }
 
+        /// <summary>Whether the value was changed since the feature was read.</summary>
+        public bool Modified { get; private set; }
+
         public string Name { get; }
 
         public object Value
         {
             get => value;
-            set => this.value = value ?? DBNull.Value;
+            set
+            {
+                this.value = value ?? DBNull.Value;
+                Modified = true;
+            }
         }
 
         public bool IsDBNull => value is DBNull;

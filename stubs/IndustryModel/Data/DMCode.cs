@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCode: one data model code (module) of a
-// document.
+// document (the entries of TBConnection.DataModelCodes are DataModelCodes).
 namespace Autodesk.Map.IM.Data
 {
     public class DMCode

@@ -29,5 +29,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Whether the parent is a feature class (a table with FIDs), not a domain table.</summary>
         public bool RelationBetweenFeatureClasses => ParentFeatureClass.Attributes.Contains(Feature.FidColumn);
+
+        /// <summary>The relation's id: child table and column (the stand-in keeps no relation ids).</summary>
+        public string ID => $"{ChildFeatureClass.Name}.{ChildColumnName}";
     }
 }

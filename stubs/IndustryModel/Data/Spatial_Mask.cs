@@ -9,6 +9,13 @@ namespace Autodesk.Map.IM.Data
         public struct Struct
         {
             internal string Mask;
+
+            /// <summary>Any interaction of the geometries (the "anyinteract" relation).</summary>
+            public bool AnyInteract
+            {
+                get => Mask == "anyinteract";
+                set => Mask = value ? "anyinteract" : null;
+            }
         }
 
         /// <summary>The relation of that name (for example "inside").</summary>

@@ -60,6 +60,10 @@ namespace Autodesk.Map.IM.Settings
         public void Write<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IEnumerable<T> values) =>
             Write(theme, key, dependency, string.Join(";", System.Linq.Enumerable.Select(values, v => System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))));
 
+        /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
+        public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
+            int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;
+
         public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 
         public void Write(string theme, string key, Dependency dependency, long value) =>

@@ -52,12 +52,31 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             }
         }
 
-        /// <summary>Hides the wizard's button of that name.</summary>
+        /// <summary>Hides the window's button of that name (the stand-in window has only its CancelButton).</summary>
         public void HideButton(string buttonName)
         {
             if (cancelButton != null && cancelButton.Name == buttonName)
             {
                 cancelButton.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>Disables the links of the pages after the shown (first) one.</summary>
+        public void DisableFollowingNavigationLinks()
+        {
+            foreach (var link in (panel?.Links ?? Enumerable.Empty<NavigationLink>()).Skip(1))
+            {
+                link.IsEnabled = false;
+            }
+        }
+
+        /// <summary>Enables the link of the page after the shown (first) one.</summary>
+        public void EnableNextLink()
+        {
+            var next = panel?.Links.Skip(1).FirstOrDefault();
+            if (next != null)
+            {
+                next.IsEnabled = true;
             }
         }
 

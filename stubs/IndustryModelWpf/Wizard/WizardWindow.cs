@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Wizard.WizardWindow: the window
-// of a wizard, with its navigation panel's pages and buttons.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.WpfControls.Wizard.WizardWindow: the window a
+// DefaultWizardController builds for a wizard.
 using System.Windows;
 
 namespace Autodesk.Map.IM.Forms.WpfControls.Wizard

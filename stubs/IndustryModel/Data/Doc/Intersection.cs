@@ -7,8 +7,5 @@ namespace Autodesk.Map.IM.Data.Doc
             : base(id, name)
         {
         }
-
-        /// <summary>The feature class that keeps the intersection's features, if any.</summary>
-        public FeatureClass IntersectionFeatureClass { get; set; }
     }
 }

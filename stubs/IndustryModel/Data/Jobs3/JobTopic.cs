@@ -17,5 +17,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public Topic Topic { get; }
 
         public JobState CurrentJobState { get; }
+
+        public long? CurrentJobStateID => CurrentJobState?.ID;
     }
 }

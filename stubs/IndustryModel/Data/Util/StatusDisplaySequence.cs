@@ -1,28 +1,30 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Util.StatusDisplaySequence: a progress display
-// for a sequence of subtasks that reports through the display it wraps.
-using System;
-
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Util.StatusDisplaySequence: a status display
+// for one step of a longer task; it passes its status text and steps on to the task's display.
 namespace Autodesk.Map.IM.Data.Util
 {
     public class StatusDisplaySequence : IStatusDisplay
     {
-        private readonly IStatusDisplay display;
+        private readonly IStatusDisplay parent;
 
-        public StatusDisplaySequence(IStatusDisplay statusDisplay, params double[] taskWeights)
+        public StatusDisplaySequence(IStatusDisplay parent)
         {
-            display = statusDisplay ?? throw new ArgumentNullException(nameof(statusDisplay));
+            this.parent = parent;
         }
 
-        public string Status { get => display.Status; set => display.Status = value; }
+        public string Status
+        {
+            get => parent.Status;
+            set => parent.Status = value;
+        }
 
-        public int Minimum { get => display.Minimum; set => display.Minimum = value; }
+        public int Minimum { get; set; }
 
-        public int Maximum { get => display.Maximum; set => display.Maximum = value; }
+        public int Maximum { get; set; }
 
-        public int Value { get => display.Value; set => display.Value = value; }
+        public int Value { get; set; }
 
-        public bool CancelRequested => display.CancelRequested;
+        public bool CancelRequested => parent.CancelRequested;
 
-        public void PerformStep() => display.PerformStep();
+        public void PerformStep() => Value++;
     }
 }

@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Error,
         Success,
         Message,
-        Info,
+        Info = Information,
+        Detail = Debug,
     }
 }

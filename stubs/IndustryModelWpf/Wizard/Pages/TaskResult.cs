@@ -7,9 +7,12 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Ok,
         Cancel,
         Error,
-        Success,
-        Cancelled,
         SuccessAllowNext,
         FailureAllowRetry,
+        Success = Ok,
+        Successful = Ok,
+        Cancelled = Cancel,
+        Canceled = Cancel,
+        Errors = Error,
     }
 }
