@@ -8,6 +8,8 @@ namespace Autodesk.Map.IM.Forms
         DocumentContextMenu,
         DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
         SelectionTool,

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's documents of a system database (SysConnection.Documents): the
 // industry models on the server, by name. The stand-in's system database lists them in its table
-// TB_DOCUMENTS (NAME, FILENAME: the SQLite file that plays the model).
+// TB_DOCUMENTS (NAME, FILENAME: the SQLite file that plays the model; ID, where given, the model's id).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,15 +22,24 @@ namespace Autodesk.Map.IM.Data.Sys
                     return;
                 }
             }
-            using (var command = new SqliteCommand("SELECT NAME, FILENAME FROM TB_DOCUMENTS ORDER BY NAME", database))
+            using (var command = new SqliteCommand("SELECT * FROM TB_DOCUMENTS ORDER BY NAME", database))
             using (var reader = command.ExecuteReader())
             {
+                var columns = Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToList();
                 while (reader.Read())
                 {
-                    documents.Add(new Forms.Document(null, new TBConnection(reader.GetString(1)) { DocumentName = reader.GetString(0) }));
+                    var document = new Forms.Document(null, new TBConnection(Convert.ToString(reader["FILENAME"])) { DocumentName = Convert.ToString(reader["NAME"]) });
+                    if (columns.Contains("ID"))
+                    {
+                        document.ID = new Guid(Convert.ToString(reader["ID"]));
+                    }
+                    documents.Add(document);
                 }
             }
         }
+
+        /// <summary>The document with that id, or null.</summary>
+        public Forms.Document this[Guid id] => documents.FirstOrDefault(d => d.ID == id);
 
         /// <summary>The document of that name, or null.</summary>
         public Forms.Document this[string name] => documents.FirstOrDefault(d => d.Name == name);
