@@ -204,7 +204,7 @@ namespace BELDERIX.LM.TG.AVGBS
                 // GB2AVBBArt.
                 com.CommandText = String.Format(
 @"select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}"
-                    , LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Real, connection.Jobs.Selected));
+                    , LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, connection.Jobs.Selected));
                 com.Parameters.Add(new DataParameter("fid", DbDataType.Int64, System.Data.ParameterDirection.Input));
                 foreach (PropertySpecialization spec in property.Specializations)
                 {
@@ -253,55 +253,55 @@ namespace BELDERIX.LM.TG.AVGBS
             {
                 case GB2AVBBArt.Gebaeude:
                     return "Gebäude";
-                case GB2AVBBArt.Strasse:
+                case GB2AVBBArt.befestigtStrasse_Weg:
                     return "Strasse, Weg";
-                case GB2AVBBArt.Trottoir:
+                case GB2AVBBArt.befestigtTrottoir:
                     return "Trottoir";
-                case GB2AVBBArt.Verkehrsinsel:
+                case GB2AVBBArt.befestigtVerkehrsinsel:
                     return "Verkehrsinsel";
-                case GB2AVBBArt.Bahngebiet:
+                case GB2AVBBArt.befestigtBahn:
                     return "Bahngebiet";
-                case GB2AVBBArt.Flugplatz:
+                case GB2AVBBArt.befestigtFlugplatz:
                     return "Flugplatz";
-                case GB2AVBBArt.Wasserbecken:
+                case GB2AVBBArt.befestigtWasserbecken:
                     return "Wasserbecken";
-                case GB2AVBBArt.BefestigteFlaeche:
+                case GB2AVBBArt.befestigtuebrige_befestigte:
                     return "befestigte Fläche";
-                case GB2AVBBArt.Acker_Wiese_Weide:
+                case GB2AVBBArt.humusiertAcker_Wiese_Weide:
                     return "Acker, Wiese, Weide";
-                case GB2AVBBArt.Reben:
+                case GB2AVBBArt.humusiertIntensivkulturReben:
                     return "Reben";
-                case GB2AVBBArt.Intensivkultur:
+                case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur:
                     return "Intensivkultur";
-                case GB2AVBBArt.Garten:
+                case GB2AVBBArt.humusiertGartenanlage:
                     return "Gartenanlage";
-                case GB2AVBBArt.Moor:
+                case GB2AVBBArt.humusiertHoch_Flachmoor:
                     return "Hoch-, Flachmoor";
-                case GB2AVBBArt.HumusierteFlaeche:
+                case GB2AVBBArt.humusiertuebrige_humusierte:
                     return "humusierte Fläche";
-                case GB2AVBBArt.StehenderGewaesser:
+                case GB2AVBBArt.Gewaesserstehendes:
                     return "stehendes Gewässer";
-                case GB2AVBBArt.FliessenderGewaesser:
+                case GB2AVBBArt.Gewaesserfliessendes:
                     return "fliessendes Gewässer";
-                case GB2AVBBArt.Schilfguertel:
+                case GB2AVBBArt.GewaesserSchilfguertel:
                     return "Schilfgürtel";
-                case GB2AVBBArt.Wald:
+                case GB2AVBBArt.bestocktgeschlossener_Wald:
                     return "geschlossener Wald";
-                case GB2AVBBArt.DichteWytweide:
+                case GB2AVBBArt.bestocktWytweideWytweide_dicht:
                     return "dichte Wytweide";
-                case GB2AVBBArt.OffeneWytweide:
+                case GB2AVBBArt.bestocktWytweideWytweide_offen:
                     return "offene Wytweide";
-                case GB2AVBBArt.BestockteFlaeche:
+                case GB2AVBBArt.bestocktuebrige_bestockte:
                     return "bestockte Fläche";
-                case GB2AVBBArt.Fels:
+                case GB2AVBBArt.vegetationslosFels:
                     return "Fels";
-                case GB2AVBBArt.Gletscher_Firn:
+                case GB2AVBBArt.vegetationslosGletscher_Firn:
                     return "Gletscher, Firn";
-                case GB2AVBBArt.Geroell_Sand:
+                case GB2AVBBArt.vegetationslosGeroell_Sand:
                     return "Geröll, Sand";
-                case GB2AVBBArt.AbbauDeponie:
+                case GB2AVBBArt.vegetationslosAbbau_Deponie:
                     return "Abbau, Deponie";
-                case GB2AVBBArt.VegetationsloseFlaeche:
+                case GB2AVBBArt.vegetationslosuebrige_vegetationslose:
                     return "vegetationslose Fläche";
             }
             return null;
@@ -364,7 +364,7 @@ namespace BELDERIX.LM.TG.AVGBS
                             }
                             // A watercourse that touches the property both as surface and as line
                             // yields two remarks, one from each pass.
-                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Wasserlauf, sonname));
+                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, sonname));
                         }
                     }
                 }
@@ -396,7 +396,7 @@ namespace BELDERIX.LM.TG.AVGBS
                             {
                                 sonname = reader.GetString(2);
                             }
-                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Wasserlauf, sonname));
+                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, sonname));
                         }
                     }
                 }

@@ -8,5 +8,12 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         /// <summary>The parameter of that name, or null.</summary>
         public DataParameter this[string name] => Find(p => p.Name == name);
+
+        public DataParameter Add(string name, DbDataType dbDataType, object value, System.Data.ParameterDirection direction)
+        {
+            var parameter = new DataParameter(name, dbDataType, value, direction);
+            Add(parameter);
+            return parameter;
+        }
     }
 }
