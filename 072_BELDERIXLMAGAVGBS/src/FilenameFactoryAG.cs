@@ -76,7 +76,7 @@ namespace BELDERIX.LM.AG.AVGBS
                 // missing; the identifier is then built from whatever parts are present.
                 cmd.CommandText = "select distinct substr(c.VALUE,0,2)||d.NUMBERND identnd " +
                     "from LM_OW_PROPERTY p, LM_ND_NUMBER_DOMAIN d, LM_ND_CANTON_TBD c " +
-                    "where p.FID_IDENTND = d.FID(+) and d.ID_CANTON = c.ID(+) and (" + AVGBS.BuildWhereClause(properties.Keys.ToArray(), "p") + ")";
+                    "where p.FID_IDENTND = d.FID(+) and d.ID_CANTON = c.ID(+) and (" + BELDERIX.IM.CH.AVGBS.AVGBS.BuildWhereClause(properties.Keys.ToArray(), "p") + ")";
                 using (DataReader reader = cmd.ExecuteReader())
                 {
                     while (reader.Read())

@@ -214,7 +214,7 @@ namespace BELDERIX.LM.AG.AVGBS
                 cmd.CommandText = string.Format(
                     "select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}",
                     LandcoveringDecode,
-                    GetPropertyToLandcoverIntersTable(PropertySpecType.Solid, connection.Jobs.Selected));
+                    GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, connection.Jobs.Selected));
 
                 cmd.Parameters.Add(new DataParameter("fid", DbDataType.Int64, System.Data.ParameterDirection.Input));
 
@@ -263,45 +263,45 @@ namespace BELDERIX.LM.AG.AVGBS
             {
                 case GB2AVBBArt.Gebaeude:
                     return "Gebäude";
-                case GB2AVBBArt.Strasse_Weg:
+                case GB2AVBBArt.befestigtStrasse_Weg:
                     return "Strasse, Weg";
-                case GB2AVBBArt.Trottoir:
+                case GB2AVBBArt.befestigtTrottoir:
                     return "Trottoir";
-                case GB2AVBBArt.Verkehrsinsel:
+                case GB2AVBBArt.befestigtVerkehrsinsel:
                     return "Verkehrsinsel";
-                case GB2AVBBArt.Bahn:
+                case GB2AVBBArt.befestigtBahn:
                     return "Bahn";
-                case GB2AVBBArt.Flugplatz:
+                case GB2AVBBArt.befestigtFlugplatz:
                     return "Flugplatz";
-                case GB2AVBBArt.Wasserbecken:
+                case GB2AVBBArt.befestigtWasserbecken:
                     return "Wasserbecken";
-                case GB2AVBBArt.ubrige_befestigte_Flaeche:
+                case GB2AVBBArt.befestigtuebrige_befestigte:
                     return "übrige befestigte Fläche";
-                case GB2AVBBArt.Acker_Wiese_Weide:
+                case GB2AVBBArt.humusiertAcker_Wiese_Weide:
                     return "Acker, Wiese, Weide";
-                case GB2AVBBArt.Reben:
+                case GB2AVBBArt.humusiertIntensivkulturReben:
                     return "Reben";
-                case GB2AVBBArt.ubrige_Intensivkultur:
+                case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur:
                     return "übrige Intensivkultur";
-                case GB2AVBBArt.Gartenanlage:
+                case GB2AVBBArt.humusiertGartenanlage:
                     return "Gartenanlage";
-                case GB2AVBBArt.Hoch_Flachmoor:
+                case GB2AVBBArt.humusiertHoch_Flachmoor:
                     return "Hoch-, Flachmoor";
-                case GB2AVBBArt.stehendes_Gewaesser:
+                case GB2AVBBArt.Gewaesserstehendes:
                     return "stehendes Gewässer";
-                case GB2AVBBArt.fliessendes_Gewaesser:
+                case GB2AVBBArt.Gewaesserfliessendes:
                     return "fliessendes Gewässer";
-                case GB2AVBBArt.Schilfguertel:
+                case GB2AVBBArt.GewaesserSchilfguertel:
                     return "Schilfgürtel";
-                case GB2AVBBArt.geschlossener_Wald:
+                case GB2AVBBArt.bestocktgeschlossener_Wald:
                     return "geschlossener Wald";
-                case GB2AVBBArt.ubrige_bestockte_Flaeche:
+                case GB2AVBBArt.bestocktuebrige_bestockte:
                     return "übrige bestockte Fläche";
-                case GB2AVBBArt.Fels:
+                case GB2AVBBArt.vegetationslosFels:
                     return "Fels";
-                case GB2AVBBArt.Geroell_Sand:
+                case GB2AVBBArt.vegetationslosGeroell_Sand:
                     return "Geröll, Sand";
-                case GB2AVBBArt.Abbau_Deponie:
+                case GB2AVBBArt.vegetationslosAbbau_Deponie:
                     return "Abbau, Deponie";
                 default:
                     return null;
@@ -329,7 +329,7 @@ namespace BELDERIX.LM.AG.AVGBS
                         while (rd.Read())
                         {
                             comments.Add(
-                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Handriss, rd.GetString(1)));
+                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Lagefixpunkt, rd.GetString(1)));
                         }
                     }
                 }
@@ -376,7 +376,7 @@ namespace BELDERIX.LM.AG.AVGBS
                             }
 
                             comments.Add(
-                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.AbflussinfrastrukturWasserfuehrung, nr));
+                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, nr));
 
                         }
                     }

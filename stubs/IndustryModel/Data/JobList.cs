@@ -38,6 +38,17 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Makes the job the selected one; false for no job.</summary>
+        public bool SetSelectedJob(Jobs3.Job job)
+        {
+            if (job == null)
+            {
+                return false;
+            }
+            Selected = job;
+            return true;
+        }
+
         /// <summary>The job with that ID, or null.</summary>
         public Jobs3.Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
 

@@ -22,5 +22,7 @@ namespace Autodesk.Map.IM.Data.Provider
         Varchar,
         String,
         NString,
+        Long,
+        DbInt64,
     }
 }
