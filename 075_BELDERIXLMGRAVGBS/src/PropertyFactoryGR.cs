@@ -188,7 +188,7 @@ namespace BELDERIX.LM.GR.AVGBS
                 // Area is grouped by the decoded land cover type so each type gives one row per
                 // surface.
                 l_command.CommandText = "select " + LandcoveringDecode + " LC_TYPE, sum(i.AREA_NOMINAL) AREA from " +
-                    PropertyFactory.GetPropertyToLandcoverIntersTable(PropertySpecType.Land, connection.Jobs.Selected) + " i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s "+
+                    PropertyFactory.GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, connection.Jobs.Selected) + " i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s "+
                     "where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid " +
                     "group by " + LandcoveringDecode;
                 l_command.Parameters.Add(new DataParameter("fid", DbDataType.Int64, System.Data.ParameterDirection.Input));
@@ -239,108 +239,108 @@ private static string GetLandcoveringDescription(GB2AVBBArt type)
 {
     switch (type)
     {
-        case GB2AVBBArt.Item0://Gebaeude
+        case GB2AVBBArt.Gebaeude://Gebaeude
             {
                 return "Gebäude";
             }
-        case GB2AVBBArt.Item1://Strasse/Weg
+        case GB2AVBBArt.befestigtStrasse_Weg://Strasse/Weg
             {
                 return "Strasse, Weg";
             }
-        case GB2AVBBArt.Item2://Trottoir
+        case GB2AVBBArt.befestigtTrottoir://Trottoir
             {
                 return "Trottoir";
             }
-        case GB2AVBBArt.Item3://Verkehrsinsel
+        case GB2AVBBArt.befestigtVerkehrsinsel://Verkehrsinsel
             {
                 return "Verkehrsinsel";
             }
-        case GB2AVBBArt.Item4://Bahngebiet
+        case GB2AVBBArt.befestigtBahn://Bahngebiet
             {
                 return "Bahngebiet";
             }
-        case GB2AVBBArt.Item5://Flugplatz
+        case GB2AVBBArt.befestigtFlugplatz://Flugplatz
             {
                 return "Flugplatz";
             }
-        case GB2AVBBArt.Item6://Wasserbecken
+        case GB2AVBBArt.befestigtWasserbecken://Wasserbecken
             {
                 return "Wasserbecken";
             }
-        case GB2AVBBArt.Item7://Befestigte Fläche
+        case GB2AVBBArt.befestigtuebrige_befestigte://Befestigte Fläche
             {
                 return "befestigte Fläche";
             }
-        case GB2AVBBArt.Item8://Acker/Wiese/Weide
+        case GB2AVBBArt.humusiertAcker_Wiese_Weide://Acker/Wiese/Weide
             {
                 return "Acker, Wiese, Weide";
             }
-        case GB2AVBBArt.Item9://Reben
+        case GB2AVBBArt.humusiertIntensivkulturReben://Reben
             {
                 return "Reben";
             }
-        case GB2AVBBArt.Item10://Intensivkultur
+        case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur://Intensivkultur
             {
                 return "Intensivkultur";
             }
-        case GB2AVBBArt.Item11://Gartenanlage
+        case GB2AVBBArt.humusiertGartenanlage://Gartenanlage
             {
                 return "Gartenanlage";
             }
-        case GB2AVBBArt.Item12://Hoch-/Flachmoor
+        case GB2AVBBArt.humusiertHoch_Flachmoor://Hoch-/Flachmoor
             {
                 return "Hoch-, Flachmoor";
             }
-        case GB2AVBBArt.Item13://Humusierte Fläche
+        case GB2AVBBArt.humusiertuebrige_humusierte://Humusierte Fläche
             {
                 return "humusierte Fläche";
             }
-        case GB2AVBBArt.Item14://Stehendes Gewaesser
+        case GB2AVBBArt.Gewaesserstehendes://Stehendes Gewaesser
             {
                 return "stehendes Gewässer";
             }
-        case GB2AVBBArt.Item15://Fliessendes Gewaesser
+        case GB2AVBBArt.Gewaesserfliessendes://Fliessendes Gewaesser
             {
                 return "fliessendes Gewässer";
             }
-        case GB2AVBBArt.Item16://Schilfguertel
+        case GB2AVBBArt.GewaesserSchilfguertel://Schilfguertel
             {
                 return "Schilfgürtel";
             }
-        case GB2AVBBArt.Item17://Geschlossener Wald
+        case GB2AVBBArt.bestocktgeschlossener_Wald://Geschlossener Wald
             {
                 return "geschlossener Wald";
             }
-        case GB2AVBBArt.Item18://Dichte Wytweide
+        case GB2AVBBArt.bestocktWytweideWytweide_dicht://Dichte Wytweide
             {
                 return "dichte Wytweide";
             }
-        case GB2AVBBArt.Item19://Offene Wytweide
+        case GB2AVBBArt.bestocktWytweideWytweide_offen://Offene Wytweide
             {
                 return "offene Wytweide";
             }
-        case GB2AVBBArt.Item20://Bestockte Flaeche
+        case GB2AVBBArt.bestocktuebrige_bestockte://Bestockte Flaeche
             {
                 return "bestockte Fläche";
             }
-        case GB2AVBBArt.Item21://Fels
+        case GB2AVBBArt.vegetationslosFels://Fels
             {
                 return "Fels";
             }
-        case GB2AVBBArt.Item22://Gletscher/Firn
+        case GB2AVBBArt.vegetationslosGletscher_Firn://Gletscher/Firn
             {
                 return "Gletscher, Firn";
             }
-        case GB2AVBBArt.Item23://Gebiet mit losem Gestein
+        case GB2AVBBArt.vegetationslosGeroell_Sand://Gebiet mit losem Gestein
             {
                 // The label differs from the enum comment by design of the export text.
                 return "Geröll, Sand";
             }
-        case GB2AVBBArt.Item24://Abbau/Deponie
+        case GB2AVBBArt.vegetationslosAbbau_Deponie://Abbau/Deponie
             {
                 return "Abbau, Deponie";
             }
-        case GB2AVBBArt.Item25://vegetationslose Flaeche 
+        case GB2AVBBArt.vegetationslosuebrige_vegetationslose://vegetationslose Flaeche 
             {
                 return "vegetationslose Fläche";
             }
