@@ -21,7 +21,7 @@ namespace BELDERIX.LM.SG.AVGBS
             GB2AVMutationstabelleGB2AVMutationstabelleAVMutation avMutation = base.GetAVMutation(job, mapname);
             // Every mutation produced by this factory is marked as a project change, whatever the
             // base set.
-            avMutation.istProjektMutation = GB2AVMutationstabelleAVMutationIstProjektMutation.ProjektMutation;
+            avMutation.istProjektMutation = GB2AVMutationstabelleAVMutationIstProjektMutation.Projekt;
             return avMutation;
         }
 

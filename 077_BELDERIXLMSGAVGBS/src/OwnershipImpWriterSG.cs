@@ -151,7 +151,7 @@ namespace BELDERIX.LM.SG.AVGBS
             // left unchanged when the date parts don't form a valid date.
             DateTime birthdate = DateTime.Now;
 
-            if (TryCreateDate(person.Geburtsjahr, person.Geburtsmonat, person.Geburtstag, out birthdate))
+            if (TryCreateDate(person.Geburtsjahr, person.Geburtsmonat, person.Geburtstag, ref birthdate))
                 personfeature.Attributes["BIRTH_DATE"].Value = birthdate;
 
             personfeature.Attributes["BUILDING_DESCRIPTION"].Value = person.GebaeudeBezeichnung;
@@ -194,7 +194,7 @@ namespace BELDERIX.LM.SG.AVGBS
             personfeature.Attributes["ADD_RECEIVER_INFO"].Value = person.ZusatzinformationEmpfaenger;
             
             DateTime birthdate = DateTime.Now;
-            if (TryCreateDate(person.Geburtsjahr, person.Geburtsmonat, person.Geburtstag, out birthdate))
+            if (TryCreateDate(person.Geburtsjahr, person.Geburtsmonat, person.Geburtstag, ref birthdate))
                 personfeature.Attributes["BIRTH_DATE"].Value = birthdate;
 
             personfeature.Attributes["BUILDING_DESCRIPTION"].Value = person.GebaeudeBezeichnung;
@@ -236,7 +236,7 @@ namespace BELDERIX.LM.SG.AVGBS
         /// </summary>
         protected override bool TryGetLmPropertyForProperty(GB2AVEigentumsverhaeltnisGB2AVEigentumsverhaeltnisGrundstueck property, ref long fidlmproperty)
         {
-            if ((property.Art != GB2AVGrundstuecksArtGB.Liegenschaft) && (property.Art != GB2AVGrundstuecksArtGB.Stockwerkeigentum))
+            if ((property.Art != GB2AVGrundstuecksArtGB.Liegenschaft) && (property.Art != GB2AVGrundstuecksArtGB.MitEigAnteilStockwerk))
             {
                 return false;
             }

@@ -178,7 +178,7 @@ namespace BELDERIX.LM.SG.AVGBS
                 // The land cover type expression is inserted as SQL text and must yield an integer
                 // that maps onto GB2AVBBArt.
                 cmd.CommandText = String.Format(@"select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}",
-                    this.LandcoveringDecode, PropertyFactory.GetPropertyToLandcoverIntersTable(PropertySpecType.ND, this.connection.Jobs.Selected));
+                    this.LandcoveringDecode, PropertyFactory.GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, this.connection.Jobs.Selected));
 
 
                 cmd.Parameters.Add(new DataParameter("fid", DbDataType.Int64, System.Data.ParameterDirection.Input));
@@ -224,32 +224,32 @@ namespace BELDERIX.LM.SG.AVGBS
         {
             switch (type)
             {
-                case GB2AVBBArt.GEBAEUDE: return "Gebäude";
-                case GB2AVBBArt.STR_WEG: return "Strasse/Weg";
-                case GB2AVBBArt.TROTTOIR: return "Trottoir";
-                case GB2AVBBArt.VERKEHRSINSEL: return "Verkehrsinsel";
-                case GB2AVBBArt.BAHN: return "Bahn";
-                case GB2AVBBArt.FLUGPLATZ: return "Flugplatz";
-                case GB2AVBBArt.WASSERBECKEN: return "Wasserbecken";
-                case GB2AVBBArt.UEBRIGE_BEFESTIGT: return "übrige befestigt";
-                case GB2AVBBArt.ACKER_WIESE: return "Acker/Wiese";
-                case GB2AVBBArt.REBEN: return "Reben";
-                case GB2AVBBArt.UEBRIGE_INTENSIV: return "übrige Intensivkultur";
-                case GB2AVBBArt.GARTENANLAGE: return "Gartenanlage";
-                case GB2AVBBArt.HOCH_FLACHMOOR: return "Hoch-/Flachmoor";
-                case GB2AVBBArt.UEBRIGE_HUMUSIERT: return "übrige humusiert";
-                case GB2AVBBArt.STEHENDES_GEWAESSER: return "stehendes Gewässer";
-                case GB2AVBBArt.FLIESSENDES_GEWAESSER: return "fliessendes Gewässer";
-                case GB2AVBBArt.SCHILFGUERTEL: return "Schilfgürtel";
-                case GB2AVBBArt.WALD: return "Wald";
-                case GB2AVBBArt.WEIDWALD_WALD: return "Weidwald";
-                case GB2AVBBArt.WEIDWALD_WEIDE: return "Weidwald";
-                case GB2AVBBArt.UEBRIGE_BESTOCKT: return "übrige bestockt";
-                case GB2AVBBArt.FELS: return "Fels";
-                case GB2AVBBArt.GLETSCHER_FIRN: return "Gletscher/Firn";
-                case GB2AVBBArt.GERÖLL_SAND: return "Geröll/Sand";
-                case GB2AVBBArt.ABBAU_DEPONIE: return "Abbau/Deponie";
-                case GB2AVBBArt.UEBRIGE_VEGETATIONSLOS: return "übrige vegetationslos";
+                case GB2AVBBArt.Gebaeude: return "Gebäude";
+                case GB2AVBBArt.befestigtStrasse_Weg: return "Strasse/Weg";
+                case GB2AVBBArt.befestigtTrottoir: return "Trottoir";
+                case GB2AVBBArt.befestigtVerkehrsinsel: return "Verkehrsinsel";
+                case GB2AVBBArt.befestigtBahn: return "Bahn";
+                case GB2AVBBArt.befestigtFlugplatz: return "Flugplatz";
+                case GB2AVBBArt.befestigtWasserbecken: return "Wasserbecken";
+                case GB2AVBBArt.befestigtuebrige_befestigte: return "übrige befestigt";
+                case GB2AVBBArt.humusiertAcker_Wiese_Weide: return "Acker/Wiese";
+                case GB2AVBBArt.humusiertIntensivkulturReben: return "Reben";
+                case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur: return "übrige Intensivkultur";
+                case GB2AVBBArt.humusiertGartenanlage: return "Gartenanlage";
+                case GB2AVBBArt.humusiertHoch_Flachmoor: return "Hoch-/Flachmoor";
+                case GB2AVBBArt.humusiertuebrige_humusierte: return "übrige humusiert";
+                case GB2AVBBArt.Gewaesserstehendes: return "stehendes Gewässer";
+                case GB2AVBBArt.Gewaesserfliessendes: return "fliessendes Gewässer";
+                case GB2AVBBArt.GewaesserSchilfguertel: return "Schilfgürtel";
+                case GB2AVBBArt.bestocktgeschlossener_Wald: return "Wald";
+                case GB2AVBBArt.bestocktWytweideWytweide_dicht: return "Weidwald";
+                case GB2AVBBArt.bestocktWytweideWytweide_offen: return "Weidwald";
+                case GB2AVBBArt.bestocktuebrige_bestockte: return "übrige bestockt";
+                case GB2AVBBArt.vegetationslosFels: return "Fels";
+                case GB2AVBBArt.vegetationslosGletscher_Firn: return "Gletscher/Firn";
+                case GB2AVBBArt.vegetationslosGeroell_Sand: return "Geröll/Sand";
+                case GB2AVBBArt.vegetationslosAbbau_Deponie: return "Abbau/Deponie";
+                case GB2AVBBArt.vegetationslosuebrige_vegetationslose: return "übrige vegetationslos";
                 default: return null;
             }
         }
@@ -299,7 +299,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 number = reader.GetString(2);
                             }
 
-                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.NAMENNUMMER, number));
+                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, number));
                         }
                     }
                 }
@@ -332,7 +332,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 number = reader.GetString(2);
                             }
 
-                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.NAMENNUMMER, number));
+                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, number));
                         }
                     }
                 }

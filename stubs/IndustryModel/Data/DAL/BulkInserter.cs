@@ -7,7 +7,8 @@ namespace Autodesk.Map.IM.Data.DAL
         public enum InsertMethod
         {
             Insert,
-            Copy
+            Copy,
+            AlwaysNewTransaction
         }
 
         private BulkInserter()

@@ -24,5 +24,6 @@ namespace Autodesk.Map.IM.Data.Provider
         NString,
         Long,
         DbInt64,
+        Integer,
     }
 }
