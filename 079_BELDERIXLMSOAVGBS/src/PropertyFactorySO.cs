@@ -181,7 +181,7 @@ namespace BELDERIX.LM.SO.AVGBS
             {
                 // The intersection table is always taken for the plain property type, not for the
                 // property's own specialization type as in the other queries.
-                command.CommandText = string.Format("select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}", LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Property, connection.Jobs.Selected));
+                command.CommandText = string.Format("select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}", LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, connection.Jobs.Selected));
                 command.Parameters.Add(new DataParameter("fid", DbDataType.Int64, System.Data.ParameterDirection.Input));
 
                 foreach (var spec in property.Specializations)
@@ -229,55 +229,55 @@ namespace BELDERIX.LM.SO.AVGBS
             {
                 case GB2AVBBArt.Gebaeude:
                     return "Gebäude";
-                case GB2AVBBArt.StrasseWeg:
+                case GB2AVBBArt.befestigtStrasse_Weg:
                     return "Strasse, Weg";
-                case GB2AVBBArt.Trottoir:
+                case GB2AVBBArt.befestigtTrottoir:
                     return "Trottoir";
-                case GB2AVBBArt.Verkehrsinsel:
+                case GB2AVBBArt.befestigtVerkehrsinsel:
                     return "Verkehrsinsel";
-                case GB2AVBBArt.Bahngebiet:
+                case GB2AVBBArt.befestigtBahn:
                     return "Bahngebiet";
-                case GB2AVBBArt.Flugplatz:
+                case GB2AVBBArt.befestigtFlugplatz:
                     return "Flugplatz";
-                case GB2AVBBArt.Wasserbecken:
+                case GB2AVBBArt.befestigtWasserbecken:
                     return "Wasserbecken";
-                case GB2AVBBArt.BefestigteFlaeche:
+                case GB2AVBBArt.befestigtuebrige_befestigte:
                     return "befestigte Fläche";
-                case GB2AVBBArt.AckerWieseWeide:
+                case GB2AVBBArt.humusiertAcker_Wiese_Weide:
                     return "Acker, Wiese, Weide";
-                case GB2AVBBArt.Reben:
+                case GB2AVBBArt.humusiertIntensivkulturReben:
                     return "Reben";
-                case GB2AVBBArt.Intensivkultur:
+                case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur:
                     return "Intensivkultur";
-                case GB2AVBBArt.Gartenanlage:
+                case GB2AVBBArt.humusiertGartenanlage:
                     return "Gartenanlage";
-                case GB2AVBBArt.HochFlachmoor:
+                case GB2AVBBArt.humusiertHoch_Flachmoor:
                     return "Hoch-, Flachmoor";
-                case GB2AVBBArt.HumusierteFlaeche:
+                case GB2AVBBArt.humusiertuebrige_humusierte:
                     return "humusierte Fläche";
-                case GB2AVBBArt.StehendesGewaesser:
+                case GB2AVBBArt.Gewaesserstehendes:
                     return "stehendes Gewässer";
-                case GB2AVBBArt.FliessendesGewaesser:
+                case GB2AVBBArt.Gewaesserfliessendes:
                     return "fliessendes Gewässer";
-                case GB2AVBBArt.Schilfguertel:
+                case GB2AVBBArt.GewaesserSchilfguertel:
                     return "Schilfgürtel";
-                case GB2AVBBArt.GeschlossenerWald:
+                case GB2AVBBArt.bestocktgeschlossener_Wald:
                     return "geschlossener Wald";
-                case GB2AVBBArt.DichteWytweide:
+                case GB2AVBBArt.bestocktWytweideWytweide_dicht:
                     return "dichte Wytweide";
-                case GB2AVBBArt.OffeneWytweide:
+                case GB2AVBBArt.bestocktWytweideWytweide_offen:
                     return "offene Wytweide";
-                case GB2AVBBArt.BestockteFlaeche:
+                case GB2AVBBArt.bestocktuebrige_bestockte:
                     return "bestockte Fläche";
-                case GB2AVBBArt.Fels:
+                case GB2AVBBArt.vegetationslosFels:
                     return "Fels";
-                case GB2AVBBArt.GletscherFirn:
+                case GB2AVBBArt.vegetationslosGletscher_Firn:
                     return "Gletscher, Firn";
-                case GB2AVBBArt.GeroelSand:
+                case GB2AVBBArt.vegetationslosGeroell_Sand:
                     return "Geröll, Sand";
-                case GB2AVBBArt.AbbauDeponie:
+                case GB2AVBBArt.vegetationslosAbbau_Deponie:
                     return "Abbau, Deponie";
-                case GB2AVBBArt.VegetationsloseFlaeche:
+                case GB2AVBBArt.vegetationslosuebrige_vegetationslose:
                     return "vegetationslose Fläche";
                 default:
                     return null;
@@ -332,7 +332,7 @@ namespace BELDERIX.LM.SO.AVGBS
 
                             // The same object may be reported by both queries, and the surface
                             // query has no distinct, so duplicates are possible in the result.
-                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Sonstiges, key));
+                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, key));
                         }
                     }
                 }
@@ -361,7 +361,7 @@ namespace BELDERIX.LM.SO.AVGBS
                                 key = reader.GetString(2);
                             }
 
-                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Sonstiges, key));
+                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, key));
                         }
                     }
                 }

@@ -52,7 +52,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                 // the district number, matching keys such as "ZH9051".
                 cmd.CommandText = "select distinct p.FID_IDENTND, substr(c.VALUE,0,2)||d.NUMBERND identnd " +
                     "from LM_OW_PROPERTY p, LM_ND_NUMBER_DOMAIN d, LM_ND_CANTON_TBD c " +
-                    "where p.FID_IDENTND = d.FID and d.ID_CANTON = c.ID and (" + AVGBS.BuildWhereClause(properties.Keys.ToArray(), "p") + ")";
+                    "where p.FID_IDENTND = d.FID and d.ID_CANTON = c.ID and (" + BELDERIX.IM.CH.AVGBS.AVGBS.BuildWhereClause(properties.Keys.ToArray(), "p") + ")";
                 using (DataReader dr = cmd.ExecuteReader())
                 {
                     while (dr.Read())

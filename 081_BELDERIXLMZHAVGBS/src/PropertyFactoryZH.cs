@@ -156,7 +156,7 @@ namespace BELDERIX.LM.ZH.AVGBS
             {
                 landcovering.CommandText =
                     string.Format(@"select {0} LC_TYPE, sum(i.AREA_NOMINAL) AREA from {1} i, LM_LAND_COVER_TCEN ltcen, LM_LC_SURFACE s where s.FID = ltcen.FID_CENTROID and ltcen.FID_TSUR = i.FID_SEC and i.AREA_NOMINAL > 0 and i.FID_PRIM = :fid group by {0}",
-                                LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Property, connection.Jobs.Selected));
+                                LandcoveringDecode, GetPropertyToLandcoverIntersTable(PropertySpecType.Parcel, connection.Jobs.Selected));
 
                 landcovering.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, System.Data.ParameterDirection.Input));
 
@@ -200,31 +200,31 @@ namespace BELDERIX.LM.ZH.AVGBS
             switch (type)
             {
                 case GB2AVBBArt.Gebaeude: return "Gebäude";
-                case GB2AVBBArt.StrasseWeg: return "Strasse, Weg";
-                case GB2AVBBArt.Trottoir: return "Trottoir";
-                case GB2AVBBArt.Verkehrsinsel: return "Verkehrsinsel";
-                case GB2AVBBArt.Bahngebiet: return "Bahngebiet";
-                case GB2AVBBArt.Flugplatz: return "Flugplatz";
-                case GB2AVBBArt.Wasserbecken: return "Wasserbecken";
-                case GB2AVBBArt.BefestigteFlaeche: return "befestigte Fläche";
-                case GB2AVBBArt.AckerWieseWeide: return "Acker, Wiese, Weide";
-                case GB2AVBBArt.Reben: return "Reben";
-                case GB2AVBBArt.Intensivkultur: return "Intensivkultur";
-                case GB2AVBBArt.Gartenanlage: return "Gartenanlage";
-                case GB2AVBBArt.HochFlachmoor: return "Hoch-, Flachmoor";
-                case GB2AVBBArt.HumusierteFlaeche: return "humusierte Fläche";
-                case GB2AVBBArt.StehendesGewaesser: return "stehendes Gewässer";
-                case GB2AVBBArt.FliessendesGewaesser: return "fliessendes Gewässer";
-                case GB2AVBBArt.Schilfguertel: return "Schilfgürtel";
-                case GB2AVBBArt.GeschlossenerWald: return "geschlossener Wald";
-                case GB2AVBBArt.DichteWytweide: return "dichte Wytweide";
-                case GB2AVBBArt.OffeneWytweide: return "offene Wytweide";
-                case GB2AVBBArt.BestockteFlaeche: return "bestockte Fläche";
-                case GB2AVBBArt.Fels: return "Fels";
-                case GB2AVBBArt.GletscherFirn: return "Gletscher, Firn";
-                case GB2AVBBArt.GeroellSand: return "Geröll, Sand";
-                case GB2AVBBArt.AbbauDeponie: return "Abbau, Deponie";
-                case GB2AVBBArt.vegetationslosFlaeche: return "vegetationslose Fläche";
+                case GB2AVBBArt.befestigtStrasse_Weg: return "Strasse, Weg";
+                case GB2AVBBArt.befestigtTrottoir: return "Trottoir";
+                case GB2AVBBArt.befestigtVerkehrsinsel: return "Verkehrsinsel";
+                case GB2AVBBArt.befestigtBahn: return "Bahngebiet";
+                case GB2AVBBArt.befestigtFlugplatz: return "Flugplatz";
+                case GB2AVBBArt.befestigtWasserbecken: return "Wasserbecken";
+                case GB2AVBBArt.befestigtuebrige_befestigte: return "befestigte Fläche";
+                case GB2AVBBArt.humusiertAcker_Wiese_Weide: return "Acker, Wiese, Weide";
+                case GB2AVBBArt.humusiertIntensivkulturReben: return "Reben";
+                case GB2AVBBArt.humusiertIntensivkulturuebrige_Intensivkultur: return "Intensivkultur";
+                case GB2AVBBArt.humusiertGartenanlage: return "Gartenanlage";
+                case GB2AVBBArt.humusiertHoch_Flachmoor: return "Hoch-, Flachmoor";
+                case GB2AVBBArt.humusiertuebrige_humusierte: return "humusierte Fläche";
+                case GB2AVBBArt.Gewaesserstehendes: return "stehendes Gewässer";
+                case GB2AVBBArt.Gewaesserfliessendes: return "fliessendes Gewässer";
+                case GB2AVBBArt.GewaesserSchilfguertel: return "Schilfgürtel";
+                case GB2AVBBArt.bestocktgeschlossener_Wald: return "geschlossener Wald";
+                case GB2AVBBArt.bestocktWytweideWytweide_dicht: return "dichte Wytweide";
+                case GB2AVBBArt.bestocktWytweideWytweide_offen: return "offene Wytweide";
+                case GB2AVBBArt.bestocktuebrige_bestockte: return "bestockte Fläche";
+                case GB2AVBBArt.vegetationslosFels: return "Fels";
+                case GB2AVBBArt.vegetationslosGletscher_Firn: return "Gletscher, Firn";
+                case GB2AVBBArt.vegetationslosGeroell_Sand: return "Geröll, Sand";
+                case GB2AVBBArt.vegetationslosAbbau_Deponie: return "Abbau, Deponie";
+                case GB2AVBBArt.vegetationslosuebrige_vegetationslose: return "vegetationslose Fläche";
                 default: return null;
             }
         }
@@ -271,7 +271,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                                 if (!reader.IsDBNull(2)) text = reader.GetString(2);
                             }
 
-                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.FuehrtUnterDuchGewaesserSchaechtenDuechlen, text));
+                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, text));
                         }
                     }
                 }
@@ -299,7 +299,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                                 if (!reader.IsDBNull(2)) text = reader.GetString(2);
                             }
 
-                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.FuehrtUnterDuchGewaesserSchaechtenDuechlen, text));
+                            comments.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, text));
                         }
                     }
                 }
