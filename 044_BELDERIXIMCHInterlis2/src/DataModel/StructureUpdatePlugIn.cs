@@ -4,6 +4,7 @@ using System.IO;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Update.Xml;
 
 namespace BELDERIX.IM.CH.Interlis2.DataModel
 {

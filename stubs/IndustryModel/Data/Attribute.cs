@@ -16,15 +16,29 @@ namespace Autodesk.Map.IM.Data
         public Attribute(string name, object value)
         {
             Name = name;
-            Value = value;
+            this.value = value ?? DBNull.Value;
         }
+
+        /// <summary>A value for the column of that definition.</summary>
+        public Attribute(Attribute definition)
+            : this(definition.Name, null)
+        {
+            DeclaredType = definition.DeclaredType;
+        }
+
+        /// <summary>Whether the value was changed since the feature was read.</summary>
+        public bool Modified { get; private set; }
 
         public string Name { get; }
 
         public object Value
         {
             get => value;
-            set => this.value = value ?? DBNull.Value;
+            set
+            {
+                this.value = value ?? DBNull.Value;
+                Modified = true;
+            }
         }
 
         public bool IsDBNull => value is DBNull;
@@ -72,6 +86,12 @@ namespace Autodesk.Map.IM.Data
         public string Description { get; set; } = string.Empty;
 
         public bool IsPrimaryKey { get; internal set; }
+
+        /// <summary>Whether the column takes NULL (a column without NOT NULL).</summary>
+        public bool Nullable { get; internal set; } = true;
+
+        /// <summary>The column's default value; null when it has none.</summary>
+        public object Default { get; internal set; }
 
         /// <summary>The first number in the declared type's brackets: the length of a text column, the precision of a number.</summary>
         public int Precision => TypeSize(1);
@@ -132,6 +152,8 @@ namespace Autodesk.Map.IM.Data
         {
             DeclaredType = definition.DeclaredType;
             IsPrimaryKey = definition.IsPrimaryKey;
+            Nullable = definition.Nullable;
+            Default = definition.Default;
             caption = definition.caption;
             Description = definition.Description;
         }

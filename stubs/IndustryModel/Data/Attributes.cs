@@ -30,6 +30,8 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => attributes.Count;
 
+        public void Add(Attribute attribute) => attributes.Add(attribute);
+
         public bool Contains(string name) => this[name] != null;
 
         public bool TryGet(string name, out Attribute attribute)
@@ -42,6 +44,9 @@ namespace Autodesk.Map.IM.Data
         public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
 
         /// <summary>The geometry of the GEOM attribute (WKT text), or null.</summary>
+        /// <summary>The key attribute (FID).</summary>
+        public Attribute PrimaryKey => this[Feature.FidColumn];
+
         public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
 
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);

@@ -13,9 +13,9 @@ namespace Autodesk.Map.IM.Data
     public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
-        private readonly TBConnection connection;
+        private readonly Provider.Connection connection;
 
-        public DBTable(TBConnection connection, string tableName)
+        public DBTable(Provider.Connection connection, string tableName)
         {
             this.connection = connection;
             TableName = tableName;
@@ -23,11 +23,11 @@ namespace Autodesk.Map.IM.Data
 
         public override string TableName { get; }
 
-        public override TBConnection TableConnection => connection;
+        public override TBConnection TableConnection => connection as TBConnection;
 
         public string Name => TableName;
 
-        public Connection Connection => connection;
+        public Provider.Connection Connection => connection;
 
         public bool Exists() => connection.ExistsTable(TableName);
 
@@ -44,6 +44,16 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, List<DataParameter> parameters) => new RowList(Select(whereClause, parameters));
+
+        /// <summary>The rows the SQL condition selects.</summary>
+        public Rows GetRows(string whereClause) => new RowList(Select(whereClause, null));
+
+        /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
+        public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters));
+
+        /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
+        public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
+            new RowList(Select(whereClause, parameters, orderClause));
 
         public long GetRowCount(string whereClause)
         {
@@ -79,6 +89,41 @@ namespace Autodesk.Map.IM.Data
             return true;
         }
 
+        /// <summary>Stores the new row (see InsertRow(ref Row)).</summary>
+        public bool InsertRow(ref Row row, bool checkConstraints, bool fireEvents) => InsertRow(ref row);
+
+        /// <summary>Deletes the rows of those IDs; answers how many.</summary>
+        public int DeleteRows(List<long> ids) =>
+            ids.Count == 0 ? 0 : DeleteRows($"{Quote(IdColumn)} IN ({string.Join(", ", ids.Select(id => id.ToString(System.Globalization.CultureInfo.InvariantCulture)))})");
+
+        /// <summary>Deletes the row the SQL condition selects.</summary>
+        public int DeleteRow(string whereClause) => DeleteRows(whereClause);
+
+        /// <summary>Writes the row's values to the row of the table with its ID.</summary>
+        public void UpdateRow(ref Row row)
+        {
+            var names = row.Attributes.Select(a => a.Name).Where(n => !string.Equals(n, IdColumn, StringComparison.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"UPDATE {Quote(TableName)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, row.Attributes[names[i]].Value);
+                }
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Deletes the row of the table with the row's ID.</summary>
+        public void DeleteRow(Row row)
+        {
+            using (var command = new SqliteCommand($"DELETE FROM {Quote(TableName)} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>Deletes the rows the SQL condition selects; answers how many.</summary>
         public int DeleteRows(string whereClause)
         {
@@ -106,10 +151,10 @@ namespace Autodesk.Map.IM.Data
             return columns;
         }
 
-        private List<Row> Select(string whereClause, List<DataParameter> parameters)
+        private List<Row> Select(string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
             var rows = new List<Row>();
-            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters))
+            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters, orderClause))
             using (var reader = command.ExecuteReader())
             {
                 while (reader.Read())
@@ -121,9 +166,10 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The statement with the condition; Oracle's :name parameters become SQLite's @name.</summary>
-        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters)
+        private SqliteCommand Command(string sql, string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
-            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1")), connection.Database);
+            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1"))
+                + (string.IsNullOrWhiteSpace(orderClause) ? string.Empty : " ORDER BY " + orderClause), connection.Database);
             foreach (var parameter in parameters ?? new List<DataParameter>())
             {
                 command.Parameters.AddWithValue("@" + parameter.Name, parameter.Value);

@@ -11,11 +11,31 @@ namespace Autodesk.Map.IM.Data
             Number = number;
         }
 
+        /// <summary>The code written as "major.minor.number".</summary>
+        public DMCodeNumber(string code)
+        {
+            var parts = code.Split('.');
+            Major = int.Parse(parts[0]);
+            Minor = int.Parse(parts[1]);
+            Number = int.Parse(parts[2]);
+        }
+
         public int Major { get; }
 
         public int Minor { get; }
 
         public int Number { get; }
+
+        /// <summary>The parts under the names of the code's company, code and subcode.</summary>
+        public int Company => Major;
+
+        public int Code => Minor;
+
+        public int SubCode => Number;
+
+        public override bool Equals(object obj) => obj is DMCodeNumber other && other.ToString() == ToString();
+
+        public override int GetHashCode() => ToString().GetHashCode();
 
         public override string ToString() => $"{Major}.{Minor}.{Number}";
     }

@@ -27,18 +27,6 @@ namespace Autodesk.Map.IM.Data
             set => Attributes.Get("GEOM").Value = value?.ToWkt();
         }
 
-        /// <summary>Sets the attribute's value when the feature has the attribute (null sets NULL); false when it has not.</summary>
-        public bool TrySetAttributeValue<T>(string attributeName, T? value) where T : struct
-        {
-            var attribute = attributeName == null ? null : Attributes[attributeName];
-            if (attribute == null)
-            {
-                return false;
-            }
-            attribute.Value = value;
-            return true;
-        }
-
         /// <summary>
         /// The features this one belongs to: those its FID_ATTR (attribute feature of a utility
         /// geometry) and FID_PARENT columns refer to.
@@ -73,6 +61,16 @@ namespace Autodesk.Map.IM.Data
         /// The compound feature that this part belongs to: the feature of the compound class that
         /// FID_PARENT references; null when there is none.
         /// </summary>
+        /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
+        public FeatureList ChildFeatures
+        {
+            get
+            {
+                var child = FeatureClass.CompoundChildFeatureClass;
+                return child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+            }
+        }
+
         public Feature CompoundParentFeature
         {
             get

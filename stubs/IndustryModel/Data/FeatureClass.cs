@@ -19,6 +19,101 @@ namespace Autodesk.Map.IM.Data
 
         public TBConnection Connection { get; }
 
+        /// <summary>A new class of the topic, stored by Create.</summary>
+        public FeatureClass(TBConnection connection, string name, string caption, FeatureClassType type, Topic topic)
+            : this(connection, name)
+        {
+            Caption = caption;
+            newType = type;
+            pending["TOPIC_ID"] = topic.ID;
+        }
+
+        private readonly FeatureClassType? newType;
+
+        /// <summary>Class properties set on the object, written to its TB_DICTIONARY row by Create.</summary>
+        private readonly Dictionary<string, object> pending = new Dictionary<string, object>();
+
+        private object Value(string column) => pending.TryGetValue(column, out var value) ? value : DictionaryValue(column);
+
+        public bool Active
+        {
+            get => !(Value("ACTIVE") is object value) || value is DBNull || Convert.ToInt64(value) != 0;
+            set => pending["ACTIVE"] = value ? 1 : 0;
+        }
+
+        /// <summary>The coordinate dimensions (TB_DICTIONARY.DIMENSION; 2 when none is stored).</summary>
+        public int Dimensions
+        {
+            get => Value("DIMENSION") is object value && !(value is DBNull) ? Convert.ToInt32(value) : 2;
+            set => pending["DIMENSION"] = value;
+        }
+
+        /// <summary>The spatial tolerance of the class (TB_DICTIONARY.TOLERANCE; the document's default when none is stored).</summary>
+        public double Tolerance
+        {
+            get => Value("TOLERANCE") is object value && !(value is DBNull) ? Convert.ToDouble(value) : Connection.DefaultSpatialTolerance;
+            set => pending["TOLERANCE"] = value;
+        }
+
+        public string SpatialMask
+        {
+            get => Value("SPATIAL_RELATE") as string;
+            set => pending["SPATIAL_RELATE"] = value;
+        }
+
+        /// <summary>The class's coordinate system (TB_DICTIONARY.SRID); null when none is stored.</summary>
+        public CoordinateSystem CoordinateSystem => Value("SRID") is object srid && !(srid is DBNull) ? new CoordinateSystem(Convert.ToInt64(srid)) : null;
+
+        /// <summary>Whether the database has no table or view of the class's name.</summary>
+        public bool TableDoesNotExist
+        {
+            get => pending.TryGetValue("TABLE_DOES_NOT_EXIST", out var value) ? (bool)value : !Connection.ExistsTable(Name);
+            set => pending["TABLE_DOES_NOT_EXIST"] = value;
+        }
+
+        /// <summary>
+        /// Stores the new class: its TB_DICTIONARY row (the columns the table has), and its table
+        /// (FID, GEOM of its type) unless the database has one or the class is to have none.
+        /// </summary>
+        public void Create(bool createTable)
+        {
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT)", Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            var values = new Dictionary<string, object>(pending) { ["F_CLASS_NAME"] = Name, ["CAPTION"] = Caption, ["F_CLASS_TYPE"] = newType?.ToString(), ["READ_ONLY"] = ReadOnly ? 1 : 0 };
+            var tableDoesNotExist = TableDoesNotExist;
+            values.Remove("TABLE_DOES_NOT_EXIST");
+            var columns = new List<string>();
+            using (var command = new SqliteCommand("SELECT name FROM pragma_table_info('TB_DICTIONARY')", Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    columns.Add(reader.GetString(0));
+                }
+            }
+            var names = values.Keys.Where(k => columns.Contains(k, StringComparer.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"INSERT INTO TB_DICTIONARY ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", Connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[names[i]] ?? DBNull.Value);
+                }
+                command.ExecuteNonQuery();
+            }
+            if (createTable && tableDoesNotExist && !(pending.TryGetValue("TABLE_DOES_NOT_EXIST", out var none) && (bool)none))
+            {
+                var geometry = newType == null || newType == FeatureClassType.Attribute ? string.Empty : $", GEOM {newType.ToString().ToUpperInvariant()}";
+                using (var command = new SqliteCommand($"CREATE TABLE {Quote(Name)} (FID INTEGER PRIMARY KEY{geometry})", Connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            pending.Clear();
+            Connection.FeatureClasses.Clear();
+        }
+
         public string Name { get; }
 
         /// <summary>The class id: F_CLASS_ID of its row in the TB_DICTIONARY table (0 when it has none).</summary>
@@ -78,7 +173,7 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
+                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0, Nullable = Convert.ToInt64(reader.GetValue(3)) == 0, Default = reader.IsDBNull(4) ? null : reader.GetValue(4) });
                     }
                 }
                 return new Attributes(definitions);
@@ -87,6 +182,38 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>The relations in which this class is the parent.</summary>
+        public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+
+        /// <summary>The features with those FIDs; FIDs not found are left out.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, IEnumerable<long> fids) =>
+            new FeatureList(fids.Select(GetFeature).Where(f => f != null).ToList());
+
+        /// <summary>
+        /// The relations in which this class is the child: its foreign keys, each a column holding
+        /// the key (the referenced column, else FID) of a parent table.
+        /// </summary>
+        public List<Relation> ParentRelations
+        {
+            get
+            {
+                var relations = new List<Relation>();
+                using (var command = new SqliteCommand("SELECT \"table\", \"from\", \"to\" FROM pragma_foreign_key_list(@name)", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var parent = Connection.FeatureClasses[reader.GetString(0)] ?? throw new FeatureClassNotFoundException(reader.GetString(0));
+                            relations.Add(new Relation(this, reader.GetString(1), parent, reader.IsDBNull(2) ? Feature.FidColumn : reader.GetString(2)));
+                        }
+                    }
+                }
+                return relations;
+            }
+        }
 
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
         public RuleBaseCollection RuleBases => new RuleBaseCollection(Connection, Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)));
@@ -144,10 +271,36 @@ namespace Autodesk.Map.IM.Data
             return feature;
         }
 
+        /// <summary>A new feature of this class with the next free FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(Feature source) => CopyValues(CreateFeature(), source);
+
+        /// <summary>A feature of this class with that FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(long fid, Feature source)
+        {
+            var feature = CopyValues(new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value)), source);
+            feature.Attributes[Feature.FidColumn].Value = fid;
+            return feature;
+        }
+
+        private static Feature CopyValues(Feature feature, Feature source)
+        {
+            foreach (var attribute in source.Attributes.Where(a => !string.Equals(a.Name, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)))
+            {
+                var target = feature.Attributes[attribute.Name];
+                if (target != null)
+                {
+                    target.Value = attribute.Value;
+                }
+            }
+            return feature;
+        }
+
         /// <summary>The feature with that FID, or null.</summary>
         public Feature GetFeature(long fid) => Select($"{Quote(Feature.FidColumn)} = @fid", new Dictionary<string, object> { ["@fid"] = fid }).FirstOrDefault();
 
         /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
+        public long GetFeatureCount() => GetFeatureCount(string.Empty);
+
         public long GetFeatureCount(string whereClause)
         {
             using (var command = new SqliteCommand($"SELECT COUNT(*) FROM {Quote(Name)}" + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + whereClause), Connection.Database))
@@ -177,6 +330,32 @@ namespace Autodesk.Map.IM.Data
             var fid = names.Count;
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
+        }
+
+        /// <summary>Writes the new features one after another (see InsertFeature); answers how many were written.</summary>
+        public int InsertFeatures(IEnumerable<Feature> features)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                InsertFeature(ref written);
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>Writes the stored features back one after another (see UpdateFeature); answers how many were written.</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                UpdateFeature(ref written);
+                count++;
+            }
+            return count;
         }
 
         private string caption;
@@ -251,8 +430,30 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The label class of this class (its name with "_TBL"), or null.</summary>
+        public FeatureClass LabelFeatureClass => Connection.FeatureClasses[Name + "_TBL"];
+
         /// <summary>The label definitions of a label class.</summary>
         public List<LabelDef> LabelDefinitions { get; } = new List<LabelDef>();
+
+        /// <summary>The features whose area (polygon) holds the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point)
+        {
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
+            return features;
+        }
+
+        /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
+        public Feature GetFeature(long fid, bool loadAttributes, bool loadGeometry) => GetFeature(fid);
+
+        /// <summary>The features of the rows that the condition selects, with its ":name" parameters.</summary>
+        public FeatureList GetFeatures(string whereClause, IEnumerable<Provider.DataParameter> parameters)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
+            return features;
+        }
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)
@@ -284,10 +485,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The classes below this one; none (see ParentFeatureClass).</summary>
         public IList<FeatureClass> ChildFeatureClasses { get; } = new List<FeatureClass>();
 
+        /// <summary>Deletes the features, each after the before-delete feature rules of the class ran on it.</summary>
         public void DeleteFeatures(long[] fids)
         {
             foreach (var fid in fids)
             {
+                Connection.RuleBases.FireBeforeDelete(this, fid);
                 using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {Quote(Feature.FidColumn)} = @fid", Connection.Database))
                 {
                     command.Parameters.AddWithValue("@fid", fid);

@@ -59,6 +59,18 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => TableNames().Count;
 
+        /// <summary>Whether the document has a feature class of that name.</summary>
+        public bool Contains(string name) => this[name] != null;
+
+        /// <summary>The feature class with that class id; an id without a class is an error.</summary>
+        public FeatureClass Get(long id) => this[id] ?? throw new FeatureClassNotFoundException(id.ToString());
+
+        public bool TryGet(long id, out FeatureClass featureClass)
+        {
+            featureClass = this[id];
+            return featureClass != null;
+        }
+
         /// <summary>The features with those FIDs, each from the class that holds it; FIDs not found are left out.</summary>
         public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes) =>
             new FeatureList(fids.Select(fid => GetFeatureClassWithFID(fid)?.GetFeature(fid)).Where(f => f != null).ToList());
@@ -80,6 +92,27 @@ namespace Autodesk.Map.IM.Data
                 }
             }
             return names;
+        }
+
+        /// <summary>Removes the class: its TB_DICTIONARY row, and its table (a view stays).</summary>
+        public void Remove(FeatureClass featureClass)
+        {
+            if (connection.ExistsTable("TB_DICTIONARY"))
+            {
+                using (var command = new SqliteCommand("DELETE FROM TB_DICTIONARY WHERE UPPER(F_CLASS_NAME) = UPPER(@name)", connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", featureClass.Name);
+                    command.ExecuteNonQuery();
+                }
+            }
+            if (featureClass.IsTable)
+            {
+                using (var command = new SqliteCommand($"DROP TABLE {FeatureClass.Quote(featureClass.Name)}", connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            Clear();
         }
 
         /// <summary>Forgets the classes read so far, so that changed tables are read again.</summary>

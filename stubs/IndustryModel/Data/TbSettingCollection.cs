@@ -1,12 +1,12 @@
 // Stand-in for the Industry Model's settings table of a document (TBConnection.TbSettings): the rows
 // of TB_SETTINGS (ITEMTHEMA in upper case, ITEMKEY, ITEMVALUE, USER_ID), created when first needed.
-// The dependency "CurrentUser" gives the rows of the user, any other those of "ALL".
+// The dependency "CurrentUser" (or "User") gives the rows of the user, any other those of "ALL".
 using System;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TbSettingCollection
+    public class TbSettingCollection : System.Collections.Generic.IEnumerable<TbSetting>
     {
         private readonly TBConnection connection;
 
@@ -41,20 +41,52 @@ namespace Autodesk.Map.IM.Data
             Execute("UPDATE TB_SETTINGS SET ITEMVALUE = @value WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", setting);
         }
 
-        /// <summary>A new empty setting row.</summary>
-        internal TbSetting Add(string thema, string key, string dependency)
+        /// <summary>Writes a new row.</summary>
+        public void Insert(TbSetting setting)
+        {
+            CreateTable();
+            Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
+        }
+
+        /// <summary>All rows, read now.</summary>
+        public System.Collections.Generic.IEnumerator<TbSetting> GetEnumerator()
+        {
+            var settings = new System.Collections.Generic.List<TbSetting>();
+            if (connection.ExistsTable("TB_SETTINGS"))
+            {
+                using (var command = new SqliteCommand("SELECT ITEMTHEMA, ITEMKEY, USER_ID, ITEMVALUE FROM TB_SETTINGS", connection.Database))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        settings.Add(new TbSetting(reader.GetString(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2), reader.IsDBNull(3) ? null : reader.GetString(3)));
+                    }
+                }
+            }
+            return settings.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private void CreateTable()
         {
             using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT)", connection.Database))
             {
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>A new empty setting row.</summary>
+        internal TbSetting Add(string thema, string key, string dependency)
+        {
+            CreateTable();
             var setting = new TbSetting(thema, key, UserId(dependency, null), null);
             Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
             return setting;
         }
 
         private static string UserId(string dependency, string userName) =>
-            dependency == Settings.Dependency.CurrentUser.ToString() ? userName ?? Environment.UserName : "ALL";
+            dependency == Settings.Dependency.CurrentUser.ToString() || dependency == Settings.Dependency.User.ToString() ? userName ?? Environment.UserName : "ALL";
 
         private void Execute(string sql, TbSetting setting)
         {

@@ -5,7 +5,14 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
         DocumentMenu,
+        GISModelLayers,
+        SelectionTool,
+        Toolbox,
     }
 }

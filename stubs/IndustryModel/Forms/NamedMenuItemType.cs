@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Forms
         ItemCustom1,
         Export,
         Import,
+        DATAEXPORT,
+        DATAIMPORT,
         UtilitiesMenu,
+        GISModelLayersNewFeatureClassMenu,
     }
 }

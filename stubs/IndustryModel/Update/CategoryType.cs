@@ -6,5 +6,8 @@ namespace Autodesk.Map.IM.Update
     {
         Custom,
         Workflows,
+        DatabaseStructure,
+        Application,
+        Addon,
     }
 }

@@ -1,14 +1,14 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersion: a data
 // model update step that runs a method.
-using System;
-
 namespace Autodesk.Map.IM.Update
 {
     public class DocumentStructureUpdateVersion : DocumentStructureUpdateVersionBase
     {
-        private readonly Action<DocumentStructure> update;
+        public delegate void StructureUpdateVersionMethod(DocumentStructure updateHelper);
 
-        public DocumentStructureUpdateVersion(VersionNumber version, string description, Action<DocumentStructure> update)
+        private readonly StructureUpdateVersionMethod update;
+
+        public DocumentStructureUpdateVersion(VersionNumber version, string description, StructureUpdateVersionMethod update)
             : base(version, description)
         {
             this.update = update;

@@ -29,6 +29,43 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public string Commentary { get; internal set; }
 
+        /// <summary>The job list the job belongs to.</summary>
+        public JobList Collection => connection.Jobs;
+
+        /// <summary>Reads the additional attributes as the list registered them (the stand-in reads TB_JOB directly).</summary>
+        public void UseMetaDataInfoOf(JobList jobList)
+        {
+        }
+
+        /// <summary>The value of an additional attribute (a column of TB_JOB).</summary>
+        public T GetExtendedValue<T>(string name)
+        {
+            if (!new FeatureClass(connection, "TB_JOB").Attributes.Contains(name))
+            {
+                throw new ArgumentOutOfRangeException(nameof(name));
+            }
+            using (var command = new SqliteCommand($"SELECT \"{name}\" FROM TB_JOB WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", ID);
+                var value = command.ExecuteScalar();
+                return value == null || value is DBNull ? default(T) : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        public void SetExtendedValue(string name, object value)
+        {
+            if (!new FeatureClass(connection, "TB_JOB").Attributes.Contains(name))
+            {
+                throw new ArgumentOutOfRangeException(nameof(name));
+            }
+            using (var command = new SqliteCommand($"UPDATE TB_JOB SET \"{name}\" = @value WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", ID);
+                command.Parameters.AddWithValue("@value", value is bool flag ? (flag ? 1 : 0) : value);
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>The topics of the job with their current states.</summary>
         public List<JobTopic> JobTopics
         {

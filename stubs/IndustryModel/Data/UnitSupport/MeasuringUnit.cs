@@ -5,5 +5,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnit
     {
         Degree,
+        DegreeDecimal,
+        DecimalGradian,
+        Meter,
+        SquareMeter,
+        Radian,
     }
 }

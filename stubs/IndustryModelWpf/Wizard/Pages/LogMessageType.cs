@@ -9,5 +9,9 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Information,
         Warning,
         Error,
+        Success,
+        Message,
+        Info = Information,
+        Detail = Debug,
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.CommandRegistry.API.ICommandRegistry: the host's
+// commands by name, each bound to a document.
+namespace Autodesk.Map.IM.CommandRegistry.API
+{
+    public interface ICommandRegistry
+    {
+        void Register(string commandName, string documentName, CommandExecute commandExecute);
+
+        void Unregister(string commandName);
+    }
+}
