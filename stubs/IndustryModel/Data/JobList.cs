@@ -54,8 +54,6 @@ namespace Autodesk.Map.IM.Data
 
         public bool Contains(long id) => this[id] != null;
 
-        public void SetSelectedJob(Jobs3.Job job) => Selected = job;
-
         public void SetSelectedJob(long jobId) => Selected = this[jobId];
 
         /// <summary>Adds the attribute as a column of TB_JOB unless it is there; false when it was.</summary>
