@@ -38,12 +38,21 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Makes the job the selected one; false for no job.</summary>
+        public bool SetSelectedJob(Jobs3.Job job)
+        {
+            if (job == null)
+            {
+                return false;
+            }
+            Selected = job;
+            return true;
+        }
+
         /// <summary>The job with that ID, or null.</summary>
         public Jobs3.Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
 
         public bool Contains(long id) => this[id] != null;
-
-        public void SetSelectedJob(Jobs3.Job job) => Selected = job;
 
         public void SetSelectedJob(long jobId) => Selected = this[jobId];
 
