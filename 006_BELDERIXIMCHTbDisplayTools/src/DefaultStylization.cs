@@ -7,8 +7,10 @@ using Autodesk.Map.IM.Forms.Interaction;
 using Autodesk.Map.IM.Utilities;
 using Autodesk.Gis.Map.Platform;
 using System.Windows.Forms;
+using Menu = Autodesk.Map.IM.Forms.Menu;
 using FdoProperties = BELDERIX.IM.CH.TbDisplayTools.Properties;
 using OSGeo.MapGuide;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 namespace BELDERIX.IM.CH.TbDisplayTools
 {

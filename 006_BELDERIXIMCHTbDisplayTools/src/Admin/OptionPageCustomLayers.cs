@@ -5,14 +5,14 @@ using System.Diagnostics.CodeAnalysis;
 
 using System.Windows.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
-using Autodesk.Map.Platform;
+
 using BELDERIX.IM.CH.TbDisplayTools.Properties;
 using BELDERIX.IM.CH.TbDisplayTools.Settings;
 using BELDERIX.IM.CH.TbDisplayTools.Settings.IO;
 using BELDERIX.IM.CH.TbDisplayTools.Settings.Transfer;
 using BELDERIX.IM.CH.TbDisplayTools.Controls;
 
-using BELDERIX.API.Log;
+
 
 
 namespace BELDERIX.IM.CH.TbDisplayTools.Admin

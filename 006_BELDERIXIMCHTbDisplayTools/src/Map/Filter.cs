@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.API.Core.Linq;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
 using OSGeo.MapGuide;
 

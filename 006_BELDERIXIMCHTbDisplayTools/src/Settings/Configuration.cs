@@ -1,7 +1,7 @@
 using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
-using Autodesk.Map.IM.Util;
+
 using BELDERIX.IM.CH.TbDisplayTools.Properties;
 using BELDERIX.IM.CH.TbDisplayTools.Settings.Exceptions;
 using BELDERIX.IM.CH.TbDisplayTools.Settings.IO;

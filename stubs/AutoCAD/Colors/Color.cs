@@ -27,6 +27,9 @@ namespace Autodesk.AutoCAD.Colors
 
         public byte Blue { get; private set; }
 
+        /// <summary>The colour as a System.Drawing colour.</summary>
+        public System.Drawing.Color ColorValue => System.Drawing.Color.FromArgb(Red, Green, Blue);
+
         /// <summary>A true colour (ColorMethod ByColor).</summary>
         public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, 0) { Red = red, Green = green, Blue = blue };
 

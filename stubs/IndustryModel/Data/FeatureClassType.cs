@@ -18,6 +18,7 @@ namespace Autodesk.Map.IM.Data
         CompoundLineFeature,
         Custom,
         grid,
+        Centroid,
         ntPoint = Point,
         ntLine = Line,
         ntArea = Polygon,

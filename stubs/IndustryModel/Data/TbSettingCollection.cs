@@ -35,6 +35,63 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The values of a collection setting, rows KEY:0, KEY:1, ... in order.</summary>
+        public string[] GetCollection(string thema, string key, string dependency)
+        {
+            var values = new System.Collections.Generic.List<string>();
+            if (connection.ExistsTable("TB_SETTINGS"))
+            {
+                using (var command = new SqliteCommand("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = @thema AND SUBSTR(ITEMKEY, 1, @start - 1) = @key AND USER_ID = @user ORDER BY CAST(SUBSTR(ITEMKEY, @start) AS INTEGER)", connection.Database))
+                {
+                    command.Parameters.AddWithValue("@thema", thema.ToUpperInvariant());
+                    command.Parameters.AddWithValue("@key", key + ":");
+                    command.Parameters.AddWithValue("@start", key.Length + 2);
+                    command.Parameters.AddWithValue("@user", UserId(dependency, null));
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            values.Add(reader.IsDBNull(0) ? string.Empty : reader.GetString(0));
+                        }
+                    }
+                }
+            }
+            return values.ToArray();
+        }
+
+        /// <summary>Replaces the values of a collection setting.</summary>
+        public void SetCollection(string thema, string key, string dependency, System.Collections.Generic.IEnumerable<string> values)
+        {
+            DeleteRows("SUBSTR(ITEMKEY, 1, LENGTH(@key)) = @key", thema, key + ":", dependency);
+            var index = 0;
+            foreach (var value in values)
+            {
+                Insert(new TbSetting(thema, key + ":" + index++, UserId(dependency, null), value));
+            }
+        }
+
+        /// <summary>Deletes the setting's row and its collection values.</summary>
+        public void Delete(string thema, string key, string dependency)
+        {
+            DeleteRows("ITEMKEY = @key", thema, key, dependency);
+            DeleteRows("SUBSTR(ITEMKEY, 1, LENGTH(@key)) = @key", thema, key + ":", dependency);
+        }
+
+        private void DeleteRows(string keyCondition, string thema, string key, string dependency)
+        {
+            if (!connection.ExistsTable("TB_SETTINGS"))
+            {
+                return;
+            }
+            using (var command = new SqliteCommand("DELETE FROM TB_SETTINGS WHERE ITEMTHEMA = @thema AND " + keyCondition + " AND USER_ID = @user", connection.Database))
+            {
+                command.Parameters.AddWithValue("@thema", thema.ToUpperInvariant());
+                command.Parameters.AddWithValue("@key", key);
+                command.Parameters.AddWithValue("@user", UserId(dependency, null));
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>Writes the setting's value to its row.</summary>
         public void Update(TbSetting setting)
         {

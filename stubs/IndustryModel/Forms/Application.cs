@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The application's services (the graphics generator, ...).</summary>
         public ServiceList Services { get; } = new ServiceList();
 
+        /// <summary>The user's id, under which the user's own settings are stored (TB_SETTINGS.USER_ID).</summary>
+        public string UserId => System.Environment.UserName;
+
         /// <summary>The application's connections.</summary>
         public ConnectionToolList ConnectionTools => new ConnectionToolList(this);
 

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DialogPlugIn: a plug-in of a feature class
 // form; the host gives it the form it belongs to and raises its events as the form opens
-// (Load, InitComplete, InitMenu), shows a record (RecordChecking) and changes its mode
+// (Load, InitComplete, InitMenu, InitContextMenu), shows a record (RecordChecking) and changes its mode
 // (ModeChanging, from the form's own event).
 using System;
 using Autodesk.Map.IM.Forms.Events;
@@ -49,6 +49,11 @@ namespace Autodesk.Map.IM.Forms
         public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
         public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
+
+        /// <summary>The form's context menu (right click on the record) is built.</summary>
+        public event MenuEventHandler InitContextMenu;
+
+        public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 

@@ -84,5 +84,8 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The document's context menus.</summary>
         public Menus ContextMenus { get; } = new Menus();
+
+        /// <summary>The node selected in the document's tree (a feature class, a topic, ...), set by the host.</summary>
+        public object SelectedTreeItem { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace Autodesk.Map.IM.Forms
         Feature,
         DocumentMenu,
         GISModelLayers,
+        FeatureClassNodeMenu,
+        TopicNodeMenu,
     }
 }

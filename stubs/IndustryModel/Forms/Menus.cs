@@ -25,6 +25,23 @@ namespace Autodesk.Map.IM.Forms
         [System.Runtime.CompilerServices.IndexerName("Menu")]
         public Menu this[DocumentContextMenuType menuType] => Item(menuType);
 
+        private readonly Dictionary<string, Menu> featureClassMenus = new Dictionary<string, Menu>();
+
+        /// <summary>The context menu of a feature class's node in the document tree.</summary>
+        [System.Runtime.CompilerServices.IndexerName("Menu")]
+        public Menu this[string featureClassName, Data.FeatureClassType type]
+        {
+            get
+            {
+                var key = featureClassName.ToUpperInvariant();
+                if (!featureClassMenus.TryGetValue(key, out var menu))
+                {
+                    featureClassMenus[key] = menu = new Menu();
+                }
+                return menu;
+            }
+        }
+
         public Menu Item(DocumentContextMenuType menuType)
         {
             if (!menus.TryGetValue(menuType, out var menu))

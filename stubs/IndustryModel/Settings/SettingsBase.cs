@@ -44,6 +44,22 @@ namespace Autodesk.Map.IM.Settings
         public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
             int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;
 
+        public bool ReadBoolean(string theme, string key, Dependency dependency) => ReadBoolean(theme, key, dependency, false);
+
+        /// <summary>The values of a collection setting (its rows KEY:0, KEY:1, ... under the empty KEY row), in order.</summary>
+        public string[] ReadCollectionString(string theme, string key, Dependency dependency) =>
+            connection.TbSettings.GetCollection(theme, key, dependency.ToString());
+
+        /// <summary>Writes a collection setting: an empty row under the key, the values in rows KEY:0, KEY:1, ...</summary>
+        public void Write(string theme, string key, Dependency dependency, System.Collections.Generic.IEnumerable<string> values)
+        {
+            Write(theme, key, dependency, string.Empty);
+            connection.TbSettings.SetCollection(theme, key, dependency.ToString(), values);
+        }
+
+        /// <summary>Deletes the setting (and the values of a collection setting).</summary>
+        public void Delete(string theme, string key, Dependency dependency) => connection.TbSettings.Delete(theme, key, dependency.ToString());
+
         public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 
         public void Write(string theme, string key, Dependency dependency, long value) =>

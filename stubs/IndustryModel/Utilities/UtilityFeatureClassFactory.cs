@@ -22,5 +22,9 @@ namespace Autodesk.Map.IM.Utilities
         }
 
         public static UtilityFeatureClass GetInstance(Feature feature) => GetInstance(feature.FeatureClass);
+
+        /// <summary>The utility classes the geometry class belongs to (none for null).</summary>
+        public static UtilityFeatureClass[] GetInstances(FeatureClass featureClass) =>
+            featureClass == null ? new UtilityFeatureClass[0] : new[] { GetInstance(featureClass) }.Where(u => u != null).ToArray();
     }
 }

@@ -9,5 +9,11 @@ namespace OSGeo.MapGuide
         }
 
         public string Name { get; set; }
+
+        /// <summary>The group's caption in the map's legend.</summary>
+        public string LegendLabel { get; set; }
+
+        /// <summary>The group this group is nested in (null at the top).</summary>
+        public MgLayerGroup Group { get; set; }
     }
 }

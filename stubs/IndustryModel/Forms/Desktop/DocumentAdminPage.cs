@@ -23,9 +23,13 @@ namespace Autodesk.Map.IM.Forms.Desktop
         public event EventHandler Reset;
 
         /// <summary>The administrator opens the page for the first time (called by the host).</summary>
-        public void RaiseActivatedFirstTime() => ActivatedFirstTime?.Invoke(this, EventArgs.Empty);
+        public void RaiseActivatedFirstTime() => OnActivatedFirstTime(this, EventArgs.Empty);
+
+        public virtual void OnActivatedFirstTime(object sender, EventArgs e) => ActivatedFirstTime?.Invoke(sender, e);
 
         /// <summary>The page's values are read again (called by the host).</summary>
-        public void RaiseReset() => Reset?.Invoke(this, EventArgs.Empty);
+        public void RaiseReset() => OnReset(this, EventArgs.Empty);
+
+        public virtual void OnReset(object sender, EventArgs e) => Reset?.Invoke(sender, e);
     }
 }

@@ -16,6 +16,13 @@ namespace Autodesk.Map.IM.Forms.Interaction
 
         public int Value { get; set; }
 
+        public int Minimum { get => Min; set => Min = value; }
+
+        public int Maximum { get => Max; set => Max = value; }
+
+        /// <summary>Whether the user cancelled the task (the stand-in shows no cancel button).</summary>
+        public bool CancelRequested { get; private set; }
+
         public string Status { get; set; }
 
         public void Run() => Execute?.Invoke(this, EventArgs.Empty);

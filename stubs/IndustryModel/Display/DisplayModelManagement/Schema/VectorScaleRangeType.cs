@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Display.DisplayModelManagement.Schema
 
         [XmlElement("CompositeTypeStyle", typeof(CompositeTypeStyle))]
         public object[] Items { get; set; } = new object[0];
+
+        [XmlElement("ExtendedData1")]
+        public ExtendedDataType ExtendedData1 { get; set; }
     }
 }
