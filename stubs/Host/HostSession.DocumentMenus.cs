@@ -13,7 +13,7 @@ namespace Belderix.Host
         private bool documentMenusInitialized;
 
         /// <summary>
-        /// DOCMENU TYPE ["item/subitem" answers...]: prints the items of the document's context
+        /// DOCMENU TYPE|CLASS ["item/subitem" answers...]: prints the items of the document's context
         /// menu of that type (sub-items after a slash) and clicks the one of that path. The menus
         /// are set up (each attached document plug-in's OnInitMenus) the first time.
         /// </summary>
@@ -25,8 +25,10 @@ namespace Belderix.Host
                 documentMenusInitialized = true;
                 DocumentPlugIns.ForEach(plugIn => Try(plugIn.GetType(), () => plugIn.OnInitMenus(Document, new MenusEventArgs(Document.ContextMenus))));
             }
-            var menuType = (DocumentContextMenuType)Enum.Parse(typeof(DocumentContextMenuType), words[0], true);
-            var items = Paths(Document.ContextMenus.Item(menuType).MenuItems, string.Empty).ToList();
+            // A type that is no menu type names a feature class: its node's own context menu.
+            var menuType = Enum.TryParse(words[0], true, out DocumentContextMenuType type) ? (object)type : words[0];
+            var menu = menuType is DocumentContextMenuType known ? Document.ContextMenus.Item(known) : Document.ContextMenus[words[0], FeatureClassNamed(words[0]).Type];
+            var items = Paths(menu.MenuItems, string.Empty).ToList();
             output.WriteLine($"Menu {menuType}: {string.Join(", ", items.Select(i => i.Key))}");
             if (words.Count > 1)
             {

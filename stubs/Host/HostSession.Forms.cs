@@ -43,6 +43,7 @@ namespace Belderix.Host
         public void ShowForm(Dialog dialog, IList<DialogPlugIn> plugIns, long[] fids, IList<string> clicks)
         {
             var menu = new Menu();
+            var contextMenu = new Menu();
             formMenus[dialog] = menu;
             foreach (var plugIn in plugIns)
             {
@@ -50,6 +51,7 @@ namespace Belderix.Host
                 plugIn.OnLoad(dialog, EventArgs.Empty);
                 plugIn.OnInitComplete(dialog, EventArgs.Empty);
                 plugIn.OnInitMenu(dialog, new MenuEventArgs(menu));
+                plugIn.OnInitContextMenu(dialog, new MenuEventArgs(contextMenu));
             }
             dialog.Show(fids);
             plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
@@ -69,15 +71,17 @@ namespace Belderix.Host
                 }
                 else
                 {
-                    var item = clicks[i].Split('/').Aggregate((MenuItem)null, (parent, text) =>
-                        (parent?.MenuItems ?? menu.MenuItems).OfType<MenuItem>().FirstOrDefault(m => m.Text == text) ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}."));
+                    var path = clicks[i].Split('/');
+                    var top = menu.MenuItems.OfType<MenuItem>().Any(m => m.Text == path[0]) ? menu : contextMenu;
+                    var item = path.Aggregate((MenuItem)null, (parent, text) =>
+                        (parent?.MenuItems ?? top.MenuItems).OfType<MenuItem>().FirstOrDefault(m => m.Text == text) ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}."));
                     RunWithAnswers(answers, item.PerformClick);
                 }
             }
-            PrintForm(dialog, menu);
+            PrintForm(dialog, menu, contextMenu);
         }
 
-        private void PrintForm(Dialog dialog, Menu menu)
+        private void PrintForm(Dialog dialog, Menu menu, Menu contextMenu = null)
         {
             output.WriteLine($"Form {dialog.FeatureClass.Caption} ({dialog.Mode})");
             foreach (var control in dialog.Controls.All)
@@ -88,6 +92,10 @@ namespace Belderix.Host
             foreach (var item in menu.MenuItems.OfType<MenuItem>())
             {
                 output.WriteLine($"  Menu {item.Text}: {string.Join(", ", item.MenuItems.OfType<MenuItem>().Select(m => m.Text))}");
+            }
+            foreach (var item in contextMenu?.MenuItems.OfType<MenuItem>() ?? Enumerable.Empty<MenuItem>())
+            {
+                output.WriteLine($"  Context menu {item.Text}: {string.Join(", ", item.MenuItems.OfType<MenuItem>().Select(m => m.Text))}");
             }
         }
     }
