@@ -64,13 +64,13 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         [Fact]
         public void CreateLayerFromSelectionDrawsTheFormsFeatures()
         {
-            session.Document.Dialogs[Connection.FeatureClasses["WA_PIPE"]].Filter = "MATERIAL = 'Steel'";
-            session.Execute("FORM WA_PIPE 5 \"Temporary layers/Create Layer from Selection\"");
+            session.Execute("FORM WA_PIPE 5,6 \"Temporary layers/Create Layer from Selection\"");
 
-            Assert.DoesNotContain("Message", output.ToString());
+            // The form shows chosen FIDs, so the layer lists them (and says so).
+            Assert.Contains("replaced by the FIDs", output.ToString());
             var layer = (AcMapLayer)Layers.Single();
             Assert.Equal("WA_PIPE", layer.GetFeatureClassName());
-            Assert.Equal("TB_SQL ('select to_char(1) from WA_PIPE where (MATERIAL = ''Steel'') and FID = g.FID') = '1'", layer.GetFilter());
+            Assert.Equal("FID in (5,6)", layer.GetFilter());
         }
     }
 }
