@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.FeatureClassType: the kinds of feature
-// class (by their geometry, or none for attribute tables).
+// class (by their geometry, or none for attribute tables). 006 names the surface kind 7 and the line
+// kind 8 by number (the compound area and line kinds).
 namespace Autodesk.Map.IM.Data
 {
     public enum FeatureClassType
@@ -11,11 +12,11 @@ namespace Autodesk.Map.IM.Data
         Line,
         Line_,
         Polygon,
+        CompoundAreaFeature,
+        CompoundLineFeature,
         Collection,
         Label,
         Text,
-        CompoundAreaFeature,
-        CompoundLineFeature,
         Custom,
         grid,
         Centroid,
