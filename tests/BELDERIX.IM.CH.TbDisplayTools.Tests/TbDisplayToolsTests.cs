@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Autodesk.Gis.Map.Platform;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Settings;
 using Belderix.Host;
 using OSGeo.MapGuide;
 using Xunit;
@@ -33,6 +35,8 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         }
 
         private TBConnection Connection => session.Document.Connection;
+
+        private static MgResourceService Resources => (MgResourceService)AcMapServiceFactory.GetService(MgServiceType.ResourceService);
 
         private static MgLayerCollection Layers => AcMapMap.GetCurrentMap().GetLayers();
 
@@ -71,6 +75,41 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
             var layer = (AcMapLayer)Layers.Single();
             Assert.Equal("WA_PIPE", layer.GetFeatureClassName());
             Assert.Equal("FID in (5,6)", layer.GetFilter());
+        }
+
+        [Fact]
+        public void UserStandardSymbolDrawsTheLibrarysSymbolOfTheClassKind()
+        {
+            session.Execute("FORM WA_PIPE 5 \"Temporary layers/User standard symbol\"");
+
+            var layer = (AcMapLayer)Layers.Single();
+            var content = XElement.Parse(Resources.GetResourceContent(layer.GetLayerDefinition()).ToString());
+            Assert.Equal("NORLAVAN_LINE_DEFAULT", (string)content.Descendants("SimpleSymbolDefinition").Single().Element("Name"));
+            Assert.Equal("FID in (5)", layer.GetFilter());
+        }
+
+        [Fact]
+        public void ImportWritesTheNewSettingsAndExportWritesThemBack()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var import = Path.Combine(folder, "in.dts");
+            var export = Path.Combine(folder, "out.dts");
+            File.WriteAllText(import, "<BELDERIX.DISPLAYDEFINITION.EXPORT><Version>1.0.1</Version><REPOPATH>/tmp</REPOPATH><ALLOW_USER_SYMBOLS>True</ALLOW_USER_SYMBOLS><Settings>" +
+                "<Setting><Name>Red pipe</Name><Type>Line</Type><FileName>redpipe.xml</FileName><IsDefault>True</IsDefault><Color>FFFF0000</Color></Setting>" +
+                "<Setting><Name>Broken</Name><Type>Nothing</Type><FileName>x.xml</FileName><IsDefault>False</IsDefault><Color>FF000000</Color></Setting></Settings></BELDERIX.DISPLAYDEFINITION.EXPORT>");
+
+            session.Execute($"DOCADMIN OptionPageCustomLayers btnImport {import} OK btnExport {export} OK");
+
+            // The entry of no known type is left out.
+            Assert.Contains("3 entries imported.", output.ToString());
+            var settings = session.Document.Settings;
+            Assert.Equal("/tmp", settings.ReadString("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document));
+            Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: True", "Color: FFFF0000" },
+                settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.System));
+            var exported = XElement.Load(export);
+            Assert.Equal("True", (string)exported.Element("ALLOW_USER_SYMBOLS"));
+            Assert.Equal(new[] { "Red pipe" }, exported.Descendants("Setting").Select(e => (string)e.Element("Name")));
+            Assert.Equal("FFFF0000", (string)exported.Descendants("Color").Single());
         }
     }
 }
