@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Data
         public DataModelCode this[DMCodeNumber code] =>
             this.FirstOrDefault(c => c.Code.Equals(code)) ?? new DataModelCode(code, new Update.VersionNumber(0, 0, 0));
 
+        /// <summary>Whether the data model of that code is installed.</summary>
+        public bool ContainsKey(DMCodeNumber code) => this.Any(c => c.Code.Equals(code));
+
         public IEnumerator<DataModelCode> GetEnumerator()
         {
             var codes = new List<DataModelCode>();

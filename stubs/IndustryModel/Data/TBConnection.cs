@@ -72,22 +72,40 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 
-        /// <summary>An SQL command on the document's database.</summary>
-        public Provider.Command CreateCommand() => new Provider.Command(Database);
+        /// <summary>The tables and views of the document's database.</summary>
+        public DAL.Schema.ISchemaInfo GetSchemaInfo() => new DAL.Schema.SchemaInfo(this);
 
-        /// <summary>Whether the database has a table or view of that name.</summary>
-        public bool ExistsTable(string tableName)
+        /// <summary>
+        /// The IN conditions on a column for the values, in batches of at most 1000, each with its
+        /// parameters (:in0, :in1, ...), e.g. "F.FID IN (:in0, :in1)".
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            string columnName, System.Collections.Generic.IEnumerable<long> values, Attribute attribute)
         {
-            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
+            var all = System.Linq.Enumerable.ToList(values);
+            for (var start = 0; start < all.Count; start += 1000)
             {
-                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
-                return Convert.ToInt64(command.ExecuteScalar()) > 0;
+                var parameters = new System.Collections.Generic.List<Provider.DataParameter>();
+                for (var i = start; i < System.Math.Min(start + 1000, all.Count); i++)
+                {
+                    parameters.Add(new Provider.DataParameter("in" + (i - start), Provider.DbDataType.Int64, all[i], System.Data.ParameterDirection.Input));
+                }
+                var names = string.Join(", ", System.Linq.Enumerable.Select(parameters, p => ":" + p.Name));
+                yield return new System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>($"{columnName} IN ({names})", parameters);
             }
         }
+
+        /// <summary>The IN conditions on the attribute's column (see the overload with a column name).</summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            System.Collections.Generic.IEnumerable<long> values, Attribute attribute) =>
+            BuildMultipleInConditionsEnumerable(attribute.Name, values, attribute);
+
+        /// <summary>An SQL command on the document's database.</summary>
+        public Provider.Command CreateCommand() => new Provider.Command(Database);
 
         public string ConnectionString => Database.ConnectionString;
 
@@ -117,13 +135,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows of the settings table.</summary>
         public TbSettingCollection TbSettings => tbSettings ?? (tbSettings = new TbSettingCollection(this));
 
-        public TopicCollection Topics => new TopicCollection(this);
+        public Topics Topics => new Topics(this);
 
         public DomainCollection Domains => new DomainCollection(this);
 
         public LabelDefCollection LabelDefs => new LabelDefCollection(this);
 
-        public Doc.Topologies.TopologyList Topologies { get; } = new Doc.Topologies.TopologyList();
+        private Doc.Topologies.TopologyList topologies;
+
+        /// <summary>The topologies of the document, read once from its table TB_TOPOLOGY (if there is one).</summary>
+        public Doc.Topologies.TopologyList Topologies => topologies ?? (topologies = Doc.Topologies.TopologyList.Read(this));
 
         public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
 
@@ -142,6 +163,8 @@ namespace Autodesk.Map.IM.Data
         public JobList Jobs => jobs ?? (jobs = new JobList(this));
 
         private JobList jobs;
+
+        public Jobs3.JobTemplateCollection JobTemplates { get; } = new Jobs3.JobTemplateCollection();
 
         public bool SupportsJobs => Jobs.Selected != null;
 

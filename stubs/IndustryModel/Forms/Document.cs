@@ -74,6 +74,9 @@ namespace Autodesk.Map.IM.Forms
 
         public string Name => Connection.DocumentName;
 
+        /// <summary>The document's id in the system database (empty for one not read from it).</summary>
+        public System.Guid ID { get; internal set; }
+
         private Map.MapControl map;
 
         /// <summary>The map (drawing window) of the document.</summary>
@@ -87,5 +90,8 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The node selected in the document's tree (a feature class, a topic, ...), set by the host.</summary>
         public object SelectedTreeItem { get; set; }
+
+        /// <summary>Whether the document is the administrator's preview of a document (none here).</summary>
+        public bool IsAdminPreview { get; set; }
     }
 }

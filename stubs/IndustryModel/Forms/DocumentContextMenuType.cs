@@ -8,9 +8,13 @@ namespace Autodesk.Map.IM.Forms
         DocumentContextMenu,
         DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
         FeatureClassNodeMenu,
         TopicNodeMenu,
+        SelectionTool,
+        Toolbox,
     }
 }

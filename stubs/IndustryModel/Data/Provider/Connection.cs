@@ -23,6 +23,11 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The version of the database server (SQLite's); null while not open.</summary>
         public string ServerVersion => Database?.ServerVersion;
 
+        public bool IsOpen => Database != null;
+
+        /// <summary>The database connection underneath (its server version, ...).</summary>
+        public System.Data.Common.DbConnection CommonConnection => Database;
+
         /// <summary>Opens the database the identifier names.</summary>
         public void Open()
         {
@@ -33,6 +38,16 @@ namespace Autodesk.Map.IM.Data.Provider
             var database = new SqliteConnection(Identifier.ConnectionString);
             database.Open();
             Database = database;
+        }
+
+        /// <summary>Whether the database has a table or view of that name.</summary>
+        public bool ExistsTable(string tableName)
+        {
+            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
+            {
+                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
+                return System.Convert.ToInt64(command.ExecuteScalar()) > 0;
+            }
         }
 
         /// <summary>Closes the database; Open opens it again.</summary>

@@ -7,5 +7,12 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Ok,
         Cancel,
         Error,
+        SuccessAllowNext,
+        FailureAllowRetry,
+        Success = Ok,
+        Successful = Ok,
+        Cancelled = Cancel,
+        Canceled = Cancel,
+        Errors = Error,
     }
 }
