@@ -89,6 +89,37 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         }
 
         [Fact]
+        public void UserStandardSymbolWithColourDrawsItInTheLastColourUsed()
+        {
+            session.Document.Settings.Write("BELDERIX.DISPLAYTOOLS", "LAST_USED_COLOR", Dependency.User, "FF0000FF");
+
+            session.Execute("FORM WA_PIPE 5 \"Temporary layers/User standard symbol with colour\" createLayerButton");
+
+            var content = XElement.Parse(Resources.GetResourceContent(((AcMapLayer)Layers.Single()).GetLayerDefinition()).ToString());
+            var color = content.Descendants("Override").Single(o => (string)o.Element("ParameterIdentifier") == "COLOR");
+            Assert.Equal("FF0000FF", (string)color.Element("ParameterValue"));
+        }
+
+        [Fact]
+        public void UserSymbolDrawsTheChosenSymbolOfTheRepositoryInItsColour()
+        {
+            var repo = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(repo, "redpipe.xml"), "<BELDERIX.DisplayDefinition><Version>1.0.1</Version><Type>Line</Type><DefaultName>Red pipe</DefaultName>" +
+                "<SymbolInstance><SimpleSymbolDefinition><Name>RED_PIPE</Name></SimpleSymbolDefinition><ParameterOverrides><Override><ParameterIdentifier>COLOR</ParameterIdentifier>" +
+                "<ParameterValue>FF000000</ParameterValue></Override></ParameterOverrides></SymbolInstance></BELDERIX.DisplayDefinition>");
+            var settings = session.Document.Settings;
+            settings.Write("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document, repo);
+            settings.Write("BELDERIX.DISPLAYTOOLS", "ALLOW_USER_SYMBOLS", Dependency.Document, true);
+            settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Document, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+
+            session.Execute("FORM WA_PIPE 5 \"Temporary layers/User symbol\" \"cbxSymbols=Red pipe\" createLayerButton");
+
+            var content = XElement.Parse(Resources.GetResourceContent(((AcMapLayer)Layers.Single()).GetLayerDefinition()).ToString());
+            Assert.Equal("RED_PIPE", (string)content.Descendants("SimpleSymbolDefinition").Single().Element("Name"));
+            Assert.Equal("FFFF0000", (string)content.Descendants("ParameterValue").Single());
+        }
+
+        [Fact]
         public void ImportWritesTheNewSettingsAndExportWritesThemBack()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
