@@ -120,6 +120,20 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         }
 
         [Fact]
+        public void AddStoresASymbolOfTheRepositoryUnderItsDefaultName()
+        {
+            var repo = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(repo, "redpipe.xml"), "<BELDERIX.DisplayDefinition><Version>1.0.1</Version><Type>Line</Type><DefaultName>Red pipe</DefaultName>" +
+                "<SymbolInstance><SimpleSymbolDefinition><Name>RED_PIPE</Name></SimpleSymbolDefinition></SymbolInstance></BELDERIX.DisplayDefinition>");
+            session.Document.Settings.Write("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document, repo);
+
+            session.Execute("DOCADMIN OptionPageCustomLayers btnAdd fileCheckbox=redpipe.xml ColorCombobox=Blue saveButton");
+
+            Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FF0000FF" },
+                session.Document.Settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.System));
+        }
+
+        [Fact]
         public void ImportWritesTheNewSettingsAndExportWritesThemBack()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
