@@ -22,5 +22,8 @@ namespace Autodesk.Map.IM.Data.Provider
         Varchar,
         String,
         NString,
+        Long,
+        DbInt64,
+        Integer,
     }
 }
