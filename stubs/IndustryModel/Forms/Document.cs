@@ -88,6 +88,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The document's context menus.</summary>
         public Menus ContextMenus { get; } = new Menus();
 
+        /// <summary>The node selected in the document's tree (a feature class, a topic, ...), set by the host.</summary>
+        public object SelectedTreeItem { get; set; }
+
         /// <summary>Whether the document is the administrator's preview of a document (none here).</summary>
         public bool IsAdminPreview { get; set; }
     }

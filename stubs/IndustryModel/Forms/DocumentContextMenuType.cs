@@ -12,6 +12,8 @@ namespace Autodesk.Map.IM.Forms
         ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
+        FeatureClassNodeMenu,
+        TopicNodeMenu,
         SelectionTool,
         Toolbox,
     }
