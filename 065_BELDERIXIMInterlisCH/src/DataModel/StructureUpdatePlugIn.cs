@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.DAL;

@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.Config
         AutoCAD = CAD,
         Autocad = CAD,
         Map,
+        DataStudioASync,
     }
 }

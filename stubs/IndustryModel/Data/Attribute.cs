@@ -60,6 +60,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The column's declared type; empty for a value without a column definition.</summary>
         internal string DeclaredType { get; set; } = string.Empty;
 
+        /// <summary>The feature class whose column this definition is (null for a feature's value).</summary>
+        internal FeatureClass FeatureClass { get; set; }
+
         private string caption;
 
         /// <summary>The name users see: the column name unless one is set.</summary>

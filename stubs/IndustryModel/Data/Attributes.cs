@@ -41,8 +41,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The attribute of that name; a name that is missing is an error.</summary>
         public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
 
-        /// <summary>The geometry of the GEOM attribute (WKT text), or null.</summary>
-        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
+        /// <summary>The geometry of the GEOM attribute (WKT text), or null; of a class's definitions, its GEOM column (for queries).</summary>
+        public Graphic.Geometry Geometry => this["GEOM"]?.FeatureClass != null ? new DAL.Queries.GeometryColumn(this["GEOM"]) : Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
 
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);
 

@@ -81,6 +81,7 @@ namespace Autodesk.Map.IM.Data
                         definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
                     }
                 }
+                definitions.ForEach(a => a.FeatureClass = this);
                 return new Attributes(definitions);
             }
         }
@@ -178,6 +179,9 @@ namespace Autodesk.Map.IM.Data
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
         }
+
+        /// <summary>How a feature of the class is named in lists, e.g. "{TB_DICTIONARY.Caption}: {FID}".</summary>
+        public string Representation { get; set; }
 
         private string caption;
 

@@ -28,5 +28,8 @@ namespace Autodesk.Map.IM.Data
         ntObjectLinkEvent,
         ntObjectLinkFeature,
         ntObjectView,
+        View,
+        Help,
+        Background,
     }
 }

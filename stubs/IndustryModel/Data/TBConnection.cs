@@ -107,6 +107,9 @@ namespace Autodesk.Map.IM.Data
 
         public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
 
+        /// <summary>The position finder entries of the document.</summary>
+        public MetaData.PositionFinderEntryCollection PositionFinder => new MetaData.PositionFinderEntryCollection(this);
+
         /// <summary>Values callers keep on the connection.</summary>
         public UserTagCollection UserTags { get; } = new UserTagCollection();
 

@@ -6,5 +6,6 @@ namespace Autodesk.Map.IM.Forms
     {
         MapContentManager,
         Feature,
+        DocumentExplorerObjects,
     }
 }

@@ -13,7 +13,10 @@ namespace Autodesk.Map.IM.Forms
         public virtual bool LicenseAvailable() => true;
 
 
-        public virtual void OnLoad(object sender, EventArgs e) { }
+        /// <summary>Raised when the plug-in is loaded on the document (by OnLoad).</summary>
+        public event EventHandler Load;
+
+        public virtual void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
 
 
 

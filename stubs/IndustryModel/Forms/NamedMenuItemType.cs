@@ -7,5 +7,6 @@ namespace Autodesk.Map.IM.Forms
         ItemCustom1,
         Export,
         Import,
+        Default,
     }
 }

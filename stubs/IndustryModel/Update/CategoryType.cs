@@ -6,5 +6,6 @@ namespace Autodesk.Map.IM.Update
     {
         Custom,
         Workflows,
+        SD,
     }
 }

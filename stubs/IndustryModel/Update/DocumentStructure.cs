@@ -28,6 +28,10 @@ namespace Autodesk.Map.IM.Update
 
         public void SendUpdateInfoMessage(string message) => SendUpdateInfoMessage(UpdateMessageType.Information, message);
 
+        /// <summary>The message with the arguments put into its {0}, {1}, ...</summary>
+        public void SendUpdateInfoMessage(UpdateMessageType messageType, string message, object[] args) =>
+            SendUpdateInfoMessage(messageType, args == null || args.Length == 0 ? message : string.Format(message, args));
+
         public void SendUpdateInfoMessage(UpdateMessageType messageType, string message)
         {
             Messages.Add(new KeyValuePair<UpdateMessageType, string>(messageType, message));
@@ -60,6 +64,18 @@ namespace Autodesk.Map.IM.Update
             TBConnection.LoadMetaTables(false);
             TBConnection.FeatureClasses[viewName].Caption = viewCaption;
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"View {viewName} ({topicName})");
+        }
+
+        /// <summary>Creates the intersection's feature class (FID, FID_PRIM, FID_SEC) and lists the intersection in the document.</summary>
+        public void AddOrUpdateIntersection(Intersection intersection)
+        {
+            Execute($"CREATE TABLE IF NOT EXISTS {Quote(intersection.FeatureClassName)} (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER)");
+            TBConnection.LoadMetaTables(false);
+            var featureClass = TBConnection.FeatureClasses[intersection.FeatureClassName];
+            featureClass.Caption = intersection.FeatureClassCaption;
+            TBConnection.Intersections.RemoveAll(i => string.Equals(i.Name, intersection.Name, StringComparison.OrdinalIgnoreCase));
+            TBConnection.Intersections.Add(new Data.Doc.Intersection(TBConnection.Intersections.Count + 1, intersection.Name) { IntersectionFeatureClass = featureClass });
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Intersection {intersection.Name} ({intersection.PrimaryFeatureClassName} / {intersection.SecondaryFeatureClassName})");
         }
 
         public void AddFeatureRule(BeforeInsertUpdateFeatureRuleDelegate featureRule, FeatureClass featureClass) => Attach(featureRule, featureClass);

@@ -8,5 +8,6 @@ namespace Autodesk.Map.IM.Update
         Detail,
         Warning,
         Error,
+        Info = Information,
     }
 }

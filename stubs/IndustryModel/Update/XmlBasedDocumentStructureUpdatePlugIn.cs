@@ -13,7 +13,7 @@ using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Update
 {
-    public abstract class XmlBasedDocumentStructureUpdatePlugIn
+    public abstract partial class XmlBasedDocumentStructureUpdatePlugIn : DocumentStructureUpdatePlugIn
     {
         public abstract DMCodeNumber DataModelCode { get; }
 
@@ -63,6 +63,7 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
             updateHelper.TBConnection.LoadMetaTables(true);
+            RaiseVersionEvents(updateHelper, dataModel);
             foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
             {
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");

@@ -7,6 +7,12 @@ namespace Autodesk.Map.IM.Workflows
 {
     public class WorkflowExplorerFlyIn
     {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IM.Forms.Document, WorkflowExplorerFlyIn> OfDocument =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<IM.Forms.Document, WorkflowExplorerFlyIn>();
+
+        /// <summary>The document's workflow fly-in.</summary>
+        internal static WorkflowExplorerFlyIn Of(IM.Forms.Document document) => OfDocument.GetValue(document, d => new WorkflowExplorerFlyIn());
+
         /// <summary>The control the fly-in shows, or null.</summary>
         public Control Control { get; private set; }
 
@@ -18,6 +24,15 @@ namespace Autodesk.Map.IM.Workflows
 
         /// <summary>Shows the workflow container.</summary>
         public void ShowWorkflowContainer(Forms.IWorkflowContainer workflowContainer) => ShowControl((Control)workflowContainer);
+
+        /// <summary>The title of the shown workflow.</summary>
+        public string WorkflowTitle { get; private set; }
+
+        public void SetWorkflowTitle(string title)
+        {
+            WorkflowTitle = title;
+            Editor.Output.WriteLine($"Workflow fly-in title {title}");
+        }
 
         public void HideUserControls()
         {

@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.WorkflowSupport: what a workflow gets
-// from the host, its document and the fly-in to show its control in.
+// from the host, its document and the fly-in to show its control in (the document's one: a workflow's
+// own WorkflowSupport shows its control where the host's does).
 using Autodesk.Map.IM.Forms;
 
 namespace Autodesk.Map.IM.Workflows
@@ -13,6 +14,10 @@ namespace Autodesk.Map.IM.Workflows
 
         public Document Document { get; }
 
-        public WorkflowExplorerFlyIn WorkflowExplorerFlyIn { get; } = new WorkflowExplorerFlyIn();
+        public WorkflowExplorerFlyIn WorkflowExplorerFlyIn => Document == null ? flyIn : WorkflowExplorerFlyIn.Of(Document);
+
+        private readonly WorkflowExplorerFlyIn flyIn = new WorkflowExplorerFlyIn();
+
+        public Application Application => Document?.Application;
     }
 }

@@ -1,6 +1,6 @@
 using System.Linq;
 using Autodesk.Map.IM.Update;
-using DBResources = BELDERIX.IM.InterlisCH.Resources.DBResources;
+using DBResources = BELDERIX.IM.InterlisCH.DataModel.DBResources;
 
 namespace BELDERIX.IM.InterlisCH.DataModel.Views;
 

@@ -21,6 +21,8 @@ namespace Autodesk.Map.IM.Data.Explorer
 
         public long DefID { get; }
 
+        public long DefinitionID => DefID;
+
         public int Prio { get; }
 
         public TreeItemCollection Items { get; }

@@ -23,5 +23,10 @@ namespace Autodesk.Map.IM.Forms.Interaction
         public void PerformStep() => Value = System.Math.Min(Value + 1, Max);
 
         public void Done() => Value = Max;
+
+        /// <summary>Closes the progress bar (the stand-in shows none).</summary>
+        public void Dispose()
+        {
+        }
     }
 }

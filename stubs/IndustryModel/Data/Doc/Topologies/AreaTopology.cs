@@ -1,11 +1,15 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology: an area
-// topology with its classes of centroids, of surface-to-centroid mappings, of edges (with the
-// surfaces on their sides) and of lines.
+// Stand-in for the Industry Model's area topology: its polygon (TSUR), centroid (TCEN mapping), edge and line classes.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
-    public class AreaTopology
+    public class AreaTopology : Topology
     {
         public AreaTopology(FeatureClass centroidClass, FeatureClass centroidMappingClass, FeatureClass edgeClass, FeatureClass lineClass)
+            : this(0, null, centroidClass, centroidMappingClass, edgeClass, lineClass)
+        {
+        }
+
+        public AreaTopology(long id, string name, FeatureClass centroidClass, FeatureClass centroidMappingClass, FeatureClass edgeClass, FeatureClass lineClass)
+            : base(id, name)
         {
             CentroidClass = centroidClass;
             CentroidMappingClass = centroidMappingClass;
@@ -20,5 +24,8 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public FeatureClass EdgeClass { get; }
 
         public FeatureClass LineClass { get; }
+
+        /// <summary>The class of the surfaces (TSUR), when the topology has one.</summary>
+        public FeatureClass PolygonClass { get; set; }
     }
 }

@@ -12,5 +12,19 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public long ID { get; }
 
         public string Name { get; }
+
+        private string caption;
+
+        /// <summary>The name users see; the topology's name unless one is set.</summary>
+        public string Caption
+        {
+            get => caption ?? Name;
+            set => caption = value;
+        }
+
+        public TopologyType Type => this is AreaTopology ? TopologyType.Area : TopologyType.Logical;
+
+        /// <summary>Whether the topology was built (AreaTopology.Maintainance.InitializeTopology).</summary>
+        public bool Initialized { get; set; }
     }
 }

@@ -6,5 +6,12 @@ namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
     public class AcMapThemedTreeViewMgd : System.Windows.Forms.TreeView
     {
         public bool IsThemeSupportable { get; set; }
+
+        /// <summary>Takes the colours of the host's current theme.</summary>
+        public void OnThemeChanged()
+        {
+            BackColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.PaletteTabBackgroundColor;
+            ForeColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.ControlTextColor;
+        }
     }
 }
