@@ -60,7 +60,7 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateView(string topicName, string viewName, string viewCaption, string sql, FeatureClassType type)
         {
             Execute($"DROP VIEW IF EXISTS {Quote(viewName)}");
-            Execute($"CREATE VIEW {Quote(viewName)} AS {sql}");
+            Execute($"CREATE VIEW {Quote(viewName)} AS {(TBConnection.EnterpriseMode ? Data.Provider.OracleDialect.ToSqlite(sql) : sql)}");
             TBConnection.LoadMetaTables(false);
             TBConnection.FeatureClasses[viewName].Caption = viewCaption;
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"View {viewName} ({topicName})");

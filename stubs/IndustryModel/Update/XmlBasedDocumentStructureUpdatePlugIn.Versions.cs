@@ -1,7 +1,8 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn, its
-// versions: the data model file's <Version Number="1.0.2"> elements (holding their tables) each get
-// their events, which the plug-in attaches to (AttachVersionEvents) and which are raised in order of
-// the version once the tables stand; the connection being updated; the preferred units.
+// versions: the data model file's <Version Number="1.0.2"> elements (holding their tables and views)
+// each get their events, which the plug-in attaches to (AttachVersionEvents) and which are raised in
+// order of the version once its tables and views stand; the connection being updated; the preferred
+// units.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,16 +31,29 @@ namespace Autodesk.Map.IM.Update
             return Version.TryParse(setting?.Value, out var version) ? new VersionNumber(version.Major, version.Minor, version.Build) : null;
         }
 
-        /// <summary>Lets the plug-in attach to the versions of the data model file and raises their events in order.</summary>
+        /// <summary>
+        /// Lets the plug-in attach to the versions of the data model file, then, in order of the
+        /// version, creates each version's views (<View Name="..." Sql="..." />) and raises its events.
+        /// </summary>
         private void RaiseVersionEvents(DocumentStructure updateHelper, XDocument dataModel)
         {
             TBConnection = updateHelper.TBConnection;
-            var versionEvents = dataModel.Descendants("Version").Select(v => Version.Parse((string)v.Attribute("Number")))
-                .Distinct().ToDictionary(v => v, v => new XmlBasedStructureVersionEvents());
+            var versions = dataModel.Descendants("Version").GroupBy(v => Version.Parse((string)v.Attribute("Number"))).ToDictionary(g => g.Key, g => g.ToList());
+            var versionEvents = versions.Keys.ToDictionary(v => v, v => new XmlBasedStructureVersionEvents());
             AttachVersionEvents(versionEvents);
-            foreach (var version in versionEvents.OrderBy(v => v.Key))
+            CreateViews(updateHelper, dataModel.Root.Elements("View"));
+            foreach (var version in versions.OrderBy(v => v.Key))
             {
-                version.Value.RaiseAfterStructureUpdate(updateHelper);
+                CreateViews(updateHelper, version.Value.SelectMany(v => v.Elements("View")));
+                versionEvents[version.Key].RaiseAfterStructureUpdate(updateHelper);
+            }
+        }
+
+        private void CreateViews(DocumentStructure updateHelper, IEnumerable<XElement> views)
+        {
+            foreach (var view in views)
+            {
+                updateHelper.AddOrUpdateView(DataModelCodeText, (string)view.Attribute("Name"), (string)view.Attribute("Name"), (string)view.Attribute("Sql"), FeatureClassType.View);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace Autodesk.Map.IM.Data.Provider
         public Command(string commandText, Connection connection)
             : this(connection.Database)
         {
-            CommandText = commandText;
+            CommandText = connection.Identifier?.EnterpriseMode == true ? OracleDialect.ToSqlite(commandText) : commandText;
         }
 
         public string CommandText
