@@ -159,7 +159,7 @@ namespace BELDERIX.IM.InterlisCH.Tests
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM BOFLAECHE_TSUR"));
             Assert.Equal("1:1|2:3", Scalar("SELECT group_concat(c, '|') FROM (SELECT v.FID_CENTROID || ':' || b.ART AS c FROM BOFLAECHE_TCEN v JOIN BOFLAECHE b ON b.FID = v.FID_CENTROID ORDER BY v.FID_CENTROID)"));
             Assert.Equal("1|1|1|1|0|0|0", Scalar("SELECT group_concat(LINIENART, '|') FROM (SELECT LINIENART FROM BOFLAECHE_GEOMETRIE ORDER BY FID)"));
-            Assert.Equal("1:1", Scalar("SELECT group_concat(FID_PARENT || ':' || IMPORT_ID, '|') FROM GRUNDSTUECK_TBL_L"));
+            Assert.Equal("1:1:LINESTRING (1 1, 2 2)", Scalar("SELECT group_concat(FID_PARENT || ':' || IMPORT_ID || ':' || GEOM, '|') FROM GRUNDSTUECK_TBL_L"));
             Assert.Contains("[x] 1 - Gemeinde A", output.ToString());
         }
 

@@ -345,14 +345,21 @@ namespace Autodesk.Map.IM.Data
                         for (var i = 0; i < reader.FieldCount; i++)
                         {
                             // Mono.Data.Sqlite reads a value by its column's declared type, and takes
-                            // POINT (which holds "INT") for a whole number: geometries are read as the text stored.
-                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? reader.GetString(i) : reader.GetValue(i);
+                            // POINT (which holds "INT") for a whole number: geometries are read as the text stored,
+                            // and given as geometries where the stand-in writes that text back unchanged.
+                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? GeometryOrText(reader.GetString(i)) : reader.GetValue(i);
                         }
                         features.Add(new Feature(this, values));
                     }
                 }
             }
             return features;
+        }
+
+        private static object GeometryOrText(string wkt)
+        {
+            var geometry = Graphic.Geometry.FromWkt(wkt);
+            return geometry != null && geometry.ToWkt() == wkt ? geometry : (object)wkt;
         }
 
         internal static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
@@ -363,7 +370,8 @@ namespace Autodesk.Map.IM.Data
             {
                 for (var i = 0; i < names.Count; i++)
                 {
-                    command.Parameters.AddWithValue("@p" + i, feature.Attributes[names[i]].Value ?? DBNull.Value);
+                    var value = feature.Attributes[names[i]].Value;
+                    command.Parameters.AddWithValue("@p" + i, value is Graphic.Geometry geometry ? geometry.ToWkt() : value ?? DBNull.Value);
                 }
                 command.ExecuteNonQuery();
             }
