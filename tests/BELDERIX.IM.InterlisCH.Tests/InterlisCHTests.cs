@@ -112,6 +112,19 @@ namespace BELDERIX.IM.InterlisCH.Tests
         }
 
         [Fact]
+        public void DataModelUpdateReportsFilesAndLocksItCouldNotStoreAndImportsTheFormsStill()
+        {
+            Sql("DROP TABLE ILI_Files; DROP TABLE TB_GN_CONTROL;");
+
+            var updateHelper = UpdateDataModel("chBo_FormsSetLocked=True", "btn_OK");
+
+            var messages = updateHelper.Messages.Select(m => m.Value).ToList();
+            Assert.Contains(Properties.Resources.insertILI_TBM_failed_message, messages);
+            Assert.Contains(Properties.Resources.insertILI_Forms_LockedFail_message, messages);
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM TB_FORMS"));
+        }
+
+        [Fact]
         public void TheHostOffersTheModuleOnlyOnEnterpriseDocumentsAndWithALicence()
         {
             var fileSession = new HostSession(output);

@@ -107,8 +107,7 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     }
                     catch
                     {
-                       // The event args object is created but never raised or sent.
-                       new UpdateInfoMessageEventArgs(Resources.insertILI_TBM_failed_message);
+                       updateHelper.SendUpdateInfoMessage(Resources.insertILI_TBM_failed_message);
                     }
                 }
 
@@ -146,7 +145,7 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     }
                     catch 
                     {
-                        new UpdateInfoMessageEventArgs(Resources.insertILI_Forms_failed_message);
+                        updateHelper.SendUpdateInfoMessage(Resources.insertILI_Forms_failed_message);
                     }
                     
                     try
@@ -163,7 +162,7 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     }
                     catch
                     {
-                        new UpdateInfoMessageEventArgs(Resources.insertILI_Forms_LockedFail_message);
+                        updateHelper.SendUpdateInfoMessage(Resources.insertILI_Forms_LockedFail_message);
                     }
                 }
             }
