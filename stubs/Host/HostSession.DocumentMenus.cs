@@ -1,13 +1,10 @@
-// The host's document context menus (the document explorer's objects, a feature, ...): the document
-// plug-ins add their items, and the user clicks one; and the control a workflow shows in the
-// workflow fly-in, whose tree nodes the user ticks and whose buttons the user clicks.
+// The document's context menus: the document plug-ins add their items when they load, and the user
+// clicks an item, down a path of submenus. And the control a workflow shows in the workflow fly-in,
+// whose tree nodes the user ticks and whose buttons the user clicks.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Map.IM.Forms;
-using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 using Button = System.Windows.Forms.Button;
 using TreeNode = System.Windows.Forms.TreeNode;
 using TreeView = System.Windows.Forms.TreeView;
@@ -17,33 +14,29 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// DOCMENU TYPE ["ITEM/SUBITEM" answers...]: prints the items of the document's context menu of
-        /// that type (DocumentContextMenuType) and clicks the item at that path of item texts.
+        /// DOCMENU MENUTYPE "item/subitem/..." answers...: clicks the item at that path of the
+        /// document's context menu; the answers go to its prompts, message boxes and file dialogs.
         /// </summary>
         [HostAction("DOCMENU")]
         public void ClickDocumentMenuItem(IList<string> words)
         {
             var menuType = (DocumentContextMenuType)Enum.Parse(typeof(DocumentContextMenuType), words[0], true);
-            var menu = Document.ContextMenus.Item(menuType);
-            output.WriteLine($"Context menu {menuType}:");
-            PrintMenuItems(menu.MenuItems, "  ");
-            if (words.Count > 1)
-            {
-                var item = words[1].Split('/').Aggregate((MenuItem)null, (parent, text) =>
-                    (parent == null ? menu.MenuItems : parent.MenuItems).OfType<MenuItem>().FirstOrDefault(i => i.Text == text)
-                    ?? throw new ArgumentException($"The context menu {menuType} has no item {words[1]}."));
-                output.WriteLine($"Clicked {words[1]}");
-                RunWithAnswers(words.Skip(2), item.PerformClick);
-            }
+            var item = FindMenuItem(Document.ContextMenus[menuType].MenuItems, words[1]);
+            output.WriteLine($"Clicked {words[1]}");
+            RunWithAnswers(words.Skip(2), item.PerformClick);
         }
 
-        private void PrintMenuItems(IEnumerable items, string indent)
+        /// <summary>The item at the path (captions separated by "/") of the menu's items.</summary>
+        private static MenuItem FindMenuItem(MenuItems items, string path)
         {
-            foreach (var item in items.OfType<MenuItem>())
+            MenuItem item = null;
+            foreach (var caption in path.Split('/'))
             {
-                output.WriteLine(indent + item.Text);
-                PrintMenuItems(item.MenuItems, indent + "  ");
+                item = items.OfType<MenuItem>().FirstOrDefault(i => i.Text == caption || i.Text == "&" + caption)
+                       ?? throw new ArgumentException($"The menu has no item {caption}; it has {string.Join(", ", items.OfType<MenuItem>().Select(i => i.Text))}.");
+                items = item.MenuItems;
             }
+            return item;
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace BELDERIX.IM.BOXtools.Common.Tests
         public void ConnectStoresTheDocumentsFeatureSourceOnceAndFindsItAgain()
         {
             Assert.Null(FdoTools.GetTopobaseConnection(Connection));
-            Connection.Jobs.Selected = new Job(7);
+            Connection.Jobs.Selected = new Autodesk.Map.IM.Data.Jobs3.Job(7);
 
             var first = Connect();
 

@@ -131,12 +131,12 @@ namespace BELDERIX.IM.InterlisCH.Tests
             fileSession.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             fileSession.Start(null);
             fileSession.Execute("DATAMODELUPDATE");
-            fileSession.Execute("DOCMENU DocumentExplorerObjects");
+            fileSession.Execute("DOCMENU DocumentExplorerObjects \"Menu Import Title/Menu Item Ater Task Title\"");
             fileSession.Stop();
 
             Assert.Contains("InterlisDocumentPlugIn: licence not available", output.ToString());
             Assert.Contains("StructureUpdatePlugIn: not available for SQLite", output.ToString());
-            Assert.DoesNotContain("Import", output.ToString().Split(new[] { "Context menu DocumentExplorerObjects:" }, StringSplitOptions.None)[1]);
+            Assert.Contains("The menu has no item Menu Import Title", output.ToString());
             Assert.True(new StructureUpdatePlugIn().IsModuleAvailable(connection.Identifier));
         }
 

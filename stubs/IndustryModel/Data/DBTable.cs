@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class DBTable : IEnumerable<Row>
+    public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
         private readonly TBConnection connection;
@@ -21,7 +21,9 @@ namespace Autodesk.Map.IM.Data
             TableName = tableName;
         }
 
-        public string TableName { get; }
+        public override string TableName { get; }
+
+        public override TBConnection TableConnection => connection;
 
         public string Name => TableName;
 

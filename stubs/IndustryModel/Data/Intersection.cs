@@ -1,10 +1,17 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersection: the definition of an
-// intersection of a primary with a secondary feature class, whose results a feature class of its own
-// keeps (FID_PRIM, FID_SEC); a data model update adds it (DocumentStructure.AddOrUpdateIntersection).
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersection: an intersection of the
+// document, with the job states it is computed in; or the definition of one, of a primary with a
+// secondary feature class, whose results a feature class of its own keeps (FID_PRIM, FID_SEC), which a
+// data model update adds (DocumentStructure.AddOrUpdateIntersection).
 namespace Autodesk.Map.IM.Data
 {
     public class Intersection
     {
+        public Intersection(long id, string name)
+        {
+            ID = id;
+            Name = name;
+        }
+
         public Intersection(TBConnection connection, string name, string caption, string primaryFeatureClassName, string secondaryFeatureClassName,
             string featureClassName, string featureClassCaption, string primaryFilter, string secondaryFilter, bool storeGeometry, double minimumOverlap,
             string description, int primaryCardinality, int secondaryCardinality, bool active, string primaryAttribute, string secondaryAttribute,
@@ -19,9 +26,19 @@ namespace Autodesk.Map.IM.Data
             FeatureClassCaption = featureClassCaption;
         }
 
-        public TBConnection Connection { get; }
+        public long ID { get; }
 
         public string Name { get; }
+
+        /// <summary>The job states the intersection is computed in.</summary>
+        public string JobStates { get; set; }
+
+        /// <summary>Keeps the changed properties (the document holds its intersections in memory).</summary>
+        public void Update()
+        {
+        }
+
+        public TBConnection Connection { get; }
 
         public string Caption { get; }
 

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TBConnection : Provider.Connection, IDisposable
+    public partial class TBConnection : Provider.Connection, IDisposable
     {
         public TBConnection(string sqliteFile)
         {
@@ -76,7 +76,11 @@ namespace Autodesk.Map.IM.Data
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
-        public void LoadMetaTables(bool loadAll) => FeatureClasses.Clear();
+        public void LoadMetaTables(bool loadAll)
+        {
+            FeatureClasses.Clear();
+            MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+        }
 
         private RuleBaseCollection ruleBases;
 
@@ -122,7 +126,9 @@ namespace Autodesk.Map.IM.Data
         public event Events.JobEventHandler JobSelected;
 
         /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
-        public JobList Jobs { get; } = new JobList();
+        public JobList Jobs => jobs ?? (jobs = new JobList(this));
+
+        private JobList jobs;
 
         public bool SupportsJobs => Jobs.Selected != null;
 
@@ -134,6 +140,10 @@ namespace Autodesk.Map.IM.Data
             ["DataStore"] = DocumentName,
         };
 
-        public void Dispose() => Database?.Dispose();
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Database?.Dispose();
+        }
     }
 }

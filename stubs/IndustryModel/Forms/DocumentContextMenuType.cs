@@ -7,5 +7,6 @@ namespace Autodesk.Map.IM.Forms
         MapContentManager,
         Feature,
         DocumentExplorerObjects,
+        DocumentMenu,
     }
 }

@@ -13,7 +13,7 @@ namespace Autodesk.Map.IM.Forms
         public virtual bool LicenseAvailable() => true;
 
 
-        /// <summary>Raised when the plug-in is loaded on the document (by OnLoad).</summary>
+        /// <summary>Raised when the host loads the plug-in (by <see cref="OnLoad"/>).</summary>
         public event EventHandler Load;
 
         public virtual void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);

@@ -31,6 +31,13 @@ namespace Autodesk.Map.IM.Forms
             namedItems[namedItem] = item;
         }
 
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public MenuItem this[NamedMenuItemType namedItem] => Item(namedItem);
+
+        /// <summary>The item with that caption, or null.</summary>
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public MenuItem this[string text] => items.Find(i => i.Text == text);
+
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 }

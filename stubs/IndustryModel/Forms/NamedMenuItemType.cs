@@ -8,5 +8,6 @@ namespace Autodesk.Map.IM.Forms
         Export,
         Import,
         Default,
+        UtilitiesMenu,
     }
 }

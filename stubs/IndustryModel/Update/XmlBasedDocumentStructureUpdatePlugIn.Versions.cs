@@ -1,8 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn, its
 // versions: the data model file's <Version Number="1.0.2"> elements (holding their tables and views)
 // each get their events, which the plug-in attaches to (AttachVersionEvents) and which are raised in
-// order of the version once its tables and views stand; the connection being updated; the preferred
-// units.
+// order of the version around the creation of its views; the preferred units.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,20 +13,13 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract partial class XmlBasedDocumentStructureUpdatePlugIn
     {
-        /// <summary>The document being updated (set while Update runs).</summary>
-        protected TBConnection TBConnection { get; private set; }
-
         /// <summary>The unit the data model asks for a kind of quantity; null leaves the document's.</summary>
         public virtual MeasuringUnit? GetPreferredUnit(MeasuringUnitType unitType) => null;
-
-        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
-        {
-        }
 
         /// <summary>The version of the data model the document has (TB_SETTINGS, theme DATAMODEL, key the code), or null.</summary>
         protected VersionNumber GetCurrentVersion()
         {
-            var setting = TBConnection?.TbSettings.GetSetting("DATAMODEL", DataModelCode.ToString(), "ALL", null);
+            var setting = DataModelCode == null ? null : TBConnection?.TbSettings.GetSetting("DATAMODEL", DataModelCode.ToString(), "ALL", null);
             return Version.TryParse(setting?.Value, out var version) ? new VersionNumber(version.Major, version.Minor, version.Build) : null;
         }
 
@@ -37,15 +29,15 @@ namespace Autodesk.Map.IM.Update
         /// </summary>
         private void RaiseVersionEvents(DocumentStructure updateHelper, XDocument dataModel)
         {
-            TBConnection = updateHelper.TBConnection;
             var versions = dataModel.Descendants("Version").GroupBy(v => Version.Parse((string)v.Attribute("Number"))).ToDictionary(g => g.Key, g => g.ToList());
             var versionEvents = versions.Keys.ToDictionary(v => v, v => new XmlBasedStructureVersionEvents());
             AttachVersionEvents(versionEvents);
             CreateViews(updateHelper, dataModel.Root.Elements("View"));
             foreach (var version in versions.OrderBy(v => v.Key))
             {
+                versionEvents[version.Key].OnBefore(updateHelper);
                 CreateViews(updateHelper, version.Value.SelectMany(v => v.Elements("View")));
-                versionEvents[version.Key].RaiseAfterStructureUpdate(updateHelper);
+                versionEvents[version.Key].OnAfter(updateHelper);
             }
         }
 

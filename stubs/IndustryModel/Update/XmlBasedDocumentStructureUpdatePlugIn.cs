@@ -15,9 +15,21 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract partial class XmlBasedDocumentStructureUpdatePlugIn : DocumentStructureUpdatePlugIn
     {
-        public abstract DMCodeNumber DataModelCode { get; }
+        public virtual DMCodeNumber DataModelCode => null;
 
-        public abstract string DataModelCodeText { get; }
+        public virtual string DataModelCodeText => GetType().FullName;
+
+        /// <summary>The document the update runs on.</summary>
+        public TBConnection TBConnection { get; private set; }
+
+        protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
+
+        protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
+
+        /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
+        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
+        {
+        }
 
         public virtual bool LicenseAvailable() => true;
 
@@ -49,6 +61,7 @@ namespace Autodesk.Map.IM.Update
         /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
         public void Update(DocumentStructure updateHelper)
         {
+            TBConnection = updateHelper.TBConnection;
             GetXmlStructurePath(out var file, out var resourceName);
             XDocument dataModel;
             using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)

@@ -1,14 +1,18 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedStructureVersionEvents: the events
-// of one version of a data model file; AfterStructureUpdate is raised (sender: the DocumentStructure)
-// once the tables of the version stand.
+// around one version of an XML data model update (sender: the DocumentStructure); AfterStructureUpdate
+// is raised once the version's tables and views stand.
 using System;
 
 namespace Autodesk.Map.IM.Update
 {
     public class XmlBasedStructureVersionEvents
     {
+        public event EventHandler BeforeStructureUpdate;
+
         public event EventHandler AfterStructureUpdate;
 
-        internal void RaiseAfterStructureUpdate(DocumentStructure updateHelper) => AfterStructureUpdate?.Invoke(updateHelper, EventArgs.Empty);
+        internal void OnBefore(object sender) => BeforeStructureUpdate?.Invoke(sender, EventArgs.Empty);
+
+        internal void OnAfter(object sender) => AfterStructureUpdate?.Invoke(sender, EventArgs.Empty);
     }
 }

@@ -25,13 +25,13 @@ namespace Autodesk.Map.IM.Workflows
         /// <summary>Shows the workflow container.</summary>
         public void ShowWorkflowContainer(Forms.IWorkflowContainer workflowContainer) => ShowControl((Control)workflowContainer);
 
-        /// <summary>The title of the shown workflow.</summary>
+        /// <summary>The title the fly-in shows above its control.</summary>
         public string WorkflowTitle { get; private set; }
 
         public void SetWorkflowTitle(string title)
         {
             WorkflowTitle = title;
-            Editor.Output.WriteLine($"Workflow fly-in title {title}");
+            Editor.Output.WriteLine($"Workflow fly-in title: {title}");
         }
 
         public void HideUserControls()

@@ -22,5 +22,8 @@ namespace Autodesk.Map.IM.Data.MetaData
         public bool IndexIsUnique { get; set; }
 
         public bool IsReadOnly { get; set; }
+
+        /// <summary>An <see cref="INormalizer"/> type that turns the values into their index keys.</summary>
+        public Type IndexNormalizer { get; set; }
     }
 }

@@ -34,8 +34,12 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>Runs the statement; the number of rows it changed.</summary>
         public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
 
+        /// <summary>The first column of the first row; null when there is none.</summary>
+        public object ExecuteScalar() => Bind().ExecuteScalar();
+
         private SqliteCommand Bind()
         {
+            command.CommandText = OracleSql.Translate(command.CommandText);
             command.Parameters.Clear();
             foreach (var parameter in Parameters)
                 command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Data.Provider
 {
     public class DataParameterCollection : List<DataParameter>
     {
+        /// <summary>The parameter of that name, or null.</summary>
+        public DataParameter this[string name] => Find(p => p.Name == name);
     }
 }
