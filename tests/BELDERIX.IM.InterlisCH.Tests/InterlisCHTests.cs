@@ -136,7 +136,7 @@ namespace BELDERIX.IM.InterlisCH.Tests
 
             Assert.Contains("InterlisDocumentPlugIn: licence not available", output.ToString());
             Assert.Contains("StructureUpdatePlugIn: not available for SQLite", output.ToString());
-            Assert.Contains("The menu has no item Menu Import Title", output.ToString());
+            Assert.Contains("Menu DocumentExplorerObjects: \n", output.ToString().Replace("\r", string.Empty));
             Assert.True(new StructureUpdatePlugIn().IsModuleAvailable(connection.Identifier));
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
-// stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use.
+// stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
+// Manager under the name the data tools use.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -12,13 +13,19 @@ namespace Autodesk.Map.IM.Config
         IMServer,
         LandManager,
         BatchEngine,
+        Map,
+        AutoCADMap,
+        VULCAN,
+        ProCORE,
+        IndustryModelPointNumbering,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
+        MapManager = CAD,
         AutoCAD = CAD,
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
-        Map,
         DataStudioASync,
+        Manager = CAD,
     }
 }

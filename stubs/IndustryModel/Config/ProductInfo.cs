@@ -6,5 +6,11 @@ namespace Autodesk.Map.IM.Config
     {
         /// <summary>The product the plug-ins run in: the desktop, or the batch engine while the host runs a batch client.</summary>
         public static Product CurrentlyRunning { get; set; } = Product.CAD;
+
+        /// <summary>The Industry Model application (the product the stand-in host runs as).</summary>
+        public const Product Application = Product.CAD;
+
+        /// <summary>The Industry Model desktop.</summary>
+        public const Product Desktop = Product.ENV;
     }
 }

@@ -79,6 +79,31 @@ namespace Autodesk.Map.IM.Data
             return true;
         }
 
+        /// <summary>Writes the row's values to the row of the table with its ID.</summary>
+        public void UpdateRow(ref Row row)
+        {
+            var names = row.Attributes.Select(a => a.Name).Where(n => !string.Equals(n, IdColumn, StringComparison.OrdinalIgnoreCase)).ToList();
+            using (var command = new SqliteCommand($"UPDATE {Quote(TableName)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                for (var i = 0; i < names.Count; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, row.Attributes[names[i]].Value);
+                }
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Deletes the row of the table with the row's ID.</summary>
+        public void DeleteRow(Row row)
+        {
+            using (var command = new SqliteCommand($"DELETE FROM {Quote(TableName)} WHERE {Quote(IdColumn)} = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", row.Attributes.Get(IdColumn).Value);
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>Deletes the rows the SQL condition selects; answers how many.</summary>
         public int DeleteRows(string whereClause)
         {

@@ -78,7 +78,7 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
+                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0, Nullable = Convert.ToInt64(reader.GetValue(3)) == 0, Default = reader.IsDBNull(4) ? null : reader.GetValue(4) });
                     }
                 }
                 definitions.ForEach(a => a.FeatureClass = this);
@@ -88,6 +88,38 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>The relations in which this class is the parent.</summary>
+        public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+
+        /// <summary>The features with those FIDs; FIDs not found are left out.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, IEnumerable<long> fids) =>
+            new FeatureList(fids.Select(GetFeature).Where(f => f != null).ToList());
+
+        /// <summary>
+        /// The relations in which this class is the child: its foreign keys, each a column holding
+        /// the key (the referenced column, else FID) of a parent table.
+        /// </summary>
+        public List<Relation> ParentRelations
+        {
+            get
+            {
+                var relations = new List<Relation>();
+                using (var command = new SqliteCommand("SELECT \"table\", \"from\", \"to\" FROM pragma_foreign_key_list(@name)", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var parent = Connection.FeatureClasses[reader.GetString(0)] ?? throw new FeatureClassNotFoundException(reader.GetString(0));
+                            relations.Add(new Relation(this, reader.GetString(1), parent, reader.IsDBNull(2) ? Feature.FidColumn : reader.GetString(2)));
+                        }
+                    }
+                }
+                return relations;
+            }
+        }
 
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
         public RuleBaseCollection RuleBases => new RuleBaseCollection(Connection, Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)));
@@ -145,10 +177,36 @@ namespace Autodesk.Map.IM.Data
             return feature;
         }
 
+        /// <summary>A new feature of this class with the next free FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(Feature source) => CopyValues(CreateFeature(), source);
+
+        /// <summary>A feature of this class with that FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(long fid, Feature source)
+        {
+            var feature = CopyValues(new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value)), source);
+            feature.Attributes[Feature.FidColumn].Value = fid;
+            return feature;
+        }
+
+        private static Feature CopyValues(Feature feature, Feature source)
+        {
+            foreach (var attribute in source.Attributes.Where(a => !string.Equals(a.Name, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)))
+            {
+                var target = feature.Attributes[attribute.Name];
+                if (target != null)
+                {
+                    target.Value = attribute.Value;
+                }
+            }
+            return feature;
+        }
+
         /// <summary>The feature with that FID, or null.</summary>
         public Feature GetFeature(long fid) => Select($"{Quote(Feature.FidColumn)} = @fid", new Dictionary<string, object> { ["@fid"] = fid }).FirstOrDefault();
 
         /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
+        public long GetFeatureCount() => GetFeatureCount(string.Empty);
+
         public long GetFeatureCount(string whereClause)
         {
             using (var command = new SqliteCommand($"SELECT COUNT(*) FROM {Quote(Name)}" + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + whereClause), Connection.Database))
@@ -182,6 +240,32 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>How a feature of the class is named in lists, e.g. "{TB_DICTIONARY.Caption}: {FID}".</summary>
         public string Representation { get; set; }
+
+        /// <summary>Writes the new features one after another (see InsertFeature); answers how many were written.</summary>
+        public int InsertFeatures(IEnumerable<Feature> features)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                InsertFeature(ref written);
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>Writes the stored features back one after another (see UpdateFeature); answers how many were written.</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                UpdateFeature(ref written);
+                count++;
+            }
+            return count;
+        }
 
         private string caption;
 
@@ -255,8 +339,33 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The label class of this class (its name with "_TBL"), or null.</summary>
+        public FeatureClass LabelFeatureClass => Connection.FeatureClasses[Name + "_TBL"];
+
+        /// <summary>The spatial tolerance of the class (the document's default).</summary>
+        public double Tolerance => Connection.DefaultSpatialTolerance;
+
         /// <summary>The label definitions of a label class.</summary>
         public List<LabelDef> LabelDefinitions { get; } = new List<LabelDef>();
+
+        /// <summary>The features whose area (polygon) holds the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point)
+        {
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
+            return features;
+        }
+
+        /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
+        public Feature GetFeature(long fid, bool loadAttributes, bool loadGeometry) => GetFeature(fid);
+
+        /// <summary>The features of the rows that the condition selects, with its ":name" parameters.</summary>
+        public FeatureList GetFeatures(string whereClause, IEnumerable<Provider.DataParameter> parameters)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
+            return features;
+        }
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)
@@ -288,10 +397,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The classes below this one; none (see ParentFeatureClass).</summary>
         public IList<FeatureClass> ChildFeatureClasses { get; } = new List<FeatureClass>();
 
+        /// <summary>Deletes the features, each after the before-delete feature rules of the class ran on it.</summary>
         public void DeleteFeatures(long[] fids)
         {
             foreach (var fid in fids)
             {
+                Connection.RuleBases.FireBeforeDelete(this, fid);
                 using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {Quote(Feature.FidColumn)} = @fid", Connection.Database))
                 {
                     command.Parameters.AddWithValue("@fid", fid);

@@ -5,8 +5,11 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
         Feature,
         DocumentExplorerObjects,
         DocumentMenu,
+        GISModelLayers,
     }
 }

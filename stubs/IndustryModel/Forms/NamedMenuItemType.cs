@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Forms
         Import,
         Default,
         UtilitiesMenu,
+        GISModelLayersNewFeatureClassMenu,
     }
 }

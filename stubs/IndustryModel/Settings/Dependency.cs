@@ -7,15 +7,17 @@ namespace Autodesk.Map.IM.Settings
         ALL,
         AllUsers,
         CurrentUser,
+        User,
+        Database,
         Config,
         DocSpecSys,
         ByDocument,
         File,
-        User,
         System,
         IM_DEPENDENCY_DWGFILE,
         Document,
         UserDocument,
         CurrentUserComputer,
+        Node,
     }
 }

@@ -7,5 +7,7 @@ namespace Autodesk.Map.IM.Update
         Custom,
         Workflows,
         SD,
+        DatabaseStructure,
+        Application,
     }
 }

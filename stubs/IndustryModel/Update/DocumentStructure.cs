@@ -69,9 +69,9 @@ namespace Autodesk.Map.IM.Update
         /// <summary>Creates the intersection's feature class (FID, FID_PRIM, FID_SEC) and lists the intersection in the document.</summary>
         public void AddOrUpdateIntersection(Intersection intersection)
         {
-            Execute($"CREATE TABLE IF NOT EXISTS {Quote(intersection.FeatureClassName)} (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER)");
+            Execute($"CREATE TABLE IF NOT EXISTS {Quote(intersection.IntersectionFeatureClassName)} (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER)");
             TBConnection.LoadMetaTables(false);
-            var featureClass = TBConnection.FeatureClasses[intersection.FeatureClassName];
+            var featureClass = TBConnection.FeatureClasses[intersection.IntersectionFeatureClassName];
             featureClass.Caption = intersection.FeatureClassCaption;
             TBConnection.Intersections.RemoveAll(i => string.Equals(i.Name, intersection.Name, StringComparison.OrdinalIgnoreCase));
             TBConnection.Intersections.Add(new Data.Doc.Intersection(TBConnection.Intersections.Count + 1, intersection.Name) { IntersectionFeatureClass = featureClass });

@@ -1,17 +1,28 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdatePlugIn: the base of
-// every data model update plug-in; a plug-in is asked whether it goes with the other updates of a
-// document (IsCompatible).
+// Stand-in for the Industry Model's DocumentStructureUpdatePlugIn: a module's structure update, run by the host version by version.
 using System.Collections.Generic;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
+using Autodesk.Map.IM.Data.UnitSupport;
 
 namespace Autodesk.Map.IM.Update
 {
+
     public abstract class DocumentStructureUpdatePlugIn
     {
-        /// <summary>Whether the update goes with the other updates of the document; the message says why not.</summary>
+        public TBConnection TBConnection { get; set; }
+
+        public virtual DMCodeNumber DataModelCode { get; set; }
+
         public virtual bool IsCompatible(List<DocumentStructureUpdatePlugIn> updatePlugIns, out string errorMessage)
         {
             errorMessage = null;
             return true;
         }
+
+        public virtual bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier) => true;
+
+        public virtual MeasuringUnit? GetPreferredUnit(MeasuringUnitType unitType) => null;
+
+        protected virtual ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions() => new List<DocumentStructureUpdateVersionBase>();
     }
 }

@@ -1,25 +1,21 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn, its
 // versions: the data model file's <Version Number="1.0.2"> elements (holding their tables and views)
 // each get their events, which the plug-in attaches to (AttachVersionEvents) and which are raised in
-// order of the version around the creation of its views; the preferred units.
+// order of the version around the creation of its views.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.UnitSupport;
 
 namespace Autodesk.Map.IM.Update
 {
     public abstract partial class XmlBasedDocumentStructureUpdatePlugIn
     {
-        /// <summary>The unit the data model asks for a kind of quantity; null leaves the document's.</summary>
-        public virtual MeasuringUnit? GetPreferredUnit(MeasuringUnitType unitType) => null;
-
         /// <summary>The version of the data model the document has (TB_SETTINGS, theme DATAMODEL, key the code), or null.</summary>
         protected VersionNumber GetCurrentVersion()
         {
-            var setting = DataModelCode == null ? null : TBConnection?.TbSettings.GetSetting("DATAMODEL", DataModelCode.ToString(), "ALL", null);
+            var setting = TBConnection?.TbSettings.GetSetting(VersionTheme, DataModelCode?.ToString() ?? DataModelCodeText, "ALL", null);
             return Version.TryParse(setting?.Value, out var version) ? new VersionNumber(version.Major, version.Minor, version.Build) : null;
         }
 

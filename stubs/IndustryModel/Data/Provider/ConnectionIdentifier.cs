@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>The database named in short: the file of a SQLite database, else its type.</summary>
+        public virtual string ShortConnectionString => DatabaseType;
+
         /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
         public virtual bool EnterpriseMode => false;
 
@@ -20,6 +23,8 @@ namespace Autodesk.Map.IM.Data.Provider
             public string FileName { get; set; }
 
             public override string DatabaseType => "SQLite";
+
+            public override string ShortConnectionString => FileName;
 
             /// <summary>The file must exist: a connection opens a database, it creates none.</summary>
             internal override string ConnectionString => new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;

@@ -7,5 +7,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Degree,
         METERS,
         SQUARE_METERS,
+        Meter,
+        SquareMeter,
+        Radian,
     }
 }

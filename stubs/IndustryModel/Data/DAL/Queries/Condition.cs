@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.IO;
+using NtsGeometry = NetTopologySuite.Geometries.Geometry;
 
 namespace Autodesk.Map.IM.Data.DAL.Queries
 {
@@ -36,11 +37,11 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             value != null && !(value is DBNull) && other != null
             && string.Equals(Convert.ToString(value, CultureInfo.InvariantCulture).Trim(), Convert.ToString(other, CultureInfo.InvariantCulture).Trim(), StringComparison.OrdinalIgnoreCase);
 
-        private static Geometry Read(object wkt) => wkt is string text && !string.IsNullOrWhiteSpace(text) ? new WKTReader().Read(text) : null;
+        private static NtsGeometry Read(object wkt) => wkt is string text && !string.IsNullOrWhiteSpace(text) ? new WKTReader().Read(text) : null;
 
-        private static bool Lies(Geometry geometry, Geometry other) =>
+        private static bool Lies(NtsGeometry geometry, NtsGeometry other) =>
             geometry != null && other != null && (Bound(other).Covers(geometry) || Bound(geometry).Covers(other));
 
-        private static Geometry Bound(Geometry geometry) => geometry is IPolygonal ? geometry.Boundary : geometry;
+        private static NtsGeometry Bound(NtsGeometry geometry) => geometry is IPolygonal ? geometry.Boundary : geometry;
     }
 }

@@ -27,5 +27,12 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         /// <summary>The class of the surfaces (TSUR), when the topology has one.</summary>
         public FeatureClass PolygonClass { get; set; }
+
+        /// <summary>The class of the islands (TISL), when the topology has one.</summary>
+        public FeatureClass IslandClass { get; set; }
+
+        public TBConnection Connection => CentroidClass.Connection;
+
+        public double SpatialTolerance => Connection.DefaultSpatialTolerance;
     }
 }

@@ -1,15 +1,17 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DocumentAdminPage: a page of the document's
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Desktop.DocumentAdminPage: a page of the document's
 // administration. The host creates it, gives it the document and asks LicenseAvailable();
 // ActivatedFirstTime is raised when the administrator first opens it, Reset when the page's values
 // are to be read again.
 using System;
 using System.Windows.Forms;
 
-namespace Autodesk.Map.IM.Forms
+namespace Autodesk.Map.IM.Forms.Desktop
 {
     public class DocumentAdminPage : UserControl
     {
         public Document Document { get; set; }
+
+        public Application Application => Document?.Application;
 
         /// <summary>The page's entry in the administration's menu.</summary>
         public string MenuItemText { get; set; }
