@@ -41,6 +41,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The attribute of that name; a name that is missing is an error.</summary>
         public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
 
+        /// <summary>The key attribute (FID).</summary>
+        public Attribute PrimaryKey => this[Feature.FidColumn];
+
         /// <summary>The geometry of the GEOM attribute (WKT text), or null; of a class's definitions, its GEOM column (for queries).</summary>
         public Graphic.Geometry Geometry => this["GEOM"]?.FeatureClass != null ? new DAL.Queries.GeometryColumn(this["GEOM"]) : Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
 

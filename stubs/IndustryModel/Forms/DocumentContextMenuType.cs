@@ -11,5 +11,7 @@ namespace Autodesk.Map.IM.Forms
         DocumentExplorerObjects,
         DocumentMenu,
         GISModelLayers,
+        SelectionTool,
+        Toolbox,
     }
 }

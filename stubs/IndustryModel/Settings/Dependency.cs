@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.Settings
         UserDocument,
         CurrentUserComputer,
         Node,
+        Connection,
     }
 }

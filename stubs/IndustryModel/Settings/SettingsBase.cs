@@ -40,6 +40,26 @@ namespace Autodesk.Map.IM.Settings
         public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
+        /// <summary>The stored list (values separated by ";"); the default when none is stored.</summary>
+        public System.Collections.Generic.IList<T> ReadCollection<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IList<T> defaultValue)
+        {
+            var text = ReadString(theme, key, dependency);
+            if (text == null)
+            {
+                return defaultValue;
+            }
+            var list = new System.Collections.Generic.List<T>();
+            foreach (var item in text.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                list.Add((T)System.Convert.ChangeType(item, typeof(T), System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return list;
+        }
+
+        /// <summary>Stores the list, values separated by ";".</summary>
+        public void Write<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IEnumerable<T> values) =>
+            Write(theme, key, dependency, string.Join(";", System.Linq.Enumerable.Select(values, v => System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))));
+
         /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
         public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
             int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;

@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Update
         SD,
         DatabaseStructure,
         Application,
+        Addon,
     }
 }

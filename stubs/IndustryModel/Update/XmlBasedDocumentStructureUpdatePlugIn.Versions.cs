@@ -12,13 +12,6 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract partial class XmlBasedDocumentStructureUpdatePlugIn
     {
-        /// <summary>The version of the data model the document has (TB_SETTINGS, theme DATAMODEL, key the code), or null.</summary>
-        protected VersionNumber GetCurrentVersion()
-        {
-            var setting = TBConnection?.TbSettings.GetSetting(VersionTheme, DataModelCode?.ToString() ?? DataModelCodeText, "ALL", null);
-            return Version.TryParse(setting?.Value, out var version) ? new VersionNumber(version.Major, version.Minor, version.Build) : null;
-        }
-
         /// <summary>
         /// Lets the plug-in attach to the versions of the data model file, then, in order of the
         /// version, creates each version's views (<View Name="..." Sql="..." />) and raises its events.

@@ -7,6 +7,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Degree,
         METERS,
         SQUARE_METERS,
+        DegreeDecimal,
+        DecimalGradian,
         Meter,
         SquareMeter,
         Radian,

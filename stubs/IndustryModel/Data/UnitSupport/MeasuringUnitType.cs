@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Length,
         Area,
         PlaneCoordinate,
+        Angular,
     }
 }
