@@ -155,7 +155,7 @@ namespace BELDERIX.IM.InterlisCH.Tests
                   INSERT INTO GRUNDSTUECK_TBL VALUES (1, 11, 'POINT (1 1)', 'LINESTRING (1 1, 2 2)', 1), (2, 12, 'POINT (3 3)', 'LINESTRING (3 3, 4 4)', 2);
                   INSERT INTO GRUNDSTUECK_TBL_L VALUES (50, 1, 'LINESTRING (0 0, 1 1)', 1);");
             var classes = connection.FeatureClasses;
-            connection.Topologies.Add(new AreaTopology(1, "BOFLAECHE", classes["BOFLAECHE"], classes["BOFLAECHE_TCEN"], null, classes["BOFLAECHE_GEOMETRIE"]) { PolygonClass = classes["BOFLAECHE_TSUR"] });
+            connection.Topologies.Add(new AreaTopology(1, "BOFLAECHE", classes["BOFLAECHE"], classes["BOFLAECHE_TCEN"], classes["BOFLAECHE_TEDG"], classes["BOFLAECHE_GEOMETRIE"]) { PolygonClass = classes["BOFLAECHE_TSUR"] });
             var plugIn = new InterlisDocumentPlugIn { Document = session.Document };
             plugIn.OnLoad(session.Document, EventArgs.Empty);
         }

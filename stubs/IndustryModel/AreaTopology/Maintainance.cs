@@ -1,17 +1,18 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.AreaTopology.Maintainance: builds an area topology
-// from its lines: the closed rings the lines form become the surfaces (the polygon class, TSUR, built
-// anew), each centroid is mapped (centroid mapping class, TCEN: FID_TSUR, FID_CENTROID) to the surface
-// it lies in; the topology is then initialized. Geometries are the WKT text of the GEOM columns.
+// Stand-in for the Industry Model's Autodesk.Map.IM.AreaTopology.Maintainance: initializes an area
+// topology of a document; its centroid, edge and line classes must be tables of the document. The
+// closed rings its lines form become the surfaces (the polygon class, TSUR, built anew, when the
+// topology has one), each centroid is mapped (centroid mapping class, TCEN: FID_TSUR, FID_CENTROID) to
+// the surface it lies in. Geometries are the WKT text of the GEOM columns.
+using System;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
 using NetTopologySuite.IO;
 using NetTopologySuite.Operation.Polygonize;
-using DocAreaTopology = Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology;
 
 namespace Autodesk.Map.IM.AreaTopology
 {
-    public class Maintainance
+    public class Maintainance : IDisposable
     {
         private readonly TBConnection connection;
 
@@ -20,7 +21,24 @@ namespace Autodesk.Map.IM.AreaTopology
             this.connection = connection;
         }
 
-        public void InitializeTopology(DocAreaTopology topology, bool validate, bool checkOverlaps, bool rebuildEdges, IStatusDisplay statusDisplay)
+        public void InitializeTopology(Data.Doc.Topologies.AreaTopology topology, bool cleanLines, bool cleanEdges, bool rebuild, IStatusDisplay statusDisplay)
+        {
+            foreach (var featureClass in new[] { topology.CentroidClass, topology.EdgeClass, topology.LineClass })
+            {
+                if (featureClass == null || !connection.ExistsTable(featureClass.Name))
+                {
+                    throw new InvalidOperationException($"Topology {topology.Name}: feature class {featureClass?.Name ?? "(none)"} does not exist.");
+                }
+            }
+            statusDisplay.Status = topology.Name;
+            if (topology.PolygonClass != null)
+            {
+                BuildSurfaces(topology, statusDisplay);
+            }
+            topology.IsInitialized = true;
+        }
+
+        private static void BuildSurfaces(Data.Doc.Topologies.AreaTopology topology, IStatusDisplay statusDisplay)
         {
             var reader = new WKTReader();
             var polygonizer = new Polygonizer();
@@ -29,7 +47,6 @@ namespace Autodesk.Map.IM.AreaTopology
                 polygonizer.Add(reader.Read(line.Attributes["GEOM"].ValueString));
             }
             var surfaces = polygonizer.GetPolygons().ToList();
-            statusDisplay.Status = $"{topology.Caption}: {surfaces.Count} surfaces";
             var surfaceClass = topology.PolygonClass;
             surfaceClass.DeleteFeatures(surfaceClass.GetFeatures().Select(f => f.FID));
             topology.CentroidMappingClass.DeleteFeatures(topology.CentroidMappingClass.GetFeatures().Select(f => f.FID));
@@ -49,7 +66,10 @@ namespace Autodesk.Map.IM.AreaTopology
                 }
                 statusDisplay.PerformStep();
             }
-            topology.Initialized = true;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -28,6 +28,10 @@ namespace Autodesk.Map.IM.Config
         MgPlatformPro = CAD,
         Autocad = CAD,
         DataStudioASync,
+        IM_SIT,
+        TopoExplorer,
+        ApplicationImportExport,
+        Asset,
         Manager = CAD,
     }
 }

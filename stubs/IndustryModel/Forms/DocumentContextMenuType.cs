@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Forms
         DocumentContextMenuSystemDomainAdministration,
         Feature,
         DocumentExplorerObjects,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
         SelectionTool,

@@ -8,6 +8,8 @@ namespace Autodesk.Map.IM.Forms
         Export,
         Import,
         Default,
+        DATAEXPORT,
+        DATAIMPORT,
         UtilitiesMenu,
         GISModelLayersNewFeatureClassMenu,
     }

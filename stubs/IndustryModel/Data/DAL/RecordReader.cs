@@ -9,11 +9,11 @@ namespace Autodesk.Map.IM.Data.DAL
 {
     public class RecordReader
     {
-        private readonly Connection connection;
+        private readonly Provider.Connection connection;
         private SqliteCommand command;
         private SqliteDataReader reader;
 
-        public RecordReader(Connection connection)
+        public RecordReader(Provider.Connection connection)
         {
             this.connection = connection;
         }

@@ -21,9 +21,11 @@ namespace Autodesk.Map.IM.Data.Explorer
 
         public long DefID { get; }
 
+        public int Prio { get; }
+
         public long DefinitionID => DefID;
 
-        public int Prio { get; }
+        public int Priority => Prio;
 
         public TreeItemCollection Items { get; }
     }

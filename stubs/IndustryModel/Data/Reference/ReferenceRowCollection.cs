@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's reference rows of a document (TBConnection.ReferenceRows): the
 // reference rows of each feature class and the one selected for it, if any.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Map.IM.Data.Reference
 {
@@ -9,19 +10,25 @@ namespace Autodesk.Map.IM.Data.Reference
         private readonly Dictionary<FeatureClass, List<ReferenceRow>> rows = new Dictionary<FeatureClass, List<ReferenceRow>>();
         private readonly Dictionary<FeatureClass, ReferenceRow> selected = new Dictionary<FeatureClass, ReferenceRow>();
 
-        /// <summary>The reference rows of the feature class.</summary>
-        public IList<ReferenceRow> this[FeatureClass featureClass]
+        /// <summary>The reference rows of the feature class, as they are when read.</summary>
+        public IList<ReferenceRow> this[FeatureClass featureClass] => new List<ReferenceRow>(Rows(featureClass));
+
+        internal List<ReferenceRow> Rows(FeatureClass featureClass)
         {
-            get
+            if (!rows.TryGetValue(featureClass, out var list))
             {
-                if (!rows.TryGetValue(featureClass, out var list))
-                {
-                    list = new List<ReferenceRow>();
-                    rows[featureClass] = list;
-                }
-                return list;
+                list = new List<ReferenceRow>();
+                rows[featureClass] = list;
             }
+            return list;
         }
+
+        /// <summary>The reference row of that name of the feature class, or null.</summary>
+        public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
+
+        private long lastId;
+
+        internal long NextId() => ++lastId;
 
         /// <summary>The selected reference row of the feature class, or null.</summary>
         public ReferenceRow GetSelectedRow(FeatureClass featureClass) => selected.TryGetValue(featureClass, out var row) ? row : null;

@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Information,
         Warning,
         Error,
+        Success,
+        Message,
         Info = Information,
         Detail = Debug,
     }

@@ -32,7 +32,7 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             return this;
         }
 
-        public IEnumerable<Record> Execute(Connection connection)
+        public IEnumerable<Record> Execute(Provider.Connection connection)
         {
             var tables = classes.Select(c => Rows(connection, c)).ToList();
             IEnumerable<Dictionary<string, object>[]> combinations = new[] { new Dictionary<string, object>[0] };
@@ -55,7 +55,7 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             }
         }
 
-        private static List<Dictionary<string, object>> Rows(Connection connection, FeatureClass featureClass)
+        private static List<Dictionary<string, object>> Rows(Provider.Connection connection, FeatureClass featureClass)
         {
             var rows = new List<Dictionary<string, object>>();
             using (var command = new SqliteCommand($"SELECT * FROM \"{featureClass.Name}\"", connection.Database))

@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's topology of a document: its name and id.
+// Stand-in for the Industry Model's topology of a document: its name and id, and whether it is initialized.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class Topology
@@ -24,7 +24,14 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public TopologyType Type => this is AreaTopology ? TopologyType.Area : TopologyType.Logical;
 
-        /// <summary>Whether the topology was built (AreaTopology.Maintainance.InitializeTopology).</summary>
-        public bool Initialized { get; set; }
+        /// <summary>Whether the topology was built (see IsInitialized).</summary>
+        public bool Initialized
+        {
+            get => IsInitialized;
+            set => IsInitialized = value;
+        }
+
+        /// <summary>Whether a maintenance run has initialized the topology.</summary>
+        public bool IsInitialized { get; set; }
     }
 }
