@@ -1,10 +1,14 @@
 // The context menus of the open document: the document plug-ins add their items when the menus
-// are set up, and the user clicks an item.
+// are set up, and the user clicks an item. And the control a workflow shows in the workflow fly-in,
+// whose tree nodes the user ticks and whose buttons the user clicks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
+using Button = System.Windows.Forms.Button;
+using TreeNode = System.Windows.Forms.TreeNode;
+using TreeView = System.Windows.Forms.TreeView;
 
 namespace Belderix.Host
 {
@@ -48,6 +52,47 @@ namespace Belderix.Host
                 {
                     yield return child;
                 }
+            }
+        }
+
+        /// <summary>
+        /// WFCONTROL [TICK "NODE/NODE/..."]... [BUTTON answers...]...: shows the control of the
+        /// workflow fly-in, ticks (or unticks) the tree nodes at those paths of node texts, clicks the
+        /// named buttons and prints its trees.
+        /// </summary>
+        [HostAction("WFCONTROL")]
+        public void UseWorkflowControl(IList<string> words)
+        {
+            var control = WorkflowControl;
+            control.CreateControl();
+            output.WriteLine($"Workflow {WorkflowSupport.WorkflowExplorerFlyIn.WorkflowTitle}");
+            for (var i = 0; i < words.Count; i++)
+            {
+                if (string.Equals(words[i], "TICK", StringComparison.OrdinalIgnoreCase) && i + 1 < words.Count)
+                {
+                    var path = words[++i];
+                    var node = Descendants<TreeView>(control).Select(t => path.Split('/').Aggregate((TreeNode)null, (parent, text) =>
+                        (parent == null ? t.Nodes : parent.Nodes).Cast<TreeNode>().FirstOrDefault(n => n.Text == text))).FirstOrDefault(n => n != null)
+                        ?? throw new ArgumentException($"The workflow has no tree node {path}.");
+                    node.Checked = !node.Checked;
+                    output.WriteLine($"{(node.Checked ? "Ticked" : "Unticked")} {path}");
+                    continue;
+                }
+                var button = Descendants<Button>(control).FirstOrDefault(b => b.Name == words[i]);
+                if (button != null)
+                {
+                    output.WriteLine($"Clicked {button.Name}");
+                    var answers = words.Skip(i + 1).TakeWhile(w => Descendants<Button>(control).All(b => b.Name != w) && !string.Equals(w, "TICK", StringComparison.OrdinalIgnoreCase));
+                    RunWithAnswers(answers, button.PerformClick);
+                    if (WorkflowSupport.WorkflowExplorerFlyIn.Control == null)
+                    {
+                        return;
+                    }
+                }
+            }
+            foreach (var tree in Descendants<TreeView>(control))
+            {
+                PrintCheckedNodes(tree.Nodes, "  ");
             }
         }
     }

@@ -27,6 +27,7 @@ namespace Autodesk.Map.IM.Config
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
+        DataStudioASync,
         IM_SIT,
         TopoExplorer,
         ApplicationImportExport,

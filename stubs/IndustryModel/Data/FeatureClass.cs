@@ -176,6 +176,7 @@ namespace Autodesk.Map.IM.Data
                         definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0, Nullable = Convert.ToInt64(reader.GetValue(3)) == 0, Default = reader.IsDBNull(4) ? null : reader.GetValue(4) });
                     }
                 }
+                definitions.ForEach(a => a.FeatureClass = this);
                 return new Attributes(definitions);
             }
         }
@@ -331,6 +332,9 @@ namespace Autodesk.Map.IM.Data
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
         }
+
+        /// <summary>How a feature of the class is named in lists, e.g. "{TB_DICTIONARY.Caption}: {FID}".</summary>
+        public string Representation { get; set; }
 
         /// <summary>Writes the new features one after another (see InsertFeature); answers how many were written.</summary>
         public int InsertFeatures(IEnumerable<Feature> features)
@@ -544,14 +548,21 @@ namespace Autodesk.Map.IM.Data
                         for (var i = 0; i < reader.FieldCount; i++)
                         {
                             // Mono.Data.Sqlite reads a value by its column's declared type, and takes
-                            // POINT (which holds "INT") for a whole number: geometries are read as the text stored.
-                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? reader.GetString(i) : reader.GetValue(i);
+                            // POINT (which holds "INT") for a whole number: geometries are read as the text stored,
+                            // and given as geometries where the stand-in writes that text back unchanged.
+                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? GeometryOrText(reader.GetString(i)) : reader.GetValue(i);
                         }
                         features.Add(new Feature(this, values));
                     }
                 }
             }
             return features;
+        }
+
+        private static object GeometryOrText(string wkt)
+        {
+            var geometry = Graphic.Geometry.FromWkt(wkt);
+            return geometry != null && geometry.ToWkt() == wkt ? geometry : (object)wkt;
         }
 
         internal static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
@@ -562,7 +573,8 @@ namespace Autodesk.Map.IM.Data
             {
                 for (var i = 0; i < names.Count; i++)
                 {
-                    command.Parameters.AddWithValue("@p" + i, feature.Attributes[names[i]].Value ?? DBNull.Value);
+                    var value = feature.Attributes[names[i]].Value;
+                    command.Parameters.AddWithValue("@p" + i, value is Graphic.Geometry geometry ? geometry.ToWkt() : value ?? DBNull.Value);
                 }
                 command.ExecuteNonQuery();
             }

@@ -40,5 +40,7 @@ namespace Autodesk.Map.IM.Data
         LineOrBoundary,
         Basic,
         View,
+        Help,
+        Background,
     }
 }

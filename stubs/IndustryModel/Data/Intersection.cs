@@ -1,5 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersection: an intersection of the
-// document, with the job states it is computed in.
+// document, with the job states it is computed in; or the definition of one, of a primary with a
+// secondary feature class, whose results a feature class of its own keeps (FID_PRIM, FID_SEC), which a
+// data model update adds (DocumentStructure.AddOrUpdateIntersection).
 namespace Autodesk.Map.IM.Data
 {
     public class Intersection
@@ -8,6 +10,20 @@ namespace Autodesk.Map.IM.Data
         {
             ID = id;
             Name = name;
+        }
+
+        public Intersection(TBConnection connection, string name, string caption, string primaryFeatureClassName, string secondaryFeatureClassName,
+            string featureClassName, string featureClassCaption, string primaryFilter, string secondaryFilter, bool storeGeometry, double minimumOverlap,
+            string description, int primaryCardinality, int secondaryCardinality, bool active, string primaryAttribute, string secondaryAttribute,
+            string jobState, double tolerance)
+        {
+            Connection = connection;
+            Name = name;
+            Caption = caption;
+            PrimaryFeatureClassName = primaryFeatureClassName;
+            SecondaryFeatureClassName = secondaryFeatureClassName;
+            IntersectionFeatureClassName = featureClassName;
+            FeatureClassCaption = featureClassCaption;
         }
 
         public long ID { get; }
@@ -32,5 +48,13 @@ namespace Autodesk.Map.IM.Data
         public void Update()
         {
         }
+
+        public TBConnection Connection { get; }
+
+        public string Caption { get; }
+
+        public string SecondaryFeatureClassName { get; }
+
+        public string FeatureClassCaption { get; }
     }
 }

@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Forms
         DocumentContextMenu,
         DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DocumentExplorerObjects,
         DatabaseManager,
         ContextMenuDocumentTreeRoot,
         DocumentMenu,

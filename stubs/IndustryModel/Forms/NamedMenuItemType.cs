@@ -7,6 +7,7 @@ namespace Autodesk.Map.IM.Forms
         ItemCustom1,
         Export,
         Import,
+        Default,
         DATAEXPORT,
         DATAIMPORT,
         UtilitiesMenu,

@@ -6,6 +6,7 @@ namespace Autodesk.Map.IM.Update
     {
         Custom,
         Workflows,
+        SD,
         DatabaseStructure,
         Application,
         Addon,

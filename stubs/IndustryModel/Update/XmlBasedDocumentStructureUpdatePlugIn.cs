@@ -14,7 +14,7 @@ using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Update
 {
-    public abstract class XmlBasedDocumentStructureUpdatePlugIn
+    public abstract partial class XmlBasedDocumentStructureUpdatePlugIn : DocumentStructureUpdatePlugIn
     {
         private const string VersionTheme = "DATAMODEL";
 
@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Update
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
-        protected virtual void AttachVersionEvents(IDictionary<Version, Xml.XmlBasedStructureVersionEvents> versionEvents)
+        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
         {
         }
 
@@ -84,6 +84,7 @@ namespace Autodesk.Map.IM.Update
             }
             var connection = updateHelper.TBConnection;
             connection.LoadMetaTables(true);
+            RaiseVersionEvents(updateHelper, dataModel);
             var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
             foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version))

@@ -7,6 +7,12 @@ namespace Autodesk.Map.IM.Workflows
 {
     public class WorkflowExplorerFlyIn
     {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IM.Forms.Document, WorkflowExplorerFlyIn> OfDocument =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<IM.Forms.Document, WorkflowExplorerFlyIn>();
+
+        /// <summary>The document's workflow fly-in.</summary>
+        internal static WorkflowExplorerFlyIn Of(IM.Forms.Document document) => OfDocument.GetValue(document, d => new WorkflowExplorerFlyIn());
+
         /// <summary>The control the fly-in shows, or null.</summary>
         public Control Control { get; private set; }
 

@@ -5,6 +5,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnit
     {
         Degree,
+        METERS,
+        SQUARE_METERS,
         DegreeDecimal,
         DecimalGradian,
         Meter,

@@ -13,6 +13,24 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public string Name { get; }
 
+        private string caption;
+
+        /// <summary>The name users see; the topology's name unless one is set.</summary>
+        public string Caption
+        {
+            get => caption ?? Name;
+            set => caption = value;
+        }
+
+        public TopologyType Type => this is AreaTopology ? TopologyType.Area : TopologyType.Logical;
+
+        /// <summary>Whether the topology was built (see IsInitialized).</summary>
+        public bool Initialized
+        {
+            get => IsInitialized;
+            set => IsInitialized = value;
+        }
+
         /// <summary>Whether a maintenance run has initialized the topology.</summary>
         public bool IsInitialized { get; set; }
     }

@@ -1,8 +1,9 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.Xml.XmlBasedStructureVersionEvents: the
-// events around one version of an XML data model update.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedStructureVersionEvents: the events
+// around one version of an XML data model update (sender: the DocumentStructure); AfterStructureUpdate
+// is raised once the version's tables and views stand.
 using System;
 
-namespace Autodesk.Map.IM.Update.Xml
+namespace Autodesk.Map.IM.Update
 {
     public class XmlBasedStructureVersionEvents
     {
