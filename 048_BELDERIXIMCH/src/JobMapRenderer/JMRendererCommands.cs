@@ -11,9 +11,9 @@ using BELDERIX.IM.CH.JobMapRenderer.Controller;
 using BELDERIX.IM.CH.JobMapRenderer.AcUtil;
 using BELDERIX.IM.CH.JobMapRenderer.Properties;
 
-using Autodesk.Map.IM.Forms.UserControls.Forms;
 
 [assembly: CommandClass(typeof(BELDERIX.IM.CH.JobMapRenderer.JMRendererCommands))]
+[assembly: CommandClass(typeof(BELDERIX.IM.CH.JobMapRenderer.Ribbon.AcRibbon))]
 
 namespace BELDERIX.IM.CH.JobMapRenderer
 {

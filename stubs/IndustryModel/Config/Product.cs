@@ -17,5 +17,6 @@ namespace Autodesk.Map.IM.Config
         VULCAN,
         ProCORE,
         IndustryModelPointNumbering,
+        MAP,
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Feature: one row of a feature class table,
 // held in memory with its attribute values until the class inserts or updates it.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Map.IM.Data
 {
@@ -19,6 +20,16 @@ namespace Autodesk.Map.IM.Data
                 }
             }
         }
+
+        /// <summary>The feature of that FID, read from the class's table; an unknown FID throws.</summary>
+        public Feature(FeatureClass featureClass, long fid)
+            : this(featureClass, (featureClass.GetFeature(fid) ?? throw new System.ArgumentException($"{featureClass.Name} has no feature {fid}.")).Attributes
+                .ToDictionary(a => a.Name, a => a.Value))
+        {
+        }
+
+        /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
+        public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
         public Graphic.Geometry Geometry

@@ -53,6 +53,12 @@ namespace Autodesk.Map.IM.Forms
         public void ShowErrorMessage(System.Exception exception, string title, string message) =>
             Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Error \"{title}\": {message}");
 
+        /// <summary>The application's settings (kept in the active document's database); null without one.</summary>
+        public Autodesk.Map.IM.Settings.Database Settings => ActiveDocument == null ? null : new Autodesk.Map.IM.Settings.Database(ActiveDocument.Connection);
+
+        /// <summary>The folder the application runs from.</summary>
+        public string RootDirectory => System.AppDomain.CurrentDomain.BaseDirectory;
+
         /// <summary>The connection to the system database.</summary>
         public Data.Sys.SysConnection Connection { get; set; }
 

@@ -32,6 +32,9 @@ namespace Autodesk.Map.IM.Settings
         public string ReadString(string theme, string key, Dependency dependency, string defaultValue) =>
             ReadString(theme, key, dependency) ?? defaultValue;
 
+        /// <summary>Whether a value is stored.</summary>
+        public bool Exists(string theme, string key, Dependency dependency) => ReadString(theme, key, dependency) != null;
+
         /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
         public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
             int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;

@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic; 
 using System.Diagnostics;
 using FdoGeometryType = OSGeo.FDO.Common.GeometryType;
+using AcFdoGeometryFactory = BELDERIX.IM.CH.AcFdoUtil.AcFdoGeometryFactory;
 namespace BELDERIX.IM.CH.JobMapRenderer.AcUtil
 {
     public sealed partial class AcBlockOnElement
@@ -242,7 +243,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.AcUtil
                             // Keeps the parts of deleted system-created lines that the new or
                             // modified system-created lines do not cover, within a tolerance of
                             // 0.1 drawing units.
-                            AcFdoGeometryFactory.GeometryUnionDifference(ref mgGeometryCollectionToErase, ref mgGeometryCollection, toleranzer, ref mgGeometryDifferenceCollection);
+                            AcFdoGeometryFactory.geometry_Union_Difference(ref mgGeometryCollectionToErase, ref mgGeometryCollection, toleranzer, ref mgGeometryDifferenceCollection);
                             if (mgGeometryDifferenceCollection != null && mgGeometryDifferenceCollection.Count != 0)
                             {
 

@@ -44,6 +44,9 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
     public void SetSelectedJob(Job job) => selectedId = job.ID;
 
+    /// <summary>Whether the features deleted in the job are read too (the stand-in's tables keep every row, so reads are the same).</summary>
+    public bool ShowDeletedRows { get; set; }
+
     public bool Contains(long jobId) => Items.Exists(j => j.ID == jobId);
 
     public Job this[long jobId] => Items.Find(j => j.ID == jobId);
