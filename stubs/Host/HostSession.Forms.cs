@@ -1,108 +1,93 @@
-// The host's feature class forms with their dialog plug-ins: the document's form configuration
-// attaches a dialog plug-in to a class's form; the form shows a control per column of the class,
-// and the plug-in hears the form open, the record about to be written and its buttons clicked.
+// The host's feature class forms with their dialog plug-ins: the user opens the form of a class on
+// features; the host attaches a plug-in of each loaded dialog plug-in class to it (when its licence
+// is available), raises its events as the form opens and shows the record, and the user clicks the
+// form's buttons and menu items.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using Autodesk.AutoCAD.EditorInput;
-using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
 
 namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>The form opened last, with its plug-in.</summary>
-        public Dialog Form { get; private set; }
-
-        public DialogPlugIn FormPlugIn { get; private set; }
-
-        /// <summary>The plug-in of each form, attached once and loaded when the form first opens.</summary>
-        private readonly Dictionary<(Dialog, Type), DialogPlugIn> formPlugIns = new Dictionary<(Dialog, Type), DialogPlugIn>();
+        private readonly Dictionary<Dialog, Menu> formMenus = new Dictionary<Dialog, Menu>();
 
         /// <summary>
-        /// FORM PLUGIN CLASS FID ...: opens the form of the class for the features, with the dialog
-        /// plug-in (a loaded type's name) attached; the controls show the first feature's values.
-        /// The plug-in hears Load when the form opens the first time.
+        /// FORM CLASS FID[,FID...] [CLICK answers...]...: opens the form of the class on the features,
+        /// with the dialog plug-ins, and clicks: $NAME a button of the form, "MENU/ITEM" an item of
+        /// its menu; the answers after a click go to the windows it opens. Prints the form's
+        /// controls and menu afterwards.
         /// </summary>
         [HostAction("FORM")]
-        public Dialog OpenForm(IList<string> words)
+        public void OpenForm(IList<string> words)
         {
-            var featureClass = FeatureClassNamed(words[1]);
-            Form = Document.Dialogs.Item(featureClass);
-            var type = LoadedType<DialogPlugIn>(words[0]);
-            var opened = formPlugIns.TryGetValue((Form, type), out var plugIn);
-            FormPlugIn = plugIn ?? (formPlugIns[(Form, type)] = (DialogPlugIn)Activator.CreateInstance(type));
-            FormPlugIn.Dialog = Form;
-            if (!FormPlugIn.LicenseAvailable())
+            var dialog = Document.Dialogs.Item(FeatureClassNamed(words[0]));
+            var plugIns = new List<DialogPlugIn>();
+            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract))
             {
-                output.WriteLine($"Dialog plug-in {words[0]}: licence not available");
-                return Form;
-            }
-            Form.Show(words.Skip(2).Select(ParseFid).ToArray());
-            var feature = Form.Record.Available ? featureClass.GetFeature(Form.Record.Fid()) : null;
-            foreach (var attribute in featureClass.Attributes)
-            {
-                var control = Form.Controls.Item(attribute.Name) ?? new Autodesk.Map.IM.Forms.DialogControls.Control(attribute.Name);
-                control.ColumnValue = feature?.Attributes[attribute.Name].Value ?? DBNull.Value;
-                control.ValueChanged = false;
-                Form.Controls.Add(control);
-            }
-            if (!opened)
-            {
-                FormPlugIn.RaiseLoad();
-            }
-            return Form;
-        }
-
-        /// <summary>
-        /// FORMSAVE NAME=value ...: the user changes the controls of the open form and saves; the
-        /// plug-in may change or refuse the record before its values are written to the feature.
-        /// </summary>
-        [HostAction("FORMSAVE")]
-        public Feature SaveForm(IList<string> words)
-        {
-            foreach (var assignment in words)
-            {
-                var parts = assignment.Split(new[] { '=' }, 2);
-                var control = Form.Controls.Item(parts[0]) ?? throw new ArgumentException($"The form has no control {parts[0]}.");
-                control.Value = parts[1];
-                control.ValueChanged = true;
-            }
-            if (!FormPlugIn.RaiseRecordUpdating())
-            {
-                output.WriteLine($"Form {Form.FeatureClass.Name}: saving cancelled");
-                return null;
-            }
-            var feature = Form.FeatureClass.GetFeature(Form.Record.Fid());
-            foreach (var control in Form.Controls.All.Where(c => c.ValueChanged || feature.Attributes[c.Name] != null && !Equals(c.ColumnValue, feature.Attributes[c.Name].Value)))
-            {
-                if (feature.Attributes[control.Name] != null)
+                var plugIn = (DialogPlugIn)Activator.CreateInstance(type);
+                plugIn.Dialog = dialog;
+                var licensed = plugIn.LicenseAvailable();
+                output.WriteLine($"Dialog plug-in {type.FullName}: licence {(licensed ? "available" : "not available")}");
+                if (licensed)
                 {
-                    feature.Attributes[control.Name].Value = control.ColumnValue;
-                    output.WriteLine($"  {control.Name} = {Convert.ToString(control.ColumnValue, CultureInfo.InvariantCulture)}");
+                    plugIns.Add(plugIn);
                 }
             }
-            Form.FeatureClass.UpdateFeature(ref feature);
-            output.WriteLine($"Form {Form.FeatureClass.Name}: saved {feature.FID}");
-            return feature;
+            ShowForm(dialog, plugIns, words[1].Split(',').Select(ParseFid).ToArray(), words.Skip(2).ToList());
         }
 
-        /// <summary>
-        /// FORMBUTTON NAME [ANSWER ...]: clicks the button a plug-in put on the open form; the answers
-        /// go to the message boxes it shows.
-        /// </summary>
-        [HostAction("FORMBUTTON")]
-        public void ClickFormButton(IList<string> words)
+        /// <summary>Opens the form with the plug-ins attached, shows the features, clicks and prints the form.</summary>
+        public void ShowForm(Dialog dialog, IList<DialogPlugIn> plugIns, long[] fids, IList<string> clicks)
         {
-            var button = Form.Controls.ApiItem(words[0]) as Button ?? throw new ArgumentException($"The form has no button {words[0]}.");
-            output.WriteLine($"Form {Form.FeatureClass.Name}: {button.Text} clicked");
-            Editor.Answers.Clear();
-            words.Skip(1).ToList().ForEach(Editor.Answers.Enqueue);
-            using (new DialogAnswerer(output))
+            var menu = new Menu();
+            formMenus[dialog] = menu;
+            foreach (var plugIn in plugIns)
             {
-                button.PerformClick();
+                plugIn.Dialog = dialog;
+                plugIn.OnLoad(dialog, EventArgs.Empty);
+                plugIn.OnInitComplete(dialog, EventArgs.Empty);
+                plugIn.OnInitMenu(dialog, new MenuEventArgs(menu));
+            }
+            dialog.Show(fids);
+            plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
+            var isClick = new Func<string, bool>(w => w.StartsWith("$") || w.Contains('/'));
+            for (var i = 0; i < clicks.Count; i++)
+            {
+                if (!isClick(clicks[i]))
+                {
+                    continue;
+                }
+                var answers = clicks.Skip(i + 1).TakeWhile(w => !isClick(w));
+                output.WriteLine($"Clicked {clicks[i]}");
+                if (clicks[i].StartsWith("$"))
+                {
+                    var button = dialog.Controls.ApiItem(clicks[i]) as Button ?? throw new ArgumentException($"The form has no button {clicks[i]}.");
+                    RunWithAnswers(answers, button.PerformClick);
+                }
+                else
+                {
+                    var item = clicks[i].Split('/').Aggregate((MenuItem)null, (parent, text) =>
+                        (parent?.MenuItems ?? menu.MenuItems).OfType<MenuItem>().FirstOrDefault(m => m.Text == text) ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}."));
+                    RunWithAnswers(answers, item.PerformClick);
+                }
+            }
+            PrintForm(dialog, menu);
+        }
+
+        private void PrintForm(Dialog dialog, Menu menu)
+        {
+            output.WriteLine($"Form {dialog.FeatureClass.Caption} ({dialog.Mode})");
+            foreach (var control in dialog.Controls.All)
+            {
+                var text = control is Button button ? button.Text : control is Label label ? label.Text : Convert.ToString(control.ColumnValue);
+                output.WriteLine($"  {control.Name} = {text}{(control.Enabled ? string.Empty : " (disabled)")}");
+            }
+            foreach (var item in menu.MenuItems.OfType<MenuItem>())
+            {
+                output.WriteLine($"  Menu {item.Text}: {string.Join(", ", item.MenuItems.OfType<MenuItem>().Select(m => m.Text))}");
             }
         }
     }

@@ -40,8 +40,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void SavingTheIndexesOfANameLabelCutsItsTextFromTheLocationName()
         {
-            Assert.True(session.Execute("FORM LmLoLocationNameTblDialogPlugIn LM_LO_LOCATION_NAME_TBL 2"));
-            Assert.True(session.Execute("FORMSAVE START_INDEX=1 END_INDEX=8"));
+            Assert.True(session.Execute("FORMSAVE LM_LO_LOCATION_NAME_TBL 2 START_INDEX=1 END_INDEX=8"));
 
             Assert.Equal("Oberdorf", LabelText(2));
         }
@@ -49,8 +48,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void OnlyTheLabelsOfTheSubstringDefinitionsGetTheCutText()
         {
-            Assert.True(session.Execute("FORM LmLoLocationNameTblDialogPlugIn LM_LO_LOCATION_NAME_TBL 3"));
-            Assert.True(session.Execute("FORMSAVE START_INDEX=1 END_INDEX=8"));
+            Assert.True(session.Execute("FORMSAVE LM_LO_LOCATION_NAME_TBL 3 START_INDEX=1 END_INDEX=8"));
 
             Assert.Equal("Oberdorfstrasse", LabelText(3));
         }
@@ -58,8 +56,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void AnIndexPastTheNameKeepsTheWholeName()
         {
-            Assert.True(session.Execute("FORM LmLoLocationNameTblDialogPlugIn LM_LO_LOCATION_NAME_TBL 2"));
-            Assert.True(session.Execute("FORMSAVE START_INDEX=9 END_INDEX=40"));
+            Assert.True(session.Execute("FORMSAVE LM_LO_LOCATION_NAME_TBL 2 START_INDEX=9 END_INDEX=40"));
 
             Assert.Equal("Oberdorfstrasse", LabelText(2));
         }
@@ -78,8 +75,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         public void TheEgridButtonGivesAPropertyTheEgridOfItsPrefixAndCounter()
         {
             SetEgridSettings();
-            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 10"));
-            Assert.True(session.Execute("FORMBUTTON $APICREATEEGRID"));
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10 $APICREATEEGRID"));
 
             // 1234 000005, each digit + 7 mod 10, pairs reordered by the last digit, mod 97 check.
             Assert.Equal("CH727777018934", Egrid(10));
@@ -89,8 +85,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         public void AnEgridThatIsThereStaysWithAWarning()
         {
             SetEgridSettings();
-            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 11"));
-            Assert.True(session.Execute("FORMBUTTON $APICREATEEGRID"));
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 11 $APICREATEEGRID"));
 
             Assert.Equal("CH0000000001", Egrid(11));
             Assert.Contains("Egrid Warning Egrid Exists", output.ToString());
@@ -99,9 +94,10 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void WithoutValidEgridSettingsTheButtonIsDisabled()
         {
-            Assert.True(session.Execute("FORM EgrisDialogPlugIn LM_OW_PROPERTY 10"));
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10"));
 
-            Assert.False(session.Form.Controls.ApiItem("$APICREATEEGRID").Enabled);
+            var form = session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]);
+            Assert.False(form.Controls.ApiItem("$APICREATEEGRID").Enabled);
         }
 
         private void InstallLandCHDataModel()
@@ -181,7 +177,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         public void TheIntersectionBatchCheckLogsTheSurfacesWhoseIntersectionAreasDoNotAddUp()
         {
             // The document's intersection of the real estate surfaces, as its data model defines it.
-            Connection.Intersections.Add(new Intersection(1, "TSUR_IFLS")
+            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "TSUR_IFLS")
             {
                 PrimaryFeatureClassName = "LM_REAL_ESTATE_TSUR",
                 IntersectionFeatureClassName = "LM_IS_TSUR_IFLS",

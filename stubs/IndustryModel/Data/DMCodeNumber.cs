@@ -1,26 +1,33 @@
-// Stand-in for the Industry Model's DMCodeNumber: the code of a data model (module), company, code
-// and subcode, e.g. 2.9.2.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCodeNumber: the code of a data model
+// (e.g. 84.17.40).
 namespace Autodesk.Map.IM.Data
 {
     public class DMCodeNumber
     {
-        public DMCodeNumber(int company, int code, int subCode)
+        public DMCodeNumber(int major, int minor, int number)
         {
-            Company = company;
-            Code = code;
-            SubCode = subCode;
+            Major = major;
+            Minor = minor;
+            Number = number;
         }
 
-        public int Company { get; }
+        public int Major { get; }
 
-        public int Code { get; }
+        public int Minor { get; }
 
-        public int SubCode { get; }
+        public int Number { get; }
+
+        /// <summary>The parts under the names of the code's company, code and subcode.</summary>
+        public int Company => Major;
+
+        public int Code => Minor;
+
+        public int SubCode => Number;
 
         public override bool Equals(object obj) => obj is DMCodeNumber other && other.ToString() == ToString();
 
         public override int GetHashCode() => ToString().GetHashCode();
 
-        public override string ToString() => $"{Company}.{Code}.{SubCode}";
+        public override string ToString() => $"{Major}.{Minor}.{Number}";
     }
 }

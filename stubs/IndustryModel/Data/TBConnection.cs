@@ -2,13 +2,11 @@
 // feature classes are tables of an in-process SQLite database (a file, or memory when none is
 // given).
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class TBConnection : Provider.Connection, IDisposable
+    public partial class TBConnection : Provider.Connection, IDisposable
     {
         public TBConnection(string sqliteFile)
         {
@@ -78,12 +76,25 @@ namespace Autodesk.Map.IM.Data
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
-        public void LoadMetaTables(bool loadAll) => FeatureClasses.Clear();
+        public void LoadMetaTables(bool loadAll)
+        {
+            FeatureClasses.Clear();
+            MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+        }
 
         private RuleBaseCollection ruleBases;
 
         /// <summary>The feature rules attached to the feature classes.</summary>
         public RuleBaseCollection RuleBases => ruleBases ?? (ruleBases = new RuleBaseCollection(this));
+
+        /// <summary>The feature rule definitions of the loaded plug-ins.</summary>
+        public RuleDefCollection RuleDefs { get; } = new RuleDefCollection();
+
+        /// <summary>The workflows of the document.</summary>
+        public WorkflowCollection Workflows => new WorkflowCollection(this);
+
+        /// <summary>Whether the document is on a server database (Oracle) rather than a file.</summary>
+        public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
 
         private TbSettingCollection tbSettings;
 
@@ -111,44 +122,25 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
 
-        private Jobs3.JobList jobs;
+        /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
+        public JobList Jobs => jobs ?? (jobs = new JobList(this));
 
-        /// <summary>The document's jobs.</summary>
-        public Jobs3.JobList Jobs => jobs ?? (jobs = new Jobs3.JobList(this));
+        private JobList jobs;
 
-        /// <summary>The data models (modules) installed in the document.</summary>
-        public DataModelCodeCollection DataModelCodes => new DataModelCodeCollection(this);
+        public bool SupportsJobs => Jobs.Selected != null;
 
-        /// <summary>The installed version of each data model.</summary>
-        public DataModelCodeCollection Versions => DataModelCodes;
-
-        /// <summary>The spatial tolerance of the document (1 mm).</summary>
-        public double DefaultSpatialTolerance { get; set; } = 0.001;
-
-        /// <summary>Whether the document works with jobs (it has the job table).</summary>
-        public bool IsJobEnabled => ExistsTable("TB_JOB");
-
-        public bool IsOpen => Database != null;
-
-        /// <summary>The label classes of the document.</summary>
-        public Doc.LabelClasses Labels => new Doc.LabelClasses();
-
-        /// <summary>
-        /// Splits "COLUMN in (...)" conditions over the values into parameterized chunks (1000 values
-        /// each, as Oracle allows), each with its parameters.
-        /// </summary>
-        public IEnumerable<KeyValuePair<string, IList<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(Provider.DbDataType type, IEnumerable<long> values, string tableAlias, string column)
+        /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>
+        public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
         {
-            var all = values.ToList();
-            for (int start = 0; start < all.Count; start += 1000)
-            {
-                var chunk = all.Skip(start).Take(1000).ToList();
-                var parameters = chunk.Select((v, i) => new Provider.DataParameter($"in{start + i}", type, v, System.Data.ParameterDirection.Input)).ToList();
-                yield return new KeyValuePair<string, IList<Provider.DataParameter>>(
-                    $"{tableAlias}.{column} in ({string.Join(", ", parameters.Select(p => ":" + p.Name))})", parameters);
-            }
-        }
+            ["Service"] = DataSource,
+            ["Username"] = TBSysConnection?.SelectedUser ?? Environment.UserName,
+            ["DataStore"] = DocumentName,
+        };
 
-        public void Dispose() => Database?.Dispose();
+        public void Dispose()
+        {
+            IsDisposed = true;
+            Database?.Dispose();
+        }
     }
 }

@@ -1,25 +1,31 @@
-// Stand-in for the Industry Model's DocumentAdminPage: an administration page of a document, a user
-// control the host shows; it says when the page is first shown and when the user resets it.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DocumentAdminPage: a page of the document's
+// administration. The host creates it, gives it the document and asks LicenseAvailable();
+// ActivatedFirstTime is raised when the administrator first opens it, Reset when the page's values
+// are to be read again.
 using System;
+using System.Windows.Forms;
 
-namespace Autodesk.Map.IM.Forms.Desktop
+namespace Autodesk.Map.IM.Forms
 {
-    public class DocumentAdminPage : System.Windows.Forms.UserControl
+    public class DocumentAdminPage : UserControl
     {
-        public Autodesk.Map.IM.Forms.Document Document { get; set; }
+        public Document Document { get; set; }
 
-        public Autodesk.Map.IM.Forms.Application Application => Document?.Application;
+        public Application Application => Document?.Application;
 
-        /// <summary>Raised when the page is shown the first time.</summary>
+        /// <summary>The page's entry in the administration's menu.</summary>
+        public string MenuItemText { get; set; }
+
+        public virtual bool LicenseAvailable() => true;
+
         public event EventHandler ActivatedFirstTime;
 
-        /// <summary>Raised when the user resets the page's values.</summary>
         public event EventHandler Reset;
 
-        /// <summary>The host shows the page the first time.</summary>
+        /// <summary>The administrator opens the page for the first time (called by the host).</summary>
         public void RaiseActivatedFirstTime() => ActivatedFirstTime?.Invoke(this, EventArgs.Empty);
 
-        /// <summary>The user resets the page.</summary>
+        /// <summary>The page's values are read again (called by the host).</summary>
         public void RaiseReset() => Reset?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        Feature,
+        DocumentMenu,
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
-// per DocumentContextMenuType; the host has each of them, empty until plug-ins add items.
+// per DocumentContextMenuType; the host has each of them (the feature menu with its Export and Import
+// items), to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -21,11 +22,19 @@ namespace Autodesk.Map.IM.Forms
             return menu;
         }
 
+        [System.Runtime.CompilerServices.IndexerName("Menu")]
+        public Menu this[DocumentContextMenuType menuType] => Item(menuType);
+
         public Menu Item(DocumentContextMenuType menuType)
         {
             if (!menus.TryGetValue(menuType, out var menu))
             {
                 menu = new Menu();
+                if (menuType == DocumentContextMenuType.Feature)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
                 menus[menuType] = menu;
             }
             return menu;

@@ -1,10 +1,9 @@
-// Stand-in for the Industry Model's DocumentStructureUpdateVersion: a version step that runs a method.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersion: a data
+// model update step that runs a method.
 using System;
-using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Update
 {
-
     public class DocumentStructureUpdateVersion : DocumentStructureUpdateVersionBase
     {
         private readonly Action<DocumentStructure> update;

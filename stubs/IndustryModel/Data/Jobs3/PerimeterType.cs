@@ -1,9 +1,12 @@
-// Stand-in for the Industry Model's PerimeterType: which perimeter of a job.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.PerimeterType: the kinds of job
+// perimeters (the PERIMETER_TYPE column of TB_JOB_PERIMETER).
 namespace Autodesk.Map.IM.Data.Jobs3
 {
     public enum PerimeterType
     {
-        Exterior = 1,
-        AnyInteract = 0,
+        Calculation = 1,
+        Right = 2,
+        Exterior = 3,
+        AnyInteract = 4,
     }
 }

@@ -1,7 +1,10 @@
-// Stand-in for the Industry Model's RecordCheckingEventArgs: raised before a form writes its record; a handler may cancel.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Events.RecordCheckingEventArgs: a form is
+// about to show another record.
+using System;
+
 namespace Autodesk.Map.IM.Forms.Events
 {
-    public class RecordCheckingEventArgs : System.ComponentModel.CancelEventArgs
+    public class RecordCheckingEventArgs : EventArgs
     {
     }
 }

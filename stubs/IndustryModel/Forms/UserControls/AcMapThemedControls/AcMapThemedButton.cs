@@ -3,5 +3,11 @@ namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
 {
     public class AcMapThemedButton : System.Windows.Forms.Button
     {
+        /// <summary>Takes the colours of the host's current theme.</summary>
+        public void SetThemeColor()
+        {
+            BackColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.PaletteTabBackgroundColor;
+            ForeColor = AcMapThemeUtilMgd.AcMapThemeUtilMgd.AcMapCurrentTheme.ControlTextColor;
+        }
     }
 }
