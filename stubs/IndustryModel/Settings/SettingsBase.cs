@@ -40,9 +40,6 @@ namespace Autodesk.Map.IM.Settings
         public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
-        /// <summary>Whether a value is stored.</summary>
-        public bool Exists(string theme, string key, Dependency dependency) => ReadString(theme, key, dependency) != null;
-
         /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
         public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
             int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;
