@@ -158,6 +158,8 @@ namespace OSGeo.MapGuide
                 {
                     // FDO quotes identifiers with double quotes, the data table with brackets.
                     var filter = System.Text.RegularExpressions.Regex.Replace(options.Filter, "\"([^\"]*)\"", "[$1]");
+                    // FDO writes "PROP NULL" for what the data table reads as "PROP IS NULL".
+                    filter = System.Text.RegularExpressions.Regex.Replace(filter, @"(\[[^\]]*\]|\b(?!IS\b|NOT\b)\w+)\s+NULL\b", "$1 IS NULL", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     foreach (var row in table.Select(filter))
                     {
                         selected.Add(table.Rows.IndexOf(row));

@@ -1,7 +1,7 @@
 // Stand-in for the Oracle SQL that the SQLite databases playing Oracle schemas lack: DECODE(expr,
 // search1, result1, ..., [default]) is written as the CASE expression it means (NULL matching NULL,
 // as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
-// "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it.
+// "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it; SDO_GEOM.F is the registered function F.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -14,6 +14,8 @@ namespace Autodesk.Map.IM.Data.Provider
         public static string Translate(string sql)
         {
             sql = OuterJoins(sql);
+            // Package-qualified spatial functions (SDO_GEOM.SDO_CENTROID) are registered under their own name.
+            sql = Regex.Replace(sql, @"\bsdo_geom\.", string.Empty, RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
             while (start >= 0)
             {
