@@ -39,6 +39,8 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
 
         public void Dispose()
         {
+            // The scale prompt makes 021's label manager, which then keeps the layers of this drawing.
+            BELDERIX.IM.API.Modules.DynamicLabels.LayerLabelManager.Instance = null;
             if (File.Exists(SampleFile))
             {
                 Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Template"), true);
