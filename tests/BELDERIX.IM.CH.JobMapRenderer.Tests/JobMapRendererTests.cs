@@ -115,6 +115,27 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void APropertyLabelDrawnAgainReplacesTheSameTextAtItsPlace()
+        {
+            using (var tr = AcHelper.TM().StartTransaction())
+            {
+                var blockTable = (BlockTable)tr.GetObject(AcHelper.DB().BlockTableId, OpenMode.ForRead);
+                var modelSpace = (BlockTableRecord)tr.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                foreach (var (text, x) in new[] { ("101", 72.0), ("101", 90.0) })
+                {
+                    var mText = new MText { Contents = text, Location = new Autodesk.AutoCAD.Geometry.Point3d(x, 75, 0) };
+                    modelSpace.AppendEntity(mText);
+                    tr.AddNewlyCreatedDBObject(mText, true);
+                }
+                tr.Commit();
+            }
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.Equal(new[] { "101 (90,75)" }, Texts("0"));
+        }
+
+        [Fact]
         public void AnOlderConfigurationIsReadUpdatedAndDecidesWhatIsWritten()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));
