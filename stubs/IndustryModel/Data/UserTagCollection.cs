@@ -11,6 +11,8 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(UserTagKey key, object value) => tags.Add(key, value);
 
+        public void Add<T>(UserTagKey key, T value) => tags.Add(key, value);
+
         /// <summary>Adds the value, replacing one under the key when told to.</summary>
         public void Add(UserTagKey key, object value, bool replace)
         {

@@ -11,6 +11,12 @@ namespace Autodesk.Map.IM.Events
             Fid = fid;
         }
 
+        public FidCancelEventArgs(Data.FeatureClass featureClass, long fid)
+            : this(fid)
+        {
+            FeatureClass = featureClass;
+        }
+
         public long Fid { get; }
 
         public long FID => Fid;

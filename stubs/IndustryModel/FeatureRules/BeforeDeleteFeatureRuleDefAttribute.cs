@@ -1,9 +1,9 @@
-// Stand-in for the Industry Model's BeforeDeleteFeatureRuleDefAttribute: marks a method of a feature rule plug-in as a rule that runs before features are deleted.
+// Stand-in for the Industry Model's Autodesk.Map.IM.FeatureRules.BeforeDeleteFeatureRuleDefAttribute:
+// marks a method of a feature rule plug-in as a rule that runs before features are deleted.
 using System;
 
 namespace Autodesk.Map.IM.FeatureRules
 {
-
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class BeforeDeleteFeatureRuleDefAttribute : Attribute
     {

@@ -5,7 +5,10 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentContextMenuType
     {
         MapContentManager,
+        DocumentContextMenu,
+        DocumentContextMenuSystemDomainAdministration,
         Feature,
         DocumentMenu,
+        GISModelLayers,
     }
 }

@@ -2,7 +2,8 @@
 // data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
 // <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
-// document lacks them and runs the version steps in order of their version.
+// document lacks them and runs, in order, the version steps above the version the document has of
+// the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,8 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract class XmlBasedDocumentStructureUpdatePlugIn
     {
+        private const string VersionTheme = "DATAMODEL";
+
         public virtual DMCodeNumber DataModelCode => null;
 
         public virtual string DataModelCodeText => GetType().FullName;
@@ -58,7 +61,7 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
+        /// <summary>Creates the data model's tables and runs the update steps the document lacks.</summary>
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
@@ -75,11 +78,17 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
-            updateHelper.TBConnection.LoadMetaTables(true);
-            foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
+            var connection = updateHelper.TBConnection;
+            connection.LoadMetaTables(true);
+            var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
+            var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
+            foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version))
             {
-                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");
-                version.Update(updateHelper);
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {step.Version}: {step.Description}");
+                step.Update(updateHelper);
+                setting = setting ?? connection.TbSettings.Add(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL");
+                setting.Value = step.Version.ToString();
+                connection.TbSettings.Update(setting);
             }
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.FieldAttribute: declares a column of
-// a system table that a MetaDataEntry class wraps.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.MetaData.FieldAttribute: names one column of
+// the client table that a MetaDataEntry stands for.
 using System;
 
 namespace Autodesk.Map.IM.Data.MetaData
@@ -7,10 +7,10 @@ namespace Autodesk.Map.IM.Data.MetaData
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class FieldAttribute : System.Attribute
     {
-        public FieldAttribute(string name, Type type)
+        public FieldAttribute(string name, Type fieldType)
         {
             Name = name;
-            Type = type;
+            Type = fieldType;
         }
 
         public string Name { get; }
