@@ -14,6 +14,8 @@ namespace Autodesk.Map.IM.Config
         LandManager,
         BatchEngine,
         Map,
+        Admin,
+        TopobaseWebService,
         AutoCADMap,
         VULCAN,
         ProCORE,

@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Config
 
         /// <summary>The Industry Model desktop.</summary>
         public const Product Desktop = Product.ENV;
+
+        /// <summary>The name of the running host product.</summary>
+        public static string CurrentProductName => "AutoCAD Map 3D";
     }
 }

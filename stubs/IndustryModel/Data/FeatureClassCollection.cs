@@ -94,6 +94,27 @@ namespace Autodesk.Map.IM.Data
             return names;
         }
 
+        /// <summary>Removes the class: its TB_DICTIONARY row, and its table (a view stays).</summary>
+        public void Remove(FeatureClass featureClass)
+        {
+            if (connection.ExistsTable("TB_DICTIONARY"))
+            {
+                using (var command = new SqliteCommand("DELETE FROM TB_DICTIONARY WHERE UPPER(F_CLASS_NAME) = UPPER(@name)", connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", featureClass.Name);
+                    command.ExecuteNonQuery();
+                }
+            }
+            if (featureClass.IsTable)
+            {
+                using (var command = new SqliteCommand($"DROP TABLE {FeatureClass.Quote(featureClass.Name)}", connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            Clear();
+        }
+
         /// <summary>Forgets the classes read so far, so that changed tables are read again.</summary>
         internal void Clear() => classes.Clear();
 

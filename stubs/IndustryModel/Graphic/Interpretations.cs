@@ -8,5 +8,6 @@ namespace Autodesk.Map.IM.Graphic
         ArcStart,
         ArcMiddle,
         ArcEnd,
+        Arc = ArcMiddle,
     }
 }

@@ -13,5 +13,8 @@ namespace Autodesk.Map.IM.Graphic
         }
 
         public Interpretations Interpretation { get; set; }
+
+        /// <summary>The vertex as a line point (itself when it is one).</summary>
+        internal static LinePoint Of(Point point) => point as LinePoint ?? new LinePoint(point.X, point.Y) { Z = point.Z };
     }
 }

@@ -20,5 +20,6 @@ namespace Autodesk.Map.IM.Settings
         CurrentUserComputer,
         Node,
         Dependent,
+        Connection,
     }
 }

@@ -44,6 +44,10 @@ namespace Autodesk.Map.IM.Update
 
         protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
 
+        /// <summary>The highest version of the plug-in's update steps (0.0 when it has none).</summary>
+        protected Version GetCurrentVersion() =>
+            GetConventionalStructureVersions().Select(v => new Version(v.Version.Major, v.Version.Minor, v.Version.Build)).DefaultIfEmpty(new Version(0, 0)).Max();
+
         /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
         protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()
         {

@@ -5,6 +5,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnit
     {
         Degree,
+        DegreeDecimal,
+        DecimalGradian,
         Meter,
         SquareMeter,
         Radian,
