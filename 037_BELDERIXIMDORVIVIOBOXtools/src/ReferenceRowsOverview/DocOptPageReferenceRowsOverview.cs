@@ -14,6 +14,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview
 {

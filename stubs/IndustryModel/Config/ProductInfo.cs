@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.ProductInfo: which host product runs; the
-// stand-in host plays AutoCAD Map 3D with its Industry Model.
+// stand-in host plays AutoCAD Map 3D with its Industry Model unless a run says it plays another.
 namespace Autodesk.Map.IM.Config
 {
     public static class ProductInfo
