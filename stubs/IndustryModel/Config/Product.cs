@@ -20,6 +20,7 @@ namespace Autodesk.Map.IM.Config
         VULCAN,
         ProCORE,
         IndustryModelPointNumbering,
+        MAP,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

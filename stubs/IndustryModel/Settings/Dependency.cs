@@ -19,6 +19,7 @@ namespace Autodesk.Map.IM.Settings
         UserDocument,
         CurrentUserComputer,
         Node,
+        Dependent,
         Connection,
     }
 }
