@@ -9,6 +9,7 @@ using Autodesk.Map.IM.Data.UnitSupport;
 using Autodesk.Map.IM.Update;
 using BELDERIX.LM.TG.Kantonskit.Properties;
 using BELDERIX.IM.API;
+using BELDERIX.IM.API.DataModel;
 using BELDERIX.LM.TG.Kantonskit.DataModel;
 
 
@@ -156,7 +157,7 @@ namespace BELDERIX.LM.TG.Kantonskit
     {
       // Each step is linked to a version number; the update runs the steps whose version is newer
       // than the document's current version. Several versions reuse handlers or resource texts of
-      // other versions, for example 1.0.6 and 5.0.1 both run UpdateShortValueDomain.UpdateDomain.
+      // other versions, for example 1.0.6 and 5.0.1 both run UpdateShortValueDomain.Update.
       List<DocumentStructureUpdateVersionBase> updateVersions = new List<DocumentStructureUpdateVersionBase>
             {
                 new DocumentStructureUpdateVersion(new VersionNumber(1, 0, 3),
@@ -165,7 +166,7 @@ namespace BELDERIX.LM.TG.Kantonskit
 
                 new DocumentStructureUpdateVersion(new VersionNumber(1, 0, 6),
                                                    Resources.Version10006Description,
-                                                   UpdateShortValueDomain.UpdateDomain),
+                                                   updateHelper => UpdateShortValueDomain.Update(updateHelper, Resources.ResourceManager)),
 
                 new DocumentStructureUpdateVersion(new VersionNumber(1, 0, 8),
                                                    Resources.Version10008Description,
@@ -201,7 +202,7 @@ namespace BELDERIX.LM.TG.Kantonskit
 
                 new DocumentStructureUpdateVersion(new VersionNumber(5, 0, 1),
                                                    Resources.Version50001Description,
-                                                   UpdateShortValueDomain.UpdateDomain),
+                                                   updateHelper => UpdateShortValueDomain.Update(updateHelper, Resources.ResourceManager)),
 
 
                 new DocumentStructureUpdateVersion(new VersionNumber(5, 0, 2),
@@ -238,7 +239,7 @@ namespace BELDERIX.LM.TG.Kantonskit
 
                 new DocumentStructureUpdateVersion(new VersionNumber(22, 0, 3),
                                                    Resources.VersionCreateOrUpdateFeatureRulesDescription,
-                                                   CreateOrReplaceObjectRules.CreateRules)
+                                                   CreateFeatureRules.CreateRules)
             };
 
       // Steps found by CollectAllStructureUpdateClasses are appended after the listed ones, so the

@@ -31,7 +31,7 @@ namespace BELDERIX.LM.TG.Kantonskit.DataModel
       try
       {
         TopologyList allTopologies = new TopologyList(updateHelper.TBConnection);
-        JobStates allJobStates = updateHelper.TBConnection.JobStates;
+        JobStateCollection allJobStates = updateHelper.TBConnection.JobStates;
         long live_id = 0;
         long controlled_id = 0;
         long edit_id = 0;

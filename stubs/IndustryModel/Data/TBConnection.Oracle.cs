@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Data
         {
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Nvl));
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.SdoRelate));
+            Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Chr));
         }
 
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>

@@ -2,6 +2,7 @@
 // of TB_SETTINGS (ITEMTHEMA in upper case, ITEMKEY, ITEMVALUE, USER_ID), created when first needed.
 // The dependency "CurrentUser" (or "User") gives the rows of the user, any other those of "ALL".
 using System;
+using Autodesk.Map.IM.Data.Doc;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
@@ -47,6 +48,9 @@ namespace Autodesk.Map.IM.Data
             CreateTable();
             Execute("INSERT INTO TB_SETTINGS (ITEMTHEMA, ITEMKEY, ITEMVALUE, USER_ID) VALUES (@thema, @key, @value, @user)", setting);
         }
+
+        /// <summary>Writes the new row.</summary>
+        public void Add(TbSetting setting) => Insert(setting);
 
         /// <summary>All rows, read now.</summary>
         public System.Collections.Generic.IEnumerator<TbSetting> GetEnumerator()

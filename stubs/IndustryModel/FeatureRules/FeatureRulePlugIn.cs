@@ -11,5 +11,9 @@ namespace Autodesk.Map.IM.FeatureRules
         public TBConnection Connection { get; set; }
 
         public virtual bool LicenseAvailable() => true;
+
+        /// <summary>Shows the message to the user (the stand-in host prints it with its level).</summary>
+        public void ShowMessage(string message, Logging.LogLevel level) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Message ({level}): {message}");
     }
 }

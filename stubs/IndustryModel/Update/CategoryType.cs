@@ -8,5 +8,6 @@ namespace Autodesk.Map.IM.Update
         Workflows,
         DatabaseStructure,
         Application,
+        Av,
     }
 }

@@ -28,6 +28,10 @@ namespace Autodesk.Map.IM.Update
 
         public void SendUpdateInfoMessage(string message) => SendUpdateInfoMessage(UpdateMessageType.Information, message);
 
+        /// <summary>The message with its arguments filled in.</summary>
+        public void SendUpdateInfoMessage(UpdateMessageType messageType, string message, object[] args) =>
+            SendUpdateInfoMessage(messageType, string.Format(message, args));
+
         public void SendUpdateInfoMessage(UpdateMessageType messageType, string message)
         {
             Messages.Add(new KeyValuePair<UpdateMessageType, string>(messageType, message));

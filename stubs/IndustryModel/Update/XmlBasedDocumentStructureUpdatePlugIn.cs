@@ -3,7 +3,9 @@
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
 // <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
 // document lacks them and runs, in order, the version steps above the version the document has of
-// the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code).
+// the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code). The file's
+// <Version Number="1.0.0"><Table .../></Version> elements are structure versions: their tables are
+// created in version order among the steps, with the version's Before/AfterStructureUpdate events.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,13 +16,11 @@ using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Update
 {
-    public abstract class XmlBasedDocumentStructureUpdatePlugIn
+    public abstract class XmlBasedDocumentStructureUpdatePlugIn : DocumentStructureUpdatePlugIn
     {
         private const string VersionTheme = "DATAMODEL";
 
-        public virtual DMCodeNumber DataModelCode => null;
-
-        public virtual string DataModelCodeText => GetType().FullName;
+        private readonly Dictionary<Version, XmlBasedStructureVersionEvents> versionEvents = new Dictionary<Version, XmlBasedStructureVersionEvents>();
 
         /// <summary>The document the update runs on.</summary>
         public TBConnection TBConnection { get; private set; }
@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Update
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
-        protected virtual void AttachVersionEvents(IDictionary<Version, Xml.XmlBasedStructureVersionEvents> versionEvents)
+        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
         {
         }
 
@@ -61,33 +61,64 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>Creates the data model's tables and runs the update steps the document lacks.</summary>
-        public void Update(DocumentStructure updateHelper)
+        /// <summary>The newest structure version of the data model file; each of its versions gets its events.</summary>
+        protected Version GetCurrentVersion()
         {
-            TBConnection = updateHelper.TBConnection;
+            var versions = LoadDataModel().Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
+            versions.Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
+            return versions.DefaultIfEmpty(new Version(0, 0, 0)).Max();
+        }
+
+        private XDocument LoadDataModel()
+        {
             GetXmlStructurePath(out var file, out var resourceName);
-            XDocument dataModel;
             using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
                 ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
             {
-                dataModel = XDocument.Load(stream);
+                return XDocument.Load(stream);
             }
-            foreach (var table in dataModel.Descendants("Table"))
+        }
+
+        private static void CreateTables(DocumentStructure updateHelper, IEnumerable<XElement> tables)
+        {
+            foreach (var table in tables)
             {
                 var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
+            updateHelper.TBConnection.LoadMetaTables(true);
+        }
+
+        /// <summary>Creates the data model's tables and runs the structure versions and update steps the document lacks, in version order.</summary>
+        public void Update(DocumentStructure updateHelper)
+        {
+            TBConnection = updateHelper.TBConnection;
+            var dataModel = LoadDataModel();
+            CreateTables(updateHelper, dataModel.Root.Elements("Table"));
             var connection = updateHelper.TBConnection;
-            connection.LoadMetaTables(true);
             var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
-            foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version))
+            AttachVersionEvents(versionEvents);
+            var structureVersions = dataModel.Root.Elements("Version").Select(v => (Version: Version.Parse((string)v.Attribute("Number")), Order: 0, Run: (Action)(() =>
             {
-                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {step.Version}: {step.Description}");
-                step.Update(updateHelper);
+                var number = Version.Parse((string)v.Attribute("Number"));
+                versionEvents.TryGetValue(number, out var events);
+                events?.OnBefore(this);
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {number}: structure");
+                CreateTables(updateHelper, v.Elements("Table"));
+                events?.OnAfter(this);
+            })));
+            var steps = GetConventionalStructureVersions().Select(s => (Version: s.Version.Version, Order: 1, Run: (Action)(() =>
+            {
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {s.Version}: {s.Description}");
+                s.Update(updateHelper);
+            })));
+            foreach (var step in structureVersions.Concat(steps).Where(s => s.Version > installed).OrderBy(s => s.Version).ThenBy(s => s.Order).ToList())
+            {
+                step.Run();
                 setting = setting ?? connection.TbSettings.Add(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL");
-                setting.Value = step.Version.ToString();
+                setting.Value = step.Version.ToString(3);
                 connection.TbSettings.Update(setting);
             }
         }

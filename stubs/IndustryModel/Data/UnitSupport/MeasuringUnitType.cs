@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnitType
     {
         Orientation,
+        Length,
+        Area,
     }
 }

@@ -1,8 +1,13 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.TbSetting: one row of the TB_SETTINGS table.
-namespace Autodesk.Map.IM.Data
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.TbSetting: one row of the TB_SETTINGS table.
+namespace Autodesk.Map.IM.Data.Doc
 {
     public class TbSetting
     {
+        /// <summary>A new row of the settings table, filled in by its properties; it reaches the table with TbSettingCollection.Add.</summary>
+        public TbSetting()
+        {
+        }
+
         internal TbSetting(string thema, string key, string userId, string value)
         {
             Thema = thema;
@@ -18,16 +23,16 @@ namespace Autodesk.Map.IM.Data
             MachineId = machineId;
         }
 
-        public string Thema { get; }
+        public string Thema { get; private set; }
 
-        public string Theme => Thema;
+        public string Theme { get => Thema; set => Thema = value; }
 
         /// <summary>The machine the setting is for; null for every machine (the table keeps no other).</summary>
         public string MachineId { get; }
 
-        public string Key { get; }
+        public string Key { get; set; }
 
-        public string UserId { get; }
+        public string UserId { get; set; }
 
         public string Value { get; set; }
     }

@@ -1,8 +1,8 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.Xml.XmlBasedStructureVersionEvents: the
+// Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedStructureVersionEvents: the
 // events around one version of an XML data model update.
 using System;
 
-namespace Autodesk.Map.IM.Update.Xml
+namespace Autodesk.Map.IM.Update
 {
     public class XmlBasedStructureVersionEvents
     {

@@ -1,0 +1,35 @@
+// Stand-in for the Industry Model's label regeneration entries of a document
+// (TBConnection.RegenerateLabelList): the rows of TB_REGENERATE_LABEL, each naming a label definition
+// whose labels are regenerated when a feature of the class changes, with the SQL that finds them.
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class RegenerateLabelList
+    {
+        private readonly TBConnection connection;
+
+        internal RegenerateLabelList(TBConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        /// <summary>Writes an entry: the labels of the definition found by the SQL ($id = the changed FID) are regenerated on a change of the attribute.</summary>
+        public void Insert(long featureClassId, long labelDefId, string sql, string attributeName, bool active)
+        {
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_REGENERATE_LABEL (ID INTEGER PRIMARY KEY, F_CLASS_ID INTEGER, LABEL_DEF_ID INTEGER, SQL_STATEMENT TEXT, ATTRIBUTE_NAME TEXT, ACTIVE INTEGER)", connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            using (var command = new SqliteCommand("INSERT INTO TB_REGENERATE_LABEL (F_CLASS_ID, LABEL_DEF_ID, SQL_STATEMENT, ATTRIBUTE_NAME, ACTIVE) VALUES (@class, @label, @sql, @attribute, @active)", connection.Database))
+            {
+                command.Parameters.AddWithValue("@class", featureClassId);
+                command.Parameters.AddWithValue("@label", labelDefId);
+                command.Parameters.AddWithValue("@sql", sql);
+                command.Parameters.AddWithValue("@attribute", attributeName);
+                command.Parameters.AddWithValue("@active", active ? 1 : 0);
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}
