@@ -16,6 +16,7 @@ namespace Belderix.Host
         [HostAction("DATAMODELUPDATE")]
         public void UpdateDataModel(IList<string> words)
         {
+            var plugIns = new List<XmlBasedDocumentStructureUpdatePlugIn>();
             foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(XmlBasedDocumentStructureUpdatePlugIn).IsAssignableFrom(t) && !t.IsAbstract && (words.Count == 0 || t.Name == words[0] || t.FullName == words[0])).ToList())
             {
                 var plugIn = (XmlBasedDocumentStructureUpdatePlugIn)Activator.CreateInstance(type);
@@ -29,8 +30,19 @@ namespace Belderix.Host
                     output.WriteLine($"Data model update {type.FullName}: licence not available");
                     continue;
                 }
+                plugIns.Add(plugIn);
+            }
+            // As the update wizard, each update of the list is asked whether it goes with the others.
+            var updatePlugIns = plugIns.Cast<DocumentStructureUpdatePlugIn>().ToList();
+            foreach (var plugIn in plugIns)
+            {
+                if (!plugIn.IsCompatible(updatePlugIns, out var errorMessage))
+                {
+                    output.WriteLine($"Data model update {plugIn.GetType().FullName}: not compatible: {errorMessage}");
+                    continue;
+                }
                 output.WriteLine($"Data model update {plugIn.DataModelCodeText} ({plugIn.DataModelCode}, {plugIn.Category()})");
-                RunWithAnswers(words.Skip(1), () => Try(type, () => plugIn.Update(new DocumentStructure(Document.Connection))));
+                RunWithAnswers(words.Skip(1), () => Try(plugIn.GetType(), () => plugIn.Update(new DocumentStructure(Document.Connection))));
             }
         }
     }
