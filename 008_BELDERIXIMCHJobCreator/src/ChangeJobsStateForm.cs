@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button;
+using Label = System.Windows.Forms.Label;
 using Autodesk.Map.IM.Workflows;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Jobs3;

@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Workflows;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
 using BELDERIX.IM.CH.JobCreator.Properties;
+using ToolBarButton = Autodesk.Map.IM.Forms.ToolBarButton;
 
 namespace BELDERIX.IM.CH.JobCreator
 {

@@ -126,7 +126,7 @@ namespace BELDERIX.IM.CH.JobCreator
     /// Only documents that are job-enabled and have at least one template passing the visibility
     /// check are kept, so an empty collection means there is nothing to offer the user.
     /// </summary>
-    public JobCreatorDocuments(Documents docs)
+    public JobCreatorDocuments(IEnumerable docs)
     {
       foreach (Document doc in docs)
       {

@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class JobList : IEnumerable<Jobs3.Job>
+    public partial class JobList : IEnumerable<Jobs3.Job>
     {
         private readonly TBConnection connection;
         private readonly Dictionary<long, Jobs3.Job> jobs = new Dictionary<long, Jobs3.Job>();

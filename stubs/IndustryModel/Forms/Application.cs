@@ -29,6 +29,11 @@ namespace Autodesk.Map.IM.Forms
         public Menus Menus { get; } = new Menus();
 
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
+        public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
+
+        /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
+        public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
+
         public void MessageBox(string prompt, string title) => MessageBox(prompt, title, System.Windows.Forms.MessageBoxIcon.None);
 
         public void MessageBox(string prompt, string title, System.Windows.Forms.MessageBoxIcon icon) =>

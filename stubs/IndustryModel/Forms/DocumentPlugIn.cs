@@ -31,5 +31,10 @@ namespace Autodesk.Map.IM.Forms
         public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
         public virtual void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
+        /// <summary>Called when the host sets up the document's tool bars; plug-ins add their buttons.</summary>
+        public virtual void OnInitToolBars(object sender, Events.ToolBarsEventArgs e)
+        {
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace Autodesk.Map.IM.Workflows
 
         public Document Document { get; }
 
+        public Application Application => Document.Application;
+
         public WorkflowExplorerFlyIn WorkflowExplorerFlyIn { get; } = new WorkflowExplorerFlyIn();
     }
 }

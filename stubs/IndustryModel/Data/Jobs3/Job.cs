@@ -7,7 +7,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Jobs3
 {
-    public class Job
+    public partial class Job
     {
         private readonly TBConnection connection;
 
@@ -23,11 +23,11 @@ namespace Autodesk.Map.IM.Data.Jobs3
         {
         }
 
-        public long ID { get; }
+        public long ID { get; internal set; }
 
-        public string Name { get; internal set; }
+        public string Name { get; set; }
 
-        public string Commentary { get; internal set; }
+        public string Commentary { get; set; }
 
         /// <summary>The topics of the job with their current states.</summary>
         public List<JobTopic> JobTopics

@@ -43,6 +43,9 @@ namespace Autodesk.Map.IM.Data.Provider
         }
 
         /// <summary>Starts a transaction; the commands run on the database until it ends belong to it.</summary>
+        /// <summary>A new command on the database.</summary>
+        public Command CreateCommand() => new Command(Database);
+
         public Transaction BeginTransaction() => new Transaction(Database.BeginTransaction());
     }
 }

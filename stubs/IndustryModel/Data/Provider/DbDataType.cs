@@ -6,6 +6,7 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         Variant,
         VarChar,
+        V255,
         Binary,
         Bit,
         TinyInt,

@@ -1,7 +1,7 @@
 // Stand-in for the Oracle SQL that the SQLite databases playing Oracle schemas lack: DECODE(expr,
 // search1, result1, ..., [default]) is written as the CASE expression it means (NULL matching NULL,
 // as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
-// "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it.
+// "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it; "from dual" is dropped (SQLite selects without a table).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -14,6 +14,7 @@ namespace Autodesk.Map.IM.Data.Provider
         public static string Translate(string sql)
         {
             sql = OuterJoins(sql);
+            sql = Regex.Replace(sql, @"\s+from\s+dual\b", string.Empty, RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
             while (start >= 0)
             {

@@ -1,0 +1,36 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.User: the user logged in (the system
+// connection's, else the machine's) and the user groups the document lists for that user
+// (TB_USER_GROUP: ID, NAME; TB_USER_GROUP_USER: USER_GROUP_ID, USER_NAME).
+using System;
+using System.Collections.Generic;
+using Mono.Data.Sqlite;
+
+namespace Autodesk.Map.IM.Data.Sys
+{
+    public class User
+    {
+        internal User(TBConnection connection)
+        {
+            Name = connection?.TBSysConnection?.SelectedUser ?? Environment.UserName;
+            if (connection == null || !connection.ExistsTable("TB_USER_GROUP") || !connection.ExistsTable("TB_USER_GROUP_USER"))
+            {
+                return;
+            }
+            using (var command = new SqliteCommand("SELECT g.ID, g.NAME FROM TB_USER_GROUP g JOIN TB_USER_GROUP_USER u ON u.USER_GROUP_ID = g.ID WHERE u.USER_NAME = @user ORDER BY g.ID", connection.Database))
+            {
+                command.Parameters.AddWithValue("@user", Name);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        UserGroups.Add(new UserGroup(Convert.ToInt64(reader.GetValue(0)), reader.GetString(1)));
+                    }
+                }
+            }
+        }
+
+        public string Name { get; }
+
+        public List<UserGroup> UserGroups { get; } = new List<UserGroup>();
+    }
+}
