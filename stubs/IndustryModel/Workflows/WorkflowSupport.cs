@@ -15,6 +15,10 @@ namespace Autodesk.Map.IM.Workflows
 
         public Application Application => Document.Application;
 
-        public WorkflowExplorerFlyIn WorkflowExplorerFlyIn { get; } = new WorkflowExplorerFlyIn();
+        /// <summary>The document window's workflow fly-in (one per document, whichever support asks).</summary>
+        public WorkflowExplorerFlyIn WorkflowExplorerFlyIn => FlyIns.GetValue(Document, d => new WorkflowExplorerFlyIn());
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Document, WorkflowExplorerFlyIn> FlyIns =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Document, WorkflowExplorerFlyIn>();
     }
 }
