@@ -15,6 +15,9 @@ namespace Belderix.Host
     {
         private void FillWindow(Form form)
         {
+            // A window shown modally starts unanswered, as ShowDialog does on Windows (Mono keeps a
+            // result set before it was shown).
+            form.DialogResult = DialogResult.None;
             while (form.DialogResult == DialogResult.None && !form.IsDisposed)
             {
                 var answer = Editor.Answers.Count > 0 ? Editor.Answers.Peek().Split(new[] { '=' }, 2) : null;

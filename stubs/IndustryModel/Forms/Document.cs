@@ -74,6 +74,8 @@ namespace Autodesk.Map.IM.Forms
 
         public string Name => Connection.DocumentName;
 
+        public override string ToString() => Name;
+
         private Map.MapControl map;
 
         /// <summary>The map (drawing window) of the document.</summary>
