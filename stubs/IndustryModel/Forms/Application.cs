@@ -54,6 +54,10 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>Shows an error to the user (the stand-in host prints it).</summary>
+        public void ShowErrorMessage(System.Exception exception, string title, string message) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Error \"{title}\": {message}");
+
         /// <summary>The application's settings (kept in the active document's database); null without one.</summary>
         public Autodesk.Map.IM.Settings.Database Settings => ActiveDocument == null ? null : new Autodesk.Map.IM.Settings.Database(ActiveDocument.Connection);
 

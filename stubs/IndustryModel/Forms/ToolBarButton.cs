@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.ToolBarButton: a button of a document tool bar.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.ToolBarButton: a button of a form's or a
+// document's tool bar.
 using System;
 
 namespace Autodesk.Map.IM.Forms
@@ -7,9 +8,11 @@ namespace Autodesk.Map.IM.Forms
     {
         public event EventHandler Click;
 
-        public string Text { get; internal set; }
+        public string Text { get; set; }
 
-        /// <summary>The name of the host image the button shows.</summary>
+        public string ImageName { get; set; }
+
+        /// <summary>The name of the host image the button shows on a document tool bar.</summary>
         public string ImageKey { get; internal set; }
 
         /// <summary>Clicks the button, as the user does.</summary>

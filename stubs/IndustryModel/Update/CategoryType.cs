@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Update
         DatabaseStructure,
         Application,
         Av,
+        Addon,
     }
 }

@@ -22,9 +22,6 @@ namespace Autodesk.Map.IM.Update
 
         private readonly Dictionary<Version, XmlBasedStructureVersionEvents> versionEvents = new Dictionary<Version, XmlBasedStructureVersionEvents>();
 
-        /// <summary>The document the update runs on.</summary>
-        public TBConnection TBConnection { get; private set; }
-
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
@@ -36,13 +33,11 @@ namespace Autodesk.Map.IM.Update
 
         public virtual bool LicenseAvailable() => true;
 
-        public virtual bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier) => true;
-
         public virtual CategoryType Category() => CategoryType.Custom;
 
         protected abstract void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName);
 
-        protected abstract ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
+        protected abstract override ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
 
         /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
         protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()
@@ -61,12 +56,15 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>The newest structure version of the data model file; each of its versions gets its events.</summary>
+        /// <summary>
+        /// The highest version of the plug-in's update steps and of the structure versions of its data
+        /// model file (0.0 when it has none); each structure version gets its events.
+        /// </summary>
         protected Version GetCurrentVersion()
         {
             var versions = LoadDataModel().Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
             versions.Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
-            return versions.DefaultIfEmpty(new Version(0, 0, 0)).Max();
+            return versions.Concat(GetConventionalStructureVersions().Select(v => new Version(v.Version.Major, v.Version.Minor, v.Version.Build))).DefaultIfEmpty(new Version(0, 0)).Max();
         }
 
         private XDocument LoadDataModel()

@@ -10,5 +10,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         None = 0,
         HiddenMenuToolbar = 1,
         AlwaysEnabled = 2,
+        POST_LAYOUT_CLOSE_COMMAND = 4,
     }
 }

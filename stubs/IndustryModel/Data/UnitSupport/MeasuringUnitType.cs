@@ -5,7 +5,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnitType
     {
         Orientation,
+        Angle,
         Length,
         Area,
+        PlaneCoordinate,
+        Angular,
     }
 }

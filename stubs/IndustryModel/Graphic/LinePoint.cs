@@ -1,0 +1,20 @@
+// Stand-in for the Industry Model's LinePoint: a point of a line with its interpretation.
+namespace Autodesk.Map.IM.Graphic
+{
+    public class LinePoint : Point
+    {
+        public LinePoint(double x, double y) : this(x, y, Interpretations.Linear)
+        {
+        }
+
+        public LinePoint(double x, double y, Interpretations interpretation) : base(x, y)
+        {
+            Interpretation = interpretation;
+        }
+
+        public Interpretations Interpretation { get; set; }
+
+        /// <summary>The vertex as a line point (itself when it is one).</summary>
+        internal static LinePoint Of(Point point) => point as LinePoint ?? new LinePoint(point.X, point.Y) { Z = point.Z };
+    }
+}
