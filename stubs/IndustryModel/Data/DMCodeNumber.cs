@@ -29,10 +29,5 @@ namespace Autodesk.Map.IM.Data
         public override int GetHashCode() => ToString().GetHashCode();
 
         public override string ToString() => $"{Major}.{Minor}.{Number}";
-
-        /// <summary>Two codes are equal when their numbers are.</summary>
-        public override bool Equals(object obj) => obj is DMCodeNumber other && other.Major == Major && other.Minor == Minor && other.Number == Number;
-
-        public override int GetHashCode() => (Major, Minor, Number).GetHashCode();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.JobList: adding a new job (a TB_JOB row with
-// its template, JOB_TEMPLATE_ID) and selecting it.
+// its template, JOB_TEMPLATE_ID).
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
@@ -18,7 +18,5 @@ namespace Autodesk.Map.IM.Data
             }
             jobs[job.ID] = job;
         }
-
-        public void SetSelectedJob(Jobs3.Job job) => Selected = job;
     }
 }

@@ -20,9 +20,6 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public bool Read() => reader.Read();
 
-        /// <summary>The value of the column of that name in the current row.</summary>
-        public object this[string name] => reader[name];
-
         public bool IsDBNull(int index) => reader.IsDBNull(index);
 
         public long GetInt64(int index) => Convert.ToInt64(reader.GetValue(index));
