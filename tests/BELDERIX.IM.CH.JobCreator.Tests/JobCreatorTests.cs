@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.JobCreator.Tests
             {
                 Execute(sql.ReadToEnd());
             }
-            Execute($"INSERT INTO TB_USER_GROUP_USER VALUES (1, '{Environment.UserName}')");
+            Execute($"INSERT INTO TB_USER_GROUP_USER VALUES ('11111111-1111-1111-1111-111111111111', '{Environment.UserName}')");
         }
 
         public void Dispose()

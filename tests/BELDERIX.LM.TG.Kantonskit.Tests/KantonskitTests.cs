@@ -96,7 +96,7 @@ namespace BELDERIX.LM.TG.Kantonskit.Tests
         [Fact]
         public void TopologySettingsStopAtAnUnknownTopologyButLabelsAreStillRegistered()
         {
-            Execute("INSERT INTO TB_TOPOLOGY VALUES (20, 'LM_OTHER')");
+            Execute("INSERT INTO TB_TOPOLOGY (ID, NAME) VALUES (20, 'LM_OTHER')");
             var unknownTopology = new DocumentStructure(Connection);
             SetCantonsSettings.Create(unknownTopology);
 

@@ -27,6 +27,10 @@ namespace Autodesk.Map.IM.Config
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
+        IM_SIT,
+        TopoExplorer,
+        ApplicationImportExport,
+        Asset,
         Manager = CAD,
     }
 }

@@ -13,9 +13,9 @@ namespace Autodesk.Map.IM.Data
     public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
-        private readonly TBConnection connection;
+        private readonly Provider.Connection connection;
 
-        public DBTable(TBConnection connection, string tableName)
+        public DBTable(Provider.Connection connection, string tableName)
         {
             this.connection = connection;
             TableName = tableName;
@@ -23,11 +23,11 @@ namespace Autodesk.Map.IM.Data
 
         public override string TableName { get; }
 
-        public override TBConnection TableConnection => connection;
+        public override TBConnection TableConnection => connection as TBConnection;
 
         public string Name => TableName;
 
-        public Connection Connection => connection;
+        public Provider.Connection Connection => connection;
 
         public bool Exists() => connection.ExistsTable(TableName);
 

@@ -107,16 +107,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>An SQL command on the document's database.</summary>
         public Provider.Command CreateCommand() => new Provider.Command(Database);
 
-        /// <summary>Whether the database has a table or view of that name.</summary>
-        public bool ExistsTable(string tableName)
-        {
-            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
-            {
-                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
-                return Convert.ToInt64(command.ExecuteScalar()) > 0;
-            }
-        }
-
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
@@ -151,7 +141,10 @@ namespace Autodesk.Map.IM.Data
 
         public LabelDefCollection LabelDefs => new LabelDefCollection(this);
 
-        public Doc.Topologies.TopologyList Topologies { get; } = new Doc.Topologies.TopologyList();
+        private Doc.Topologies.TopologyList topologies;
+
+        /// <summary>The topologies of the document, read once from its table TB_TOPOLOGY (if there is one).</summary>
+        public Doc.Topologies.TopologyList Topologies => topologies ?? (topologies = Doc.Topologies.TopologyList.Read(this));
 
         public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
 
@@ -170,6 +163,10 @@ namespace Autodesk.Map.IM.Data
         public JobList Jobs => jobs ?? (jobs = new JobList(this));
 
         private JobList jobs;
+
+        public Jobs3.JobTemplateCollection JobTemplates => jobTemplates ?? (jobTemplates = new Jobs3.JobTemplateCollection(this));
+
+        private Jobs3.JobTemplateCollection jobTemplates;
 
         public bool SupportsJobs => Jobs.Selected != null;
 

@@ -74,6 +74,9 @@ namespace Autodesk.Map.IM.Forms
 
         public string Name => Connection.DocumentName;
 
+        /// <summary>The document's id in the system database (empty for one not read from it).</summary>
+        public System.Guid ID { get; internal set; }
+
         public override string ToString() => Name;
 
         private Map.MapControl map;

@@ -7,6 +7,8 @@ namespace Autodesk.Map.IM.Forms
         ItemCustom1,
         Export,
         Import,
+        DATAEXPORT,
+        DATAIMPORT,
         UtilitiesMenu,
         GISModelLayersNewFeatureClassMenu,
     }

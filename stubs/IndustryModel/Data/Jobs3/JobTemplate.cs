@@ -1,5 +1,7 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobTemplate: a template new jobs are
-// made from, a row of TB_JOB_TEMPLATE (ID, NAME), with the user groups it is restricted for.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobTemplate: a named template for jobs,
+// a row of TB_JOB_TEMPLATE (ID, NAME), with the feature classes a job of it may edit and the user
+// groups it is restricted for.
+using System.Collections.Generic;
 using Autodesk.Map.IM.Data.MetaData;
 
 namespace Autodesk.Map.IM.Data.Jobs3
@@ -8,18 +10,28 @@ namespace Autodesk.Map.IM.Data.Jobs3
     [Field("NAME", typeof(string))]
     public class JobTemplate : MetaDataEntry
     {
-        private readonly TBConnection connection;
+        private readonly List<FeatureClass> featureClasses = new List<FeatureClass>();
 
-        internal JobTemplate(TBConnection connection)
+        public JobTemplate(TBConnection connection)
         {
-            this.connection = connection;
+            Connection = connection;
         }
+
+        public TBConnection Connection { get; }
 
         public long ID => GetValueType("ID", 0L);
 
-        public string Name => GetObject<string>("NAME");
+        public string Name
+        {
+            get => GetObject<string>("NAME");
+            set => this["NAME"] = value;
+        }
 
-        public UserGroupRestrictionList UserGroupRestrictionList => new UserGroupRestrictionList(connection, ID);
+        public IEnumerable<FeatureClass> FeatureClasses => featureClasses;
+
+        public void AddFeatureClass(FeatureClass featureClass) => featureClasses.Add(featureClass);
+
+        public UserGroupRestrictionList UserGroupRestrictionList => new UserGroupRestrictionList(Connection, ID);
 
         public override string ToString() => Name;
     }

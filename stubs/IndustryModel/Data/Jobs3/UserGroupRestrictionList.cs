@@ -26,7 +26,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
             using (var command = new SqliteCommand("SELECT COUNT(*) FROM TB_JOB_TEMPLATE_RESTRICTION WHERE JOB_TEMPLATE_ID = @template AND USER_GROUP_ID = @group", connection.Database))
             {
                 command.Parameters.AddWithValue("@template", templateId);
-                command.Parameters.AddWithValue("@group", group.ID);
+                command.Parameters.AddWithValue("@group", group.ID.ToString());
                 return (long)command.ExecuteScalar() > 0;
             }
         }

@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Reference;
+using Autodesk.Map.IM.Config;
+using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
+using BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview;
+using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
+using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
+using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
+using Belderix.Host;
+using log4net;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
+{
+    /// <summary>
+    /// The BOXtools jobs started from the host on a document with an area topology LS (its classes
+    /// present), a logical topology WA (its class missing) and a feature class with two reference
+    /// rows. The licence server refuses, so the tests of licensed jobs begin past the check.
+    /// </summary>
+    public class BoxToolsTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string file = Path.GetTempFileName();
+
+        public BoxToolsTests()
+        {
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(TopologyStarterBatch).Assembly.Location });
+            session.Start(null);
+            Sql(@"CREATE TABLE LS_CENTROID (FID INTEGER PRIMARY KEY, GEOM POINT);
+                  CREATE TABLE LS_EDGE (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  CREATE TABLE LS_LINE (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  CREATE TABLE WA_VALVE (FID INTEGER PRIMARY KEY, GEOM POINT, TYPE TEXT, DIAMETER INTEGER);
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  CREATE TABLE TB_DATAMODEL (COMPANY INTEGER, CODE INTEGER, SUBCODE INTEGER, VERSION TEXT);
+                  INSERT INTO TB_TOPOLOGY VALUES (1, 'LS', 'AREA', 'LS_CENTROID,LS_CENTROID_MAP,LS_EDGE,LS_LINE'), (2, 'WA', 'LOGICAL', 'WA_PIPE');
+                  INSERT INTO TB_DATAMODEL VALUES (84, 17, 40, '1.0.0');");
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            Connection.Dispose();
+            File.Delete(file);
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        private void Sql(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private ReferenceRow AddReferenceRow(string name, bool isPublic, string type)
+        {
+            var valves = Connection.FeatureClasses["WA_VALVE"];
+            var row = new ReferenceRow(valves) { Name = name, IsPublic = isPublic, UserId = Autodesk.Map.IM.Data.Sys.Users.AdministratorId.ToString() };
+            row.Create();
+            row.ReferenceAttributes.Add(new Autodesk.Map.IM.Data.Attribute(valves.Attributes["TYPE"]) { Value = type });
+            row.Update();
+            return row;
+        }
+
+        [Fact]
+        public void TopologyStarterBatchStartsTheNamedTopologiesAndLogsEachResult()
+        {
+            session.Execute($"BATCH {typeof(TopologyStarterBatch).FullName} TopologyNames=ls,WA LogFile={file}");
+
+            var log = File.ReadAllText(file);
+            Assert.Contains("INFO    Topologie erstellt/angepasst für LS", log);
+            Assert.Contains("ERROR   Topologie erstellt/angepasst für WA", log);
+            Assert.Contains("feature class WA_PIPE does not exist", log);
+            Assert.True(Connection.Topologies["LS"].IsInitialized);
+            Assert.False(Connection.Topologies["WA"].IsInitialized);
+        }
+
+        [Fact]
+        public void ReferenceRowsExportWritesThePublicRowsAndImportCreatesThemAgain()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            AddReferenceRow("Private", false, "Hydrant");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+
+            Assert.True(controller.Export(file));
+            Assert.True(controller.Import(file, false, true));
+
+            var rows = Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]];
+            Assert.Equal("Standard", rows.Single().Name);
+            Assert.Equal("Schieber", rows.Single().ReferenceAttributes["TYPE"].ValueString);
+        }
+
+        [Fact]
+        public void ReferenceRowsImportRefusesAFileOfAModuleTheDocumentLacks()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+            Assert.True(controller.Export(file));
+            Sql("DELETE FROM TB_DATAMODEL");
+
+            Assert.False(controller.Import(file, true, true));
+            Assert.Single(Connection.ReferenceRows[Connection.FeatureClasses["WA_VALVE"]]);
+        }
+    
+        [Fact]
+        public void ReferenceRowsImportKeepsAnExistingRowUnlessItMayOverwriteIt()
+        {
+            AddReferenceRow("Standard", true, "Schieber");
+            var controller = new ReferenceRowsController(Connection, LogManager.GetLogger(GetType()));
+            Assert.True(controller.Export(file));
+            var valves = Connection.FeatureClasses["WA_VALVE"];
+            Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].Value = "Hydrant";
+
+            Assert.True(controller.Import(file, false, false));
+            Assert.Equal("Hydrant", Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].ValueString);
+
+            Assert.True(controller.Import(file, true, false));
+            Assert.Equal("Schieber", Connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].ValueString);
+        }
+
+        [Fact]
+        public void ReferenceRowsOverviewListsTheRowsByClassAndPublishesOneFromItsContextMenu()
+        {
+            var row = AddReferenceRow("Privat", false, "Schieber");
+            using (var page = new DocOptPageReferenceRowsOverview { Document = session.Document })
+            {
+                session.UseDocumentAdminPage(page, new string[0]);
+                Assert.Contains("[ ] WA_VALVE (WA_VALVE)", output.ToString());
+                Assert.Contains("[ ] Privat (Administrator)", output.ToString());
+
+                var tree = page.Controls.Find("TreeViewReferenceRows", true).OfType<System.Windows.Forms.TreeView>().Single();
+                var node = tree.Nodes[0].Nodes[0];
+                Assert.False(node.ContextMenuStrip.Items["makePrivate"].Enabled);
+                node.ContextMenuStrip.Items["makePublic"].PerformClick();
+
+                Assert.True(row.IsPublic);
+                Assert.False(node.ContextMenuStrip.Items["makePublic"].Enabled);
+            }
+        }
+    
+        [Fact]
+        public void StartAllTopologiesInTopoExplorerRunsEveryTopologyAndReportsTheFailure()
+        {
+            ProductInfo.CurrentlyRunning = Product.TopoExplorer;
+            try
+            {
+                session.DocumentPlugIns.Add(new AllTopologiesDocumentPlugIn { Document = session.Document });
+                session.Execute("DOCMENU 4001 \"Create or update topologies\"");
+            }
+            finally
+            {
+                ProductInfo.CurrentlyRunning = Product.CAD;
+            }
+
+            Assert.True(Connection.Topologies["LS"].IsInitialized);
+            Assert.Contains("Clicked Create or update topologies", output.ToString());
+            Assert.Contains("Message \"Create Topologies\": There are errors in", output.ToString());
+        }
+    
+        [Fact]
+        public void DocumentOverviewShowsGroupsWithUsersAndProjectsAndExportsThemToExcel()
+        {
+            var sysFile = Path.GetTempFileName();
+            var excelFile = Path.GetTempFileName() + ".xlsx";
+            try
+            {
+                using (var sys = new SqliteConnection("Data Source=" + sysFile))
+                using (var command = sys.CreateCommand())
+                {
+                    sys.Open();
+                    command.CommandText = @"CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER);
+                        CREATE TABLE TB_USERGROUP (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_USERGROUP_USER (USERGROUP_ID TEXT, USER_ID TEXT);
+                        CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                        CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
+                        CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
+                        CREATE TABLE TB_USERGROUP_WORKSPACE (USERGROUP_ID TEXT, WORKSPACE_ID TEXT);
+                        INSERT INTO TB_USER VALUES ('11111111-0000-0000-0000-000000000001', 'meier', 0), ('11111111-0000-0000-0000-000000000002', 'huber', 1);
+                        INSERT INTO TB_USERGROUP VALUES ('22222222-0000-0000-0000-000000000001', 'Wasser');
+                        INSERT INTO TB_USERGROUP_USER VALUES ('22222222-0000-0000-0000-000000000001', '11111111-0000-0000-0000-000000000001');
+                        INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
+                        INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', '');
+                        INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');
+                        INSERT INTO TB_USERGROUP_WORKSPACE VALUES ('22222222-0000-0000-0000-000000000001', '33333333-0000-0000-0000-000000000001');";
+                    command.ExecuteNonQuery();
+                }
+                var sysConnection = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = sysFile });
+                sysConnection.Open();
+                session.Application.Connection = sysConnection;
+                using (var page = new AppOptPageDocumentOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ExportExcelButton", excelFile });
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("    meier", output.ToString());
+                Assert.Contains("      WA_DOC", output.ToString());
+                var workbook = File.ReadAllText(excelFile);
+                Assert.Contains("[Select User Groups:]", workbook);
+                Assert.Contains("Wasser\tmeier", workbook);
+                Assert.Contains("Gemeinde\tWA_DOC", workbook);
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(excelFile);
+            }
+        }
+    }
+}
