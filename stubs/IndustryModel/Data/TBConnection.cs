@@ -167,7 +167,9 @@ namespace Autodesk.Map.IM.Data
 
         private JobList jobs;
 
-        public Jobs3.JobTemplateCollection JobTemplates { get; } = new Jobs3.JobTemplateCollection();
+        public Jobs3.JobTemplateCollection JobTemplates => jobTemplates ?? (jobTemplates = new Jobs3.JobTemplateCollection(this));
+
+        private Jobs3.JobTemplateCollection jobTemplates;
 
         public bool SupportsJobs => Jobs.Selected != null;
 

@@ -14,5 +14,9 @@ namespace Autodesk.Map.IM.FeatureRules
 
         /// <summary>Tells the user why a rule refused (the stand-in host prints it).</summary>
         protected void ShowMessage(string message) => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Feature rule: {message}");
+
+        /// <summary>Shows the message to the user (the stand-in host prints it with its level).</summary>
+        public void ShowMessage(string message, Logging.LogLevel level) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Message ({level}): {message}");
     }
 }

@@ -77,6 +77,8 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The document's id in the system database (empty for one not read from it).</summary>
         public System.Guid ID { get; internal set; }
 
+        public override string ToString() => Name;
+
         private Map.MapControl map;
 
         /// <summary>The map (drawing window) of the document.</summary>

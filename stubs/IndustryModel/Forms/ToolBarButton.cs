@@ -1,9 +1,9 @@
-// Stand-in for the Industry Model's ToolBarButton: a button of a form's tool bar.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.ToolBarButton: a button of a form's or a
+// document's tool bar.
 using System;
 
 namespace Autodesk.Map.IM.Forms
 {
-
     public class ToolBarButton
     {
         public event EventHandler Click;
@@ -12,7 +12,10 @@ namespace Autodesk.Map.IM.Forms
 
         public string ImageName { get; set; }
 
-        /// <summary>Clicks the button.</summary>
+        /// <summary>The name of the host image the button shows on a document tool bar.</summary>
+        public string ImageKey { get; internal set; }
+
+        /// <summary>Clicks the button, as the user does.</summary>
         public void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
     }
 }

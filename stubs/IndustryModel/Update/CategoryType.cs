@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Update
         SD,
         DatabaseStructure,
         Application,
+        Av,
         Addon,
     }
 }

@@ -1,10 +1,14 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobTemplate: a named template for jobs,
-// with the feature classes a job of it may edit.
+// a row of TB_JOB_TEMPLATE (ID, NAME), with the feature classes a job of it may edit and the user
+// groups it is restricted for.
 using System.Collections.Generic;
+using Autodesk.Map.IM.Data.MetaData;
 
 namespace Autodesk.Map.IM.Data.Jobs3
 {
-    public class JobTemplate
+    [Field("ID", typeof(long), IsReadOnly = true, HasIndex = true, IndexIsUnique = true)]
+    [Field("NAME", typeof(string))]
+    public class JobTemplate : MetaDataEntry
     {
         private readonly List<FeatureClass> featureClasses = new List<FeatureClass>();
 
@@ -15,10 +19,20 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public TBConnection Connection { get; }
 
-        public string Name { get; set; }
+        public long ID => GetValueType("ID", 0L);
+
+        public string Name
+        {
+            get => GetObject<string>("NAME");
+            set => this["NAME"] = value;
+        }
 
         public IEnumerable<FeatureClass> FeatureClasses => featureClasses;
 
         public void AddFeatureClass(FeatureClass featureClass) => featureClasses.Add(featureClass);
+
+        public UserGroupRestrictionList UserGroupRestrictionList => new UserGroupRestrictionList(Connection, ID);
+
+        public override string ToString() => Name;
     }
 }

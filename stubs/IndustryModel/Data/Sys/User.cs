@@ -1,5 +1,9 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.User: a user of the installation.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Sys.User: a user of the installation; the
+// user logged in (Application.User: the system connection's, else the machine's) with the user groups
+// the document lists for that user (TB_USER_GROUP: ID (a GUID), NAME; TB_USER_GROUP_USER: USER_GROUP_ID, USER_NAME).
 using System;
+using System.Collections.Generic;
+using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Sys
 {
@@ -11,10 +15,32 @@ namespace Autodesk.Map.IM.Data.Sys
             Name = name;
         }
 
+        internal User(TBConnection connection)
+            : this(Guid.Empty, connection?.TBSysConnection?.SelectedUser ?? Environment.UserName)
+        {
+            if (connection == null || !connection.ExistsTable("TB_USER_GROUP") || !connection.ExistsTable("TB_USER_GROUP_USER"))
+            {
+                return;
+            }
+            using (var command = new SqliteCommand("SELECT g.ID, g.NAME FROM TB_USER_GROUP g JOIN TB_USER_GROUP_USER u ON u.USER_GROUP_ID = g.ID WHERE u.USER_NAME = @user ORDER BY g.NAME", connection.Database))
+            {
+                command.Parameters.AddWithValue("@user", Name);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        UserGroups.Add(new UserGroup(new Guid(reader.GetString(0)), reader.GetString(1)));
+                    }
+                }
+            }
+        }
+
         public Guid ID { get; }
 
         public string Name { get; }
 
         public bool IsAdmin { get; set; }
+
+        public List<UserGroup> UserGroups { get; } = new List<UserGroup>();
     }
 }

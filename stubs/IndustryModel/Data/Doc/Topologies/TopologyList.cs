@@ -9,6 +9,16 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class TopologyList : List<Topology>
     {
+        public TopologyList()
+        {
+        }
+
+        /// <summary>The topologies of the document (its TB_TOPOLOGY table).</summary>
+        public TopologyList(TBConnection connection)
+        {
+            AddRange(Read(connection));
+        }
+
         /// <summary>The topology of that name, or null.</summary>
         internal static TopologyList Read(TBConnection connection)
         {
