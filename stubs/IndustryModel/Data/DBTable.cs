@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class DBTable : IEnumerable<Row>
+    public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
         private readonly TBConnection connection;
@@ -30,7 +30,7 @@ namespace Autodesk.Map.IM.Data
         public bool Exists() => connection.ExistsTable(TableName);
 
         /// <summary>The table's columns.</summary>
-        public Attributes Attributes => new Attributes(Columns().ToDictionary(c => c, c => (object)DBNull.Value));
+        public override Attributes Attributes => new Attributes(Columns().ToDictionary(c => c, c => (object)DBNull.Value));
 
         /// <summary>A new row (not yet stored) with every column empty.</summary>
         public Row CreateRow() => new Row(Columns().ToDictionary(c => c, c => (object)DBNull.Value)) { Table = this };
@@ -42,6 +42,21 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, List<DataParameter> parameters) => new RowList(Select(whereClause, parameters));
+
+        public Rows GetRows(string whereClause) => new RowList(Select(whereClause, null));
+
+        public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters.ToList()));
+
+        /// <summary>The rows the condition selects, in the order the ORDER BY clause gives (none: as stored).</summary>
+        public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
+            new RowList(Select(whereClause, parameters.ToList(), orderClause));
+
+        /// <summary>SQLite knows no privileges: every operation on an existing table is allowed.</summary>
+        public bool IsDatabaseOperationAllowed(PrivilegeType privilege, out string message)
+        {
+            message = Exists() ? null : $"The table {TableName} does not exist.";
+            return message == null;
+        }
 
         public long GetRowCount(string whereClause)
         {
@@ -104,10 +119,10 @@ namespace Autodesk.Map.IM.Data
             return columns;
         }
 
-        private List<Row> Select(string whereClause, List<DataParameter> parameters)
+        private List<Row> Select(string whereClause, List<DataParameter> parameters, string orderClause = null)
         {
             var rows = new List<Row>();
-            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters))
+            using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters, orderClause))
             using (var reader = command.ExecuteReader())
             {
                 while (reader.Read())
@@ -119,9 +134,10 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The statement with the condition; Oracle's :name parameters become SQLite's @name.</summary>
-        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters)
+        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters, string orderClause = null)
         {
-            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1")), connection.Database);
+            var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1"))
+                + (string.IsNullOrWhiteSpace(orderClause) ? string.Empty : " ORDER BY " + orderClause), connection.Database);
             foreach (var parameter in parameters ?? new List<DataParameter>())
             {
                 command.Parameters.AddWithValue("@" + parameter.Name, parameter.Value);

@@ -15,6 +15,8 @@ namespace Autodesk.Map.IM.Data
 
         public override int Count => rows.Count;
 
+        public override Row this[int index] => rows[index];
+
         protected override IEnumerator GetRows() => rows.GetEnumerator();
     }
 }

@@ -10,6 +10,15 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(UserTagKey key, object value) => tags.Add(key, value);
 
+        /// <summary>Adds the value; with overwrite, in place of one the key has.</summary>
+        public void Add(UserTagKey key, object value, bool overwrite)
+        {
+            if (overwrite)
+                tags[key] = value;
+            else
+                tags.Add(key, value);
+        }
+
         /// <summary>The value of the key when there is one of that type.</summary>
         public bool TryGetValue<T>(UserTagKey key, out T value)
         {

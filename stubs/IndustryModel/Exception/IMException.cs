@@ -25,5 +25,8 @@ namespace Autodesk.Map.IM.Exception
 
         /// <summary>Further text about the fault, or null.</summary>
         public string Details { get; }
+
+        /// <summary>The answer by which the fault is fixed, or null.</summary>
+        protected virtual Response? FixedResponse => null;
     }
 }

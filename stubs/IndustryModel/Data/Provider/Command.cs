@@ -34,6 +34,21 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>Runs the statement; the number of rows it changed.</summary>
         public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
 
+        /// <summary>Runs the statement once for each index below the count, binding the index's element of
+        /// each array parameter (Oracle's array binding); the number of rows it changed.</summary>
+        public int ExecuteArray(int count)
+        {
+            var changed = 0;
+            for (var i = 0; i < count; i++)
+            {
+                command.Parameters.Clear();
+                foreach (var parameter in Parameters)
+                    command.Parameters.AddWithValue(":" + parameter.Name, (parameter.Value is Array values ? values.GetValue(i) : parameter.Value) ?? DBNull.Value);
+                changed += command.ExecuteNonQuery();
+            }
+            return changed;
+        }
+
         private SqliteCommand Bind()
         {
             command.Parameters.Clear();

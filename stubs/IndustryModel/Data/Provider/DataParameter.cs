@@ -14,6 +14,11 @@ namespace Autodesk.Map.IM.Data.Provider
             Direction = direction;
         }
 
+        public DataParameter(string name, DbDataType dbDataType, ParameterDirection direction)
+            : this(name, dbDataType, null, direction)
+        {
+        }
+
         public string Name { get; }
 
         public DbDataType DbDataType { get; }

@@ -16,5 +16,9 @@ namespace Autodesk.Map.IM.Data.Provider
         Float,
         DateTime,
         Int64,
+        Integer,
+        NUMBER,
+        CHAR,
+        DBDT_INT32,
     }
 }
