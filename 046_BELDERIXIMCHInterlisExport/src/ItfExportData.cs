@@ -15,7 +15,7 @@ using Autodesk.Map.IM.Data.DAL;
 using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Data.Jobs3;
 using Autodesk.Map.IM.Data.DAL.Schema;
-using Autodesk.Map.IM.Data.Spatial_Mask;
+using static Autodesk.Map.IM.Data.Spatial_Mask;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.PlaneGeometry;
 using Autodesk.Map.IM.Tools.Extensions;

@@ -76,7 +76,7 @@ namespace BELDERIX.IM.CH.InterlisExport.API
         /// Inserts one ILI_EXPORT row per entry in a single array-bound execution. All rows share
         /// jobId and exportDate.
         /// </summary>
-        internal static void WriteRows(List<IliExportTableRowData> rowObjects, long jobId, System.DateTime exportDate, Connection connection)
+        internal static void WriteRows(IList<IliExportTableRowData> rowObjects, long jobId, System.DateTime exportDate, Connection connection)
         {
             // The class id is looked up per row from tb_ufid by the feature id. If no tb_ufid row
             // matches, the subquery yields null for that column. jobId is a long formatted with

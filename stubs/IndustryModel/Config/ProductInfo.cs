@@ -5,5 +5,8 @@ namespace Autodesk.Map.IM.Config
     public static class ProductInfo
     {
         public static Product CurrentlyRunning => Product.CAD;
+
+        /// <summary>The name of the running host product.</summary>
+        public static string CurrentProductName => "Industry Model " + CurrentlyRunning;
     }
 }

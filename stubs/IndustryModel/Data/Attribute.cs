@@ -73,6 +73,9 @@ namespace Autodesk.Map.IM.Data
 
         public bool IsPrimaryKey { get; internal set; }
 
+        /// <summary>The unit of the column's quantity; the stand-in's columns carry none (null).</summary>
+        public UnitSupport.UnitDefinition Unit => null;
+
         /// <summary>The first number in the declared type's brackets: the length of a text column, the precision of a number.</summary>
         public int Precision => TypeSize(1);
 

@@ -30,6 +30,9 @@ namespace Autodesk.Map.IM.Data
 
         public int Count => attributes.Count;
 
+        /// <summary>The key column (the table's primary key, else FID or ID).</summary>
+        public Attribute PrimaryKey => attributes.FirstOrDefault(a => a.IsPrimaryKey) ?? this["FID"] ?? this["ID"];
+
         public bool Contains(string name) => this[name] != null;
 
         public bool TryGet(string name, out Attribute attribute)
@@ -41,8 +44,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The attribute of that name; a name that is missing is an error.</summary>
         public Attribute Get(string name) => this[name] ?? throw new ArgumentException($"There is no attribute {name}.", nameof(name));
 
-        /// <summary>The geometry of the GEOM attribute (WKT text), or null.</summary>
-        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
+        /// <summary>The geometry attribute: of a feature class, its geometry column (declared as a geometry
+        /// type, else GEOM); of a feature, that attribute when it holds a geometry, else null.</summary>
+        public Attribute Geometry
+        {
+            get
+            {
+                var geometry = attributes.FirstOrDefault(a => System.Text.RegularExpressions.Regex.IsMatch(a.DeclaredType, "^(POINT|LINE|POLYGON|GEOMETRY|MULTI)", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) ?? this["GEOM"];
+                return geometry != null && (geometry.DeclaredType.Length > 0 || Graphic.Geometry.FromWkt(geometry.ValueString) != null) ? geometry : null;
+            }
+        }
 
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);
 

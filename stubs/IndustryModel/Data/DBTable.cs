@@ -38,6 +38,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The row with that ID, or null.</summary>
         public Row GetRow(long id) => Select($"{Quote(IdColumn)} = @id", new List<DataParameter> { new DataParameter("id", DbDataType.Int64, id, System.Data.ParameterDirection.Input) }).FirstOrDefault();
 
+        /// <summary>The row with that ID, or null (the stand-in reads every column).</summary>
+        public Row GetRow(long id, bool includeBlobAttributes, bool includeGeometry) => GetRow(id);
+
         public Rows GetRows() => new RowList(Select(null, null));
 
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>

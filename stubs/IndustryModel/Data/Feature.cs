@@ -23,7 +23,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
         public Graphic.Geometry Geometry
         {
-            get => Attributes.Geometry;
+            get => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
             set => Attributes.Get("GEOM").Value = value?.ToWkt();
         }
 

@@ -278,6 +278,30 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
 
+        /// <summary>The FIDs of the features the SQL condition selects (null: all); the table's alias is f.</summary>
+        public ICollection<long> GetFeatureIDs(string whereClause) => Select(whereClause, new Dictionary<string, object>()).Select(f => f.FID).ToList();
+
+        /// <summary>The FIDs of the features whose geometry stands in one of the mask's relations to one of the polygons.</summary>
+        public ICollection<long> GetFeatureIDs(Spatial_Mask.Struct mask, Graphic.MultiPolygon polygons)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var areas = polygons.Select(p => reader.Read(p.ToWkt())).ToList();
+            return Select(null, new Dictionary<string, object>())
+                .Where(f => f.Attributes["GEOM"]?.ValueString is string wkt && wkt.Length > 0 && areas.Any(a => Relates(mask, reader.Read(wkt), a)))
+                .Select(f => f.FID).ToList();
+        }
+
+        private static bool Relates(Spatial_Mask.Struct mask, NetTopologySuite.Geometries.Geometry g, NetTopologySuite.Geometries.Geometry area) =>
+            mask.AnyInteract && g.Intersects(area)
+            || mask.Inside && g.Within(area) && !g.Intersects(area.Boundary)
+            || mask.CoveredBy && g.CoveredBy(area) && g.Intersects(area.Boundary)
+            || mask.Equal && g.EqualsTopologically(area)
+            || mask.On && area.Boundary.Covers(g)
+            || mask.Touch && g.Touches(area)
+            || mask.Contains && area.Within(g) && !area.Intersects(g.Boundary)
+            || mask.Covers && g.Covers(area)
+            || (mask.OverlapBdyDisjoint || mask.OverlapBdyIntersect) && g.Overlaps(area);
+
         /// <summary>The class above this one in the model's tree; classes here stand side by side, so none.</summary>
         public FeatureClass ParentFeatureClass => null;
 

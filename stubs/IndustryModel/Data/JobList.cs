@@ -4,6 +4,27 @@ namespace Autodesk.Map.IM.Data
 {
     public class JobList
     {
+        private readonly System.Collections.Generic.List<Job> jobs = new System.Collections.Generic.List<Job>();
+
         public Job Selected { get; set; }
+
+        /// <summary>The job that holds the live data (ID 0).</summary>
+        public Job MaintenanceJob { get; } = new Job(0, "Maintenance");
+
+        public void Add(Job job) => jobs.Add(job);
+
+        public bool Contains(long id) => jobs.Exists(j => j.ID == id);
+
+        /// <summary>The job of that ID, or null.</summary>
+        public Job this[long id] => jobs.Find(j => j.ID == id);
+
+        /// <summary>Makes the job the selected one; false for no job.</summary>
+        public bool SetSelectedJob(Job job)
+        {
+            if (job == null)
+                return false;
+            Selected = job;
+            return true;
+        }
     }
 }

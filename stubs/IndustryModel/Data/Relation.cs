@@ -21,5 +21,7 @@ namespace Autodesk.Map.IM.Data
         public string ParentColumnName { get; }
 
         public string ParentTableName => ParentFeatureClass.Name;
+
+        public string ChildTableName => ChildFeatureClass.Name;
     }
 }

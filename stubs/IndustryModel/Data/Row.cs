@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Data
 
         public Attributes Attributes { get; }
 
+        /// <summary>The geometry of the GEOM column (WKT text), or null.</summary>
+        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
+
         /// <summary>The table the row belongs to.</summary>
         public DBTable Table { get; internal set; }
     }

@@ -56,7 +56,10 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree };
+
+        /// <summary>The distance below which two points are taken as one.</summary>
+        public double DefaultSpatialTolerance { get; set; } = 0.001;
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 

@@ -35,6 +35,28 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The settings stored under the theme, of every key and user.</summary>
+        public System.Collections.Generic.List<TbSetting> GetThemeSettings(string thema)
+        {
+            var settings = new System.Collections.Generic.List<TbSetting>();
+            if (!connection.ExistsTable("TB_SETTINGS"))
+            {
+                return settings;
+            }
+            using (var command = new SqliteCommand("SELECT ITEMKEY, USER_ID, ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = @thema", connection.Database))
+            {
+                command.Parameters.AddWithValue("@thema", thema.ToUpperInvariant());
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        settings.Add(new TbSetting(thema, reader.GetString(0), reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2)));
+                    }
+                }
+            }
+            return settings;
+        }
+
         /// <summary>Writes the setting's value to its row.</summary>
         public void Update(TbSetting setting)
         {

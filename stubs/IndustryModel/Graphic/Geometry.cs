@@ -32,11 +32,24 @@ namespace Autodesk.Map.IM.Graphic
                 case "LINESTRING":
                     return new LineString(points);
                 case "POLYGON":
-                    return new Polygon(points);
+                    return PolygonOf(wkt);
+                case "MULTIPOLYGON":
+                    return new MultiPolygon(Regex.Matches(wkt, @"\((\s*\([^()]*\)\s*,?)+\s*\)").Cast<Match>().Select(m => PolygonOf(m.Value)).Where(p => p != null));
                 default:
                     return null;
             }
         }
+
+        /// <summary>The polygon of the rings in the text: the first is the outline, the others its holes.</summary>
+        private static Polygon PolygonOf(string text)
+        {
+            var rings = Regex.Matches(text, @"\(([^()]*)\)").Cast<Match>().Select(r => PointsOf(r.Groups[1].Value)).Where(r => r.Count > 0).ToList();
+            return rings.Count == 0 ? null : new Polygon(rings[0], rings.Skip(1));
+        }
+
+        private static List<Point> PointsOf(string text) =>
+            Regex.Matches(text, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
+                .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
 
         internal static string Coordinates(IEnumerable<Point> points) =>
             string.Join(", ", points.Select(p => string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.X, p.Y)));

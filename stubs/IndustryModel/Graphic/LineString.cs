@@ -13,6 +13,12 @@ namespace Autodesk.Map.IM.Graphic
 
         public List<Point> Points { get; }
 
+        public int Count => Points.Count;
+
+        /// <summary>The point at that place; the first starts the line, each later one is reached by a
+        /// straight line (the stand-in's WKT knows no arcs).</summary>
+        public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);
+
         /// <summary>The sum of the lengths of its segments.</summary>
         public double Length => Points.Zip(Points.Skip(1), (a, b) => System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y))).Sum();
 

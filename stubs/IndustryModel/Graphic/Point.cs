@@ -13,6 +13,8 @@ namespace Autodesk.Map.IM.Graphic
 
         public double Y { get; set; }
 
+        public double Z { get; set; }
+
         public override string ToWkt() => $"POINT ({Coordinates(new[] { this })})";
     }
 }

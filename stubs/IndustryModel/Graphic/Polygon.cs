@@ -1,18 +1,41 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Polygon: an area bounded by one ring.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Polygon: an area bounded by a closed line
+// (the polygon is that line) with holes inside.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Autodesk.Map.IM.Graphic
 {
-    public class Polygon : Geometry
+    public class Polygon : LineString
     {
+        private readonly List<Polygon> holes = new List<Polygon>();
+
         public Polygon(IEnumerable<Point> ring)
+            : base(ring)
         {
-            Ring = ring.ToList();
         }
 
-        public List<Point> Ring { get; }
+        public Polygon(IEnumerable<Point> ring, IEnumerable<IEnumerable<Point>> holes)
+            : base(ring)
+        {
+            this.holes.AddRange(holes.Select(h => new Polygon(h)));
+        }
 
-        public override string ToWkt() => $"POLYGON (({Coordinates(Ring)}))";
+        public List<Point> Ring => Points;
+
+        public int HolesCount => holes.Count;
+
+        public Polygon GetHoleAt(int index) => holes[index];
+
+        public void ClearHoles() => holes.Clear();
+
+        /// <summary>True when the ring is closed, has three corners and no part of it crosses another
+        /// closer than the tolerance allows.</summary>
+        public bool IsValid(double tolerance) => PlaneGeometry.Polygon2D.ToNts(this) is NetTopologySuite.Geometries.Polygon p && p.IsValid && p.Area > tolerance * tolerance;
+
+        /// <summary>The polygon on the plane; a ring that is not closed or has fewer than four points is invalid.</summary>
+        public PlaneGeometry.Polygon2D ToPolygon2D() => new PlaneGeometry.Polygon2D(PlaneGeometry.Polygon2D.ToNts(this)
+            ?? throw new Exceptions.InvalidGeometryException("The polygon's ring is not closed."));
+
+        public override string ToWkt() => "POLYGON (" + string.Join(", ", new[] { Points }.Concat(holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
     }
 }

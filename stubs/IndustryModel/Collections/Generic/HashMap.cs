@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Collections.Generic
 {
     public class HashMap<TKey, TValue> : Dictionary<TKey, TValue>
     {
+        /// <summary>Sets the key's value (in place of one it has).</summary>
+        public void Put(TKey key, TValue value) => this[key] = value;
     }
 }

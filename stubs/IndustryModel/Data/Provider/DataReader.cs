@@ -27,6 +27,15 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public int GetOrdinal(string name) => reader.GetOrdinal(name);
 
+        public object GetValue(int index) => reader.GetValue(index);
+
+        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The geometry of the column's WKT text; null for NULL.</summary>
+        public Graphic.Geometry GetGeometry(int index) => Graphic.Geometry.FromWkt(GetString(index));
+
+        public int FieldCount => reader.FieldCount;
+
         public void Dispose() => reader.Dispose();
     }
 }

@@ -5,5 +5,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnit
     {
         Degree,
+        Unity,
+        Radian,
+        Grad,
     }
 }

@@ -23,6 +23,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
             {
                 case MeasuringUnit.Degree:
                     return 360.0;
+                case MeasuringUnit.Grad:
+                    return 400.0;
+                case MeasuringUnit.Radian:
+                    return 2 * System.Math.PI;
                 default:
                     throw new NotSupportedException($"{unit} is no angle unit.");
             }

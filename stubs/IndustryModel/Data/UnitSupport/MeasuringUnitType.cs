@@ -5,5 +5,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnitType
     {
         Orientation,
+        Direction,
     }
 }

@@ -12,5 +12,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public long ID { get; }
 
         public string Name { get; }
+
+        public virtual TopologyType Type => TopologyType.Logical;
+
+        public TBConnection Connection { get; protected set; }
     }
 }

@@ -1,0 +1,53 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.PlaneGeometry.Polygon2D: a polygon on the plane
+// (an outer ring and inner rings), computed with NetTopologySuite.
+using System.Linq;
+using Autodesk.Map.IM.Graphic;
+using Nts = NetTopologySuite.Geometries;
+
+namespace Autodesk.Map.IM.PlaneGeometry
+{
+    public class Polygon2D
+    {
+        private static readonly Nts.GeometryFactory Factory = new Nts.GeometryFactory();
+
+        internal Polygon2D(Nts.Polygon polygon)
+        {
+            Nts = polygon;
+        }
+
+        public Polygon2D(Line2D outerRing)
+            : this(Factory.CreatePolygon(outerRing.Points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray()))
+        {
+        }
+
+        internal Nts.Polygon Nts { get; private set; }
+
+        public Line2D OuterRing => new Line2D(Nts.Shell.Coordinates.Select(c => new Point(c.X, c.Y)));
+
+        public int InnerRingCount => Nts.NumInteriorRings;
+
+        public void RemoveInnerRingAt(int index) =>
+            Nts = Factory.CreatePolygon(Nts.Shell, Nts.Holes.Where((h, i) => i != index).ToArray());
+
+        /// <summary>The polygon with the points dropped that lie within the tolerance of the line through their neighbours.</summary>
+        public Polygon2D GetSimplified(Tolerance tolerance) =>
+            new Polygon2D(NetTopologySuite.Simplify.DouglasPeuckerSimplifier.Simplify(Nts, tolerance.Distance) as Nts.Polygon ?? Nts);
+
+        public Graphic.Polygon ToPolygon() => new Graphic.Polygon(Points(Nts.Shell), Nts.Holes.Select(Points));
+
+        private static System.Collections.Generic.IEnumerable<Point> Points(Nts.LineString ring) => ring.Coordinates.Select(c => new Point(c.X, c.Y));
+
+        /// <summary>The polygon (with its holes) as NetTopologySuite's; null when a ring is not closed or too short.</summary>
+        internal static Nts.Polygon ToNts(Graphic.Polygon polygon)
+        {
+            Nts.LinearRing Ring(System.Collections.Generic.IEnumerable<Point> points)
+            {
+                var coordinates = points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
+                return coordinates.Length >= 4 && coordinates[0].Equals2D(coordinates[coordinates.Length - 1]) ? Factory.CreateLinearRing(coordinates) : null;
+            }
+            var shell = Ring(polygon.Points);
+            var holes = Enumerable.Range(0, polygon.HolesCount).Select(i => Ring(polygon.GetHoleAt(i).Points)).ToArray();
+            return shell == null || holes.Any(h => h == null) ? null : Factory.CreatePolygon(shell, holes);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.PlaneGeometry.Tolerance: the distance below which
+// points count as one.
+namespace Autodesk.Map.IM.PlaneGeometry
+{
+    public class Tolerance
+    {
+        private Tolerance(double distance)
+        {
+            Distance = distance;
+        }
+
+        public double Distance { get; }
+
+        public static Tolerance Create(double distance) => new Tolerance(distance);
+    }
+}
