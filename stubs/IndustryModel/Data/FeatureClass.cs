@@ -279,14 +279,14 @@ namespace Autodesk.Map.IM.Data
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
 
         /// <summary>The FIDs of the features the SQL condition selects (null: all); the table's alias is f.</summary>
-        public ICollection<long> GetFeatureIDs(string whereClause) => Select(whereClause, new Dictionary<string, object>()).Select(f => f.FID).ToList();
+        public ICollection<long> GetFeatureIDs(string whereClause) => Select(whereClause ?? "1 = 1", new Dictionary<string, object>()).Select(f => f.FID).ToList();
 
         /// <summary>The FIDs of the features whose geometry stands in one of the mask's relations to one of the polygons.</summary>
         public ICollection<long> GetFeatureIDs(Spatial_Mask.Struct mask, Graphic.MultiPolygon polygons)
         {
             var reader = new NetTopologySuite.IO.WKTReader();
             var areas = polygons.Select(p => reader.Read(p.ToWkt())).ToList();
-            return Select(null, new Dictionary<string, object>())
+            return Select("1 = 1", new Dictionary<string, object>())
                 .Where(f => f.Attributes["GEOM"]?.ValueString is string wkt && wkt.Length > 0 && areas.Any(a => Relates(mask, reader.Read(wkt), a)))
                 .Select(f => f.FID).ToList();
         }

@@ -6,7 +6,17 @@ namespace Autodesk.Map.IM.Data
     {
         private readonly System.Collections.Generic.List<Job> jobs = new System.Collections.Generic.List<Job>();
 
-        public Job Selected { get; set; }
+        private Job selected;
+
+        /// <summary>The selected job; without one, the maintenance job (the live data).</summary>
+        public Job Selected
+        {
+            get => selected ?? MaintenanceJob;
+            set => selected = value;
+        }
+
+        /// <summary>True when a job has been selected.</summary>
+        internal bool HasSelected => selected != null;
 
         /// <summary>The job that holds the live data (ID 0).</summary>
         public Job MaintenanceJob { get; } = new Job(0, "Maintenance");

@@ -124,7 +124,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The jobs of the document; a document without a selected job supports none.</summary>
         public JobList Jobs { get; } = new JobList();
 
-        public bool SupportsJobs => Jobs.Selected != null;
+        public bool SupportsJobs => Jobs.HasSelected;
 
         /// <summary>What an FDO provider needs to reach the document: its file, user and name.</summary>
         public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
