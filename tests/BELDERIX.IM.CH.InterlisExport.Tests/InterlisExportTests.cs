@@ -33,17 +33,61 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
 
         private TBConnection Connection => session.Document.Connection;
 
+        private string Run(string line)
+        {
+            session.Execute(line);
+            return output.ToString();
+        }
+
+        private string[] Itf(string file) => File.ReadAllLines(Path.Combine(folder, file), System.Text.Encoding.GetEncoding("ISO-8859-1"));
+
         [Fact]
         public void BatchExportWritesTheModelsFeaturesToTheItfFile()
         {
-            var itf = Path.Combine(folder, "out.itf");
-            var client = new BatchExport(Connection) { IliModelName = "Wasser", OutFile = itf, LogFile = Path.Combine(folder, "out.log") };
-            client.Run();
+            var text = Run($"BATCH BatchExport IliModelName=Wasser \"OutFile={folder}/out.itf\" \"LogFile={folder}/out.log\"");
 
-            var lines = File.ReadAllLines(itf, System.Text.Encoding.GetEncoding("ISO-8859-1"));
+            Assert.Contains("Export finished without problems.", text);
+            var lines = Itf("out.itf");
             Assert.Equal("SCNT", lines[0]);
             Assert.Equal(new[] { "////", "MTID INTERLIS1", "MODL Wasser", "TOPI Leitungen", "TABL Leitung",
                 "OBJE 7 Haupt_strasse 600000.500 200000.250", "OBJE 8 @ 600100.000 200100.000", "ETAB", "ETOP", "EMOD", "ENDE" }, lines.Skip(2));
+            Assert.Contains("Writing table Leitung", File.ReadAllText(Path.Combine(folder, "out.log")));
+            Assert.Equal(0L, new DBTable(Connection, "ILI_EXPORT").GetRowCount(null));
+        }
+
+        [Fact]
+        public void PerimeterExportTakesTheFeaturesInsideAndRecordsThemWhenFidsAreWritten()
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "CREATE TABLE TB_PERIMETER (ID INTEGER PRIMARY KEY, GEOM POLYGON);" +
+                    "INSERT INTO TB_PERIMETER VALUES (3, 'POLYGON ((599990 199990, 600050 199990, 600050 200050, 599990 200050, 599990 199990))');" +
+                    "CREATE TABLE TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT);" +
+                    "INSERT INTO TB_SETTINGS VALUES ('BELDERIX.IM.CH.INTERLISEXPORT', 'WriteFids', '1', 'ALL');";
+                command.ExecuteNonQuery();
+            }
+
+            var text = Run($"BATCH BatchExport IliModelName=Wasser PerimeterId=3 \"OutFile={folder}/p.itf\" \"LogFile={folder}/p.log\"");
+
+            Assert.Contains("Read perimeter 3 from TB_PERIMETER.", text);
+            Assert.Equal(new[] { "OBJE 7 Haupt_strasse 600000.500 200000.250" }, Itf("p.itf").Where(l => l.StartsWith("OBJE")));
+            var exported = new DBTable(Connection, "ILI_EXPORT").GetRows().Cast<Row>().Single();
+            Assert.Equal(7L, exported.Attributes["FEATURE_ID"].ValueLong);
+            Assert.Equal(42L, exported.Attributes["F_CLASS_ID"].ValueLong);
+            Assert.Equal(0L, exported.Attributes["JOB_ID"].ValueLong);
+        }
+
+        [Fact]
+        public void BatchExportStopsOnAnUnknownModelJobOrPerimeter()
+        {
+            Run($"BATCH BatchExport IliModelName=Abwasser \"OutFile={folder}/a.itf\" \"LogFile={folder}/a.log\"");
+            Run($"BATCH BatchExport IliModelName=Wasser JobId=5 \"OutFile={folder}/a.itf\" \"LogFile={folder}/a.log\"");
+            var text = Run($"BATCH BatchExport IliModelName=Wasser PerimeterId=3 \"OutFile={folder}/a.itf\" \"LogFile={folder}/a.log\"");
+
+            Assert.Contains("No configuration found for INTERLIS model Abwasser.", text);
+            Assert.Contains("No job with id 5 found.", text);
+            Assert.Contains("Table TB_PERIMETER not found.", text);
+            Assert.False(File.Exists(Path.Combine(folder, "a.itf")));
         }
     }
 }
