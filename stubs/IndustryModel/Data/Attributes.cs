@@ -55,6 +55,11 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Reads the columns again; a table's attributes are read from the database on each access, so there is nothing to load.</summary>
+        public void Load()
+        {
+        }
+
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);
 
         public IEnumerator<Attribute> GetEnumerator() => attributes.GetEnumerator();

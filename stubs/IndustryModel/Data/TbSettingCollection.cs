@@ -63,6 +63,15 @@ namespace Autodesk.Map.IM.Data
             Execute("UPDATE TB_SETTINGS SET ITEMVALUE = @value WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", setting);
         }
 
+        /// <summary>Deletes the stored setting.</summary>
+        public void Delete(string thema, string key, string dependency)
+        {
+            if (connection.ExistsTable("TB_SETTINGS"))
+            {
+                Execute("DELETE FROM TB_SETTINGS WHERE ITEMTHEMA = @thema AND ITEMKEY = @key AND USER_ID = @user", new TbSetting(thema, key, UserId(dependency, null), null));
+            }
+        }
+
         /// <summary>A new empty setting row.</summary>
         internal TbSetting Add(string thema, string key, string dependency)
         {

@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.Settings
         ByDocument,
         File,
         Document,
+        Application,
     }
 }

@@ -33,6 +33,14 @@ namespace Autodesk.Map.IM.Settings
         public long ReadInt64(string theme, string key, Dependency dependency, long defaultValue) =>
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
+        public bool Exists(string theme, string key, Dependency dependency) =>
+            connection.TbSettings.GetSetting(theme, key, dependency.ToString(), null) != null;
+
+        public void Delete(string theme, string key, Dependency dependency) => connection.TbSettings.Delete(theme, key, dependency.ToString());
+
+        public void Write(string theme, string key, Dependency dependency, bool value) =>
+            Write(theme, key, dependency, value ? "True" : "False");
+
         public void Write(string theme, string key, Dependency dependency, long value) =>
             Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 

@@ -5,6 +5,7 @@ namespace Autodesk.Map.IM.Update
     public enum CategoryType
     {
         Custom,
+        Module,
         Workflows,
     }
 }

@@ -46,6 +46,13 @@ namespace Autodesk.Map.IM.Update
         public void ModifyColumn(string featureClassName, string columnName, int size) =>
             ChangeColumnType(featureClassName, columnName, $"VARCHAR({size})");
 
+        /// <summary>Creates the sequence (SQLite has none: a table of its last number) unless it exists.</summary>
+        public void AddSequence(string sequenceName)
+        {
+            Execute($"CREATE TABLE IF NOT EXISTS {Quote(sequenceName)} (LAST_NUMBER INTEGER)");
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Sequence {sequenceName}");
+        }
+
         public void DropColumn(string featureClassName, string columnName)
         {
             Execute($"ALTER TABLE {Quote(featureClassName)} DROP COLUMN {Quote(columnName)}");

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersion: a data
 // model update step that runs a method.
 using System;
+using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Update
 {

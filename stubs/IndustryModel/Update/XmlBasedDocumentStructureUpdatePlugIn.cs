@@ -15,9 +15,29 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract class XmlBasedDocumentStructureUpdatePlugIn
     {
-        public abstract DMCodeNumber DataModelCode { get; }
+        /// <summary>The code of the data model: the Code attribute of the data model file ("major.minor.number").</summary>
+        public virtual DMCodeNumber DataModelCode
+        {
+            get
+            {
+                var code = ((string)LoadDataModel().Root.Attribute("Code") ?? "0.0.0").Split('.').Select(int.Parse).ToArray();
+                return new DMCodeNumber(code[0], code[1], code[2]);
+            }
+        }
 
-        public abstract string DataModelCodeText { get; }
+        /// <summary>The name of the data model: the Name attribute of the data model file.</summary>
+        public virtual string DataModelCodeText => (string)LoadDataModel().Root.Attribute("Name") ?? GetType().Namespace;
+
+        /// <summary>The connection of the document being updated.</summary>
+        protected TBConnection TBConnection { get; private set; }
+
+        /// <summary>The version the document's data model has; a new document has none (0.0.0).</summary>
+        protected VersionNumber GetCurrentVersion() => new VersionNumber(0, 0, 0);
+
+        /// <summary>Attaches handlers to run before and after the structure update of a version.</summary>
+        protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
+        {
+        }
 
         public virtual bool LicenseAvailable() => true;
 
@@ -46,15 +66,41 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
-        public void Update(DocumentStructure updateHelper)
+        private XDocument LoadDataModel()
         {
             GetXmlStructurePath(out var file, out var resourceName);
-            XDocument dataModel;
             using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
                 ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
             {
-                dataModel = XDocument.Load(stream);
+                return XDocument.Load(stream);
+            }
+        }
+
+        /// <summary>The events of each version the plug-in names (made when first asked for).</summary>
+        private class VersionEventsByVersion : Dictionary<Version, XmlBasedStructureVersionEvents>, IDictionary<Version, XmlBasedStructureVersionEvents>
+        {
+            XmlBasedStructureVersionEvents IDictionary<Version, XmlBasedStructureVersionEvents>.this[Version key]
+            {
+                get
+                {
+                    if (!TryGetValue(key, out var events))
+                        Add(key, events = new XmlBasedStructureVersionEvents());
+                    return events;
+                }
+                set => this[key] = value;
+            }
+        }
+
+        /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
+        public void Update(DocumentStructure updateHelper)
+        {
+            TBConnection = updateHelper.TBConnection;
+            var dataModel = LoadDataModel();
+            var versionEvents = new VersionEventsByVersion();
+            AttachVersionEvents(versionEvents);
+            foreach (var events in versionEvents.OrderBy(e => e.Key))
+            {
+                events.Value.OnBeforeStructureUpdate(this, events.Key);
             }
             foreach (var table in dataModel.Descendants("Table"))
             {
@@ -63,6 +109,10 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
             updateHelper.TBConnection.LoadMetaTables(true);
+            foreach (var events in versionEvents.OrderBy(e => e.Key))
+            {
+                events.Value.OnAfterStructureUpdate(this, events.Key);
+            }
             foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
             {
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");

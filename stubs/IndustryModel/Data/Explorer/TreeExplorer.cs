@@ -30,6 +30,12 @@ namespace Autodesk.Map.IM.Data.Explorer
 
         public TreeNodeTypes NodeTypes => new TreeNodeTypes(this);
 
+        public TreeObjectCollection<TreeCategory> Categories { get; } = new TreeObjectCollection<TreeCategory>();
+
+        public TreeObjectCollection<TreeStatement> Statements { get; } = new TreeObjectCollection<TreeStatement>();
+
+        public TreeObjectCollection<TreeDefinition> Definitions { get; } = new TreeObjectCollection<TreeDefinition>();
+
         /// <summary>Runs the statement with the values as parameters @p0, @p1, ...; the id of the row it inserted.</summary>
         internal long Execute(string sql, params object[] values)
         {

@@ -15,6 +15,9 @@ namespace Autodesk.Map.IM.Data.Explorer
             this.treeExplorer = treeExplorer;
         }
 
+        /// <summary>The node type of that name, or null.</summary>
+        public TreeNodeType this[string name] => System.Linq.Enumerable.FirstOrDefault(this, t => t.Name == name);
+
         public IEnumerator<TreeNodeType> GetEnumerator()
         {
             var types = new List<TreeNodeType>();

@@ -31,6 +31,12 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
+        /// <summary>The first column of the first row, or null when there is no row.</summary>
+        public object ExecuteScalar() => Bind().ExecuteScalar();
+
+        /// <summary>Drops the carriage returns of the command text (the database takes plain line ends).</summary>
+        public void FixWhiteSpaceInCommandText() => CommandText = CommandText.Replace("\r", string.Empty);
+
         /// <summary>Runs the statement; the number of rows it changed.</summary>
         public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
 

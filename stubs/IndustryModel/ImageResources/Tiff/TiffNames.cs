@@ -13,6 +13,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Themes, TypeToolMgdClassFeatureLink, UnHighlight, bmp151, bmp21, bmp22,
         OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
-        Default, Topic,
+        Default, Topic, InterlisTables, InterlisTable,
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Update.VersionNumber: the version a data model
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.VersionNumber: the version a data model
 // update step brings the document to.
 using System;
 
-namespace Autodesk.Map.IM.Update
+namespace Autodesk.Map.IM.Data
 {
     public class VersionNumber : IComparable<VersionNumber>
     {
@@ -22,5 +22,7 @@ namespace Autodesk.Map.IM.Update
         public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));
 
         public override string ToString() => $"{Major}.{Minor}.{Build}";
+
+        public static explicit operator Version(VersionNumber version) => new Version(version.Major, version.Minor, version.Build);
     }
 }
