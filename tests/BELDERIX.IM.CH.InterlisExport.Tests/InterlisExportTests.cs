@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
+using Autodesk.Map.IM.Update;
 using BELDERIX.IM.CH.InterlisExport.UI;
 using Belderix.Host;
 using Xunit;
@@ -88,6 +90,24 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
             Assert.Contains("No job with id 5 found.", text);
             Assert.Contains("Table TB_PERIMETER not found.", text);
             Assert.False(File.Exists(Path.Combine(folder, "a.itf")));
+        }
+
+        [Fact]
+        public void DataModelUpdateIsForServerDatabasesAndStopsOnModelsWithoutCaption()
+        {
+            var plugIn = new DataModel.StructureUpdatePlugIn();
+            Assert.False(plugIn.IsModuleAvailable(Connection.Identifier));
+            Assert.True(plugIn.IsModuleAvailable(new ConnectionIdentifier.Oracle()));
+
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "INSERT INTO ILI_MODEL (ID, ACTIVE, MODEL_NAME) VALUES (2, 1, 'Abwasser'); DROP TABLE ILI_TOPIC;";
+                command.ExecuteNonQuery();
+            }
+            var error = Assert.Throws<StructureUpdateException>(() => plugIn.Update(new DocumentStructure(Connection)));
+
+            Assert.Equal("Empty values in ILI_MODEL.CAPTION: this is not allowed.", error.Message);
+            Assert.False(Connection.ExistsTable("ILI_TOPIC"));
         }
     }
 }
