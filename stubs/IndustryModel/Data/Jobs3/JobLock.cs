@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobLock: selects a job for a while;
-// disposing the lock selects the job that was selected before.
+// disposing the lock selects the job that was selected before (or none).
 using System;
 
 namespace Autodesk.Map.IM.Data.Jobs3
@@ -18,7 +18,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
         /// <summary>The lock with the job selected; null (and why) when the job cannot be selected.</summary>
         public static IDisposable SetAndLockTemporaryJob(TBConnection connection, Job job, out string failureMessage)
         {
-            var previous = connection.Jobs.Selected;
+            var previous = connection.Jobs.HasSelected ? connection.Jobs.Selected : null;
             if (!connection.Jobs.SetSelectedJob(job))
             {
                 failureMessage = "No job to select.";
