@@ -52,7 +52,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
             var lines = Itf("out.itf");
             Assert.Equal("SCNT", lines[0]);
             Assert.Equal(new[] { "////", "MTID INTERLIS1", "MODL Wasser", "TOPI Leitungen", "TABL Leitung",
-                "OBJE 7 Haupt_strasse 600000.500 200000.250", "OBJE 8 @ 600100.000 200100.000", "ETAB", "ETOP", "EMOD", "ENDE" }, lines.Skip(2));
+                "OBJE 7 Haupt_strasse 600000.500 200000.250", "STPT 600000.00 200000.00", "LIPT 600010.00 200000.00", "ELIN",
+                "OBJE 8 @ 600100.000 200100.000", "STPT 600100.00 200100.00", "LIPT 600110.00 200100.00", "ELIN",
+                "ETAB", "ETOP", "EMOD", "ENDE" }, lines.Skip(2));
             Assert.Contains("Writing table Leitung", File.ReadAllText(Path.Combine(folder, "out.log")));
             Assert.Equal(0L, new DBTable(Connection, "ILI_EXPORT").GetRowCount(null));
         }
