@@ -9,11 +9,14 @@ namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>DATAMODELUPDATE [CLASS]: runs the data model updates (of that class only, when named) on the document.</summary>
+        /// <summary>
+        /// DATAMODELUPDATE [CLASS [answers...]]: runs the data model updates (of that class only, when
+        /// named) on the document. Message boxes take the typed answers.
+        /// </summary>
         [HostAction("DATAMODELUPDATE")]
         public void UpdateDataModel(IList<string> words)
         {
-            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(XmlBasedDocumentStructureUpdatePlugIn).IsAssignableFrom(t) && !t.IsAbstract && (words.Count == 0 || t.Name == words[0] || t.FullName == words[0])))
+            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(XmlBasedDocumentStructureUpdatePlugIn).IsAssignableFrom(t) && !t.IsAbstract && (words.Count == 0 || t.Name == words[0] || t.FullName == words[0])).ToList())
             {
                 var plugIn = (XmlBasedDocumentStructureUpdatePlugIn)Activator.CreateInstance(type);
                 if (!plugIn.IsModuleAvailable(Document.Connection.Identifier))
@@ -27,7 +30,7 @@ namespace Belderix.Host
                     continue;
                 }
                 output.WriteLine($"Data model update {plugIn.DataModelCodeText} ({plugIn.DataModelCode}, {plugIn.Category()})");
-                plugIn.Update(new DocumentStructure(Document.Connection));
+                RunWithAnswers(words.Skip(1), () => Try(type, () => plugIn.Update(new DocumentStructure(Document.Connection))));
             }
         }
     }

@@ -4,7 +4,6 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
 using Autodesk.Map.IM.ImageResources.Tiff;
-using Autodesk.Map.IM.Services;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.Metadata.Controllers;

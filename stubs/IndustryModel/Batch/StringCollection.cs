@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a batch parameter that
-// holds several texts.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Batch.StringCollection: a batch parameter holding
+// several texts.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Batch

@@ -15,6 +15,12 @@ namespace Autodesk.Map.IM.Data
             Name = name;
         }
 
+        /// <summary>A new domain; it reaches the database with DomainCollection.Insert.</summary>
+        public Domain(TBConnection connection, string name, string caption)
+            : this(connection, name)
+        {
+        }
+
         public string Name { get; }
 
         /// <summary>The domain's id in TB_DICTIONARY (F_CLASS_ID), 0 when it has none.</summary>
@@ -22,13 +28,20 @@ namespace Autodesk.Map.IM.Data
 
         public string Caption => Name;
 
-        /// <summary>The entries, read from the table.</summary>
-        public List<DomainEntry> Entries
+        private DomainEntryList entries;
+
+        /// <summary>The entries, read from the table when first asked for; changes to the list reach the table with DomainCollection.Update.</summary>
+        public DomainEntryList Entries => entries ?? (entries = ReadEntries());
+
+        private DomainEntryList ReadEntries()
         {
-            get
             {
+                if (!connection.ExistsTable(Name))
+                {
+                    return new DomainEntryList();
+                }
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
-                var entries = new List<DomainEntry>();
+                var entries = new DomainEntryList();
                 using (var command = new SqliteCommand($"SELECT ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
                 using (var reader = command.ExecuteReader())
                 {
@@ -41,7 +54,31 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
-        /// <summary>Writes the entry's short value to its row (the table gets a SHORT_VALUE column when it has none).</summary>
+        /// <summary>Writes the entries of the list as the rows of the domain table (made when missing).</summary>
+        internal void WriteEntries()
+        {
+            using (var create = new SqliteCommand($"CREATE TABLE IF NOT EXISTS {FeatureClass.Quote(Name)} (ID INTEGER PRIMARY KEY, VALUE TEXT, SHORT_VALUE TEXT)", connection.Database))
+            {
+                create.ExecuteNonQuery();
+            }
+            var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
+            using (var delete = new SqliteCommand($"DELETE FROM {FeatureClass.Quote(Name)}", connection.Database))
+            {
+                delete.ExecuteNonQuery();
+            }
+            foreach (var entry in Entries)
+            {
+                using (var insert = new SqliteCommand($"INSERT INTO {FeatureClass.Quote(Name)} (ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)}) VALUES (@id, @value{(hasShortValue ? ", @short" : string.Empty)})", connection.Database))
+                {
+                    insert.Parameters.AddWithValue("@id", entry.ID);
+                    insert.Parameters.AddWithValue("@value", (object)entry.Value ?? System.DBNull.Value);
+                    insert.Parameters.AddWithValue("@short", (object)entry.ShortValue ?? System.DBNull.Value);
+                    insert.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>Writes the entry's value and short value to its row (the table gets a SHORT_VALUE column when it has none).</summary>
         internal void Update(DomainEntry entry)
         {
             if (!new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE"))
@@ -51,8 +88,9 @@ namespace Autodesk.Map.IM.Data
                     alter.ExecuteNonQuery();
                 }
             }
-            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET SHORT_VALUE = @value WHERE ID = @id", connection.Database))
+            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET VALUE = @text, SHORT_VALUE = @value WHERE ID = @id", connection.Database))
             {
+                command.Parameters.AddWithValue("@text", entry.Value);
                 command.Parameters.AddWithValue("@value", entry.ShortValue);
                 command.Parameters.AddWithValue("@id", entry.ID);
                 command.ExecuteNonQuery();

@@ -7,7 +7,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureClass
+    public partial class FeatureClass
     {
         private long lastFid;
 
@@ -78,7 +78,7 @@ namespace Autodesk.Map.IM.Data
                 {
                     while (reader.Read())
                     {
-                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0 });
+                        definitions.Add(new Attribute(reader.GetString(1), DBNull.Value) { DeclaredType = reader.GetValue(2) as string ?? string.Empty, IsPrimaryKey = Convert.ToInt64(reader.GetValue(5)) > 0, Nullable = Convert.ToInt64(reader.GetValue(3)) == 0, Default = reader.IsDBNull(4) ? null : reader.GetValue(4) });
                     }
                 }
                 return new Attributes(definitions);
@@ -87,6 +87,38 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>The relations in which this class is the parent.</summary>
+        public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+
+        /// <summary>The features with those FIDs; FIDs not found are left out.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, IEnumerable<long> fids) =>
+            new FeatureList(fids.Select(GetFeature).Where(f => f != null).ToList());
+
+        /// <summary>
+        /// The relations in which this class is the child: its foreign keys, each a column holding
+        /// the key (the referenced column, else FID) of a parent table.
+        /// </summary>
+        public List<Relation> ParentRelations
+        {
+            get
+            {
+                var relations = new List<Relation>();
+                using (var command = new SqliteCommand("SELECT \"table\", \"from\", \"to\" FROM pragma_foreign_key_list(@name)", Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@name", Name);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var parent = Connection.FeatureClasses[reader.GetString(0)] ?? throw new FeatureClassNotFoundException(reader.GetString(0));
+                            relations.Add(new Relation(this, reader.GetString(1), parent, reader.IsDBNull(2) ? Feature.FidColumn : reader.GetString(2)));
+                        }
+                    }
+                }
+                return relations;
+            }
+        }
 
         /// <summary>The rule bases (attached feature rules) of the class.</summary>
         public RuleBaseCollection RuleBases => new RuleBaseCollection(Connection, Connection.RuleBases.Where(r => string.Equals(r.FeatureClass.Name, Name, StringComparison.OrdinalIgnoreCase)));
@@ -144,10 +176,36 @@ namespace Autodesk.Map.IM.Data
             return feature;
         }
 
+        /// <summary>A new feature of this class with the next free FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(Feature source) => CopyValues(CreateFeature(), source);
+
+        /// <summary>A feature of this class with that FID and the values of the source feature's attributes that this class has too.</summary>
+        public Feature CreateFeature(long fid, Feature source)
+        {
+            var feature = CopyValues(new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value)), source);
+            feature.Attributes[Feature.FidColumn].Value = fid;
+            return feature;
+        }
+
+        private static Feature CopyValues(Feature feature, Feature source)
+        {
+            foreach (var attribute in source.Attributes.Where(a => !string.Equals(a.Name, Feature.FidColumn, StringComparison.OrdinalIgnoreCase)))
+            {
+                var target = feature.Attributes[attribute.Name];
+                if (target != null)
+                {
+                    target.Value = attribute.Value;
+                }
+            }
+            return feature;
+        }
+
         /// <summary>The feature with that FID, or null.</summary>
         public Feature GetFeature(long fid) => Select($"{Quote(Feature.FidColumn)} = @fid", new Dictionary<string, object> { ["@fid"] = fid }).FirstOrDefault();
 
         /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
+        public long GetFeatureCount() => GetFeatureCount(string.Empty);
+
         public long GetFeatureCount(string whereClause)
         {
             using (var command = new SqliteCommand($"SELECT COUNT(*) FROM {Quote(Name)}" + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + whereClause), Connection.Database))
@@ -177,6 +235,32 @@ namespace Autodesk.Map.IM.Data
             var fid = names.Count;
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
+        }
+
+        /// <summary>Writes the new features one after another (see InsertFeature); answers how many were written.</summary>
+        public int InsertFeatures(IEnumerable<Feature> features)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                InsertFeature(ref written);
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>Writes the stored features back one after another (see UpdateFeature); answers how many were written.</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes)
+        {
+            var count = 0;
+            foreach (var feature in features)
+            {
+                var written = feature;
+                UpdateFeature(ref written);
+                count++;
+            }
+            return count;
         }
 
         private string caption;
@@ -278,9 +362,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
 
-        /// <summary>The FIDs of the features the SQL condition selects (null: all); the table's alias is f.</summary>
-        public ICollection<long> GetFeatureIDs(string whereClause) => Select(whereClause ?? "1 = 1", new Dictionary<string, object>()).Select(f => f.FID).ToList();
-
         /// <summary>The FIDs of the features whose geometry stands in one of the mask's relations to one of the polygons.</summary>
         public ICollection<long> GetFeatureIDs(Spatial_Mask.Struct mask, Graphic.MultiPolygon polygons)
         {
@@ -308,10 +389,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The classes below this one; none (see ParentFeatureClass).</summary>
         public IList<FeatureClass> ChildFeatureClasses { get; } = new List<FeatureClass>();
 
+        /// <summary>Deletes the features, each after the before-delete feature rules of the class ran on it.</summary>
         public void DeleteFeatures(long[] fids)
         {
             foreach (var fid in fids)
             {
+                Connection.RuleBases.FireBeforeDelete(this, fid);
                 using (var command = new SqliteCommand($"DELETE FROM {Quote(Name)} WHERE {Quote(Feature.FidColumn)} = @fid", Connection.Database))
                 {
                     command.Parameters.AddWithValue("@fid", fid);

@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Data
 
         public long ID { get; }
 
+        /// <summary>The column the rule computes, where the administrator named one.</summary>
+        public string ExecuteColumn { get; set; }
+
         /// <summary>The rule's name, e.g. "GB_Insert_DateCreation_BI".</summary>
         public string Name { get; }
 
@@ -33,17 +36,26 @@ namespace Autodesk.Map.IM.Data
 
         internal RuleTriggerEvent? TriggerEvent { get; }
 
+        /// <summary>A before-delete rule.</summary>
+        internal bool BeforeDelete { get; private set; }
+
         /// <summary>An after-delete rule.</summary>
         internal bool AfterDelete { get; private set; }
+
+        /// <summary>Whether the method is a rule: it has one of the rule attributes.</summary>
+        internal bool IsRule => TriggerEvent.HasValue || BeforeDelete || AfterDelete;
 
         /// <summary>The definition that the method's rule attribute gives.</summary>
         internal static RuleDef Of(MethodInfo method, System.Type plugInType)
         {
             var before = method.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>();
             var after = method.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>();
+            var beforeDelete = method.GetCustomAttribute<BeforeDeleteFeatureRuleDefAttribute>();
             var afterDelete = method.GetCustomAttribute<AfterDeleteFeatureRuleDefAttribute>();
-            return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? afterDelete?.Id ?? 0, before?.Name ?? after?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
+            return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? beforeDelete?.Id ?? afterDelete?.Id ?? 0,
+                before?.Name ?? after?.Name ?? beforeDelete?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
             {
+                BeforeDelete = beforeDelete != null,
                 AfterDelete = afterDelete != null,
             };
         }

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Spatial_Mask: the spatial relations of a
-// query (Oracle's SDO_RELATE mask names, "INSIDE+COVEREDBY+...") and their parsed form.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Spatial_Mask: the spatial relations a feature
+// query can ask for (Oracle's SDO_RELATE mask names, "INSIDE+COVEREDBY+...") and their parsed form.
 using System;
 
 namespace Autodesk.Map.IM.Data
@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Data
     {
         public struct Struct
         {
+            internal string Mask;
             public bool Touch;
             public bool OverlapBdyDisjoint;
             public bool OverlapBdyIntersect;
@@ -20,11 +21,11 @@ namespace Autodesk.Map.IM.Data
             public bool On;
         }
 
-        /// <summary>The mask of the names joined by '+' (case does not matter); unknown names are an error.</summary>
+        /// <summary>The relations of the names joined by '+' (for example "inside"; case does not matter).</summary>
         public static Struct GetStruct(string mask)
         {
-            var result = new Struct();
-            foreach (var name in (mask ?? string.Empty).Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
+            var result = new Struct { Mask = mask.ToLowerInvariant() };
+            foreach (var name in mask.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 switch (name.Trim().ToUpperInvariant())
                 {
@@ -38,7 +39,6 @@ namespace Autodesk.Map.IM.Data
                     case "COVERS": result.Covers = true; break;
                     case "ANYINTERACT": result.AnyInteract = true; break;
                     case "ON": result.On = true; break;
-                    default: throw new ArgumentException("Unknown spatial mask " + name, nameof(mask));
                 }
             }
             return result;

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersionBase: one
 // step of a data model update, bringing the document to its version. A step either is given its
-// version and description, or names them itself and updates the structure when its condition holds.
+// version and description, or names them itself and does its work when its condition holds.
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
 
@@ -8,31 +8,38 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract class DocumentStructureUpdateVersionBase
     {
-        private readonly VersionNumber version;
-        private readonly string description;
+        protected DocumentStructureUpdateVersionBase(VersionNumber version, string description)
+        {
+            Version = version;
+            Description = description;
+        }
 
+        /// <summary>A step that gives its version, commentary, condition and work by overriding them.</summary>
         protected DocumentStructureUpdateVersionBase()
         {
         }
 
-        protected DocumentStructureUpdateVersionBase(VersionNumber version, string description)
-        {
-            this.version = version;
-            this.description = description;
-        }
+        public virtual VersionNumber Version { get; }
 
-        public virtual VersionNumber Version => version;
+        public string Description { get; }
 
-        public virtual string Commentary => description;
+        public virtual string Commentary => Description;
 
-        public string Description => Commentary;
-
-        /// <summary>False when the step is to be skipped.</summary>
+        /// <summary>Whether the step's work is to be done on the document.</summary>
         public virtual bool UpdateCondition => true;
 
-        /// <summary>The connection of the document being updated.</summary>
-        protected TBConnection TBConnection { get; private set; }
+        /// <summary>The document the step runs on.</summary>
+        public Data.TBConnection TBConnection { get; set; }
 
+        /// <summary>The step's work on <see cref="TBConnection"/>.</summary>
+        public virtual void UpdateStructure()
+        {
+        }
+
+        /// <summary>The step's work on <see cref="TBConnection"/>, showing its progress.</summary>
+        public virtual void UpdateStructure(IStatusDisplay status) => UpdateStructure();
+
+        /// <summary>Runs the step on the document (its work when its condition holds).</summary>
         public virtual void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
@@ -42,8 +49,7 @@ namespace Autodesk.Map.IM.Update
             }
         }
 
-        public virtual void UpdateStructure(IStatusDisplay status)
-        {
-        }
+        protected void SendUpdateInfoMessage(string message) =>
+            Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Update Information: {message}");
     }
 }

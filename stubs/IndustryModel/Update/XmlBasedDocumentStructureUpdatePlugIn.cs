@@ -2,7 +2,9 @@
 // data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
 // <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
-// document lacks them and runs the version steps in order of their version.
+// document lacks them and runs, in order, the version steps above the version the document has of
+// the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code). The handlers the
+// plug-in attaches to its versions run before the tables are made (before) and after (after).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,28 +17,30 @@ namespace Autodesk.Map.IM.Update
 {
     public abstract class XmlBasedDocumentStructureUpdatePlugIn
     {
-        /// <summary>The code of the data model: the Code attribute of the data model file ("major.minor.number").</summary>
-        public virtual DMCodeNumber DataModelCode
-        {
-            get
-            {
-                var code = ((string)LoadDataModel().Root.Attribute("Code") ?? "0.0.0").Split('.').Select(int.Parse).ToArray();
-                return new DMCodeNumber(code[0], code[1], code[2]);
-            }
-        }
+        private const string VersionTheme = "DATAMODEL";
 
-        /// <summary>The name of the data model: the Name attribute of the data model file.</summary>
-        public virtual string DataModelCodeText => (string)LoadDataModel().Root.Attribute("Name") ?? GetType().Namespace;
+        public virtual DMCodeNumber DataModelCode => null;
 
-        /// <summary>The connection of the document being updated.</summary>
-        protected TBConnection TBConnection { get; private set; }
+        public virtual string DataModelCodeText => GetType().FullName;
 
-        /// <summary>The version the document's data model has; a new document has none (0.0.0).</summary>
-        protected VersionNumber GetCurrentVersion() => new VersionNumber(0, 0, 0);
+        /// <summary>The document the update runs on.</summary>
+        public TBConnection TBConnection { get; private set; }
 
-        /// <summary>Attaches handlers to run before and after the structure update of a version.</summary>
+        protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
+
+        protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
+
+        /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
         protected virtual void AttachVersionEvents(IDictionary<Version, XmlBasedStructureVersionEvents> versionEvents)
         {
+        }
+
+        /// <summary>The version of the data model the document has (0.0.0 when it has none).</summary>
+        protected VersionNumber GetCurrentVersion()
+        {
+            var setting = TBConnection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
+            var version = Version.TryParse(setting?.Value, out var installed) ? installed : new Version(0, 0, 0);
+            return new VersionNumber(version.Major, version.Minor, version.Build);
         }
 
         public virtual bool LicenseAvailable() => true;
@@ -66,16 +70,6 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        private XDocument LoadDataModel()
-        {
-            GetXmlStructurePath(out var file, out var resourceName);
-            using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
-                ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
-            {
-                return XDocument.Load(stream);
-            }
-        }
-
         /// <summary>The events of each version the plug-in names (made when first asked for).</summary>
         private class VersionEventsByVersion : Dictionary<Version, XmlBasedStructureVersionEvents>, IDictionary<Version, XmlBasedStructureVersionEvents>
         {
@@ -91,11 +85,17 @@ namespace Autodesk.Map.IM.Update
             }
         }
 
-        /// <summary>Creates the data model's tables and runs the update steps on the document.</summary>
+        /// <summary>Creates the data model's tables and runs the update steps the document lacks.</summary>
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
-            var dataModel = LoadDataModel();
+            GetXmlStructurePath(out var file, out var resourceName);
+            XDocument dataModel;
+            using (var stream = file != null ? file.OpenRead() : GetType().Assembly.GetManifestResourceStream(resourceName)
+                ?? throw new FileNotFoundException($"The data model {resourceName} is not embedded."))
+            {
+                dataModel = XDocument.Load(stream);
+            }
             var versionEvents = new VersionEventsByVersion();
             AttachVersionEvents(versionEvents);
             foreach (var events in versionEvents.OrderBy(e => e.Key))
@@ -108,15 +108,21 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
-            updateHelper.TBConnection.LoadMetaTables(true);
+            var connection = updateHelper.TBConnection;
+            connection.LoadMetaTables(true);
             foreach (var events in versionEvents.OrderBy(e => e.Key))
             {
                 events.Value.OnAfterStructureUpdate(this, events.Key);
             }
-            foreach (var version in GetConventionalStructureVersions().OrderBy(v => v.Version))
+            var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
+            var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
+            foreach (var step in GetConventionalStructureVersions().Where(s => s.Version.Version > installed).OrderBy(s => s.Version))
             {
-                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {version.Version}: {version.Description}");
-                version.Update(updateHelper);
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {step.Version}: {step.Description}");
+                step.Update(updateHelper);
+                setting = setting ?? connection.TbSettings.Add(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL");
+                setting.Value = step.Version.ToString();
+                connection.TbSettings.Update(setting);
             }
         }
     }

@@ -1,15 +1,16 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobPerimeter: a perimeter of a job.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.JobPerimeter: a row of the
+// TB_JOB_PERIMETER table (ID, JOB_ID, PERIMETER_TYPE, GEOM).
 namespace Autodesk.Map.IM.Data.Jobs3
 {
     public class JobPerimeter
     {
-        public JobPerimeter(PerimeterType type, Graphic.Geometry geometry)
+        internal JobPerimeter(long id, Graphic.Geometry geometry)
         {
-            Type = type;
+            ID = id;
             Geometry = geometry;
         }
 
-        public PerimeterType Type { get; }
+        public long ID { get; }
 
         public Graphic.Geometry Geometry { get; }
     }

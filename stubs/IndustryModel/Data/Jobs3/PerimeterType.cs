@@ -1,9 +1,11 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.PerimeterType: the kinds of a job's perimeter.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Jobs3.PerimeterType: the kinds of job
+// perimeters (the PERIMETER_TYPE column of TB_JOB_PERIMETER).
 namespace Autodesk.Map.IM.Data.Jobs3
 {
     public enum PerimeterType
     {
-        SelectArea,
-        EditArea
+        Calculation = 1,
+        Right = 2,
+        SelectArea = 3
     }
 }

@@ -31,9 +31,6 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
-        /// <summary>The first column of the first row, or null when there is no row.</summary>
-        public object ExecuteScalar() => Bind().ExecuteScalar();
-
         /// <summary>Drops the carriage returns of the command text (the database takes plain line ends).</summary>
         public void FixWhiteSpaceInCommandText() => CommandText = CommandText.Replace("\r", string.Empty);
 
@@ -54,9 +51,12 @@ namespace Autodesk.Map.IM.Data.Provider
             }
             return changed;
         }
+        /// <summary>The first column of the first row; null when there is none.</summary>
+        public object ExecuteScalar() => Bind().ExecuteScalar();
 
         private SqliteCommand Bind()
         {
+            command.CommandText = OracleSql.Translate(command.CommandText);
             command.Parameters.Clear();
             foreach (var parameter in Parameters)
                 command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);

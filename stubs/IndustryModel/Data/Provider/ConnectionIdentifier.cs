@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Data.Provider
     {
         public abstract string DatabaseType { get; }
 
+        /// <summary>The database named in short: the file of a SQLite database, else its type.</summary>
+        public virtual string ShortConnectionString => DatabaseType;
+
         /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
         public virtual bool EnterpriseMode => false;
 
@@ -21,6 +24,8 @@ namespace Autodesk.Map.IM.Data.Provider
 
             public override string DatabaseType => "SQLite";
 
+            public override string ShortConnectionString => FileName;
+
             /// <summary>The file must exist: a connection opens a database, it creates none.</summary>
             internal override string ConnectionString => new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;
         }
@@ -31,7 +36,13 @@ namespace Autodesk.Map.IM.Data.Provider
 
             public override bool EnterpriseMode => true;
 
-            internal override string ConnectionString => "Data Source=:memory:";
+            /// <summary>The login user: the schema of the document.</summary>
+            public string UserName { get; set; }
+
+            /// <summary>The SQLite file that plays the schema; none gives a private in-memory database.</summary>
+            public string FileName { get; set; }
+
+            internal override string ConnectionString => string.IsNullOrEmpty(FileName) ? "Data Source=:memory:" : new Mono.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = FileName, FailIfMissing = true }.ConnectionString;
         }
     }
 }

@@ -20,5 +20,11 @@ namespace Autodesk.Map.IM.Data.Provider
         NUMBER,
         CHAR,
         DBDT_INT32,
+        Number,
+        FloatingPointNumber,
+        Double,
+        Varchar,
+        String,
+        NString,
     }
 }
