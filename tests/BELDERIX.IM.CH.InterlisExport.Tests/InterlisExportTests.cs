@@ -78,7 +78,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
             var exported = new DBTable(Connection, "ILI_EXPORT").GetRows().Cast<Row>().Single();
             Assert.Equal(7L, exported.Attributes["FEATURE_ID"].ValueLong);
             Assert.Equal(42L, exported.Attributes["F_CLASS_ID"].ValueLong);
-            Assert.Equal(0L, exported.Attributes["JOB_ID"].ValueLong);
+            Assert.Equal(1L, exported.Attributes["JOB_ID"].ValueLong);
         }
 
         [Fact]

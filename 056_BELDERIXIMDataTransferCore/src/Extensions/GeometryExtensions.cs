@@ -14,8 +14,8 @@ namespace BELDERIX.IM.Data.Transfer.Core.Extensions
             IEnumerable<Point> points = geometry switch
             {
                 Point point => new[] { point },
-                LineString line => line.Points,
                 Polygon polygon => polygon.Ring,
+                LineString line => line.Points,
                 _ => new Point[0]
             };
             foreach (Point point in points)

@@ -10,8 +10,8 @@ namespace Autodesk.Map.IM.Data
     public partial class FeatureClass
     {
         /// <summary>The FIDs of the rows that the SQL condition selects (null: all).</summary>
-        public long[] GetFeatureIDs(string whereClause) =>
-            Select(whereClause ?? "1 = 1", new Dictionary<string, object>()).Select(f => f.FID).ToArray();
+        public FeatureIdList GetFeatureIDs(string whereClause) =>
+            new FeatureIdList(Select(whereClause ?? "1 = 1", new Dictionary<string, object>()).Select(f => f.FID));
 
         /// <summary>The features whose geometry stands in that relation ("inside", "anyinteract") to the geometry.</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, Spatial_Mask.Struct mask, Graphic.Geometry geometry)

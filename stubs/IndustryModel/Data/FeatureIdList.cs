@@ -1,0 +1,16 @@
+// Stand-in for the FIDs a feature class query answers (FeatureClass.GetFeatureIDs): a list of FIDs that
+// callers also take as an array.
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class FeatureIdList : List<long>
+    {
+        public FeatureIdList(IEnumerable<long> fids)
+            : base(fids)
+        {
+        }
+
+        public static implicit operator long[](FeatureIdList fids) => fids.ToArray();
+    }
+}
