@@ -9,5 +9,10 @@ namespace Autodesk.Map.IM.Config
 
         /// <summary>The name of the running host product.</summary>
         public static string CurrentProductName => "Industry Model " + CurrentlyRunning;
+        /// <summary>The Industry Model application (the product the stand-in host runs as).</summary>
+        public const Product Application = Product.CAD;
+
+        /// <summary>The Industry Model desktop.</summary>
+        public const Product Desktop = Product.ENV;
     }
 }

@@ -28,5 +28,15 @@ namespace Autodesk.Map.IM.Data
         ntObjectLinkEvent,
         ntObjectLinkFeature,
         ntObjectView,
+        Compound,
+        PlotCompound,
+        CompoundElement,
+        CompoundSurface,
+        Surface,
+        SurfaceSimple,
+        Symbol,
+        LineOrBoundary,
+        Basic,
+        View,
     }
 }

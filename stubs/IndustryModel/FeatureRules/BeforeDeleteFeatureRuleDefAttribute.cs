@@ -22,5 +22,7 @@ namespace Autodesk.Map.IM.FeatureRules
         public string Description { get; }
 
         public string Version { get; }
+
+        public string Group { get; set; }
     }
 }

@@ -52,6 +52,11 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
+        /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
+        public event RecordModifyCancelEventHandler RecordUpdating;
+
+        public void OnRecordUpdating(object sender, RecordModifyCancelEventArgs e) => RecordUpdating?.Invoke(sender, e);
+
         private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }
 }

@@ -1,16 +1,23 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.LinePoint: a point of a line and how the
-// line reaches it.
+// Stand-in for the Industry Model's LinePoint: a point of a line with its interpretation.
 namespace Autodesk.Map.IM.Graphic
 {
     public class LinePoint : Point
     {
-        public LinePoint(Point point, Interpretations interpretation)
-            : base(point.X, point.Y)
+        public LinePoint(double x, double y) : this(x, y, Interpretations.Linear)
         {
-            Z = point.Z;
+        }
+
+        public LinePoint(double x, double y, Interpretations interpretation) : base(x, y)
+        {
             Interpretation = interpretation;
         }
 
-        public Interpretations Interpretation { get; }
+        public LinePoint(Point point, Interpretations interpretation)
+            : this(point.X, point.Y, interpretation)
+        {
+            Z = point.Z;
+        }
+
+        public Interpretations Interpretation { get; set; }
     }
 }

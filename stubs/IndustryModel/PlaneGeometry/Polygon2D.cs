@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.PlaneGeometry.Polygon2D: a polygon on the plane
 // (an outer ring and inner rings), computed with NetTopologySuite.
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Graphic;
 using Nts = NetTopologySuite.Geometries;
@@ -20,6 +21,12 @@ namespace Autodesk.Map.IM.PlaneGeometry
         {
         }
 
+        /// <summary>The polygon of the ring of segments (each segment's start, then the last one's end).</summary>
+        public Polygon2D(IList<LineSegment2D> outerRing)
+            : this(Factory.CreatePolygon(outerRing.Select(s => new Nts.Coordinate(s.Start.X, s.Start.Y)).Concat(outerRing.Skip(outerRing.Count - 1).Select(s => new Nts.Coordinate(s.End.X, s.End.Y))).ToArray()))
+        {
+        }
+
         internal Nts.Polygon Nts { get; private set; }
 
         public Line2D OuterRing => new Line2D(Nts.Shell.Coordinates.Select(c => new Point(c.X, c.Y)));
@@ -29,18 +36,24 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public void RemoveInnerRingAt(int index) =>
             Nts = Factory.CreatePolygon(Nts.Shell, Nts.Holes.Where((h, i) => i != index).ToArray());
 
+        public BoundingBox<Polygon2D> CalculateBoundingBox()
+        {
+            var envelope = Nts.EnvelopeInternal;
+            return new BoundingBox<Polygon2D>(envelope.MinX, envelope.MinY, envelope.MaxX, envelope.MaxY);
+        }
+
         /// <summary>The polygon with the points dropped that lie within the tolerance of the line through their neighbours.</summary>
         public Polygon2D GetSimplified(Tolerance tolerance) =>
             new Polygon2D(NetTopologySuite.Simplify.DouglasPeuckerSimplifier.Simplify(Nts, tolerance.Distance) as Nts.Polygon ?? Nts);
 
         public Graphic.Polygon ToPolygon() => new Graphic.Polygon(Points(Nts.Shell), Nts.Holes.Select(Points));
 
-        private static System.Collections.Generic.IEnumerable<Point> Points(Nts.LineString ring) => ring.Coordinates.Select(c => new Point(c.X, c.Y));
+        private static IEnumerable<Point> Points(Nts.LineString ring) => ring.Coordinates.Select(c => new Point(c.X, c.Y));
 
         /// <summary>The polygon (with its holes) as NetTopologySuite's; null when a ring is not closed or too short.</summary>
         internal static Nts.Polygon ToNts(Graphic.Polygon polygon)
         {
-            Nts.LinearRing Ring(System.Collections.Generic.IEnumerable<Point> points)
+            Nts.LinearRing Ring(IEnumerable<Point> points)
             {
                 var coordinates = points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
                 return coordinates.Length >= 4 && coordinates[0].Equals2D(coordinates[coordinates.Length - 1]) ? Factory.CreateLinearRing(coordinates) : null;

@@ -41,6 +41,9 @@ namespace Autodesk.Map.IM.Settings
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
         public void Delete(string theme, string key, Dependency dependency) => connection.TbSettings.Delete(theme, key, dependency.ToString());
+        /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
+        public int ReadInt32(string theme, string key, Dependency dependency, int defaultValue) =>
+            int.TryParse(ReadString(theme, key, dependency), out var value) ? value : defaultValue;
 
         public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 

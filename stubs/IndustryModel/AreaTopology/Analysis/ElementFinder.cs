@@ -1,22 +1,32 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.AreaTopology.Analysis.ElementFinder: the centroids
-// inside the topology's polygons and the lines on their borders, found by their geometries.
+// Stand-in for the Industry Model's ElementFinder: finds the elements of an area topology, by the tables
+// that link them (centroid mapping TCEN: FID_CENTROID, FID_TSUR; edges: EAREA, SAREA) or by the
+// geometries of its polygons (centroids inside them, lines on their borders).
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Doc.Topologies;
 using NetTopologySuite.IO;
 
 namespace Autodesk.Map.IM.AreaTopology.Analysis
 {
     public class ElementFinder : IElementFinder
     {
-        private readonly Data.Doc.Topologies.AreaTopology topology;
+        private readonly Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology topology;
         private readonly WKTReader reader = new WKTReader();
 
-        public ElementFinder(TBConnection connection, Data.Doc.Topologies.AreaTopology topology)
+        public ElementFinder(TBConnection connection, Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology topology)
         {
             this.topology = topology;
         }
+
+        public FeatureList CentroidsInside(long surfaceFid)
+        {
+            var ids = topology.CentroidMappingClass.GetFeatures($"FID_TSUR = {surfaceFid}").Select(m => m.Attributes["FID_CENTROID"].ValueLong);
+            var result = new FeatureList();
+            result.AddRange(ids.Select(id => topology.CentroidClass.GetFeature(id)).Where(f => f != null));
+            return result;
+        }
+
+        public FeatureList LinesBordering(long surfaceFid) => topology.EdgeClass.GetFeatures($"EAREA = {surfaceFid} or SAREA = {surfaceFid}");
 
         public ICollection<long> CentroidsFidsInside(ICollection<long> polygonFids)
         {

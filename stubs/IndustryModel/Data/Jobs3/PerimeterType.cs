@@ -6,6 +6,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
     {
         Calculation = 1,
         Right = 2,
-        SelectArea = 3
+        Exterior = 3,
+        AnyInteract = 4,
+        SelectArea = 5,
     }
 }

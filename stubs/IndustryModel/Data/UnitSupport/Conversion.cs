@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.UnitSupport.Conversion: angle conversions.
+// Stand-in for the Industry Model's unit Conversion: values between the internal units (radians, meters) and a unit.
 using System;
 
 namespace Autodesk.Map.IM.Data.UnitSupport
@@ -29,5 +29,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
                     throw new NotSupportedException($"{unit} is no angle unit.");
             }
         }
+        public static double FromInternalUnit(double value, MeasuringUnit unit) =>
+            unit == MeasuringUnit.Degree ? value * 180 / System.Math.PI : value;
     }
 }

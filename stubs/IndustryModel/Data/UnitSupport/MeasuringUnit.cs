@@ -5,8 +5,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnit
     {
         Degree,
-        Unity,
+        Meter,
+        SquareMeter,
         Radian,
+        Unity,
         Grad,
     }
 }

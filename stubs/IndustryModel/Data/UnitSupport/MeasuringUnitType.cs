@@ -6,5 +6,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     {
         Orientation,
         Direction,
+        Angle,
+        Length,
+        Area,
+        PlaneCoordinate,
     }
 }

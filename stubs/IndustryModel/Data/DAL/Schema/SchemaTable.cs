@@ -47,8 +47,8 @@ namespace Autodesk.Map.IM.Data.DAL.Schema
 
         private static object Convert(object value, Type type)
         {
-            if (typeof(Geometry).IsAssignableFrom(type))
-                return Geometry.FromWkt(System.Convert.ToString(value, CultureInfo.InvariantCulture));
+            if (typeof(Graphic.Geometry).IsAssignableFrom(type))
+                return Graphic.Geometry.FromWkt(System.Convert.ToString(value, CultureInfo.InvariantCulture));
             var target = Nullable.GetUnderlyingType(type) ?? type;
             return System.Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
         }

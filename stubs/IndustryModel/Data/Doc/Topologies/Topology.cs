@@ -14,7 +14,5 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public string Name { get; }
 
         public virtual TopologyType Type => TopologyType.Logical;
-
-        public TBConnection Connection { get; protected set; }
     }
 }
