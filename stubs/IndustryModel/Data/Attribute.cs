@@ -80,6 +80,9 @@ namespace Autodesk.Map.IM.Data
 
         public bool IsPrimaryKey { get; internal set; }
 
+        /// <summary>The geometry as an SQL literal for this geometry column (its WKT text, quoted).</summary>
+        public string GetSqlLiteral(Graphic.Geometry geometry) => "'" + geometry.ToWkt() + "'";
+
         /// <summary>The unit of the column's quantity; the stand-in's columns carry none (null).</summary>
         public UnitSupport.UnitDefinition Unit => null;
         /// <summary>Whether the column takes NULL (a column without NOT NULL).</summary>

@@ -11,6 +11,9 @@ namespace Autodesk.Map.IM.Data
         {
         }
 
+        /// <summary>The number of FIDs (as of an array).</summary>
+        public int Length => Count;
+
         public static implicit operator long[](FeatureIdList fids) => fids.ToArray();
     }
 }
