@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
 {

@@ -14,6 +14,8 @@ namespace Autodesk.Map.IM.Config
         LandManager,
         BatchEngine,
         Map,
+        Admin,
+        TopobaseWebService,
         AutoCADMap,
         VULCAN,
         ProCORE,
@@ -25,6 +27,10 @@ namespace Autodesk.Map.IM.Config
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
+        IM_SIT,
+        TopoExplorer,
+        ApplicationImportExport,
+        Asset,
         Manager = CAD,
     }
 }

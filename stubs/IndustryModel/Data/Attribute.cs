@@ -19,6 +19,13 @@ namespace Autodesk.Map.IM.Data
             this.value = value ?? DBNull.Value;
         }
 
+        /// <summary>A value for the column of that definition.</summary>
+        public Attribute(Attribute definition)
+            : this(definition.Name, null)
+        {
+            DeclaredType = definition.DeclaredType;
+        }
+
         /// <summary>Whether the value was changed since the feature was read.</summary>
         public bool Modified { get; private set; }
 

@@ -33,6 +33,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The key column (the table's primary key, else FID or ID).</summary>
         public Attribute PrimaryKey => attributes.FirstOrDefault(a => a.IsPrimaryKey) ?? this["FID"] ?? this["ID"];
 
+        public void Add(Attribute attribute) => attributes.Add(attribute);
+
         public bool Contains(string name) => this[name] != null;
 
         public bool TryGet(string name, out Attribute attribute)

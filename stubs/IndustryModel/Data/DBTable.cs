@@ -13,9 +13,9 @@ namespace Autodesk.Map.IM.Data
     public class DBTable : Table, IEnumerable<Row>
     {
         private const string IdColumn = "ID";
-        private readonly TBConnection connection;
+        private readonly Provider.Connection connection;
 
-        public DBTable(TBConnection connection, string tableName)
+        public DBTable(Provider.Connection connection, string tableName)
         {
             this.connection = connection;
             TableName = tableName;
@@ -23,11 +23,11 @@ namespace Autodesk.Map.IM.Data
 
         public override string TableName { get; }
 
-        public override TBConnection TableConnection => connection;
+        public override TBConnection TableConnection => connection as TBConnection;
 
         public string Name => TableName;
 
-        public Connection Connection => connection;
+        public Provider.Connection Connection => connection;
 
         public bool Exists() => connection.ExistsTable(TableName);
 
@@ -48,13 +48,15 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, List<DataParameter> parameters) => new RowList(Select(whereClause, parameters));
 
+        /// <summary>The rows the SQL condition selects.</summary>
         public Rows GetRows(string whereClause) => new RowList(Select(whereClause, null));
 
-        public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters.ToList()));
+        /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
+        public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters));
 
-        /// <summary>The rows the condition selects, in the order the ORDER BY clause gives (none: as stored).</summary>
+        /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
-            new RowList(Select(whereClause, parameters.ToList(), orderClause));
+            new RowList(Select(whereClause, parameters, orderClause));
 
         /// <summary>SQLite knows no privileges: every operation on an existing table is allowed.</summary>
         public bool IsDatabaseOperationAllowed(PrivilegeType privilege, out string message)
@@ -96,6 +98,16 @@ namespace Autodesk.Map.IM.Data
             row.Table = this;
             return true;
         }
+
+        /// <summary>Stores the new row (see InsertRow(ref Row)).</summary>
+        public bool InsertRow(ref Row row, bool checkConstraints, bool fireEvents) => InsertRow(ref row);
+
+        /// <summary>Deletes the rows of those IDs; answers how many.</summary>
+        public int DeleteRows(List<long> ids) =>
+            ids.Count == 0 ? 0 : DeleteRows($"{Quote(IdColumn)} IN ({string.Join(", ", ids.Select(id => id.ToString(System.Globalization.CultureInfo.InvariantCulture)))})");
+
+        /// <summary>Deletes the row the SQL condition selects.</summary>
+        public int DeleteRow(string whereClause) => DeleteRows(whereClause);
 
         /// <summary>Writes the row's values to the row of the table with its ID.</summary>
         public void UpdateRow(ref Row row)
@@ -149,7 +161,7 @@ namespace Autodesk.Map.IM.Data
             return columns;
         }
 
-        private List<Row> Select(string whereClause, List<DataParameter> parameters, string orderClause = null)
+        private List<Row> Select(string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
             var rows = new List<Row>();
             using (var command = Command($"SELECT * FROM {Quote(TableName)}", whereClause, parameters, orderClause))
@@ -164,7 +176,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The statement with the condition; Oracle's :name parameters become SQLite's @name.</summary>
-        private SqliteCommand Command(string sql, string whereClause, List<DataParameter> parameters, string orderClause = null)
+        private SqliteCommand Command(string sql, string whereClause, IEnumerable<DataParameter> parameters, string orderClause = null)
         {
             var command = new SqliteCommand(sql + (string.IsNullOrWhiteSpace(whereClause) ? string.Empty : " WHERE " + Regex.Replace(whereClause, @":(\w+)", "@$1"))
                 + (string.IsNullOrWhiteSpace(orderClause) ? string.Empty : " ORDER BY " + orderClause), connection.Database);

@@ -11,6 +11,15 @@ namespace Autodesk.Map.IM.Data
             Number = number;
         }
 
+        /// <summary>The code written as "major.minor.number".</summary>
+        public DMCodeNumber(string code)
+        {
+            var parts = code.Split('.');
+            Major = int.Parse(parts[0]);
+            Minor = int.Parse(parts[1]);
+            Number = int.Parse(parts[2]);
+        }
+
         public int Major { get; }
 
         public int Minor { get; }

@@ -72,22 +72,28 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 
+        /// <summary>The tables and views of the document's database.</summary>
+        public DAL.Schema.ISchemaInfo GetSchemaInfo() => new DAL.Schema.SchemaInfo(this);
+
+        /// <summary>
+        /// The IN conditions on a column for the values, in batches of at most 1000, each with its
+        /// parameters (see DAL.Extensions), e.g. "F.FID IN (:p0, :p1)".
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.IList<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            string columnName, System.Collections.Generic.IEnumerable<long> values, Attribute attribute) =>
+            DAL.Extensions.BuildMultipleInConditionsEnumerable(this, columnName, values, attribute);
+
+        /// <summary>The IN conditions on the attribute's column (see the overload with a column name).</summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.IList<Provider.DataParameter>>> BuildMultipleInConditionsEnumerable(
+            System.Collections.Generic.IEnumerable<long> values, Attribute attribute) =>
+            BuildMultipleInConditionsEnumerable(attribute.Name, values, attribute);
+
         /// <summary>An SQL command on the document's database.</summary>
         public Provider.Command CreateCommand() => new Provider.Command(Database);
-
-        /// <summary>Whether the database has a table or view of that name.</summary>
-        public bool ExistsTable(string tableName)
-        {
-            using (var command = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @name COLLATE NOCASE", Database))
-            {
-                command.Parameters.AddWithValue("@name", tableName ?? string.Empty);
-                return Convert.ToInt64(command.ExecuteScalar()) > 0;
-            }
-        }
 
         public string ConnectionString => Database.ConnectionString;
 
@@ -117,13 +123,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows of the settings table.</summary>
         public TbSettingCollection TbSettings => tbSettings ?? (tbSettings = new TbSettingCollection(this));
 
-        public TopicCollection Topics => new TopicCollection(this);
+        public Topics Topics => new Topics(this);
 
         public DomainCollection Domains => new DomainCollection(this);
 
         public LabelDefCollection LabelDefs => new LabelDefCollection(this);
 
-        public Doc.Topologies.TopologyList Topologies { get; } = new Doc.Topologies.TopologyList();
+        private Doc.Topologies.TopologyList topologies;
+
+        /// <summary>The topologies of the document, read once from its table TB_TOPOLOGY (if there is one).</summary>
+        public Doc.Topologies.TopologyList Topologies => topologies ?? (topologies = Doc.Topologies.TopologyList.Read(this));
 
         public Doc.IntersectionList Intersections { get; } = new Doc.IntersectionList();
 
@@ -142,6 +151,8 @@ namespace Autodesk.Map.IM.Data
         public JobList Jobs => jobs ?? (jobs = new JobList(this));
 
         private JobList jobs;
+
+        public Jobs3.JobTemplateCollection JobTemplates { get; } = new Jobs3.JobTemplateCollection();
 
         public bool SupportsJobs => Jobs.Selected != null;
 

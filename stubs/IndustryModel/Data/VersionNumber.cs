@@ -25,6 +25,6 @@ namespace Autodesk.Map.IM.Data
 
         public override string ToString() => $"{Major}.{Minor}.{Build}";
 
-        public static explicit operator Version(VersionNumber version) => new Version(version.Major, version.Minor, version.Build);
+        public static implicit operator Version(VersionNumber version) => new Version(version.Major, version.Minor, version.Build);
     }
 }

@@ -74,6 +74,9 @@ namespace Autodesk.Map.IM.Forms
 
         public string Name => Connection.DocumentName;
 
+        /// <summary>The document's id in the system database (empty for one not read from it).</summary>
+        public System.Guid ID { get; internal set; }
+
         private Map.MapControl map;
 
         /// <summary>The map (drawing window) of the document.</summary>
@@ -84,5 +87,8 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The document's context menus.</summary>
         public Menus ContextMenus { get; } = new Menus();
+
+        /// <summary>Whether the document is the administrator's preview of a document (none here).</summary>
+        public bool IsAdminPreview { get; set; }
     }
 }

@@ -8,7 +8,11 @@ namespace Autodesk.Map.IM.Forms
         DocumentContextMenu,
         DocumentContextMenuSystemDomainAdministration,
         Feature,
+        DatabaseManager,
+        ContextMenuDocumentTreeRoot,
         DocumentMenu,
         GISModelLayers,
+        SelectionTool,
+        Toolbox,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Geometry: a geometry of a feature. The
-// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON).
+// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON, MULTIPOLYGON).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,8 +26,7 @@ namespace Autodesk.Map.IM.Graphic
                 return null;
             }
             var kind = Regex.Match(wkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant();
-            var points = Regex.Matches(wkt, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
-                .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+            var points = PointsOf(wkt);
             switch (kind)
             {
                 case "POINT":

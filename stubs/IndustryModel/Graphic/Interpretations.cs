@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.Graphic
         LineTo,
         ArcVertex,
         CloseVertex,
+        Arc = ArcMiddle,
     }
 }

@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Graphic
     public class LineString : Geometry, IEnumerable<LinePoint>
     {
         /// <summary>The vertices as line points (a plain vertex is a linear one).</summary>
-        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(p => p as LinePoint ?? new LinePoint(p.X, p.Y)).GetEnumerator();
+        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(LinePoint.Of).GetEnumerator();
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 

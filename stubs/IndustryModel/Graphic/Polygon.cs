@@ -7,8 +7,6 @@ namespace Autodesk.Map.IM.Graphic
 {
     public class Polygon : LineString
     {
-        private readonly List<Polygon> holes = new List<Polygon>();
-
         public Polygon(IEnumerable<Point> ring)
             : base(ring)
         {
@@ -17,16 +15,19 @@ namespace Autodesk.Map.IM.Graphic
         public Polygon(IEnumerable<Point> ring, IEnumerable<IEnumerable<Point>> holes)
             : base(ring)
         {
-            this.holes.AddRange(holes.Select(h => new Polygon(h)));
+            Holes.AddRange(holes.Select(h => new Polygon(h)));
         }
 
         public List<Point> Ring => Points;
 
-        public int HolesCount => holes.Count;
+        /// <summary>The inner rings.</summary>
+        public List<Polygon> Holes { get; } = new List<Polygon>();
 
-        public Polygon GetHoleAt(int index) => holes[index];
+        public int HolesCount => Holes.Count;
 
-        public void ClearHoles() => holes.Clear();
+        public Polygon GetHoleAt(int index) => Holes[index];
+
+        public void ClearHoles() => Holes.Clear();
 
         /// <summary>True when the ring is closed, has three corners and no part of it crosses another
         /// closer than the tolerance allows.</summary>
@@ -51,6 +52,13 @@ namespace Autodesk.Map.IM.Graphic
             return inside;
         }
 
-        public override string ToWkt() => "POLYGON (" + string.Join(", ", new[] { Points }.Concat(holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
+        public Point StartPoint => Ring.FirstOrDefault();
+
+        public Point EndPoint => Ring.LastOrDefault();
+
+        /// <summary>Whether the ring ends where it starts.</summary>
+        public bool IsClosed => Ring.Count > 2 && StartPoint.X == EndPoint.X && StartPoint.Y == EndPoint.Y && StartPoint.Z == EndPoint.Z;
+
+        public override string ToWkt() => "POLYGON (" + string.Join(", ", new[] { Points }.Concat(Holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
     }
 }

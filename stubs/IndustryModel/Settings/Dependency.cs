@@ -20,5 +20,6 @@ namespace Autodesk.Map.IM.Settings
         UserDocument,
         CurrentUserComputer,
         Node,
+        Connection,
     }
 }

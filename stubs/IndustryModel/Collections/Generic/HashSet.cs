@@ -1,16 +1,13 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Collections.Generic.HashSet: a set by equality.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Collections.Generic
 {
-    public class HashSet<T> : ITbSet<T>
+    public class HashSet<T> : System.Collections.Generic.HashSet<T>, ITbSet<T>
     {
-        private readonly System.Collections.Generic.HashSet<T> items;
-
         public HashSet(IEqualityComparer<T> comparer)
+            : base(comparer)
         {
-            items = new System.Collections.Generic.HashSet<T>(comparer);
         }
 
         /// <summary>A set of the items.</summary>
@@ -22,24 +19,7 @@ namespace Autodesk.Map.IM.Collections.Generic
             return set;
         }
 
-        public int Count => items.Count;
-
-        public bool IsReadOnly => false;
-
-        public bool Put(T item) => items.Add(item);
-
-        public void Add(T item) => items.Add(item);
-
-        public void Clear() => items.Clear();
-
-        public bool Contains(T item) => items.Contains(item);
-
-        public void CopyTo(T[] array, int arrayIndex) => items.CopyTo(array, arrayIndex);
-
-        public bool Remove(T item) => items.Remove(item);
-
-        public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        /// <summary>Puts the value into the set (a value already there stays once); true when it was added.</summary>
+        public bool Put(T item) => Add(item);
     }
 }

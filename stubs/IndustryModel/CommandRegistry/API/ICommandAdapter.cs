@@ -6,6 +6,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
 {
     public interface ICommandAdapter
     {
-        void AddCommandToMap(List<TBCommandAttribute> commands);
+        void AddCommandToMap(IList<TBCommandAttribute> commands);
     }
 }

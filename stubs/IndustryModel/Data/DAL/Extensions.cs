@@ -11,13 +11,13 @@ namespace Autodesk.Map.IM.Data.DAL
         /// <summary>The most ids one IN condition holds.</summary>
         private const int ChunkSize = 1000;
 
-        public static Schema.ISchemaInfo GetSchemaInfo(this Connection connection) => new Schema.SchemaInfo((TBConnection)connection);
+        public static Schema.ISchemaInfo GetSchemaInfo(this Provider.Connection connection) => new Schema.SchemaInfo((TBConnection)connection);
 
-        public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this TBConnection connection, ICollection<long> ids, Attribute keyAttribute) =>
+        public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this TBConnection connection, IEnumerable<long> ids, Attribute keyAttribute) =>
             BuildMultipleInConditionsEnumerable(connection, keyAttribute.Name, ids, keyAttribute);
 
         /// <summary>"column IN (:p0, :p1, ...)" with its parameters, for each chunk of the ids.</summary>
-        public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this TBConnection connection, string columnName, ICollection<long> ids, Attribute keyAttribute)
+        public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this TBConnection connection, string columnName, IEnumerable<long> ids, Attribute keyAttribute)
         {
             var all = ids.ToList();
             for (var start = 0; start < all.Count; start += ChunkSize)

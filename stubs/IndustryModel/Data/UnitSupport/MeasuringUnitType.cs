@@ -10,5 +10,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Length,
         Area,
         PlaneCoordinate,
+        Angular,
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Schema.ITable: a table of the database
-// that reads chosen columns as values of chosen types.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Schema.ITable: a table or view of the
+// document's database schema, which reads chosen columns as values of chosen types.
 using System;
 using System.Collections.Generic;
 using Autodesk.Map.IM.Data.Provider;
@@ -8,6 +8,15 @@ namespace Autodesk.Map.IM.Data.DAL.Schema
 {
     public interface ITable
     {
+        string Name { get; }
+
+        bool IsView { get; }
+
+        /// <summary>The view's SELECT statement; null for a table.</summary>
+        string ViewDefinition { get; }
+
+        void Drop(bool cascade);
+
         /// <summary>The column of that name, or null.</summary>
         IAttribute GetAttribute(string name);
 
