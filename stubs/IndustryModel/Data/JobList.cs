@@ -38,6 +38,17 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Makes the job the selected one; false for no job.</summary>
+        public bool SetSelectedJob(Jobs3.Job job)
+        {
+            if (job == null)
+            {
+                return false;
+            }
+            Selected = job;
+            return true;
+        }
+
         /// <summary>The job with that ID, or null.</summary>
         public Jobs3.Job this[long id] => Read().FirstOrDefault(j => j.ID == id);
 
@@ -45,15 +56,6 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The job that holds the live data (job 1), or null in a document without jobs.</summary>
         public Jobs3.Job MaintenanceJob => this[1];
-
-        /// <summary>Makes the job the selected one; false for no job.</summary>
-        public bool SetSelectedJob(Jobs3.Job job)
-        {
-            if (job == null)
-                return false;
-            Selected = job;
-            return true;
-        }
 
         public void SetSelectedJob(long jobId) => Selected = this[jobId];
 

@@ -26,5 +26,7 @@ namespace Autodesk.Map.IM.Data.Provider
         Varchar,
         String,
         NString,
+        Long,
+        DbInt64,
     }
 }
