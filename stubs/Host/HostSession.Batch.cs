@@ -31,6 +31,8 @@ namespace Belderix.Host
                 }
             }
             var console = Console.Out;
+            var error = Console.Error;
+            Console.SetError(output);
             var product = Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning;
             Console.SetOut(output);
             Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.BatchEngine;
@@ -41,6 +43,7 @@ namespace Belderix.Host
             finally
             {
                 Console.SetOut(console);
+                Console.SetError(error);
                 Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = product;
             }
         }

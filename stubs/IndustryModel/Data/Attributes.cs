@@ -49,6 +49,11 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The geometry of the GEOM attribute (WKT text), or null; of a class's definitions, its GEOM column (for queries).</summary>
         public Graphic.Geometry Geometry => this["GEOM"]?.FeatureClass != null ? new DAL.Queries.GeometryColumn(this["GEOM"]) : Graphic.Geometry.FromWkt(this["GEOM"]?.ValueString);
 
+        /// <summary>Reads the columns again; a table's attributes are read from the database on each access, so there is nothing to load.</summary>
+        public void Load()
+        {
+        }
+
         internal IEnumerable<string> Names => attributes.Select(a => a.Name);
 
         public IEnumerator<Attribute> GetEnumerator() => attributes.GetEnumerator();

@@ -32,13 +32,16 @@ namespace Autodesk.Map.IM.Data
         public bool Exists() => connection.ExistsTable(TableName);
 
         /// <summary>The table's columns.</summary>
-        public Attributes Attributes => new Attributes(Columns().ToDictionary(c => c, c => (object)DBNull.Value));
+        public override Attributes Attributes => new Attributes(Columns().ToDictionary(c => c, c => (object)DBNull.Value));
 
         /// <summary>A new row (not yet stored) with every column empty.</summary>
         public Row CreateRow() => new Row(Columns().ToDictionary(c => c, c => (object)DBNull.Value)) { Table = this };
 
         /// <summary>The row with that ID, or null.</summary>
         public Row GetRow(long id) => Select($"{Quote(IdColumn)} = @id", new List<DataParameter> { new DataParameter("id", DbDataType.Int64, id, System.Data.ParameterDirection.Input) }).FirstOrDefault();
+
+        /// <summary>The row with that ID, or null (the stand-in reads every column).</summary>
+        public Row GetRow(long id, bool includeBlobAttributes, bool includeGeometry) => GetRow(id);
 
         public Rows GetRows() => new RowList(Select(null, null));
 
@@ -54,6 +57,13 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
             new RowList(Select(whereClause, parameters, orderClause));
+
+        /// <summary>SQLite knows no privileges: every operation on an existing table is allowed.</summary>
+        public bool IsDatabaseOperationAllowed(PrivilegeType privilege, out string message)
+        {
+            message = Exists() ? null : $"The table {TableName} does not exist.";
+            return message == null;
+        }
 
         public long GetRowCount(string whereClause)
         {

@@ -3,7 +3,7 @@ namespace Autodesk.Map.IM.Data
 {
     public class DataModelCode : DMCode
     {
-        internal DataModelCode(DMCodeNumber code, Update.VersionNumber versionNumber)
+        internal DataModelCode(DMCodeNumber code, VersionNumber versionNumber)
             : base(code.ToString())
         {
             Code = code;
@@ -12,6 +12,6 @@ namespace Autodesk.Map.IM.Data
 
         public DMCodeNumber Code { get; }
 
-        public Update.VersionNumber VersionNumber { get; }
+        public VersionNumber VersionNumber { get; }
     }
 }

@@ -54,6 +54,9 @@ namespace Autodesk.Map.IM.Data
 
         public bool Contains(long id) => this[id] != null;
 
+        /// <summary>The job that holds the live data (job 1), or null in a document without jobs.</summary>
+        public Jobs3.Job MaintenanceJob => this[1];
+
         public void SetSelectedJob(long jobId) => Selected = this[jobId];
 
         /// <summary>Adds the attribute as a column of TB_JOB unless it is there; false when it was.</summary>

@@ -7,8 +7,20 @@ namespace Autodesk.Map.IM.Data
     {
         public abstract int Count { get; }
 
-        /// <summary>The row at the index (in the order the rows are listed).</summary>
-        public Row this[int index] => System.Linq.Enumerable.ElementAt(System.Linq.Enumerable.Cast<Row>(this), index);
+        /// <summary>The row at that place of the list.</summary>
+        public virtual Row this[int index]
+        {
+            get
+            {
+                var rows = GetRows();
+                for (var i = 0; i <= index; i++)
+                {
+                    if (!rows.MoveNext())
+                        throw new System.ArgumentOutOfRangeException(nameof(index));
+                }
+                return (Row)rows.Current;
+            }
+        }
 
         IEnumerator IEnumerable.GetEnumerator() => GetRows();
 

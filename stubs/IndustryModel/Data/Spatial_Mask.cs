@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Spatial_Mask: the spatial relations a feature
-// query can ask for.
+// query can ask for (Oracle's SDO_RELATE mask names, "INSIDE+COVEREDBY+...") and their parsed form.
 using System;
 
 namespace Autodesk.Map.IM.Data
@@ -9,16 +9,39 @@ namespace Autodesk.Map.IM.Data
         public struct Struct
         {
             internal string Mask;
-
-            /// <summary>Any interaction of the geometries (the "anyinteract" relation).</summary>
-            public bool AnyInteract
-            {
-                get => Mask == "anyinteract";
-                set => Mask = value ? "anyinteract" : null;
-            }
+            public bool Touch;
+            public bool OverlapBdyDisjoint;
+            public bool OverlapBdyIntersect;
+            public bool Equal;
+            public bool Inside;
+            public bool CoveredBy;
+            public bool Contains;
+            public bool Covers;
+            public bool AnyInteract;
+            public bool On;
         }
 
-        /// <summary>The relation of that name (for example "inside").</summary>
-        public static Struct GetStruct(string mask) => new Struct { Mask = mask.ToLowerInvariant() };
+        /// <summary>The relations of the names joined by '+' (for example "inside"; case does not matter).</summary>
+        public static Struct GetStruct(string mask)
+        {
+            var result = new Struct { Mask = mask.ToLowerInvariant() };
+            foreach (var name in mask.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                switch (name.Trim().ToUpperInvariant())
+                {
+                    case "TOUCH": result.Touch = true; break;
+                    case "OVERLAPBDYDISJOINT": result.OverlapBdyDisjoint = true; break;
+                    case "OVERLAPBDYINTERSECT": result.OverlapBdyIntersect = true; break;
+                    case "EQUAL": result.Equal = true; break;
+                    case "INSIDE": result.Inside = true; break;
+                    case "COVEREDBY": result.CoveredBy = true; break;
+                    case "CONTAINS": result.Contains = true; break;
+                    case "COVERS": result.Covers = true; break;
+                    case "ANYINTERACT": result.AnyInteract = true; break;
+                    case "ON": result.On = true; break;
+                }
+            }
+            return result;
+        }
     }
 }

@@ -5,5 +5,6 @@ namespace Autodesk.Map.IM.Data
     {
         Area,
         Logical,
+        Index
     }
 }

@@ -8,5 +8,10 @@ namespace Autodesk.Map.IM.Exception
             : base(message, innerException)
         {
         }
+
+        public BackgroundThreadException(System.Exception innerException)
+            : base(innerException.Message, innerException)
+        {
+        }
     }
 }

@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>The geometry as WKT text.</summary>
         public abstract string ToWkt();
 
+        /// <summary>The column's name where the geometry stands for a class's geometry column (Attributes.Geometry), else null.</summary>
+        public virtual string Name => null;
+
         /// <summary>The geometry as an SQL literal of the geometry column (the stand-in keeps WKT text).</summary>
         public string GetSqlLiteral(Geometry geometry) => "'" + geometry.ToWkt() + "'";
 
@@ -26,7 +29,7 @@ namespace Autodesk.Map.IM.Graphic
                 return null;
             }
             var kind = Regex.Match(wkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant();
-            var points = Points(wkt);
+            var points = PointsOf(wkt);
             switch (kind)
             {
                 case "POINT":
@@ -34,24 +37,23 @@ namespace Autodesk.Map.IM.Graphic
                 case "LINESTRING":
                     return new LineString(points);
                 case "POLYGON":
-                    return Rings(wkt);
+                    return PolygonOf(wkt);
                 case "MULTIPOLYGON":
-                    return new MultiPolygon(Regex.Split(wkt, @"\)\s*\)\s*,").Select(Rings));
+                    return new MultiPolygon(Regex.Matches(wkt, @"\((\s*\([^()]*\)\s*,?)+\s*\)").Cast<Match>().Select(m => PolygonOf(m.Value)).Where(p => p != null));
                 default:
                     return null;
             }
         }
 
-        /// <summary>A polygon of WKT rings "(x y, ...), (x y, ...)": the first is the outer ring, the others its holes.</summary>
-        private static Polygon Rings(string wkt)
+        /// <summary>The polygon of the rings in the text: the first is the outline, the others its holes.</summary>
+        private static Polygon PolygonOf(string text)
         {
-            var rings = Regex.Split(wkt, @"\)\s*,").Select(r => new Polygon(Points(r))).ToList();
-            rings[0].Holes.AddRange(rings.Skip(1));
-            return rings[0];
+            var rings = Regex.Matches(text, @"\(([^()]*)\)").Cast<Match>().Select(r => PointsOf(r.Groups[1].Value)).Where(r => r.Count > 0).ToList();
+            return rings.Count == 0 ? null : new Polygon(rings[0], rings.Skip(1));
         }
 
-        private static List<Point> Points(string wkt) =>
-            Regex.Matches(wkt, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
+        private static List<Point> PointsOf(string text) =>
+            Regex.Matches(text, @"(-?[\d.]+(?:[eE][-+]?\d+)?)\s+(-?[\d.]+(?:[eE][-+]?\d+)?)").Cast<Match>()
                 .Select(m => new Point(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
 
         internal static string Coordinates(IEnumerable<Point> points) =>

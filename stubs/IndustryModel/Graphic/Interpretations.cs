@@ -8,6 +8,10 @@ namespace Autodesk.Map.IM.Graphic
         ArcStart,
         ArcMiddle,
         ArcEnd,
+        Null,
+        LineTo,
+        ArcVertex,
+        CloseVertex,
         Arc = ArcMiddle,
     }
 }

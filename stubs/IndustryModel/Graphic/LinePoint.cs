@@ -12,6 +12,12 @@ namespace Autodesk.Map.IM.Graphic
             Interpretation = interpretation;
         }
 
+        public LinePoint(Point point, Interpretations interpretation)
+            : this(point.X, point.Y, interpretation)
+        {
+            Z = point.Z;
+        }
+
         public Interpretations Interpretation { get; set; }
 
         /// <summary>The vertex as a line point (itself when it is one).</summary>

@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Graphic
     public class LineString : Geometry, IEnumerable<LinePoint>
     {
         /// <summary>The vertices as line points (a plain vertex is a linear one).</summary>
-        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(p => p as LinePoint ?? new LinePoint(p.X, p.Y)).GetEnumerator();
+        public IEnumerator<LinePoint> GetEnumerator() => Points.Select(LinePoint.Of).GetEnumerator();
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
@@ -17,6 +17,12 @@ namespace Autodesk.Map.IM.Graphic
         }
 
         public List<Point> Points { get; }
+
+        public int Count => Points.Count;
+
+        /// <summary>The point at that place; the first starts the line, each later one is reached by a
+        /// straight line (the stand-in's WKT knows no arcs).</summary>
+        public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);
 
         /// <summary>The sum of the lengths of its segments.</summary>
         public double Length => Points.Zip(Points.Skip(1), (a, b) => System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y))).Sum();

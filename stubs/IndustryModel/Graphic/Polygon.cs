@@ -1,18 +1,41 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Polygon: an area bounded by one ring.
-using System.Collections;
+// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Polygon: an area bounded by a closed line
+// (the polygon is that line) with holes inside.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Autodesk.Map.IM.Graphic
 {
-    public class Polygon : Geometry, IEnumerable<LinePoint>
+    public class Polygon : LineString
     {
         public Polygon(IEnumerable<Point> ring)
+            : base(ring)
         {
-            Ring = ring.ToList();
         }
 
-        public List<Point> Ring { get; }
+        public Polygon(IEnumerable<Point> ring, IEnumerable<IEnumerable<Point>> holes)
+            : base(ring)
+        {
+            Holes.AddRange(holes.Select(h => new Polygon(h)));
+        }
+
+        public List<Point> Ring => Points;
+
+        /// <summary>The inner rings.</summary>
+        public List<Polygon> Holes { get; } = new List<Polygon>();
+
+        public int HolesCount => Holes.Count;
+
+        public Polygon GetHoleAt(int index) => Holes[index];
+
+        public void ClearHoles() => Holes.Clear();
+
+        /// <summary>True when the ring is closed, has three corners and no part of it crosses another
+        /// closer than the tolerance allows.</summary>
+        public bool IsValid(double tolerance) => PlaneGeometry.Polygon2D.ToNts(this) is NetTopologySuite.Geometries.Polygon p && p.IsValid && p.Area > tolerance * tolerance;
+
+        /// <summary>The polygon on the plane; a ring that is not closed or has fewer than four points is invalid.</summary>
+        public PlaneGeometry.Polygon2D ToPolygon2D() => new PlaneGeometry.Polygon2D(PlaneGeometry.Polygon2D.ToNts(this)
+            ?? throw new Exceptions.InvalidGeometryException("The polygon's ring is not closed."));
 
         /// <summary>Whether the point lies inside the ring (even-odd rule).</summary>
         public bool Contains(Point point)
@@ -29,13 +52,6 @@ namespace Autodesk.Map.IM.Graphic
             return inside;
         }
 
-        /// <summary>The inner rings.</summary>
-        public List<Polygon> Holes { get; } = new List<Polygon>();
-
-        public int HolesCount => Holes.Count;
-
-        public Polygon GetHoleAt(int index) => Holes[index];
-
         public Point StartPoint => Ring.FirstOrDefault();
 
         public Point EndPoint => Ring.LastOrDefault();
@@ -43,12 +59,6 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>Whether the ring ends where it starts.</summary>
         public bool IsClosed => Ring.Count > 2 && StartPoint.X == EndPoint.X && StartPoint.Y == EndPoint.Y && StartPoint.Z == EndPoint.Z;
 
-        public override string ToWkt() =>
-            $"POLYGON ({string.Join(", ", new[] { this }.Concat(Holes).Select(r => $"({Coordinates(r.Ring)})"))})";
-
-        /// <summary>The outer ring's vertices as line points.</summary>
-        public IEnumerator<LinePoint> GetEnumerator() => Ring.Select(LinePoint.Of).GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public override string ToWkt() => "POLYGON (" + string.Join(", ", new[] { Points }.Concat(Holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
     }
 }

@@ -16,6 +16,7 @@ namespace Autodesk.Map.IM.Settings
         System,
         IM_DEPENDENCY_DWGFILE,
         Document,
+        Application,
         UserDocument,
         CurrentUserComputer,
         Node,

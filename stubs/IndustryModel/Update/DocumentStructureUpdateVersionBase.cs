@@ -1,5 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.DocumentStructureUpdateVersionBase: one
-// step of a data model update, bringing the document to its version.
+// step of a data model update, bringing the document to its version. A step either is given its
+// version and description, or names them itself and does its work when its condition holds.
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Util;
+
 namespace Autodesk.Map.IM.Update
 {
     public abstract class DocumentStructureUpdateVersionBase
@@ -32,13 +36,16 @@ namespace Autodesk.Map.IM.Update
         {
         }
 
+        /// <summary>The step's work on <see cref="TBConnection"/>, showing its progress.</summary>
+        public virtual void UpdateStructure(IStatusDisplay status) => UpdateStructure();
+
         /// <summary>Runs the step on the document (its work when its condition holds).</summary>
         public virtual void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
             if (UpdateCondition)
             {
-                UpdateStructure();
+                UpdateStructure(new ConsoleStatusDisplay(false));
             }
         }
 

@@ -20,7 +20,24 @@ namespace Autodesk.Map.IM.Update
     {
         private const string VersionTheme = "DATAMODEL";
 
-        private readonly Dictionary<Version, XmlBasedStructureVersionEvents> versionEvents = new Dictionary<Version, XmlBasedStructureVersionEvents>();
+        private readonly VersionEventsByVersion versionEvents = new VersionEventsByVersion();
+
+        /// <summary>The events of each version the plug-in names (made when first asked for).</summary>
+        private class VersionEventsByVersion : Dictionary<Version, XmlBasedStructureVersionEvents>, IDictionary<Version, XmlBasedStructureVersionEvents>
+        {
+            XmlBasedStructureVersionEvents IDictionary<Version, XmlBasedStructureVersionEvents>.this[Version key]
+            {
+                get
+                {
+                    if (!TryGetValue(key, out var events))
+                    {
+                        Add(key, events = new XmlBasedStructureVersionEvents());
+                    }
+                    return events;
+                }
+                set => this[key] = value;
+            }
+        }
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
@@ -56,15 +73,12 @@ namespace Autodesk.Map.IM.Update
                 .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
         }
 
-        /// <summary>
-        /// The highest version of the plug-in's update steps and of the structure versions of its data
-        /// model file (0.0 when it has none); each structure version gets its events.
-        /// </summary>
-        protected Version GetCurrentVersion()
+        /// <summary>The version of the data model the document has (0.0.0 when none is installed).</summary>
+        protected VersionNumber GetCurrentVersion()
         {
-            var versions = LoadDataModel().Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
-            versions.Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
-            return versions.Concat(GetConventionalStructureVersions().Select(v => new Version(v.Version.Major, v.Version.Minor, v.Version.Build))).DefaultIfEmpty(new Version(0, 0)).Max();
+            var setting = TBConnection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
+            var version = Version.TryParse(setting?.Value, out var installed) ? installed : new Version(0, 0, 0);
+            return new VersionNumber(version.Major, version.Minor, version.Build);
         }
 
         private XDocument LoadDataModel()
@@ -93,22 +107,28 @@ namespace Autodesk.Map.IM.Update
         {
             TBConnection = updateHelper.TBConnection;
             var dataModel = LoadDataModel();
+            var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
+            fileVersions.Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
+            AttachVersionEvents(versionEvents);
+            // The versions the plug-in names that the file has no element for: their handlers run
+            // before the file's top tables are made (before) and after (after).
+            var namedOnly = versionEvents.Keys.Except(fileVersions).OrderBy(v => v).ToList();
+            namedOnly.ForEach(v => versionEvents[v].OnBefore(this, v));
             CreateTables(updateHelper, dataModel.Root.Elements("Table"));
             var connection = updateHelper.TBConnection;
             CreateViews(updateHelper, dataModel.Root.Elements("View"));
+            namedOnly.ForEach(v => versionEvents[v].OnAfter(this, v));
             var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
-            dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
-            AttachVersionEvents(versionEvents);
             var structureVersions = dataModel.Root.Elements("Version").Select(v => (Version: Version.Parse((string)v.Attribute("Number")), Order: 0, Run: (Action)(() =>
             {
                 var number = Version.Parse((string)v.Attribute("Number"));
                 versionEvents.TryGetValue(number, out var events);
-                events?.OnBefore(this);
+                events?.OnBefore(this, number);
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {number}: structure");
                 CreateTables(updateHelper, v.Elements("Table"));
                 CreateViews(updateHelper, v.Elements("View"));
-                events?.OnAfter(this);
+                events?.OnAfter(this, number);
             })));
             var steps = GetConventionalStructureVersions().Select(s => (Version: s.Version.Version, Order: 1, Run: (Action)(() =>
             {

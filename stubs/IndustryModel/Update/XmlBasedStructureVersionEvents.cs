@@ -7,12 +7,12 @@ namespace Autodesk.Map.IM.Update
 {
     public class XmlBasedStructureVersionEvents
     {
-        public event EventHandler BeforeStructureUpdate;
+        public event EventHandler<XmlBasedStructureVersionEventArgs> BeforeStructureUpdate;
 
-        public event EventHandler AfterStructureUpdate;
+        public event EventHandler<XmlBasedStructureVersionEventArgs> AfterStructureUpdate;
 
-        internal void OnBefore(object sender) => BeforeStructureUpdate?.Invoke(sender, EventArgs.Empty);
+        internal void OnBefore(object sender, Version version) => BeforeStructureUpdate?.Invoke(sender, new XmlBasedStructureVersionEventArgs(version));
 
-        internal void OnAfter(object sender) => AfterStructureUpdate?.Invoke(sender, EventArgs.Empty);
+        internal void OnAfter(object sender, Version version) => AfterStructureUpdate?.Invoke(sender, new XmlBasedStructureVersionEventArgs(version));
     }
 }

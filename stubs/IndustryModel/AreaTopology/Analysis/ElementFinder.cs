@@ -1,20 +1,23 @@
-// Stand-in for the Industry Model's ElementFinder: finds the elements of an area topology by the tables that link them (centroid mapping TCEN: FID_CENTROID, FID_TSUR; edges: EAREA, SAREA).
+// Stand-in for the Industry Model's ElementFinder: finds the elements of an area topology, by the tables
+// that link them (centroid mapping TCEN: FID_CENTROID, FID_TSUR; edges: EAREA, SAREA) or by the
+// geometries of its polygons (centroids inside them, lines on their borders).
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
+using NetTopologySuite.IO;
 
 namespace Autodesk.Map.IM.AreaTopology.Analysis
 {
-
-    public class ElementFinder
+    public class ElementFinder : IElementFinder
     {
         private readonly Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology topology;
+        private readonly WKTReader reader = new WKTReader();
 
         public ElementFinder(TBConnection connection, Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology topology)
         {
             this.topology = topology;
         }
 
-        /// <summary>The centroids inside the surface (polygon) of that FID.</summary>
         public FeatureList CentroidsInside(long surfaceFid)
         {
             var ids = topology.CentroidMappingClass.GetFeatures($"FID_TSUR = {surfaceFid}").Select(m => m.Attributes["FID_CENTROID"].ValueLong);
@@ -23,7 +26,28 @@ namespace Autodesk.Map.IM.AreaTopology.Analysis
             return result;
         }
 
-        /// <summary>The lines that border the surface of that FID.</summary>
         public FeatureList LinesBordering(long surfaceFid) => topology.EdgeClass.GetFeatures($"EAREA = {surfaceFid} or SAREA = {surfaceFid}");
+
+        public ICollection<long> CentroidsFidsInside(ICollection<long> polygonFids)
+        {
+            var polygons = Geometries(topology.PolygonClass, polygonFids).ToList();
+            return topology.CentroidClass.GetFeatures("1 = 1").Where(f => Geometry(f) is var g && g != null && polygons.Any(p => p.Covers(g))).Select(f => f.FID).ToList();
+        }
+
+        public ICollection<long> LineFidsBordering(ICollection<long> polygonFids)
+        {
+            var borders = Geometries(topology.PolygonClass, polygonFids).Select(p => p.Boundary).ToList();
+            return topology.LineClass.GetFeatures("1 = 1").Where(f => Geometry(f) is var g && g != null && borders.Any(b => b.Covers(g))).Select(f => f.FID).ToList();
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private IEnumerable<NetTopologySuite.Geometries.Geometry> Geometries(FeatureClass featureClass, ICollection<long> fids) =>
+            fids.Select(featureClass.GetFeature).Where(f => f != null).Select(Geometry).Where(g => g != null);
+
+        private NetTopologySuite.Geometries.Geometry Geometry(Feature feature) =>
+            feature.Attributes["GEOM"]?.ValueString is string wkt && wkt.Length > 0 ? reader.Read(wkt) : null;
     }
 }

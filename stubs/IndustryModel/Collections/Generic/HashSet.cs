@@ -1,16 +1,25 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Collections.Generic.HashSet: a set of values.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Collections.Generic.HashSet: a set by equality.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Collections.Generic
 {
-    public class HashSet<T> : System.Collections.Generic.HashSet<T>
+    public class HashSet<T> : System.Collections.Generic.HashSet<T>, ITbSet<T>
     {
         public HashSet(IEqualityComparer<T> comparer)
             : base(comparer)
         {
         }
 
-        /// <summary>Puts the value into the set (a value already there stays once).</summary>
-        public void Put(T value) => Add(value);
+        /// <summary>A set of the items.</summary>
+        public static HashSet<T> Items(IEqualityComparer<T> comparer, IEnumerable<T> items)
+        {
+            var set = new HashSet<T>(comparer);
+            foreach (var item in items)
+                set.Put(item);
+            return set;
+        }
+
+        /// <summary>Puts the value into the set (a value already there stays once); true when it was added.</summary>
+        public bool Put(T item) => Add(item);
     }
 }

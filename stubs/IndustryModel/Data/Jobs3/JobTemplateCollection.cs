@@ -59,6 +59,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
             public override string TableName => "TB_JOB_TEMPLATE";
 
             public override TBConnection TableConnection => connection;
+
+            public override Attributes Attributes => new DBTable(connection, TableName).Attributes;
         }
     }
 }

@@ -8,5 +8,6 @@ namespace Autodesk.Map.IM.Data.Jobs3
         Right = 2,
         Exterior = 3,
         AnyInteract = 4,
+        SelectArea = 5,
     }
 }

@@ -31,9 +31,26 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public DataReader ExecuteReader() => new DataReader(Bind().ExecuteReader());
 
+        /// <summary>Drops the carriage returns of the command text (the database takes plain line ends).</summary>
+        public void FixWhiteSpaceInCommandText() => CommandText = CommandText.Replace("\r", string.Empty);
+
         /// <summary>Runs the statement; the number of rows it changed.</summary>
         public int ExecuteNonQuery() => Bind().ExecuteNonQuery();
 
+        /// <summary>Runs the statement once for each index below the count, binding the index's element of
+        /// each array parameter (Oracle's array binding); the number of rows it changed.</summary>
+        public int ExecuteArray(int count)
+        {
+            var changed = 0;
+            for (var i = 0; i < count; i++)
+            {
+                command.Parameters.Clear();
+                foreach (var parameter in Parameters)
+                    command.Parameters.AddWithValue(":" + parameter.Name, (parameter.Value is Array values ? values.GetValue(i) : parameter.Value) ?? DBNull.Value);
+                changed += command.ExecuteNonQuery();
+            }
+            return changed;
+        }
         /// <summary>The first column of the first row; null when there is none.</summary>
         public object ExecuteScalar() => Bind().ExecuteScalar();
 

@@ -17,6 +17,10 @@ namespace Autodesk.Map.IM.Data.Provider
         Float,
         DateTime,
         Int64,
+        Integer,
+        NUMBER,
+        CHAR,
+        DBDT_INT32,
         Number,
         FloatingPointNumber,
         Double,
@@ -25,6 +29,5 @@ namespace Autodesk.Map.IM.Data.Provider
         NString,
         Long,
         DbInt64,
-        Integer,
     }
 }

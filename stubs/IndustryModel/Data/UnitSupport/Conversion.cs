@@ -1,4 +1,6 @@
 // Stand-in for the Industry Model's unit Conversion: values between the internal units (radians, meters) and a unit.
+using System;
+
 namespace Autodesk.Map.IM.Data.UnitSupport
 {
     public static class Conversion

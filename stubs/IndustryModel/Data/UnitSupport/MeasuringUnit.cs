@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Meter,
         SquareMeter,
         Radian,
+        Unity,
+        Grad,
     }
 }

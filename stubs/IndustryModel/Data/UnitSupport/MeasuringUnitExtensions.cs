@@ -24,10 +24,11 @@ namespace Autodesk.Map.IM.Data.UnitSupport
                 case MeasuringUnit.Degree:
                 case MeasuringUnit.DegreeDecimal:
                     return 360.0;
-                case MeasuringUnit.Radian:
-                    return 2 * System.Math.PI;
+                case MeasuringUnit.Grad:
                 case MeasuringUnit.DecimalGradian:
                     return 400.0;
+                case MeasuringUnit.Radian:
+                    return 2 * System.Math.PI;
                 default:
                     throw new NotSupportedException($"{unit} is no angle unit.");
             }

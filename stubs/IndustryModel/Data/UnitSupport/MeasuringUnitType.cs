@@ -5,6 +5,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
     public enum MeasuringUnitType
     {
         Orientation,
+        Direction,
         Angle,
         Length,
         Area,

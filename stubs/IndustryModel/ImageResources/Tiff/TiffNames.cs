@@ -13,7 +13,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Themes, TypeToolMgdClassFeatureLink, UnHighlight, bmp151, bmp21, bmp22,
         OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
-        Default, Topic,
+        Default, Topic, InterlisTables, InterlisTable,
         MapError16,
     }
 }

@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         internal Attribute Column { get; }
 
         public override string ToWkt() => null;
+
+        public override string Name => Column.Name;
     }
 }

@@ -1,5 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Schema.ITable: a table or view of the
-// document's database schema.
+// document's database schema, which reads chosen columns as values of chosen types.
+using System;
+using System.Collections.Generic;
+using Autodesk.Map.IM.Data.Provider;
+
 namespace Autodesk.Map.IM.Data.DAL.Schema
 {
     public interface ITable
@@ -12,5 +16,12 @@ namespace Autodesk.Map.IM.Data.DAL.Schema
         string ViewDefinition { get; }
 
         void Drop(bool cascade);
+
+        /// <summary>The column of that name, or null.</summary>
+        IAttribute GetAttribute(string name);
+
+        IEnumerable<object[]> Select(KeyValuePair<IAttribute, Type>[] fields, string whereClause, ICollection<DataParameter> parameters);
+
+        IEnumerable<object[]> Select(KeyValuePair<IAttribute, Type>[] fields, string whereClause, ICollection<DataParameter> parameters, CommandRewriter.OptimizationLevel optimizationLevel);
     }
 }

@@ -34,5 +34,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public TBConnection Connection => CentroidClass.Connection;
 
         public double SpatialTolerance => Connection.DefaultSpatialTolerance;
+
+        public override TopologyType Type => TopologyType.Area;
     }
 }

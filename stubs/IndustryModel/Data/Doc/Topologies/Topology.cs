@@ -22,7 +22,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             set => caption = value;
         }
 
-        public TopologyType Type => this is AreaTopology ? TopologyType.Area : TopologyType.Logical;
+        public virtual TopologyType Type => this is AreaTopology ? TopologyType.Area : TopologyType.Logical;
 
         /// <summary>Whether the topology was built (see IsInitialized).</summary>
         public bool Initialized
