@@ -25,7 +25,7 @@ namespace Belderix.Host
         public DialogAnswerer(TextWriter output)
         {
             this.output = output;
-            ForgetMissingLastFolder();
+            OpenDialogsInAnEmptyFolder();
             timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToList().ForEach(Answer);
             if (alive++ == 0)
             {
@@ -44,7 +44,7 @@ namespace Belderix.Host
         /// that folder no longer exists, and read it (files, thumbnails) on threads that fail when the
         /// dialog closes first: they are set to open in an empty folder of the host's.
         /// </summary>
-        private static void ForgetMissingLastFolder()
+        private static void OpenDialogsInAnEmptyFolder()
         {
             var config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BelderixHostDialogs")).FullName;

@@ -1,14 +1,10 @@
 // The context menus of the open document: the document plug-ins add their items when the menus
-// are set up, and the user clicks an item. And the control a workflow shows in the workflow fly-in,
-// whose tree nodes the user ticks and whose buttons the user clicks.
+// are set up, and the user clicks an item.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
-using Button = System.Windows.Forms.Button;
-using TreeNode = System.Windows.Forms.TreeNode;
-using TreeView = System.Windows.Forms.TreeView;
 
 namespace Belderix.Host
 {

@@ -20,8 +20,6 @@ namespace Autodesk.Map.IM.Update
     {
         private const string VersionTheme = "DATAMODEL";
 
-        private readonly VersionEventsByVersion versionEvents = new VersionEventsByVersion();
-
         /// <summary>The events of each version the plug-in names (made when first asked for).</summary>
         private class VersionEventsByVersion : Dictionary<Version, XmlBasedStructureVersionEvents>, IDictionary<Version, XmlBasedStructureVersionEvents>
         {
@@ -108,7 +106,8 @@ namespace Autodesk.Map.IM.Update
             TBConnection = updateHelper.TBConnection;
             var dataModel = LoadDataModel();
             var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
-            fileVersions.Where(v => !versionEvents.ContainsKey(v)).ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
+            var versionEvents = new VersionEventsByVersion();
+            fileVersions.Distinct().ToList().ForEach(v => versionEvents[v] = new XmlBasedStructureVersionEvents());
             AttachVersionEvents(versionEvents);
             // The versions the plug-in names that the file has no element for: their handlers run
             // before the file's top tables are made (before) and after (after).
