@@ -396,7 +396,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
 					fclasstype = Autodesk.Map.IM.Data.FeatureClassType.Line;
 					break;
 				case 2:
-					fclasstype = Autodesk.Map.IM.Data.FeatureClassType.Area;
+					fclasstype = Autodesk.Map.IM.Data.FeatureClassType.Polygon;
 					break;
 				default:
 					return false;

@@ -2,10 +2,10 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 using Autodesk.Map.IM.Map;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.Forms.AppHelpers.Dlg;
 using BELDERIX.IM.CH.ObjectWorkflows.FeatureChecks;
 
 namespace BELDERIX.IM.CH.ObjectWorkflows
@@ -161,7 +161,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
 
             // Unlinking is hidden for the root node, which has no relation to break, and for label
             // features.
-            if (StructureNode.RelationType == WfStructureNodeRelationType.RootNode || Feature.FeatureClass.Type == FeatureClassType.Label)
+            if (StructureNode.RelationType == WfStructureNodeRelationType.NoRelation || Feature.FeatureClass.Type == FeatureClassType.Label)
                 ContextMenuStrip.Items["remove"].Visible = false;
             else
                 ContextMenuStrip.Items["remove"].Visible = true;
@@ -201,7 +201,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
             // Highlighting is done only while the map is connected. Otherwise the click does
             // nothing.
             if (document.Map.IsConnected(true))
-                document.Map.HighlightFeatures(new long[] { this.Feature.FID }, MapLogic.HighlightModes.HighlightAll, false);
+                document.Map.HighlightFeatures(new long[] { this.Feature.FID }, Autodesk.Map.IM.Map.MapLogic.HighlightModes.HighlightAll, false);
         }
 
         private void RemoveFeature_Click(object sender, EventArgs e)
@@ -283,7 +283,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                         // Below the root, the grandparent feature node's subtree is rebuilt
                         // whether or not the delete succeeded, so the tree shows whatever was
                         // actually deleted.
-                        if (this.StructureNode.RelationType != WfStructureNodeRelationType.RootNode)
+                        if (this.StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
                         {
                             var p = (BaseViewNode)this.Parent.Parent;
                             var pf = p.Feature;

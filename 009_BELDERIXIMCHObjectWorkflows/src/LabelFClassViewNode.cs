@@ -247,14 +247,14 @@ namespace BELDERIX.IM.CH.ObjectWorkflows {
           }
           double azimuth = document.Connection.DefaultOrientation;
           MeasuringUnitDoubleOption orientationOption = new MeasuringUnitDoubleOption(document.Connection.GetUnit(MeasuringUnitType.Direction), document.Connection.DefaultOrientation);
-          if (!document.Map.GetOrientation(Properties.Resources.SelectOrientation, pos, orientationOption, out azimuth)) {
+          if (!document.Map.GetOrientation(Properties.Resources.SelectOrientation, pos, orientationOption, ref azimuth)) {
             return;
           }
           // The picked azimuth is in the connection's direction unit. It is converted to decimal
           // degrees with the reference values Math.PI / 2 and 0 as passed here before the label is
           // inserted.
           newFeat = parentFeat.FeatureClass.InsertLabelFeature(parentFeat.FID, lblDef, pos.X, pos.Y,
-            Conversion.BetweenAzimuths(azimuth, document.Connection.GetUnit(MeasuringUnitType.Direction), Math.PI / 2, MeasuringUnit.DecimalDegree, 0));
+            Conversion.BetweenAzimuths(azimuth, document.Connection.GetUnit(MeasuringUnitType.Direction), Math.PI / 2, MeasuringUnit.DegreeDecimal, 0));
         } else {
           newFeat = parentFeat.FeatureClass.InsertLabelFeature(parentFeat.FID, lblDef);
         }

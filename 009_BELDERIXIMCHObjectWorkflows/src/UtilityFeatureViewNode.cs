@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
@@ -145,7 +146,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
             ContextMenuStrip.Items.Add(new ToolStripMenuItem(Resources.RemoveFeature, null, new EventHandler(this.RemoveFeature_Click), "remove"));
             // A root object has no parent to be unlinked from, so the remove entry is hidden
             // there.
-            if (StructureNode.RelationType != WfStructureNodeRelationType.Root)
+            if (StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
                 ContextMenuStrip.Items["remove"].Visible = true;
             else
                 ContextMenuStrip.Items["remove"].Visible = false;
@@ -247,7 +248,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                         var featureduleted = this.DeleteFeatures();
                         // For a non-root node the grandparent's subtree is rebuilt whether or not
                         // deletion succeeded; its feature is passed only if it is one.
-                        if (StructureNode.RelationType != WfStructureNodeRelationType.Root)
+                        if (StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
                         {
                             BaseViewNode parentnode = ((BaseViewNode)this.Parent.Parent);
                             Feature pf = null;

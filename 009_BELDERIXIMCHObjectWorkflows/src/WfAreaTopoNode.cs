@@ -5,7 +5,6 @@ using Autodesk.Map.IM.Map;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.Forms.AppHelpers.Dlg;
 using BELDERIX.IM.CH.ObjectWorkflows.FeatureChecks;
 
 namespace BELDERIX.IM.CH.ObjectWorkflows

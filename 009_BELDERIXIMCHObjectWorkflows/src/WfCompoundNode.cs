@@ -23,7 +23,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
         {
             // Only compound line and polygon classes are accepted, since the node relies on
             // CompoundChildFeatureClass.
-            if(featureclass.Type!=FeatureClassType.CompoundLineString && featureclass.Type!=FeatureClassType.CompoundPolygon)
+            if(featureclass.Type!=FeatureClassType.CompoundLineFeature && featureclass.Type!=FeatureClassType.CompoundAreaFeature)
             {
                 throw new ArgumentException(Properties.Resources.InvalidFClass);
             }
@@ -337,10 +337,10 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
         {
             switch(this.FeatureClass.Type)
             {
-                case FeatureClassType.CompoundPolygon:
+                case FeatureClassType.CompoundAreaFeature:
                     ImageKey="CompoundPolygon";
                     break;
-                case FeatureClassType.CompoundLineString:
+                case FeatureClassType.CompoundLineFeature:
                     ImageKey="CompoundLineString";
                     break;
                 default:

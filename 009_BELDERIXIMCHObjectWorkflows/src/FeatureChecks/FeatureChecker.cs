@@ -38,8 +38,8 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.FeatureChecks
         private void task_Execute(object sender, EventArgs e)
         {
             this.task.ShowCancelButton = false;
-            this.task.Value = 0L;
-            this.task.Min = 0L;
+            this.task.Value = 0;
+            this.task.Min = 0;
             this.task.Max = this.featureChecks.Count;
             this.task.Status = Resources.ExecutingFeatureChecks;
 

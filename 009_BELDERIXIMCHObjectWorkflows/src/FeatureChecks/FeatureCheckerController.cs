@@ -162,7 +162,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.FeatureChecks
         {
             IList<UniversalAction> kids = base.CreateActions();
 
-            kids.Add(new UniversalAction(FeatureCheckerController.CREATE_REPORT_KEY, Resources.CreateReport, Resources.CreateReport, IconNames.Report_color16.ToString(), true, true, null, new GenericDelegate<UniversalController, UniversalAction>(this.CreateReport)));
+            kids.Add(new UniversalAction(FeatureCheckerController.CREATE_REPORT_KEY, Resources.CreateReport, Resources.CreateReport, IconNames.Report_color16.ToString(), true, true, null, new UniversalActionDelegate(this.CreateReport)));
 
             // Runs backwards so that removing an item does not skip the one after it.
             for (int i = kids.Count - 1; i >= 0; i--)

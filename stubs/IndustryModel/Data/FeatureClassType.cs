@@ -42,5 +42,7 @@ namespace Autodesk.Map.IM.Data
         View,
         Help,
         Background,
+        Generic,
+        RasterImage,
     }
 }

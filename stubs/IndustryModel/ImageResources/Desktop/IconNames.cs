@@ -18,5 +18,10 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         WARNING,
         WORKSPACECLOSED,
         WORKSPACEDOCUMENT,
+        check,
+        CheckedGreen,
+        CheckmarkPositive,
+        ReferenceRowOpened,
+        Report_color16,
     }
 }

@@ -11,5 +11,10 @@ namespace Autodesk.Map.IM.Map.MapLogic
         igeHighlightReplace,
         Set,
         Features,
+        Both,
+        Show,
+        Active,
+        FlashSelectionNonPersisting,
+        HighlightAll,
     }
 }
