@@ -1,4 +1,5 @@
 using Autodesk.Map.IM.Data.Doc.Topologies;
+using Autodesk.Map.IM.Utilities;
 using Autodesk.Map.IM.Workflows;
 using BELDERIX.IM.CH.ObjectWorkflows.FeatureChecks;
 
@@ -7,7 +8,8 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.Tests
     /// <summary>
     /// A module's workflow plug-in, as the utility modules build theirs on this part: a building with
     /// its entrances, its insurance record and its labels, and a check for entrances without number;
-    /// a single object with its compound surfaces; a parcel of an area topology with its boundary lines.
+    /// a single object with its compound surfaces; a parcel of an area topology with its boundary lines; a building with its hydrants
+    /// (a utility class: attribute records with their point geometries).
     /// </summary>
     public class BuildingWorkflows : WorkflowPlugIn
     {
@@ -30,6 +32,15 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.Tests
             var singleObject = new WfFClassNode(document, document.Connection.FeatureClasses["LM_SO_SINGLE_OBJECT"], null);
             singleObject.Nodes.Add(new WfCompoundNode(document, document.Connection.FeatureClasses["LM_SO_SURFACE"], document.Connection.Relations["LM_SO_SURFACE", "FID_SO_SINGLE_OBJECT", "LM_SO_SINGLE_OBJECT", "FID"]));
             WorkflowSupport.WorkflowExplorerFlyIn.ShowControl(new WorkflowForm(WorkflowSupport, singleObject));
+        }
+
+        public void wfHydrants()
+        {
+            var document = WorkflowSupport.Document;
+            var classes = document.Connection.FeatureClasses;
+            var building = new WfFClassNode(document, classes["LM_BU_BUILDING"], null);
+            building.Nodes.Add(new WfUtilityNode(document, new UtilityFeatureClass(classes["WA_HYDRANT"], classes["WA_HYDRANT_G"]), document.Connection.Relations["WA_HYDRANT", "FID_BUILDING", "LM_BU_BUILDING", "FID"]));
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowControl(new WorkflowForm(WorkflowSupport, building));
         }
 
         public void wfParcel()

@@ -178,6 +178,24 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.Tests
         }
 
         [Fact]
+        public void PickingAHydrantsGeometryShowsItsBuildingAndDigitizingMakesRecordAndGeometry()
+        {
+            Sql(@"CREATE TABLE WA_HYDRANT (FID INTEGER PRIMARY KEY, NAME TEXT, FID_BUILDING INTEGER REFERENCES LM_BU_BUILDING(FID));
+                  CREATE TABLE WA_HYDRANT_G (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES WA_HYDRANT(FID));
+                  INSERT INTO WA_HYDRANT VALUES (701, 'H1', 1);
+                  INSERT INTO WA_HYDRANT_G VALUES (801, 'POINT (1 1)', 701);");
+            session.Execute("WORKFLOW wfHydrants");
+
+            session.Execute("WFBUTTON selObjBtn 801");
+            Assert.Equal(new[] { "LM_BU_BUILDING", "  FID: 1", "    WA_HYDRANT", "      FID: 701" }, Tree());
+
+            session.Execute("WFBUTTON selObjBtn 2");
+            session.Execute("WFMENU \"LM_BU_BUILDING/FID: 2/WA_HYDRANT\" digitize 5,5");
+            Assert.Equal("2|POINT (5 5)", Scalar("SELECT a.FID_BUILDING || '|' || g.GEOM FROM WA_HYDRANT a JOIN WA_HYDRANT_G g ON g.FID_ATTR = a.FID WHERE a.FID = 702"));
+            Assert.Equal(new[] { "LM_BU_BUILDING", "  FID: 2", "    WA_HYDRANT", "      FID: 702" }, Tree());
+        }
+
+        [Fact]
         public void AParcelShowsItsBoundaryLinesWhichAreCheckedAndDeletedOneByOne()
         {
             Sql(@"CREATE TABLE LM_PARCEL (FID INTEGER PRIMARY KEY, GEOM POINT);
