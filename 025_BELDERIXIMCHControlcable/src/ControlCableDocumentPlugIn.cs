@@ -17,14 +17,14 @@ namespace BELDERIX.IM.CH.Controlcable
             // null is passed on as productName.
             var productTitle = ProductManager.GetInstance().GetProductByName(productName)?.Title;
 
-            // Only this licence check passes true for both auto-update flags. The option pages and
-            // feature rules repeat the same check with both set to false.
+            // Only this licence check shows the not-licensed message and quits on it. The option
+            // pages and feature rules repeat the same check with both set to false.
             return API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(
                    assembly: assembly,
-                   productName: productTitle,
-                   productFeature: Properties.Resources.genModulName,
-                   autoUpdateCodeNumbers: true,
-                   autoUpdateSettings: true
+                   translatedProductName: productTitle,
+                   translatedFunctionName: Properties.Resources.genModulName,
+                   showMessageOnNotLicensed: true,
+                   quitOnNotLicensed: true
                 );
         }
     }

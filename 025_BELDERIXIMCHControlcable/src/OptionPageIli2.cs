@@ -7,7 +7,6 @@ using Autodesk.Map.IM.Data;
 using BELDERIX.API.Core.Products;
 using Autodesk.Map.IM.Data.UnitSupport;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Settings;
 using Autodesk.Map.IM.Data.MetaData;
 using System.Reflection;
 
@@ -21,13 +20,13 @@ namespace BELDERIX.IM.CH.Controlcable
             var productName = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
             var productTitle = ProductManager.GetInstance().GetProductByName(productName)?.Title;
 
-            // Unlike the document plug-in, this check never auto-updates code numbers or settings.
+            // Unlike the document plug-in, this check neither shows a message nor quits when not licensed.
             return LicenseManager.GetInstance().ActivateLicenseV4(
                    assembly: assembly,
-                   productName: productTitle,
-                   productFeature: Properties.Resources.genModulName,
-                   autoUpdateCodeNumbers: false,
-                   autoUpdateSettings: false
+                   translatedProductName: productTitle,
+                   translatedFunctionName: Properties.Resources.genModulName,
+                   showMessageOnNotLicensed: false,
+                   quitOnNotLicensed: false
                 );
         }
 

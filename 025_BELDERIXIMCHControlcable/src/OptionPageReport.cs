@@ -8,7 +8,6 @@ using Autodesk.Map.IM.Data.UnitSupport;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.ReportPlugIn;
-using BELDERIX.IM.API.Settings;
 using System.Reflection;
 
 namespace BELDERIX.IM.CH.Controlcable
@@ -20,14 +19,14 @@ namespace BELDERIX.IM.CH.Controlcable
             var assembly = GetType().Assembly;
             var productName = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
             var productTitle = ProductManager.GetInstance().GetProductByName(productName)?.Title;
-            // This check never auto-updates code numbers or settings. Only the document plug-in
-            // does.
+            // This check neither shows a message nor quits when not licensed. Only the document
+            // plug-in does.
             return LicenseManager.GetInstance().ActivateLicenseV4(
                    assembly: assembly,
-                   productName: productTitle,
-                   productFeature: Properties.Resources.genModulName,
-                   autoUpdateCodeNumbers: false,
-                   autoUpdateSettings: false
+                   translatedProductName: productTitle,
+                   translatedFunctionName: Properties.Resources.genModulName,
+                   showMessageOnNotLicensed: false,
+                   quitOnNotLicensed: false
                 );
         }
 

@@ -7,7 +7,7 @@ using BELDERIX.IM.CH.Controlcable.Properties;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
 using Autodesk.Map.IM.Forms.Events;
-using Autodesk.Map.IM.Forms.WinControls;
+using DocumentOptionPage = Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage;
 using Autodesk.Map.IM.Settings;
 using System;
 using System.ComponentModel;
@@ -52,7 +52,7 @@ namespace BELDERIX.IM.CH.Controlcable
             // An unknown product name yields a null title, which is passed on as is.
             string assemblyTitle = ProductManager.GetInstance().GetProductByName(productName)?.Title;
 
-            return LicenseManager.GetInstance().ActivateLicenseV4(this.GetType().Assembly, assemblyTitle, Resources.genModulName, false, false);
+            return API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(this.GetType().Assembly, assemblyTitle, Resources.genModulName, false, false);
         }
         private void OptionPageSaveDate_Load(object sender, EventArgs e)
         {

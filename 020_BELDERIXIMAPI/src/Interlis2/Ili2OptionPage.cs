@@ -1,3 +1,4 @@
+using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API.Interlis2OID;
@@ -35,7 +36,15 @@ namespace BELDERIX.IM.API.Interlis2
         {
             base.OnInitPage();
             MenuTitle = Resources.oidMenuTitle;
+            Enabled = checkDMCodes(Document.Connection.DMCodes);
         }
+
+        /// <summary>
+        /// Whether the page is enabled beside the data models installed in the document; a module
+        /// answers false where another module's page stands for the same settings. A disabled page
+        /// writes nothing.
+        /// </summary>
+        public virtual bool checkDMCodes(DMCodes allCodes) => true;
 
         /// <summary>
         /// The stored values are shown even when the stored prefix fails the check.
@@ -49,7 +58,7 @@ namespace BELDERIX.IM.API.Interlis2
 
         private void Ili2OptionPage_Unload(object sender, Autodesk.Map.IM.Forms.Events.CancelEventArgs e)
         {
-            if (e.Cancel || !IsWriteable)
+            if (e.Cancel || !IsWriteable || !Enabled)
             {
                 return;
             }

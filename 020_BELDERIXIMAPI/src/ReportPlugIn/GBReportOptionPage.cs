@@ -1,3 +1,4 @@
+using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API.Properties;
@@ -33,7 +34,15 @@ namespace BELDERIX.IM.API.ReportPlugIn
         {
             base.OnInitPage();
             MenuTitle = Resources.rptMenuTitle;
+            Enabled = checkDMCodes(Document.Connection.DMCodes);
         }
+
+        /// <summary>
+        /// Whether the page is enabled beside the data models installed in the document; a module
+        /// answers false where another module's page stands for the same settings. A disabled page
+        /// writes nothing.
+        /// </summary>
+        public virtual bool checkDMCodes(DMCodes allCodes) => true;
 
         private string[] ItemKeys => new[]
         {
@@ -57,7 +66,7 @@ namespace BELDERIX.IM.API.ReportPlugIn
         /// </summary>
         private void GBReportOptionPage_Unload(object sender, Autodesk.Map.IM.Forms.Events.CancelEventArgs e)
         {
-            if (e.Cancel || !IsWriteable)
+            if (e.Cancel || !IsWriteable || !Enabled)
             {
                 return;
             }

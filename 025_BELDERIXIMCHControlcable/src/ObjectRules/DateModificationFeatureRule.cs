@@ -5,7 +5,6 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Forms;
-using BELDERIX.IM.API.FeatureRules;
 using System.Windows.Forms;
 using BELDERIX.IM.CH.Controlcable.Controllers;
 
@@ -35,10 +34,10 @@ namespace BELDERIX.IM.CH.Controlcable.ObjectRules
             var productTitle = BELDERIX.API.Core.Products.ProductManager.GetInstance().GetProductByName(productName)?.Title;
             return API.Licensing.LicenseManager.GetInstance().ActivateLicenseV4(
                    assembly: assembly,
-                   productName: productTitle,
-                   productFeature: Properties.Resources.genModulName,
-                   autoUpdateCodeNumbers: false,
-                   autoUpdateSettings: false
+                   translatedProductName: productTitle,
+                   translatedFunctionName: Properties.Resources.genModulName,
+                   showMessageOnNotLicensed: false,
+                   quitOnNotLicensed: false
                 );
         }
         #endregion

@@ -26,6 +26,9 @@ namespace Autodesk.Map.IM.Forms.Dialogs
         [System.Runtime.CompilerServices.IndexerName("Dialog")]
         public Dialog this[string featureClassName] => Item(document.Connection.FeatureClasses.Get(featureClassName));
 
+        /// <summary>Unloads every form; the next use makes it anew (with the settings then in force).</summary>
+        public void UnloadAll() => dialogs.Clear();
+
         public Dialog Item(FeatureClass featureClass)
         {
             if (!dialogs.TryGetValue(featureClass, out var dialog))
