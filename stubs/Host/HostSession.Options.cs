@@ -59,14 +59,14 @@ namespace Belderix.Host
                         break;
                 }
             }
-            output.WriteLine($"Option page {page.MenuTitle}{(page.Enabled ? string.Empty : " (disabled)")}");
+            output.WriteLine($"Option page {page.MenuTitle}");
             foreach (var control in Descendants<Control>(page).Where(c => c is CheckBox || c is RadioButton || c is ComboBox || c is TextBox))
             {
                 output.WriteLine($"  {control.Name} = {(control is CheckBox checkBox ? checkBox.Checked.ToString() : control is RadioButton radioButton ? radioButton.Checked.ToString() : control.Text)}");
             }
             var closed = false;
             RunWithAnswers(words.Where(w => !w.Contains('=') && !string.Equals(w, "CANCEL", StringComparison.OrdinalIgnoreCase)), () => closed = page.RaiseUnload(cancelled));
-            output.WriteLine(!closed ? "Option page kept open" : cancelled ? "Options cancelled" : page.IsWriteable && page.Enabled ? "Options saved" : "Options closed (page read-only)");
+            output.WriteLine(!closed ? "Option page kept open" : cancelled ? "Options cancelled" : !page.Enabled ? "Options closed (page disabled)" : page.IsWriteable ? "Options saved" : "Options closed (page read-only)");
         }
 
         /// <summary>The class of a loaded part of that name (or full name) that is a T.</summary>

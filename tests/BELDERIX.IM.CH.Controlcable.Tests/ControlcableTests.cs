@@ -140,8 +140,7 @@ namespace BELDERIX.IM.CH.Controlcable.Tests
             UsePage(Page("OptionPageIli2"), "oidTypeComboBox=STANDARDOID", "prefixTextBox=CH1234AB");
             UsePage(Page("OptionPageReport"), "ReOpHeaRow01=Steuerkabel");
 
-            Assert.Contains("Option page INTERLIS 2 OID (disabled)", output.ToString());
-            Assert.Contains("Option page Report (disabled)", output.ToString());
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output.ToString(), "Options closed \\(page disabled\\)").Count);
             Assert.DoesNotContain("Options saved", output.ToString());
             Assert.False(session.Document.Connection.ExistsTable("TB_SETTINGS"));
         }

@@ -1,4 +1,3 @@
-using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API.Properties;
@@ -34,15 +33,14 @@ namespace BELDERIX.IM.API.ReportPlugIn
         {
             base.OnInitPage();
             MenuTitle = Resources.rptMenuTitle;
-            Enabled = checkDMCodes(Document.Connection.DMCodes);
+            Enabled = checkDMCodes(Document.DMCodes);
         }
 
         /// <summary>
-        /// Whether the page is enabled beside the data models installed in the document; a module
-        /// answers false where another module's page stands for the same settings. A disabled page
-        /// writes nothing.
+        /// Whether the page applies to a document with these data models (a module whose models
+        /// bring their own page answers false); a disabled page writes nothing.
         /// </summary>
-        public virtual bool checkDMCodes(DMCodes allCodes) => true;
+        public virtual bool checkDMCodes(Autodesk.Map.IM.Data.DMCodes allCodes) => true;
 
         private string[] ItemKeys => new[]
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCodes: the data model codes installed in a
-// document (TBConnection.DMCodes), each a DMCode.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCodes: the data model codes installed in
+// a document (its TB_DATAMODEL rows), as Document.DMCodes hands them out.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,9 +10,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The data models (modules) installed in the document.</summary>
         public DataModelCodeCollection DataModelCodes => new DataModelCodeCollection(this);
 
-        /// <summary>The codes of the data models installed in the document.</summary>
-        public DMCodes DMCodes => new DMCodes(DataModelCodes);
-
         /// <summary>The installed version of each data model.</summary>
         public DataModelCodeCollection Versions => DataModelCodes;
 
