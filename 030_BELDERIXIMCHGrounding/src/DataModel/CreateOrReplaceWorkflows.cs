@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Autodesk.Map.IM.Update;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using System.Reflection;
 using System.Resources;
 using BELDERIX.IM.CH.Grounding.Properties;

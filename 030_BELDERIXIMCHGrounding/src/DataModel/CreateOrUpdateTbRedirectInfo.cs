@@ -1,6 +1,5 @@
 using System;
 using Autodesk.Map.IM.Update;
-using Autodesk.Map.IM.Data.Attribution;
 using System.Data;
 using Autodesk.Map.IM.Data.Provider;
 

@@ -11,7 +11,6 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.DataModel;
 using BELDERIX.IM.CH.Grounding.DataModel.LabelDefs;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Licensing.LicenseOptions;
 using BELDERIX.IM.CH.Grounding.Properties;
 
 namespace BELDERIX.IM.CH.Grounding.DataModel

@@ -173,6 +173,12 @@ namespace BELDERIX.IM.CH.Grounding.Properties {
             }
         }
         
+        internal static string OptionPageOID_OnInitPage_Title {
+            get {
+                return ResourceManager.GetString("OptionPageOID_OnInitPage_Title", resourceCulture);
+            }
+        }
+        
         internal static string OptionPageReport_OnInitPage_Title {
             get {
                 return ResourceManager.GetString("OptionPageReport_OnInitPage_Title", resourceCulture);

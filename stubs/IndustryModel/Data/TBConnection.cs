@@ -65,7 +65,7 @@ namespace Autodesk.Map.IM.Data
         public Relations Relations => relations ?? (relations = new Relations(this));
 
         /// <summary>The reference rows of the feature classes and the selected ones.</summary>
-        public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();
+        public Reference.ReferenceRows ReferenceRows { get; } = new Reference.ReferenceRows();
 
         /// <summary>The orientation new labels take unless the user gives one, in the orientation unit.</summary>
         public double DefaultOrientation { get; set; }

@@ -126,6 +126,12 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
 
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, false, Workflow.ExecutionTarget.Client);
+
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
+
         /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
         public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)
         {

@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            String,
         }
 
         public enum InputType

@@ -11,5 +11,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Area,
         PlaneCoordinate,
         Angular,
+        Distance,
+        Resistance,
     }
 }

@@ -30,8 +30,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public WorkflowDataList DataList { get; } = new WorkflowDataList();
 
-        public void AddUserControl(Control userControl)
+        public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
+            var userControl = (Control)workflowUserControl;
             controls.Controls.Add(userControl);
             if (userControl.Tag is WorkflowData data)
             {

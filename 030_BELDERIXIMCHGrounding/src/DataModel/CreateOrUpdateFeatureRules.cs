@@ -5,14 +5,14 @@ using Autodesk.Map.IM.Data.FeatureRules;
 
 namespace BELDERIX.IM.CH.Grounding.DataModel
 {
-	static class CreateFeatureRules
+	static class CreateOrUpdateFeatureRules
 	{
 		/// <summary>
 		/// Attaches the object id rule before insert or update on each grounding class. Any
 		/// exception is swallowed, so one missing class stops the classes listed after it without
 		/// any message.
 		/// </summary>
-		internal static void CreateRules(DocumentStructure updateHelper)
+		internal static void CreateOrUpdate(DocumentStructure updateHelper)
 		{
 			if (updateHelper == null)
 				throw new ArgumentNullException("updateHelper");

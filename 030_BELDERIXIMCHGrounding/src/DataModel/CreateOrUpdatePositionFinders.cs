@@ -1,10 +1,11 @@
 using System;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.MetaData;
 using Autodesk.Map.IM.Update;
 
 namespace BELDERIX.IM.CH.Grounding.DataModel
 {
-  static class CreateOrReplacePositionFinders
+  static class CreateOrUpdatePositionFinders
   {
     /// <summary>
     /// Adds or updates the name search entries for grounding points and conductors. The ids 3100

@@ -7,7 +7,7 @@ using BELDERIX.IM.CH.Grounding.Properties;
 
 namespace BELDERIX.IM.CH.Grounding.DataModel
 {
-  static class CreateOrReplaceReferenceRows
+  static class CreateOrUpdateReferenceRows
   {
     /// <summary>
     /// Creates the default attribute record "Reference Record Default" for conductors and points,
