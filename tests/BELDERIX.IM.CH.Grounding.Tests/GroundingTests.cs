@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
+using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows.Forms;
 using BELDERIX.IM.CH.Grounding.DataModel;
@@ -120,8 +121,21 @@ namespace BELDERIX.IM.CH.Grounding.Tests
             session.Execute("OPTIONS OptionPageOID oidTypeComboBox=STANDARDOID prefixTextBox=CH123456");
             session.Execute("INSERT GD_GD_POINT NAME_NUMBER=E1");
 
+            Assert.Contains("Option page Erdung: OID", output.ToString());
             Assert.Contains("Options saved", output.ToString());
             Assert.StartsWith("CH123456", Rows("SELECT ILI2_OID FROM GD_GD_POINT").Single());
+        }
+
+        [Fact]
+        public void DateModificationRuleStampsTheChangedPoint()
+        {
+            Update();
+            session.Execute("INSERT GD_GD_POINT NAME_NUMBER=E1");
+            var point = Connection.FeatureClasses["GD_GD_POINT"].GetFeature(1);
+
+            new ObjectRules.DateModificationFeatureRule { Connection = Connection }.GB_Insert_DateModified_BIBU(new[] { new FeatureCancelEventArgs(point) }, "DATE_MODIFICATION");
+
+            Assert.InRange(DateTime.Now - point.Attributes["DATE_MODIFICATION"].ValueDateTime, TimeSpan.Zero, TimeSpan.FromMinutes(1));
         }
 
         private GBGroundingWorkflows ShowContainer(EventHandler closed, params WorkflowData[] data)
