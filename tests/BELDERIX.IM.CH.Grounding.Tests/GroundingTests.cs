@@ -69,6 +69,11 @@ namespace BELDERIX.IM.CH.Grounding.Tests
             Assert.Contains("Option page BELDERIX.IM.CH.Grounding.OptionPageIli2: licence not available", text);
             Assert.DoesNotContain("Workflow fly-in shows", text);
             Assert.Null(Connection.FeatureClasses["GD_GD_POINT"]);
+
+            Update();
+            session.Execute("INSERT GD_AD_COND_ARTICLE");
+            session.Execute("FORM GD_AD_COND_ARTICLE 1");
+            Assert.Contains("Dialog plug-in BELDERIX.IM.CH.Grounding.DialogPlugIns.AdCondArticleDialogPlugIn: licence not available", output.ToString());
         }
 
         [Fact]
