@@ -173,8 +173,9 @@ namespace BELDERIX.IM.BT.DBMaintenance.Interlis2OID
                 return;
             }
 
-            // GUID IDs need a prefix here; without one nothing is written.
-            if (oidType == OidType.GUID && string.IsNullOrEmpty(oidPrefix))
+            // Without an OID type (the older generation named it GUID) the IDs are made from the
+            // prefix; without one nothing is written.
+            if (oidType == OidType.None && string.IsNullOrEmpty(oidPrefix))
             {
                 Messages.Add(new Message(Properties.Resources.OneClickIli2OidValue_Fix_PrefixMissing, Status.Failed));
                 return;

@@ -8,5 +8,7 @@ namespace Autodesk.Map.IM.DBMaintenance
         Warning,
         Error,
         Cancel,
+        Failed,
+        Done,
     }
 }

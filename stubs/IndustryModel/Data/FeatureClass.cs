@@ -362,6 +362,12 @@ namespace Autodesk.Map.IM.Data
             return count;
         }
 
+        /// <summary>Writes the stored features back (see UpdateFeatures); the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeatures(features, includeBlobAttributes);
+
+        /// <summary>Writes a stored feature back; the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeature(ref feature);
+
         private string caption;
 
         /// <summary>The name users see; the table name unless one is set.</summary>
