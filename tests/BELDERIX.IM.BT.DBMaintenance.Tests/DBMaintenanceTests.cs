@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.DBMaintenance;
 using Autodesk.Map.IM.DBMaintenance.Checks;
 using Belderix.Host;
+using OidType = BELDERIX.IM.API.Interlis2OID.OidType;
 using BELDERIX.IM.BT.DBMaintenance.Interlis2OID;
+using BELDERIX.IM.BT.DBMaintenance.Interlis2OID.Models;
 using Mono.Data.Sqlite;
 using Xunit;
 using MetadataCheck039 = BELDERIX.IM.BT.DBMaintenance.Metadata.OneClickInvalidMetadataObjects;
@@ -79,6 +82,34 @@ namespace BELDERIX.IM.BT.DBMaintenance.Tests
             Assert.Equal(new[] { "MetadataObjectMissing: 99 | 2 | MD-02", "MetadataObjectMissing:  | 1 | MD-01" }, check.Results.Select(r => r.ToString()));
             Assert.Equal(2, ((IFixable)check).FixedIssues);
             Assert.Equal("500,503", string.Join(",", Connection.FeatureClasses["GB_MD_OBJECT"].GetFeatures().Select(f => f.FID)));
+        }
+
+        /// <summary>
+        /// Analyze and Fix ask first with WPF's MessageBox, which does not load under Mono: the test
+        /// starts past the questions, where Fix writes the new OIDs of a class that Analyze found.
+        /// </summary>
+        [Fact]
+        public void TheOidRepairFillsTheEmptyOidsAndReportsThoseItCannotCreate()
+        {
+            var pipes = Connection.FeatureClasses["WA_PIPE"];
+            var check = Check<OneClickIli2OidValue>();
+            check.FixedIssues = 0;
+
+            Fill(check, pipes, "ILI2_OID", OidType.STANDARDOID, "CH1234AB");
+            Fill(check, pipes, "ILI2_OID_MODEL", OidType.None, string.Empty);
+
+            Assert.Matches("^CH1234AB[0-9A-Z]{8}$", pipes.GetFeature(11).Attributes["ILI2_OID"].ValueString);
+            Assert.Equal("CH1234AB00000001", pipes.GetFeature(10).Attributes["ILI2_OID"].ValueString);
+            Assert.Equal(1, check.FixedIssues);
+            Assert.Equal("Error: WA_PIPE FID 11: no OID written into ILI2_OID_MODEL", check.Messages.Single().ToString());
+        }
+
+        private static void Fill(OneClickIli2OidValue check, FeatureClass featureClass, string attribute, OidType oidType, string prefix)
+        {
+            var found = new FeatureClassWithMissingOidValues(featureClass);
+            found.OidAttributes.Add(attribute, new OidAttribute(attribute) { FeaturesWithMissingOidValue = { 11 } });
+            typeof(OneClickIli2OidValue).GetMethod("CreateOidsForFeatureClass", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(check, new object[] { found, oidType, prefix, new ConsoleStatusDisplay(false) });
         }
 
         private long Sql(string sql)
