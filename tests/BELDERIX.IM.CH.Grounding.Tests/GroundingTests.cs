@@ -17,7 +17,8 @@ namespace BELDERIX.IM.CH.Grounding.Tests
     /// <summary>
     /// The grounding module (data model 84.10.13, BELDERIX Erdung) in a host session on a new SQLite
     /// document. The licence server refuses, so the host stops each licensed job at its check; the
-    /// tests begin past it.
+    /// tests begin past it. The part is loaded after the start: its document plug-in (licence only)
+    /// quits the host when refused, which would close the drawings of every later test.
     /// </summary>
     public class GroundingTests : IDisposable
     {
@@ -27,8 +28,8 @@ namespace BELDERIX.IM.CH.Grounding.Tests
         public GroundingTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
         }
 
         public void Dispose() => session.Stop();
@@ -64,7 +65,6 @@ namespace BELDERIX.IM.CH.Grounding.Tests
             session.Execute("WORKFLOW wfCreatePoint");
 
             var text = output.ToString();
-            Assert.Contains("Document plug-in BELDERIX.IM.CH.Grounding.GroundingDocumentPlugIn: licence not available", text);
             Assert.Contains("Data model update BELDERIX.IM.CH.Grounding.DataModel.StructureUpdatePlugIn: licence not available", text);
             Assert.Contains("Option page BELDERIX.IM.CH.Grounding.OptionPageIli2: licence not available", text);
             Assert.DoesNotContain("Workflow fly-in shows", text);
