@@ -7,6 +7,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
 using System.Drawing;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace BELDERIX.IM.CH.JobCheckers
 {

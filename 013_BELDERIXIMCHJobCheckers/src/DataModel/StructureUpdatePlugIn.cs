@@ -69,7 +69,8 @@ namespace BELDERIX.IM.CH.JobCheckers.DataModel
                 int count = 0;
                 using (DataReader reader = cmd.ExecuteReader())
                 {
-                    // Reads the single count row; no Read call comes before it.
+                    // Reads the single count row.
+                    reader.Read();
                     count = reader.GetInt32(0);
                 }
 

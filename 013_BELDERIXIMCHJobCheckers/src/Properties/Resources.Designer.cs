@@ -201,7 +201,7 @@ namespace BELDERIX.IM.CH.JobCheckers.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Statuswechselprüfer wurde importiert. Eine Statuswechsellinie {0} nach {1} existiert nicht im System.
+        ///   Looks up a localized string similar to Statuswechselprüfer wurde importiert. Eine Statuswechsellinie {0} existiert nicht im System.
         /// </summary>
         internal static string JobStateTransitionDoesNotExist {
             get {

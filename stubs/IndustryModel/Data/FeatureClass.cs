@@ -227,6 +227,9 @@ namespace Autodesk.Map.IM.Data
         }
 
         private long? pendingTopicId;
+
+        /// <summary>Whether the class takes part in jobs: TB_DICTIONARY.JOB_ENABLED is 1.</summary>
+        public bool IsJobEnabled => DictionaryValue("JOB_ENABLED") is object flag && !(flag is DBNull) && Convert.ToInt64(flag) == 1;
         private bool? pendingReadOnly;
 
         public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);

@@ -16,7 +16,7 @@ namespace Autodesk.Map.IM.Data
         public Jobs3.JobStateCollection JobStates => jobStates ?? (jobStates = new Jobs3.JobStateCollection(this));
 
         /// <summary>Raised before a job enters another state; a handler may cancel it.</summary>
-        public event Jobs3.JobStateCancelEventHandler JobStateChanging;
+        public event Events.JobStateCancelEventHandler JobStateChanging;
 
         /// <summary>Raised after a job was deleted.</summary>
         public event Events.JobEventHandler JobDeleted;
@@ -33,7 +33,7 @@ namespace Autodesk.Map.IM.Data
         /// </summary>
         public bool ChangeJobState(Jobs3.Job job, Jobs3.JobState state)
         {
-            var args = new Jobs3.JobStateCancelEventArgs(job, state);
+            var args = new Events.JobStateCancelEventArgs(job, state);
             JobStateChanging?.Invoke(this, args);
             if (args.Cancel)
             {

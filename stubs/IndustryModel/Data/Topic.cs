@@ -33,6 +33,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The ID of the topic above this one; 0 for a topic at the top.</summary>
         public long ParentTopicID { get; internal set; }
 
+        public bool HasParentTopic => ParentTopicID > 0;
+
         public bool HasFeatureClasses => FeatureClasses.Count > 0;
 
         public string Name { get; }

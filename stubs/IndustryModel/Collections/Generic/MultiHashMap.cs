@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Map.IM.Collections.Generic
 {
-    public class MultiHashMap<TKey, TValue, TContainer> : IEnumerable<KeyValuePair<TKey, ICollection<TValue>>> where TContainer : ICollection<TValue>
+    public class MultiHashMap<TKey, TValue, TContainer> : ICollection<KeyValuePair<TKey, ICollection<TValue>>> where TContainer : ICollection<TValue>
     {
         private readonly Dictionary<TKey, ICollection<TValue>> map;
         private readonly ContainerManipulators.IManipulator<TValue, TContainer> manipulator;
@@ -30,7 +30,34 @@ namespace Autodesk.Map.IM.Collections.Generic
         /// <summary>The number of values of all keys.</summary>
         public int ValuesCount => map.Values.Sum(c => c.Count);
 
-        public ICollection<TValue> this[TKey key] => map[key];
+        /// <summary>The values of the key; setting puts the given values in place of the key's.</summary>
+        public ICollection<TValue> this[TKey key]
+        {
+            get => map[key];
+            set
+            {
+                map.Remove(key);
+                Add(key, value);
+            }
+        }
+
+        /// <summary>Adds the values to the key's.</summary>
+        public void Add(TKey key, IEnumerable<TValue> values)
+        {
+            var container = Container(key);
+            foreach (var value in values)
+                container.Add(value);
+        }
+
+        public void Add(KeyValuePair<TKey, ICollection<TValue>> item) => Add(item.Key, item.Value);
+
+        public bool Contains(KeyValuePair<TKey, ICollection<TValue>> item) => map.TryGetValue(item.Key, out var values) && values == item.Value;
+
+        public void CopyTo(KeyValuePair<TKey, ICollection<TValue>>[] array, int arrayIndex) => ((ICollection<KeyValuePair<TKey, ICollection<TValue>>>)map).CopyTo(array, arrayIndex);
+
+        public bool Remove(KeyValuePair<TKey, ICollection<TValue>> item) => map.Remove(item.Key);
+
+        public bool IsReadOnly => false;
 
         public IEnumerable<TKey> Keys => map.Keys;
 

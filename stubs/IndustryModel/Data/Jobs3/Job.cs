@@ -25,6 +25,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public long ID { get; internal set; }
 
+        internal TBConnection Connection => connection;
+
         public string Name { get; set; }
 
         public string Commentary { get; set; }
@@ -88,7 +90,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
                         {
                             var topicId = Convert.ToInt64(reader.GetValue(1));
                             var state = reader.IsDBNull(2) ? null : connection.JobStates[Convert.ToInt64(reader.GetValue(2))];
-                            topics.Add(new JobTopic(Convert.ToInt64(reader.GetValue(0)), connection.Topics.FirstOrDefault(t => t.ID == topicId), state));
+                            topics.Add(new JobTopic(Convert.ToInt64(reader.GetValue(0)), connection.Topics.FirstOrDefault(t => t.ID == topicId), state) { Job = this });
                         }
                     }
                 }

@@ -43,6 +43,9 @@ namespace Autodesk.Map.IM.Data.Jobs3
         /// <summary>The state with that ID, or null.</summary>
         public JobState this[long id] => states.FirstOrDefault(s => s.ID == id);
 
+        /// <summary>The state of that name, or null.</summary>
+        public JobState this[string name] => states.FirstOrDefault(s => s.Name == name);
+
         public IEnumerator<JobState> GetEnumerator() => states.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -11,7 +11,14 @@ namespace Autodesk.Map.IM.Data.Jobs3
             Password = password;
         }
 
+        /// <summary>The transition's row id (0 for one not read from the table).</summary>
+        public long ID { get; internal set; }
+
         public JobState PredecessorState { get; }
+
+        public long PredecessorStateID => PredecessorState.ID;
+
+        public long SuccessorStateID => SuccessorState.ID;
 
         public JobState SuccessorState { get; }
 

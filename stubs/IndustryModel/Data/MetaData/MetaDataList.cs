@@ -152,6 +152,16 @@ namespace Autodesk.Map.IM.Data.MetaData
             Entries.Remove(entry);
         }
 
+        /// <summary>Deletes every row of the table.</summary>
+        public void Clear()
+        {
+            using (var command = new SqliteCommand($"DELETE FROM {FeatureClass.Quote(Table.TableName)}", Table.TableConnection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            Entries.Clear();
+        }
+
         void IMetaDataOwner.UpdateEntry(MetaDataEntry entry)
         {
             var keyField = KeyField;

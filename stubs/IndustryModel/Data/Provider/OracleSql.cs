@@ -2,7 +2,8 @@
 // search1, result1, ..., [default]) is written as the CASE expression it means (NULL matching NULL,
 // as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
 // "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it; SDO_GEOM.F is the registered function F;
-// "from dual" is dropped (SQLite selects without a table).
+// "from dual" is dropped (SQLite selects without a table); the view USER_TRIGGERS is read from
+// sqlite_master (TRIGGER_NAME, TABLE_NAME).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -18,6 +19,7 @@ namespace Autodesk.Map.IM.Data.Provider
             // Package-qualified spatial functions (SDO_GEOM.SDO_CENTROID) are registered under their own name.
             sql = Regex.Replace(sql, @"\bsdo_geom\.", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s+from\s+dual\b", string.Empty, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bUSER_TRIGGERS\b", "(SELECT UPPER(name) AS TRIGGER_NAME, UPPER(tbl_name) AS TABLE_NAME FROM sqlite_master WHERE type = 'trigger')", RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
             while (start >= 0)
             {

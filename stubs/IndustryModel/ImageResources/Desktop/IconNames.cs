@@ -14,6 +14,7 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         PERSONDOCUMENT,
         Report,
         State,
+        TopicsDataCheckersCreateReport,
         Validate,
         WARNING,
         WORKSPACECLOSED,

@@ -13,6 +13,13 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             this.handler = handler;
         }
 
+        /// <summary>An action whose handler is a generic delegate (the adapter that would set its state is not asked).</summary>
+        public UniversalAction(string key, string caption, string toolTip, string imageName, bool enabled, bool visible,
+            Data.Util.GenericDelegate<UniversalController, UniversalAction> adapter, Data.Util.GenericDelegate<UniversalController, UniversalAction> handler)
+            : this(key, caption, toolTip, imageName, enabled, visible, null, handler == null ? null : new UniversalActionDelegate(handler))
+        {
+        }
+
         public string Key { get; }
 
         public string Caption { get; }

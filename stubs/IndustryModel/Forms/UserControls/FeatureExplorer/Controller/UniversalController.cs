@@ -14,7 +14,13 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             Document = document;
             actionToPerformFirst?.Invoke(this);
             control.Controller = this;
+            this.control = control;
         }
+
+        private readonly FeatureExplorerUserControl control;
+
+        /// <summary>Shows the nodes anew in the control.</summary>
+        public void RefreshExplorer() => control?.Refresh();
 
         public UniversalController(Document document, WebFeatureExplorerUserControl control, GenericDelegate<UniversalController> actionToPerformFirst)
         {
