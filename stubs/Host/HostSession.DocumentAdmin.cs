@@ -42,6 +42,10 @@ namespace Belderix.Host
             output.WriteLine($"Administration page {page.MenuItemText}");
             for (var i = 0; i < words.Count; i++)
             {
+                if (UseAdminPageTool(page, words, ref i))
+                {
+                    continue;
+                }
                 if (string.Equals(words[i], "TICK", StringComparison.OrdinalIgnoreCase) && i + 1 < words.Count)
                 {
                     var path = words[++i];

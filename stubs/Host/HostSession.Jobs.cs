@@ -16,7 +16,7 @@ namespace Belderix.Host
             var job = connection.Jobs[long.Parse(words[0])] ?? throw new ArgumentException($"The document has no job {words[0]}.");
             var state = connection.JobStates[long.Parse(words[1])] ?? throw new ArgumentException($"The document has no job state {words[1]}.");
             var changed = false;
-            RunWithAnswers(words.Skip(2), () => changed = connection.ChangeJobState(job, state));
+            RunInWorkflow(words.Skip(2), () => changed = connection.ChangeJobState(job, state));
             output.WriteLine(changed ? $"Job {job.Name} is {state.Name}" + (state.DeleteState ? " (deleted)" : string.Empty) : $"Job {job.Name}: the change to {state.Name} was cancelled");
         }
     }
