@@ -4,13 +4,20 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 {
     public class UniversalAction
     {
-        private readonly Data.Util.GenericDelegate<UniversalController, UniversalAction> handler;
+        private readonly UniversalActionDelegate handler;
 
-        public UniversalAction(string key, string caption, string toolTip, string imageName, bool enabled, bool visible, object tag, Data.Util.GenericDelegate<UniversalController, UniversalAction> handler)
+        public UniversalAction(string key, string caption, string toolTip, string imageName, bool enabled, bool visible, object tag, UniversalActionDelegate handler)
         {
             Key = key;
             Caption = caption;
             this.handler = handler;
+        }
+
+        /// <summary>An action whose handler is a generic delegate (the adapter that would set its state is not asked).</summary>
+        public UniversalAction(string key, string caption, string toolTip, string imageName, bool enabled, bool visible,
+            Data.Util.GenericDelegate<UniversalController, UniversalAction> adapter, Data.Util.GenericDelegate<UniversalController, UniversalAction> handler)
+            : this(key, caption, toolTip, imageName, enabled, visible, null, handler == null ? null : new UniversalActionDelegate(handler))
+        {
         }
 
         public string Key { get; }
