@@ -7,6 +7,7 @@ using Autodesk.Map.IM.Forms;
 
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 using BELDERIX.IM.CH.Casing.Properties;
 
 

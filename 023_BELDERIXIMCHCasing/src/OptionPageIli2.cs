@@ -12,6 +12,7 @@ namespace BELDERIX.IM.CH.Casing
 
   using BELDERIX.API.Core.Products;
   using BELDERIX.IM.API.Licensing;
+  using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
   using BELDERIX.IM.API.Interlis2;
 
   using BELDERIX.IM.CH.Casing.Properties;

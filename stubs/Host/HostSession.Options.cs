@@ -56,7 +56,7 @@ namespace Belderix.Host
                 }
                 var closed = false;
                 RunWithAnswers(words.Skip(1).Where(w => !w.Contains('=') && !string.Equals(w, "CANCEL", StringComparison.OrdinalIgnoreCase)), () => closed = page.RaiseUnload(cancelled));
-                output.WriteLine(!closed ? "Option page kept open" : cancelled ? "Options cancelled" : page.IsWriteable ? "Options saved" : "Options closed (page read-only)");
+                output.WriteLine(!closed ? "Option page kept open" : cancelled ? "Options cancelled" : !page.Enabled ? "Options closed (page disabled)" : page.IsWriteable ? "Options saved" : "Options closed (page read-only)");
             }
         }
 

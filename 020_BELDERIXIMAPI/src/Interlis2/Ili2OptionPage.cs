@@ -35,7 +35,14 @@ namespace BELDERIX.IM.API.Interlis2
         {
             base.OnInitPage();
             MenuTitle = Resources.oidMenuTitle;
+            Enabled = checkDMCodes(Document.DMCodes);
         }
+
+        /// <summary>
+        /// Whether the page applies to a document with these data models (a module whose models
+        /// bring their own page answers false); a disabled page writes nothing.
+        /// </summary>
+        public virtual bool checkDMCodes(Autodesk.Map.IM.Data.DMCodes allCodes) => true;
 
         /// <summary>
         /// The stored values are shown even when the stored prefix fails the check.
@@ -49,7 +56,7 @@ namespace BELDERIX.IM.API.Interlis2
 
         private void Ili2OptionPage_Unload(object sender, Autodesk.Map.IM.Forms.Events.CancelEventArgs e)
         {
-            if (e.Cancel || !IsWriteable)
+            if (e.Cancel || !IsWriteable || !Enabled)
             {
                 return;
             }

@@ -33,7 +33,14 @@ namespace BELDERIX.IM.API.ReportPlugIn
         {
             base.OnInitPage();
             MenuTitle = Resources.rptMenuTitle;
+            Enabled = checkDMCodes(Document.DMCodes);
         }
+
+        /// <summary>
+        /// Whether the page applies to a document with these data models (a module whose models
+        /// bring their own page answers false); a disabled page writes nothing.
+        /// </summary>
+        public virtual bool checkDMCodes(Autodesk.Map.IM.Data.DMCodes allCodes) => true;
 
         private string[] ItemKeys => new[]
         {
@@ -57,7 +64,7 @@ namespace BELDERIX.IM.API.ReportPlugIn
         /// </summary>
         private void GBReportOptionPage_Unload(object sender, Autodesk.Map.IM.Forms.Events.CancelEventArgs e)
         {
-            if (e.Cancel || !IsWriteable)
+            if (e.Cancel || !IsWriteable || !Enabled)
             {
                 return;
             }

@@ -13,7 +13,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Events;
 
-using BELDERIX.IM.CH.Casing.Controllers;
+using BELDERIX.IM.API.FeatureRules;
 using BELDERIX.IM.CH.Casing.Properties;
 using System.Reflection;
 
@@ -37,7 +37,7 @@ namespace BELDERIX.IM.CH.Casing.ObjectRules
         /// <summary>
         /// Shared singleton, so a load done here is also seen by the modification rule.
         /// </summary>
-        private DateSavingSettings dateSavingSettings = DateSavingSettings.Instance;
+        private DateSavingSettings dateSavingSettings = DateSavingSettings.GetInstance(Resources.genSettingsThema);
 
 		public sealed override bool LicenseAvailable()
 		{
@@ -63,7 +63,7 @@ namespace BELDERIX.IM.CH.Casing.ObjectRules
         {
             // Settings are loaded lazily on first use from the active document, then reused for
             // later events.
-            if (!dateSavingSettings.IsLoaded)
+            if (!dateSavingSettings.HasLoadedSettings)
             {
                 dateSavingSettings.LoadSetting(Connection.GetDocument());
             }

@@ -13,7 +13,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Events;
 
-using BELDERIX.IM.CH.Casing.Controllers;
+using BELDERIX.IM.API.FeatureRules;
 using BELDERIX.IM.CH.Casing.Properties;
 using System.Reflection;
 
@@ -34,7 +34,7 @@ namespace BELDERIX.IM.CH.Casing.ObjectRules
             logger = LogManager.GetLogger(this.GetType());
         }
 
-        private DateSavingSettings dateSavingSettings = DateSavingSettings.Instance;
+        private DateSavingSettings dateSavingSettings = DateSavingSettings.GetInstance(Resources.genSettingsThema);
 
 		public sealed override bool LicenseAvailable()
 		{
@@ -58,7 +58,7 @@ namespace BELDERIX.IM.CH.Casing.ObjectRules
         public void GB_Insert_DateModified_BIBU(FeatureCancelEventArgs[] eventArgs, params string[] parameters)
         {
             // Lazy load of the shared settings; whichever rule fires first loads them for both.
-            if (!dateSavingSettings.IsLoaded)
+            if (!dateSavingSettings.HasLoadedSettings)
             {
                 dateSavingSettings.LoadSetting(Connection.GetDocument());
             }

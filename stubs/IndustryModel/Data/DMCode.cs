@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The code as text, e.g. "84.17.40".</summary>
         public string DataModelCode { get; }
+
+        /// <summary>The code as a number.</summary>
+        public DMCodeNumber Code => new DMCodeNumber(DataModelCode);
     }
 }

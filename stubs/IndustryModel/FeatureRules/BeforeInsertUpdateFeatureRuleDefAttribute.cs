@@ -9,13 +9,13 @@ namespace Autodesk.Map.IM.FeatureRules
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class BeforeInsertUpdateFeatureRuleDefAttribute : Attribute
     {
-        public BeforeInsertUpdateFeatureRuleDefAttribute(long id, string name, string description, RuleTriggerEvent triggerEvent, string version)
+        public BeforeInsertUpdateFeatureRuleDefAttribute(long definitionCode, string title, string description, RuleTriggerEvent triggerEvent, string softwareVersion)
         {
-            Id = id;
-            Name = name;
+            Id = definitionCode;
+            Name = title;
             Description = description;
             TriggerEvent = triggerEvent;
-            Version = version;
+            Version = softwareVersion;
         }
 
         public long Id { get; }

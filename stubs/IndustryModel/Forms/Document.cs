@@ -28,6 +28,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);
 
+        /// <summary>The data model codes installed in the document.</summary>
+        public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
+
         /// <summary>Opens the form of each feature class with its features.</summary>
         public void OpenDialog(FeatureList features)
         {

@@ -1,0 +1,22 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DMCodes: the data model codes installed in
+// a document (its TB_DATAMODEL rows), as Document.DMCodes hands them out.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class DMCodes : IEnumerable<DMCode>
+    {
+        private readonly List<DMCode> codes;
+
+        public DMCodes(IEnumerable<DMCode> codes)
+        {
+            this.codes = codes.ToList();
+        }
+
+        public IEnumerator<DMCode> GetEnumerator() => codes.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
