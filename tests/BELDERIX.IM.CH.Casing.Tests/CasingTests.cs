@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Settings;
@@ -123,16 +122,11 @@ namespace BELDERIX.IM.CH.Casing.Tests
         {
             using (var page = new OptionPageIli2 { Document = session.Document })
             {
-                page.OnInitPage();
-                page.CreateControl();
-                page.RaiseActivatedFirstTime();
-                ((ComboBox)page.Controls[0].Controls["oidTypeComboBox"]).SelectedItem = "STANDARDOID";
-                page.Controls[0].Controls["prefixTextBox"].Text = "CH1234AB";
-
-                Assert.True(page.RaiseUnload(false));
-                Assert.Equal("Interlis", page.MenuTitle);
-                Assert.True(page.Enabled);
+                session.UseOptionPage(page, new[] { "oidTypeComboBox=STANDARDOID", "prefixTextBox=CH1234AB" });
             }
+
+            Assert.Contains("Option page Interlis", output.ToString());
+            Assert.Contains("Options saved", output.ToString());
             Assert.Equal("CH1234AB", session.Document.Settings.ReadString(Ili2OidChecker.SettingsThema, Ili2OidChecker.SettingsKeyOidPrefix, Dependency.ALL));
         }
 
@@ -142,15 +136,11 @@ namespace BELDERIX.IM.CH.Casing.Tests
             Execute("INSERT INTO TB_DATAMODEL VALUES (84, 10, 8, '25.0.0')");
             using (var page = new OptionPageReport { Document = session.Document })
             {
-                page.OnInitPage();
-                page.CreateControl();
-                page.RaiseActivatedFirstTime();
-                page.Controls[0].Controls["ReOpHeaRow01"].Text = "Casing";
-
-                Assert.True(page.RaiseUnload(false));
-                Assert.Equal("Report settings", page.MenuTitle);
-                Assert.False(page.Enabled);
+                session.UseOptionPage(page, new[] { "ReOpHeaRow01=Casing" });
             }
+
+            Assert.Contains("Option page Report settings", output.ToString());
+            Assert.Contains("Options closed (page disabled)", output.ToString());
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM sqlite_master WHERE name = 'TB_SETTINGS'"));
         }
     }
