@@ -15,7 +15,8 @@ namespace BELDERIX.IM.CH.Casing.Tests
     /// <summary>
     /// Each test opens a new document in the host with 023 loaded and a casing class that has the
     /// date attributes, and a cable class that has DATE_CHANGED only. The licence server refuses, so
-    /// the jobs are called past their checks.
+    /// the jobs are called past their checks. The part is loaded after the start, so that the document
+    /// plug-in (licence only, quitting the host when refused) is not started here.
     /// </summary>
     public class CasingTests
     {
@@ -26,8 +27,8 @@ namespace BELDERIX.IM.CH.Casing.Tests
         public CasingTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(CasingDocumentPlugin).Assembly.Location });
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(CasingDocumentPlugin).Assembly.Location });
             Execute("CREATE TABLE CA_CASING (FID INTEGER PRIMARY KEY, GEOM LINE, NAME TEXT, DATE_CREATION DATE, DATE_MODIFICATION DATE);" +
                     "CREATE TABLE CA_CABLE (FID INTEGER PRIMARY KEY, GEOM LINE, NAME TEXT, DATE_CHANGED DATE);" +
                     "CREATE TABLE TB_DATAMODEL (COMPANY INT, CODE INT, SUBCODE INT, VERSION TEXT);" +
@@ -71,14 +72,13 @@ namespace BELDERIX.IM.CH.Casing.Tests
             !attribute.IsDBNull && DateTime.Now - attribute.ValueDateTime < TimeSpan.FromMinutes(1);
 
         [Fact]
-        public void WithoutALicenceThePlugInThePagesAndTheRulesStayOff()
+        public void WithoutALicenceThePagesAndTheRulesStayOff()
         {
             Assert.True(session.Execute("FEATURERULE CA_CASING GB_Insert_DateModified_BIBU"));
             Assert.True(session.Execute("UPDATE CA_CASING 1 NAME=B"));
             Assert.True(session.Execute("OPTIONS OptionPageIli2"));
 
             var text = output.ToString();
-            Assert.Contains("Document plug-in BELDERIX.IM.CH.Casing.CasingDocumentPlugin: licence not available", text);
             Assert.Contains("Option page BELDERIX.IM.CH.Casing.OptionPageIli2: licence not available", text);
             Assert.Equal("B", Scalar("SELECT NAME FROM CA_CASING WHERE FID = 1"));
             Assert.Equal(DBNull.Value, Scalar("SELECT DATE_MODIFICATION FROM CA_CASING WHERE FID = 1"));
