@@ -3,6 +3,7 @@ using BELDERIX.IM.API;
 using BELDERIX.IM.API.FeatureRules;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Gas.Properties;
+using System.Linq;
 using System.Reflection;
 using BELDERIX.API.Core.Products;
 

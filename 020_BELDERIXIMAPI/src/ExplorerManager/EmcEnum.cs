@@ -5,13 +5,15 @@ namespace BELDERIX.IM.API.ExplorerManager
         /// <summary>
         /// CreateNewOnly skips profiles that already exist. OverrideExists removes the existing
         /// group and creates it again. Profiles that are not yet present are created in both modes.
-        /// MANDT creates every profile of the file, whether it exists or not.
+        /// MANDT and TransactionBlock create every profile of the file, whether it exists or not.
         /// </summary>
         public enum ImportType
         {
             CreateOnlyNew = 0,
             OverrideExists = 1,
-            MANDT = 2
+            MANDT = 2,
+            /// <summary>Creates every profile of the file in one run, as MANDT does.</summary>
+            TransactionBlock = 3
         }
     }
 }

@@ -14,7 +14,7 @@ namespace BELDERIX.IM.CH.Gas.ApplicationPlugins
         /// <summary>
 	/// Description of FlyIn.
 	/// </summary>
-	public class WelbeTroExplorer : Autodesk.Map.IM.Forms.FlyIns.DocumentFlyIn
+	public class WelbeTroExplorer : Autodesk.Map.IM.Forms.DocumentFlyIn
 	{
 		private System.ComponentModel.IContainer components;
 		

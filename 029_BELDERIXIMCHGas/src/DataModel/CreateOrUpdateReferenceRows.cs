@@ -198,7 +198,7 @@ namespace BELDERIX.IM.CH.Gas.DataModel
 
       ReferenceRow referenceRow = null;
       // get suitable feature class
-      ReferenceRows allReferenceRows = updateHelper.TBConnection.ReferenceRows;
+      ReferenceRowCollection allReferenceRows = updateHelper.TBConnection.ReferenceRows;
       FeatureClass fc = updateHelper.TBConnection.FeatureClasses[featureClassName];
       // An unknown feature class stops the whole run with StructureUpdateException, so every name
       // passed in must already exist in the data model before this step.

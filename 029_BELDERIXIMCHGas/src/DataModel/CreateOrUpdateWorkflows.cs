@@ -1,6 +1,6 @@
 using System;
 using System.Resources;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Update;
 
 namespace BELDERIX.IM.CH.Gas.DataModel

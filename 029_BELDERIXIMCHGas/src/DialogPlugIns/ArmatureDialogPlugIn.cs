@@ -11,7 +11,6 @@ using Autodesk.Map.IM.Forms.Report;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
 
-using BELDERIX.API.Core.Licensing.API;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using Autodesk.Map.IM.Config;

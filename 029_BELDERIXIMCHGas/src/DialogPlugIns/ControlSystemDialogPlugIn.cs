@@ -9,7 +9,6 @@ using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Forms.Report;
 using Autodesk.Map.IM.Data;
 
-using BELDERIX.API.Core.Licensing.API;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 

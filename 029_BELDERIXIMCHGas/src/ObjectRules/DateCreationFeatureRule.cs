@@ -10,7 +10,7 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
     /// <summary> 
     /// Sets the date creation field to todays date 
     /// </summary> 
-    public sealed class DateCreationFeatureRule : FeatureRules.DateCreationFeatureRule
+    public sealed class DateCreationFeatureRule : API.FeatureRules.DateCreationFeatureRule
     {
         /// <summary>
         /// Default Constructor.

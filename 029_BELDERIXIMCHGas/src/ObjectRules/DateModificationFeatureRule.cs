@@ -10,7 +10,7 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
     /// <summary> 
     /// Sets the date modification field to todays date 
     /// </summary> 
-    public sealed class DateModificationFeatureRule : FeatureRules.DateModificationFeatureRule
+    public sealed class DateModificationFeatureRule : API.FeatureRules.DateModificationFeatureRule
     {
         /// <summary>
         /// Default Constructor.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
+using DocumentOptionPage = Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage;
 using Autodesk.Map.IM.Settings;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Forms;

@@ -28,6 +28,7 @@ namespace Autodesk.Map.IM.Config
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
+        Autodesk_Map_IM = CAD,
         DataStudioASync,
         IM_SIT,
         TopoExplorer,

@@ -65,6 +65,12 @@ namespace Autodesk.Map.IM.Data
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>Whether the feature was read with its geometry (the stand-in reads the GEOM column with the row).</summary>
+        public bool GeometryRead => Attributes.Contains("GEOM") && !Attributes["GEOM"].IsDBNull;
+
+        /// <summary>The feature's state in a unit of work.</summary>
+        public DataState State { get; internal set; }
+
         /// <summary>The feature id: the value of the FID column.</summary>
         public long FID => Attributes[FidColumn].ValueLong;
 

@@ -448,6 +448,14 @@ namespace Autodesk.Map.IM.Data
             return features;
         }
 
+        /// <summary>The features whose geometry lies within the radius of the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point, double radius)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var center = reader.Read(point.ToWkt());
+            return new FeatureList(GetFeatures().Where(f => f.Geometry?.ToWkt() is string wkt && reader.Read(wkt).IsWithinDistance(center, radius)));
+        }
+
         /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
         public Feature GetFeature(long fid, bool loadAttributes, bool loadGeometry) => GetFeature(fid);
 

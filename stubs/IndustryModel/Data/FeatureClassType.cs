@@ -42,5 +42,6 @@ namespace Autodesk.Map.IM.Data
         View,
         Help,
         Background,
+        UtilityFeature,
     }
 }

@@ -36,6 +36,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The FIDs of the features, in list order.</summary>
         public long[] FIDs => features.Select(f => f.FID).ToArray();
 
+        /// <summary>The class ids of the features.</summary>
+        public long[] TIDs => features.Select(f => f.FeatureClass.ID).ToArray();
+
+        /// <summary>Removes the feature (the one of that class and FID).</summary>
+        public bool Remove(Feature feature) => features.RemoveAll(f => f.FID == feature?.FID && f.FeatureClass.Name == feature.FeatureClass.Name) > 0;
+
         public void Add(Feature feature) => features.Add(feature);
 
         public void RemoveAt(int index) => features.RemoveAt(index);

@@ -30,6 +30,11 @@ namespace Autodesk.Map.IM.Data
 
         public string ModuleName => PlugInType.Module.Name;
 
+        /// <summary>The version the rule's attribute gives (0.0 where it gives none).</summary>
+        public System.Version Version =>
+            System.Version.TryParse(Method?.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>()?.Version
+                ?? Method?.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>()?.Version, out var version) ? version : new System.Version(0, 0);
+
         internal System.Type PlugInType { get; }
 
         internal MethodInfo Method { get; }

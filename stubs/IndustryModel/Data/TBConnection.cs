@@ -46,6 +46,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The spatial reference id the document keeps its geometries in (0: none given).</summary>
         public long Srid { get; set; }
 
+        /// <summary>The dimension of the document's geometries: the stand-in's documents are 2D.</summary>
+        public int DefaultDimension => 2;
+
         private Providers.UFID ufid;
 
         /// <summary>The register of the document's unique feature ids.</summary>

@@ -5,7 +5,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Events
 {
-    public class FeatureCancelEventArgs : CancelEventArgs
+    public class FeatureCancelEventArgs : CancelEventArgs, IDataContainer
     {
         public FeatureCancelEventArgs(Feature feature)
         {
@@ -13,5 +13,10 @@ namespace Autodesk.Map.IM.Events
         }
 
         public Feature Feature { get; }
+
+        /// <summary>The connection the feature is written on.</summary>
+        public TBConnection Connection => Feature.FeatureClass.Connection;
+
+        public FeatureClass FeatureClass => Feature.FeatureClass;
     }
 }

@@ -10,5 +10,8 @@ namespace Autodesk.Map.IM.Forms
         Edit,
         Normal = View,
         ReadOnly = View,
+        ViewRecord = View,
+        Update = Edit,
+        DataSelect = Search,
     }
 }

@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Forms
 
         public int FlyInHeight { get; set; }
 
+        /// <summary>The name of the host's container the fly-in is docked in.</summary>
+        public string ContainerName { get; set; }
+
         public virtual bool LicenseAvailable() => true;
 
         /// <summary>The file name of the fly-in's icon in the host's image folder.</summary>

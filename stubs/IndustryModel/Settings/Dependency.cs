@@ -22,5 +22,7 @@ namespace Autodesk.Map.IM.Settings
         Node,
         Dependent,
         Connection,
+        MapSettings,
+        BaseNetmodel,
     }
 }

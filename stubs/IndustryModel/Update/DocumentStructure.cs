@@ -126,6 +126,10 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
 
+        /// <summary>Writes a top node of the workflow tree (a category, or a workflow when a script is given).</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
+
         /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
         public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)
         {

@@ -39,6 +39,9 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
+        /// <summary>The structure of the document being updated (for the version event handlers).</summary>
+        protected DocumentStructure DocumentStructure => new DocumentStructure(TBConnection);
+
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>

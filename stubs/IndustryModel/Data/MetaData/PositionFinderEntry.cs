@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            Textbox,
+            List,
         }
 
         public enum InputType

@@ -26,6 +26,9 @@ namespace Autodesk.Map.IM.Data.Reference
         /// <summary>The reference row of that name of the feature class, or null.</summary>
         public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
 
+        /// <summary>Whether the class has a reference row of that name.</summary>
+        public bool ExistsReferenceRow(FeatureClass featureClass, string name) => GetReferenceRow(featureClass, name) != null;
+
         private long lastId;
 
         internal long NextId() => ++lastId;

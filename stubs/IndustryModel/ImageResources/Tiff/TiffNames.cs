@@ -15,5 +15,9 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        EditCapture,
+        EditCursor,
+        Map2d,
+        DB,
     }
 }

@@ -31,6 +31,15 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
 
         public static new Condition Equals(Attribute attribute, object other) => new Condition(value => Same(value(attribute), other));
 
+        public static Condition In(QField field, IEnumerable values) => In(field.Attribute, values);
+
+        /// <summary>The two geometries interact (touch, cross or overlap).</summary>
+        public static Condition AnyInteract(QField geometry, QField other) =>
+            new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry g && Read(value(other.Attribute)) is NtsGeometry o && g.Intersects(o));
+
+        /// <summary>The condition in parts the database takes (long IN lists); the stand-in's database takes it whole.</summary>
+        public System.Collections.Generic.List<Condition> Split(Provider.Connection connection) => new System.Collections.Generic.List<Condition> { this };
+
         public static Condition operator &(Condition left, Condition right) => new Condition(value => left.test(value) && right.test(value));
 
         private static bool Same(object value, object other) =>

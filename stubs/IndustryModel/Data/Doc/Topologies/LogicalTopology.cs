@@ -11,5 +11,11 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         }
 
         public FeatureClass[] FeatureClasses { get; }
+
+        /// <summary>The stop and cost conditions of the network tracing.</summary>
+        public NetworkSearchConditionList NetworkSearchConditions { get; } = new NetworkSearchConditionList();
+
+        /// <summary>The saved network traces.</summary>
+        public NetworkSearchTemplateList NetworkSearchTemplates { get; } = new NetworkSearchTemplateList();
     }
 }
