@@ -40,6 +40,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreateNetworkPipe()
         {
             if (!LicenseAvailable()) return;
+            CreateNetworkPipe();
+        }
+
+        internal void CreateNetworkPipe()
+        {
             DigitizeUtilityFeatures("GA_LINE", "GA_PI_PIPE");
         }
 
@@ -48,6 +53,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreateNetworkPoints()
         {
             if (!LicenseAvailable()) return;
+            CreateNetworkPoints();
+        }
+
+        internal void CreateNetworkPoints()
+        {
             var pointClasses = Document.Connection.FeatureClasses.Cast<FeatureClass>()
                 .Where(c => c.Name.StartsWith("GA_PO_") && !c.Name.EndsWith("_TBL")).Select(c => c.Name).OrderBy(n => n).ToArray();
             var index = Document.Map.GetKeyword(string.Format(Resources.wfMsgChooseReferenceOf, "GA_POINT"), pointClasses);
@@ -60,6 +70,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreateSite()
         {
             if (!LicenseAvailable()) return;
+            CreateSite();
+        }
+
+        internal void CreateSite()
+        {
             var wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.genModulName, false);
             wizard.Closed += wfCreateSite_Closed;
             wizard.AddUserControl(WorkflowUserControlFactory.Create(new wfCSadditionalGeom(WorkflowSupport, "additionalGeom", Resources.wfCreateSite, Resources.genSettingsThema, "wfCreateSite")));
@@ -94,6 +109,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreateLogger()
         {
             if (!LicenseAvailable()) return;
+            CreateLogger();
+        }
+
+        internal void CreateLogger()
+        {
             DigitizeFeatures("GA_MI_LOGGER", Resources.wfMsgDigitizeLoggerESC);
         }
 
@@ -102,6 +122,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreateDamage()
         {
             if (!LicenseAvailable()) return;
+            CreateDamage();
+        }
+
+        internal void CreateDamage()
+        {
             var damageClass = Document.Connection.FeatureClasses["GA_PI_DAMAGE"];
             var lineClass = Document.Connection.FeatureClasses["GA_LINE"];
             foreach (Feature damage in DigitizeFeatures("GA_PI_DAMAGE", Resources.wfMsgDigitizeDamageESC))
@@ -123,6 +148,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfCreatePressurezone()
         {
             if (!LicenseAvailable()) return;
+            CreatePressurezone();
+        }
+
+        internal void CreatePressurezone()
+        {
             DigitizeFeatures("GA_AD_PRESSUREZONE", Resources.wfMsgDigitizePressurezoneESC);
         }
 
@@ -131,6 +161,11 @@ namespace BELDERIX.IM.CH.Gas
         public void wfRemovePressurezone()
         {
             if (!LicenseAvailable()) return;
+            RemovePressurezone();
+        }
+
+        internal void RemovePressurezone()
+        {
             var wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.genModulName, false);
             removePressureZoneData = new RemovePressureZoneData(WorkflowSupport, "removePressureZone", Resources.genSettingsThema, "wfRemovePressurezone");
             wizard.Closed += wfRemovePressurezone_Closed;

@@ -39,8 +39,11 @@ namespace Autodesk.Map.IM.Utilities
             attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
 
         /// <summary>The utility features of geometry features of any utility classes.</summary>
+        /// <summary>The utility features of the geometry features; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
-            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
+            geomFeatures.SelectMany(f => !f.FeatureClass.Attributes.Contains("FID_ATTR") && UtilityFeatureClassFactory.GetInstance(f) == null
+                ? throw new AttributeNotFoundException("FID_ATTR", f.FeatureClass.Name)
+                : UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)

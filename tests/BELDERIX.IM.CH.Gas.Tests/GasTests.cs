@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+using Autodesk.Map.IM.Settings;
+using Autodesk.Map.IM.Update;
+using BELDERIX.IM.CH.Gas.DataModel;
+using BELDERIX.IM.CH.Gas.DialogPlugIns;
+using BELDERIX.IM.CH.Gas.ObjectRules;
+using BELDERIX.IM.CH.Gas.Properties;
+using BELDERIX.IM.CH.Gas.Settings;
+using Belderix.Host;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.IM.CH.Gas.Tests
+{
+    /// <summary>
+    /// The gas module's jobs as the host starts them, on a document with the gas tables. The licence
+    /// server refuses, so the tests begin past each check.
+    /// </summary>
+    public class GasTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+
+        public GasTests()
+        {
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(GBGasFeatureRules).Assembly.Location });
+            session.Start(null);
+            Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT);
+                  CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER);
+                  CREATE TABLE GA_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, LENGTH REAL);
+                  CREATE TABLE GA_PI_PIPE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, PIPE_LENGTH REAL, FID_PRESSUREZONE INTEGER);
+                  CREATE TABLE GA_PI_DAMAGE (FID INTEGER PRIMARY KEY, GEOM POINT, FID_PIPE INTEGER, FID_PRESSUREZONE INTEGER);
+                  CREATE TABLE GA_PO_VA_VALVE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, FID_PRESSUREZONE INTEGER);
+                  CREATE TABLE GA_AD_PRESSUREZONE (FID INTEGER PRIMARY KEY, GEOM POLYGON, NAME_NUMBER TEXT, DISPLAY_COLOR TEXT, DISPLAY_COLOR_DECIMAL INTEGER);
+                  CREATE TABLE GA_SI_SITE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
+                  INSERT INTO TB_DICTIONARY VALUES (1, 'GA_POINT'), (2, 'GA_LINE'), (3, 'GA_PI_PIPE'), (4, 'GA_PI_DAMAGE'), (5, 'GA_PO_VA_VALVE'), (6, 'GA_AD_PRESSUREZONE'), (7, 'GA_SI_SITE');
+                  INSERT INTO GA_AD_PRESSUREZONE VALUES (1, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord', NULL, NULL),
+                                                        (2, 'POLYGON ((20 0, 30 0, 30 10, 20 10, 20 0))', 'Zone Süd', NULL, NULL);
+                  INSERT INTO GA_PI_PIPE VALUES (100, 'L-1', NULL, NULL), (101, 'L-2', 5, NULL);
+                  INSERT INTO GA_LINE VALUES (200, 'LINESTRING (1 1, 5 1)', 100, 3, 12.5), (201, 'LINESTRING (5 1, 9 1)', 100, 3, 7.5);
+                  INSERT INTO GA_PO_VA_VALVE VALUES (300, 'S-1', NULL);
+                  INSERT INTO GA_POINT VALUES (400, 'POINT (5 1)', 300, 5, NULL);
+                  INSERT INTO GA_SI_SITE VALUES (500, 'Anlage 7');
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Gas.xml', '<Forms><Form FeatureClass=""GA_PI_PIPE""><Button Name=""$GACOPYLENGTH"" /></Form>
+                    <Form FeatureClass=""GA_PO_VA_VALVE""><Label Name=""$APILABELSITE"" /><Button Name=""$APIBTNSITEMAP"" /><Button Name=""$APIBTNSITEFORM"" /></Form>
+                    <Form FeatureClass=""GA_PI_DAMAGE""><Button Name=""$GAMAPSELECTPIPE"" /></Form></Forms>');");
+            Connection.LoadMetaTables(true);
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            Connection.Dispose();
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        [Fact]
+        public void PressureZoneRulesGiveAPipeTheZoneItsGeometryLiesIn()
+        {
+            var rules = new GBGasFeatureRules { Connection = Connection };
+            var line = Connection.FeatureClasses["GA_LINE"].GetFeature(200);
+            var pipe = Connection.FeatureClasses["GA_PI_PIPE"].GetFeature(100);
+
+            rules.GB_GA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(line) });
+            rules.GB_GA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(pipe) });
+
+            Assert.Equal(1L, pipe.Attributes["FID_PRESSUREZONE"].ValueLong);
+        }
+
+        [Fact]
+        public void AfterInsertRuleStoresTheZoneOfAFeatureWithItsOwnGeometryAndLeavesOneOutsideAlone()
+        {
+            var rules = new GBGasFeatureRules { Connection = Connection };
+            Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (25 5)', NULL, NULL), (601, 'POINT (50 50)', NULL, NULL)");
+            var damages = Connection.FeatureClasses["GA_PI_DAMAGE"];
+
+            rules.GB_GA_SetPressureZone_AI(new[] { new FeatureEventArgs(damages.GetFeature(600)), new FeatureEventArgs(damages.GetFeature(601)) });
+
+            Assert.Equal(new[] { "600:2", "601:" }, Rows("SELECT FID || ':' || COALESCE(FID_PRESSUREZONE, '') FROM GA_PI_DAMAGE ORDER BY FID"));
+        }
+
+        [Fact]
+        public void GeometryRuleStopsCachingAtAFeatureWithoutGeometry()
+        {
+            var rules = new GBGasFeatureRules { Connection = Connection };
+            Sql("INSERT INTO GA_LINE VALUES (202, NULL, 101, 3, 1)");
+            var lines = Connection.FeatureClasses["GA_LINE"];
+            var pipe = Connection.FeatureClasses["GA_PI_PIPE"].GetFeature(101);
+
+            rules.GB_GA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(lines.GetFeature(202)), new FeatureCancelEventArgs(lines.GetFeature(200)) });
+            rules.GB_GA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(pipe) });
+
+            Assert.True(pipe.Attributes["FID_PRESSUREZONE"].IsDBNull);
+        }
+
+        [Fact]
+        public void PipeFormCopiesTheSumOfItsLineLengthsAndAsksBeforeOverwriting()
+        {
+            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "$GACOPYLENGTH");
+            Assert.Equal(new[] { "20" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
+            Sql("UPDATE GA_LINE SET LENGTH = 1 WHERE FID = 201");
+            var button = (Autodesk.Map.IM.Forms.Button)session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_PIPE"]).Controls.ApiItem("$GACOPYLENGTH");
+
+            RunWithAnswers(button.PerformClick, "No");
+            Assert.Equal(new[] { "20" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
+            RunWithAnswers(button.PerformClick, "Yes");
+            Assert.Equal(new[] { "13.5" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
+        }
+
+        [Fact]
+        public void PressureZoneFormWritesTheDecimalColourOfAChangedHexColour()
+        {
+            var plugIn = new PressureZoneDialogPlugIn();
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_AD_PRESSUREZONE"]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR") { Value = "#00FF00", ValueChanged = true });
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR_DECIMAL"));
+            session.ShowForm(dialog, new[] { plugIn }, new[] { 1L }, new List<string>());
+
+            plugIn.OnRecordUpdating(dialog, new RecordModifyCancelEventArgs());
+
+            Assert.Equal(Convert.ToInt64("FF00FF00", 16).ToString(), dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value);
+            Assert.Null(PressureZoneDialogPlugIn.GetColorLongValue("#0F0"));
+        }
+
+        [Fact]
+        public void ValveFormShowsTheSiteAndLinksThePointToTheSitePickedInTheMap()
+        {
+            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "$APIBTNSITEMAP", "500");
+
+            Assert.Equal(new[] { "400:500" }, Rows("SELECT FID || ':' || FID_SITE FROM GA_POINT"));
+            Assert.Contains("Anlage 7", output.ToString());
+        }
+
+        [Fact]
+        public void DamageFormLinksThePipePickedInTheMap()
+        {
+            Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (3 1)', NULL, NULL)");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_DAMAGE"]);
+            var plugIn = new DamageDialogPlugIn();
+            session.ShowForm(dialog, new[] { plugIn }, new[] { 600L }, new List<string>());
+            dialog.ChangeMode(DialogMode.Update);
+
+            RunWithAnswers(() => ((Autodesk.Map.IM.Forms.Button)dialog.Controls.ApiItem("$GAMAPSELECTPIPE")).PerformClick(), "200");
+
+            Assert.Equal(new[] { "600:100" }, Rows("SELECT FID || ':' || FID_PIPE FROM GA_PI_DAMAGE"));
+        }
+
+        [Fact]
+        public void SettingsPageSavesPositiveSpreadValuesOnlyAndReadsThemBack()
+        {
+            using (var page = new BELLARIOSettingsOptionPage { Document = session.Document })
+            {
+                page.CreateControl();
+                page.RaiseActivatedFirstTime();
+                page.Controls.Find("SpreadDistance", true).Single().Text = "2.5";
+                page.Controls.Find("SnapRadius", true).Single().Text = "0";
+                Assert.True(page.RaiseUnload(false));
+            }
+
+            Assert.Equal("2.5", session.Document.Settings.ReadString(Resources.genSettingsThema, "Spread.Distance", Dependency.MapSettings));
+            Assert.Null(session.Document.Settings.ReadString(Resources.genSettingsThema, "Spread.Snap.Radius", Dependency.MapSettings));
+        }
+
+        [Fact]
+        public void WorkflowsDigitizeAPressureZoneAndAPipeWithItsAttributeFeature()
+        {
+            Assert.True(session.Execute("WORKFLOW wfCreatePressurezone \"40,0;50,0;50,10;40,10\""));
+            Assert.Empty(Rows("SELECT GEOM FROM GA_AD_PRESSUREZONE WHERE FID > 2"));
+            var workflows = Workflows();
+
+            RunWithAnswers(workflows.CreatePressurezone, "40,0;50,0;50,10;40,10;40,0");
+            RunWithAnswers(workflows.CreateNetworkPipe, "41,1;45,1");
+
+            Assert.Equal(new[] { "POLYGON ((40 0, 50 0, 50 10, 40 10, 40 0))" }, Rows("SELECT GEOM FROM GA_AD_PRESSUREZONE WHERE FID > 2"));
+            Assert.Equal(new[] { "LINESTRING (41 1, 45 1):3" }, Rows("SELECT L.GEOM || ':' || L.F_CLASS_ID_ATTR FROM GA_LINE L JOIN GA_PI_PIPE P ON P.FID = L.FID_ATTR WHERE L.FID > 201"));
+        }
+
+        [Fact]
+        public void RemovePressureZoneWorkflowDeletesThePickedZoneAndUnlinksItsFeatures()
+        {
+            Sql("UPDATE GA_PI_PIPE SET FID_PRESSUREZONE = 2 WHERE FID = 100");
+            var workflows = Workflows();
+            workflows.RemovePressurezone();
+            var control = workflows.WorkflowSupport.WorkflowExplorerFlyIn.Control;
+            control.CreateControl();
+            var tree = Descendants<System.Windows.Forms.TreeView>(control).Single();
+            tree.SelectedNode = tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == "Zone Süd (2)");
+            Descendants<System.Windows.Forms.CheckBox>(control).Single().Checked = true;
+
+            Descendants<System.Windows.Forms.ToolStrip>(control).SelectMany(s => s.Items.Cast<System.Windows.Forms.ToolStripItem>()).Single(i => i.Name == "OK").PerformClick();
+
+            Assert.Equal(new[] { "1" }, Rows("SELECT FID FROM GA_AD_PRESSUREZONE"));
+            Assert.Equal(new[] { "100:", "101:" }, Rows("SELECT FID || ':' || COALESCE(FID_PRESSUREZONE, '') FROM GA_PI_PIPE ORDER BY FID"));
+        }
+
+        private GBGasWorkflows Workflows() => new GBGasWorkflows { WorkflowSupport = new Autodesk.Map.IM.Workflows.WorkflowSupport(session.Document) };
+
+        private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]), new[] { plugIn }, new[] { fid }, clicks);
+
+        private void RunWithAnswers(Action action, params string[] answers)
+        {
+            Editor.Answers.Clear();
+            answers.ToList().ForEach(Editor.Answers.Enqueue);
+            using (new DialogAnswerer(output))
+            {
+                action();
+            }
+        }
+
+        private static IEnumerable<T> Descendants<T>(System.Windows.Forms.Control control) where T : System.Windows.Forms.Control =>
+            control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Descendants<T>(c)));
+
+        private string[] Rows(string sql)
+        {
+            var rows = new List<string>();
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    rows.Add(reader.IsDBNull(0) ? null : Convert.ToString(reader.GetValue(0), System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+            return rows.ToArray();
+        }
+
+        private void Sql(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}
