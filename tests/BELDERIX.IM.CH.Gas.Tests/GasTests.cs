@@ -204,6 +204,25 @@ namespace BELDERIX.IM.CH.Gas.Tests
             Assert.Equal(new[] { "100:", "101:" }, Rows("SELECT FID || ':' || COALESCE(FID_PRESSUREZONE, '') FROM GA_PI_PIPE ORDER BY FID"));
         }
 
+        [Fact]
+        public void DataModelUpdateCreatesTheGasModelAndItsMetadata()
+        {
+            Sql(@"DROP TABLE GA_POINT; DROP TABLE GA_LINE; DROP TABLE GA_PI_PIPE; DROP TABLE GA_PI_DAMAGE; DROP TABLE GA_PO_VA_VALVE; DROP TABLE GA_AD_PRESSUREZONE; DROP TABLE GA_SI_SITE;
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  INSERT INTO TB_TOPOLOGY VALUES (1, 'GA_GAS', 'LOGICAL', 'GA_LINE,GA_POINT')");
+
+            RunWithAnswers(() => new StructureUpdatePlugIn().Update(new DocumentStructure(Connection)));
+
+            Assert.Equal(new[] { "GEN UeP", "GEN WP" }, Connection.LocationDefs.Select(l => l.Name));
+            Assert.Equal(21, Rows("SELECT F_TABLE_NAME FROM TB_GN_INFO_REDIRECT").Length);
+            Assert.Equal(new[] { "BELLARIO_ACQUISITION" }, Rows("SELECT P.NAME FROM TB_WORKFLOW W JOIN TB_WORKFLOW P ON P.ID = W.ID_PARENT WHERE W.NAME = 'gaRemovePressurezone'"));
+            var gas = (Autodesk.Map.IM.Data.Doc.Topologies.LogicalTopology)Connection.Topologies["GA_GAS"];
+            Assert.Equal(4, gas.NetworkSearchConditions.Count);
+            Assert.Single(gas.NetworkSearchTemplates.Single().Conditions);
+            Assert.Equal(new[] { "GB_GA_SetPressureZone_A_BI", "GB_GA_SetPressureZone_AI" }, Connection.FeatureClasses["GA_PI_DAMAGE"].RuleBases.Select(r => r.RuleDef.Name));
+            Assert.Equal(new[] { "GB_GA_SetPressureZone_A_BI" }, Connection.FeatureClasses["GA_PI_PIPE"].RuleBases.Select(r => r.RuleDef.Name));
+        }
+
         private GBGasWorkflows Workflows() => new GBGasWorkflows { WorkflowSupport = new Autodesk.Map.IM.Workflows.WorkflowSupport(session.Document) };
 
         private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>

@@ -8,7 +8,9 @@ namespace BELDERIX.IM.CH.Gas.DataModel
 {
     /// <summary>
     /// Attaches the pressure zone feature rules: the geometry rule to GA_POINT and GA_LINE, the
-    /// attribute rules to every class with a FID_PRESSUREZONE column (the zones themselves excepted).
+    /// before-insert attribute rule to every class with a FID_PRESSUREZONE column (the zones themselves
+    /// excepted), the after-insert rule to those of them with a geometry of their own (it joins the
+    /// feature's own geometry with the zones).
     /// One plug-in object serves all of them, as the attribute rule reads what the geometry rule keeps.
     /// </summary>
     internal static class CreateOrUpdateFeatureRules
@@ -34,7 +36,10 @@ namespace BELDERIX.IM.CH.Gas.DataModel
                     continue;
                 }
                 updateHelper.AddFeatureRule(rules.GB_GA_SetPressureZone_A_BI, featureClass);
-                updateHelper.AddFeatureRule(rules.GB_GA_SetPressureZone_AI, featureClass);
+                if (featureClass.Attributes.Any(a => a.Name == "GEOM"))
+                {
+                    updateHelper.AddFeatureRule(rules.GB_GA_SetPressureZone_AI, featureClass);
+                }
             }
         }
     }

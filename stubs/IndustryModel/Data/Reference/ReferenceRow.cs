@@ -16,7 +16,7 @@ namespace Autodesk.Map.IM.Data.Reference
         }
 
         public ReferenceRow(FeatureClass featureClass)
-            : this(featureClass, null)
+            : this(featureClass, string.Empty)
         {
         }
 
