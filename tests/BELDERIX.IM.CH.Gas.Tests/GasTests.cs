@@ -143,6 +143,20 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void SiteFormToolBarDigitizesAnAreaOfTheSite()
+        {
+            Sql("CREATE TABLE GA_SI_SITE_CA (FID INTEGER PRIMARY KEY, GEOM POLYGON, FID_SITE INTEGER); INSERT INTO TB_DICTIONARY VALUES (8, 'GA_SI_SITE_CA')");
+            Connection.LoadMetaTables(true);
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_SI_SITE"]);
+            // The refused licence of the document plug-in closed the drawings at the start; the map needs one.
+            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Add("Drawing2.dwg");
+
+            session.ShowFormToolBar(dialog, new[] { new SiteDialogPlugIn() }, new[] { 500L }, new[] { Resources.DialogPlugin_SiteCA_MouseOver, "0,0;4,0;4,4;0,4;0,0" });
+
+            Assert.Equal(new[] { "500:POLYGON ((0 0, 4 0, 4 4, 0 4, 0 0))" }, Rows("SELECT FID_SITE || ':' || GEOM FROM GA_SI_SITE_CA"));
+        }
+
+        [Fact]
         public void DamageFormLinksThePipePickedInTheMap()
         {
             Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (3 1)', NULL, NULL)");
