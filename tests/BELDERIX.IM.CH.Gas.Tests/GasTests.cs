@@ -157,6 +157,19 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void LoggerFormLinksTheLineAndPointPickedInTheMapAndRefusesAWrongObject()
+        {
+            Sql("CREATE TABLE GA_MI_LOGGER (FID INTEGER PRIMARY KEY, GEOM POINT, FID_LINE INTEGER, FID_POINT INTEGER); INSERT INTO TB_DICTIONARY VALUES (9, 'GA_MI_LOGGER'); INSERT INTO GA_MI_LOGGER VALUES (700, 'POINT (2 2)', NULL, NULL);" +
+                "UPDATE TB_FORMS SET DEFINITION = '<Forms><Form FeatureClass=\"GA_MI_LOGGER\"><Button Name=\"$GAMAPSELECTLINE\" /><Button Name=\"$GAMAPSELECTPOINT\" /></Form></Forms>'");
+            Connection.LoadMetaTables(true);
+
+            ShowForm("GA_MI_LOGGER", 700, new LoggerDialogPlugIn(), "$GAMAPSELECTLINE", "201", "$GAMAPSELECTPOINT", "400", "$GAMAPSELECTLINE", "400");
+
+            Assert.Equal(new[] { "201:400" }, Rows("SELECT FID_LINE || ':' || FID_POINT FROM GA_MI_LOGGER"));
+            Assert.Contains(Resources.ErrMsgWrongObjects, output.ToString());
+        }
+
+        [Fact]
         public void DamageFormLinksThePipePickedInTheMap()
         {
             Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (3 1)', NULL, NULL)");
