@@ -170,6 +170,28 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void ArmatureSpreadMovesTheGeneralisedSymbolsOfTheSnappedPointsOutward()
+        {
+            Sql(@"CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT); INSERT INTO TB_UTILITY VALUES ('GAS', 'GA_LINE', 'GA_POINT');
+                  CREATE TABLE GA_PO_AR_ARMATURE (FID INTEGER PRIMARY KEY, GEOM UTILITYFEATURE, ID_TYPE INTEGER); INSERT INTO GA_PO_AR_ARMATURE VALUES (800, NULL, 14), (801, NULL, 3);
+                  DROP TABLE GA_POINT;
+                  CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES GA_PO_AR_ARMATURE (FID), F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER, ORIENTATION REAL);
+                  INSERT INTO GA_POINT VALUES (400, 'POINT (6 1)', 300, 5, NULL, 90), (401, 'POINT (5 1)', 800, 10, NULL, 0);
+                  CREATE TABLE GA_GEN_WP_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_GEOM INTEGER, F_CLASS_ID_GEOM INTEGER, ORIENTATION REAL);
+                  INSERT INTO TB_DICTIONARY VALUES (10, 'GA_PO_AR_ARMATURE'), (11, 'GA_GEN_WP_P')");
+            Connection.LoadMetaTables(true);
+            session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Distance", Dependency.User, "2");
+            session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Snap.Radius", Dependency.User, "1.5");
+            var spread = Resources.DialogPlugin_AR_mnuSpread + "/" + Resources.DialogPlugin_AR_mnuSpreadWP;
+
+            ShowForm("GA_PO_AR_ARMATURE", 800, new ArmatureDialogPlugIn(), spread);
+            ShowForm("GA_PO_AR_ARMATURE", 801, new ArmatureDialogPlugIn(), spread);
+
+            Assert.Equal(new[] { "POINT (8 1):300:5:400:1:90.0" }, Rows("SELECT GEOM || ':' || FID_ATTR || ':' || F_CLASS_ID_ATTR || ':' || FID_GEOM || ':' || F_CLASS_ID_GEOM || ':' || ORIENTATION FROM GA_GEN_WP_P"));
+            Assert.Contains(string.Format(Resources.GenFunctionWithError, string.Format(Resources.ArmatureDialogPlugInWrongFIDError, 801)), output.ToString());
+        }
+
+        [Fact]
         public void DamageFormLinksThePipePickedInTheMap()
         {
             Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (3 1)', NULL, NULL)");

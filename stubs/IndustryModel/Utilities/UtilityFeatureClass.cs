@@ -38,8 +38,7 @@ namespace Autodesk.Map.IM.Utilities
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
             attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
 
-        /// <summary>The utility features of geometry features of any utility classes.</summary>
-        /// <summary>The utility features of the geometry features; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
+        /// <summary>The utility features of geometry features of any utility classes; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.SelectMany(f => !f.FeatureClass.Attributes.Contains("FID_ATTR") && UtilityFeatureClassFactory.GetInstance(f) == null
                 ? throw new AttributeNotFoundException("FID_ATTR", f.FeatureClass.Name)
