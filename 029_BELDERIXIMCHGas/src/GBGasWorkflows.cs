@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Graphic;
+using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows;
 using Autodesk.Map.IM.Workflows.Forms;
@@ -205,25 +207,91 @@ namespace BELDERIX.IM.CH.Gas
             zone.FeatureClass.DeleteFeature(zone.FID);
         }
 
+        /// <summary>
+        /// Gives each network point (GA_POINT) of the plan asked for (WP or UeP) its generalised symbol
+        /// (GA_GEN_WP_P / GA_GEN_UP_P, keyed by the point's attribute feature) where it has none: at the
+        /// point, with its orientation.
+        /// </summary>
         [WorkflowMethodDescription("gaCreateGeneralization", nameof(Resources.wfCreateGeneralization), PictureName, 8, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfCreateGeneralization()
         {
             if (!LicenseAvailable()) return;
-            throw new NotImplementedException(Resources.wfCreateGeneralization);
+            CreateGeneralization();
         }
 
+        internal void CreateGeneralization()
+        {
+            var plan = Document.Map.GetKeyword(Resources.wfSelectWorldView, new[] { "WP", "UeP" });
+            if (plan < 0) return;
+            var genClass = Document.Connection.FeatureClasses[plan == 0 ? "GA_GEN_WP_P" : "GA_GEN_UP_P"];
+            var pointClass = Document.Connection.FeatureClasses["GA_POINT"];
+            WorkflowSupport.WorkflowExplorerFlyIn.SetWorkflowTitle(Resources.WorkflowGeneralization_GeneralizationsAreBeingCreated);
+            var created = 0;
+            foreach (Feature point in pointClass.GetFeatures("FID_ATTR IS NOT NULL"))
+            {
+                var attrFid = point.Attributes["FID_ATTR"].ValueLong;
+                var attrClassId = point.Attributes["F_CLASS_ID_ATTR"].ValueLong;
+                if (point.Geometry == null || genClass.GetFeatureCount($"FID_ATTR = {attrFid} and F_CLASS_ID_ATTR = {attrClassId}") > 0) continue;
+                var gen = genClass.CreateFeature();
+                gen.Geometry = point.Geometry;
+                gen.Attributes["FID_ATTR"].Value = attrFid;
+                gen.Attributes["F_CLASS_ID_ATTR"].Value = attrClassId;
+                gen.Attributes["FID_GEOM"].Value = point.FID;
+                gen.Attributes["F_CLASS_ID_GEOM"].Value = pointClass.ID;
+                gen.Attributes["ORIENTATION"].Value = point.Attributes["ORIENTATION"].Value;
+                genClass.InsertFeature(ref gen);
+                created++;
+            }
+            WorkflowSupport.Application.MessageBox(string.Format(Resources.wfCreateGeneralization_Message, created), Resources.genModulName);
+        }
+
+        /// <summary>Highlights the network points that lie on a pipe line (GA_LINE) without the line being split there (not at its ends).</summary>
         [WorkflowMethodDescription("gaFindNonSplitPointOnPipe", nameof(Resources.wfFindNonSplitPointOnPipe), PictureName, 1, ParentWorkflowName = WorkflowNameParentNodeAN, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfFindNonSplitPointOnPipe()
         {
             if (!LicenseAvailable()) return;
-            throw new NotImplementedException(Resources.wfFindNonSplitPointOnPipe);
+            FindNonSplitPointOnPipe();
         }
 
+        internal void FindNonSplitPointOnPipe()
+        {
+            var lineClass = Document.Connection.FeatureClasses["GA_LINE"];
+            var tolerance = lineClass.Tolerance > 0 ? lineClass.Tolerance : 0.001;
+            var found = new FeatureList();
+            foreach (Feature point in Document.Connection.FeatureClasses["GA_POINT"].GetFeatures())
+            {
+                if (!(point.Geometry is Point position)) continue;
+                var onLine = lineClass.GetFeatures(true, position, tolerance).Cast<Feature>().Select(l => l.Geometry as LineString)
+                    .Any(l => l != null && !l.First().Tolerance2DEquals(position, tolerance) && !l.Last().Tolerance2DEquals(position, tolerance));
+                if (onLine) found.Add(point);
+            }
+            if (found.Count == 0)
+            {
+                WorkflowSupport.Application.MessageBox(Resources.wfMsgFinishedNoPointFeature, Resources.genModulName);
+                return;
+            }
+            Document.Map.HighlightFeatures(found, HighlightModes.Replace, true);
+        }
+
+        /// <summary>The armature picked in the map (its network point) opens in its form, whose menu spreads the symbols around it.</summary>
         [WorkflowMethodDescription("gaSpreadNetworkPoints", nameof(Resources.wfSpreadNetworkPoints), PictureName, 2, ParentWorkflowName = WorkflowNameParentNodeAN, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfSpreadNetworkPoints()
         {
             if (!LicenseAvailable()) return;
-            throw new NotImplementedException(Resources.wfSpreadNetworkPoints);
+            SpreadNetworkPoints();
+        }
+
+        internal void SpreadNetworkPoints()
+        {
+            if (!Document.Map.ChooseFeature(Resources.wfSPMsgSelectArmatureESC, out var feature, out _, out _, out _)) return;
+            var armature = feature.FeatureClass.Name == "GA_PO_AR_ARMATURE" ? feature
+                : feature.ParentFeatures.Cast<Feature>().FirstOrDefault(f => f.FeatureClass.Name == "GA_PO_AR_ARMATURE");
+            if (armature == null)
+            {
+                WorkflowSupport.Application.MessageBox(Resources.wfSPMsgSelectArmature, Resources.genModulName);
+                return;
+            }
+            Document.OpenDialog(armature);
         }
 
         [WorkflowMethodDescription("gaGenerateReport", nameof(Resources.wfGenerateReport), PictureName, 1, ParentWorkflowName = WorkflowNameParentNodeRP, IsSystem = true, Target = ExecutionTarget.Client)]

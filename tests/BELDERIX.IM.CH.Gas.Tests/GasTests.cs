@@ -236,6 +236,30 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void NonSplitPointWorkflowHighlightsPointsInsideAPipeLineOnly()
+        {
+            Sql("ALTER TABLE TB_DICTIONARY ADD COLUMN TOLERANCE REAL; ALTER TABLE GA_POINT ADD COLUMN ORIENTATION REAL; INSERT INTO GA_POINT VALUES (402, 'POINT (3 1)', 300, 5, NULL, 0)");
+
+            RunWithAnswers(Workflows().FindNonSplitPointOnPipe);
+
+            Assert.EndsWith("Highlighted FIDs: 402", output.ToString().Trim());
+        }
+
+        [Fact]
+        public void GeneralizationWorkflowGivesEachNetworkPointOneSymbolOfThePlan()
+        {
+            Sql(@"ALTER TABLE GA_POINT ADD COLUMN ORIENTATION REAL; UPDATE GA_POINT SET ORIENTATION = 45;
+                  CREATE TABLE GA_GEN_WP_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_GEOM INTEGER, F_CLASS_ID_GEOM INTEGER, ORIENTATION REAL);
+                  INSERT INTO TB_DICTIONARY VALUES (11, 'GA_GEN_WP_P')");
+            Connection.LoadMetaTables(true);
+
+            RunWithAnswers(Workflows().CreateGeneralization, "WP");
+            RunWithAnswers(Workflows().CreateGeneralization, "WP");
+
+            Assert.Equal(new[] { "POINT (5 1):300:5:400:1:45.0" }, Rows("SELECT GEOM || ':' || FID_ATTR || ':' || F_CLASS_ID_ATTR || ':' || FID_GEOM || ':' || F_CLASS_ID_GEOM || ':' || ORIENTATION FROM GA_GEN_WP_P"));
+        }
+
+        [Fact]
         public void RemovePressureZoneWorkflowDeletesThePickedZoneAndUnlinksItsFeatures()
         {
             Sql("UPDATE GA_PI_PIPE SET FID_PRESSUREZONE = 2 WHERE FID = 100");
