@@ -43,5 +43,7 @@ namespace Autodesk.Map.IM.Data
         Help,
         Background,
         UtilityFeature,
+        Generic,
+        RasterImage,
     }
 }

@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             SQL,
             Textbox,
             List,
+            String,
         }
 
         public enum InputType

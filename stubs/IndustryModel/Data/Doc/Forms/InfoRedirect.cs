@@ -1,6 +1,6 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirect: for a feature of one
-// table the info opens the form of another (the row whose dialog column equals the feature's column).
-// A redirect not yet stored has an ID below zero.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirect: one row of the
+// document's TB_GN_INFO_REDIRECT (the info of a feature class opens the form of another table: the
+// dialog table's row whose DIALOG_COLUMN_NAME equals the feature's F_COLUMN_NAME). ID -1 = not stored.
 namespace Autodesk.Map.IM.Data.Doc.Forms
 {
     public class InfoRedirect
@@ -12,7 +12,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
 
         public long ID { get; internal set; } = -1;
 
-        public string FeatureClassTableName { get; }
+        public string FeatureClassTableName { get; set; }
 
         public string FeatureClassColumnName { get; set; }
 

@@ -1,9 +1,9 @@
-// Stand-in for the Industry Model's info redirects of one table: the rows of the document's
-// TB_GN_INFO_REDIRECT table (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME)
-// for that table; Add and Update write them.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirectList: the info
+// redirects of one feature class table, read from TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME,
+// F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME); Add inserts a row, Update writes one back.
 using System;
 using System.Collections.Generic;
-using Mono.Data.Sqlite;
+using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Data.Doc.Forms
 {
@@ -14,69 +14,48 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
         public InfoRedirectList(TBConnection connection, string featureClassTableName)
         {
             this.connection = connection;
-            Execute("CREATE TABLE IF NOT EXISTS TB_GN_INFO_REDIRECT (ID INTEGER, INFO_FILTER TEXT, F_TABLE_NAME TEXT, F_COLUMN_NAME TEXT, DIALOG_TABLE_NAME TEXT, DIALOG_COLUMN_NAME TEXT)", null);
-            var columns = new List<string>();
-            using (var command = new SqliteCommand("PRAGMA table_info(TB_GN_INFO_REDIRECT)", connection.Database))
-            using (var reader = command.ExecuteReader())
+            new Command("CREATE TABLE IF NOT EXISTS TB_GN_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_TABLE_NAME TEXT, F_COLUMN_NAME TEXT, DIALOG_TABLE_NAME TEXT, DIALOG_COLUMN_NAME TEXT, INFO_FILTER TEXT)", connection).ExecuteNonQuery();
+            using (var command = new Command("SELECT ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE upper(F_TABLE_NAME) = upper(:tbl) ORDER BY ID", connection))
             {
-                while (reader.Read())
-                {
-                    columns.Add(reader.GetString(1).ToUpperInvariant());
-                }
-            }
-            foreach (var column in new[] { "F_COLUMN_NAME", "DIALOG_COLUMN_NAME" })
-            {
-                if (!columns.Contains(column))
-                {
-                    Execute($"ALTER TABLE TB_GN_INFO_REDIRECT ADD COLUMN {column} TEXT", null);
-                }
-            }
-            using (var command = new SqliteCommand("SELECT ID, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE F_TABLE_NAME = @table ORDER BY ID", connection.Database))
-            {
-                command.Parameters.AddWithValue("@table", featureClassTableName);
+                command.Parameters.Add(new DataParameter("tbl", DbDataType.VarChar, featureClassTableName, System.Data.ParameterDirection.Input));
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        base.Add(new InfoRedirect(featureClassTableName)
+                        base.Add(new InfoRedirect(reader[1] as string)
                         {
-                            ID = reader.GetInt64(0),
-                            FeatureClassColumnName = reader.IsDBNull(1) ? string.Empty : reader.GetString(1),
-                            DialogTableName = reader.IsDBNull(2) ? null : reader.GetString(2),
-                            DialogColumnName = reader.IsDBNull(3) ? null : reader.GetString(3),
+                            ID = Convert.ToInt64(reader[0]),
+                            FeatureClassColumnName = reader[2] as string ?? string.Empty,
+                            DialogTableName = reader[3] as string,
+                            DialogColumnName = reader[4] as string,
                         });
                     }
                 }
             }
         }
 
-        /// <summary>Stores the new redirect, which gets the next free id.</summary>
         public new void Add(InfoRedirect redirect)
         {
-            using (var command = new SqliteCommand("SELECT COALESCE(MAX(ID), 0) + 1 FROM TB_GN_INFO_REDIRECT", connection.Database))
+            using (var command = new Command("SELECT coalesce(max(ID), 0) + 1 FROM TB_GN_INFO_REDIRECT", connection))
             {
                 redirect.ID = Convert.ToInt64(command.ExecuteScalar());
             }
-            Execute("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME) VALUES (@id, @table, @column, @dialogTable, @dialogColumn)", redirect);
+            Write("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME) VALUES (:id, :tbl, :col, :dlg, :dlgcol)", redirect);
             base.Add(redirect);
         }
 
-        /// <summary>Writes the changed redirect.</summary>
         public void Update(InfoRedirect redirect) =>
-            Execute("UPDATE TB_GN_INFO_REDIRECT SET F_TABLE_NAME = @table, F_COLUMN_NAME = @column, DIALOG_TABLE_NAME = @dialogTable, DIALOG_COLUMN_NAME = @dialogColumn WHERE ID = @id", redirect);
+            Write("UPDATE TB_GN_INFO_REDIRECT SET F_TABLE_NAME = :tbl, F_COLUMN_NAME = :col, DIALOG_TABLE_NAME = :dlg, DIALOG_COLUMN_NAME = :dlgcol WHERE ID = :id", redirect);
 
-        private void Execute(string sql, InfoRedirect redirect)
+        private void Write(string sql, InfoRedirect redirect)
         {
-            using (var command = new SqliteCommand(sql, connection.Database))
+            using (var command = new Command(sql, connection))
             {
-                if (redirect != null)
-                {
-                    command.Parameters.AddWithValue("@id", redirect.ID);
-                    command.Parameters.AddWithValue("@table", redirect.FeatureClassTableName);
-                    command.Parameters.AddWithValue("@column", (object)redirect.FeatureClassColumnName ?? DBNull.Value);
-                    command.Parameters.AddWithValue("@dialogTable", (object)redirect.DialogTableName ?? DBNull.Value);
-                    command.Parameters.AddWithValue("@dialogColumn", (object)redirect.DialogColumnName ?? DBNull.Value);
-                }
+                command.Parameters.Add(new DataParameter("id", DbDataType.Integer, redirect.ID, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("tbl", DbDataType.VarChar, redirect.FeatureClassTableName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("col", DbDataType.VarChar, redirect.FeatureClassColumnName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("dlg", DbDataType.VarChar, redirect.DialogTableName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("dlgcol", DbDataType.VarChar, redirect.DialogColumnName, System.Data.ParameterDirection.Input));
                 command.ExecuteNonQuery();
             }
         }
