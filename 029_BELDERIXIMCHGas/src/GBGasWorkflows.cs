@@ -294,11 +294,43 @@ namespace BELDERIX.IM.CH.Gas
             Document.OpenDialog(armature);
         }
 
+        /// <summary>The report chosen in the wizard (OK or a double click) is previewed.</summary>
         [WorkflowMethodDescription("gaGenerateReport", nameof(Resources.wfGenerateReport), PictureName, 1, ParentWorkflowName = WorkflowNameParentNodeRP, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfGenerateReport()
         {
             if (!LicenseAvailable()) return;
-            throw new NotImplementedException(Resources.wfGenerateReport);
+            GenerateReport();
+        }
+
+        internal void GenerateReport()
+        {
+            var wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.genModulName, false);
+            wizard.Closed += wfGenerateReport_Closed;
+            var reportControl = WorkflowUserControlFactory.Create(new ChooseReportData(WorkflowSupport, "reportData", Document.ReportEngine.Reports(), Resources.genSettingsThema, "GenerateReportData"));
+            if (reportControl is IChooseReportControl chooseReport)
+            {
+                chooseReport.DoubleClick += (sender, e) => ShowReport((ChooseReportData)((IChooseReportControl)sender).Data);
+            }
+            wizard.AddUserControl(reportControl);
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
+        }
+
+        private void wfGenerateReport_Closed(object sender, EventArgs e)
+        {
+            var wizard = (IWorkflowContainer)sender;
+            if (wizard.DialogResult != DialogResult.OK)
+            {
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+                return;
+            }
+            ShowReport((ChooseReportData)wizard.DataList["reportData"]);
+        }
+
+        private void ShowReport(ChooseReportData reportData)
+        {
+            if (reportData.SelectedReport == null) return;
+            WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+            reportData.SelectedReport.PreView();
         }
 
         /// <summary>Digitizes features of the class until the user stops; answers them.</summary>

@@ -260,6 +260,18 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void ReportWorkflowPreviewsTheChosenReport()
+        {
+            Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Druckzonen'), (2, 'Armaturen')");
+
+            Workflows().GenerateReport();
+            session.Execute("WFCONTROL reportDataListBox=Armaturen");
+            session.Execute("WFBUTTON OK");
+
+            Assert.Contains("Report preview: Armaturen", output.ToString());
+        }
+
+        [Fact]
         public void RemovePressureZoneWorkflowDeletesThePickedZoneAndUnlinksItsFeatures()
         {
             Sql("UPDATE GA_PI_PIPE SET FID_PRESSUREZONE = 2 WHERE FID = 100");
@@ -296,7 +308,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
             Assert.Equal(new[] { "GB_GA_SetPressureZone_A_BI" }, Connection.FeatureClasses["GA_PI_PIPE"].RuleBases.Select(r => r.RuleDef.Name));
         }
 
-        private GBGasWorkflows Workflows() => new GBGasWorkflows { WorkflowSupport = new Autodesk.Map.IM.Workflows.WorkflowSupport(session.Document) };
+        private GBGasWorkflows Workflows() => new GBGasWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>
             session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]), new[] { plugIn }, new[] { fid }, clicks);
