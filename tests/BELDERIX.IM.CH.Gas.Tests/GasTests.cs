@@ -34,7 +34,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
             session = new HostSession(output);
             session.LoadAssemblies(new[] { typeof(GBGasFeatureRules).Assembly.Location });
             session.Start(null);
-            Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT);
+            Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, TOLERANCE REAL);
                   CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER);
                   CREATE TABLE GA_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, LENGTH REAL);
                   CREATE TABLE GA_PI_PIPE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, PIPE_LENGTH REAL, FID_PRESSUREZONE INTEGER);
@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
                   CREATE TABLE GA_PO_VA_VALVE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, FID_PRESSUREZONE INTEGER);
                   CREATE TABLE GA_AD_PRESSUREZONE (FID INTEGER PRIMARY KEY, GEOM POLYGON, NAME_NUMBER TEXT, DISPLAY_COLOR TEXT, DISPLAY_COLOR_DECIMAL INTEGER);
                   CREATE TABLE GA_SI_SITE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
-                  INSERT INTO TB_DICTIONARY VALUES (1, 'GA_POINT'), (2, 'GA_LINE'), (3, 'GA_PI_PIPE'), (4, 'GA_PI_DAMAGE'), (5, 'GA_PO_VA_VALVE'), (6, 'GA_AD_PRESSUREZONE'), (7, 'GA_SI_SITE');
+                  INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (1, 'GA_POINT'), (2, 'GA_LINE'), (3, 'GA_PI_PIPE'), (4, 'GA_PI_DAMAGE'), (5, 'GA_PO_VA_VALVE'), (6, 'GA_AD_PRESSUREZONE'), (7, 'GA_SI_SITE');
                   INSERT INTO GA_AD_PRESSUREZONE VALUES (1, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord', NULL, NULL),
                                                         (2, 'POLYGON ((20 0, 30 0, 30 10, 20 10, 20 0))', 'Zone Süd', NULL, NULL);
                   INSERT INTO GA_PI_PIPE VALUES (100, 'L-1', NULL, NULL), (101, 'L-2', 5, NULL);
@@ -145,7 +145,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void SiteFormToolBarDigitizesAnAreaOfTheSite()
         {
-            Sql("CREATE TABLE GA_SI_SITE_CA (FID INTEGER PRIMARY KEY, GEOM POLYGON, FID_SITE INTEGER); INSERT INTO TB_DICTIONARY VALUES (8, 'GA_SI_SITE_CA')");
+            Sql("CREATE TABLE GA_SI_SITE_CA (FID INTEGER PRIMARY KEY, GEOM POLYGON, FID_SITE INTEGER); INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (8, 'GA_SI_SITE_CA')");
             Connection.LoadMetaTables(true);
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_SI_SITE"]);
             // The refused licence of the document plug-in closed the drawings at the start; the map needs one.
@@ -159,7 +159,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void LoggerFormLinksTheLineAndPointPickedInTheMapAndRefusesAWrongObject()
         {
-            Sql("CREATE TABLE GA_MI_LOGGER (FID INTEGER PRIMARY KEY, GEOM POINT, FID_LINE INTEGER, FID_POINT INTEGER); INSERT INTO TB_DICTIONARY VALUES (9, 'GA_MI_LOGGER'); INSERT INTO GA_MI_LOGGER VALUES (700, 'POINT (2 2)', NULL, NULL);" +
+            Sql("CREATE TABLE GA_MI_LOGGER (FID INTEGER PRIMARY KEY, GEOM POINT, FID_LINE INTEGER, FID_POINT INTEGER); INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (9, 'GA_MI_LOGGER'); INSERT INTO GA_MI_LOGGER VALUES (700, 'POINT (2 2)', NULL, NULL);" +
                 "UPDATE TB_FORMS SET DEFINITION = '<Forms><Form FeatureClass=\"GA_MI_LOGGER\"><Button Name=\"$GAMAPSELECTLINE\" /><Button Name=\"$GAMAPSELECTPOINT\" /></Form></Forms>'");
             Connection.LoadMetaTables(true);
 
@@ -178,7 +178,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
                   CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES GA_PO_AR_ARMATURE (FID), F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER, ORIENTATION REAL);
                   INSERT INTO GA_POINT VALUES (400, 'POINT (6 1)', 300, 5, NULL, 90), (401, 'POINT (5 1)', 800, 10, NULL, 0);
                   CREATE TABLE GA_GEN_WP_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_GEOM INTEGER, F_CLASS_ID_GEOM INTEGER, ORIENTATION REAL);
-                  INSERT INTO TB_DICTIONARY VALUES (10, 'GA_PO_AR_ARMATURE'), (11, 'GA_GEN_WP_P')");
+                  INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (10, 'GA_PO_AR_ARMATURE'), (11, 'GA_GEN_WP_P')");
             Connection.LoadMetaTables(true);
             session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Distance", Dependency.User, "2");
             session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Snap.Radius", Dependency.User, "1.5");
@@ -236,9 +236,33 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void DamageWorkflowLinksADamageOnAPipeAndRemovesOneBesideIt()
+        {
+            RunWithAnswers(Workflows().CreateDamage, "3,1", "3,5");
+
+            Assert.Equal(new[] { "POINT (3 1):100" }, Rows("SELECT GEOM || ':' || FID_PIPE FROM GA_PI_DAMAGE"));
+            Assert.Contains(Resources.wfMsgDamageNotOnAPipe, output.ToString());
+        }
+
+        [Fact]
+        public void SiteWorkflowMakesASiteWithTheTickedGeometries()
+        {
+            Sql("CREATE TABLE GA_SI_SITE_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SITE INTEGER); INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (12, 'GA_SI_SITE_P')");
+            Connection.LoadMetaTables(true);
+            Workflows().CreateSite();
+            var control = session.WorkflowSupport.WorkflowExplorerFlyIn.Control;
+            Descendants<System.Windows.Forms.CheckBox>(control).Single(c => c.Text == Resources.wfCSaddGeomTitlePoint).Checked = true;
+
+            session.Execute("WFBUTTON OK 8,8");
+
+            Assert.Equal(new[] { "501:" }, Rows("SELECT FID || ':' || COALESCE(NAME_NUMBER, '') FROM GA_SI_SITE WHERE FID > 500"));
+            Assert.Equal(new[] { "POINT (8 8):501" }, Rows("SELECT GEOM || ':' || FID_SITE FROM GA_SI_SITE_P"));
+        }
+
+        [Fact]
         public void NonSplitPointWorkflowHighlightsPointsInsideAPipeLineOnly()
         {
-            Sql("ALTER TABLE TB_DICTIONARY ADD COLUMN TOLERANCE REAL; ALTER TABLE GA_POINT ADD COLUMN ORIENTATION REAL; INSERT INTO GA_POINT VALUES (402, 'POINT (3 1)', 300, 5, NULL, 0)");
+            Sql("ALTER TABLE GA_POINT ADD COLUMN ORIENTATION REAL; INSERT INTO GA_POINT VALUES (402, 'POINT (3 1)', 300, 5, NULL, 0)");
 
             RunWithAnswers(Workflows().FindNonSplitPointOnPipe);
 
@@ -250,7 +274,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         {
             Sql(@"ALTER TABLE GA_POINT ADD COLUMN ORIENTATION REAL; UPDATE GA_POINT SET ORIENTATION = 45;
                   CREATE TABLE GA_GEN_WP_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_GEOM INTEGER, F_CLASS_ID_GEOM INTEGER, ORIENTATION REAL);
-                  INSERT INTO TB_DICTIONARY VALUES (11, 'GA_GEN_WP_P')");
+                  INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (11, 'GA_GEN_WP_P')");
             Connection.LoadMetaTables(true);
 
             RunWithAnswers(Workflows().CreateGeneralization, "WP");
