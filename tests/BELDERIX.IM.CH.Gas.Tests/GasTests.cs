@@ -222,6 +222,23 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void SaveDatePageSwitchesTheCreationDateOfNewFeaturesOn()
+        {
+            Sql("ALTER TABLE GA_PI_PIPE ADD COLUMN DATE_CREATION TEXT");
+            Connection.LoadMetaTables(true);
+            // The host makes the page writeable for a user who may change the document's settings.
+            using (var page = new OptionPageSaveDate { Document = session.Document, IsWriteable = true })
+            {
+                session.UseOptionPage(page, new[] { "dateCreationCheckBox=True" });
+            }
+            var pipe = Connection.FeatureClasses["GA_PI_PIPE"].CreateFeature();
+
+            new ObjectRules.DateCreationFeatureRule { Connection = Connection }.GB_Insert_DateCreation_BI(new[] { new FeatureCancelEventArgs(pipe) }, "DATE_CREATION");
+
+            Assert.InRange(Convert.ToDateTime(pipe.Attributes["DATE_CREATION"].Value), DateTime.Now.AddMinutes(-1), DateTime.Now);
+        }
+
+        [Fact]
         public void WorkflowsDigitizeAPressureZoneAndAPipeWithItsAttributeFeature()
         {
             Assert.True(session.Execute("WORKFLOW wfCreatePressurezone \"40,0;50,0;50,10;40,10\""));
