@@ -192,6 +192,22 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void SiteFormListsThePointsOfTheSiteByClass()
+        {
+            Sql(@"DROP TABLE GA_POINT;
+                  CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES GA_PO_VA_VALVE (FID), F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER);
+                  INSERT INTO GA_POINT VALUES (400, 'POINT (5 1)', 300, 5, 500), (401, 'POINT (9 9)', 300, 5, NULL)");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_SI_SITE"]);
+            var tree = new Autodesk.Map.IM.Forms.TreeView("$APITREEVIEWPOINTS");
+            dialog.Controls.Add(tree);
+
+            session.ShowForm(dialog, new[] { new SiteDialogPlugIn() }, new[] { 500L }, new List<string>());
+
+            var group = tree.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Single();
+            Assert.Equal(new[] { "S-1 (300)" }, group.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Select(n => n.Text));
+        }
+
+        [Fact]
         public void DamageFormLinksThePipePickedInTheMap()
         {
             Sql("INSERT INTO GA_PI_DAMAGE VALUES (600, 'POINT (3 1)', NULL, NULL)");
