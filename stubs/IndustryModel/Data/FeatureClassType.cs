@@ -42,6 +42,7 @@ namespace Autodesk.Map.IM.Data
         View,
         Help,
         Background,
+        UtilityFeature,
         Generic,
         RasterImage,
     }

@@ -12,6 +12,7 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Extension,
         Toolbars,
         Client,
     }

@@ -14,6 +14,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        Meters = METERS,
         Ohm,
     }
 }
