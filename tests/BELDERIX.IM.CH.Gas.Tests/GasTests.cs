@@ -32,8 +32,9 @@ namespace BELDERIX.IM.CH.Gas.Tests
         public GasTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(GBGasFeatureRules).Assembly.Location });
+            // Loaded after the start: the refused document plug-in would quit the host for every later test.
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(GBGasFeatureRules).Assembly.Location });
             Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, TOLERANCE REAL);
                   CREATE TABLE GA_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_SITE INTEGER);
                   CREATE TABLE GA_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, LENGTH REAL);
@@ -148,8 +149,6 @@ namespace BELDERIX.IM.CH.Gas.Tests
             Sql("CREATE TABLE GA_SI_SITE_CA (FID INTEGER PRIMARY KEY, GEOM POLYGON, FID_SITE INTEGER); INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (8, 'GA_SI_SITE_CA')");
             Connection.LoadMetaTables(true);
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_SI_SITE"]);
-            // The refused licence of the document plug-in closed the drawings at the start; the map needs one.
-            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Add("Drawing2.dwg");
 
             session.ShowFormToolBar(dialog, new[] { new SiteDialogPlugIn() }, new[] { 500L }, new[] { Resources.DialogPlugin_SiteCA_MouseOver, "0,0;4,0;4,4;0,4;0,0" });
 
