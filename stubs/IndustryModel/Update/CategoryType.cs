@@ -12,6 +12,8 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Extension,
         Toolbars,
+        Client,
     }
 }
