@@ -1,6 +1,5 @@
 namespace BELDERIX.IM.DisplayTools.DefaultStylization
 {
-    using Autodesk.Map.IM.Base;
     using System;
     using System.Linq;
     using System.Reflection;
@@ -13,15 +12,11 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
     using Autodesk.AutoCAD.ApplicationServices;
     using Autodesk.Gis.Map.Constants;
     using OSGeo.MapGuide;
-    using Autodesk.Gis.Map.Enums;
     using Autodesk.Gis.Map.ObjectData;
-    using BELDERIX.API.Core.Configuration;
     using Autodesk.Map.IM.Config;
     using Autodesk.Map.IM.Forms.Interaction;
     using Autodesk.Map.IM.Utilities;
     using BELDERIX.IM.BOXtools.Common.Fdo;
-    using Autodesk.Map.IM.Forms.Symbol;
-    using Autodesk.Map.IM.Data.ObjectData;
     using BELDERIX.API.Core.Products;
     using BELDERIX.IM.API.Licensing;
 
@@ -134,7 +129,7 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
                     // fdoConn directly and never calls Connect itself.
                     Connect();
                     this.drawTopicTask.Run();
-                    Application.DocumentManager.MdiActiveDocument.Editor.Regen();
+                    Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.Regen();
                 }
             }
             catch (Exception ex)
@@ -170,7 +165,7 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
                         Connect();
 
                         AcMapLayer layer = FdoTools.DrawDefaultLayer(fc, this.fdoConn, null, fc.Caption);
-                        Application.DocumentManager.MdiActiveDocument.Editor.Regen();
+                        Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.Regen();
                     }
 
 
@@ -196,7 +191,7 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
                     if (ufc != null)
                     {
                         DrawUtilityFeatureClass(ufc);
-                        Application.DocumentManager.MdiActiveDocument.Editor.Regen();
+                        Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.Regen();
                     } 
                 }
 

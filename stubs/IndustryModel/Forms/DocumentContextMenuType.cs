@@ -17,5 +17,7 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        DocumentCMLayerContextMenu = FeatureClassNodeMenu,
+        DocumentCMTopicContextMenu = TopicNodeMenu,
     }
 }

@@ -43,6 +43,9 @@ namespace Autodesk.Map.IM.Forms
             }
         }
 
+        /// <summary>The context menu of a feature class's node (as the indexer).</summary>
+        public Menu Item(string featureClassName, Data.FeatureClassType type) => this[featureClassName, type];
+
         public Menu Item(DocumentContextMenuType menuType)
         {
             if (!menus.TryGetValue(menuType, out var menu))

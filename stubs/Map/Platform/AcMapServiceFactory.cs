@@ -21,5 +21,8 @@ namespace Autodesk.Gis.Map.Platform
                 default: return null;
             }
         }
+
+        /// <summary>The service of the kind (as GetService(MgServiceType)).</summary>
+        public static MgService GetService(Autodesk.Gis.Map.Constants.AcMapServiceType serviceType) => GetService((int)serviceType);
     }
 }
