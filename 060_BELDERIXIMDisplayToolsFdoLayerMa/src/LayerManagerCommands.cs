@@ -1,11 +1,10 @@
 using Autodesk.AutoCAD.Runtime;
 using BELDERIX.AC.API;
-using BELDERIX.AC.API.AcMap;
+using AcUtils = BELDERIX.AC.API.AcUtils;
 using BELDERIX.API.Core;
 using BELDERIX.API.Core.Products;
 using BELDERIX.API.Licensing;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Cache;
 using BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Constants;
 using BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Controller;
 using BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.IO;
@@ -15,6 +14,7 @@ using Autodesk.Map.IM.Forms;
 using System;
 using System.Linq;
 using System.Reflection;
+using Exception = System.Exception;
 
 namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
 {
@@ -65,7 +65,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
                 return;
 
             AcUtils.AcHelper.WriteMessage("AcMgLayerManager - AcLm_layman_CmdList:");
-            string[] commands = LayerManagerConstants.GetAllCommands();
+            string[] commands = LayerManagerConstants.GetAllCommands().ToArray();
             foreach (string command in commands)
                 AcUtils.AcHelper.WriteMessage(command);
         }

@@ -1,5 +1,6 @@
 using BELDERIX.API.Licensing;
 using BELDERIX.AC.API;
+using AcUtils = BELDERIX.AC.API.AcUtils;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.API.Licensing;
 using System;
