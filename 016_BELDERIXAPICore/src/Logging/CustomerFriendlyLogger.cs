@@ -22,6 +22,10 @@ namespace BELDERIX.API.Core.Logging
 
         public bool HasWarnings { get; private set; }
 
+        public int WarningCount { get; private set; }
+
+        public int ErrorCount { get; private set; }
+
         public void WriteHeader(string module, string document)
         {
             innerLogger.WriteLine(string.Format(Resources.LogWriterHeaderModuleLine, module));
@@ -45,12 +49,14 @@ namespace BELDERIX.API.Core.Logging
         public void WriteWarning(string message)
         {
             HasWarnings = true;
+            WarningCount++;
             innerLogger.WriteWarning(message);
         }
 
         public void WriteError(string message)
         {
             HasErrors = true;
+            ErrorCount++;
             innerLogger.WriteError(message);
         }
 

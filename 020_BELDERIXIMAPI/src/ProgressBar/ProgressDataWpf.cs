@@ -116,6 +116,10 @@ namespace BELDERIX.IM.API.ProgressBar
         /// The timer is created here but not started; StartTimer must be called for the elapsed
         /// time to update.
         /// </summary>
+        public ProgressDataWpf(Dispatcher dispatcher) : this(dispatcher, 100)
+        {
+        }
+
         public ProgressDataWpf(Dispatcher dispatcher, int progressBarMaximum) : base(dispatcher)
         {
             Minimum = 0;

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Exception.DbException;
 using Autodesk.Map.IM.Forms;
@@ -5,6 +7,7 @@ using Autodesk.Map.IM.Utilities;
 using BELDERIX.IM.CH.DistrictHeating.Properties;
 using log4net;
 using System.Windows.Forms;
+using Application = Autodesk.Map.IM.Forms.Application;
 
 namespace BELDERIX.IM.CH.DistrictHeating.Controllers
 {

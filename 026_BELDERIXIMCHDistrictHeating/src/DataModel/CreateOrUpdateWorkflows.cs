@@ -1,7 +1,7 @@
 using System;
 using System.Resources;
 
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Update;
 
 using DocumentStructure = Autodesk.Map.IM.Update.DocumentStructure;

@@ -1,3 +1,4 @@
+using System;
 using Autodesk.Map.IM.Update;
 
 namespace BELDERIX.IM.CH.DistrictHeating.DataModel

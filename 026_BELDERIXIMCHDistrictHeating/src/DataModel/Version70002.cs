@@ -1,3 +1,4 @@
+using System;
 using Autodesk.Map.IM.Update;
 using BELDERIX.IM.API.DataModel;
 using BELDERIX.IM.CH.DistrictHeating.Properties;

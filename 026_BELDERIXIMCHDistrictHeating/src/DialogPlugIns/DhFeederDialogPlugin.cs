@@ -10,7 +10,6 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.CH.DistrictHeating.Functions;
 using BELDERIX.IM.CH.DistrictHeating.Controllers;
 using Autodesk.Map.IM.Config;
-using BELDERIX.IM.API.Net;
 
 namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
 {

@@ -1,6 +1,5 @@
 using Autodesk.Map.IM.Forms;
 using BELDERIX.API.Core.Products;
-using BELDERIX.API.Core.Products.License;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.DistrictHeating.Functions;
 using System.Collections.Generic;

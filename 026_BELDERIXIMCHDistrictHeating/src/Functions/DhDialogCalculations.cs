@@ -11,7 +11,6 @@ using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Control = Autodesk.Map.IM.Forms.Control;
 
 #endregion
 

@@ -3,7 +3,6 @@ using Autodesk.Map.IM.Forms;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Autodesk.Map.IM.Forms.Events;
-using Control = Autodesk.Map.IM.Forms.Control;
 using Autodesk.Map.IM.Utilities;
 
 namespace BELDERIX.IM.CH.DistrictHeating.Functions

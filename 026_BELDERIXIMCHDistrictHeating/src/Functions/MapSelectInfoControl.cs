@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
-using BELDERIX.IM.API.Net;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using log4net;
 

@@ -7,7 +7,6 @@ using Autodesk.Map.IM.Data.DAL.Queries;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.FeatureRules;
 using Autodesk.Map.IM.Forms.Serialized;
-using BELDERIX.API.Core.Languages;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;

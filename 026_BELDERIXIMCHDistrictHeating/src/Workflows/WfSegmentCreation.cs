@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Graphic;

@@ -9,7 +9,6 @@ using System.Reflection;
 using Autodesk.Map.IM.Workflows.Forms;
 using BELDERIX.IM.API.Workflows;
 using BELDERIX.IM.CH.DistrictHeating.Properties;
-using Action = Autodesk.Map.IM.Data.Action;
 using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Data.ObjectModel.Configurations;
 using Autodesk.Map.IM.Data.Transactions;

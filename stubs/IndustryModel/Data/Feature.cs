@@ -31,6 +31,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
+        /// <summary>Whether the feature holds a geometry.</summary>
+        public bool GeometryRead => Geometry != null;
+
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
         public Graphic.Geometry Geometry
         {

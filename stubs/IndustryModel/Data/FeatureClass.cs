@@ -184,6 +184,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
 
+        /// <summary>All features of the class.</summary>
+        public FeatureList ToFeatureList() => GetFeatures();
+
         /// <summary>The relations in which this class is the parent.</summary>
         public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
 

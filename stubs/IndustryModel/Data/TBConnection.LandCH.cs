@@ -16,6 +16,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The spatial tolerance of the document (1 mm).</summary>
         public double DefaultSpatialTolerance { get; set; } = 0.001;
 
+        /// <summary>The dimension of the document's geometries (the stand-in's are two-dimensional).</summary>
+        public int DefaultDimension => 2;
+
         /// <summary>Whether the document works with jobs (it has the job table).</summary>
         public bool IsJobEnabled => ExistsTable("TB_JOB");
 

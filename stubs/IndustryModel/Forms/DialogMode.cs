@@ -10,5 +10,9 @@ namespace Autodesk.Map.IM.Forms
         Edit,
         Normal = View,
         ReadOnly = View,
+        Browse = View,
+        Read = View,
+        Display = View,
+        Query = Search,
     }
 }

@@ -179,6 +179,13 @@ namespace Autodesk.Map.IM.Map
         public FeatureList InsertEntitiesFromGraphics(FeatureClass featureClass, string prompt, bool singleSelection, Feature parentFeature = null)
             => InsertGeometries(featureClass, featureClass.Type, prompt, singleSelection, parentFeature);
 
+        /// <summary>The features of the class whose area holds the point the user picks ("x,y"); null when cancelled.</summary>
+        public FeatureList GetGeometricRelatedFeatures(FeatureClass featureClass)
+        {
+            var point = GetPoint($"Pick a point in {featureClass.Caption}:");
+            return point == null ? null : featureClass.GetFeatures(true, point);
+        }
+
         /// <summary>The point answered as "x,y", or null.</summary>
         public Graphic.Point GetPoint(string prompt)
         {

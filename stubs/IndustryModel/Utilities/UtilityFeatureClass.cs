@@ -30,9 +30,9 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClassType GeometryType => GeomFeatureClass.Type;
 
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
-        public List<UtilityFeature> GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
-                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToList();
+                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
@@ -40,7 +40,7 @@ namespace Autodesk.Map.IM.Utilities
 
         /// <summary>The utility features of geometry features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
-            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
+            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)

@@ -6,6 +6,9 @@ namespace AcMapThemeUtilMgd
 {
     public class AcMapThemeReactor
     {
+        /// <summary>The host's one reactor.</summary>
+        public static AcMapThemeReactor Instance => AcMapThemeSingleton<AcMapThemeReactor>.Instance;
+
         private readonly List<IThemeChange> subscribers = new List<IThemeChange>();
 
         public void AddSubscriber(IThemeChange subscriber)

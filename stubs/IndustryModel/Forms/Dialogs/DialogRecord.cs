@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         /// <summary>The FID of the current record.</summary>
         public long Fid() => Fids[0];
+
+        /// <summary>Reads the shown records again from the database.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Record {(Available ? Fid().ToString() : "none")} refreshed");
     }
 }

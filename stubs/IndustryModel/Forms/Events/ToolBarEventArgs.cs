@@ -6,5 +6,11 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
+        public ToolBarEventArgs(ToolBar toolBar)
+        {
+            ToolBar = toolBar;
+        }
+
+        public ToolBar ToolBar { get; }
     }
 }

@@ -3,6 +3,7 @@
 // geometry lies on the other (on the boundary of a surface).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using NetTopologySuite.Geometries;
@@ -30,6 +31,28 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             new Condition(value => values.Cast<object>().Any(v => Same(value(attribute), v)));
 
         public static new Condition Equals(Attribute attribute, object other) => new Condition(value => Same(value(attribute), other));
+
+        /// <summary>The field's value is one of the values; Split parts the values into lists the database takes.</summary>
+        public static Condition In(QField field, IEnumerable values) =>
+            new Condition(value => values.Cast<object>().Any(v => Same(value(field.Attribute), v))) { inField = field, inValues = values.Cast<object>().ToList() };
+
+        /// <summary>The two geometries share at least one point.</summary>
+        public static Condition AnyInteract(QField geometry, QField other) =>
+            new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry g && Read(value(other.Attribute)) is NtsGeometry o && g.Intersects(o));
+
+        /// <summary>An In condition as several of at most 1000 values each (one query each); any other condition as itself.</summary>
+        public IEnumerable<Condition> Split(Provider.Connection connection)
+        {
+            if (inField == null)
+            {
+                return new[] { this };
+            }
+            return Enumerable.Range(0, System.Math.Max(1, (inValues.Count + 999) / 1000)).Select(i => In(inField, inValues.Skip(i * 1000).Take(1000).ToList())).ToList();
+        }
+
+        private QField inField;
+
+        private System.Collections.Generic.List<object> inValues;
 
         public static Condition operator &(Condition left, Condition right) => new Condition(value => left.test(value) && right.test(value));
 

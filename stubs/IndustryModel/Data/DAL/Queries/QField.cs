@@ -1,0 +1,19 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: an attribute (or the
+// geometry column) of a feature class as a query selects or compares it.
+namespace Autodesk.Map.IM.Data.DAL.Queries
+{
+    public class QField
+    {
+        public QField(Attribute attribute)
+        {
+            Attribute = attribute;
+        }
+
+        public QField(Graphic.Geometry geometry)
+        {
+            Attribute = ((GeometryColumn)geometry).Column;
+        }
+
+        internal Attribute Attribute { get; }
+    }
+}
