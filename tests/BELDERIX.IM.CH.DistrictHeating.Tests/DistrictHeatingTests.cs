@@ -1,0 +1,223 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.DialogControls;
+using Control = System.Windows.Forms.Control;
+using Autodesk.Map.IM.Forms.Events;
+using BELDERIX.IM.CH.DistrictHeating.DialogPlugIns;
+using BELDERIX.IM.CH.DistrictHeating.ObjectRules;
+using BELDERIX.IM.CH.DistrictHeating.XmlImport;
+using Belderix.Host;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.IM.CH.DistrictHeating.Tests
+{
+    /// <summary>
+    /// The district heating jobs started from the host on a document with feeders 1 ("4711") and 2
+    /// ("4712.2"), contact 10 ("4712.2"), the network areas 100 (0..10) and 101 (10..20) side by side,
+    /// site 300 with its main surface 310 in area 100, and hydraulic node table row 320 (of node 330).
+    /// The licence server refuses, so the tests begin past each check.
+    /// </summary>
+    public class DistrictHeatingTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dh-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public DistrictHeatingTests()
+        {
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(DistrictHeatingDocumentPlugin).Assembly.Location });
+            session.Start(null);
+            Sql(@"CREATE TABLE DH_FEEDER (FID INTEGER PRIMARY KEY, OBJECT_ID TEXT, PERFORMANCE INTEGER, FORERUN_TEMPERATURE REAL, RUNBACK_TEMPERATURE REAL,
+                      RUNBACK_TEMP_CONST REAL, GEOM POINT, FID_NETWORK_AREA INTEGER, FID_SITE INTEGER, FID_HYDRAULIC_NODE INTEGER, DATE_CREATION DATE);
+                  CREATE TABLE DH_CONTACT (FID INTEGER PRIMARY KEY, OBJECT_ID TEXT, STREET TEXT, CITY TEXT, DATE_OFFER DATE, DATE_OFFER_CANCEL DATE,
+                      DATE_PRE_CONTRACT DATE, DATE_CONTRACT DATE, IS_CUSTOMER INTEGER, ACTIVE INTEGER, DATE_CREATION DATE, DATE_CHANGED DATE);
+                  CREATE TABLE DH_NETWORK_AREA (FID INTEGER PRIMARY KEY, NAME TEXT, GEOM POLYGON, COLOR_RGB TEXT, DISPLAY_COLOR_DECIMAL INTEGER);
+                  CREATE TABLE DH_SITE (FID INTEGER PRIMARY KEY, FID_NETWORK_AREA INTEGER);
+                  CREATE TABLE DH_SITE_POLYGON (FID INTEGER PRIMARY KEY, GEOM POLYGON, FID_SITE INTEGER, IS_MAIN_SURFACE INTEGER);
+                  CREATE TABLE DH_HYDRAULIC_NODE_TBL (FID INTEGER PRIMARY KEY, FID_PARENT INTEGER);
+                  INSERT INTO DH_FEEDER (FID, OBJECT_ID) VALUES (1, '4711'), (2, '4712.2');
+                  INSERT INTO DH_CONTACT (FID, OBJECT_ID, STREET) VALUES (10, '4712.2', 'Old street');
+                  INSERT INTO DH_NETWORK_AREA (FID, NAME, GEOM) VALUES (100, 'North', 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))'),
+                      (101, 'South', 'POLYGON ((10 0, 20 0, 20 10, 10 10, 10 0))');
+                  INSERT INTO DH_SITE VALUES (300, NULL);
+                  INSERT INTO DH_SITE_POLYGON VALUES (310, 'POLYGON ((1 1, 3 1, 3 3, 1 3, 1 1))', 300, 1);
+                  INSERT INTO DH_HYDRAULIC_NODE_TBL VALUES (320, 330);");
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            session.Document.Connection.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        [Fact]
+        public void XmlImportBatchUpdatesTheFeedersAndWritesTheirContacts()
+        {
+            var xml = Path.Combine(folder, "in.xml");
+            var log = Path.Combine(folder, "import.log");
+            File.WriteAllText(xml, "<data>" +
+                Row("4711", "-1", "Bahnhofstrasse 1", "Bern", "2024-02-01", "120", "85.5", "55", "-1") +
+                Row("4712", "2", "", "Thun", "0000-00-00", "80", "-1", "-1", "1") +
+                Row("9999", "-1", "", "", "0000-00-00", "-1", "-1", "-1", "-1") +
+                "<row><field name=\"city\">Nowhere</field></row></data>");
+
+            Assert.True(session.Execute($"BATCH XmlImportBatch \"LogFile={log}\" \"XMLFile={xml}\""));
+
+            Assert.Equal(new[] { "1|4711|120|85.5|55.0|", "2|4712.2|80|||1.0" },
+                Rows("SELECT FID || '|' || OBJECT_ID || '|' || IFNULL(PERFORMANCE, '') || '|' || IFNULL(FORERUN_TEMPERATURE, '') || '|' || IFNULL(RUNBACK_TEMPERATURE, '') || '|' || IFNULL(RUNBACK_TEMP_CONST, '') FROM DH_FEEDER ORDER BY FID"));
+            Assert.Equal(new[] { "10|4712.2|Old street|Thun||1|1", "11|4711|Bahnhofstrasse 1|Bern|2024-02-01 00:00:00|1|1" },
+                Rows("SELECT FID || '|' || OBJECT_ID || '|' || STREET || '|' || CITY || '|' || IFNULL(DATE_CONTRACT, '') || '|' || IS_CUSTOMER || '|' || ACTIVE FROM DH_CONTACT ORDER BY FID"));
+            var lines = File.ReadAllText(log);
+            Assert.Contains("WARNING xml import: no ObjId!", lines);
+            Assert.Contains("WARNING xml import: The Feeder 9999 not found!", lines);
+            Assert.Contains("INFO    xml import: maintenance contacts inserted count: 1", lines);
+            Assert.Contains("xml import ends with warnings or errors", output.ToString());
+        }
+
+        [Fact]
+        public void XmlImportBatchStopsWithoutALogFolderOrAnXmlFile()
+        {
+            session.Execute($"BATCH XmlImportBatch LogFile=import XMLFile={Path.Combine(folder, "in.xml")}");
+            session.Execute($"BATCH XmlImportBatch \"LogFile={Path.Combine(folder, "import.log")}\" \"XMLFile={Path.Combine(folder, "missing.xml")}\"");
+
+            Assert.Contains("xml import: Log path ({0}) is invalid!", output.ToString());
+            Assert.Contains("xml import: XML path ({0}) is invalid!", output.ToString());
+            Assert.False(File.Exists(Path.Combine(folder, "import.log")));
+        }
+
+        [Fact]
+        public void DocumentMenuOffersTheXmlImportWhoseFormStopsAtTheWpfProgressDialog()
+        {
+            var plugIn = new DistrictHeatingDocumentPlugin { Document = session.Document };
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+
+            session.Execute("DOCMENU DocumentContextMenu \"DH import/export/xml import\"");
+
+            // The form holds the WPF progress dialog, which Mono cannot load.
+            Assert.Contains("Menu Default: DH import/export, DH import/export/xml import", output.ToString());
+            Assert.Contains("TypeLoadException: Could not load type of field 'BELDERIX.IM.CH.DistrictHeating.XmlImport.XmlImportForm:progressBarDialog'", output.ToString());
+        }
+
+        [Fact]
+        public void NetworkAreaRulesWriteTheAreaHoldingTheFeatureAndTheSiteOfAMainSurface()
+        {
+            var rules = new FeatureRules { Connection = Connection };
+            var feeder = Connection.FeatureClasses["DH_FEEDER"].GetFeature(1);
+            feeder.Geometry = Autodesk.Map.IM.Graphic.Geometry.FromWkt("POINT (15 5)");
+            Connection.FeatureClasses["DH_FEEDER"].UpdateFeature(ref feeder);
+
+            rules.GB_DH_SetNetworkArea_AI(new[] { new FeatureEventArgs(feeder) });
+            rules.GB_DH_SetNetworkArea_AU(new[] { new FeatureEventArgs(Connection.FeatureClasses["DH_SITE_POLYGON"].GetFeature(310)) });
+
+            Assert.Equal("101", Scalar("SELECT FID_NETWORK_AREA FROM DH_FEEDER WHERE FID = 1"));
+            Assert.Equal("100", Scalar("SELECT FID_NETWORK_AREA FROM DH_SITE WHERE FID = 300"));
+        }
+
+        [Fact]
+        public void NetworkAreaRuleAsksWhichAreaOnABorderAndWritesNoneWhenTheChoiceIsClosed()
+        {
+            var feeder = Connection.FeatureClasses["DH_FEEDER"].GetFeature(2);
+            feeder.Geometry = Autodesk.Map.IM.Graphic.Geometry.FromWkt("POINT (10 5)");
+            Connection.FeatureClasses["DH_FEEDER"].UpdateFeature(ref feeder);
+
+            using (new DialogAnswerer(output))
+            {
+                new FeatureRules { Connection = Connection }.GB_DH_SetNetworkArea_AI(new[] { new FeatureEventArgs(feeder) });
+            }
+
+            Assert.Contains("Window \"\"Network area\" from \"Pressure zone\"\" closed", output.ToString());
+            Assert.Equal(string.Empty, Scalar("SELECT IFNULL(FID_NETWORK_AREA, '') FROM DH_FEEDER WHERE FID = 2"));
+        }
+
+        [Fact]
+        public void FeederFormLinksTheSiteAndTheHydraulicNodePickedInTheMapAndRefusesOtherClasses()
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_FEEDER"]);
+            dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSITE" });
+            dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTHYDRAULICNODE" });
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhFeederDialogPlugin() }, new[] { 1L },
+                new[] { "$DHMAPSELECTSITE", "310", "$DHMAPSELECTHYDRAULICNODE", "320", "$DHMAPSELECTSITE", "100" });
+
+            Assert.Equal("300|330", Scalar("SELECT FID_SITE || '|' || FID_HYDRAULIC_NODE FROM DH_FEEDER WHERE FID = 1"));
+            Assert.Contains("Not found a DH-Host-Feature.", output.ToString());
+        }
+
+        [Fact]
+        public void NetworkAreaFormStoresTheChangedColourAsDecimal()
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_NETWORK_AREA"]);
+            var plugIn = new DhNetworkAreaDialogPlugin();
+            session.ShowForm(dialog, new DialogPlugIn[] { plugIn }, new[] { 100L }, new string[0]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("COLOR_RGB") { Value = "#FF8000", ValueChanged = true });
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR_DECIMAL"));
+
+            plugIn.OnRecordUpdating(dialog, new RecordModifyCancelEventArgs());
+
+            Assert.Equal("4294934528", dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value);
+        }
+
+        [Fact]
+        public void CreationDateRuleStampsNewFeaturesWhenTheModulesSettingSwitchesItOn()
+        {
+            var settings = BELDERIX.IM.API.FeatureRules.DateSavingSettings.GetInstance("dh");
+            session.Document.Settings.Write("dh", settings.DateCreationAutoSetEnabledKey, Autodesk.Map.IM.Settings.Dependency.Config, "True");
+            settings.LoadSetting(session.Document);
+            var feeder = Connection.FeatureClasses["DH_FEEDER"].GetFeature(1);
+
+            new DateCreationFeatureRule { Connection = Connection }.GB_Insert_DateCreation_BI(new[] { new FeatureCancelEventArgs(feeder) }, "DATE_CREATION");
+
+            Assert.False(feeder.Attributes["DATE_CREATION"].IsDBNull);
+        }
+
+        private static string Row(string id, string ext, string street, string city, string contract, string performance, string forerun, string runback, string constant) =>
+            $"<row><field name=\"object_id\">{id}</field><field name=\"object_id_ext\">{ext}</field><field name=\"street\">{street}</field><field name=\"city\">{city}</field>" +
+            $"<field name=\"date_offer\">0000-00-00</field><field name=\"date_offer_cancel\">0000-00-00</field><field name=\"date_pre_contract\">0000-00-00</field>" +
+            $"<field name=\"date_contract\">{contract}</field><field name=\"performance\">{performance}</field><field name=\"forerun_temperature\">{forerun}</field>" +
+            $"<field name=\"runback_temperature\">{runback}</field><field name=\"runbck_temp_const\">{constant}</field></row>";
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+
+        private void Sql(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private string Scalar(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                return Convert.ToString(command.ExecuteScalar());
+            }
+        }
+
+        private string[] Rows(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                var rows = new System.Collections.Generic.List<string>();
+                while (reader.Read())
+                {
+                    rows.Add(Convert.ToString(reader.GetValue(0)));
+                }
+                return rows.ToArray();
+            }
+        }
+    }
+}
