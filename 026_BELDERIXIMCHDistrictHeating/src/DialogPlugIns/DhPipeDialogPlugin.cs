@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
+using Product = Autodesk.Map.IM.Config.Product;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;

@@ -20,7 +20,6 @@ using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using System.Linq;
 using Autodesk.Map.IM.Data.Calc;
-using BELDERIX.IM.API.Aggregation;
 using Autodesk.Map.IM.LogicalTopology;
 using Autodesk.Map.IM.Update;
 

@@ -36,6 +36,7 @@ namespace Autodesk.Map.IM.Config
         Manager = CAD,
         IMData = CAD,
         MAPLINK = CAD,
+        IndustryMasterMap = CAD,
         Geoideal_CH,
     }
 }

@@ -6,6 +6,8 @@ namespace Autodesk.Map.IM.Data
     public class DomainEntryList : List<DomainEntry>
     {
         /// <summary>The entry with that ID; a missing ID is an error.</summary>
+        public bool Contains(long id) => Exists(e => e.ID == id);
+
         public DomainEntry this[long id] => Find(e => e.ID == id) ?? throw new KeyNotFoundException($"The domain has no entry {id}.");
     }
 }

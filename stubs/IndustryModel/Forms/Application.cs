@@ -32,6 +32,9 @@ namespace Autodesk.Map.IM.Forms
         public Menus Menus { get; } = new Menus();
 
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
+        /// <summary>Runs an interaction with the map (the map gets the focus, then the handler runs with the data).</summary>
+        public void Interaction(System.EventHandler<Events.InteractionEventArgs> handler, object data) => handler(this, new Events.InteractionEventArgs(data));
+
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
 
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>

@@ -8,6 +8,7 @@ namespace Autodesk.Map.IM.Forms
         View,
         Search,
         Edit,
+        Insert,
         Normal = View,
         ReadOnly = View,
         Browse = View,

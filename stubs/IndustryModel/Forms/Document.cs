@@ -29,6 +29,9 @@ namespace Autodesk.Map.IM.Forms
         public Settings.Database Settings => new Settings.Database(Connection);
 
         /// <summary>Opens the form of each feature class with its features.</summary>
+        /// <summary>Redraws the document's map and explorer.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
+
         public void OpenDialog(FeatureList features)
         {
             foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))

@@ -15,5 +15,11 @@ namespace Autodesk.Map.IM.Utilities
         public Feature AttrFeature { get; }
 
         public Feature GeomFeature { get; }
+
+        /// <summary>The utility object of the two features: a line or a point by its geometry.</summary>
+        internal static UtilityFeature Of(Feature attrFeature, Feature geomFeature) =>
+            geomFeature.Geometry is Graphic.LineString ? new UtilityLine(attrFeature, geomFeature)
+            : geomFeature.Geometry is Graphic.Point ? new UtilityPoint(attrFeature, geomFeature)
+            : new UtilityFeature(attrFeature, geomFeature);
     }
 }

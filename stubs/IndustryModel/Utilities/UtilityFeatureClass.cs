@@ -22,7 +22,7 @@ namespace Autodesk.Map.IM.Utilities
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
         public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToList();
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -32,7 +32,7 @@ namespace Autodesk.Map.IM.Utilities
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
         public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
-                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToArray();
+                .Where(p => p.Attr != null).Select(p => UtilityFeature.Of(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
@@ -68,7 +68,7 @@ namespace Autodesk.Map.IM.Utilities
             AttrFeatureClass.InsertFeature(ref attr);
             geom.Attributes["FID_ATTR"].Value = attr.FID;
             GeomFeatureClass.UpdateFeature(ref geom);
-            return new UtilityFeature(attr, geom);
+            return UtilityFeature.Of(attr, geom);
         }).ToArray();
     }
 }

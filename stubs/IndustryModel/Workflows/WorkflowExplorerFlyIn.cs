@@ -34,6 +34,9 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in title: {title}");
         }
 
+        /// <summary>Shows a message above the fly-in's controls.</summary>
+        public void ShowMessage(string message) => Editor.Output.WriteLine($"Workflow fly-in message: {message}");
+
         public void HideUserControls()
         {
             Control = null;

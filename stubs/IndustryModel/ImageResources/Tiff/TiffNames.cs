@@ -14,6 +14,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
-        MapError16, mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo,
+        MapError16, mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
     }
 }

@@ -1,0 +1,45 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityLine: a utility object whose
+// geometry is a line; its end points are the point features of the utility (TB_UTILITY's point class)
+// that lie on its first and last vertex.
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Graphic;
+
+namespace Autodesk.Map.IM.Utilities
+{
+    public class UtilityLine : UtilityFeature
+    {
+        internal UtilityLine(Feature attrFeature, Feature geomFeature)
+            : base(attrFeature, geomFeature)
+        {
+        }
+
+        /// <summary>The line geometry.</summary>
+        public LineString Line => GeomFeature.Geometry as LineString;
+
+        public UtilityPoint GetStartPoint() => PointAt(Line?.Points.FirstOrDefault());
+
+        public UtilityPoint GetEndPoint() => PointAt(Line?.Points.LastOrDefault());
+
+        /// <summary>The start point of the attribute feature's first line and the end point of its last line (null where none).</summary>
+        public static void GetExteriorPointsOfLine(Feature attrFeature, out UtilityPoint startPoint, out UtilityPoint endPoint)
+        {
+            var lines = UtilityFeatureClassFactory.GetInstance(attrFeature)?.GetUtilityFeatures(attrFeature).OfType<UtilityLine>().ToList();
+            startPoint = lines?.FirstOrDefault()?.GetStartPoint();
+            endPoint = lines?.LastOrDefault()?.GetEndPoint();
+        }
+
+        private UtilityPoint PointAt(Point vertex)
+        {
+            var lineClass = GeomFeature.FeatureClass;
+            var pointClass = lineClass.Connection.Utilities.FirstOrDefault(u => u.LineFeatureClass?.Name == lineClass.Name)?.PointFeatureClass;
+            var geomFeature = vertex == null ? null : pointClass?.GetFeatures().FirstOrDefault(f => f.Geometry is Point point && point.X == vertex.X && point.Y == vertex.Y);
+            if (geomFeature == null)
+            {
+                return null;
+            }
+            return UtilityFeatureClassFactory.GetInstance(geomFeature)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeature)).OfType<UtilityPoint>().FirstOrDefault()
+                ?? new UtilityPoint(null, geomFeature);
+        }
+    }
+}
