@@ -19,6 +19,7 @@ using BELDERIX.IM.CH.DistrictHeating.Workflows.Forms;
 using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using System.Linq;
+using Attribute = System.Attribute;
 using Autodesk.Map.IM.Data.Calc;
 using Autodesk.Map.IM.LogicalTopology;
 using Autodesk.Map.IM.Update;
@@ -488,9 +489,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.Workflows
             // An unknown product gives a null title, which is still passed to activation.
             string licProductTitle = product?.Title;
 
-            // askUser false means a missing licence does not prompt the user; the workflow just
-            // ends.
-            return LicenseManager.GetInstance().ActivateLicenseV4(currAssembly, licProductTitle, Resources.genModulName, addPluginAssembly: true, askUser: false);
+            // A missing licence is reported and the workflow just ends; the application stays.
+            return LicenseManager.GetInstance().ActivateLicenseV4(currAssembly, licProductTitle, Resources.genModulName, true, false);
         }
         #endregion
     }

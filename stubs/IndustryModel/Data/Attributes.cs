@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Data
             this.attributes.AddRange(attributes);
         }
 
+        /// <summary>The position of the attribute of that name, -1 when there is none.</summary>
+        public int IndexOf(string name) => attributes.FindIndex(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+
         /// <summary>The attribute of that name, or null when there is none.</summary>
         public Attribute this[string name] => attributes.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
 

@@ -72,7 +72,7 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 
@@ -102,7 +102,11 @@ namespace Autodesk.Map.IM.Data
         {
             FeatureClasses.Clear();
             MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+            MetaTablesLoaded?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Raised when the data model has been read again.</summary>
+        public event EventHandler MetaTablesLoaded;
 
         private RuleBaseCollection ruleBases;
 

@@ -1,5 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Utility: one utility (network) of the
 // document with its line and point geometry classes (a row of TB_UTILITY).
+using System.Linq;
+
 namespace Autodesk.Map.IM.Data
 {
     public class Utility
@@ -16,5 +18,9 @@ namespace Autodesk.Map.IM.Data
         public FeatureClass LineFeatureClass { get; }
 
         public FeatureClass PointFeatureClass { get; }
+
+        /// <summary>The logical topology of the utility's lines, or null.</summary>
+        public Doc.Topologies.Topology Topology =>
+            LineFeatureClass?.Connection.Topologies.OfType<Doc.Topologies.LogicalTopology>().FirstOrDefault(t => t.FeatureClasses.Any(c => c?.Name == LineFeatureClass.Name));
     }
 }

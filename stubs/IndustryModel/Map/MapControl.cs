@@ -114,7 +114,7 @@ namespace Autodesk.Map.IM.Map
         public int GetKeyword(string message, string[] keywords) => GetKeyword(new MapPromptKeywordOptions(message, keywords));
 
         /// <summary>The map is connected while a drawing is open.</summary>
-        public bool IsConnected(bool connect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
+        public bool IsConnected(bool askToConnect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
 
         /// <summary>Lets the user pick a feature; the answer is its FID. False when nothing is picked.</summary>
         public bool ChooseFeature(string prompt, out Feature feature, out FeatureClass featureClass, out int subIndex, out int subLayerIndex)
@@ -169,8 +169,8 @@ namespace Autodesk.Map.IM.Map
         /// geometry; the features are inserted, below the parent feature (FID_PARENT) when one is
         /// given. Stops at the first missing answer, or after one feature for a single digitize.
         /// </summary>
-        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature = null)
-            => InsertGeometries(featureClass, type, prompt, singleFeature, parentFeature);
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool digitizeSinglePart, Feature parentFeature = null)
+            => InsertGeometries(featureClass, type, prompt, digitizeSinglePart, parentFeature);
 
         /// <summary>
         /// Makes features of drawing entities the user selects; each answer gives the vertices of

@@ -36,6 +36,50 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public Geometry BuildGeometry() => new LineString(Points);
 
+        /// <summary>The line turned round.</summary>
+        public Line2D GetReversed() => new Line2D(Enumerable.Reverse(Points));
+
+        /// <summary>
+        /// The parallel line at that distance (positive to the left of the direction of the line,
+        /// negative to the right), its vertices where the moved segments meet; null for a line of
+        /// no length.
+        /// </summary>
+        public Line2D GetOffsetLine(double offset)
+        {
+            var points = Points.Where((p, i) => i == 0 || !Same(p, Points[i - 1])).ToList();
+            if (points.Count < 2)
+            {
+                return null;
+            }
+            var segments = points.Zip(points.Skip(1), (a, b) =>
+            {
+                var length = System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+                var nx = -(b.Y - a.Y) / length * offset;
+                var ny = (b.X - a.X) / length * offset;
+                return new[] { new Point(a.X + nx, a.Y + ny), new Point(b.X + nx, b.Y + ny) };
+            }).ToList();
+            var result = new List<Point> { segments[0][0] };
+            for (var i = 1; i < segments.Count; i++)
+            {
+                result.Add(Meet(segments[i - 1], segments[i]) ?? segments[i][0]);
+            }
+            result.Add(segments[segments.Count - 1][1]);
+            return new Line2D(result);
+        }
+
+        /// <summary>Where the two lines (through the segments) meet; null when they are parallel.</summary>
+        private static Point Meet(Point[] s, Point[] t)
+        {
+            double dx1 = s[1].X - s[0].X, dy1 = s[1].Y - s[0].Y, dx2 = t[1].X - t[0].X, dy2 = t[1].Y - t[0].Y;
+            var d = dx1 * dy2 - dy1 * dx2;
+            if (System.Math.Abs(d) < 1e-12)
+            {
+                return null;
+            }
+            var u = ((t[0].X - s[0].X) * dy2 - (t[0].Y - s[0].Y) * dx2) / d;
+            return new Point(s[0].X + u * dx1, s[0].Y + u * dy1);
+        }
+
         private static bool Same(Point a, Point b) => System.Math.Abs(a.X - b.X) < 1e-9 && System.Math.Abs(a.Y - b.Y) < 1e-9;
     }
 }

@@ -80,6 +80,13 @@ namespace Autodesk.Map.IM.Settings
         /// <summary>Deletes the setting (and the values of a collection setting).</summary>
         public void Delete(string theme, string key, Dependency dependency) => connection.TbSettings.Delete(theme, key, dependency.ToString());
 
+        /// <summary>The stored value as a number; the default when none is stored or it is no number.</summary>
+        public double ReadDouble(string theme, string key, Dependency dependency, double defaultValue) =>
+            double.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
+
+        public void Write(string theme, string key, Dependency dependency, double value) =>
+            Write(theme, key, dependency, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
         public void Write(string theme, string key, Dependency dependency, bool value) => Write(theme, key, dependency, value.ToString());
 
         public void Write(string theme, string key, Dependency dependency, long value) =>

@@ -62,6 +62,19 @@ namespace Autodesk.Map.IM.Utilities
 
         public UtilityFeature[] ConvertMultipleFeatures(Document document) => Complete(document.Map.InsertEntitiesFromGraphics(GeomFeatureClass, $"Select entities for {AttrFeatureClass.Caption}:", false));
 
+        /// <summary>A new utility object, not stored yet: a new attribute feature and a new geometry feature.</summary>
+        public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
+
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        public void InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            var geom = utilityFeature.GeomFeature;
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            GeomFeatureClass.InsertFeature(ref geom);
+        }
+
         private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>
         {
             var attr = AttrFeatureClass.CreateFeature();

@@ -34,6 +34,11 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in title: {title}");
         }
 
+        /// <summary>The features shown in the map when the workflow ends.</summary>
+        public System.Collections.Generic.List<Data.Feature> FeaturesForLaterDisplay { get; } = new System.Collections.Generic.List<Data.Feature>();
+
+        public void RegisterFeatureForLaterDisplay(Data.Feature feature) => FeaturesForLaterDisplay.Add(feature);
+
         /// <summary>Shows a message above the fly-in's controls.</summary>
         public void ShowMessage(string message) => Editor.Output.WriteLine($"Workflow fly-in message: {message}");
 

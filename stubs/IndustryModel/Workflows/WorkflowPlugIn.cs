@@ -7,6 +7,9 @@ namespace Autodesk.Map.IM.Workflows
     {
         public WorkflowSupport WorkflowSupport { get; set; }
 
+        /// <summary>The names the host's workflow pages keep their data under.</summary>
+        public WorkflowHelper WorkflowHelper { get; } = new WorkflowHelper();
+
         public global::Autodesk.Map.IM.Forms.Document Document => WorkflowSupport?.Document;
     }
 }

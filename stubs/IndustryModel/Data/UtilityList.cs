@@ -1,0 +1,12 @@
+// Stand-in for the Industry Model's utilities of a document (TBConnection.Utilities), by name.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.Map.IM.Data
+{
+    public class UtilityList : List<Utility>
+    {
+        /// <summary>The utility of that name, or null.</summary>
+        public Utility this[string name] => Find(u => string.Equals(u.Name, name, StringComparison.OrdinalIgnoreCase));
+    }
+}
