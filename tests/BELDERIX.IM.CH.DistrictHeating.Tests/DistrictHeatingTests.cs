@@ -181,6 +181,50 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             Assert.False(feeder.Attributes["DATE_CREATION"].IsDBNull);
         }
 
+        [Fact]
+        public void SegmentCreationDigitizesASegmentAndLaysFeederAndReturnPipesBesideIt()
+        {
+            UtilityTables();
+            var control = new BELDERIX.IM.CH.DistrictHeating.Workflows.WfSegmentCreation(session.WorkflowSupport);
+            new[] { "0,0;10,0", "" }.ToList().ForEach(Editor.Answers.Enqueue);
+
+            ((System.Windows.Forms.Button)Controls(control).Single(c => c.Name == "BtnStart")).PerformClick();
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0)" }, Rows("SELECT GEOM FROM DH_STR_LINE"));
+            Assert.Equal(new[] { "4|LINESTRING (0 -1, 10 -1)", "5|LINESTRING (10 1, 0 1)" },
+                Rows("SELECT p.ID_OPERATION_MODE || '|' || l.GEOM FROM DH_LINE l JOIN DH_PIPE p ON p.FID = l.FID_ATTR WHERE l.FID <> 510 ORDER BY 1"));
+        }
+
+        [Fact]
+        public void NonSplitPointSearchFindsThePointsInsideAPipeButNotThoseOnItsVertices()
+        {
+            UtilityTables();
+            var builder = new BELDERIX.IM.API.Utility.FindNonSplitPointOnSectionContainerBuilder(session.WorkflowSupport, Connection.Utilities["DH"],
+                new BELDERIX.IM.API.Utility.FindNonSplitPointOnSectionContainerBuilder.DataIdentifiers("ChosenFeatureClassData", "ChosenFeatureData"),
+                new BELDERIX.IM.API.Utility.FindNonSplitPointOnSectionContainerBuilder.ResourcesData("District heating", "GBDH_ACQUISITION"),
+                new BELDERIX.IM.API.Utility.FindNonSplitPointOnSectionContainerBuilder.SettingsData("BELDERIX.IM.CH.DistrictHeating", "LastFClassPointSplitOnPipe"));
+            session.WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(builder.BuildContainer());
+
+            session.Execute("WFBUTTON OK");
+
+            Assert.Contains("Workflow fly-in message: DH_POINT: 1 (702)", output.ToString());
+        }
+
+        /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 on its start, 702 inside and 703 beside it; segments.</summary>
+        private void UtilityTables() =>
+            Sql(@"CREATE TABLE DH_SEGMENT (FID INTEGER PRIMARY KEY, NAME TEXT);
+                  CREATE TABLE DH_STR_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER REFERENCES DH_SEGMENT(FID));
+                  CREATE TABLE DH_PIPE (FID INTEGER PRIMARY KEY, ID_OPERATION_MODE INTEGER);
+                  CREATE TABLE DH_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER REFERENCES DH_PIPE(FID));
+                  CREATE TABLE DH_ARMATURE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
+                  CREATE TABLE DH_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, Z REAL, FID_ATTR INTEGER REFERENCES DH_ARMATURE(FID));
+                  CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
+                  INSERT INTO TB_UTILITY VALUES ('DH', 'DH_LINE', 'DH_POINT');
+                  INSERT INTO DH_PIPE VALUES (501, 4);
+                  INSERT INTO DH_LINE VALUES (510, 'LINESTRING (0 0, 10 0, 10 10)', 501);
+                  INSERT INTO DH_ARMATURE VALUES (601, 'A1');
+                  INSERT INTO DH_POINT VALUES (701, 'POINT (0 0)', 400.5, 601), (702, 'POINT (10 5)', NULL, NULL), (703, 'POINT (5 5)', NULL, NULL);");
+
         private static string Row(string id, string ext, string street, string city, string contract, string performance, string forerun, string runback, string constant) =>
             $"<row><field name=\"object_id\">{id}</field><field name=\"object_id_ext\">{ext}</field><field name=\"street\">{street}</field><field name=\"city\">{city}</field>" +
             $"<field name=\"date_offer\">0000-00-00</field><field name=\"date_offer_cancel\">0000-00-00</field><field name=\"date_pre_contract\">0000-00-00</field>" +
