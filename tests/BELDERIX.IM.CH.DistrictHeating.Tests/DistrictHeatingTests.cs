@@ -210,20 +210,33 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             Assert.Contains("Workflow fly-in message: DH_POINT: 1 (702)", output.ToString());
         }
 
-        /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 on its start, 702 inside and 703 beside it; segments.</summary>
+        [Fact]
+        public void PipeFormCalculatesThePipeLengthFromItsLinesAndTheHeightsOfTheirEnds()
+        {
+            UtilityTables();
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_PIPE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$DHCALCULATEPIPELENGTH" });
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDialogPlugin() }, new[] { 501L }, new[] { "$DHCALCULATEPIPELENGTH" });
+
+            // 20 along the plan, 15 up: sqrt(400 + 225).
+            Assert.Equal("25", Scalar("SELECT TOTAL_PIPE_LENGTH FROM DH_PIPE WHERE FID = 501"));
+        }
+
+        /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 (height 400.5) on its start, 704 (415.5) on its end, 702 inside and 703 beside it; segments.</summary>
         private void UtilityTables() =>
             Sql(@"CREATE TABLE DH_SEGMENT (FID INTEGER PRIMARY KEY, NAME TEXT);
                   CREATE TABLE DH_STR_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER REFERENCES DH_SEGMENT(FID));
-                  CREATE TABLE DH_PIPE (FID INTEGER PRIMARY KEY, ID_OPERATION_MODE INTEGER);
+                  CREATE TABLE DH_PIPE (FID INTEGER PRIMARY KEY, ID_OPERATION_MODE INTEGER, TOTAL_PIPE_LENGTH REAL);
                   CREATE TABLE DH_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_ATTR INTEGER REFERENCES DH_PIPE(FID));
                   CREATE TABLE DH_ARMATURE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
                   CREATE TABLE DH_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, Z REAL, FID_ATTR INTEGER REFERENCES DH_ARMATURE(FID));
                   CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
                   INSERT INTO TB_UTILITY VALUES ('DH', 'DH_LINE', 'DH_POINT');
-                  INSERT INTO DH_PIPE VALUES (501, 4);
+                  INSERT INTO DH_PIPE VALUES (501, 4, NULL);
                   INSERT INTO DH_LINE VALUES (510, 'LINESTRING (0 0, 10 0, 10 10)', 501);
                   INSERT INTO DH_ARMATURE VALUES (601, 'A1');
-                  INSERT INTO DH_POINT VALUES (701, 'POINT (0 0)', 400.5, 601), (702, 'POINT (10 5)', NULL, NULL), (703, 'POINT (5 5)', NULL, NULL);");
+                  INSERT INTO DH_POINT VALUES (701, 'POINT (0 0)', 400.5, 601), (702, 'POINT (10 5)', NULL, NULL), (703, 'POINT (5 5)', NULL, NULL), (704, 'POINT (10 10)', 415.5, NULL);");
 
         private static string Row(string id, string ext, string street, string city, string contract, string performance, string forerun, string runback, string constant) =>
             $"<row><field name=\"object_id\">{id}</field><field name=\"object_id_ext\">{ext}</field><field name=\"street\">{street}</field><field name=\"city\">{city}</field>" +
