@@ -9,6 +9,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Control = System.Windows.Forms.Control;
 using Autodesk.Map.IM.Forms.Events;
+using ToolBar = Autodesk.Map.IM.Forms.ToolBar;
 using BELDERIX.IM.CH.DistrictHeating.DialogPlugIns;
 using BELDERIX.IM.CH.DistrictHeating.ObjectRules;
 using BELDERIX.IM.CH.DistrictHeating.XmlImport;
@@ -221,6 +222,34 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
 
             // 20 along the plan, 15 up: sqrt(400 + 225).
             Assert.Equal("25", Scalar("SELECT TOTAL_PIPE_LENGTH FROM DH_PIPE WHERE FID = 501"));
+        }
+
+        [Fact]
+        public void StaticNodeFormLinksItsNodeToTheSectionOpenInTheOtherFormOnlyWhenBothShowARecord()
+        {
+            Sql(@"CREATE TABLE DH_STATIC_NODE (FID INTEGER PRIMARY KEY);
+                  CREATE TABLE DH_STATIC_SECTION (FID INTEGER PRIMARY KEY);
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER PRIMARY KEY, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  INSERT INTO DH_STATIC_NODE VALUES (801);
+                  INSERT INTO DH_STATIC_SECTION VALUES (802);
+                  INSERT INTO TB_TOPOLOGY VALUES (7, 'DH_STAT', 'LOGICAL', 'DH_STATIC_NODE,DH_STATIC_SECTION');");
+            var sections = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_SECTION"]);
+            var plugIn = new LogicalTopoDlgPlugin();
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_NODE"]), new DialogPlugIn[] { plugIn }, new[] { 801L }, new string[0]);
+            var toolBar = new ToolBar();
+            plugIn.OnInitToolBar(plugIn.Dialog, new ToolBarEventArgs(toolBar));
+            var button = toolBar.Buttons.Single();
+
+            using (new DialogAnswerer(output))
+            {
+                button.PerformClick();
+                sections.Show(new[] { 802L });
+                button.PerformClick();
+            }
+
+            Assert.Equal("Please select a section", button.Text);
+            Assert.Contains("Message \"Topology update\": Only the static feature class is allowed", output.ToString());
+            Assert.Equal(new[] { "7|801|802|FlowsToward" }, Rows("SELECT TOPOLOGY_ID || '|' || FROM_FID || '|' || TO_FID || '|' || FLOW FROM TB_LTOPO_LINK"));
         }
 
         /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 (height 400.5) on its start, 704 (415.5) on its end, 702 inside and 703 beside it; segments.</summary>

@@ -19,6 +19,11 @@ namespace Autodesk.Map.IM.Forms
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>The name of the form (that of its feature class).</summary>
+        public string Name => FeatureClass.Name;
+
+        public string Caption => FeatureClass.Caption;
+
         public Document Document { get; }
 
         public Application ApplicationObject => Document?.Application;

@@ -29,6 +29,9 @@ namespace Autodesk.Map.IM.Forms
         public Settings.Database Settings => new Settings.Database(Connection);
 
         /// <summary>Opens the form of each feature class with its features.</summary>
+        /// <summary>The plug-ins loaded for the document.</summary>
+        public PlugInList PlugIns { get; } = new PlugInList();
+
         /// <summary>Redraws the document's map and explorer.</summary>
         public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
 

@@ -11,5 +11,13 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         }
 
         public FeatureClass[] FeatureClasses { get; }
+
+        /// <summary>The direction of the flow along a link.</summary>
+        public enum Flow
+        {
+            Undefined,
+            FlowsToward,
+            FlowsAgainst,
+        }
     }
 }

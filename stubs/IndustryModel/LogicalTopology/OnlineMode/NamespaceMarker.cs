@@ -1,8 +1,0 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.LogicalTopology.OnlineMode namespace: the project imports it
-// without naming any of its types, so this internal marker only makes the namespace exist.
-namespace Autodesk.Map.IM.LogicalTopology.OnlineMode
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
