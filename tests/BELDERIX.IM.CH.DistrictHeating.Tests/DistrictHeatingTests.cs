@@ -252,6 +252,21 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             Assert.Equal(new[] { "7|801|802|FlowsToward" }, Rows("SELECT TOPOLOGY_ID || '|' || FROM_FID || '|' || TO_FID || '|' || FLOW FROM TB_LTOPO_LINK"));
         }
 
+        [Fact]
+        public void SiteFormDigitizesPointsOfTheSite()
+        {
+            Sql("CREATE TABLE DH_SITE_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SITE INTEGER);");
+            var plugIn = new DhSiteDialogPlugin();
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE"]), new DialogPlugIn[] { plugIn }, new[] { 300L }, new string[0]);
+            var toolBar = new ToolBar();
+            plugIn.OnInitToolBar(plugIn.Dialog, new ToolBarEventArgs(toolBar));
+            new[] { "2,2", "" }.ToList().ForEach(Editor.Answers.Enqueue);
+
+            toolBar.Buttons.Single(b => b.ImageKey == "Point").PerformClick();
+
+            Assert.Equal(new[] { "POINT (2 2)|300" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT"));
+        }
+
         /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 (height 400.5) on its start, 704 (415.5) on its end, 702 inside and 703 beside it; segments.</summary>
         private void UtilityTables() =>
             Sql(@"CREATE TABLE DH_SEGMENT (FID INTEGER PRIMARY KEY, NAME TEXT);
