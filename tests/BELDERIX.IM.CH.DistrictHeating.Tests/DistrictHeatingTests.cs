@@ -267,6 +267,27 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             Assert.Equal(new[] { "POINT (2 2)|300" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT"));
         }
 
+        [Fact]
+        public void DataModelUpdateMakesTheModulesTablesWorkflowsIndexesAndRules()
+        {
+            var updateHelper = new Autodesk.Map.IM.Update.DocumentStructure(Connection);
+
+            using (new DialogAnswerer(output))
+            {
+                new BELDERIX.IM.CH.DistrictHeating.DataModel.StructureUpdatePlugIn().Update(updateHelper);
+            }
+
+            Assert.Equal("1", Scalar("SELECT COUNT(*) FROM sqlite_master WHERE name = 'DH_PIPE_ILI2OID'"));
+            Assert.Contains(updateHelper.Messages, m => m.Value == "ILI2-OID Index für 'DH_FEEDER' konnte nicht erstellt werden.");
+            Assert.Equal(new[] { "GBDH_ACQUISITION|", "SegmentCreation|GBDH_ACQUISITION", "SiteCreation|GBDH_ACQUISITION", "dhCreateGeneralization|GBDH_ACQUISITION", "waFindNonSplitPointOnPipe|" },
+                Rows("SELECT w.NAME || '|' || IFNULL(p.NAME, '') FROM TB_WORKFLOW w LEFT JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT ORDER BY w.ID"));
+            Assert.Equal(new[] { "DH_SITE_LINE|DH_SITE", "DH_SITE_POINT|DH_SITE", "DH_SITE_POLYGON|DH_SITE" }, Rows("SELECT F_CLASS_NAME || '|' || DIALOG_TABLE_NAME FROM TB_INFO_REDIRECT ORDER BY 1"));
+            Assert.Equal(-1, Connection.FeatureClasses["DH_STATIC_NODE"].Attributes.IndexOf("ATTR_297622"));
+            Assert.Equal(2, Connection.LocationDefs.Count);
+            Assert.Contains(Connection.FeatureClasses["DH_SITE_POLYGON"].RuleBases, r => r.RuleDef.Name == "GB_DH_SetNetworkArea_AU");
+            Assert.Contains(Connection.FeatureClasses["DH_PIPE"].RuleBases, r => r.RuleDef.Name == "GB_Insert_DateCreation_BI");
+        }
+
         /// <summary>The utility DH: pipe 501 on line 510 (0,0)-(10,0)-(10,10), points 701 (height 400.5) on its start, 704 (415.5) on its end, 702 inside and 703 beside it; segments.</summary>
         private void UtilityTables() =>
             Sql(@"CREATE TABLE DH_SEGMENT (FID INTEGER PRIMARY KEY, NAME TEXT);

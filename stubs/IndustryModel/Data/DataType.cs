@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.Data
         Double = Float,
         ManagedFloat,
         DateTime,
+        Date = DateTime,
         Binary,
     }
 }

@@ -181,6 +181,9 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Writes the database triggers of the class's feature rules anew.</summary>
+        public void CreateOrReplaceTriggers() => Connection.RuleBases.UpdateTriggers();
+
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
 

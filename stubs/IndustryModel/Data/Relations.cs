@@ -16,6 +16,33 @@ namespace Autodesk.Map.IM.Data
 
         public TBConnection TBConnection { get; }
 
+        /// <summary>Deletes the relation: the child table is made anew without the foreign key of its column, keeping its rows.</summary>
+        public void Delete(Relation relation)
+        {
+            string sql;
+            using (var command = new SqliteCommand("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @name COLLATE NOCASE", TBConnection.Database))
+            {
+                command.Parameters.AddWithValue("@name", relation.ChildTableName);
+                sql = (string)command.ExecuteScalar();
+            }
+            var pattern = "(\\b" + System.Text.RegularExpressions.Regex.Escape(relation.ChildColumnName) + "\\b[^,()]*?)\\s+REFERENCES\\s+\"?" + System.Text.RegularExpressions.Regex.Escape(relation.ParentTableName) + "\"?\\s*(\\([^)]*\\))?";
+            var withoutKey = System.Text.RegularExpressions.Regex.Replace(sql, pattern, "$1", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            var table = "\"" + relation.ChildTableName + "\"";
+            foreach (var statement in new[]
+            {
+                $"ALTER TABLE {table} RENAME TO \"{relation.ChildTableName}_OLD\"",
+                withoutKey,
+                $"INSERT INTO {table} SELECT * FROM \"{relation.ChildTableName}_OLD\"",
+                $"DROP TABLE \"{relation.ChildTableName}_OLD\"",
+            })
+            {
+                using (var command = new SqliteCommand(statement, TBConnection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         public IEnumerator<Relation> GetEnumerator()
         {
             var relations = new List<Relation>();

@@ -32,6 +32,8 @@ namespace Autodesk.Map.IM.Data
             this.ruleBases.AddRange(ruleBases);
         }
 
+        internal void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
+
         /// <summary>Whether a rule base of the definition is among these.</summary>
         public bool Contains(RuleDef ruleDef) => ruleBases.Any(r => r.RuleDef.Method == ruleDef.Method && r.RuleDef.PlugInType == ruleDef.PlugInType);
 

@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.Data
 
         public long ID { get; }
 
+        /// <summary>The version the rule's attribute gives (e.g. "1.00.01").</summary>
+        public System.Version Version { get; private set; }
+
         /// <summary>The column the rule computes, where the administrator named one.</summary>
         public string ExecuteColumn { get; set; }
 
@@ -55,6 +58,7 @@ namespace Autodesk.Map.IM.Data
             return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? beforeDelete?.Id ?? afterDelete?.Id ?? 0,
                 before?.Name ?? after?.Name ?? beforeDelete?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
             {
+                Version = System.Version.TryParse(before?.Version ?? after?.Version ?? beforeDelete?.Version ?? afterDelete?.Version, out var version) ? version : new System.Version(0, 0),
                 BeforeDelete = beforeDelete != null,
                 AfterDelete = afterDelete != null,
             };

@@ -122,6 +122,41 @@ namespace Autodesk.Map.IM.Update
         public static string CreateWorkflowScriptForMethod(WorkflowMethod workflowMethod) =>
             $"{workflowMethod.Method.Module.Name}|{workflowMethod.Method.DeclaringType.FullName}|{workflowMethod.Method.Name}";
 
+        /// <summary>Writes a top node of the workflow tree.</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
+
+        /// <summary>Deletes the workflow (a TB_WORKFLOW row) of that name, with its child nodes when asked.</summary>
+        public void RemoveWorkflow(string name, bool withChildren)
+        {
+            Execute("CREATE TABLE IF NOT EXISTS TB_WORKFLOW (ID INTEGER PRIMARY KEY, NAME TEXT UNIQUE, CAPTION TEXT, ID_PARENT INTEGER, PICTURE TEXT, PRIORITY INTEGER, SCRIPT TEXT, IS_SYSTEM INTEGER, TARGET TEXT)");
+            if (withChildren)
+            {
+                ExecuteSql("DELETE FROM TB_WORKFLOW WHERE ID_PARENT IN (SELECT ID FROM TB_WORKFLOW WHERE NAME = @name)", ("@name", name));
+            }
+            if (ExecuteSql("DELETE FROM TB_WORKFLOW WHERE NAME = @name", ("@name", name)) > 0)
+            {
+                SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} removed");
+            }
+        }
+
+        /// <summary>Makes the index on the columns of the feature class (dropping one of that name first when replacing).</summary>
+        public void CreateReplaceIndex(bool replace, string featureClassName, string indexName, IEnumerable<string> columns, bool unique)
+        {
+            var featureClass = GetFeatureClass(featureClassName);
+            var missing = columns.FirstOrDefault(c => featureClass.Attributes.IndexOf(c) == -1);
+            if (missing != null)
+            {
+                throw new InvalidOperationException($"{featureClassName} has no column {missing}.");
+            }
+            if (replace)
+            {
+                Execute($"DROP INDEX IF EXISTS {Quote(indexName)}");
+            }
+            Execute($"CREATE {(unique ? "UNIQUE " : string.Empty)}INDEX IF NOT EXISTS {Quote(indexName)} ON {Quote(featureClassName)} ({string.Join(", ", columns.Select(Quote))})");
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Index {indexName}");
+        }
+
         /// <summary>Writes a category node of the workflow tree (a node without script).</summary>
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);

@@ -39,6 +39,9 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
+        /// <summary>The update helper of the running update.</summary>
+        protected DocumentStructure DocumentStructure { get; private set; }
+
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
@@ -104,6 +107,7 @@ namespace Autodesk.Map.IM.Update
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
+            DocumentStructure = updateHelper;
             var dataModel = LoadDataModel();
             var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
             var versionEvents = new VersionEventsByVersion();

@@ -13,5 +13,10 @@ namespace Autodesk.Map.IM.Data.Doc
         public long PolygonFeatureClassID { get; set; }
 
         public long CollectionFeatureClassID { get; set; }
+
+        /// <summary>Stores the changed definition (the document keeps its definitions in memory: the object is the stored one).</summary>
+        public void Update()
+        {
+        }
     }
 }

@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         PlaneCoordinate,
         Angular,
         Distance,
+        Time,
     }
 }
