@@ -9,7 +9,6 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Control = System.Windows.Forms.Control;
 using Autodesk.Map.IM.Forms.Events;
-using ToolBar = Autodesk.Map.IM.Forms.ToolBar;
 using BELDERIX.IM.CH.DistrictHeating.DialogPlugIns;
 using BELDERIX.IM.CH.DistrictHeating.ObjectRules;
 using BELDERIX.IM.CH.DistrictHeating.XmlImport;
@@ -233,21 +232,13 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
                   INSERT INTO DH_STATIC_NODE VALUES (801);
                   INSERT INTO DH_STATIC_SECTION VALUES (802);
                   INSERT INTO TB_TOPOLOGY VALUES (7, 'DH_STAT', 'LOGICAL', 'DH_STATIC_NODE,DH_STATIC_SECTION');");
-            var sections = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_SECTION"]);
-            var plugIn = new LogicalTopoDlgPlugin();
-            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_NODE"]), new DialogPlugIn[] { plugIn }, new[] { 801L }, new string[0]);
-            var toolBar = new ToolBar();
-            plugIn.OnInitToolBar(plugIn.Dialog, new ToolBarEventArgs(toolBar));
-            var button = toolBar.Buttons.Single();
+            var nodes = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_NODE"]);
 
-            using (new DialogAnswerer(output))
-            {
-                button.PerformClick();
-                sections.Show(new[] { 802L });
-                button.PerformClick();
-            }
+            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, 801, new[] { "Please select a section" });
+            session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_SECTION"]).Show(new[] { 802L });
+            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, 801, new[] { "Please select a section" });
 
-            Assert.Equal("Please select a section", button.Text);
+            Assert.Contains("Tool bar: Please select a section (ConnectFeatures)", output.ToString());
             Assert.Contains("Message \"Topology update\": Only the static feature class is allowed", output.ToString());
             Assert.Equal(new[] { "7|801|802|FlowsToward" }, Rows("SELECT TOPOLOGY_ID || '|' || FROM_FID || '|' || TO_FID || '|' || FLOW FROM TB_LTOPO_LINK"));
         }
@@ -256,13 +247,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         public void SiteFormDigitizesPointsOfTheSite()
         {
             Sql("CREATE TABLE DH_SITE_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SITE INTEGER);");
-            var plugIn = new DhSiteDialogPlugin();
-            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE"]), new DialogPlugIn[] { plugIn }, new[] { 300L }, new string[0]);
-            var toolBar = new ToolBar();
-            plugIn.OnInitToolBar(plugIn.Dialog, new ToolBarEventArgs(toolBar));
-            new[] { "2,2", "" }.ToList().ForEach(Editor.Answers.Enqueue);
-
-            toolBar.Buttons.Single(b => b.ImageKey == "Point").PerformClick();
+            session.ShowFormToolBar(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE"]), new DialogPlugIn[] { new DhSiteDialogPlugin() }, 300, new[] { "Point", "2,2", "" });
 
             Assert.Equal(new[] { "POINT (2 2)|300" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT"));
         }
