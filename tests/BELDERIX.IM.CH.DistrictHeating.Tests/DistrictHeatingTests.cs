@@ -266,7 +266,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             Assert.Contains(updateHelper.Messages, m => m.Value == "ILI2-OID Index für 'DH_FEEDER' konnte nicht erstellt werden.");
             Assert.Equal(new[] { "GBDH_ACQUISITION|", "SegmentCreation|GBDH_ACQUISITION", "SiteCreation|GBDH_ACQUISITION", "dhCreateGeneralization|GBDH_ACQUISITION", "waFindNonSplitPointOnPipe|" },
                 Rows("SELECT w.NAME || '|' || IFNULL(p.NAME, '') FROM TB_WORKFLOW w LEFT JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT ORDER BY w.ID"));
-            Assert.Equal(new[] { "DH_SITE_LINE|DH_SITE", "DH_SITE_POINT|DH_SITE", "DH_SITE_POLYGON|DH_SITE" }, Rows("SELECT F_CLASS_NAME || '|' || DIALOG_TABLE_NAME FROM TB_INFO_REDIRECT ORDER BY 1"));
+            Assert.Equal(new[] { "DH_SITE_LINE|DH_SITE", "DH_SITE_POINT|DH_SITE", "DH_SITE_POLYGON|DH_SITE" }, Rows("SELECT F_TABLE_NAME || '|' || DIALOG_TABLE_NAME FROM TB_GN_INFO_REDIRECT WHERE INFO_FILTER LIKE 'FID in (select FID_SITE from %' ORDER BY 1"));
             Assert.Equal(-1, Connection.FeatureClasses["DH_STATIC_NODE"].Attributes.IndexOf("ATTR_297622"));
             Assert.Equal(2, Connection.LocationDefs.Count);
             Assert.Contains(Connection.FeatureClasses["DH_SITE_POLYGON"].RuleBases, r => r.RuleDef.Name == "GB_DH_SetNetworkArea_AU");

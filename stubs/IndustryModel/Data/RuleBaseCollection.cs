@@ -32,8 +32,6 @@ namespace Autodesk.Map.IM.Data
             this.ruleBases.AddRange(ruleBases);
         }
 
-        internal void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
-
         /// <summary>Whether a rule base of the definition is among these.</summary>
         public bool Contains(RuleDef ruleDef) => ruleBases.Any(r => r.RuleDef.Method == ruleDef.Method && r.RuleDef.PlugInType == ruleDef.PlugInType);
 
@@ -66,6 +64,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
+
+        internal void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
 
         /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()

@@ -122,10 +122,6 @@ namespace Autodesk.Map.IM.Update
         public static string CreateWorkflowScriptForMethod(WorkflowMethod workflowMethod) =>
             $"{workflowMethod.Method.Module.Name}|{workflowMethod.Method.DeclaringType.FullName}|{workflowMethod.Method.Name}";
 
-        /// <summary>Writes a top node of the workflow tree.</summary>
-        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
-            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
-
         /// <summary>Deletes the workflow (a TB_WORKFLOW row) of that name, with its child nodes when asked.</summary>
         public void RemoveWorkflow(string name, bool withChildren)
         {
@@ -160,6 +156,12 @@ namespace Autodesk.Map.IM.Update
         /// <summary>Writes a category node of the workflow tree (a node without script).</summary>
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
+
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, false, Workflow.ExecutionTarget.Client);
+
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
 
         /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
         public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)

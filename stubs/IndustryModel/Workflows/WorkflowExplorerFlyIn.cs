@@ -34,13 +34,17 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in title: {title}");
         }
 
-        /// <summary>The features shown in the map when the workflow ends.</summary>
-        public System.Collections.Generic.List<Data.Feature> FeaturesForLaterDisplay { get; } = new System.Collections.Generic.List<Data.Feature>();
-
-        public void RegisterFeatureForLaterDisplay(Data.Feature feature) => FeaturesForLaterDisplay.Add(feature);
-
-        /// <summary>Shows a message above the fly-in's controls.</summary>
+        /// <summary>Shows a message above the workflow's controls.</summary>
         public void ShowMessage(string message) => Editor.Output.WriteLine($"Workflow fly-in message: {message}");
+
+        /// <summary>The features the workflow made, to be shown when it ends.</summary>
+        public System.Collections.Generic.List<IM.Data.Feature> FeaturesForLaterDisplay { get; } = new System.Collections.Generic.List<IM.Data.Feature>();
+
+        public void RegisterFeatureForLaterDisplay(IM.Data.Feature feature)
+        {
+            FeaturesForLaterDisplay.Add(feature);
+            Editor.Output.WriteLine($"Workflow fly-in registers {feature.FeatureClass.Name} {feature.FID} for display");
+        }
 
         public void HideUserControls()
         {

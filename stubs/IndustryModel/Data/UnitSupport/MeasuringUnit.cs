@@ -16,5 +16,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Grad,
         Millimeter,
         Second,
+        Ohm,
     }
 }

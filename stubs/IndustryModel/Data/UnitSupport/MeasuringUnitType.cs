@@ -13,5 +13,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Angular,
         Distance,
         Time,
+        Resistance,
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.RefFeatureData: the data of a
-// workflow control that names the feature class a workflow creates its reference feature in.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.RefFeatureData: the choice of a
+// reference feature of a feature class for a workflow (the new features take its values).
 using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Workflows.Forms
@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
     public class RefFeatureData : WorkflowData
     {
         public RefFeatureData(WorkflowSupport workflowSupport, string key, FeatureClass featureClass, string title)
-            : base(workflowSupport, key, title, null, null)
+            : base(workflowSupport, key, title, null, key)
         {
             FeatureClass = featureClass;
         }
