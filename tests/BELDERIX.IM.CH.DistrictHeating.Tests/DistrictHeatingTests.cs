@@ -106,7 +106,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
 
             // The form holds the WPF progress dialog, which Mono cannot load.
             Assert.Contains("Menu Default: DH import/export, DH import/export/xml import", output.ToString());
-            Assert.Contains("TypeLoadException: Could not load type of field 'BELDERIX.IM.CH.DistrictHeating.XmlImport.XmlImportForm:progressBarDialog'", output.ToString());
+            // Mono words it "Could not load type of field ...:progressBarDialog" or, once it failed before, "Invalid type ... for instance field ...:progressBarDialog".
+            Assert.Matches("TypeLoadException: .*BELDERIX.IM.CH.DistrictHeating.XmlImport.XmlImportForm:progressBarDialog", output.ToString());
         }
 
         [Fact]
