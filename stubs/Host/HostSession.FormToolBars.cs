@@ -1,5 +1,5 @@
-// The tool bar of the host's feature class forms: the dialog plug-ins add their buttons to it when
-// the form is built, and the user clicks one.
+// The tool bar of a feature class form: as the form opens, the host hands its tool bar to the dialog
+// plug-ins (InitToolBar), which add their buttons; the user clicks them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,13 +11,12 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// FORMTOOL CLASS FID [BUTTON answers...]: opens the form of the class on the feature with the
-        /// licensed dialog plug-ins (see FORM), lets them add their tool bar buttons, prints the
-        /// buttons and clicks the one whose text or image name is BUTTON; the answers go to its
-        /// prompts and windows.
+        /// FORMTOOLBAR CLASS FID[,FID...] ["BUTTON TEXT" answers...]...: opens the form of the class on
+        /// the features with the dialog plug-ins (licence asked each) and their tool bar buttons, prints
+        /// the buttons and clicks those named (by their text or image name); the answers after a click go to it.
         /// </summary>
-        [HostAction("FORMTOOL")]
-        public void ClickFormToolBarButton(IList<string> words)
+        [HostAction("FORMTOOLBAR")]
+        public void ClickFormToolBar(IList<string> words)
         {
             var dialog = Document.Dialogs.Item(FeatureClassNamed(words[0]));
             var plugIns = new List<DialogPlugIn>();
@@ -32,24 +31,32 @@ namespace Belderix.Host
                     plugIns.Add(plugIn);
                 }
             }
-            ShowFormToolBar(dialog, plugIns, ParseFid(words[1]), words.Skip(2).ToList());
+            ShowFormToolBar(dialog, plugIns, words[1].Split(',').Select(ParseFid).ToArray(), words.Skip(2).ToList());
         }
 
-        /// <summary>Opens the form with the plug-ins, builds its tool bar, prints it and clicks the button named first, with the answers after it.</summary>
-        public void ShowFormToolBar(Dialog dialog, IList<DialogPlugIn> plugIns, long fid, IList<string> click)
+        /// <summary>Builds the form's tool bar with the plug-ins, opens the form, prints the buttons and clicks those named.</summary>
+        public void ShowFormToolBar(Dialog dialog, IList<DialogPlugIn> plugIns, long[] fids, IList<string> clicks)
         {
-            ShowForm(dialog, plugIns, new[] { fid }, new List<string>());
             var toolBar = new ToolBar();
             foreach (var plugIn in plugIns)
             {
-                plugIn.OnInitToolBar(dialog, new ToolBarEventArgs(toolBar));
+                plugIn.Dialog = dialog;
+                plugIn.OnInitToolBar(dialog, new ToolBarEventArgs { ToolBar = toolBar });
             }
-            output.WriteLine($"Tool bar: {string.Join(", ", toolBar.Buttons.Select(b => $"{b.Text} ({b.ImageKey})"))}");
-            if (click.Count > 0)
+            ShowForm(dialog, plugIns, fids, new List<string>());
+            foreach (var button in toolBar.Buttons)
             {
-                var button = toolBar.Buttons.FirstOrDefault(b => b.Text == click[0] || b.ImageKey == click[0]) ?? throw new ArgumentException($"The form's tool bar has no button {click[0]}.");
-                output.WriteLine($"Clicked {click[0]}");
-                RunWithAnswers(click.Skip(1), button.PerformClick);
+                output.WriteLine($"  Tool bar button {button.Text} ({button.ImageKey})");
+            }
+            for (var i = 0; i < clicks.Count; i++)
+            {
+                var button = toolBar.Buttons.FirstOrDefault(b => b.Text == clicks[i] || b.ImageKey == clicks[i]);
+                if (button == null)
+                {
+                    continue;
+                }
+                output.WriteLine($"Clicked {clicks[i]}");
+                RunWithAnswers(clicks.Skip(i + 1).TakeWhile(w => toolBar.Buttons.All(b => b.Text != w && b.ImageKey != w)), button.PerformClick);
             }
         }
     }

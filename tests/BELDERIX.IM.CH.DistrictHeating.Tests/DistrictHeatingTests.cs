@@ -33,8 +33,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         public DistrictHeatingTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(DistrictHeatingDocumentPlugin).Assembly.Location });
+            // Started first: the document plug-in, refused, would quit the host (see RULES).
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(DistrictHeatingDocumentPlugin).Assembly.Location });
             Sql(@"CREATE TABLE DH_FEEDER (FID INTEGER PRIMARY KEY, OBJECT_ID TEXT, PERFORMANCE INTEGER, FORERUN_TEMPERATURE REAL, RUNBACK_TEMPERATURE REAL,
                       RUNBACK_TEMP_CONST REAL, GEOM POINT, FID_NETWORK_AREA INTEGER, FID_SITE INTEGER, FID_HYDRAULIC_NODE INTEGER, DATE_CREATION DATE);
                   CREATE TABLE DH_CONTACT (FID INTEGER PRIMARY KEY, OBJECT_ID TEXT, STREET TEXT, CITY TEXT, DATE_OFFER DATE, DATE_OFFER_CANCEL DATE,
@@ -235,11 +236,11 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
                   INSERT INTO TB_TOPOLOGY VALUES (7, 'DH_STAT', 'LOGICAL', 'DH_STATIC_NODE,DH_STATIC_SECTION');");
             var nodes = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_NODE"]);
 
-            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, 801, new[] { "Please select a section" });
+            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, new[] { 801L }, new[] { "Please select a section" });
             session.Document.Dialogs.Item(Connection.FeatureClasses["DH_STATIC_SECTION"]).Show(new[] { 802L });
-            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, 801, new[] { "Please select a section" });
+            session.ShowFormToolBar(nodes, new DialogPlugIn[] { new LogicalTopoDlgPlugin() }, new[] { 801L }, new[] { "Please select a section" });
 
-            Assert.Contains("Tool bar: Please select a section (ConnectFeatures)", output.ToString());
+            Assert.Contains("Tool bar button Please select a section (ConnectFeatures)", output.ToString());
             Assert.Contains("Message \"Topology update\": Only the static feature class is allowed", output.ToString());
             Assert.Equal(new[] { "7|801|802|FlowsToward" }, Rows("SELECT TOPOLOGY_ID || '|' || FROM_FID || '|' || TO_FID || '|' || FLOW FROM TB_LTOPO_LINK"));
         }
@@ -248,7 +249,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         public void SiteFormDigitizesPointsOfTheSite()
         {
             Sql("CREATE TABLE DH_SITE_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SITE INTEGER);");
-            session.ShowFormToolBar(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE"]), new DialogPlugIn[] { new DhSiteDialogPlugin() }, 300, new[] { "Point", "2,2", "" });
+            session.ShowFormToolBar(session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE"]), new DialogPlugIn[] { new DhSiteDialogPlugin() }, new[] { 300L }, new[] { "Point", "2,2", "" });
 
             Assert.Equal(new[] { "POINT (2 2)|300" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT"));
         }

@@ -31,9 +31,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
-        /// <summary>Whether the feature holds a geometry.</summary>
-        public bool GeometryRead => Geometry != null;
-
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
         public Graphic.Geometry Geometry
         {
@@ -67,6 +64,12 @@ namespace Autodesk.Map.IM.Data
         }
 
         public FeatureClass FeatureClass { get; }
+
+        /// <summary>Whether the feature was read with its geometry (the stand-in reads the GEOM column with the row).</summary>
+        public bool GeometryRead => Attributes.Contains("GEOM") && !Attributes["GEOM"].IsDBNull;
+
+        /// <summary>The feature's state in a unit of work.</summary>
+        public DataState State { get; internal set; }
 
         /// <summary>The feature id: the value of the FID column.</summary>
         public long FID => Attributes[FidColumn].ValueLong;

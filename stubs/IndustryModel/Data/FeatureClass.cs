@@ -233,6 +233,9 @@ namespace Autodesk.Map.IM.Data
         }
 
         private long? pendingTopicId;
+
+        /// <summary>Whether the class takes part in jobs: TB_DICTIONARY.JOB_ENABLED is 1.</summary>
+        public bool IsJobEnabled => DictionaryValue("JOB_ENABLED") is object flag && !(flag is DBNull) && Convert.ToInt64(flag) == 1;
         private bool? pendingReadOnly;
 
         public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);
@@ -452,6 +455,14 @@ namespace Autodesk.Map.IM.Data
             var features = new FeatureList();
             features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
             return features;
+        }
+
+        /// <summary>The features whose geometry lies within the radius of the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point, double radius)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var center = reader.Read(point.ToWkt());
+            return new FeatureList(GetFeatures().Where(f => f.Geometry?.ToWkt() is string wkt && reader.Read(wkt).IsWithinDistance(center, radius)));
         }
 
         /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>

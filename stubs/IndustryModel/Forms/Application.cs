@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -32,10 +32,10 @@ namespace Autodesk.Map.IM.Forms
         public Menus Menus { get; } = new Menus();
 
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
-        /// <summary>Runs an interaction with the map (the map gets the focus, then the handler runs with the data).</summary>
-        public void Interaction(System.EventHandler<Events.InteractionEventArgs> handler, object data) => handler(this, new Events.InteractionEventArgs(data));
-
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
+
+        /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
 
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);

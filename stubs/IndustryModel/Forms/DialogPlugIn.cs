@@ -55,17 +55,17 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
+        /// <summary>The form's tool bar is built.</summary>
+        public event ToolBarEventHandler InitToolBar;
+
+        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
+
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
         public event RecordModifyCancelEventHandler RecordUpdating;
 
         public void OnRecordUpdating(object sender, RecordModifyCancelEventArgs e) => RecordUpdating?.Invoke(sender, e);
-
-        /// <summary>The form's tool bar is built; plug-ins add their buttons to it.</summary>
-        public event EventHandler<ToolBarEventArgs> InitToolBar;
-
-        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 
         private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }

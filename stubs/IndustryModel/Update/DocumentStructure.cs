@@ -160,6 +160,7 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, script, false, Workflow.ExecutionTarget.Client);
 
+        /// <summary>Writes a top node of the workflow tree (a category, or a workflow when a script is given).</summary>
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
 

@@ -39,7 +39,7 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
-        /// <summary>The update helper of the running update.</summary>
+        /// <summary>The update helper of the running update (for the version event handlers).</summary>
         protected DocumentStructure DocumentStructure { get; private set; }
 
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);

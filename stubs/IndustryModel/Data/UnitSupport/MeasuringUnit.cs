@@ -14,8 +14,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        Ohm,
         Millimeter,
         Second,
-        Ohm,
+        Meters = METERS,
     }
 }

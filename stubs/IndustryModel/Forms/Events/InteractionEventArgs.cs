@@ -16,6 +16,6 @@ namespace Autodesk.Map.IM.Forms.Events
         }
 
         /// <summary>The data the interaction was started with.</summary>
-        public object Data { get; }
+        public object Data { get; set; }
     }
 }

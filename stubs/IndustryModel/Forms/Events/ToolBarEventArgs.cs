@@ -6,11 +6,18 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
+        public ToolBarEventArgs()
+        {
+        }
+
         public ToolBarEventArgs(ToolBar toolBar)
         {
             ToolBar = toolBar;
         }
 
-        public ToolBar ToolBar { get; }
+        /// <summary>The form's tool bar, to which the plug-ins add their buttons.</summary>
+        public ToolBar ToolBar { get; set; }
     }
+
+    public delegate void ToolBarEventHandler(object sender, ToolBarEventArgs e);
 }

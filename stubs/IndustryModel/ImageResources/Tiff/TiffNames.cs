@@ -14,6 +14,11 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         OpenLink, OpenObjectFlyin, ClassUNR, MRTextClassUNR, IntersectionUNR, UnknownUNR, Area, Line,
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
-        MapError16, mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
+        MapError16,
+        EditCapture,
+        EditCursor,
+        Map2d,
+        DB,
+        mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
     }
 }

@@ -36,16 +36,16 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         public static Condition In(QField field, IEnumerable values) =>
             new Condition(value => values.Cast<object>().Any(v => Same(value(field.Attribute), v))) { inField = field, inValues = values.Cast<object>().ToList() };
 
-        /// <summary>The two geometries share at least one point.</summary>
+        /// <summary>The two geometries interact (touch, cross or overlap).</summary>
         public static Condition AnyInteract(QField geometry, QField other) =>
             new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry g && Read(value(other.Attribute)) is NtsGeometry o && g.Intersects(o));
 
         /// <summary>An In condition as several of at most 1000 values each (one query each); any other condition as itself.</summary>
-        public IEnumerable<Condition> Split(Provider.Connection connection)
+        public System.Collections.Generic.List<Condition> Split(Provider.Connection connection)
         {
             if (inField == null)
             {
-                return new[] { this };
+                return new System.Collections.Generic.List<Condition> { this };
             }
             return Enumerable.Range(0, System.Math.Max(1, (inValues.Count + 999) / 1000)).Select(i => In(inField, inValues.Skip(i * 1000).Take(1000).ToList())).ToList();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: an attribute (or the
-// geometry column) of a feature class as a query selects or compares it.
+// geometry) of a feature class as a query names it.
 namespace Autodesk.Map.IM.Data.DAL.Queries
 {
     public class QField
@@ -10,8 +10,8 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         }
 
         public QField(Graphic.Geometry geometry)
+            : this(((GeometryColumn)geometry).Column)
         {
-            Attribute = ((GeometryColumn)geometry).Column;
         }
 
         internal Attribute Attribute { get; }

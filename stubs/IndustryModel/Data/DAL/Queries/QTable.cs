@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QTable: a feature class as the
-// source of a query.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QTable: a feature class as a
+// query names it.
 namespace Autodesk.Map.IM.Data.DAL.Queries
 {
     public class QTable
