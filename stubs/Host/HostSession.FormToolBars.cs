@@ -13,7 +13,7 @@ namespace Belderix.Host
         /// <summary>
         /// FORMTOOLBAR CLASS FID[,FID...] ["BUTTON TEXT" answers...]...: opens the form of the class on
         /// the features with the dialog plug-ins (licence asked each) and their tool bar buttons, prints
-        /// the buttons and clicks those named (by their text); the answers after a click go to it.
+        /// the buttons and clicks those named (by their text or image name); the answers after a click go to it.
         /// </summary>
         [HostAction("FORMTOOLBAR")]
         public void ClickFormToolBar(IList<string> words)
@@ -50,13 +50,13 @@ namespace Belderix.Host
             }
             for (var i = 0; i < clicks.Count; i++)
             {
-                var button = toolBar.Buttons.FirstOrDefault(b => b.Text == clicks[i]);
+                var button = toolBar.Buttons.FirstOrDefault(b => b.Text == clicks[i] || b.ImageKey == clicks[i]);
                 if (button == null)
                 {
                     continue;
                 }
                 output.WriteLine($"Clicked {clicks[i]}");
-                RunWithAnswers(clicks.Skip(i + 1).TakeWhile(w => toolBar.Buttons.All(b => b.Text != w)), button.PerformClick);
+                RunWithAnswers(clicks.Skip(i + 1).TakeWhile(w => toolBar.Buttons.All(b => b.Text != w && b.ImageKey != w)), button.PerformClick);
             }
         }
     }

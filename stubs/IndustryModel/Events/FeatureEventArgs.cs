@@ -17,6 +17,7 @@ namespace Autodesk.Map.IM.Events
         /// <summary>The connection the feature is written on.</summary>
         public TBConnection Connection => Feature.FeatureClass.Connection;
 
+        /// <summary>The class of the written feature.</summary>
         public FeatureClass FeatureClass => Feature.FeatureClass;
     }
 }

@@ -8,10 +8,15 @@ namespace Autodesk.Map.IM.Forms
         View,
         Search,
         Edit,
+        Insert,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,
         Update = Edit,
         DataSelect = Search,
+        Browse = View,
+        Read = View,
+        Display = View,
+        Query = Search,
     }
 }

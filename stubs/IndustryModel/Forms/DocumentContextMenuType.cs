@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.Forms
         Toolbox,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
+        Default = DocumentContextMenu,
     }
 }

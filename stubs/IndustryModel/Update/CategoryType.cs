@@ -15,5 +15,6 @@ namespace Autodesk.Map.IM.Update
         Extension,
         Toolbars,
         Client,
+        CommunicationSpecial,
     }
 }

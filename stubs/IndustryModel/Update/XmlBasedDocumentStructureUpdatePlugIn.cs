@@ -39,8 +39,8 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
-        /// <summary>The structure of the document being updated (for the version event handlers).</summary>
-        protected DocumentStructure DocumentStructure => new DocumentStructure(TBConnection);
+        /// <summary>The update helper of the running update (for the version event handlers).</summary>
+        protected DocumentStructure DocumentStructure { get; private set; }
 
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
@@ -107,6 +107,7 @@ namespace Autodesk.Map.IM.Update
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
+            DocumentStructure = updateHelper;
             var dataModel = LoadDataModel();
             var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
             var versionEvents = new VersionEventsByVersion();

@@ -22,7 +22,7 @@ namespace Autodesk.Map.IM.Utilities
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
         public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToList();
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -30,9 +30,9 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClassType GeometryType => GeomFeatureClass.Type;
 
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
-        public List<UtilityFeature> GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
-                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToList();
+                .Where(p => p.Attr != null).Select(p => UtilityFeature.Of(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
@@ -42,7 +42,7 @@ namespace Autodesk.Map.IM.Utilities
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.SelectMany(f => !f.FeatureClass.Attributes.Contains("FID_ATTR") && UtilityFeatureClassFactory.GetInstance(f) == null
                 ? throw new AttributeNotFoundException("FID_ATTR", f.FeatureClass.Name)
-                : UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
+                : UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)
@@ -64,13 +64,26 @@ namespace Autodesk.Map.IM.Utilities
 
         public UtilityFeature[] ConvertMultipleFeatures(Document document) => Complete(document.Map.InsertEntitiesFromGraphics(GeomFeatureClass, $"Select entities for {AttrFeatureClass.Caption}:", false));
 
+        /// <summary>A new utility object, not stored yet: a new attribute feature and a new geometry feature.</summary>
+        public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
+
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        public void InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            var geom = utilityFeature.GeomFeature;
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            GeomFeatureClass.InsertFeature(ref geom);
+        }
+
         private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>
         {
             var attr = AttrFeatureClass.CreateFeature();
             AttrFeatureClass.InsertFeature(ref attr);
             geom.Attributes["FID_ATTR"].Value = attr.FID;
             GeomFeatureClass.UpdateFeature(ref geom);
-            return new UtilityFeature(attr, geom);
+            return UtilityFeature.Of(attr, geom);
         }).ToArray();
     }
 }

@@ -14,7 +14,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
-        Meters = METERS,
         Ohm,
+        Millimeter,
+        Second,
+        Meters = METERS,
     }
 }

@@ -6,6 +6,15 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
+        public ToolBarEventArgs()
+        {
+        }
+
+        public ToolBarEventArgs(ToolBar toolBar)
+        {
+            ToolBar = toolBar;
+        }
+
         /// <summary>The form's tool bar, to which the plug-ins add their buttons.</summary>
         public ToolBar ToolBar { get; set; }
     }

@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         EditCursor,
         Map2d,
         DB,
+        mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
     }
 }

@@ -17,5 +17,13 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         /// <summary>The saved network traces.</summary>
         public NetworkSearchTemplateList NetworkSearchTemplates { get; } = new NetworkSearchTemplateList();
+
+        /// <summary>The direction of the flow along a link.</summary>
+        public enum Flow
+        {
+            Undefined,
+            FlowsToward,
+            FlowsAgainst,
+        }
     }
 }
