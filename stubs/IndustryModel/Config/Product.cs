@@ -35,5 +35,6 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
+        NewDesktop,
     }
 }

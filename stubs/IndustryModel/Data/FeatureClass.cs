@@ -319,6 +319,9 @@ namespace Autodesk.Map.IM.Data
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
         }
 
+        /// <summary>Writes the feature back (the stand-in always fires the feature rules).</summary>
+        public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
+
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)
         {

@@ -20,6 +20,7 @@ namespace Autodesk.Map.IM.Data
         Custom,
         grid,
         Centroid,
+        MultiPoint,
         ntPoint = Point,
         ntLine = Line,
         ntArea = Polygon,

@@ -13,6 +13,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The installed version of each data model.</summary>
         public DataModelCodeCollection Versions => DataModelCodes;
 
+        /// <summary>The dimension of the document's geometries: the stand-in keeps them 2D.</summary>
+        public int DefaultDimension => 2;
+
         /// <summary>The spatial tolerance of the document (1 mm).</summary>
         public double DefaultSpatialTolerance { get; set; } = 0.001;
 

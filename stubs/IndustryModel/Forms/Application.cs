@@ -57,6 +57,16 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>Runs a step that works with the map, as the host does between the user's actions.</summary>
+        public void Interaction(Events.InteractionEventHandler handler) => handler(this, new Events.InteractionEventArgs());
+
+        public void Interaction(System.Action handler) => handler();
+
+        public void Interaction(System.Func<bool> handler) => handler();
+
+        /// <summary>The interface to the map window.</summary>
+        public MapInterface MapInterface { get; } = new MapInterface();
+
         /// <summary>Shows an error to the user (the stand-in host prints it).</summary>
         public void ShowErrorMessage(System.Exception exception, string title, string message) =>
             Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Error \"{title}\": {message}");

@@ -13,5 +13,9 @@ namespace Autodesk.Map.IM.Graphic
         ArcVertex,
         CloseVertex,
         Arc = ArcMiddle,
+        // The names of the construction tools: a vertex that starts a straight segment, the start and middle of an arc.
+        StraightBegin = 100,
+        ArcBegin = ArcStart,
+        ArcNext = ArcMiddle,
     }
 }

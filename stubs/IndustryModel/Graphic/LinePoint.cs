@@ -12,6 +12,11 @@ namespace Autodesk.Map.IM.Graphic
             Interpretation = interpretation;
         }
 
+        public LinePoint(double x, double y, double z, Interpretations interpretation) : this(x, y, interpretation)
+        {
+            Z = z;
+        }
+
         public LinePoint(Point point, Interpretations interpretation)
             : this(point.X, point.Y, interpretation)
         {

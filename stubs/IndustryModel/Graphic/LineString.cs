@@ -16,7 +16,58 @@ namespace Autodesk.Map.IM.Graphic
             Points = points.ToList();
         }
 
+        /// <summary>An empty line, to which vertices are added.</summary>
+        public LineString()
+        {
+            Points = new List<Point>();
+        }
+
         public List<Point> Points { get; }
+
+        public void Add(LinePoint point) => Points.Add(point);
+
+        /// <summary>The vertex with its interpretation: a vertex added as a line point keeps its own;
+        /// any other one (a plain vertex read from WKT) starts a straight segment.</summary>
+        public LinePoint GetVertexAt(int index) =>
+            Points[index] is LinePoint point && (point.Interpretation == Interpretations.ArcBegin || point.Interpretation == Interpretations.ArcNext
+                || point.Interpretation == Interpretations.ArcEnd || point.Interpretation == Interpretations.StraightBegin)
+                ? point : new LinePoint(Points[index], Interpretations.StraightBegin);
+
+        /// <summary>
+        /// Whether the line is well formed: two vertices at least, no two following vertices closer than
+        /// the tolerance, each arc as begin, next and end vertex not on one line.
+        /// </summary>
+        public bool ValidateGeometry(double tolerance)
+        {
+            if (Count < 2)
+            {
+                return false;
+            }
+            for (var i = 1; i < Count; i++)
+            {
+                if (System.Math.Sqrt((Points[i].X - Points[i - 1].X) * (Points[i].X - Points[i - 1].X) + (Points[i].Y - Points[i - 1].Y) * (Points[i].Y - Points[i - 1].Y)) < tolerance)
+                {
+                    return false;
+                }
+            }
+            for (var i = 0; i < Count; i++)
+            {
+                if (GetVertexAt(i).Interpretation != Interpretations.ArcBegin)
+                {
+                    continue;
+                }
+                if (i + 2 >= Count || GetVertexAt(i + 1).Interpretation != Interpretations.ArcNext)
+                {
+                    return false;
+                }
+                Point a = Points[i], b = Points[i + 1], c = Points[i + 2];
+                if (System.Math.Abs((b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X)) < tolerance * tolerance)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
 
         public int Count => Points.Count;
 

@@ -29,6 +29,32 @@ namespace Autodesk.Map.IM.Graphic
 
         public void ClearHoles() => Holes.Clear();
 
+        /// <summary>Adds the hole without checking it.</summary>
+        public void AddHoleUnsafe(Polygon hole) => Holes.Add(hole);
+
+        /// <summary>Throws when a ring is not a closed, well formed line (holes are not checked against the outline).</summary>
+        public void TestIntegrity()
+        {
+            foreach (var ring in new[] { this }.Concat(Holes))
+            {
+                if (!ring.IsClosed || ring.Count < 4 || !ring.ValidateGeometry(0))
+                {
+                    throw new Exceptions.InvalidGeometryException("The polygon's ring is not closed or not well formed.");
+                }
+            }
+        }
+
+        /// <summary>Whether every vertex of the ring lies inside the outline or within the tolerance of it.</summary>
+        public bool IsInOuterRing(Polygon ring, double tolerance) =>
+            ring.Points.All(p => Contains(p) || Ring.Zip(Ring.Skip(1), (a, b) => DistanceToSegment(p, a, b)).Min() <= tolerance);
+
+        private static double DistanceToSegment(Point p, Point a, Point b)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y, length = dx * dx + dy * dy;
+            var t = length == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / length));
+            return System.Math.Sqrt((p.X - a.X - t * dx) * (p.X - a.X - t * dx) + (p.Y - a.Y - t * dy) * (p.Y - a.Y - t * dy));
+        }
+
         /// <summary>True when the ring is closed, has three corners and no part of it crosses another
         /// closer than the tolerance allows.</summary>
         public bool IsValid(double tolerance) => PlaneGeometry.Polygon2D.ToNts(this) is NetTopologySuite.Geometries.Polygon p && p.IsValid && p.Area > tolerance * tolerance;

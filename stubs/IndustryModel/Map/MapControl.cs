@@ -132,6 +132,33 @@ namespace Autodesk.Map.IM.Map
             return feature != null;
         }
 
+        /// <summary>
+        /// Lets the user pick a feature at a segment: the answer is "FID" or "FID,N", N the index of the
+        /// picked segment's first vertex (counted over the outline and then the holes); the indices of
+        /// the segment's two vertices come back. False when nothing is picked. (Called as ChooseFeature
+        /// with ref arguments, see MapControlExtensions.)
+        /// </summary>
+        internal bool ChooseSegment(string prompt, ref Feature feature, ref FeatureClass featureClass, ref int firstVertex, ref int secondVertex)
+        {
+            var answer = (Editor.NextAnswer(prompt) ?? string.Empty).Split(',');
+            if (!long.TryParse(answer[0], out var fid) || document.Connection.FeatureClasses.GetFeatureClassWithFID(fid) is not FeatureClass picked
+                || picked.GetFeature(fid) is not Feature found)
+            {
+                return false;
+            }
+            feature = found;
+            featureClass = picked;
+            firstVertex = answer.Length > 1 && int.TryParse(answer[1], out var index) ? index : 0;
+            secondVertex = firstVertex + 1;
+            return true;
+        }
+
+        /// <summary>Whether the map redraws at once after each change.</summary>
+        public bool AutoRegenerate { get; set; } = true;
+
+        /// <summary>Redraws what changed while the map did not redraw.</summary>
+        public void RegenenerateFromModificationLog() => Editor.Output.WriteLine("Map regenerated");
+
         public void HighlightFeatures(FeatureList features, HighlightModes mode, bool zoomTo = false) => HighlightFeatures(features.FIDs, mode, zoomTo);
 
         public void HighlightFeatures(long[] fids, HighlightModes mode, bool zoomTo = false)

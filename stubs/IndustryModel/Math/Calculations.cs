@@ -11,6 +11,12 @@ namespace Autodesk.Map.IM.Math
         }
 
         /// <summary>Radians as gons: a full circle is 400 gon.</summary>
+        /// <summary>The distance under which two points count as one.</summary>
+        public static double Tolerance { get; set; } = 1E-6;
+
+        /// <summary>Whether the inputs are checked for consistency before a calculation.</summary>
+        public static bool SafeModus { get; set; } = true;
+
         public static double FromRadiansToGons(double radians) => radians * 200 / System.Math.PI;
     }
 }

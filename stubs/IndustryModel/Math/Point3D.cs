@@ -1,8 +1,12 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Math.Point3D: a point in space.
 namespace Autodesk.Map.IM.Math
 {
-    public struct Point3D
+    public class Point3D : Point
     {
+        public Point3D()
+        {
+        }
+
         public Point3D(double x, double y, double z)
         {
             X = x;
@@ -10,10 +14,6 @@ namespace Autodesk.Map.IM.Math
             Z = z;
         }
 
-        public double X { get; }
-
-        public double Y { get; }
-
-        public double Z { get; }
+        public double Z { get; set; }
     }
 }
