@@ -155,14 +155,14 @@ namespace BELDERIX.IM.CH.ConstructionTools
                 MapOperations.DrawElementsConditionally
                 (
                     _eb1.Element,
-                    string.Format(Properties.Resources.LabelElement, "1"),
+                    string.Format(Properties.Resources.LabelElement, "1", "1"),
                     true,
-                    string.Format(Properties.Resources.LabelPoint, "1"),
-                    string.Format(Properties.Resources.LabelPoint, "2"),
+                    string.Format(Properties.Resources.LabelPoint, "1", "1"),
+                    string.Format(Properties.Resources.LabelPoint, "1", "2"),
                     es,
-                    string.Format(Properties.Resources.LabelShiftedElement, "1"),
-                    string.Format(Properties.Resources.LabelShiftedPoint, "1"),
-                    string.Format(Properties.Resources.LabelShiftedPoint, "2"),
+                    string.Format(Properties.Resources.LabelShiftedElement, "1", "1"),
+                    string.Format(Properties.Resources.LabelShiftedPoint, "1", "1"),
+                    string.Format(Properties.Resources.LabelShiftedPoint, "1", "2"),
                     _eb1.ShiftP1,
                     _eb1.ShiftP2,
                     _eb1.ShiftElement,
@@ -644,10 +644,10 @@ namespace BELDERIX.IM.CH.ConstructionTools
                     // Save feature to Construct matrix
                     if (_newPoly != null)
                     {
-                        // The matrix element is rebuilt from the stored geometry at the edited
-                        // segment's start index. This uses the class tolerance, so the matrix
-                        // shows what was actually saved.
-                        _eb1.Element = Element.CreateElement((Polygon)_feat.Geometry, _selSeg.StartIndex, _fc.Tolerance);
+                        // The matrix element is rebuilt from the stored geometry (the edited ring)
+                        // at the edited segment's start index. This uses the class tolerance, so the
+                        // matrix shows what was actually saved.
+                        _eb1.Element = Element.CreateElement((_holeIndex == -1) ? (Polygon)_feat.Geometry : ((Polygon)_feat.Geometry).GetHoleAt(_holeIndex), _selSeg.StartIndex, _fc.Tolerance);
                     }
                     else if (_newLineString != null)
                     {
@@ -655,6 +655,8 @@ namespace BELDERIX.IM.CH.ConstructionTools
                     }
 
                     _eb1.SetFidAndFclass(_feat);
+                    // The segment's vertex range now fits the saved line (an arc spans three vertices).
+                    _selSeg.EndIndex = _selSeg.StartIndex + (_selSeg.Type == SelectedSegment.SegmentType.Arc ? 2 : 1);
                     this.UpdateMatrixFromMembers();
                 }
             }

@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Geometry: a geometry of a feature. The
-// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON, MULTIPOLYGON).
+// stand-in documents keep geometries in the GEOM column as WKT text (POINT, LINESTRING, POLYGON, MULTIPOLYGON;
+// COMPOUNDCURVE and CURVEPOLYGON for lines and areas with arcs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,6 +39,12 @@ namespace Autodesk.Map.IM.Graphic
                     return new LineString(points);
                 case "POLYGON":
                     return PolygonOf(wkt);
+                case "COMPOUNDCURVE":
+                    return new LineString(CurvePointsOf(wkt.Substring(wkt.IndexOf('(') + 1)));
+                case "CURVEPOLYGON":
+                    var rings = Regex.Matches(wkt.Substring(wkt.IndexOf('(') + 1), @"COMPOUNDCURVE\s*\((?:[^()]|\([^()]*\))*\)|\([^()]*\)", RegexOptions.IgnoreCase)
+                        .Cast<Match>().Select(r => r.Value.StartsWith("(") ? PointsOf(r.Value) : CurvePointsOf(r.Value.Substring(r.Value.IndexOf('(') + 1))).ToList();
+                    return rings.Count == 0 ? null : new Polygon(rings[0], rings.Skip(1));
                 case "MULTIPOLYGON":
                     return new MultiPolygon(Regex.Matches(wkt, @"\((\s*\([^()]*\)\s*,?)+\s*\)").Cast<Match>().Select(m => PolygonOf(m.Value)).Where(p => p != null));
                 default:
@@ -50,6 +57,32 @@ namespace Autodesk.Map.IM.Graphic
         {
             var rings = Regex.Matches(text, @"\(([^()]*)\)").Cast<Match>().Select(r => PointsOf(r.Groups[1].Value)).Where(r => r.Count > 0).ToList();
             return rings.Count == 0 ? null : new Polygon(rings[0], rings.Skip(1));
+        }
+
+        /// <summary>The vertices of the parts of a curve: straight "(...)" parts and CIRCULARSTRING (start, middle, end) arcs, each part starting where the last ended.</summary>
+        private static List<Point> CurvePointsOf(string text)
+        {
+            var points = new List<Point>();
+            foreach (Match part in Regex.Matches(text, @"(CIRCULARSTRING\s*)?\(([^()]*)\)", RegexOptions.IgnoreCase))
+            {
+                var arc = part.Groups[1].Success;
+                var vertices = PointsOf(part.Groups[2].Value);
+                for (var i = 0; i < vertices.Count; i++)
+                {
+                    var interpretation = !arc ? Interpretations.StraightBegin : i == 0 ? Interpretations.ArcBegin : i % 2 == 1 ? Interpretations.ArcNext : Interpretations.ArcEnd;
+                    if (i == 0 && points.Count > 0)
+                    {
+                        // The part starts at the last vertex: that vertex now begins the part.
+                        if (arc)
+                        {
+                            ((LinePoint)points[points.Count - 1]).Interpretation = Interpretations.ArcBegin;
+                        }
+                        continue;
+                    }
+                    points.Add(new LinePoint(vertices[i], interpretation));
+                }
+            }
+            return points;
         }
 
         private static List<Point> PointsOf(string text) =>

@@ -80,6 +80,43 @@ namespace Autodesk.Map.IM.Graphic
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
-        public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
+        public override string ToWkt() => CurveWkt() ?? $"LINESTRING ({Coordinates(Points)})";
+
+        /// <summary>A line holding arcs as COMPOUNDCURVE WKT (its straight parts and CIRCULARSTRINGs); null for a line without arcs.</summary>
+        internal string CurveWkt()
+        {
+            if (!Points.Any(p => p is LinePoint point && point.Interpretation == Interpretations.ArcBegin))
+            {
+                return null;
+            }
+            var parts = new List<string>();
+            var straight = new List<Point>();
+            for (var i = 0; i < Count;)
+            {
+                if (GetVertexAt(i).Interpretation == Interpretations.ArcBegin && i + 2 < Count)
+                {
+                    straight.Add(Points[i]);
+                    if (straight.Count > 1)
+                    {
+                        parts.Add($"({Coordinates(straight)})");
+                    }
+                    straight.Clear();
+                    parts.Add($"CIRCULARSTRING ({Coordinates(Points.GetRange(i, 3))})");
+                    // The arc's end vertex starts the next part.
+                    i += 2;
+                    if (i == Count - 1)
+                    {
+                        break;
+                    }
+                    continue;
+                }
+                straight.Add(Points[i++]);
+            }
+            if (straight.Count > 1)
+            {
+                parts.Add($"({Coordinates(straight)})");
+            }
+            return $"COMPOUNDCURVE ({string.Join(", ", parts)})";
+        }
     }
 }

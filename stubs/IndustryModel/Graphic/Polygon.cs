@@ -85,6 +85,8 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>Whether the ring ends where it starts.</summary>
         public bool IsClosed => Ring.Count > 2 && StartPoint.X == EndPoint.X && StartPoint.Y == EndPoint.Y && StartPoint.Z == EndPoint.Z;
 
-        public override string ToWkt() => "POLYGON (" + string.Join(", ", new[] { Points }.Concat(Holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
+        public override string ToWkt() => new[] { this }.Concat(Holes).Any(r => r.CurveWkt() != null)
+            ? "CURVEPOLYGON (" + string.Join(", ", new[] { this }.Concat(Holes).Select(r => r.CurveWkt() ?? $"({Coordinates(r.Points)})")) + ")"
+            : "POLYGON (" + string.Join(", ", new[] { Points }.Concat(Holes.Select(h => h.Points)).Select(r => $"({Coordinates(r)})")) + ")";
     }
 }

@@ -15,5 +15,10 @@ namespace Autodesk.Map.IM.Math
         }
 
         public double Z { get; set; }
+
+        /// <summary>Points are equal when their coordinates are.</summary>
+        public override bool Equals(object obj) => obj is Point3D other && other.X == X && other.Y == Y && other.Z == Z;
+
+        public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() ^ Z.GetHashCode();
     }
 }
