@@ -35,6 +35,6 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
-        NewDesktop,
+        NewDesktop = 100,
     }
 }

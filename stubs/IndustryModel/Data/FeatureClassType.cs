@@ -20,7 +20,6 @@ namespace Autodesk.Map.IM.Data
         Custom,
         grid,
         Centroid,
-        MultiPoint,
         ntPoint = Point,
         ntLine = Line,
         ntArea = Polygon,
@@ -44,6 +43,7 @@ namespace Autodesk.Map.IM.Data
         Help,
         Background,
         Generic,
+        MultiPoint = 100,
         RasterImage,
     }
 }
