@@ -227,6 +227,9 @@ namespace Autodesk.Map.IM.Data
         }
 
         private long? pendingTopicId;
+
+        /// <summary>Whether the class takes part in jobs: TB_DICTIONARY.JOB_ENABLED is 1.</summary>
+        public bool IsJobEnabled => DictionaryValue("JOB_ENABLED") is object flag && !(flag is DBNull) && Convert.ToInt64(flag) == 1;
         private bool? pendingReadOnly;
 
         public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);
@@ -365,6 +368,12 @@ namespace Autodesk.Map.IM.Data
             return count;
         }
 
+        /// <summary>Writes the stored features back (see UpdateFeatures); the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeatures(features, includeBlobAttributes);
+
+        /// <summary>Writes a stored feature back; the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeature(ref feature);
+
         private string caption;
 
         /// <summary>The name users see; the table name unless one is set.</summary>
@@ -449,6 +458,14 @@ namespace Autodesk.Map.IM.Data
             var features = new FeatureList();
             features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
             return features;
+        }
+
+        /// <summary>The features whose geometry lies within the radius of the point.</summary>
+        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point, double radius)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var center = reader.Read(point.ToWkt());
+            return new FeatureList(GetFeatures().Where(f => f.Geometry?.ToWkt() is string wkt && reader.Read(wkt).IsWithinDistance(center, radius)));
         }
 
         /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>

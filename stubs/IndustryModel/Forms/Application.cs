@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -34,6 +34,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
 
+        /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
+
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
 
@@ -58,8 +61,6 @@ namespace Autodesk.Map.IM.Forms
         public Document ActiveDocument { get; set; }
 
         /// <summary>Runs a step that works with the map, as the host does between the user's actions.</summary>
-        public void Interaction(Events.InteractionEventHandler handler) => handler(this, new Events.InteractionEventArgs());
-
         public void Interaction(System.Action handler) => handler();
 
         public void Interaction(System.Func<bool> handler) => handler();
