@@ -75,6 +75,17 @@ namespace BELDERIX.IM.CH.ConstructionTools.Tests
         }
 
         [Fact]
+        public void APickedMiddlePointMakesTheArcThroughItAndTheElementIsHighlighted()
+        {
+            LoadDocument();
+            session.Execute("AC_COGOCHANGERADIUS 1,1");
+            session.Execute("MATRIX \"Element|\" \"Mid|\" 150,25 $buttonCalculate");
+
+            Assert.Contains("Highlighted FIDs: 1", output.ToString());
+            Assert.Equal("COMPOUNDCURVE ((0 0, 100 0), CIRCULARSTRING (100 0, 150 25, 100 50))", Geometry("GB_LINE", 1));
+        }
+
+        [Fact]
         public void AnEdgeOfAHoleIsChangedInThatHoleOnly()
         {
             LoadDocument();
