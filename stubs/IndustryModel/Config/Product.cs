@@ -28,6 +28,7 @@ namespace Autodesk.Map.IM.Config
         ApplicationImportExport,
         Asset,
         Geoideal_CH,
+        NewDesktop,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

@@ -44,6 +44,7 @@ namespace Autodesk.Map.IM.Data
         Background,
         UtilityFeature,
         Generic,
+        MultiPoint = 100,
         RasterImage,
     }
 }
