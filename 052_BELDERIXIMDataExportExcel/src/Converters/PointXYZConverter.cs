@@ -37,7 +37,7 @@ namespace BELDERIX.IM.Data.Export.Excel.Converters
                 {
                     // Two-dimensional data takes its height from the feature's "Z" attribute, so
                     // every vertex of the feature gets the same height value.
-                    if (feature.Attributes.TryGet("Z", ref attribute))
+                    if (feature.Attributes.TryGet("Z", out attribute))
                     {
                         row.AddColumn(point.X.ToString());
                         row.AddColumn(point.Y.ToString());

@@ -164,7 +164,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DbTables
             var table = DbTableFactory.GetFactory(connection).GetTable(TABLE_NAME);
 
             // All rows are returned, whether active or not.
-            foreach (var row in table.GetRows())
+            foreach (Row row in table.GetRows())
             {
                 yield return new OiExcelExport(row);
             }

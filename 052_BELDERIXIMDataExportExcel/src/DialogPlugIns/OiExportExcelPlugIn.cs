@@ -8,7 +8,7 @@ using System.Reflection;
 using System;
 using BELDERIX.IM.Data.Export.Excel.Properties;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Helpers;
+using Autodesk.Map.IM.Forms.DialogControls;
 using BELDERIX.IM.Data.Export.Excel.Enums;
 using BELDERIX.API.Core.Products;
 

@@ -49,7 +49,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
 
             // The root menu is looked up before the shared menu is created, so it can be found
             // again afterwards.
-            var menuItemDocumentType = e.Menus.Item(DocumentContextMenuType.DocumentRootMenuType);
+            var menuItemDocumentType = e.Menus.Item(DocumentContextMenuType.Action);
 
             var ctxMenu = new UI.ContextMenu();
             var created = ctxMenu.CreateRootDocumentContextMenu(e);

@@ -43,7 +43,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
         private void ExcelExportDocumentPlugIn_Load(object sender, EventArgs e)
         {
             // Prevent this plug-in from running in MasterPortal (CR-34128)
-            if (ProductInfo.CurrentlyRunning == Product.MasterPortal)
+            if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.MasterPortal)
             {
                 return;
             }
@@ -67,7 +67,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
         {
             base.OnInitMenus(sender, e);
 
-            var menuItemDocumentType = e.Menus.Item(DocumentContextMenuType.DbObjectMenuType);
+            var menuItemDocumentType = e.Menus.Item(DocumentContextMenuType.Action);
 
             var ctxMenu = new UI.ContextMenu();
             // The false argument is passed to the shared menu builder for this menu type; its

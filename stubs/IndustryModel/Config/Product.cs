@@ -33,6 +33,7 @@ namespace Autodesk.Map.IM.Config
         TopoExplorer,
         ApplicationImportExport,
         Asset,
+        MasterPortal,
         Manager = CAD,
         IMData = CAD,
     }

@@ -44,5 +44,9 @@ namespace Autodesk.Map.IM.Data
         Background,
         Generic,
         RasterImage,
+        Undefined,
+        Annotation,
+        LengthReference,
+        None,
     }
 }

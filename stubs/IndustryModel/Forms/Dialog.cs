@@ -74,7 +74,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button and Label elements of the
+        /// Puts on the form the API controls its design names: the Button, Label and ComboBox elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -100,6 +100,10 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "Label")
                         {
                             Controls.Add(new Label(name));
+                        }
+                        else if (element.Name == "ComboBox")
+                        {
+                            Controls.Add(new DialogControls.ComboBox(name));
                         }
                     }
                 }

@@ -8,6 +8,8 @@ namespace Autodesk.Map.IM.Forms
         View,
         Search,
         Edit,
+        Insert,
+        Find,
         Normal = View,
         ReadOnly = View,
     }

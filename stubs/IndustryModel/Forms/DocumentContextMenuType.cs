@@ -17,5 +17,9 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        DocumentRootMenuType,
+        DbObjectMenuType,
+        Action,
+        AdminActions,
     }
 }

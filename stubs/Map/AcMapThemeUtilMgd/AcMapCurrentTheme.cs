@@ -9,5 +9,7 @@ namespace AcMapThemeUtilMgd
         public static Color PaletteTabBackgroundColor => SystemColors.Control;
 
         public static Color ControlTextColor => SystemColors.ControlText;
+
+        public static Color ComboBoxBackgroundTopColor => SystemColors.Window;
     }
 }

@@ -16,6 +16,9 @@ namespace Microsoft.Office.Interop.Excel
             set => cells[Tuple.Create((int)RowIndex, (int)ColumnIndex)] = value;
         }
 
+        /// <summary>Fits the column widths to the contents; the stand-in's files keep no widths.</summary>
+        public object AutoFit() => true;
+
         internal int RowCount => cells.Keys.Select(k => k.Item1).DefaultIfEmpty(0).Max();
 
         internal int ColumnCount => cells.Keys.Select(k => k.Item2).DefaultIfEmpty(0).Max();

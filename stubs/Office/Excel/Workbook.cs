@@ -33,7 +33,16 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
+        /// <summary>A new workbook (Workbooks.Add), with one empty sheet.</summary>
+        internal Workbook()
+        {
+            Worksheets.Add(new Worksheet("Sheet1"));
+        }
+
         public Sheets Worksheets { get; } = new Sheets();
+
+        /// <summary>The sheet shown: the first one.</summary>
+        public Worksheet ActiveSheet => (Worksheet)Worksheets[1];
 
         /// <summary>Writes the sheets back to the file.</summary>
         public void Save()
@@ -50,8 +59,13 @@ namespace Microsoft.Office.Interop.Excel
             File.WriteAllText(fileName, text.ToString());
         }
 
+        /// <summary>Closes the workbook; with SaveChanges true and a file name it is saved there as .xlsx first.</summary>
         public void Close(object SaveChanges, object Filename, object RouteWorkbook)
         {
+            if (SaveChanges is true && Filename is string path)
+            {
+                XlsxFile.Write(path, Worksheets.Cast<Worksheet>());
+            }
         }
     }
 }

@@ -12,6 +12,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range Cells { get; } = new Range();
 
+        /// <summary>The sheet's columns (the same cells).</summary>
+        public Range Columns => Cells;
+
         internal int RowCount => Cells.RowCount;
 
         internal int ColumnCount => Cells.ColumnCount;
