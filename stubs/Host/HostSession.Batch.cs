@@ -9,7 +9,7 @@ namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas) and runs it in the batch engine.</summary>
+        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas) and runs it in the batch engine (message boxes it shows are answered OK).</summary>
         [HostAction("BATCH")]
         public void RunBatchClient(IList<string> words)
         {
@@ -38,7 +38,7 @@ namespace Belderix.Host
             Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.BatchEngine;
             try
             {
-                client.Run();
+                RunWithAnswers(Enumerable.Empty<string>(), client.Run);
             }
             finally
             {

@@ -169,7 +169,7 @@ namespace BELDERIX.IM.Data.Export.Excel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Opinet Excel Export started to export Feature Classes specified for EXCEL EXPORT &apos;{0}&apos; with scale factor 1:{1}..
+        ///   Looks up a localized string similar to Opinet Excel Export started to export Feature Classes specified for EXCEL EXPORT &apos;{0}&apos;..
         /// </summary>
         internal static string ExportControllerBeginExportLogInfo {
             get {
