@@ -65,8 +65,8 @@ namespace Autodesk.Map.IM.Data
 
         public FeatureClass FeatureClass { get; }
 
-        /// <summary>The feature id: the value of the FID column.</summary>
-        public long FID => Attributes[FidColumn].ValueLong;
+        /// <summary>The feature id: the value of the FID column (of the ID column in a table without one, as the metadata tables).</summary>
+        public long FID => (Attributes[FidColumn] ?? Attributes["ID"]).ValueLong;
 
         /// <summary>
         /// The compound feature that this part belongs to: the feature of the compound class that
