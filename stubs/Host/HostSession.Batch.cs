@@ -38,7 +38,10 @@ namespace Belderix.Host
             Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.BatchEngine;
             try
             {
-                RunWithAnswers(Enumerable.Empty<string>(), client.Run);
+                using (new DialogAnswerer(output))
+                {
+                    client.Run();
+                }
             }
             finally
             {

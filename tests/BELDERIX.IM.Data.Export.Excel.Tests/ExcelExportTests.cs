@@ -86,6 +86,16 @@ namespace BELDERIX.IM.Data.Export.Excel.Tests
         }
 
         [Fact]
+        public void ThreeDimensionalWktCarriesTheHeights()
+        {
+            OpenHost(Document + "UPDATE OI_EXPORT_EXCEL SET GEOMDATAFORMAT = 'wkt3d' WHERE ID = 1;")
+                .RunBatchClient(new[] { "BatchExport", "OutputDirectory=" + folder, "ExportFormat=CSV", "ExportNames=Leitungen" });
+
+            Assert.Equal(new[] { "\"FID\",\"NAME\",\"GEOM WKT3D\"", "1,\"Haupt\",\"LINESTRING Z (1 2 0, 3 4 0)\"", "2,\"Neben\",\"LINESTRING Z (10 20 0, 30 40 0, 50 60 0)\"" },
+                File.ReadAllLines(Path.Combine(folder, "pipes.csv")));
+        }
+
+        [Fact]
         public void BatchExportStopsOnAMissingFolderOrAnUnknownFormat()
         {
             var session = OpenHost();
