@@ -14,8 +14,7 @@ namespace Belderix.Host
         /// <summary>
         /// FORMSAVE CLASS FID NAME=value ...: opens the form of the class on the feature with the
         /// dialog plug-ins (see FORM), whose controls show the feature's values, changes the controls
-        /// and saves: the changed values are written to the feature unless a plug-in refuses. A drop-down
-        /// list (ComboBox) is given the item to choose.
+        /// and saves: the changed values are written to the feature unless a plug-in refuses.
         /// </summary>
         [HostAction("FORMSAVE")]
         public void SaveForm(IList<string> words)
@@ -36,11 +35,6 @@ namespace Belderix.Host
             foreach (var assignment in words.Skip(2).Select(w => w.Split(new[] { '=' }, 2)))
             {
                 var control = dialog.Controls.Item(assignment[0]) ?? throw new ArgumentException($"The form has no control {assignment[0]}.");
-                if (control is Autodesk.Map.IM.Forms.DialogControls.ComboBox comboBox)
-                {
-                    comboBox.Select(assignment[1]);
-                    continue;
-                }
                 control.Value = assignment[1];
                 control.ValueChanged = true;
             }
