@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.Forms
         Find,
         Normal = View,
         ReadOnly = View,
+        ViewRecord = View,
+        Update = Edit,
+        DataSelect = Search,
     }
 }
