@@ -29,6 +29,7 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Geoideal_CH,
         NewDesktop,
+        MasterPortal,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

@@ -46,5 +46,9 @@ namespace Autodesk.Map.IM.Data
         Generic,
         MultiPoint = 100,
         RasterImage,
+        Undefined,
+        Annotation,
+        LengthReference,
+        None,
     }
 }

@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Forms
         Search,
         Edit,
         Insert,
+        Find,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,

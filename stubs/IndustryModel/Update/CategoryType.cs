@@ -16,5 +16,6 @@ namespace Autodesk.Map.IM.Update
         Toolbars,
         Client,
         CommunicationSpecial,
+        XDS,
     }
 }
