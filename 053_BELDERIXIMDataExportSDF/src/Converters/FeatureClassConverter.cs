@@ -13,6 +13,7 @@ using OSGeo.FDO.Xml;
 using PdFeatureClass = OSGeo.FDO.Schema.FeatureClass;
 using FeatureClass = Autodesk.Map.IM.Data.FeatureClass;
 using Attribute = Autodesk.Map.IM.Data.Attribute;
+using DataType = OSGeo.FDO.Schema.DataType;
 
 namespace BELDERIX.IM.Data.Export.SDF.Converters
 {

@@ -1,4 +1,5 @@
 using Autodesk.Map.IM.Data;
+using DataType = OSGeo.FDO.Schema.DataType;
 using Autodesk.Map.IM.GeometryConverter.API;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.Data.Export.SDF.Logging;

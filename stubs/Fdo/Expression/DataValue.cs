@@ -2,7 +2,7 @@
 // (ToString) parses back to the same value.
 namespace OSGeo.FDO.Expression
 {
-    public abstract class DataValue : Expression
+    public abstract class DataValue : ValueExpression
     {
         public abstract OSGeo.FDO.Schema.DataType DataType { get; }
 

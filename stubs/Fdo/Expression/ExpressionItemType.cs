@@ -6,5 +6,6 @@ namespace OSGeo.FDO.Expression
         ExpressionItemType_Identifier,
         ExpressionItemType_BinaryExpression,
         ExpressionItemType_DataValue,
+        ExpressionItemType_GeometryValue,
     }
 }

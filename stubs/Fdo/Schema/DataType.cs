@@ -9,5 +9,11 @@ namespace OSGeo.FDO.Schema
         DataType_Int32,
         DataType_Int64,
         DataType_String,
+        DataType_Boolean,
+        DataType_Byte,
+        DataType_DateTime,
+        DataType_Single,
+        DataType_BLOB,
+        DataType_CLOB,
     }
 }

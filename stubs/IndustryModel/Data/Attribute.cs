@@ -77,6 +77,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class whose column this definition is (null for a feature's value).</summary>
         internal FeatureClass FeatureClass { get; set; }
 
+        /// <summary>The class whose column this definition is (null for a value).</summary>
+        public object Table => FeatureClass;
+
         private string caption;
 
         /// <summary>The name users see: the column name unless one is set.</summary>
@@ -142,7 +145,7 @@ namespace Autodesk.Map.IM.Data
                     case DataType.Binary:
                         return DbDataType.Binary;
                     default:
-                        return DbDataType.Variant;
+                        return Enum.TryParse(DeclaredKind, true, out FeatureClassType _) ? DbDataType.GEOMETRY : DbDataType.Variant;
                 }
             }
         }

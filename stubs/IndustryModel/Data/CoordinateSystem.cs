@@ -10,5 +10,11 @@ namespace Autodesk.Map.IM.Data
         }
 
         public long Id { get; }
+
+        /// <summary>The coordinate system's name (SDO: CS_NAME).</summary>
+        public string Name { get; set; } = string.Empty;
+
+        /// <summary>The coordinate system as WKT (SDO: WKTEXT).</summary>
+        public string Wkt { get; set; } = string.Empty;
     }
 }

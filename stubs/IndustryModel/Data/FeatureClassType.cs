@@ -45,5 +45,14 @@ namespace Autodesk.Map.IM.Data
         UtilityFeature,
         Generic,
         RasterImage,
+        Annotation,
+        Unknown,
+        POINT_2,
+        CURVE_2,
+        TABLE,
+        LINESTRING_2,
+        MULTILINESTRING_2,
+        POLYGON_2,
+        MULTIPOLYGON_2,
     }
 }

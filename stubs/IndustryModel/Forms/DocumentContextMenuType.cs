@@ -17,5 +17,8 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        Admin,
+        DocumentLayers,
+        Graph,
     }
 }

@@ -20,6 +20,14 @@ namespace Autodesk.Map.IM.Graphic
 
         public int Count => Points.Count;
 
+        /// <summary>Whether a vertex is an arc's (start, middle, end or vertex).</summary>
+        public bool HasArcs => this.Any(p => p.Interpretation == Interpretations.ArcStart || p.Interpretation == Interpretations.ArcMiddle || p.Interpretation == Interpretations.ArcEnd || p.Interpretation == Interpretations.ArcVertex);
+
+        /// <summary>Replaces arcs by straight segments; the stand-in's lines (read from WKT) hold none, so nothing changes.</summary>
+        public void LinearizeArcs2D(double tolerance)
+        {
+        }
+
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
         public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);

@@ -30,5 +30,17 @@ namespace Autodesk.Map.IM.Data.Provider
         Long,
         DbInt64,
         Varchar2,
+        BOOLEAN = Bit,
+        BINARY = Binary,
+        DATE = DateTime,
+        SMALLINT = SmallInt,
+        INT = Int,
+        INT64 = BigInt,
+        FLOAT = Float,
+        NVARCHAR = VarChar,
+        DECIMAL = Varchar2 + 1,
+        BLOB,
+        TEXT,
+        GEOMETRY,
     }
 }

@@ -1,0 +1,10 @@
+// Stand-in for FDO's dimensionality of coordinates.
+namespace OSGeo.FDO.Geometry
+{
+    public enum Dimensionality
+    {
+        XY = 0,
+        Z = 1,
+        M = 2,
+    }
+}

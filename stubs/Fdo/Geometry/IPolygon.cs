@@ -1,0 +1,8 @@
+// Stand-in for FDO's OSGeo.FDO.Geometry.IPolygon.
+namespace OSGeo.FDO.Geometry
+{
+    public interface IPolygon : IGeometry
+    {
+        int InteriorRingCount { get; }
+    }
+}
