@@ -23,7 +23,7 @@ namespace BELDERIX.IM.Data.Export.SDF.DocumentPlugIns
         public override void OnInitMenus(object sender, MenusEventArgs e)
         {
             base.OnInitMenus(sender, e);
-            Menu contextMenu = e.Menus.Item(DocumentContextMenuType.Graph);
+            Menu contextMenu = e.Menus.Item(DocumentContextMenuType.Admin);
            
             // The shared root context menu must exist before the batch entry can be hung beneath
             // it.
@@ -34,8 +34,7 @@ namespace BELDERIX.IM.Data.Export.SDF.DocumentPlugIns
                 return;
             }
 
-            // The root item is looked up in the graph context menu, so the entry is added only
-            // when that menu holds it.
+            // The root item is looked up in the admin context menu, where it was created above.
             MenuItem rootContextMenu = ContextMenu.GetRootDocumentContextMenu(contextMenu);
 
             if (rootContextMenu != null)

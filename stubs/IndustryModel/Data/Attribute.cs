@@ -127,6 +127,11 @@ namespace Autodesk.Map.IM.Data
         {
             get
             {
+                // The class's geometry column GEOM declares its kind of geometry (e.g. POINT, LINESTRING_2).
+                if (string.Equals(Name, "GEOM", StringComparison.OrdinalIgnoreCase) && Enum.TryParse(DeclaredKind, true, out FeatureClassType _))
+                {
+                    return DbDataType.GEOMETRY;
+                }
                 switch (Type)
                 {
                     case DataType.VarChar:
@@ -145,7 +150,7 @@ namespace Autodesk.Map.IM.Data
                     case DataType.Binary:
                         return DbDataType.Binary;
                     default:
-                        return Enum.TryParse(DeclaredKind, true, out FeatureClassType _) ? DbDataType.GEOMETRY : DbDataType.Variant;
+                        return DbDataType.Variant;
                 }
             }
         }

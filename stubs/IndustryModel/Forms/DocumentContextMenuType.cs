@@ -19,6 +19,5 @@ namespace Autodesk.Map.IM.Forms
         Toolbox,
         Admin,
         DocumentLayers,
-        Graph,
     }
 }
