@@ -1,6 +1,6 @@
 // Stand-in for the shape file provider's writer: one set .shp/.shx/.dbf/.cpg per class (ESRI shape
 // file layout; points, polylines or polygons after the class's first geometry; dBASE III attributes
-// with names cut to 10 characters, strings to 254 characters, UTF-8).
+// with names cut to 10 characters, strings to 255 characters (one length byte), UTF-8).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -168,7 +168,7 @@ namespace OSGeo.FDO.Connections
                 case DataType.DataType_DateTime:
                     return (field.Name, 'D', 8, 0);
                 default:
-                    return (field.Name, 'C', Math.Min(Math.Max(field.Length, 1), 254), 0);
+                    return (field.Name, 'C', Math.Min(Math.Max(field.Length, 1), 255), 0);
             }
         }
 
