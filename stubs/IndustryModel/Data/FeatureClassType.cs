@@ -50,5 +50,13 @@ namespace Autodesk.Map.IM.Data
         Annotation,
         LengthReference,
         None,
+        Unknown,
+        POINT_2,
+        CURVE_2,
+        TABLE,
+        LINESTRING_2,
+        MULTILINESTRING_2,
+        POLYGON_2,
+        MULTIPOLYGON_2,
     }
 }
