@@ -181,8 +181,14 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Writes the database triggers of the class's feature rules anew.</summary>
+        public void CreateOrReplaceTriggers() => Connection.RuleBases.UpdateTriggers();
+
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>All features of the class.</summary>
+        public FeatureList ToFeatureList() => GetFeatures();
 
         /// <summary>The relations in which this class is the parent.</summary>
         public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
@@ -321,6 +327,9 @@ namespace Autodesk.Map.IM.Data
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
         }
+
+        /// <summary>Writes the feature back (the stand-in always fires the feature rules).</summary>
+        public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)

@@ -8,10 +8,16 @@ namespace Autodesk.Map.IM.Forms
         View,
         Search,
         Edit,
+        Insert,
+        Find,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,
         Update = Edit,
         DataSelect = Search,
+        Browse = View,
+        Read = View,
+        Display = View,
+        Query = Search,
     }
 }

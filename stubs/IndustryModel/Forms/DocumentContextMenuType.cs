@@ -17,7 +17,14 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        DocumentRootMenuType,
+        DbObjectMenuType,
+        Action,
+        AdminActions,
+        Admin,
+        DocumentLayers,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
+        Default = DocumentContextMenu,
     }
 }

@@ -15,5 +15,7 @@ namespace Autodesk.Map.IM.Update
         Extension,
         Toolbars,
         Client,
+        CommunicationSpecial,
+        XDS,
     }
 }

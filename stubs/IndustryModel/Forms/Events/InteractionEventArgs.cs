@@ -6,6 +6,15 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
+        public InteractionEventArgs()
+        {
+        }
+
+        public InteractionEventArgs(object data)
+        {
+            Data = data;
+        }
+
         /// <summary>The data the interaction was started with.</summary>
         public object Data { get; set; }
     }

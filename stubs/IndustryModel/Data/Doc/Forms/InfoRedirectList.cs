@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirectList: the info
 // redirects of one feature class table, read from TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME,
-// F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME); Add inserts a row, Update writes one back.
+// F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME, INFO_FILTER); Add inserts a row, Update writes one back.
 using System;
 using System.Collections.Generic;
 using Autodesk.Map.IM.Data.Provider;
@@ -15,7 +15,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
         {
             this.connection = connection;
             new Command("CREATE TABLE IF NOT EXISTS TB_GN_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_TABLE_NAME TEXT, F_COLUMN_NAME TEXT, DIALOG_TABLE_NAME TEXT, DIALOG_COLUMN_NAME TEXT, INFO_FILTER TEXT)", connection).ExecuteNonQuery();
-            using (var command = new Command("SELECT ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE upper(F_TABLE_NAME) = upper(:tbl) ORDER BY ID", connection))
+            using (var command = new Command("SELECT ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME, INFO_FILTER FROM TB_GN_INFO_REDIRECT WHERE upper(F_TABLE_NAME) = upper(:tbl) ORDER BY ID", connection))
             {
                 command.Parameters.Add(new DataParameter("tbl", DbDataType.VarChar, featureClassTableName, System.Data.ParameterDirection.Input));
                 using (var reader = command.ExecuteReader())
@@ -28,6 +28,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
                             FeatureClassColumnName = reader[2] as string ?? string.Empty,
                             DialogTableName = reader[3] as string,
                             DialogColumnName = reader[4] as string,
+                            InfoFilter = reader[5] as string,
                         });
                     }
                 }
@@ -40,12 +41,12 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
             {
                 redirect.ID = Convert.ToInt64(command.ExecuteScalar());
             }
-            Write("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME) VALUES (:id, :tbl, :col, :dlg, :dlgcol)", redirect);
+            Write("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME, INFO_FILTER) VALUES (:id, :tbl, :col, :dlg, :dlgcol, :filter)", redirect);
             base.Add(redirect);
         }
 
         public void Update(InfoRedirect redirect) =>
-            Write("UPDATE TB_GN_INFO_REDIRECT SET F_TABLE_NAME = :tbl, F_COLUMN_NAME = :col, DIALOG_TABLE_NAME = :dlg, DIALOG_COLUMN_NAME = :dlgcol WHERE ID = :id", redirect);
+            Write("UPDATE TB_GN_INFO_REDIRECT SET F_TABLE_NAME = :tbl, F_COLUMN_NAME = :col, DIALOG_TABLE_NAME = :dlg, DIALOG_COLUMN_NAME = :dlgcol, INFO_FILTER = :filter WHERE ID = :id", redirect);
 
         private void Write(string sql, InfoRedirect redirect)
         {
@@ -56,6 +57,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
                 command.Parameters.Add(new DataParameter("col", DbDataType.VarChar, redirect.FeatureClassColumnName, System.Data.ParameterDirection.Input));
                 command.Parameters.Add(new DataParameter("dlg", DbDataType.VarChar, redirect.DialogTableName, System.Data.ParameterDirection.Input));
                 command.Parameters.Add(new DataParameter("dlgcol", DbDataType.VarChar, redirect.DialogColumnName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("filter", DbDataType.VarChar, redirect.InfoFilter, System.Data.ParameterDirection.Input));
                 command.ExecuteNonQuery();
             }
         }
