@@ -1,6 +1,5 @@
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
-using BELDERIX.IM.CH.Wastewater.Forms.Editor;
 using BELDERIX.IM.CH.Wastewater.Properties;
 
 namespace BELDERIX.IM.CH.Wastewater.Controllers

@@ -2,8 +2,6 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using AMUtil = Autodesk.Map.IM.Utilities;
 using BELDERIX.IM.CH.Wastewater.Properties;
-using BELDERIX.IM.REGELWERK.Logger;
-using static Autodesk.Map.IM.Workflows.View;
 using System;
 
 namespace BELDERIX.IM.CH.Wastewater.Controllers

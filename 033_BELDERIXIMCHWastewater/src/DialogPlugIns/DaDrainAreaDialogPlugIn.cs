@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.ImageResources.Desktop.Icons;
+using static Autodesk.Map.IM.ImageResources.Desktop.Icons;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;

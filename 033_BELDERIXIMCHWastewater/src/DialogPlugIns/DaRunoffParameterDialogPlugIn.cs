@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.ImageResources.Desktop.Icons;
+using static Autodesk.Map.IM.ImageResources.Desktop.Icons;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using Autodesk.Map.IM.Settings.Desktop;
 using BELDERIX.API.Core.Products;

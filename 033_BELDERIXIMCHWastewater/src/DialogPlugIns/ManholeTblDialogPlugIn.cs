@@ -1,6 +1,5 @@
 using Autodesk.Map.IM.Forms;
 using BELDERIX.API.Core.Products;
-using BELDERIX.API.UI.Dialog.Controls;
 using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Licensing;

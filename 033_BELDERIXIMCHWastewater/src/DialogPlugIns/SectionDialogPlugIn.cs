@@ -14,6 +14,7 @@ using BELDERIX.IM.CH.Wastewater.Functions;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using log4net;
 using Button = Autodesk.Map.IM.Forms.Button;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 using Label = Autodesk.Map.IM.Forms.Label;
 using Control = Autodesk.Map.IM.Forms.DialogControls.Control;
 

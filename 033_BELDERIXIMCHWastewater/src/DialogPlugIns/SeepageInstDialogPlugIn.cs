@@ -18,6 +18,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Button = Autodesk.Map.IM.Forms.Button;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 using Control = Autodesk.Map.IM.Forms.DialogControls.Control;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns

@@ -17,14 +17,13 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
     using BELDERIX.API.Core.Products;
     using BELDERIX.IM.API.Data;
-    using BELDERIX.IM.API.Gallery;
     using BELDERIX.IM.API.Licensing;
     using BELDERIX.IM.API.MultiExecution;
 
     using BELDERIX.IM.CH.Wastewater.Controllers;
     using BELDERIX.IM.CH.Wastewater.Functions;
 
-    using Label = Autodesk.Map.IM.Forms.DialogControls.Label;
+    using Label = Autodesk.Map.IM.Forms.Label;
 
     using BELDERIX.IM.API;
     using BELDERIX.IM.API.Forms;

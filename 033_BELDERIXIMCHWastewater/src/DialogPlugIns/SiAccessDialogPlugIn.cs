@@ -11,7 +11,6 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
     using BELDERIX.IM.CH.Wastewater.Controllers;
     using Autodesk.Map.IM.Config;
     using BELDERIX.API.Core.Products;
-    using BELDERIX.IM.CH.Wastewater.Constants;
     using Autodesk.Map.IM.ImageResources.Tiff;
     #endregion using
 

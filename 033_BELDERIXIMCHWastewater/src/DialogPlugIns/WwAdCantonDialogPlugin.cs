@@ -2,7 +2,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Autodesk.Map.IM.Forms.Events;
-using Autodesk.Map.IM.ImageResources.Desktop.Icons;
+using static Autodesk.Map.IM.ImageResources.Desktop.Icons;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Wastewater.Extensions;

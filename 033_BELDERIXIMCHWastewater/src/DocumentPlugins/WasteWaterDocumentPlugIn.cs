@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Autodesk.Map.IM.Forms;
 
-using BELDERIX.API.Core.Exceptions;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Wastewater.Controllers;

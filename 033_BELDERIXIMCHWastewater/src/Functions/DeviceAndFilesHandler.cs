@@ -1,7 +1,6 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Utilities;
 using BELDERIX.API.Core.Logging;
-using BELDERIX.API.Logging;
 using BELDERIX.IM.CH.Wastewater.Controllers;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using System;

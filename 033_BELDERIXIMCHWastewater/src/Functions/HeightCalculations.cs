@@ -1,5 +1,4 @@
 using BELDERIX.API.Core.Extensions;
-using BELDERIX.IM.CH.Wastewater.Interfaces;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using System;
 

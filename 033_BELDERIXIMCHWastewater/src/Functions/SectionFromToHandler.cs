@@ -4,7 +4,6 @@ using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Utilities;
 using BELDERIX.API.Core.Extensions;
 using BELDERIX.IM.API.CoordHelper;
-using BELDERIX.IM.API.Logging;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using log4net;
 using System;

@@ -5,9 +5,6 @@ using Autodesk.Map.IM.Utilities;
 
 using BELDERIX.IM.CH.Wastewater.Extensions;
 using Autodesk.Map.IM.Forms;
-using BELDERIX.IM.CH.Wastewater.Dredging.Extensions;
-using BELDERIX.IM.CH.Wastewater.Routing;
-using BELDERIX.IM.CH.Wastewater.Dredging;
 using System.Linq;
 using Autodesk.Map.IM.Graphic;
 using System;

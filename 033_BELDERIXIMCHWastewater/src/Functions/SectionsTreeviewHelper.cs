@@ -4,9 +4,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.PlaneGeometry;
 using Autodesk.Map.IM.Utilities;
 using BELDERIX.IM.CH.Wastewater.Controllers;
-using BELDERIX.IM.CH.Wastewater.Controllers.InspectionPointIndex;
 using BELDERIX.IM.CH.Wastewater.Properties;
-using BELDERIX.IM.CH.Wastewater.Routing;
 using System;
 using System.Linq;
 

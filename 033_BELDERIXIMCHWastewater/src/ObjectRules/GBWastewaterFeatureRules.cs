@@ -12,7 +12,6 @@ using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Wastewater.Controllers;
 using BELDERIX.IM.CH.Wastewater.Functions;
-using BELDERIX.IM.API.Helpers;
 using Attribute = Autodesk.Map.IM.Data.Attribute;
 using System.Text.RegularExpressions;
 using log4net;

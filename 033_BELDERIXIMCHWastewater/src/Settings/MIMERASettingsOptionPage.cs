@@ -5,7 +5,6 @@ using Autodesk.Map.IM.Forms.Desktop;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Licensing.Info;
 using BELDERIX.IM.CH.Wastewater;
 using BELDERIX.IM.CH.Wastewater.Functions;
 using BELDERIX.IM.CH.Wastewater.Controllers;
@@ -23,7 +22,7 @@ namespace BELDERIX.IM.CH.Wastewater.Settings
     ///     For more information how to create settingspages, look at
     ///     http://help.autodesk.com/view/IMDK/2017/ENU/?guid=GUID-F21C0B61-F5EA-48F6-B784-FAC54538E520
     /// </summary>
-    public class MIMERASettingsOptionPage : DocumentOptionPage
+    public partial class MIMERASettingsOptionPage : Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage
     {
         #region Fields
 

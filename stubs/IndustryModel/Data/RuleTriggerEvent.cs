@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.Data
         OnUpdate = Update,
         BeforeInsert = Insert,
         BeforeUpdate = Update,
+        BeforeInsertOrUpdate = Insert | Update,
         AfterInsert = 4,
         AfterUpdate = 8,
     }

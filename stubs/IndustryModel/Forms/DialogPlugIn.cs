@@ -46,16 +46,21 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
 
-        public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+        public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
         public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
+
+        /// <summary>The form's tool bar is built; plug-ins add their buttons.</summary>
+        public event ToolBarEventHandler InitToolBar;
+
+        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 
         /// <summary>The form's context menu (right click on the record) is built.</summary>
         public event MenuEventHandler InitContextMenu;
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
-        public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
+        public virtual void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
         public event RecordModifyCancelEventHandler RecordUpdating;

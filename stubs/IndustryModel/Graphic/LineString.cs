@@ -20,6 +20,10 @@ namespace Autodesk.Map.IM.Graphic
 
         public int Count => Points.Count;
 
+        public Point StartPoint => Points.FirstOrDefault();
+
+        public Point EndPoint => Points.LastOrDefault();
+
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
         public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);

@@ -12,6 +12,12 @@ namespace Autodesk.Map.IM.Utilities
             GeomFeature = geomFeature;
         }
 
+        /// <summary>A point utility object as a UtilityPoint, a line one as a UtilityLine.</summary>
+        internal static UtilityFeature Create(Feature attrFeature, Feature geomFeature) =>
+            geomFeature.Geometry is Graphic.Point ? new UtilityPoint(attrFeature, geomFeature)
+            : geomFeature.Geometry is Graphic.LineString && !(geomFeature.Geometry is Graphic.Polygon) ? new UtilityLine(attrFeature, geomFeature)
+            : new UtilityFeature(attrFeature, geomFeature);
+
         public Feature AttrFeature { get; }
 
         public Feature GeomFeature { get; }

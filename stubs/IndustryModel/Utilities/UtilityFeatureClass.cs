@@ -21,8 +21,10 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClass GeomFeatureClass { get; }
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
-        public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
+        public UtilityFeature[] GetUtilityFeatures(Feature attrFeature) =>
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Create(attrFeature, g)).ToArray();
+
+        public TBConnection Connection => AttrFeatureClass.Connection;
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -30,17 +32,17 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClassType GeometryType => GeomFeatureClass.Type;
 
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
-        public List<UtilityFeature> GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
-                .Where(p => p.Attr != null).Select(p => new UtilityFeature(p.Attr, p.Geom)).ToList();
+                .Where(p => p.Attr != null).Select(p => UtilityFeature.Create(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
-            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
+            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>The utility features of geometry features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
-            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
+            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)
@@ -68,7 +70,7 @@ namespace Autodesk.Map.IM.Utilities
             AttrFeatureClass.InsertFeature(ref attr);
             geom.Attributes["FID_ATTR"].Value = attr.FID;
             GeomFeatureClass.UpdateFeature(ref geom);
-            return new UtilityFeature(attr, geom);
+            return UtilityFeature.Create(attr, geom);
         }).ToArray();
     }
 }

@@ -1,12 +1,18 @@
-namespace BELDERIX.IM.CH.Wastewater.Functions.DamageGeometries
+namespace BELDERIX.IM.CH.Wastewater.Functions
 {
   /// <summary>
-  /// Sets how existing damage geometries are treated: keep them, ask, or replace them.
+  /// The damage geometries of the maintenance data.
   /// </summary>
-  internal enum Overwrite
+  internal static class DamageGeometries
   {
-    Never = 0,
-    Ask = 1,
-    Always = 2
+    /// <summary>
+    /// Sets how existing damage geometries are treated: keep them, ask, or replace them.
+    /// </summary>
+    internal enum Overwrite
+    {
+      Never = 0,
+      Ask = 1,
+      Always = 2
+    }
   }
 }

@@ -3,7 +3,7 @@ using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Controller;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
-using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Constants;
+using static BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Constants;
 using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Triggers;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using log4net;

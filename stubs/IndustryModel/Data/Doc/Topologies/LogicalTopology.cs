@@ -11,5 +11,11 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         }
 
         public FeatureClass[] FeatureClasses { get; }
+
+        /// <summary>The stored network traces (kept in memory).</summary>
+        public NetworkSearchList<NetworkSearchTemplate> NetworkSearchTemplates { get; } = new NetworkSearchList<NetworkSearchTemplate>();
+
+        /// <summary>The stop and cost conditions of the network traces (kept in memory).</summary>
+        public NetworkSearchList<NetworkSearchCondition> NetworkSearchConditions { get; } = new NetworkSearchList<NetworkSearchCondition>();
     }
 }

@@ -1,0 +1,22 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityPoint: a utility object whose
+// geometry is a point (a node of the network).
+using System.Linq;
+using Autodesk.Map.IM.Data;
+
+namespace Autodesk.Map.IM.Utilities
+{
+    public class UtilityPoint : UtilityFeature
+    {
+        internal UtilityPoint(Feature attrFeature, Feature geomFeature) : base(attrFeature, geomFeature)
+        {
+        }
+
+        public Graphic.Point Point => GeomFeature.Geometry as Graphic.Point;
+
+        /// <summary>The utility lines of the document whose start or end lies on the point (within the class tolerance).</summary>
+        public UtilityLine[] GetConnectedLines() =>
+            UtilityNetwork.Lines(AttrFeature.FeatureClass.Connection)
+                .Where(l => l.Line != null && Point != null && (UtilityNetwork.Near(l.Line.StartPoint, Point, l.GeomFeature) || UtilityNetwork.Near(l.Line.EndPoint, Point, l.GeomFeature)))
+                .ToArray();
+    }
+}
