@@ -48,7 +48,7 @@ namespace BELDERIX.IM.CH.Wastewater
             IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Properties.Resources.genModulName, false);
             ComboBoxData classData = new ComboBoxData(WorkflowSupport, "pointClass", Properties.Resources.wfCreateNetworkPoints, Properties.Resources.genSettingsThema, "wfCreateNetworkPoints");
             classData.AvailableItems = NetworkPointClasses.Where(name => Document.Connection.FeatureClasses[name] != null)
-                .Select(name => new DataItem(Document.Connection.FeatureClasses[name].Caption) { Tag = name }).ToArray();
+                .Select(name => new ComboBoxData.DataItem(Document.Connection.FeatureClasses[name].Caption, name)).ToArray();
             wizard.AddUserControl(WorkflowUserControlFactory.Create(classData));
             wizard.Closed += (sender, e) =>
             {

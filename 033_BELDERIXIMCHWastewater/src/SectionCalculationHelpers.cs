@@ -8,6 +8,7 @@ using log4net;
 
 namespace BELDERIX.IM.CH.Wastewater
 {
+    using BELDERIX.IM.CH.Wastewater.Functions;
     using BELDERIX.IM.CH.Wastewater.Properties;
 
     internal static class SectionCalculationHelpers

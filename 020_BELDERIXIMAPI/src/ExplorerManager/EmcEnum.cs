@@ -11,7 +11,9 @@ namespace BELDERIX.IM.API.ExplorerManager
         {
             CreateOnlyNew = 0,
             OverrideExists = 1,
-            MANDT = 2
+            MANDT = 2,
+            /// <summary>Every profile of the file is created anew.</summary>
+            Complete = 3
         }
     }
 }

@@ -40,7 +40,7 @@ namespace BELDERIX.IM.API.Functions
         /// <param name="pictureNameFunc">Delegate zur Ermittlung eines Picture-Filenames.</param>
         /// <exception cref="ArgumentNullException">Wird geworfen, wenn ein Delegat <c>null</c> ist.</exception>
         /// <returns>Eine Liste der <see cref="TreeNode"/>s.</returns>
-        public static IEnumerable<TreeNode> ToTreeNodes(IEnumerable<TreeViewDataNode> treeViewDataNodes, ClickEventFunc clickEventFunc, ContextMenuEventFunc contextMenuEventFunc, PictureNameFunc pictureNameFunc)
+        public static IEnumerable<TreeNode> ToTreeNodes(this IEnumerable<TreeViewDataNode> treeViewDataNodes, ClickEventFunc clickEventFunc, ContextMenuEventFunc contextMenuEventFunc, PictureNameFunc pictureNameFunc)
         {
             // The delegates are checked here rather than in the iterator, because an iterator body
             // would defer the exception until the first node is enumerated.

@@ -33,5 +33,31 @@ namespace BELDERIX.IM.API.Interlis2OID
                 }
             }
         }
+
+        /// <summary>
+        /// Gives each new label an INTERLIS 2 object id in ILI2_OID (labels are written by the host
+        /// after their feature, so the id is stored with an update of the label).
+        /// </summary>
+        [AfterInsertUpdateFeatureRuleDef(77, "GB_Insert_OID_Labels_AI", "FRDescriptionOIDLabelsAI", RuleTriggerEvent.AfterInsert, "19.02.02")]
+        public void GB_Insert_OID_Labels_AI(FeatureEventArgs[] eventArgs, params string[] parameters)
+        {
+            var settings = Connection.GetDocument()?.Settings;
+            if (settings == null || !new Ili2OidChecker().GetAndCheckOidTypeAndPrefix(settings, out OidType oidType, out string prefix))
+            {
+                return;
+            }
+
+            var controller = new OIDController();
+            foreach (var featureEventArgs in eventArgs)
+            {
+                var label = featureEventArgs.Feature;
+                var attribute = label.Attributes["ILI2_OID"];
+                if (attribute != null && attribute.IsDBNull && controller.CreateOID(oidType, prefix, out string oid))
+                {
+                    attribute.Value = oid;
+                    label.FeatureClass.UpdateFeature(ref label);
+                }
+            }
+        }
     }
 }

@@ -7,6 +7,8 @@ namespace BELDERIX.IM.API.Interlis2OID
     {
         /// <summary>No OID type is set in the settings.</summary>
         None,
+        /// <summary>The same as None (the modules' name).</summary>
+        NONE = None,
         STANDARDOID,
         I32OID,
         UUIDOID

@@ -15,9 +15,9 @@ namespace BELDERIX.IM.API.MultiExecution
     /// </summary>
     public sealed class MultiExecutionHelper
     {
-        public static void Execute(Dialog autodeskDialog, ILog logger, string dialogTitle, string progressbarText, string featureClassName, string genModuleName, Func<Feature, MultiExecutionHandler, MultiExecutionSettings, MultiExecutionResult> executionFunc)
+        public static void Execute(Dialog dialog, ILog logger, string dialogTitle, string progressBarText, string batchEditTable, string transactionGroup, Func<Feature, MultiExecutionHandler, MultiExecutionSettings, MultiExecutionResult> action)
         {
-            ExecuteInternal(new MultiExecutionSettings(autodeskDialog, logger, dialogTitle, progressbarText, featureClassName, genModuleName, executionFunc));
+            ExecuteInternal(new MultiExecutionSettings(dialog, logger, dialogTitle, progressBarText, batchEditTable, transactionGroup, action));
         }
 
         public static void Execute(MultiExecutionSettings multiExecutionSettings)

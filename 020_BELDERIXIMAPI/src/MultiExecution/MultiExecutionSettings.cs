@@ -13,30 +13,30 @@ namespace BELDERIX.IM.API.MultiExecution
         /// Dialog, action and feature class name are required; titles fall back to fixed text, and
         /// a null logger is stored as given.
         /// </summary>
-        public MultiExecutionSettings(Dialog autodeskDialog, ILog logger, string dialogTitle, string progressbarText, string featureClassName, string genModuleName, Func<Feature, MultiExecutionHandler, MultiExecutionSettings, MultiExecutionResult> executionFunc)
+        public MultiExecutionSettings(Dialog dialog, ILog logger, string dialogTitle, string progressBarText, string batchEditTable, string transactionGroup, Func<Feature, MultiExecutionHandler, MultiExecutionSettings, MultiExecutionResult> action)
         {
-            if (autodeskDialog == null)
+            if (dialog == null)
             {
-                throw new ArgumentNullException(nameof(autodeskDialog));
+                throw new ArgumentNullException(nameof(dialog));
             }
 
-            if (executionFunc == null)
+            if (action == null)
             {
-                throw new ArgumentNullException(nameof(executionFunc));
+                throw new ArgumentNullException(nameof(action));
             }
 
-            if (string.IsNullOrWhiteSpace(featureClassName))
+            if (string.IsNullOrWhiteSpace(batchEditTable))
             {
-                throw new ArgumentNullException(nameof(featureClassName));
+                throw new ArgumentNullException(nameof(batchEditTable));
             }
 
-            AutodeskDialog = autodeskDialog;
+            AutodeskDialog = dialog;
             Logger = logger;
             DialogTitle = dialogTitle ?? "DialogTitle missing";
-            ProgressbarText = progressbarText ?? "ProgressbarText missing";
-            FeatureClassName = featureClassName;
-            GenModuleName = genModuleName;
-            ExecutionFunc = executionFunc;
+            ProgressbarText = progressBarText ?? "ProgressbarText missing";
+            FeatureClassName = batchEditTable;
+            GenModuleName = transactionGroup;
+            ExecutionFunc = action;
             // Defaults: a fixed log file name, with both message and log switched on.
             LogFileName = "BELDERIX_API_Log.txt";
             ShowMessage = true;

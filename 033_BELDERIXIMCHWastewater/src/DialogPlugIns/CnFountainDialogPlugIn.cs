@@ -12,6 +12,7 @@ using BELDERIX.IM.CH.Wastewater.Controllers;
 using BELDERIX.IM.CH.Wastewater.Properties;
 
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

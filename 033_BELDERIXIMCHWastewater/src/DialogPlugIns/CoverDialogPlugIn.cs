@@ -7,6 +7,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Autodesk.Map.IM.Forms.Events;
 using BELDERIX.IM.API.Functions;
+using BELDERIX.IM.API.Linq;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.MultiExecution;
 using BELDERIX.IM.CH.Wastewater.Controllers;

@@ -13,6 +13,7 @@ using BELDERIX.IM.CH.Wastewater.Functions;
 using log4net;
 using BELDERIX.IM.API.Forms;
 using static Autodesk.Map.IM.ImageResources.Tiff.TiffNames;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

@@ -11,6 +11,7 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Wastewater.Controllers;
 using log4net;
 using static Autodesk.Map.IM.ImageResources.Tiff.TiffNames;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

@@ -292,14 +292,14 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
             // InitializeButton is called as an extension method on the current field value, and
             // its return value replaces the field. Keep the assignment, or the field stays unset.
-            this.btnMapSelectFeature = this.btnMapSelectFeature.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnMapSelectFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeature_Click));
-            this.btnShowFormFeature = this.btnShowFormFeature.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeature_Click));
+            this.btnMapSelectFeature = this.btnMapSelectFeature.InitializeButton(this.Dialog, btnMapSelectFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeature_Click));
+            this.btnShowFormFeature = this.btnShowFormFeature.InitializeButton(this.Dialog, btnShowFormFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeature_Click));
 
-            this.btnMapSelectFeatureTo = this.btnMapSelectFeatureTo.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnMapSelectFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeatureTo_Click));
-            this.btnShowFormFeatureTo = this.btnShowFormFeatureTo.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeatureTo_Click));
+            this.btnMapSelectFeatureTo = this.btnMapSelectFeatureTo.InitializeButton(this.Dialog, btnMapSelectFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeatureTo_Click));
+            this.btnShowFormFeatureTo = this.btnShowFormFeatureTo.InitializeButton(this.Dialog, btnShowFormFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeatureTo_Click));
 
-            this.btnSelectDischarge = this.btnSelectDischarge.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnSelectDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectDischarge_Click));
-            this.btnShowFormDischarge = this.btnShowFormDischarge.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormDischarge_Click));
+            this.btnSelectDischarge = this.btnSelectDischarge.InitializeButton(this.Dialog, btnSelectDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectDischarge_Click));
+            this.btnShowFormDischarge = this.btnShowFormDischarge.InitializeButton(this.Dialog, btnShowFormDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormDischarge_Click));
 
             // The extension controls are initialised after the buttons, once the dialog's controls
             // can be reached in Load.
@@ -594,14 +594,14 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             this.logger = LogManager.GetLogger(this.GetType());
 
             // The returned button replaces the field, so the assignment must stay.
-            this.btnMapSelectFeature = this.btnMapSelectFeature.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnMapSelectFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeature_Click));
-            this.btnShowFormFeature = this.btnShowFormFeature.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeature_Click));
+            this.btnMapSelectFeature = this.btnMapSelectFeature.InitializeButton(this.Dialog, btnMapSelectFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeature_Click));
+            this.btnShowFormFeature = this.btnShowFormFeature.InitializeButton(this.Dialog, btnShowFormFeatureName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeature_Click));
 
-            this.btnMapSelectFeatureTo = this.btnMapSelectFeatureTo.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnMapSelectFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeatureTo_Click));
-            this.btnShowFormFeatureTo = this.btnShowFormFeatureTo.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeatureTo_Click));
+            this.btnMapSelectFeatureTo = this.btnMapSelectFeatureTo.InitializeButton(this.Dialog, btnMapSelectFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectFeatureTo_Click));
+            this.btnShowFormFeatureTo = this.btnShowFormFeatureTo.InitializeButton(this.Dialog, btnShowFormFeatureToName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormFeatureTo_Click));
 
-            this.btnSelectDischarge = this.btnSelectDischarge.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnSelectDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectDischarge_Click));
-            this.btnShowFormDischarge = this.btnShowFormDischarge.InitializeButton<Autodesk.Map.IM.Forms.Button>(this.Dialog, btnShowFormDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormDischarge_Click));
+            this.btnSelectDischarge = this.btnSelectDischarge.InitializeButton(this.Dialog, btnSelectDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Anlagenposition_FeldHighlight), new EventHandler(this.btnMapSelectDischarge_Click));
+            this.btnShowFormDischarge = this.btnShowFormDischarge.InitializeButton(this.Dialog, btnShowFormDischargeName, Autodesk.Map.IM.ImageResources.Tiff.TiffFactory.GetImage(Autodesk.Map.IM.ImageResources.Tiff.TiffNames.Ba_Bistro), new EventHandler(this.btnShowFormDischarge_Click));
 
             // The extension controls are initialised after all six buttons.
             this.dialogPlugInCoordinatesExtension.InitControls();

@@ -14,6 +14,7 @@ using BELDERIX.IM.CH.Wastewater.Functions;
 using log4net;
 using WWControllers = BELDERIX.IM.CH.Wastewater.Controllers;
 using BELDERIX.IM.API.Forms;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

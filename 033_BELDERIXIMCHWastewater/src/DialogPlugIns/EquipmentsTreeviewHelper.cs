@@ -24,7 +24,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugins
 
             WasteWaterEquipmentList listEvents = new WasteWaterEquipmentList();
             // Only feature classes without cover are offered as tree entries.
-            string[] featureClassNames = listEvents.GetFeatureClassNamesWithoutCover();
+            string[] featureClassNames = listEvents.GetFeatureClassNamesWithoutCover().ToArray();
             WasteWaterEquipmentsTreeview te = new WasteWaterEquipmentsTreeview();
 
             // The parent id selects which equipment is listed under the record shown in the

@@ -100,7 +100,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             string licenseTitle = BELDERIX.API.Core.Products.ProductManager.GetInstance().GetProductByName(productname)?.Title;
             // The licence title comes from the product registered under the assembly's product
             // name; if no product matches, licenseTitle is null and is passed on as is.
-            bool licenseavailable = LicenseManager.GetInstance().ActivateLicenseV4(assembly, licenseTitle, RES.genModulName, writeLicenseNameToRegistry: false, verboseLogging: false);
+            bool licenseavailable = LicenseManager.GetInstance().ActivateLicenseV4(assembly, licenseTitle, RES.genModulName, false, false);
             return licenseavailable;
         }
         #endregion

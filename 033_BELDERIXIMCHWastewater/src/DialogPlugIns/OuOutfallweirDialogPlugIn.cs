@@ -14,10 +14,10 @@ using Autodesk.Map.IM.Exception;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Autodesk.Map.IM.Forms.Events;
-using Autodesk.Map.IM.ImageResources;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using Button = Autodesk.Map.IM.Forms.Button;
 using Control = Autodesk.Map.IM.Forms.DialogControls.Control;
+using Product = Autodesk.Map.IM.Config.Product;
 
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
@@ -251,7 +251,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                 catch
                 {
                     // The exception itself is dropped; only the feature class name is logged.
-                    logger.ErrorFormat(Resources.norlavan00100msg, FeatureClass.WW_PO_OU_OUTFALL_WEIR);
+                    logger.ErrorFormat(Resources.norlavan00100msg, "WW_PO_OU_OUTFALL_WEIR");
                 }
             }
         }

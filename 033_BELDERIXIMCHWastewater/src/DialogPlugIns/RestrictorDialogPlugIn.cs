@@ -16,6 +16,7 @@ using BELDERIX.IM.CH.Wastewater.Properties;
 using BELDERIX.IM.CH.Wastewater.Controllers;
 using Button = Autodesk.Map.IM.Forms.Button;
 using Control = Autodesk.Map.IM.Forms.DialogControls.Control;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {
@@ -275,7 +276,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                 catch
                 {
                     // The exception is dropped; only the restrictor class name is logged.
-                    logger.ErrorFormat(Resources.norlavan00100msg, FeatureClass.WW_PO_RE_RESTRICTOR);
+                    logger.ErrorFormat(Resources.norlavan00100msg, "WW_PO_RE_RESTRICTOR");
                 }
             }
         }

@@ -28,6 +28,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
     using BELDERIX.IM.API;
     using BELDERIX.IM.API.Forms;
     using BELDERIX.IM.CH.Wastewater.DialogPlugins;
+    using Product = Autodesk.Map.IM.Config.Product;
 
     #endregion
 

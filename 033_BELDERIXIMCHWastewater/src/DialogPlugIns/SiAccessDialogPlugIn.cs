@@ -12,6 +12,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
     using Autodesk.Map.IM.Config;
     using BELDERIX.API.Core.Products;
     using Autodesk.Map.IM.ImageResources.Tiff;
+    using Product = Autodesk.Map.IM.Config.Product;
     #endregion using
 
     /// <summary>

@@ -9,6 +9,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using BELDERIX.IM.CH.Wastewater.Controllers;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

@@ -18,6 +18,7 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Exception;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using Autodesk.Map.IM.Forms.Events;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

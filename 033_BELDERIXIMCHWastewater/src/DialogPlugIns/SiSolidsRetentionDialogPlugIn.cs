@@ -16,6 +16,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Exception;
 using Autodesk.Map.IM.ImageResources.Tiff;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

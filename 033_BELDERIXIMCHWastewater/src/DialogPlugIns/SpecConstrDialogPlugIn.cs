@@ -96,7 +96,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 		{
 			var assembly = GetType().Assembly;
 			var product = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
-			var productTitle = API.Core.Products.ProductManager.GetInstance().GetProductByName(product)?.Title;
+			var productTitle = BELDERIX.API.Core.Products.ProductManager.GetInstance().GetProductByName(product)?.Title;
 
 			return LicenseManager.GetInstance().ActivateLicenseV4(assembly, productTitle,
 				Resources.genModulName);

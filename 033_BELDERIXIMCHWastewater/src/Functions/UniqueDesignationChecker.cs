@@ -20,13 +20,13 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
     /// <param name="currentFeatureClass"></param>
     /// <param name="checkInCurrentFeatureClassOnly">Should only be checked in current (form's) featue class</param>
     /// <returns>Returns true if value is unique in our control fields context</returns>
-    internal static bool CheckIsUniqueDesignationName(Control designationControl, long toValidateFid, Action<Control, string> addWarning, TBConnection tbConnection, FeatureClass currentFeatureClass, bool checkInCurrentFeatureClassOnly)
+    internal static bool CheckIsUniqueDesignationName(Control designationControl, long toValidateFid, Action<Control, string> addWarning, TBConnection tbConnection, FeatureClass currentFeatureClass, bool checkInCurrentFeatureClassOnly = false)
     {
       // When the check is not limited to the current class, the designation must be unique across
       // the listed point classes and sections; DESIGNATION is the compared field, and the two
       // resources provide the empty and duplicate warnings.
       return BELDERIX.IM.API.Functions.UniqueChecker.CheckIsUnique(new API.Functions.UniqueCheckerSettings(designationControl, toValidateFid, addWarning, tbConnection, currentFeatureClass, checkInCurrentFeatureClassOnly,
-        layerWhitelist: checkInCurrentFeatureClassOnly
+        toCheckFeatureClassNames: checkInCurrentFeatureClassOnly
         ? new string[]
         {
           currentFeatureClass.Name

@@ -6,6 +6,7 @@ using Autodesk.Map.IM.FeatureRules.InfoService;
 using BELDERIX.API.Core.Linq;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 using BELDERIX.IM.CH.Wastewater.Functions;
 using System;
 using System.Collections.Generic;

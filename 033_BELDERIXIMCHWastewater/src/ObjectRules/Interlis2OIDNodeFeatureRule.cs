@@ -16,6 +16,7 @@ using Autodesk.Map.IM.Utilities.FeatureRules;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Interlis2OID;
 using BELDERIX.IM.API.Licensing;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 
 namespace BELDERIX.IM.CH.Wastewater.ObjectRules
 {

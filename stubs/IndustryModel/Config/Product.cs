@@ -1,7 +1,8 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
-// Manager under the name the data tools use, IMData under 006's name.
+// Manager under the name the data tools use, IMData under 006's name, MapConnect, MapCAD, IM_MAP and
+// Mapping under 033's names (the map client).
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -35,5 +36,13 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
+        MapConnect = CAD,
+        Mapconnect = CAD,
+        MapCAD = CAD,
+        IM_MAP = CAD,
+        Mapping = CAD,
+        IM,
+        MapInfo,
+        Viewer,
     }
 }

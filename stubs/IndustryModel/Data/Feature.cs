@@ -29,6 +29,8 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
+        public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
@@ -66,7 +68,11 @@ namespace Autodesk.Map.IM.Data
         public FeatureClass FeatureClass { get; }
 
         /// <summary>The feature id: the value of the FID column.</summary>
-        public long FID => Attributes[FidColumn].ValueLong;
+        public long FID
+        {
+            get => Attributes[FidColumn].ValueLong;
+            set => Attributes[FidColumn].Value = value;
+        }
 
         /// <summary>
         /// The compound feature that this part belongs to: the feature of the compound class that

@@ -311,15 +311,19 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>Writes a new feature as a row of the table, after the insert feature rules of the class ran on it.</summary>
-        public void InsertFeature(ref Feature feature)
+        public bool InsertFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Insert);
             var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
+            return true;
         }
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
+        /// <summary>Writes the feature (the stand-in always writes its blob attributes too).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes) => UpdateFeature(ref feature);
+
         public void UpdateFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);
@@ -482,6 +486,17 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
+
+        /// <summary>The features of the condition, in the order of the attribute.</summary>
+        public FeatureList GetFeatures(string whereClause, string orderByAttribute) =>
+            new FeatureList(GetFeatures(whereClause).OrderBy(f => f.Attributes[orderByAttribute]?.ValueString, StringComparer.Ordinal));
+
+        /// <summary>The features whose attribute holds one of the values.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, Attribute attribute, IEnumerable<long> values)
+        {
+            var list = values.ToList();
+            return list.Count == 0 ? new FeatureList() : GetFeatures($"{Quote(attribute.Name)} IN ({string.Join(", ", list)})");
+        }
 
         /// <summary>The FIDs of the features whose geometry stands in one of the mask's relations to one of the polygons.</summary>
         public ICollection<long> GetFeatureIDs(Spatial_Mask.Struct mask, Graphic.MultiPolygon polygons)

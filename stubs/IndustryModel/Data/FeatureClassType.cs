@@ -44,5 +44,6 @@ namespace Autodesk.Map.IM.Data
         Background,
         Generic,
         RasterImage,
+        PolylineFeature = LineString,
     }
 }

@@ -38,6 +38,9 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(Feature feature) => features.Add(feature);
 
+        /// <summary>Whether a feature of that FID is in the list.</summary>
+        public bool Contains(long fid) => features.Any(f => f.FID == fid);
+
         public void RemoveAt(int index) => features.RemoveAt(index);
 
         public void AddRange(IEnumerable<Feature> range) => features.AddRange(range);

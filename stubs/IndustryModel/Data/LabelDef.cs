@@ -27,6 +27,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The SQL that selects the texts of the labels.</summary>
         public string SelectStatement { get; set; }
 
+        /// <summary>The SQL that gives the label's geometry.</summary>
+        public string GeomSelectStatement { get; set; }
+
+        /// <summary>Whether labels are placed automatically.</summary>
+        public bool AutoLabel { get; set; } = true;
+
         /// <summary>The label the definition belongs to.</summary>
         public LabelOfDef Label => new LabelOfDef(LabelClass);
 

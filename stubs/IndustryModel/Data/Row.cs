@@ -30,5 +30,17 @@ namespace Autodesk.Map.IM.Data
             attribute.Value = value;
             return true;
         }
+
+        /// <summary>Sets the attribute's value when the row has the attribute; false when it has not.</summary>
+        public bool TrySetAttributeValue(string attributeName, object value)
+        {
+            var attribute = attributeName == null ? null : Attributes[attributeName];
+            if (attribute == null)
+            {
+                return false;
+            }
+            attribute.Value = value;
+            return true;
+        }
     }
 }

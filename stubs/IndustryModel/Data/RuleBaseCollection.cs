@@ -91,7 +91,7 @@ namespace Autodesk.Map.IM.Data
         {
             foreach (var ruleBase in ruleBases.Where(r => r.Active && r.RuleDef.AfterDelete && string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)).ToList())
             {
-                Invoke(ruleBase, new[] { new FidEventArgs(fid) });
+                Invoke(ruleBase, new[] { new FidEventArgs(fid, featureClass) });
             }
         }
 

@@ -145,7 +145,7 @@ namespace Autodesk.Map.IM.Data
         private Explorer.TreeExplorer treeExplorer;
 
         /// <summary>The tree explorer profiles of the document.</summary>
-        public Explorer.TreeExplorer TreeExplorer => treeExplorer ?? (treeExplorer = new Explorer.TreeExplorer(this, TBSysConnection?.SelectedUser));
+        public Explorer.TreeExplorer TreeExplorer => treeExplorer ?? (treeExplorer = new Explorer.TreeExplorer(this, TBSysConnection?.SelectedUser?.Name));
 
         /// <summary>Raised when the user selects another job.</summary>
         public event Events.JobEventHandler JobSelected;
@@ -165,7 +165,7 @@ namespace Autodesk.Map.IM.Data
         public System.Collections.Generic.Dictionary<string, string> FdoConnectionParameters => new System.Collections.Generic.Dictionary<string, string>
         {
             ["Service"] = DataSource,
-            ["Username"] = TBSysConnection?.SelectedUser ?? Environment.UserName,
+            ["Username"] = TBSysConnection?.SelectedUser?.Name ?? Environment.UserName,
             ["DataStore"] = DocumentName,
         };
 

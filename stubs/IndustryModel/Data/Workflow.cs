@@ -22,6 +22,7 @@ namespace Autodesk.Map.IM.Data
         {
             Client,
             Server,
+            Both,
         }
     }
 }

@@ -11,6 +11,15 @@ namespace Autodesk.Map.IM.Events
             Fid = fid;
         }
 
+        public FidEventArgs(long fid, Data.FeatureClass featureClass)
+            : this(fid)
+        {
+            FeatureClass = featureClass;
+        }
+
+        /// <summary>The feature class of the deleted feature.</summary>
+        public Data.FeatureClass FeatureClass { get; }
+
         public long Fid { get; }
 
         public long FID => Fid;

@@ -72,6 +72,12 @@ namespace Autodesk.Map.IM.Forms
         {
         }
 
+        /// <summary>
+        /// Runs an interaction with the map: the host hands the plug-in's handler the data given
+        /// (the stand-in's map is always free, so the handler runs at once).
+        /// </summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data) => handler(this, new Events.InteractionEventArgs(data));
+
         /// <summary>A workspace (document) has been opened; raised by OpenDocument.</summary>
         public event System.EventHandler WorkspaceOpened;
 

@@ -36,6 +36,11 @@ namespace Autodesk.Map.IM.Forms
 
         public event EventHandler Load;
 
+        /// <summary>The form closes.</summary>
+        public event EventHandler Unload;
+
+        public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
         public event EventHandler InitComplete;
 
         public event MenuEventHandler InitMenu;

@@ -35,6 +35,11 @@ namespace Autodesk.Map.IM.Forms
         public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
 
         /// <summary>Opens the form of each feature class with its features.</summary>
+        /// <summary>Shows the last changes (the stand-in's map and forms read the rows anew each time).</summary>
+        public void Refresh()
+        {
+        }
+
         public void OpenDialog(FeatureList features)
         {
             foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))

@@ -9,6 +9,9 @@ namespace Autodesk.Map.IM.Forms
 {
     public static class Extensions
     {
+        /// <summary>The document of the connection.</summary>
+        public static Document GetDocument(Data.TBConnection connection) => Document.Of(connection);
+
         public static void ImportDialogDefinition(DocumentStructure updateHelper, string baseDir, string filename, bool overwrite)
         {
             var definition = XDocument.Load(Path.Combine(baseDir, filename)).ToString();

@@ -23,6 +23,8 @@ namespace Autodesk.Map.IM.Forms
 
         public object Tag { get; set; }
 
+        public bool Enabled { get; set; } = true;
+
         public event Events.MenuItemClickEventHandler Click;
 
         /// <summary>Clicks the item as the user does.</summary>

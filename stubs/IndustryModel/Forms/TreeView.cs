@@ -11,6 +11,10 @@ namespace Autodesk.Map.IM.Forms
 
         public TreeNodeList Nodes { get; } = new TreeNodeList();
 
+        public bool CheckBoxes { get; set; }
+
+        public bool ShowPictures { get; set; } = true;
+
         /// <summary>Draws the tree again (the stand-in keeps no drawing).</summary>
         public void Refresh()
         {

@@ -7,5 +7,7 @@ namespace Autodesk.Map.IM.Logging
         Info,
         Warning,
         Error,
+        Information,
+        Warn,
     }
 }

@@ -36,6 +36,57 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public Geometry BuildGeometry() => new LineString(Points);
 
+        /// <summary>The points where this line crosses or touches the other (each once).</summary>
+        public IEnumerable<LineSegmentInteraction> FindInteractions(Line2D other, Tolerance tolerance)
+        {
+            var found = new List<LineSegmentInteraction>();
+            for (int i = 1; i < Points.Count; i++)
+            {
+                for (int j = 1; j < other.Points.Count; j++)
+                {
+                    var p = Points[i - 1]; var r = new Point(Points[i].X - p.X, Points[i].Y - p.Y);
+                    var q = other.Points[j - 1]; var s = new Point(other.Points[j].X - q.X, other.Points[j].Y - q.Y);
+                    double denominator = r.X * s.Y - r.Y * s.X;
+                    if (System.Math.Abs(denominator) < 1e-12)
+                    {
+                        continue;
+                    }
+                    double t = ((q.X - p.X) * s.Y - (q.Y - p.Y) * s.X) / denominator;
+                    double u = ((q.X - p.X) * r.Y - (q.Y - p.Y) * r.X) / denominator;
+                    if (t < -1e-9 || t > 1 + 1e-9 || u < -1e-9 || u > 1 + 1e-9)
+                    {
+                        continue;
+                    }
+                    var location = new Point2D(p.X + t * r.X, p.Y + t * r.Y);
+                    if (!found.Any(f => System.Math.Abs(f.Location.X - location.X) <= tolerance.Distance && System.Math.Abs(f.Location.Y - location.Y) <= tolerance.Distance))
+                    {
+                        found.Add(new LineSegmentInteraction(location));
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>The distance along the line from its start to the point (the nearest place on the line).</summary>
+        public double AbscissaOf(Point2D point, Tolerance tolerance)
+        {
+            double along = 0, best = double.MaxValue, bestAlong = 0;
+            for (int i = 1; i < Points.Count; i++)
+            {
+                var a = Points[i - 1]; var b = Points[i];
+                double dx = b.X - a.X, dy = b.Y - a.Y, length = System.Math.Sqrt(dx * dx + dy * dy);
+                double t = length == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((point.X - a.X) * dx + (point.Y - a.Y) * dy) / (length * length)));
+                double ex = a.X + t * dx - point.X, ey = a.Y + t * dy - point.Y, distance = System.Math.Sqrt(ex * ex + ey * ey);
+                if (distance < best)
+                {
+                    best = distance;
+                    bestAlong = along + t * length;
+                }
+                along += length;
+            }
+            return bestAlong;
+        }
+
         private static bool Same(Point a, Point b) => System.Math.Abs(a.X - b.X) < 1e-9 && System.Math.Abs(a.Y - b.Y) < 1e-9;
     }
 }

@@ -12,5 +12,10 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public double X { get; }
 
         public double Y { get; }
+
+        /// <summary>The point that stands for none.</summary>
+        public static Point2D Undefined => new Point2D(double.NaN, double.NaN);
+
+        public bool IsUndefined => double.IsNaN(X) || double.IsNaN(Y);
     }
 }

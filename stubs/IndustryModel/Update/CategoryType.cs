@@ -13,5 +13,6 @@ namespace Autodesk.Map.IM.Update
         Av,
         Addon,
         Toolbars,
+        GBCH_Sewage,
     }
 }

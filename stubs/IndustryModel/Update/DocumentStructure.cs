@@ -57,6 +57,22 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Sequence {sequenceName}");
         }
 
+        /// <summary>Drops the feature class's table.</summary>
+        public void DropFeatureClass(string featureClassName)
+        {
+            Execute($"DROP TABLE IF EXISTS {Quote(featureClassName)}");
+            TBConnection.LoadMetaTables(false);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Feature class {featureClassName} dropped");
+        }
+
+        /// <summary>
+        /// Drops the rule definitions of the plug-in whose methods no longer exist. The stand-in's
+        /// rule definitions are the plug-in's rule methods themselves (TBConnection.RuleDefs), so
+        /// none can be missing; the check is reported.
+        /// </summary>
+        public void DropMissingRuleDef(FeatureRules.FeatureRulePlugIn featureRulePlugIn) =>
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Rule definitions of {featureRulePlugIn.GetType().Name} checked");
+
         public void DropColumn(string featureClassName, string columnName)
         {
             Execute($"ALTER TABLE {Quote(featureClassName)} DROP COLUMN {Quote(columnName)}");

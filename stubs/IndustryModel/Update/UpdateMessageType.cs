@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Update
         Warning,
         Error,
         Info = Information,
+        ChangeInfo = Detail,
     }
 }

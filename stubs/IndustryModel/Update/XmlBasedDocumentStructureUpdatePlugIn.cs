@@ -100,10 +100,14 @@ namespace Autodesk.Map.IM.Update
             updateHelper.TBConnection.LoadMetaTables(true);
         }
 
+        /// <summary>The document's structure while the update runs.</summary>
+        public DocumentStructure DocumentStructure { get; private set; }
+
         /// <summary>Creates the data model's tables and runs the structure versions and update steps the document lacks, in version order.</summary>
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
+            DocumentStructure = updateHelper;
             var dataModel = LoadDataModel();
             var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
             var versionEvents = new VersionEventsByVersion();

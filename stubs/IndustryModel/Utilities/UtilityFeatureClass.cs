@@ -26,6 +26,22 @@ namespace Autodesk.Map.IM.Utilities
 
         public TBConnection Connection => AttrFeatureClass.Connection;
 
+        /// <summary>The utility object of the geometry feature (with the attribute feature its FID_ATTR refers to).</summary>
+        public UtilityFeature GetUtilityFeature(Feature geomFeature) => GetUtilityFeaturesFromGeomFeatures(new[] { geomFeature }).FirstOrDefault();
+
+        /// <summary>A new utility object (attribute and geometry feature, both not yet stored): its geometry decides whether it is a point or a line.</summary>
+        public UtilityFeature Create() => new UtilityFeature(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
+
+        /// <summary>Stores a new utility object: the attribute feature, then its geometry feature linked by FID_ATTR.</summary>
+        public bool InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            var geom = utilityFeature.GeomFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            return GeomFeatureClass.InsertFeature(ref geom);
+        }
+
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
         /// <summary>The kind of geometry: that of the geometry class.</summary>

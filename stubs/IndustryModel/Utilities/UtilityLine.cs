@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityLine: a utility object whose
 // geometry is a line; its exterior points are the utility points at the line's ends.
+using System.Linq;
 using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Utilities
@@ -29,6 +30,13 @@ namespace Autodesk.Map.IM.Utilities
         {
             startPoint = GetStartPoint();
             endPoint = GetEndPoint();
+        }
+
+        /// <summary>The line pieces among the utility features, chained end to start in their order along the line.</summary>
+        public static UtilityLine[] OrderLinesGeometrically(System.Collections.Generic.IEnumerable<UtilityFeature> utilityFeatures)
+        {
+            var first = utilityFeatures.OfType<UtilityLine>().FirstOrDefault(l => l.Line != null);
+            return first == null ? new UtilityLine[0] : first.GetSoftSplitUtilityLine().UtilityLines;
         }
 
         /// <summary>The whole utility object: all line pieces of the attribute feature, in their order along the line.</summary>

@@ -19,6 +19,21 @@ namespace Autodesk.Map.IM.Utilities
 
         internal static IEnumerable<UtilityLine> Lines(TBConnection connection) => All(connection).OfType<UtilityLine>();
 
+        internal static IEnumerable<UtilityPoint> Points(TBConnection connection) => All(connection).OfType<UtilityPoint>();
+
+        /// <summary>Whether the point lies on the line (within the tolerance of the line's class).</summary>
+        internal static bool OnLine(Graphic.LineString line, Graphic.Point p, Feature lineGeomFeature)
+        {
+            double tolerance = lineGeomFeature.FeatureClass.Tolerance;
+            return line != null && p != null && line.Points.Zip(line.Points.Skip(1), (a, b) => (a, b)).Any(s =>
+            {
+                double dx = s.b.X - s.a.X, dy = s.b.Y - s.a.Y, length2 = dx * dx + dy * dy;
+                double t = length2 == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((p.X - s.a.X) * dx + (p.Y - s.a.Y) * dy) / length2));
+                double ex = s.a.X + t * dx - p.X, ey = s.a.Y + t * dy - p.Y;
+                return System.Math.Sqrt(ex * ex + ey * ey) <= tolerance;
+            });
+        }
+
         internal static UtilityPoint PointAt(TBConnection connection, Graphic.Point point, Feature lineGeomFeature) =>
             All(connection).OfType<UtilityPoint>().FirstOrDefault(p => Near(p.Point, point, lineGeomFeature));
     }

@@ -18,7 +18,7 @@ namespace BELDERIX.IM.CH.Wastewater.DataModel.Views
         internal WW_V_DSP_GEN_WP_SECTION()
         {
             this.ViewName = "WW_V_DSP_GEN_WP_SECTION";
-            this.ViewCaption = BELDERIX.IM.CH.Wastewater.DataModel.Views.DBResources.fcWW_V_DSP_GEN_WP_SECTION;
+            this.ViewCaption = BELDERIX.IM.CH.Wastewater.DataModel.DBResources.fcWW_V_DSP_GEN_WP_SECTION;
             this.Type = FeatureClassType.Line;
         }
 

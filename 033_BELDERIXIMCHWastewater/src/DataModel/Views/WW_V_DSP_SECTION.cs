@@ -19,7 +19,7 @@ namespace BELDERIX.IM.CH.Wastewater.DataModel.Views
         internal WW_V_DSP_SECTION()
         {
             this.ViewName = "WW_V_DSP_SECTION";
-            this.ViewCaption = BELDERIX.IM.CH.Wastewater.DataModel.Views.DBResources.fcWW_V_DSP_SECTION;
+            this.ViewCaption = BELDERIX.IM.CH.Wastewater.DataModel.DBResources.fcWW_V_DSP_SECTION;
             this.Type = FeatureClassType.Line;
         }
 

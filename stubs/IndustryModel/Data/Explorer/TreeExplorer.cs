@@ -8,6 +8,11 @@ namespace Autodesk.Map.IM.Data.Explorer
 {
     public class TreeExplorer
     {
+        public TreeExplorer(TBConnection connection, Sys.User user)
+            : this(connection, user?.Name)
+        {
+        }
+
         public TreeExplorer(TBConnection connection, string userName)
         {
             Connection = connection;

@@ -10,6 +10,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             Wizard,
             SQL,
             String,
+            Dialogue,
+            Combi,
         }
 
         public enum InputType

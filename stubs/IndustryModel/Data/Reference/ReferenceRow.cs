@@ -36,7 +36,7 @@ namespace Autodesk.Map.IM.Data.Reference
         public string UserId { get; set; }
 
         /// <summary>Whether the signed-in user owns the row.</summary>
-        public bool IsOwner => FeatureClass.Connection.TBSysConnection.Users[FeatureClass.Connection.TBSysConnection.SelectedUser ?? string.Empty]?.ID.ToString() == UserId;
+        public bool IsOwner => FeatureClass.Connection.TBSysConnection.Users[FeatureClass.Connection.TBSysConnection.SelectedUser?.Name ?? string.Empty]?.ID.ToString() == UserId;
 
         public Attributes ReferenceAttributes { get; } = new Attributes(new Dictionary<string, object>());
 

@@ -28,6 +28,9 @@ namespace Autodesk.Map.IM.Data.Sys
 
         public string ConnectionString => Database?.ConnectionString;
 
+        /// <summary>Whether the signed-in user is the installation's system user (TBSYS).</summary>
+        public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase);
+
         private readonly Users users = new Users();
 
         /// <summary>
@@ -72,7 +75,7 @@ namespace Autodesk.Map.IM.Data.Sys
         public Documents Documents => new Documents(Database);
 
         /// <summary>The signed-in user; null until one is selected.</summary>
-        public string SelectedUser => selectedUser;
+        public User SelectedUser => selectedUser == null ? null : new User(Guid.Empty, selectedUser);
 
         public void LoadMetaTables()
         {

@@ -16,7 +16,7 @@ namespace Autodesk.Map.IM.Data.Sys
         }
 
         internal User(TBConnection connection)
-            : this(Guid.Empty, connection?.TBSysConnection?.SelectedUser ?? Environment.UserName)
+            : this(Guid.Empty, connection?.TBSysConnection?.SelectedUser?.Name ?? Environment.UserName)
         {
             if (connection == null || !connection.ExistsTable("TB_USER_GROUP") || !connection.ExistsTable("TB_USER_GROUP_USER"))
             {

@@ -15,5 +15,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Unity,
         Grad,
         Ohm,
+        Bar,
     }
 }

@@ -13,5 +13,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Angular,
         Distance,
         Resistance,
+        HeightMeter,
+        PressureBar,
     }
 }

@@ -29,5 +29,12 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         public object ColumnValue { get; set; } = System.DBNull.Value;
 
         public bool Enabled { get; set; } = true;
+
+        /// <summary>The control's value as a number (0 when empty or not a number).</summary>
+        public double ValueNumeric
+        {
+            get => ColumnValue is System.DBNull || ColumnValue == null ? 0 : double.TryParse(System.Convert.ToString(ColumnValue, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number) ? number : 0;
+            set => ColumnValue = value;
+        }
     }
 }

@@ -14,5 +14,10 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         /// <summary>The FID of the current record.</summary>
         public long Fid() => Fids[0];
+
+        /// <summary>Reads the shown records again (raised to the form).</summary>
+        public event System.EventHandler Refreshed;
+
+        public void Refresh() => Refreshed?.Invoke(this, System.EventArgs.Empty);
     }
 }

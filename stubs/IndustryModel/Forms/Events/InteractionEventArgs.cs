@@ -6,5 +6,16 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
+        public InteractionEventArgs()
+        {
+        }
+
+        public InteractionEventArgs(object data)
+        {
+            Data = data;
+        }
+
+        /// <summary>The data the plug-in handed to Application.Interaction.</summary>
+        public object Data { get; }
     }
 }

@@ -10,6 +10,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
 
         public static Icon Copy16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
 
+        public static Icon Open16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+
         public static Icon Attributes16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
 
         public static Icon GetIcon(IconNames name) => Icon.FromHandle(new Bitmap(16, 16).GetHicon());

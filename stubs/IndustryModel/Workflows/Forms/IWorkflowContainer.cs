@@ -17,5 +17,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         /// <summary>The data of the container's user controls.</summary>
         WorkflowDataList DataList { get; }
+
+        /// <summary>Adds the data of a control the plug-in shows itself.</summary>
+        void AddWorkflowData(WorkflowData data);
     }
 }

@@ -30,6 +30,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public WorkflowDataList DataList { get; } = new WorkflowDataList();
 
+        public void AddWorkflowData(WorkflowData data) => DataList.Add(data);
+
         public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
             var userControl = (Control)workflowUserControl;

@@ -338,8 +338,8 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.UI
                 {
                     // Failed and ValidationError share the error icon; any status not listed falls
                     // back to the information icon.
-                    case ResultStatus.Failed:
-                    case ResultStatus.ValidationError:
+                    case ResultStatus.Error:
+                    case ResultStatus.Abortion:
                         messageBoxIcon = MessageBoxIcon.Error;
                         break;
                     case ResultStatus.Warning:
