@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
+using BELDERIX.IM.CH.Wastewater.DialogPlugIns;
+using BELDERIX.IM.CH.Wastewater.ObjectRules;
+using Belderix.Host;
+using Xunit;
+
+namespace BELDERIX.IM.CH.Wastewater.Tests
+{
+    /// <summary>
+    /// The wastewater module in a host session on a document with the rows of Document.sql (a
+    /// section between two manholes, a manhole on the section's line, a canton). The licence server
+    /// refuses, so the host stops each licensed job at its check; the tests begin past it.
+    /// </summary>
+    public class WastewaterTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+
+        public WastewaterTests()
+        {
+            session = new HostSession(output);
+            session.LoadAssemblies(new[] { typeof(GBWastewaterWorkflows).Assembly.Location });
+            session.Start(null);
+            using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.sql")))
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql.ReadToEnd();
+                command.ExecuteNonQuery();
+            }
+            Connection.LoadMetaTables(false);
+        }
+
+        public void Dispose() => session.Stop();
+
+        private TBConnection Connection => session.Document.Connection;
+
+        private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
+
+        [Fact]
+        public void LicensedJobsStopAtTheRefusedLicenceInTheHost()
+        {
+            session.Execute("FORM WW_AD_CANTON 5");
+
+            var text = output.ToString();
+            Assert.Contains("Document plug-in BELDERIX.IM.CH.Wastewater.DocumentPlugins.WasteWaterDocumentPlugIn: licence not available", text);
+            Assert.Contains("Dialog plug-in BELDERIX.IM.CH.Wastewater.DialogPlugIns.WwAdCantonDialogPlugin: licence not available", text);
+            Assert.Null(new GBWastewaterFeatureRules().LicenseAvailable() ? "licensed" : null);
+        }
+
+        [Fact]
+        public void SlopeAndLengthRuleComputesTheSectionFromItsLineAndManholes()
+        {
+            var section = Feature("WW_PI_SECTION", 1);
+
+            new GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateSlopeAndLengthOnSection_BIU(new[] { new FeatureCancelEventArgs(section) });
+
+            // Plan length 50 m; bottoms of the manholes 10.0 and 9.0, pipe heights 10.0 and 9.5.
+            Assert.Equal(Math.Sqrt(2500 + 1), section.Attributes["TOTAL_LENGTH"].ValueDouble, 6);
+            Assert.Equal(1 / Math.Sqrt(2501) * 1000, section.Attributes["TOTAL_SLOPE"].ValueDouble, 6);
+            Assert.Equal(Math.Sqrt(2500 + 0.25), section.Attributes["PIPE_LENGTH"].ValueDouble, 6);
+            Assert.Equal(10.0, section.Attributes["PIPE_SLOPE"].ValueDouble, 6);
+        }
+
+        [Fact]
+        public void SlopeAndLengthRuleEmptiesTheValuesOfASectionWithoutManholes()
+        {
+            var section = Feature("WW_PI_SECTION", 1);
+            section.Attributes["FID_FEATURE_FROM"].Value = DBNull.Value;
+            section.Attributes["INPUT_Z"].Value = DBNull.Value;
+
+            new GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateSlopeAndLengthOnSection_BIU(new[] { new FeatureCancelEventArgs(section) });
+
+            Assert.True(section.Attributes["TOTAL_LENGTH"].IsDBNull);
+            Assert.True(section.Attributes["PIPE_SLOPE"].IsDBNull);
+        }
+
+        [Fact]
+        public void CantonFormWarnsOfADifferentAreaAndItsButtonCopiesTheExactArea()
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_AD_CANTON"]);
+            // The form's design shows the area column.
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("AREA"));
+            var plugIn = new WwAdCantonDialogPlugin();
+            session.ShowForm(dialog, new DialogPlugIn[] { plugIn }, new[] { 5L }, new[] { "$WWCOPYAREA" });
+
+            Assert.Equal(1234.5, Feature("WW_AD_CANTON", 5).Attributes["AREA"].ValueDouble);
+            var check = new RecordCheckingEventArgs();
+            plugIn.OnRecordChecking(dialog, check);
+            Assert.Empty(check.Warnings);
+
+            new Autodesk.Map.IM.Data.Provider.Command("UPDATE WW_AD_CANTON SET AREA = 999 WHERE FID = 5", Connection).ExecuteNonQuery();
+            plugIn.OnRecordChecking(dialog, check);
+            Assert.Equal("AREA", Assert.Single(check.Warnings).Item1.Name);
+        }
+
+        [Fact]
+        public void NonSplitPointWorkflowFindsTheManholeInsideTheSection()
+        {
+            Assert.Equal(new[] { 3L }, GBWastewaterWorkflows.FindNonSplitPoints(Connection).Select(f => f.FID));
+        }
+    }
+}
