@@ -81,6 +81,23 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void InsertedSectionGetsItsManholesAndArrowDirectionFromItsLine()
+        {
+            new Autodesk.Map.IM.Data.Provider.Command("INSERT INTO WW_PI_SECTION (FID, DESIGNATION) VALUES (2, 'H2'); INSERT INTO WW_LINE VALUES (22, 'LINESTRING (30 40, 0 0)', 2, 0)", Connection).ExecuteNonQuery();
+            var inserted = new[] { new FeatureEventArgs(Feature("WW_LINE", 22)), new FeatureEventArgs(Feature("WW_PI_SECTION", 2)) };
+            var rules = new GBWastewaterFeatureRules { Connection = Connection };
+
+            rules.GB_WW_SetFidFromToOnSection_AI(inserted);
+            rules.GB_WW_SetArrowDirOnSection_AI(inserted);
+
+            var section = Feature("WW_PI_SECTION", 2);
+            Assert.Equal(2L, section.Attributes["FID_FEATURE_FROM"].ValueLong);
+            Assert.Equal(1L, section.Attributes["FID_FEATURE_TO"].ValueLong);
+            // Drawn towards the south-west (azimuth 241 gon): the arrow points upstream.
+            Assert.Equal(0L, section.Attributes["ARROW_DIR"].ValueLong);
+        }
+
+        [Fact]
         public void CantonFormWarnsOfADifferentAreaAndItsButtonCopiesTheExactArea()
         {
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_AD_CANTON"]);
