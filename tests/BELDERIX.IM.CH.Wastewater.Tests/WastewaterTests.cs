@@ -117,6 +117,35 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void KekImportWritesTheDataCarrierOfTheFileLinkedToTheImportAndItsOwner()
+        {
+            using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.Kek.sql")))
+            {
+                new Autodesk.Map.IM.Data.Provider.Command(sql.ReadToEnd(), Connection).ExecuteNonQuery();
+            }
+            Connection.LoadMetaTables(false);
+            var settings = session.Document.Settings;
+            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidType, Autodesk.Map.IM.Settings.Dependency.ALL, "STANDARDOID");
+            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH123456");
+            var log = Path.Combine(Path.GetTempPath(), "kek033.log");
+            var xtf = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
+
+            var result = new Import.VSA_KEK_2020.Controller.ImportController(session.Document)
+                .Run(xtf, log, "Kampagne 2024", true, new BELDERIX.IM.API.ProgressBar.ProgressDataCommandLine(false)).Result;
+
+            Assert.True(result == Import.VSA_KEK_2020.ResultStatus.Success, File.ReadAllText(log));
+            var import = Assert.Single(Connection.FeatureClasses["WW_MA_IMPORT"].GetFeatures());
+            Assert.Equal("Kampagne 2024", import.Attributes["NARRATIVE"].ValueString);
+            Assert.StartsWith("CH123456", import.Attributes["ILI2_OID"].ValueString);
+            var device = Assert.Single(Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"].GetFeatures());
+            Assert.Equal("ch000000DT000001", device.Attributes["ILI2_OID"].ValueString);
+            Assert.Equal(1L, device.Attributes["ID_TYPE"].ValueLong);
+            Assert.Equal("/videos/2024", device.Attributes["DEVICE_PATH"].ValueString);
+            Assert.Equal(import.FID, device.Attributes["FID_MA_IMPORT"].ValueLong);
+            Assert.Equal(40L, device.Attributes["FID_CONTACT_DATA_OWNER"].ValueLong);
+        }
+
+        [Fact]
         public void NonSplitPointWorkflowFindsTheManholeInsideTheSection()
         {
             Assert.Equal(new[] { 3L }, GBWastewaterWorkflows.FindNonSplitPoints(Connection).Select(f => f.FID));

@@ -41,13 +41,18 @@ namespace Autodesk.Map.IM.Data
                     return new DomainEntryList();
                 }
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
+                // A COMMENTARY column, where the table has one, gives the entries' commentaries.
+                var hasCommentary = new FeatureClass(connection, Name).Attributes.Contains("COMMENTARY");
                 var entries = new DomainEntryList();
-                using (var command = new SqliteCommand($"SELECT ID, VALUE{(hasShortValue ? ", SHORT_VALUE" : string.Empty)} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
+                using (var command = new SqliteCommand($"SELECT ID, VALUE, {(hasShortValue ? "SHORT_VALUE" : "NULL")}, {(hasCommentary ? "COMMENTARY" : "NULL")} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        entries.Add(new DomainEntry(this, reader.GetInt64(0), reader.IsDBNull(1) ? null : reader.GetValue(1).ToString(), hasShortValue && !reader.IsDBNull(2) ? reader.GetString(2) : null));
+                        entries.Add(new DomainEntry(this, reader.GetInt64(0), reader.IsDBNull(1) ? null : reader.GetValue(1).ToString(), reader.IsDBNull(2) ? null : reader.GetString(2))
+                        {
+                            Commentary = reader.IsDBNull(3) ? null : reader.GetString(3),
+                        });
                     }
                 }
                 return entries;

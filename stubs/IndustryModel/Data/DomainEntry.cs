@@ -21,7 +21,7 @@ namespace Autodesk.Map.IM.Data
             Active = active;
         }
 
-        public string Commentary { get; }
+        public string Commentary { get; internal set; }
 
         public bool Active { get; } = true;
 
