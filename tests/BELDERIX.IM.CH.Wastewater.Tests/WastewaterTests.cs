@@ -146,6 +146,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void SettingsPageStoresTheSectionPointAndComplexLabelSettings()
+        {
+            var page = new Settings.MIMERASettingsOptionPage { Document = session.Document };
+
+            session.UseOptionPage(page, new[] { "createSectionPointDefaultDistTextBox=2.5", "createSectionPointAutoYesRadioButton=True", "complexLabelSeparationCharTextBox=|" });
+
+            var settings = Controllers.WasteWaterSettings.Instance;
+            Assert.Equal(2.5, settings.CreateSecPointDefDist);
+            Assert.True(settings.CreateSecPointAutoCreate);
+            Assert.Equal("|", settings.ComplexLabelSeparationChar);
+            Assert.Equal("|", session.Document.Settings.ReadString("BELDERIX.IM.CH.Wastewater", settings.ItemKeyComplexLabelSeparationChar, Autodesk.Map.IM.Settings.Dependency.Local));
+        }
+
+        [Fact]
         public void NonSplitPointWorkflowFindsTheManholeInsideTheSection()
         {
             Assert.Equal(new[] { 3L }, GBWastewaterWorkflows.FindNonSplitPoints(Connection).Select(f => f.FID));
