@@ -36,7 +36,11 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Connection.LoadMetaTables(false);
         }
 
-        public void Dispose() => session.Stop();
+        public void Dispose()
+        {
+            Controllers.WasteWaterSettings.ClearInstance();
+            session.Stop();
+        }
 
         private TBConnection Connection => session.Document.Connection;
 
@@ -116,22 +120,33 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal("AREA", Assert.Single(check.Warnings).Item1.Name);
         }
 
-        [Fact]
-        public void KekImportWritesTheDataCarrierOfTheFileLinkedToTheImportAndItsOwner()
+        private void WriteOidSettings()
+        {
+            var settings = session.Document.Settings;
+            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidType, Autodesk.Map.IM.Settings.Dependency.ALL, "STANDARDOID");
+            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH123456");
+        }
+
+        /// <summary>Imports Kek.xtf (one data carrier, "Disk 1") into the KEK classes of Kek.sql.</summary>
+        private Import.VSA_KEK_2020.ResultStatus ImportKek(string log)
         {
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.Kek.sql")))
             {
                 new Autodesk.Map.IM.Data.Provider.Command(sql.ReadToEnd(), Connection).ExecuteNonQuery();
             }
             Connection.LoadMetaTables(false);
-            var settings = session.Document.Settings;
-            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidType, Autodesk.Map.IM.Settings.Dependency.ALL, "STANDARDOID");
-            settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH123456");
-            var log = Path.Combine(Path.GetTempPath(), "kek033.log");
+            WriteOidSettings();
             var xtf = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
-
-            var result = new Import.VSA_KEK_2020.Controller.ImportController(session.Document)
+            return new Import.VSA_KEK_2020.Controller.ImportController(session.Document)
                 .Run(xtf, log, "Kampagne 2024", true, new BELDERIX.IM.API.ProgressBar.ProgressDataCommandLine(false)).Result;
+        }
+
+        [Fact]
+        public void KekImportWritesTheDataCarrierOfTheFileLinkedToTheImportAndItsOwner()
+        {
+            var log = Path.Combine(Path.GetTempPath(), "kek033.log");
+
+            var result = ImportKek(log);
 
             Assert.True(result == Import.VSA_KEK_2020.ResultStatus.Success, File.ReadAllText(log));
             var import = Assert.Single(Connection.FeatureClasses["WW_MA_IMPORT"].GetFeatures());
@@ -143,6 +158,34 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal("/videos/2024", device.Attributes["DEVICE_PATH"].ValueString);
             Assert.Equal(import.FID, device.Attributes["FID_MA_IMPORT"].ValueLong);
             Assert.Equal(40L, device.Attributes["FID_CONTACT_DATA_OWNER"].ValueLong);
+        }
+
+        [Fact]
+        public void ChosenRootFolderMovesTheImportsDataCarriersWhereTheirFolderIs()
+        {
+            ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"));
+            var root = Path.Combine(Path.GetTempPath(), "kek033root");
+            Directory.CreateDirectory(Path.Combine(root, "Disk 1"));
+            var import = Connection.FeatureClasses["WW_MA_IMPORT"].GetFeatures().Single();
+            // The clean-up window and the carrier form's button run this with the folder the user chose.
+            var handler = new Functions.DeviceAndFilesHandler(new BELDERIX.API.Core.Logging.TraceLogger(), Connection);
+
+            Assert.True(handler.SetAndSaveAllFilePathForImport(import.FID, Path.Combine(root, "missing")));
+            Assert.Equal("/videos/2024", Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"].GetFeatures().Single().Attributes["DEVICE_PATH"].ValueString);
+
+            Assert.True(handler.SetAndSaveAllFilePathForImport(import.FID, root));
+            Assert.Equal(Path.Combine(root, "Disk 1"), Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"].GetFeatures().Single().Attributes["DEVICE_PATH"].ValueString);
+        }
+
+        [Fact]
+        public void OidNodeRuleGivesTheNewManholeANodeOid()
+        {
+            WriteOidSettings();
+            var manhole = Feature("WW_PO_MA_MANHOLE", 3);
+
+            new Interlis2OIDNodeFeatureRule { Connection = Connection }.GB_Insert_OID_NODE_BI(new[] { new FeatureCancelEventArgs(manhole), new FeatureCancelEventArgs(Feature("WW_PI_SECTION", 1)) });
+
+            Assert.StartsWith("CH123456", manhole.Attributes["ILI2_OID_NODE"].ValueString);
         }
 
         [Fact]
