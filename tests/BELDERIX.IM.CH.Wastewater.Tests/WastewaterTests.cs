@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
+using BELDERIX.IM.CH.Wastewater.DataModel;
 using BELDERIX.IM.CH.Wastewater.DialogPlugIns;
 using BELDERIX.IM.CH.Wastewater.ObjectRules;
 using Belderix.Host;
@@ -200,6 +201,29 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.True(settings.CreateSecPointAutoCreate);
             Assert.Equal("|", settings.ComplexLabelSeparationChar);
             Assert.Equal("|", session.Document.Settings.ReadString("BELDERIX.IM.CH.Wastewater", settings.ItemKeyComplexLabelSeparationChar, Autodesk.Map.IM.Settings.Dependency.Local));
+        }
+
+        [Fact]
+        public void DataModelStepsCreateTheReferenceRowsAndSectionProfiles()
+        {
+            var columns = "ID_ACCESSIBILITY, ID_ACCURACY, ID_CONDITION, ID_FUNCTION, ID_FUNCTION_HIER, ID_FUNCTION_HYDR, ID_MATERIAL, ID_RENOVATION_DEMAND, ID_STATE, ID_UTILISATION".Split(',').Select(c => c.Trim());
+            var sql = string.Join(" ", new[] { "WW_PO_MA_MANHOLE", "WW_PI_SECTION" }.SelectMany(t => columns.Select(c => $"ALTER TABLE {t} ADD COLUMN {c} INTEGER;")))
+                + $"CREATE TABLE WW_PI_SEWER (FID INTEGER PRIMARY KEY, DESIGNATION TEXT, {string.Join(", ", columns.Select(c => c + " INTEGER"))});"
+                + "CREATE TABLE WW_PI_SECTION_PROFILE (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, DATE_CREATION TEXT, DESIGNATION TEXT, ID_TYPE INTEGER, RATIO_H_W REAL);";
+            new Autodesk.Map.IM.Data.Provider.Command(sql, Connection).ExecuteNonQuery();
+            Connection.LoadMetaTables(false);
+
+            CreateOrUpdateReferenceRows.CreateOrUpdate(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+            CreateOrUpdateSectionProfiles.CreateOrUpdate(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+            CreateOrUpdateSectionProfiles.CreateOrUpdate(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+
+            var manhole = Connection.ReferenceRows.GetSelectedRow(Connection.FeatureClasses["WW_PO_MA_MANHOLE"]);
+            Assert.Equal(6L, manhole.ReferenceAttributes["ID_STATE"].ValueLong);
+            Assert.NotNull(Connection.ReferenceRows.GetSelectedRow(Connection.FeatureClasses["WW_PI_SEWER"]));
+            // Run twice, the profiles stand once each.
+            var profiles = Connection.FeatureClasses["WW_PI_SECTION_PROFILE"].GetFeatures().Select(f => f.Attributes["NAME_NUMBER"].ValueString).ToList();
+            Assert.Equal(profiles.Distinct().Count(), profiles.Count);
+            Assert.Contains(Properties.Resources.SectionProfilesCircleProfileName, profiles);
         }
 
         [Fact]
