@@ -227,6 +227,17 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void KekImportMenuItemOfTheMapShowsTheImportInTheWorkflowFlyIn()
+        {
+            // The licence server stand-in refuses, so the plug-in is attached as past the check.
+            session.DocumentPlugIns.Add(new Import.VSA_KEK_2020.VSAKEKImportDocumentPlugIn { Document = session.Document });
+
+            Assert.True(session.Execute("DOCMENU Map \"Doc Context Menu Import Title/Doc Context Menu VSAKEKImport Title\""), output.ToString());
+
+            Assert.IsType<Import.VSA_KEK_2020.UI.VSAKEKImportUserControl>(session.WorkflowSupport.WorkflowExplorerFlyIn.Control);
+        }
+
+        [Fact]
         public void NonSplitPointWorkflowFindsTheManholeInsideTheSection()
         {
             Assert.Equal(new[] { 3L }, GBWastewaterWorkflows.FindNonSplitPoints(Connection).Select(f => f.FID));
