@@ -5,15 +5,17 @@ namespace BELDERIX.IM.API.ExplorerManager
         /// <summary>
         /// CreateNewOnly skips profiles that already exist. OverrideExists removes the existing
         /// group and creates it again. Profiles that are not yet present are created in both modes.
-        /// MANDT creates every profile of the file, whether it exists or not.
+        /// MANDT and TransactionBlock create every profile of the file, whether it exists or not.
         /// </summary>
         public enum ImportType
         {
             CreateOnlyNew = 0,
             OverrideExists = 1,
             MANDT = 2,
-            /// <summary>Every profile of the file is created anew.</summary>
-            Complete = 3
+            /// <summary>Creates every profile of the file in one run, as MANDT does.</summary>
+            TransactionBlock = 3,
+            /// <summary>Every profile of the file is created anew (033's name).</summary>
+            Complete = 4
         }
     }
 }

@@ -1,46 +1,52 @@
+using System;
 using System.Drawing;
 using Autodesk.Map.IM.Forms;
 
 namespace BELDERIX.IM.API.Forms
 {
-  /// <summary>
-  /// A plug-in's button on a form: the API control of that name, shown with the image, text and
-  /// tooltip given and wired to the click handler; disposing it detaches the handler.
-  /// </summary>
-  public sealed class DefaultApiControlButton : IDisposable
-  {
-    private readonly EventHandler clickHandler;
-
-    private DefaultApiControlButton(Button button, Action<object, EventArgs> click)
-    {
-      ButtonControl = button;
-      clickHandler = (sender, e) => click(sender, e);
-      ButtonControl.Click += clickHandler;
-    }
-
-    /// <summary>The form's button.</summary>
-    public Button ButtonControl { get; }
-
     /// <summary>
-    /// The button of the form's API control of that name, or null when the form has no such
-    /// button.
+    /// A button of a form's API control: its image, text, tool tip and click handler are set on the
+    /// button the form holds under the control's name.
     /// </summary>
-    public static DefaultApiControlButton Create(string controlName, Image image, string text, string toolTip, bool enabled, Dialog dialog, Action<object, EventArgs> click)
+    public class DefaultApiControlButton : IDisposable
     {
-      if (dialog == null || !dialog.Controls.Contains(controlName) || !(dialog.Controls.ApiItem(controlName) is Button button))
-      {
-        return null;
-      }
-      if (image != null)
-      {
-        button.Desktop.Image = image;
-      }
-      button.Text = text;
-      button.ToolTipText = toolTip;
-      button.Enabled = enabled;
-      return new DefaultApiControlButton(button, click);
-    }
+        private EventHandler clickHandler;
 
-    public void Dispose() => ButtonControl.Click -= clickHandler;
-  }
+        private DefaultApiControlButton(Button buttonControl)
+        {
+            ButtonControl = buttonControl;
+        }
+
+        /// <summary>The form's button, null when the form has no API control of that name.</summary>
+        public Button ButtonControl { get; }
+
+        public static DefaultApiControlButton Create(string controlName, Image image, string text, string toolTip, bool enabled, Dialog dialog, Action<object, EventArgs> click)
+        {
+            var button = dialog.Controls.ApiItem(controlName) as Button;
+            if (button != null)
+            {
+                button.Desktop.Image = image;
+                button.Text = text;
+                button.ToolTipText = toolTip;
+                button.Enabled = enabled;
+            }
+
+            var created = new DefaultApiControlButton(button);
+            if (button != null)
+            {
+                created.clickHandler = (sender, e) => click(sender, e);
+                button.Click += created.clickHandler;
+            }
+            return created;
+        }
+
+        /// <summary>Detaches the click handler from the button.</summary>
+        public void Dispose()
+        {
+            if (ButtonControl != null && clickHandler != null)
+            {
+                ButtonControl.Click -= clickHandler;
+            }
+        }
+    }
 }

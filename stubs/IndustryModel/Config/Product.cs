@@ -1,8 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
-// Manager under the name the data tools use, IMData under 006's name, MapConnect, MapCAD, IM_MAP and
-// Mapping under 033's names (the map client).
+// Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
+// MAPLINK and IndustryMasterMap under 026's, MapConnect, MapCAD, IM_MAP and Mapping (the map
+// client) under 033's. Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -22,6 +23,12 @@ namespace Autodesk.Map.IM.Config
         ProCORE,
         IndustryModelPointNumbering,
         MAP,
+        DataStudioASync,
+        IM_SIT,
+        TopoExplorer,
+        ApplicationImportExport,
+        Asset,
+        Geoideal_CH,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
@@ -29,13 +36,12 @@ namespace Autodesk.Map.IM.Config
         Desktop = CAD,
         MgPlatformPro = CAD,
         Autocad = CAD,
-        DataStudioASync,
-        IM_SIT,
-        TopoExplorer,
-        ApplicationImportExport,
-        Asset,
+        Autodesk_Map_IM = CAD,
         Manager = CAD,
         IMData = CAD,
+        AutoCAD_Map = CAD,
+        MAPLINK = CAD,
+        IndustryMasterMap = CAD,
         MapConnect = CAD,
         Mapconnect = CAD,
         MapCAD = CAD,

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -33,6 +33,9 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
+
+        /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
 
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
@@ -71,12 +74,6 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh()
         {
         }
-
-        /// <summary>
-        /// Runs an interaction with the map: the host hands the plug-in's handler the data given
-        /// (the stand-in's map is always free, so the handler runs at once).
-        /// </summary>
-        public void Interaction(Events.InteractionEventHandler handler, object data) => handler(this, new Events.InteractionEventArgs(data));
 
         /// <summary>A workspace (document) has been opened; raised by OpenDocument.</summary>
         public event System.EventHandler WorkspaceOpened;

@@ -35,10 +35,11 @@ namespace Autodesk.Map.IM.Forms
         public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
 
         /// <summary>Opens the form of each feature class with its features.</summary>
-        /// <summary>Shows the last changes (the stand-in's map and forms read the rows anew each time).</summary>
-        public void Refresh()
-        {
-        }
+        /// <summary>The plug-ins loaded for the document.</summary>
+        public PlugInList PlugIns { get; } = new PlugInList();
+
+        /// <summary>Redraws the document's map and explorer.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
 
         public void OpenDialog(FeatureList features)
         {

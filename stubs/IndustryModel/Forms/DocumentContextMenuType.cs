@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        DocumentCMLayerContextMenu = FeatureClassNodeMenu,
+        DocumentCMTopicContextMenu = TopicNodeMenu,
+        Default = DocumentContextMenu,
         Map,
     }
 }

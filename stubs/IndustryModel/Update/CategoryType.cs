@@ -12,7 +12,10 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Extension,
         Toolbars,
+        Client,
+        CommunicationSpecial,
         GBCH_Sewage,
     }
 }

@@ -39,6 +39,9 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
+        /// <summary>The update helper of the running update (for the version event handlers).</summary>
+        protected DocumentStructure DocumentStructure { get; private set; }
+
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
@@ -99,9 +102,6 @@ namespace Autodesk.Map.IM.Update
             }
             updateHelper.TBConnection.LoadMetaTables(true);
         }
-
-        /// <summary>The document's structure while the update runs.</summary>
-        public DocumentStructure DocumentStructure { get; private set; }
 
         /// <summary>Creates the data model's tables and runs the structure versions and update steps the document lacks, in version order.</summary>
         public void Update(DocumentStructure updateHelper)

@@ -13,12 +13,6 @@ namespace Autodesk.Map.IM.Utilities
             GeomFeature = geomFeature;
         }
 
-        /// <summary>A point utility object as a UtilityPoint, a line one as a UtilityLine.</summary>
-        internal static UtilityFeature Create(Feature attrFeature, Feature geomFeature) =>
-            geomFeature.Geometry is Graphic.Point ? new UtilityPoint(attrFeature, geomFeature)
-            : geomFeature.Geometry is Graphic.LineString && !(geomFeature.Geometry is Graphic.Polygon) ? new UtilityLine(attrFeature, geomFeature)
-            : new UtilityFeature(attrFeature, geomFeature);
-
         /// <summary>
         /// The utility objects of that geometry kind (points or lines) whose geometry touches this
         /// one's: the lines through a point, the points on a line.
@@ -43,5 +37,11 @@ namespace Autodesk.Map.IM.Utilities
         public Feature AttrFeature { get; }
 
         public Feature GeomFeature { get; }
+
+        /// <summary>The utility object of the two features: a line or a point by its geometry.</summary>
+        internal static UtilityFeature Of(Feature attrFeature, Feature geomFeature) =>
+            geomFeature.Geometry is Graphic.LineString ? new UtilityLine(attrFeature, geomFeature)
+            : geomFeature.Geometry is Graphic.Point ? new UtilityPoint(attrFeature, geomFeature)
+            : new UtilityFeature(attrFeature, geomFeature);
     }
 }

@@ -22,25 +22,13 @@ namespace Autodesk.Map.IM.Utilities
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
         public UtilityFeature[] GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Create(attrFeature, g)).ToArray();
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToArray();
 
         public TBConnection Connection => AttrFeatureClass.Connection;
 
         /// <summary>The utility object of the geometry feature (with the attribute feature its FID_ATTR refers to).</summary>
         public UtilityFeature GetUtilityFeature(Feature geomFeature) => GetUtilityFeaturesFromGeomFeatures(new[] { geomFeature }).FirstOrDefault();
 
-        /// <summary>A new utility object (attribute and geometry feature, both not yet stored): its geometry decides whether it is a point or a line.</summary>
-        public UtilityFeature Create() => new UtilityFeature(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
-
-        /// <summary>Stores a new utility object: the attribute feature, then its geometry feature linked by FID_ATTR.</summary>
-        public bool InsertFeature(UtilityFeature utilityFeature)
-        {
-            var attr = utilityFeature.AttrFeature;
-            var geom = utilityFeature.GeomFeature;
-            AttrFeatureClass.InsertFeature(ref attr);
-            geom.Attributes["FID_ATTR"].Value = attr.FID;
-            return GeomFeatureClass.InsertFeature(ref geom);
-        }
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -50,15 +38,17 @@ namespace Autodesk.Map.IM.Utilities
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
         public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
-                .Where(p => p.Attr != null).Select(p => UtilityFeature.Create(p.Attr, p.Geom)).ToArray();
+                .Where(p => p.Attr != null).Select(p => UtilityFeature.Of(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
             attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new UtilityFeature[0]).ToList();
 
-        /// <summary>The utility features of geometry features of any utility classes.</summary>
+        /// <summary>The utility features of geometry features of any utility classes; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
-            geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
+            geomFeatures.SelectMany(f => !f.FeatureClass.Attributes.Contains("FID_ATTR") && UtilityFeatureClassFactory.GetInstance(f) == null
+                ? throw new AttributeNotFoundException("FID_ATTR", f.FeatureClass.Name)
+                : UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)
@@ -80,13 +70,26 @@ namespace Autodesk.Map.IM.Utilities
 
         public UtilityFeature[] ConvertMultipleFeatures(Document document) => Complete(document.Map.InsertEntitiesFromGraphics(GeomFeatureClass, $"Select entities for {AttrFeatureClass.Caption}:", false));
 
+        /// <summary>A new utility object, not stored yet: a new attribute feature and a new geometry feature.</summary>
+        public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
+
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        public bool InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            var geom = utilityFeature.GeomFeature;
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            return GeomFeatureClass.InsertFeature(ref geom);
+        }
+
         private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>
         {
             var attr = AttrFeatureClass.CreateFeature();
             AttrFeatureClass.InsertFeature(ref attr);
             geom.Attributes["FID_ATTR"].Value = attr.FID;
             GeomFeatureClass.UpdateFeature(ref geom);
-            return UtilityFeature.Create(attr, geom);
+            return UtilityFeature.Of(attr, geom);
         }).ToArray();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityPoint: a utility object whose
-// geometry is a point (a node of the network).
+// geometry is a point (a node of the utility's lines).
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
@@ -8,7 +8,8 @@ namespace Autodesk.Map.IM.Utilities
 {
     public class UtilityPoint : UtilityFeature
     {
-        internal UtilityPoint(Feature attrFeature, Feature geomFeature) : base(attrFeature, geomFeature)
+        internal UtilityPoint(Feature attrFeature, Feature geomFeature)
+            : base(attrFeature, geomFeature)
         {
         }
 

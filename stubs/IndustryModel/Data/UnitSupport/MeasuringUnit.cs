@@ -16,5 +16,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Grad,
         Ohm,
         Bar,
+        Millimeter,
+        Second,
+        Meters = METERS,
     }
 }

@@ -15,7 +15,7 @@ namespace Autodesk.Map.IM.Forms.Events
             Data = data;
         }
 
-        /// <summary>The data the plug-in handed to Application.Interaction.</summary>
-        public object Data { get; }
+        /// <summary>The data the interaction was started with.</summary>
+        public object Data { get; set; }
     }
 }

@@ -15,7 +15,9 @@ namespace Autodesk.Map.IM.Forms.Events
             ToolBar = toolBar;
         }
 
-        /// <summary>The form's tool bar.</summary>
-        public ToolBar ToolBar { get; }
+        /// <summary>The form's tool bar, to which the plug-ins add their buttons.</summary>
+        public ToolBar ToolBar { get; set; }
     }
+
+    public delegate void ToolBarEventHandler(object sender, ToolBarEventArgs e);
 }

@@ -12,10 +12,18 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public FeatureClass[] FeatureClasses { get; }
 
-        /// <summary>The stored network traces (kept in memory).</summary>
-        public NetworkSearchList<NetworkSearchTemplate> NetworkSearchTemplates { get; } = new NetworkSearchList<NetworkSearchTemplate>();
+        /// <summary>The stop and cost conditions of the network tracing.</summary>
+        public NetworkSearchConditionList NetworkSearchConditions { get; } = new NetworkSearchConditionList();
 
-        /// <summary>The stop and cost conditions of the network traces (kept in memory).</summary>
-        public NetworkSearchList<NetworkSearchCondition> NetworkSearchConditions { get; } = new NetworkSearchList<NetworkSearchCondition>();
+        /// <summary>The saved network traces.</summary>
+        public NetworkSearchTemplateList NetworkSearchTemplates { get; } = new NetworkSearchTemplateList();
+
+        /// <summary>The direction of the flow along a link.</summary>
+        public enum Flow
+        {
+            Undefined,
+            FlowsToward,
+            FlowsAgainst,
+        }
     }
 }

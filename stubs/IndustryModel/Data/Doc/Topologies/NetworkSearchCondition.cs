@@ -1,10 +1,10 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.NetworkSearchCondition: a
-// stop or cost condition (SQL) of a logical topology's network tracing.
+// Stand-in for the Industry Model's NetworkSearchCondition: a stop or cost condition (SQL) of a
+// logical topology's network tracing.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class NetworkSearchCondition
     {
-        public long ID { get; internal set; }
+        public long ID { get; internal set; } = -1;
 
         public string Name { get; set; }
 
@@ -12,6 +12,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public string Comment { get; set; }
 
+        /// <summary>Whether the condition gives a cost (else it stops the trace).</summary>
         public bool IsCost { get; set; }
 
         public string SqlStatement { get; set; }

@@ -1,13 +1,13 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.NetworkSearchTemplate: a
-// stored network trace (type, direction, action and its conditions) of a logical topology.
-using System.Collections.Generic;
-
+// Stand-in for the Industry Model's NetworkSearchTemplate: a saved network trace of a logical
+// topology (its kind, direction, action and the conditions it applies).
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class NetworkSearchTemplate
     {
         public enum TraceType
         {
+            Reachability,
+            Cost,
             Flags,
             Path,
         }
@@ -21,10 +21,13 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public enum TraceAction
         {
+            Set,
+            Add,
+            Remove,
             UseForTrace,
         }
 
-        public long ID { get; internal set; }
+        public long ID { get; internal set; } = -1;
 
         public string Name { get; set; }
 
@@ -38,6 +41,6 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public bool Active { get; set; }
 
-        public List<NetworkSearchTemplateCondition> Conditions { get; } = new List<NetworkSearchTemplateCondition>();
+        public NetworkSearchTemplateConditionList Conditions { get; } = new NetworkSearchTemplateConditionList();
     }
 }
