@@ -29,6 +29,9 @@ namespace Autodesk.Map.IM.Config
         ApplicationImportExport,
         Asset,
         Geoideal_CH,
+        IM,
+        MapInfo,
+        Viewer,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
@@ -47,8 +50,5 @@ namespace Autodesk.Map.IM.Config
         MapCAD = CAD,
         IM_MAP = CAD,
         Mapping = CAD,
-        IM,
-        MapInfo,
-        Viewer,
     }
 }
