@@ -13,7 +13,9 @@ namespace BELDERIX.IM.API.ExplorerManager
             OverrideExists = 1,
             MANDT = 2,
             /// <summary>Creates every profile of the file in one run, as MANDT does.</summary>
-            TransactionBlock = 3
+            TransactionBlock = 3,
+            /// <summary>Every profile of the file is created anew (033's name).</summary>
+            Complete = 4
         }
     }
 }

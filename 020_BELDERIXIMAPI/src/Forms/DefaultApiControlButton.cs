@@ -8,8 +8,10 @@ namespace BELDERIX.IM.API.Forms
     /// A button of a form's API control: its image, text, tool tip and click handler are set on the
     /// button the form holds under the control's name.
     /// </summary>
-    public class DefaultApiControlButton
+    public class DefaultApiControlButton : IDisposable
     {
+        private EventHandler clickHandler;
+
         private DefaultApiControlButton(Button buttonControl)
         {
             ButtonControl = buttonControl;
@@ -27,10 +29,24 @@ namespace BELDERIX.IM.API.Forms
                 button.Text = text;
                 button.ToolTipText = toolTip;
                 button.Enabled = enabled;
-                button.Click += (sender, e) => click(sender, e);
             }
 
-            return new DefaultApiControlButton(button);
+            var created = new DefaultApiControlButton(button);
+            if (button != null)
+            {
+                created.clickHandler = (sender, e) => click(sender, e);
+                button.Click += created.clickHandler;
+            }
+            return created;
+        }
+
+        /// <summary>Detaches the click handler from the button.</summary>
+        public void Dispose()
+        {
+            if (ButtonControl != null && clickHandler != null)
+            {
+                ButtonControl.Click -= clickHandler;
+            }
         }
     }
 }

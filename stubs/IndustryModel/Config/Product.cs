@@ -2,7 +2,8 @@
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
 // Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
-// MAPLINK and IndustryMasterMap under 026's. Every other name has a value of its own.
+// MAPLINK and IndustryMasterMap under 026's, MapConnect, MapCAD, IM_MAP and Mapping (the map
+// client) under 033's. Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -30,6 +31,9 @@ namespace Autodesk.Map.IM.Config
         Geoideal_CH,
         NewDesktop,
         MasterPortal,
+        IM,
+        MapInfo,
+        Viewer,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
@@ -43,5 +47,10 @@ namespace Autodesk.Map.IM.Config
         AutoCAD_Map = CAD,
         MAPLINK = CAD,
         IndustryMasterMap = CAD,
+        MapConnect = CAD,
+        Mapconnect = CAD,
+        MapCAD = CAD,
+        IM_MAP = CAD,
+        Mapping = CAD,
     }
 }

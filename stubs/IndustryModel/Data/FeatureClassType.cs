@@ -58,5 +58,6 @@ namespace Autodesk.Map.IM.Data
         MULTILINESTRING_2,
         POLYGON_2,
         MULTIPOLYGON_2,
+        PolylineFeature = LineString,
     }
 }

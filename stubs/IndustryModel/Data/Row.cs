@@ -41,5 +41,6 @@ namespace Autodesk.Map.IM.Data
             attribute.Value = value;
             return true;
         }
+
     }
 }

@@ -23,6 +23,7 @@ namespace Autodesk.Map.IM.Data
             Client,
             Server,
             Windows,
+            Both,
         }
     }
 }

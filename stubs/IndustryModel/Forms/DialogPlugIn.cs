@@ -36,6 +36,11 @@ namespace Autodesk.Map.IM.Forms
 
         public event EventHandler Load;
 
+        /// <summary>The form closes.</summary>
+        public event EventHandler Unload;
+
+        public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
         public event EventHandler InitComplete;
 
         public event MenuEventHandler InitMenu;
@@ -46,7 +51,7 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
 
-        public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+        public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
         public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
 
@@ -60,7 +65,7 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 
-        public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
+        public virtual void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
         public event RecordModifyCancelEventHandler RecordUpdating;

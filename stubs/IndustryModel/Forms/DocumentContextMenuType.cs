@@ -23,6 +23,7 @@ namespace Autodesk.Map.IM.Forms
         AdminActions,
         Admin,
         DocumentLayers,
+        Map,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

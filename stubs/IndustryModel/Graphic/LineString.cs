@@ -78,6 +78,8 @@ namespace Autodesk.Map.IM.Graphic
         public void LinearizeArcs2D(double tolerance)
         {
         }
+        public Point StartPoint => Points.FirstOrDefault();
+        public Point EndPoint => Points.LastOrDefault();
 
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>

@@ -28,5 +28,7 @@ namespace Autodesk.Map.IM.Settings
         MapSetting,
         Drawing,
         Session,
+        Local,
+        Global,
     }
 }

@@ -21,8 +21,14 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClass GeomFeatureClass { get; }
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
-        public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToList();
+        public UtilityFeature[] GetUtilityFeatures(Feature attrFeature) =>
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToArray();
+
+        public TBConnection Connection => AttrFeatureClass.Connection;
+
+        /// <summary>The utility object of the geometry feature (with the attribute feature its FID_ATTR refers to).</summary>
+        public UtilityFeature GetUtilityFeature(Feature geomFeature) => GetUtilityFeaturesFromGeomFeatures(new[] { geomFeature }).FirstOrDefault();
+
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -30,13 +36,13 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClassType GeometryType => GeomFeatureClass.Type;
 
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
-        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
                 .Where(p => p.Attr != null).Select(p => UtilityFeature.Of(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
-            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
+            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>The utility features of geometry features of any utility classes; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
@@ -68,13 +74,13 @@ namespace Autodesk.Map.IM.Utilities
         public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
 
         /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
-        public void InsertFeature(UtilityFeature utilityFeature)
+        public bool InsertFeature(UtilityFeature utilityFeature)
         {
             var attr = utilityFeature.AttrFeature;
             AttrFeatureClass.InsertFeature(ref attr);
             var geom = utilityFeature.GeomFeature;
             geom.Attributes["FID_ATTR"].Value = attr.FID;
-            GeomFeatureClass.InsertFeature(ref geom);
+            return GeomFeatureClass.InsertFeature(ref geom);
         }
 
         private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityLine: a utility object whose
 // geometry is a line; its end points are the point features of the utility (TB_UTILITY's point class)
-// that lie on its first and last vertex.
+// that lie on its first and last vertex (without a TB_UTILITY row: the utility points of the document
+// there, within the class tolerance).
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Graphic;
@@ -29,10 +30,37 @@ namespace Autodesk.Map.IM.Utilities
             endPoint = lines?.LastOrDefault()?.GetEndPoint();
         }
 
+        /// <summary>The utility points at both ends (null where the end has none).</summary>
+        public void GetExteriorPointsOfLine(ref UtilityPoint startPoint, ref UtilityPoint endPoint)
+        {
+            startPoint = GetStartPoint();
+            endPoint = GetEndPoint();
+        }
+
+        public void GetStartEndPoints(out UtilityPoint startPoint, out UtilityPoint endPoint)
+        {
+            startPoint = GetStartPoint();
+            endPoint = GetEndPoint();
+        }
+
+        /// <summary>The line pieces among the utility features, chained end to start in their order along the line.</summary>
+        public static UtilityLine[] OrderLinesGeometrically(System.Collections.Generic.IEnumerable<UtilityFeature> utilityFeatures)
+        {
+            var first = utilityFeatures.OfType<UtilityLine>().FirstOrDefault(l => l.Line != null);
+            return first == null ? new UtilityLine[0] : first.GetSoftSplitUtilityLine().UtilityLines;
+        }
+
+        /// <summary>The whole utility object: all line pieces of the attribute feature, in their order along the line.</summary>
+        public SoftSplitUtilityLine GetSoftSplitUtilityLine() => new SoftSplitUtilityLine(this);
+
         private UtilityPoint PointAt(Point vertex)
         {
             var lineClass = GeomFeature.FeatureClass;
             var pointClass = lineClass.Connection.Utilities.FirstOrDefault(u => u.LineFeatureClass?.Name == lineClass.Name)?.PointFeatureClass;
+            if (pointClass == null)
+            {
+                return vertex == null ? null : UtilityNetwork.PointAt(lineClass.Connection, vertex, GeomFeature);
+            }
             var geomFeature = vertex == null ? null : pointClass?.GetFeatures().FirstOrDefault(f => f.Geometry is Point point && point.X == vertex.X && point.Y == vertex.Y);
             if (geomFeature == null)
             {

@@ -12,6 +12,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             Textbox,
             List,
             String,
+            Dialogue,
+            Combi,
         }
 
         public enum InputType

@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Unity,
         Grad,
         Ohm,
+        Bar,
         Millimeter,
         Second,
         Meters = METERS,

@@ -14,5 +14,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Distance,
         Time,
         Resistance,
+        HeightMeter,
+        PressureBar,
     }
 }

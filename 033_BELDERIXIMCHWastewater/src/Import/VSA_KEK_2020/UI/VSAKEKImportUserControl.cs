@@ -3,7 +3,7 @@ using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Controller;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
-using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Constants;
+using static BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Constants;
 using BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Triggers;
 using BELDERIX.IM.CH.Wastewater.Properties;
 using log4net;
@@ -338,8 +338,8 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.UI
                 {
                     // Failed and ValidationError share the error icon; any status not listed falls
                     // back to the information icon.
-                    case ResultStatus.Failed:
-                    case ResultStatus.ValidationError:
+                    case ResultStatus.Error:
+                    case ResultStatus.Abortion:
                         messageBoxIcon = MessageBoxIcon.Error;
                         break;
                     case ResultStatus.Warning:

@@ -8,6 +8,8 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         {
             Reachability,
             Cost,
+            Flags,
+            Path,
         }
 
         public enum TraceDirection
@@ -22,6 +24,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Set,
             Add,
             Remove,
+            UseForTrace,
         }
 
         public long ID { get; internal set; } = -1;
