@@ -329,13 +329,10 @@ namespace Autodesk.Map.IM.Data
             return true;
         }
 
-        /// <summary>Writes the feature back (the stand-in always fires the feature rules).</summary>
-        public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
-
-        /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
-        /// <summary>Writes the feature (the stand-in always writes its blob attributes too).</summary>
+        /// <summary>Writes the feature (the stand-in always writes its blob attributes too, and always fires the feature rules).</summary>
         public void UpdateFeature(ref Feature feature, bool includeBlobAttributes) => UpdateFeature(ref feature);
 
+        /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);

@@ -28,9 +28,6 @@ namespace Autodesk.Map.IM.Data.Sys
 
         public string ConnectionString => Database?.ConnectionString;
 
-        /// <summary>Whether the signed-in user is the installation's system user (TBSYS).</summary>
-        public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase);
-
         private readonly Users users = new Users();
 
         /// <summary>
@@ -74,8 +71,8 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The industry models of the system database.</summary>
         public Documents Documents => new Documents(Database);
 
-        /// <summary>Whether the signed-in user (else the machine's) is an administrator of the installation.</summary>
-        public bool IsTopobaseSystemUser => Users[SelectedUser ?? Environment.UserName]?.IsAdmin == true;
+        /// <summary>Whether the signed-in user is the installation's system user (TBSYS), or the signed-in user (else the machine's) is an administrator of it.</summary>
+        public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase) || Users[selectedUser ?? Environment.UserName]?.IsAdmin == true;
 
         /// <summary>The signed-in user; null until one is selected.</summary>
         public User SelectedUser => selectedUser == null ? null : new User(Guid.Empty, selectedUser);
