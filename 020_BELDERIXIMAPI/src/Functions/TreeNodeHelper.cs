@@ -133,7 +133,7 @@ namespace BELDERIX.IM.API.Functions
             return clickEvent != null;
         }
 
-        public static void OpenDialogOnNodeClick(TreeNode treeNode, Document document)
+        public static void OpenDialogOnNodeClick(this TreeNode treeNode, Document document)
         {
             if (treeNode is null || document is null)
             {

@@ -7,11 +7,11 @@ namespace BELDERIX.IM.API.MultiExecution
     /// Asks whether an action runs for all records of the form's filter or for the current record
     /// only.
     /// </summary>
-    internal sealed class MultiExecutionDialog : Form
+    public sealed class MultiExecutionDialog : Form
     {
         private readonly RadioButton allInFilterRadioButton;
 
-        internal MultiExecutionDialog(int recordCount, string dialogTitle)
+        public MultiExecutionDialog(int recordCount, string dialogTitle)
         {
             Text = dialogTitle;
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -37,6 +37,6 @@ namespace BELDERIX.IM.API.MultiExecution
         /// <summary>
         /// True when the user chose all records of the filter.
         /// </summary>
-        internal bool AllInFilter => allInFilterRadioButton.Checked;
+        public bool AllInFilter => allInFilterRadioButton.Checked;
     }
 }

@@ -77,9 +77,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.Controls
             var result = helper.GetConditionValueCalculated(curFeature);
             // Only an Ok result is shown. Every other result empties the label, so no stale value
             // stays visible.
-            if (result.Result == CalculationResult.Ok)
+            if (result.Status == CalculationResult.Ok)
             {
-                label.Text = result.ConditionValue.ToString();
+                label.Text = result.Value.ToString();
             }
             else
             {

@@ -1,5 +1,6 @@
 using System;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.MetaData;
 using Autodesk.Map.IM.Update;
 using BELDERIX.IM.CH.Streetmanagement.Properties;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Resources;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Forms.Report.Runtime;
 using Autodesk.Map.IM.Forms.Report;
 using Autodesk.Map.IM.Update;

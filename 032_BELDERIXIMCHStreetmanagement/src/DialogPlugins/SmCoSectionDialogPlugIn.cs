@@ -20,6 +20,10 @@ using BELDERIX.IM.CH.Streetmanagement.Properties;
 using log4net;
 using Button = Autodesk.Map.IM.Forms.Button;
 using Label = Autodesk.Map.IM.Forms.Label;
+using Menu = Autodesk.Map.IM.Forms.Menu;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
+using Product = Autodesk.Map.IM.Config.Product;
+using ToolBarButton = Autodesk.Map.IM.Forms.ToolBarButton;
 using TreeView = Autodesk.Map.IM.Forms.TreeView;
 
 namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins

@@ -8,21 +8,16 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Map.MapLogic;
-using BELDERIX.API.Core.Coordinates;
-using BELDERIX.API.Core.Geometries;
 using BELDERIX.API.Core.Linq;
-using BELDERIX.API.Core.Maps;
 using BELDERIX.API.Core.Products;
-using BELDERIX.API.Logging;
-using BELDERIX.IM.API.Operations;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 using BELDERIX.IM.CH.Streetmanagement.Helper;
-using BELDERIX.IM.CH.Streetmanagement.Operations;
 using BELDERIX.IM.CH.Streetmanagement.Properties;
 
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 {

@@ -4,12 +4,9 @@ using System.Reflection;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 
-using BELDERIX.API.Core.Geometries;
 using BELDERIX.API.Core.Linq;
-using BELDERIX.API.Core.Maps;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Operations;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 using BELDERIX.IM.CH.Streetmanagement.Helper;
 using BELDERIX.IM.CH.Streetmanagement.Properties;

@@ -5,7 +5,6 @@ using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Map.MapLogic;
 using BELDERIX.API.Core.Linq;
 using BELDERIX.IM.API;
-using BELDERIX.IM.API.Extension;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 using BELDERIX.IM.CH.Streetmanagement.Properties;

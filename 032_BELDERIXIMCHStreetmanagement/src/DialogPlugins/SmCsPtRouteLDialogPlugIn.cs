@@ -1,7 +1,6 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.API;
-using BELDERIX.IM.API.Extension;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 using BELDERIX.IM.CH.Streetmanagement.Helper;

@@ -3,7 +3,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.DialogControls;
 using Autodesk.Map.IM.Forms.Events;
-using Autodesk.Map.IM.ImageResources.Desktop.Icons;
+using static Autodesk.Map.IM.ImageResources.Desktop.Icons;
 
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
@@ -11,6 +11,7 @@ using BELDERIX.IM.API.MultiExecution;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 
 using System;
 using System.Linq;

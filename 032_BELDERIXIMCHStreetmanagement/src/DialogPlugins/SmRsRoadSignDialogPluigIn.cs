@@ -179,7 +179,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             }
             catch
             {
-                var func = UserFriendlyStringConverterFactory.CreateDefaultConvertFunction(fc);
+                var func = UserFriendlyStringConverterFactory.CreateDefaultConvertFunction(fc, false);
                 var converter = new UserFriendlyStringConverterFactory(new List<KeyValuePair<FeatureClass, Func<Feature, string>>>
                 {
                     new KeyValuePair<FeatureClass, Func<Feature, string>>(fc, func)

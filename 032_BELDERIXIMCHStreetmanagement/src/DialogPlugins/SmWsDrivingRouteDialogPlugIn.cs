@@ -12,6 +12,7 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Streetmanagement.Functions;
 using BELDERIX.IM.CH.Streetmanagement.Properties;
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 using ProductManager = BELDERIX.API.Core.Products.ProductManager;
 // ReSharper disable IdentifierTypo
 #pragma warning disable CA1416 // Diese Aufrufstelle validieren

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.CH.Streetmanagement.Properties;
+using Attribute = Autodesk.Map.IM.Data.Attribute;
 
 namespace BELDERIX.IM.CH.Streetmanagement.Domain
 {

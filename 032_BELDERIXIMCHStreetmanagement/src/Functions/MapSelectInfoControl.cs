@@ -68,12 +68,12 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
             {
                 // Buttons are created only when a control with the reserved name is on the form.
                 // The later "!" uses rely on the same name check to know the button exists.
-                btnSelectInMap = ButtonHelper.CreateSelectInMapButton(plugin: plugin, buttonName: btnSelectInMapName, showEvent: string.Empty, btnSelectInMap_Click);
+                btnSelectInMap = ButtonHelper.CreateSelectInMapButton(plugin: plugin, controlName: btnSelectInMapName, toolTip: string.Empty, btnSelectInMap_Click);
             }
 
             if (plugin.CheckIsControlOnForm(btnOpenFormName))
             {
-                btnOpenForm = ButtonHelper.CreateInfoButton(plugin: plugin, buttonName: btnOpenFormName, showEvent: string.Empty, btnOpenForm_Click);
+                btnOpenForm = ButtonHelper.CreateInfoButton(plugin: plugin, controlName: btnOpenFormName, toolTip: string.Empty, btnOpenForm_Click);
             }
 
             // Sets the initial enabled state to match the current mode.

@@ -364,7 +364,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         /// <param name="action">A custom action invoked when a tree node is clicked.</param>
         /// <param name="document">The Document context used for dialogs and actions.</param>
         /// <param name="contextMenu">Context menu to assign to all nodes.</param>
-        public static void FillTreeView(this TreeView tv, TreeViewDataNode parentNode, Action<Dictionary<TreeNode, ClickHandler>, TreeNode, Document> action, Document document, Menu contextMenu)
+        public static void FillTreeView(this TreeView tv, TreeViewDataNode parentNode, Action<Dictionary<TreeNode, ClickHandler>, TreeNode, Document> action, Document document, Menu contextMenu = null)
         {
             // Clearing first means each call replaces the tree content; a fresh handler dictionary
             // is made so handlers of removed nodes are not reused.

@@ -35,5 +35,11 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
+        MapConnect = CAD,
+        WorkflowDesigner = CAD,
+        UniversalServer = CAD,
+        CityMap = CAD,
+        Gis = CAD,
+        MapViewer = CAD,
     }
 }

@@ -34,6 +34,9 @@ namespace Autodesk.Map.IM.Data
 
         public bool Contains(string name) => this[name] != null;
 
+        /// <summary>The position of the attribute of that name, or -1.</summary>
+        public int IndexOf(string name) => attributes.FindIndex(a => string.Equals(a.Name, name, System.StringComparison.OrdinalIgnoreCase));
+
         public bool TryGet(string name, out Attribute attribute)
         {
             attribute = this[name];

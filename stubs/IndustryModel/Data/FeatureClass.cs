@@ -320,6 +320,8 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules, bool refresh) => UpdateFeature(ref feature);
+
         public void UpdateFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);
@@ -458,6 +460,10 @@ namespace Autodesk.Map.IM.Data
             features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
             return features;
         }
+
+        /// <summary>The features the SQL condition selects, in the order the ORDER BY text gives.</summary>
+        public FeatureList GetFeatures(string whereClause, string orderBy) =>
+            GetFeatures(string.IsNullOrEmpty(orderBy) ? whereClause : $"{whereClause} ORDER BY {orderBy}");
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)

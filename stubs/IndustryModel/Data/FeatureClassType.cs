@@ -44,5 +44,8 @@ namespace Autodesk.Map.IM.Data
         Background,
         Generic,
         RasterImage,
+        Sequence,
+        Spatial,
+        Area = Polygon,
     }
 }

@@ -23,6 +23,9 @@ namespace Autodesk.Map.IM.Data
 
         public string[] Parameters { get; set; }
 
+        /// <summary>Detaches the rule from its feature class.</summary>
+        public void Remove() => FeatureClass.Connection.RuleBases.Remove(this);
+
         /// <summary>The plug-in object the rule was attached with; null when the host creates one each time.</summary>
         internal object Target { get; }
     }

@@ -65,6 +65,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
 
+        internal void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
+
         /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()
         {

@@ -30,6 +30,9 @@ namespace Autodesk.Map.IM.Data
 
         public string ModuleName => PlugInType.Module.Name;
 
+        /// <summary>The rule's version, as its rule attribute gives it (0.0 without one).</summary>
+        public System.Version Version => System.Version.TryParse(Method?.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>()?.Version, out var version) ? version : new System.Version(0, 0);
+
         internal System.Type PlugInType { get; }
 
         internal MethodInfo Method { get; }

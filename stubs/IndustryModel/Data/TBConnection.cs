@@ -65,7 +65,7 @@ namespace Autodesk.Map.IM.Data
         public Relations Relations => relations ?? (relations = new Relations(this));
 
         /// <summary>The reference rows of the feature classes and the selected ones.</summary>
-        public Reference.ReferenceRowCollection ReferenceRows { get; } = new Reference.ReferenceRowCollection();
+        public Reference.ReferenceRows ReferenceRows { get; } = new Reference.ReferenceRows();
 
         /// <summary>The orientation new labels take unless the user gives one, in the orientation unit.</summary>
         public double DefaultOrientation { get; set; }
@@ -98,6 +98,32 @@ namespace Autodesk.Map.IM.Data
         public string ConnectionString => Database.ConnectionString;
 
         /// <summary>Reads the data model again: feature classes read before are read anew.</summary>
+        public void LoadMetaTables() => LoadMetaTables(false);
+
+        /// <summary>The document's coordinate system: the first SRID stored in TB_DICTIONARY; null when none is.</summary>
+        public CoordinateSystem DefaultCoordinateSystem
+        {
+            get
+            {
+                if (!ExistsTable("TB_DICTIONARY"))
+                {
+                    return null;
+                }
+                using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT SRID FROM TB_DICTIONARY WHERE SRID IS NOT NULL ORDER BY F_CLASS_ID LIMIT 1", Database))
+                {
+                    try
+                    {
+                        var srid = command.ExecuteScalar();
+                        return srid == null || srid is DBNull ? null : new CoordinateSystem(Convert.ToInt64(srid));
+                    }
+                    catch (Mono.Data.Sqlite.SqliteException)
+                    {
+                        return null; // no SRID column
+                    }
+                }
+            }
+        }
+
         public void LoadMetaTables(bool loadAll)
         {
             FeatureClasses.Clear();

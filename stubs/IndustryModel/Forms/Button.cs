@@ -12,6 +12,9 @@ namespace Autodesk.Map.IM.Forms
 
         public string ToolTipText { get; set; } = string.Empty;
 
+        /// <summary>Where the button sits on the form.</summary>
+        public System.Drawing.Point Location { get; set; }
+
         /// <summary>The button's control on the desktop form (its image).</summary>
         public Desktop.DesktopButton Desktop { get; } = new Desktop.DesktopButton();
 

@@ -33,7 +33,20 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The form's controls by their names.</summary>
         public DialogControls.DialogControlCollection Controls { get; } = new DialogControls.DialogControlCollection();
 
-        public DialogMode Mode { get; private set; } = DialogMode.Standby;
+        public DialogMode Mode { get; set; } = DialogMode.Standby;
+
+        /// <summary>Raised after the mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        /// <summary>Raised when the form closes.</summary>
+        public event EventHandler Closing;
+
+        /// <summary>Closes the form.</summary>
+        public void Close()
+        {
+            Visible = false;
+            Closing?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>Raised before the mode changes, while Mode is still the old one.</summary>
         public event EventHandler ModeChanging;
@@ -66,6 +79,7 @@ namespace Autodesk.Map.IM.Forms
         {
             ModeChanging?.Invoke(this, EventArgs.Empty);
             Mode = mode;
+            ModeChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Shows the current data of the records again.</summary>

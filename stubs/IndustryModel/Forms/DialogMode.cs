@@ -10,5 +10,17 @@ namespace Autodesk.Map.IM.Forms
         Edit,
         Normal = View,
         ReadOnly = View,
+        ViewRecord = View,
+        Update = Edit,
+        DataSelect = Search,
+        New = 100,
+        Delete,
+        Detached,
+        Insert = New,
+        Add = New,
+        NewRecord = New,
+        Editing = Edit,
+        Idle = View,
+        Show = View,
     }
 }

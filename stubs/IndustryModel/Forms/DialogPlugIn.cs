@@ -19,11 +19,13 @@ namespace Autodesk.Map.IM.Forms
                 if (dialog != null)
                 {
                     dialog.ModeChanging -= OnModeChanging;
+                    dialog.ModeChanged -= OnModeChanged;
                 }
                 dialog = value;
                 if (dialog != null)
                 {
                     dialog.ModeChanging += OnModeChanging;
+                    dialog.ModeChanged += OnModeChanged;
                 }
             }
         }
@@ -54,6 +56,21 @@ namespace Autodesk.Map.IM.Forms
         public event MenuEventHandler InitContextMenu;
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
+
+        /// <summary>Raised after the form's mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        public void OnModeChanged(object sender, EventArgs e) => ModeChanged?.Invoke(sender, e);
+
+        /// <summary>Raised before the form inserts its new record; a handler may cancel.</summary>
+        public event RecordModifyCancelEventHandler RecordInserting;
+
+        public void OnRecordInserting(object sender, RecordModifyCancelEventArgs e) => RecordInserting?.Invoke(sender, e);
+
+        /// <summary>The form's tool bar is built.</summary>
+        public event ToolBarEventHandler InitToolBar;
+
+        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 

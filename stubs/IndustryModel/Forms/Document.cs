@@ -23,7 +23,13 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The open document of the connection, or null.</summary>
         internal static Document Of(TBConnection connection) => connection != null && documents.TryGetValue(connection, out var document) ? document : null;
 
+        /// <summary>Redraws the document's map and explorer.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
+
         public Application ApplicationObject => Application;
+
+        /// <summary>The report engine of the document (its report templates).</summary>
+        public Report.ReportEngine ReportEngine => new Report.ReportEngine(Connection);
 
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);

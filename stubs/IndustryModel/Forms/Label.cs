@@ -13,5 +13,8 @@ namespace Autodesk.Map.IM.Forms
         public string ToolTipText { get; set; } = string.Empty;
 
         public System.Drawing.Color ForeColor { get; set; } = System.Drawing.Color.Black;
+
+        /// <summary>The label's control on the desktop form.</summary>
+        public System.Windows.Forms.Label Desktop { get; } = new System.Windows.Forms.Label();
     }
 }

@@ -12,6 +12,11 @@ namespace Autodesk.Map.IM.Forms
 
         public string ImageName { get; set; }
 
+        /// <summary>The name of the host picture the button shows.</summary>
+        public string PictureFile { get; set; }
+
+        public bool Enabled { get; set; } = true;
+
         /// <summary>The name of the host image the button shows on a document tool bar.</summary>
         public string ImageKey { get; internal set; }
 

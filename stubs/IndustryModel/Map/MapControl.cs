@@ -169,6 +169,9 @@ namespace Autodesk.Map.IM.Map
         /// geometry; the features are inserted, below the parent feature (FID_PARENT) when one is
         /// given. Stops at the first missing answer, or after one feature for a single digitize.
         /// </summary>
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt)
+            => DigitizeFeatures(featureClass, type, prompt, null, false);
+
         public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature = null)
             => InsertGeometries(featureClass, type, prompt, singleFeature, parentFeature);
 

@@ -24,5 +24,7 @@ namespace Autodesk.Map.IM.Settings
         Connection,
         SERVER,
         MapSetting,
+        KeyFromSystem,
+        PerUser,
     }
 }

@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Toolbars,
+        GB,
     }
 }

@@ -126,6 +126,12 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
 
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, false, Workflow.ExecutionTarget.Client);
+
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
+
         /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
         public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)
         {
@@ -144,6 +150,53 @@ namespace Autodesk.Map.IM.Update
                 command.ExecuteNonQuery();
             }
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} ({caption}){(parent == null ? string.Empty : " under " + parent.Name)}");
+        }
+
+        /// <summary>Deletes the workflow (its TB_WORKFLOW row); with children, the workflows below it too.</summary>
+        public void RemoveWorkflow(string name, bool removeChildren)
+        {
+            if (!TBConnection.ExistsTable("TB_WORKFLOW"))
+            {
+                return;
+            }
+            if (removeChildren)
+            {
+                ExecuteSql("DELETE FROM TB_WORKFLOW WHERE ID_PARENT IN (SELECT ID FROM TB_WORKFLOW WHERE NAME = @name)", ("@name", name));
+            }
+            ExecuteSql("DELETE FROM TB_WORKFLOW WHERE NAME = @name", ("@name", name));
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} removed");
+        }
+
+        /// <summary>Drops the feature class's table and its TB_DICTIONARY row.</summary>
+        public void DropFeatureClass(string featureClassName)
+        {
+            Execute($"DROP TABLE IF EXISTS {featureClassName}");
+            if (TBConnection.ExistsTable("TB_DICTIONARY"))
+            {
+                ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
+            }
+        }
+
+        /// <summary>Deletes the topology (its TB_TOPOLOGY row).</summary>
+        public void DropTopology(string topologyName)
+        {
+            if (TBConnection.ExistsTable("TB_TOPOLOGY"))
+            {
+                ExecuteSql("DELETE FROM TB_TOPOLOGY WHERE NAME = @name", ("@name", topologyName));
+            }
+        }
+
+        /// <summary>
+        /// Creates a utility (TB_UTILITY row) of the line and point classes, with its logical topology
+        /// (TB_TOPOLOGY row) of both classes.
+        /// </summary>
+        public void CreateUtility(string utilityName, string lineFeatureClassName, string[] lineAttributeClassNames, string pointFeatureClassName, string[] pointAttributeClassNames, double tolerance, string topologyName, bool createConnectionClass)
+        {
+            Execute("CREATE TABLE IF NOT EXISTS TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT)");
+            ExecuteSql("INSERT INTO TB_UTILITY (NAME, LINE_FEATURE_CLASS, POINT_FEATURE_CLASS) VALUES (@name, @line, @point)", ("@name", utilityName), ("@line", lineFeatureClassName), ("@point", pointFeatureClassName));
+            Execute("CREATE TABLE IF NOT EXISTS TB_TOPOLOGY (ID INTEGER PRIMARY KEY, NAME TEXT, TYPE TEXT, F_CLASSES TEXT)");
+            ExecuteSql("INSERT INTO TB_TOPOLOGY (NAME, TYPE, F_CLASSES) VALUES (@name, 'LOGICAL', @classes)", ("@name", topologyName), ("@classes", lineFeatureClassName + "," + pointFeatureClassName));
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Utility {utilityName} ({lineFeatureClassName}, {pointFeatureClassName}), topology {topologyName}");
         }
 
         /// <summary>Runs the SQL with its parameters; answers the number of rows it changed.</summary>

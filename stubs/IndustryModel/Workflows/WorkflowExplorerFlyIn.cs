@@ -34,6 +34,18 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in title: {title}");
         }
 
+        /// <summary>Shows a message above the workflow's controls.</summary>
+        public void ShowMessage(string message) => Editor.Output.WriteLine($"Workflow fly-in message: {message}");
+
+        /// <summary>The features the workflow made, to be shown when it ends.</summary>
+        public System.Collections.Generic.List<IM.Data.Feature> FeaturesForLaterDisplay { get; } = new System.Collections.Generic.List<IM.Data.Feature>();
+
+        public void RegisterFeatureForLaterDisplay(IM.Data.Feature feature)
+        {
+            FeaturesForLaterDisplay.Add(feature);
+            Editor.Output.WriteLine($"Workflow fly-in registers {feature.FeatureClass.Name} {feature.FID} for display");
+        }
+
         public void HideUserControls()
         {
             Control = null;

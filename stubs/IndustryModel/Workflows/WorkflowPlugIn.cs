@@ -8,5 +8,7 @@ namespace Autodesk.Map.IM.Workflows
         public WorkflowSupport WorkflowSupport { get; set; }
 
         public global::Autodesk.Map.IM.Forms.Document Document => WorkflowSupport?.Document;
+
+        public global::Autodesk.Map.IM.Forms.Application Application => Document?.Application;
     }
 }

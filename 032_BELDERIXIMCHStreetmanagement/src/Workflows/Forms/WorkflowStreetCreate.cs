@@ -3,6 +3,8 @@ using Autodesk.Map.IM.Workflows;
 using log4net;
 using System.Drawing;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button;
+using Label = System.Windows.Forms.Label;
 
 namespace BELDERIX.IM.CH.Streetmanagement.Workflows.Forms
 {

@@ -9,6 +9,10 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            String,
+            SimpleText,
+            ComboBox,
+            ComboBox_TreeView,
         }
 
         public enum InputType
@@ -17,6 +21,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             LikeStringInput,
             NumberInput,
             List,
+            Object,
         }
 
         public PositionFinderEntry()

@@ -29,5 +29,6 @@ namespace Autodesk.Map.IM.Data.Provider
         NString,
         Long,
         DbInt64,
+        Varchar2,
     }
 }

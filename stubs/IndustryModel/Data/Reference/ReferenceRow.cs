@@ -15,8 +15,9 @@ namespace Autodesk.Map.IM.Data.Reference
             Name = name;
         }
 
+        /// <summary>A new row, named later (its name is empty until then).</summary>
         public ReferenceRow(FeatureClass featureClass)
-            : this(featureClass, null)
+            : this(featureClass, string.Empty)
         {
         }
 

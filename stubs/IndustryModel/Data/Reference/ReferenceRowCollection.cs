@@ -23,6 +23,8 @@ namespace Autodesk.Map.IM.Data.Reference
             return list;
         }
 
+        public bool ExistsReferenceRow(FeatureClass featureClass, string name) => GetReferenceRow(featureClass, name) != null;
+
         /// <summary>The reference row of that name of the feature class, or null.</summary>
         public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
 

@@ -28,6 +28,9 @@ namespace Autodesk.Map.IM.Data.Sys
 
         public string ConnectionString => Database?.ConnectionString;
 
+        /// <summary>Whether the user signed in is the system user (TBSYS).</summary>
+        public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase);
+
         private readonly Users users = new Users();
 
         /// <summary>

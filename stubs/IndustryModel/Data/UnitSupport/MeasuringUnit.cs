@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        Ohm,
+        CubicMetre_M3,
+        Metre_M = Meter,
     }
 }

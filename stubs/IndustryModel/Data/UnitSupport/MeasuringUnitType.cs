@@ -11,5 +11,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Area,
         PlaneCoordinate,
         Angular,
+        Distance,
+        Resistance,
+        MeasuringUnitType_Volume,
+        MeasuringUnitType_Length = Length,
     }
 }

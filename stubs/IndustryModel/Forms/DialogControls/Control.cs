@@ -25,6 +25,12 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         /// <summary>Whether the user changed the value since the record was shown.</summary>
         public bool ValueChanged { get; set; }
 
+        /// <summary>The value as the form shows it.</summary>
+        public string DisplayValue => Value;
+
+        /// <summary>The text of the control's caption.</summary>
+        public string Caption { get; set; }
+
         /// <summary>The value of the form's column that the control shows (DBNull when empty).</summary>
         public object ColumnValue { get; set; } = System.DBNull.Value;
 

@@ -14,5 +14,8 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         /// <summary>The FID of the current record.</summary>
         public long Fid() => Fids[0];
+
+        /// <summary>Reloads the record shown (the stand-in's form reads it from the database each time; it says so).</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Record {string.Join(",", Fids)} reloaded");
     }
 }

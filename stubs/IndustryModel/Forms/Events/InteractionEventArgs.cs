@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
+        /// <summary>The data the interaction was started with.</summary>
+        public object Data { get; set; }
     }
 }

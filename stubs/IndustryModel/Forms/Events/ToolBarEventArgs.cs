@@ -6,5 +6,9 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
+        /// <summary>The form's tool bar, to which the plug-ins add their buttons.</summary>
+        public ToolBar ToolBar { get; set; }
     }
+
+    public delegate void ToolBarEventHandler(object sender, ToolBarEventArgs e);
 }

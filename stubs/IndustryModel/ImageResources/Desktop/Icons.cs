@@ -8,6 +8,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
     {
         public static Icon open_14x1416 => Icon.FromHandle(new Bitmap(14, 14).GetHicon());
 
+        public static Icon Copy16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+
         public static Icon GetIcon(IconNames name) => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
     }
 }

@@ -6,6 +6,8 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
 {
     public static class TiffFactory
     {
+        public static Image GetImage(TiffNames name) => GetImage(name, true);
+
         public static Image GetImage(TiffNames name, bool small, bool themed = false) => new Bitmap(small ? 16 : 32, small ? 16 : 32);
     }
 }

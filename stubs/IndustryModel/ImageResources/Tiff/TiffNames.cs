@@ -15,5 +15,10 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        EspGroupLayer,
+        FeaHighlight,
+        FeaSelectByGeometry,
+        GenOptions,
+        zoomtoselectedfeature16_icon,
     }
 }

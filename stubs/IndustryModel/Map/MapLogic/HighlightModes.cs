@@ -16,5 +16,8 @@ namespace Autodesk.Map.IM.Map.MapLogic
         Active,
         FlashSelectionNonPersisting,
         HighlightAll,
+        AddHighlight,
+        Central,
+        DisplayObject,
     }
 }

@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
     public enum ContainerButtons
     {
         None,
+        OkCancel,
+        Close,
     }
 }

@@ -8,7 +8,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
 {
     public interface IWorkflowContainer
     {
-        void AddUserControl(Control userControl);
+        void AddUserControl(IWorkflowUserControl userControl);
 
         /// <summary>Raised when the user closes the container with OK or Cancel.</summary>
         event EventHandler Closed;

@@ -9,7 +9,15 @@ namespace Autodesk.Map.IM.Workflows.Forms
             IsGroupBoxVisible = isGroupBoxVisible;
         }
 
+        public RadioButtonData(WorkflowSupport workflowSupport, string key, string title, string settingsThema, string settingsKey)
+            : this(workflowSupport, key, title, true, settingsThema, settingsKey)
+        {
+        }
+
         public bool IsGroupBoxVisible { get; }
+
+        /// <summary>The item whose radio button is checked.</summary>
+        public DataItem CheckedItem => SelectedItem;
 
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
 
@@ -31,6 +39,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
             public string Text { get; }
 
             public string Key { get; }
+
+            /// <summary>The item's key, as the checked item tells it.</summary>
+            public object Tag => Key;
 
             public bool IsDefault { get; }
 

@@ -5,6 +5,6 @@ namespace Autodesk.Map.IM.Workflows.Forms
     public static class WorkflowContainerFactory
     {
         public static IWorkflowContainer Create(WorkflowSupport workflowSupport, ContainerButtons buttons, string title, bool autoFocus = true) =>
-            new WorkflowContainer(title);
+            new GeneralWorkflowContainerDesktop(title);
     }
 }

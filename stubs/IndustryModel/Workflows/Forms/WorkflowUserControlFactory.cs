@@ -1,16 +1,25 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.WorkflowUserControlFactory: makes
 // the user control of a workflow's data (a combo box, check boxes, or the selection's caption);
-// the control's Tag is the data, which the control keeps up to date.
+// the control's Tag is the data, which the control keeps up to date. A report choice lists the reports;
+// a double-click on one raises the control's DoubleClick.
 using System.Linq;
 using System.Windows.Forms;
+using Autodesk.Map.IM.Forms.Report;
 
 namespace Autodesk.Map.IM.Workflows.Forms
 {
     public static class WorkflowUserControlFactory
     {
-        public static Control Create(WorkflowData data)
+        private class UserControlPanel : FlowLayoutPanel, IChooseReportControl
         {
-            var panel = new FlowLayoutPanel { Name = data.Key, Tag = data, AutoSize = true, FlowDirection = FlowDirection.TopDown };
+            public WorkflowData Data => Tag as WorkflowData;
+
+            public void RaiseDoubleClick() => OnDoubleClick(System.EventArgs.Empty);
+        }
+
+        public static IWorkflowUserControl Create(WorkflowData data)
+        {
+            var panel = new UserControlPanel { Name = data.Key, Tag = data, AutoSize = true, FlowDirection = FlowDirection.TopDown };
             panel.Controls.Add(new Label { Text = data.Title, AutoSize = true });
             switch (data)
             {
@@ -23,10 +32,17 @@ namespace Autodesk.Map.IM.Workflows.Forms
                 case CheckBoxData checkBoxData:
                     panel.Controls.AddRange(checkBoxData.AvailableItems.Select(item =>
                     {
-                        var checkBox = new CheckBox { Text = item.Text, Checked = item.Checked, AutoSize = true };
+                        var checkBox = new CheckBox { Name = item.Text, Text = item.Text, Checked = item.Checked, AutoSize = true };
                         checkBox.CheckedChanged += (sender, e) => item.Checked = checkBox.Checked;
                         return (Control)checkBox;
                     }).ToArray());
+                    break;
+                case ChooseReportData reportData:
+                    var listBox = new ListBox { Name = data.Key + "ListBox" };
+                    listBox.Items.AddRange(reportData.AvailableReports.ToArray());
+                    listBox.SelectedIndexChanged += (sender, e) => reportData.SelectedReport = listBox.SelectedItem as Report;
+                    listBox.DoubleClick += (sender, e) => panel.RaiseDoubleClick();
+                    panel.Controls.Add(listBox);
                     break;
             }
             return panel;

@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class TopologyList : List<Topology>
     {
+        private TBConnection connection;
+
         public TopologyList()
         {
         }
@@ -16,13 +18,14 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         /// <summary>The topologies of the document (its TB_TOPOLOGY table).</summary>
         public TopologyList(TBConnection connection)
         {
+            this.connection = connection;
             AddRange(Read(connection));
         }
 
         /// <summary>The topology of that name, or null.</summary>
         internal static TopologyList Read(TBConnection connection)
         {
-            var list = new TopologyList();
+            var list = new TopologyList { connection = connection };
             if (connection.Database == null || !connection.ExistsTable("TB_TOPOLOGY"))
             {
                 return list;
@@ -42,6 +45,25 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
                 }
             }
             return list;
+        }
+
+        /// <summary>Writes the topology's caption (TB_TOPOLOGY.CAPTION, added when missing).</summary>
+        public void Update(Topology topology)
+        {
+            var database = connection.Database;
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT count(*) FROM pragma_table_info('TB_TOPOLOGY') WHERE name = 'CAPTION'", database))
+            {
+                if (Convert.ToInt64(command.ExecuteScalar()) == 0)
+                {
+                    new Mono.Data.Sqlite.SqliteCommand("ALTER TABLE TB_TOPOLOGY ADD COLUMN CAPTION TEXT", database).ExecuteNonQuery();
+                }
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("UPDATE TB_TOPOLOGY SET CAPTION = @caption WHERE ID = @id", database))
+            {
+                command.Parameters.AddWithValue("@caption", topology.Caption);
+                command.Parameters.AddWithValue("@id", topology.ID);
+                command.ExecuteNonQuery();
+            }
         }
 
         public Topology this[string name] => this.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 
 namespace Autodesk.Map.IM.Workflows.Forms
 {
-    internal class WorkflowContainer : UserControl, IWorkflowContainer
+    public class GeneralWorkflowContainerDesktop : UserControl, IWorkflowContainer
     {
         private readonly FlowLayoutPanel controls = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoScroll = true };
 
-        public WorkflowContainer(string title)
+        public GeneralWorkflowContainerDesktop(string title)
         {
             Text = title;
             var toolStrip = new ToolStrip { Dock = DockStyle.Bottom };
@@ -30,8 +30,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public WorkflowDataList DataList { get; } = new WorkflowDataList();
 
-        public void AddUserControl(Control userControl)
+        public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
+            var userControl = (Control)workflowUserControl;
             controls.Controls.Add(userControl);
             if (userControl.Tag is WorkflowData data)
             {
