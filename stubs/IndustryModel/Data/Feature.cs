@@ -40,7 +40,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>
         /// The features this one belongs to: those its FID_ATTR (attribute feature of a utility
-        /// geometry) and FID_PARENT columns refer to.
+        /// geometry) and FID_PARENT columns refer to, and those its other relation columns (foreign
+        /// keys to a parent class) refer to.
         /// </summary>
         public FeatureList ParentFeatures
         {
@@ -59,6 +60,14 @@ namespace Autodesk.Map.IM.Data
                         }
                     }
                 }
+                foreach (var relation in RelationsOfThisClass(asChild: true))
+                {
+                    var reference = Attributes[relation.ChildColumnName];
+                    if (reference != null && !reference.IsDBNull && relation.ParentFeatureClass.GetFeature(reference.ValueLong) is Feature parent)
+                    {
+                        parents.Add(parent);
+                    }
+                }
                 return parents;
             }
         }
@@ -72,15 +81,29 @@ namespace Autodesk.Map.IM.Data
         /// The compound feature that this part belongs to: the feature of the compound class that
         /// FID_PARENT references; null when there is none.
         /// </summary>
-        /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
+        /// <summary>
+        /// The parts of a compound feature (the rows of its child class whose FID_PARENT is this
+        /// feature), and the features whose relation column (a foreign key to this class) holds this one.
+        /// </summary>
         public FeatureList ChildFeatures
         {
             get
             {
                 var child = FeatureClass.CompoundChildFeatureClass;
-                return child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+                var children = child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+                foreach (var relation in RelationsOfThisClass(asChild: false))
+                {
+                    children.AddRange(relation.ChildFeatureClass.GetFeatures($"{relation.ChildColumnName} = {FID}"));
+                }
+                return children;
             }
         }
+
+        /// <summary>The relations (foreign keys other than FID_ATTR and FID_PARENT) in which this feature's class is the child or the parent.</summary>
+        private System.Collections.Generic.IEnumerable<Relation> RelationsOfThisClass(bool asChild) =>
+            FeatureClass.Connection.Relations.Where(r => !string.Equals(r.ChildColumnName, "FID_ATTR", System.StringComparison.OrdinalIgnoreCase)
+                && !string.Equals(r.ChildColumnName, "FID_PARENT", System.StringComparison.OrdinalIgnoreCase)
+                && string.Equals((asChild ? r.ChildFeatureClass : r.ParentFeatureClass).Name, FeatureClass.Name, System.StringComparison.OrdinalIgnoreCase)).ToList();
 
         public Feature CompoundParentFeature
         {
