@@ -3,9 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Settings;
 using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Workflows.Forms;
 using Belderix.Host;
+using BELDERIX.IM.CH.Streetmanagement.Controllers;
 using BELDERIX.IM.CH.Streetmanagement.DataModel;
+using BELDERIX.IM.CH.Streetmanagement.DialogPlugins;
+using BELDERIX.IM.CH.Streetmanagement.ObjectRules;
+using BELDERIX.IM.CH.Streetmanagement.Settings;
 using Xunit;
 
 namespace BELDERIX.IM.CH.Streetmanagement.Tests
@@ -65,10 +73,116 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
             return rows.ToArray();
         }
 
-        [Fact]
-        public void DataModelUpdateMakesTheTablesWorkflowsSearchesRedirectsAndRules()
+        private Dialog Form(string className, string definition)
         {
-            File.WriteAllText("/tmp/sm-msgs.txt", string.Join("\n", update.Messages.Select(m => m.Key + ": " + m.Value)) + "\n----\n" + output);
+            Sql("CREATE TABLE IF NOT EXISTS TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT)");
+            Sql($"INSERT INTO TB_FORMS VALUES ('{className}.xml', '<Forms><Form FeatureClass=\"{className}\">{definition}</Form></Forms>')");
+            return session.Document.Dialogs.Item(Connection.FeatureClasses[className]);
+        }
+
+        [Fact]
+        public void DataModelUpdateMakesTheTablesSearchesRedirectsWorkflowsAndRules()
+        {
+            Assert.Contains("SM_RS_ANCHOR_LINE", Rows("SELECT name FROM sqlite_master WHERE type = 'table'"));
+            Assert.Equal(new[] { "6000", "6001", "6002", "6003", "6100", "6101" }, Rows("SELECT ID FROM TB_POSITION_FINDER ORDER BY ID"));
+            Assert.Equal(new[] { "SM_CO_SECTION_L.FID_SECTION>SM_CO_SECTION.FID", "SM_ST_STREET_L.FID_ATTR>SM_ST_STREET.FID", "SM_CO_SECTION_A.FID_SECTION>SM_CO_SECTION.FID" },
+                Rows("SELECT F_TABLE_NAME || '.' || F_COLUMN_NAME || '>' || DIALOG_TABLE_NAME || '.' || DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT ORDER BY ID"));
+            Assert.Equal(new[] { "GBSM_ACQUISITION", "SMStreetCreate", "SMCOSection Create", "RSPositionDetailCreate", "GBSM_ANALYZE", "GBSM_REPORT", "SMAnPrintReport" },
+                Rows("SELECT NAME FROM TB_WORKFLOW ORDER BY ID"));
+            Assert.Equal(8, Connection.RuleBases.Count(r => r.RuleDef.Name == "GB_Update_HelpLineBySign_AU"));
+            Assert.Equal(new[] { "SM_RS_POSITION" }, Connection.RuleBases.Where(r => r.RuleDef.Name == "GB_Update_HelpLinesByPosition_AU").Select(r => r.FeatureClass.Name));
+
+            // The steps ran once: a second update finds the document at the last version.
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            Assert.Equal(3, Rows("SELECT ID FROM TB_GN_INFO_REDIRECT").Length);
+            Assert.Equal(new[] { "33" }, Rows("SELECT count(*) FROM SM_RC_RECONST_MOD"));
+        }
+
+        private void SaveSettings(string autoCreateHelplines) =>
+            session.UseOptionPage(new GbSmSettingsOptionPage { Document = session.Document }, new[] { "coBo_AutoCreateHelplines=" + autoCreateHelplines, "coBo_SetCoSectionsCalc=" + new SmCalcLists().getCoSectionsCalcList().Keys.First() });
+
+        [Fact]
+        public void SettingsPageStoresTheSectionCalculationAndTheHelpLineSwitch()
+        {
+            SaveSettings("Ja");
+
+            Assert.Equal("True", session.Document.Settings.ReadString("ThemaStrassenmanagement", "AutoCreateHelplines", Dependency.PerUser));
+            Assert.Equal(new SmCalcLists().getCoSectionsCalcList().Values.First(), session.Document.Settings.ReadInt32("ThemaStrassenmanagement", "Calculate.CoSections.Default", Dependency.PerUser, -1));
+            Assert.True(StreetmanagementSettings.Instance.AutoCreateHelplines);
+        }
+
+        [Fact]
+        public void HelpLineRulesDrawTheLineFromThePositionToItsSignAndFollowAMovedPosition()
+        {
+            var rules = new HelpLineFeatureRules { Connection = Connection };
+            Sql("INSERT INTO SM_RS_POSITION (FID, GEOM) VALUES (1, 'POINT (0 0)'); INSERT INTO SM_RS_SIGN (FID, GEOM, FID_RS_POSITION) VALUES (2, 'POINT (3 4)', 1)");
+            var sign = Connection.FeatureClasses["SM_RS_SIGN"].GetFeature(2);
+
+            SaveSettings("Nein");
+            rules.GB_Update_HelpLineBySign_AU(new[] { new FeatureEventArgs(sign) });
+            Assert.Empty(Rows("SELECT FID FROM SM_RS_ANCHOR_LINE"));
+
+            SaveSettings("Ja");
+            rules.GB_Update_HelpLineBySign_AU(new[] { new FeatureEventArgs(sign) });
+            Assert.Equal(new[] { "LINESTRING (0 0, 3 4)|1|2|1" }, Rows("SELECT GEOM || '|' || FID_RS_POSITION || '|' || FID_RS_SIGN || '|' || GB_SYSTEM_CREATED FROM SM_RS_ANCHOR_LINE"));
+
+            Sql("UPDATE SM_RS_POSITION SET GEOM = 'POINT (1 1)'");
+            rules.GB_Update_HelpLinesByPosition_AU(new[] { new FeatureEventArgs(Connection.FeatureClasses["SM_RS_POSITION"].GetFeature(1)) });
+            Assert.Equal(new[] { "LINESTRING (1 1, 3 4)" }, Rows("SELECT GEOM FROM SM_RS_ANCHOR_LINE"));
+
+            // A line the user drew (no system flag) is left as it is.
+            Sql("UPDATE SM_RS_ANCHOR_LINE SET GB_SYSTEM_CREATED = 0; UPDATE SM_RS_POSITION SET GEOM = 'POINT (2 2)'");
+            rules.GB_Update_HelpLinesByPosition_AU(new[] { new FeatureEventArgs(Connection.FeatureClasses["SM_RS_POSITION"].GetFeature(1)) });
+            Assert.Equal(new[] { "LINESTRING (1 1, 3 4)" }, Rows("SELECT GEOM FROM SM_RS_ANCHOR_LINE"));
+        }
+
+        [Fact]
+        public void StreetFormCopiesTheShownLengthIntoTheStreet()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (1, 'Bahnhofstrasse')");
+            var dialog = Form("SM_ST_STREET", "<Button Name=\"$SMCOPYLENGTHGEOM\" />");
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("$length") { Value = "123.5" });
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoStreetDialogPlugIn() }, new[] { 1L }, new[] { "$SMCOPYLENGTHGEOM" });
+
+            Assert.Equal(new[] { "123.5" }, Rows("SELECT LENGTH FROM SM_ST_STREET"));
+        }
+
+        [Fact]
+        public void ReconstructionFormLinksTheStreetChosenInTheAddWindowOnce()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (1, 'Bahnhofstrasse'), (2, 'Seestrasse'); INSERT INTO SM_RC_RECONSTR (FID, NAME_NUMBER) VALUES (10, 'Sanierung 2026')");
+            var dialog = Form("SM_RC_RECONSTR", "<TreeView Name=\"$APISTREETDETAILLIST\" /><Button Name=\"$APIBTNADDSTREET\" />");
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmRcReconstrDialogPlugIn() }, new[] { 10L },
+                new[] { "$APIBTNADDSTREET", "textBoxSearch=see", "buttonSearch", "listBoxFeatures=Seestrasse", "buttonOk", "$APIBTNADDSTREET", "listBoxFeatures=Seestrasse", "buttonOk" });
+
+            Assert.Equal(new[] { "10|2" }, Rows("SELECT FID_RECONSTRUCTION || '|' || FID_STREET FROM SM_RC_STREET_RECONSTR"));
+        }
+
+        [Fact]
+        public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
+        {
+            Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
+            var plugIn = new GBStreetmanagementWorkflows { WorkflowSupport = session.WorkflowSupport };
+            var reports = new ChooseReportData(plugIn.WorkflowSupport, "reportData", session.Document.ReportEngine.Reports(), "ThemaStrassenmanagement", "GenerateReportData");
+            ShowContainer(plugIn.wfGenerateReport_Closed, (IWorkflowUserControl)WorkflowUserControlFactory.Create(reports));
+            session.Execute("WFBUTTON Cancel");
+            ShowContainer(plugIn.wfGenerateReport_Closed, (IWorkflowUserControl)WorkflowUserControlFactory.Create(reports));
+
+            session.Execute("WFCONTROL reportDataListBox=Signale");
+            session.Execute("WFBUTTON OK");
+
+            Assert.DoesNotContain("Report preview: Strassenzustand", output.ToString());
+            Assert.Contains("Report preview: Signale", output.ToString());
+        }
+
+        private void ShowContainer(EventHandler closed, IWorkflowUserControl control)
+        {
+            var container = WorkflowContainerFactory.Create(session.WorkflowSupport, ContainerButtons.OkCancel, "Strassenmanagement", false);
+            container.AddUserControl(control);
+            container.Closed += closed;
+            session.WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(container);
         }
     }
 }

@@ -88,7 +88,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button and Label elements of the
+        /// Puts on the form the API controls its design names: the Button, Label and TreeView elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -114,6 +114,10 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "Label")
                         {
                             Controls.Add(new Label(name));
+                        }
+                        else if (element.Name == "TreeView")
+                        {
+                            Controls.Add(new TreeView(name));
                         }
                     }
                 }
