@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Forms;
@@ -161,6 +162,39 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void SectionFormCalculatesTheAreaAndTellsWhatIsMissing()
+        {
+            Sql("INSERT INTO SM_CO_SECTION (FID, LENGTH, WIDTH) VALUES (1, 100, 6.5), (2, 80, NULL)");
+            var dialog = Form("SM_CO_SECTION", "<Button Name=\"$SMCALCSECTION\" />");
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoSectionDialogPlugIn() }, new[] { 1L }, new[] { "Flächenberechnung/CoSectionArea" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoSectionDialogPlugIn() }, new[] { 2L }, new[] { "Flächenberechnung/CoSectionArea", "OK" });
+
+            Assert.Equal(new[] { "1|650", "2|" }, Rows("SELECT FID || '|' || COALESCE(AREA, '') FROM SM_CO_SECTION ORDER BY FID"));
+            Assert.Contains("Fläche", output.ToString().Substring(output.ToString().LastIndexOf("Clicked")));
+        }
+
+        [Fact]
+        public void InspectionFormCalculatesTheConditionValueOfTheBituminousDamages()
+        {
+            Sql("INSERT INTO SM_CO_INSPECTION (FID, ID_DAM_EXT_COATING_DAMAGE, ID_DAM_SEV_COATING_DAMAGE, ID_DAM_EXT_PATCH, ID_DAM_SEV_PATCH) VALUES (1, 2, 3, 1, 2);" +
+                "INSERT INTO SM_CO_INSPECTION (FID, ID_DAM_EXT_COATING_DAMAGE, ID_DAM_SEV_COATING_DAMAGE, ID2_DAM_EXT_PATCH, ID2_DAM_SEV_PATCH) VALUES (2, 2, 3, 1, 1);" +
+                "INSERT INTO SM_CO_INSPECTION (FID, ID_DAM_EXT_STRUCTURAL_DAMAGE, ID_DAM_SEV_STRUCTURAL_DAMAGE) VALUES (3, 5, 5)");
+            var dialog = Form("SM_CO_INSPECTION", "<Button Name=\"$APICALCCONDITIONVALUE\" />");
+            var button = (Button)null;
+            foreach (var fid in new[] { 1L, 2L, 3L })
+            {
+                session.ShowForm(dialog, new DialogPlugIn[] { new SmCoInspectionDialogPlugIn() }, new[] { fid }, new string[0]);
+                button = (Button)dialog.Controls.ApiItem("$APICALCCONDITIONVALUE");
+                dialog.ChangeMode(DialogMode.Edit);
+                RunWithAnswers(button.PerformClick, "OK");
+            }
+
+            // (2 * 3 * 2 + 1 * 2 * 1) / 10; concrete and bituminous damages together are refused; at most 5.
+            Assert.Equal(new[] { "1|1.4", "2|", "3|5.0" }, Rows("SELECT FID || '|' || COALESCE(CONDITION_VALUE, '') FROM SM_CO_INSPECTION ORDER BY FID"));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
@@ -175,6 +209,16 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
 
             Assert.DoesNotContain("Report preview: Strassenzustand", output.ToString());
             Assert.Contains("Report preview: Signale", output.ToString());
+        }
+
+        private void RunWithAnswers(Action action, params string[] answers)
+        {
+            Editor.Answers.Clear();
+            answers.ToList().ForEach(Editor.Answers.Enqueue);
+            using (new DialogAnswerer(output))
+            {
+                action();
+            }
         }
 
         private void ShowContainer(EventHandler closed, IWorkflowUserControl control)
