@@ -32,7 +32,6 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         public StreetmanagementTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Start(null);
             Sql("CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, REPRESENTATION TEXT)");
             update = new DocumentStructure(Connection);
@@ -192,6 +191,20 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
 
             // (2 * 3 * 2 + 1 * 2 * 1) / 10; concrete and bituminous damages together are refused; at most 5.
             Assert.Equal(new[] { "1|1.4", "2|", "3|5.0" }, Rows("SELECT FID || '|' || COALESCE(CONDITION_VALUE, '') FROM SM_CO_INSPECTION ORDER BY FID"));
+        }
+
+        [Fact]
+        public void SignFormToolBarDrawsTheHelpLineAndMovesTheSignToANewPosition()
+        {
+            Sql("INSERT INTO SM_RS_POSITION (FID, GEOM) VALUES (1, 'POINT (0 0)'); INSERT INTO SM_RS_SIGN (FID, GEOM, FID_RS_POSITION) VALUES (2, 'POINT (3 4)', 1)");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["SM_RS_SIGN"]);
+
+            session.ShowFormToolBar(dialog, new DialogPlugIn[] { new SmRsSignDialogPlugIn() }, new[] { 2L },
+                new[] { "Hilfslinie erstellen", "Hilfslinie erstellen", "Post neue Signalposition erstellen", "10,10" });
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 3 4)" }, Rows("SELECT GEOM FROM SM_RS_ANCHOR_LINE"));
+            Assert.Equal(new[] { "2|POINT (10 10)|GeneratedSignPosition" },
+                Rows("SELECT p.FID || '|' || p.GEOM || '|' || p.NAME_NUMBER FROM SM_RS_POSITION p JOIN SM_RS_SIGN s ON s.FID_RS_POSITION = p.FID"));
         }
 
         [Fact]
