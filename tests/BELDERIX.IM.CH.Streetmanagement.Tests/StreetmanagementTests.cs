@@ -208,6 +208,19 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void PatchFormDigitizesAnAreaOfThePatchAndCalculatesItsArea()
+        {
+            Sql("INSERT INTO SM_PA_PATCH (FID, PATCH_LENGTH, PATCH_WIDTH) VALUES (1, 4, 2.5)");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["SM_PA_PATCH"]);
+
+            session.ShowFormToolBar(dialog, new DialogPlugIn[] { new SmPaPatchDialogPlugIn() }, new[] { 1L }, new[] { "Geometrie digital erfassen", "0,0;4,0;4,3;0,3" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmPaPatchDialogPlugIn() }, new[] { 1L }, new[] { "Flächenberechnung/CoSectionArea", "okButton", "OK" });
+
+            Assert.Equal(new[] { "POLYGON ((0 0, 4 0, 4 3, 0 3))|1" }, Rows("SELECT GEOM || '|' || FID_PA_PATCH FROM SM_PA_PATCH_A"));
+            Assert.Equal(new[] { "10" }, Rows("SELECT PATCH_AREA FROM SM_PA_PATCH"));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
