@@ -6,6 +6,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Settings;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows.Forms;
@@ -218,6 +219,30 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
 
             Assert.Equal(new[] { "POLYGON ((0 0, 4 0, 4 3, 0 3))|1" }, Rows("SELECT GEOM || '|' || FID_PA_PATCH FROM SM_PA_PATCH_A"));
             Assert.Equal(new[] { "10" }, Rows("SELECT PATCH_AREA FROM SM_PA_PATCH"));
+        }
+
+        [Fact]
+        public void RouteFormsWriteTheDecimalColourOfAChangedOrNewColour()
+        {
+            Sql("INSERT INTO SM_CS_PA_ROUTE (FID, NAME_NUMBER) VALUES (1, 'Parkleitroute'); INSERT INTO SM_WS_DRIVING_ROUTE (FID, NAME_NUMBER) VALUES (1, 'Winterdienst')");
+            foreach (var (className, plugIn) in new (string, DialogPlugIn)[] { ("SM_CS_PA_ROUTE", new SmCsPaRouteDialogPlugIn()), ("SM_WS_DRIVING_ROUTE", new SmWsDrivingRouteDialogPlugIn()) })
+            {
+                var dialog = Form(className, "<TreeView Name=\"$APITVROUTES\" /><TreeView Name=\"$APITVSIGNS\" /><TreeView Name=\"$APITVINFOS\" /><Button Name=\"$APIBTNHIGHLIGHTLINES\" />" +
+                    "<Button Name=\"$APIBTNUNHIGHLIGHTLINES\" /><Button Name=\"$APIBTNLINESSELECTINMAP\" /><Button Name=\"$APIBTNSIGNSSELECTINMAP\" />");
+                dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR") { Value = "#00FF00", ValueChanged = true });
+                dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR_DECIMAL"));
+                session.ShowForm(dialog, new[] { plugIn }, new[] { 1L }, new string[0]);
+
+                plugIn.OnRecordUpdating(dialog, new RecordModifyCancelEventArgs());
+                Assert.Equal(Convert.ToInt64("FF00FF00", 16).ToString(), dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value);
+
+                dialog.Controls.Item("DISPLAY_COLOR").Value = "#0000FF";
+                dialog.Controls.Item("DISPLAY_COLOR").ValueChanged = false;
+                plugIn.OnRecordUpdating(dialog, new RecordModifyCancelEventArgs());
+                Assert.Equal(Convert.ToInt64("FF00FF00", 16).ToString(), dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value);
+                plugIn.OnRecordInserting(dialog, new RecordModifyCancelEventArgs());
+                Assert.Equal(Convert.ToInt64("FF0000FF", 16).ToString(), dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value);
+            }
         }
 
         [Fact]
