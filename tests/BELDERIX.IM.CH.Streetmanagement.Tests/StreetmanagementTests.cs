@@ -246,6 +246,20 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void ParkingRouteFormLinksTheRouteLineAndSignpostPickedInTheMap()
+        {
+            Sql("INSERT INTO SM_CS_PA_ROUTE (FID, NAME_NUMBER) VALUES (1, 'P1'); INSERT INTO SM_CS_PA_ROUTE_L (FID, NAME_NUMBER) VALUES (500, 'Strecke A');" +
+                "INSERT INTO SM_CS_PA_SIGNPOST (FID, NAME_NUMBER) VALUES (600, 'Wegweiser 3')");
+            var dialog = Form("SM_CS_PA_ROUTE", "<TreeView Name=\"$APITVROUTES\" /><TreeView Name=\"$APITVSIGNS\" /><Button Name=\"$APIBTNHIGHLIGHTLINES\" />" +
+                "<Button Name=\"$APIBTNUNHIGHLIGHTLINES\" /><Button Name=\"$APIBTNLINESSELECTINMAP\" /><Button Name=\"$APIBTNSIGNSSELECTINMAP\" />");
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCsPaRouteDialogPlugIn() }, new[] { 1L }, new[] { "$APIBTNLINESSELECTINMAP", "500", "$APIBTNSIGNSSELECTINMAP", "600", "$APIBTNSIGNSSELECTINMAP", "500" });
+
+            Assert.Equal(new[] { "P1-Strecke A|1|500" }, Rows("SELECT NAME_NUMBER || '|' || FID_CS_PA_ROUTE || '|' || FID_CS_PA_ROUTE_L FROM SM_CS_PA_ROUTE_LINE"));
+            Assert.Equal(new[] { "P1-Wegweiser 3|1|600" }, Rows("SELECT NAME_NUMBER || '|' || FID_CS_PA_ROUTE || '|' || FID_CS_PA_SIGNPOST FROM SM_CS_PA_ROUTE_SIGNPOST"));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
