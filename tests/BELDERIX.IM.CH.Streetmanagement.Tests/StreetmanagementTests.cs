@@ -259,6 +259,41 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
             Assert.Equal(new[] { "P1-Wegweiser 3|1|600" }, Rows("SELECT NAME_NUMBER || '|' || FID_CS_PA_ROUTE || '|' || FID_CS_PA_SIGNPOST FROM SM_CS_PA_ROUTE_SIGNPOST"));
         }
 
+        /// <summary>Shows the choice of two kinds as the workflow does, checks one and confirms with the answers given.</summary>
+        private void RunChoiceWorkflow(string closedHandler, string key, string[][] items, string chosen, string answers)
+        {
+            var plugIn = new GBStreetmanagementWorkflows { WorkflowSupport = session.WorkflowSupport };
+            var data = new RadioButtonData(session.WorkflowSupport, key, "Bitte auswählen:", "ThemaStrassenmanagement", key)
+            {
+                AvailableItems = items.Select(i => new RadioButtonData.DataItem(i[0], i[1])).ToArray(),
+            };
+            var control = new RadioButtonControlDesktop(data);
+            var closed = typeof(GBStreetmanagementWorkflows).GetMethod(closedHandler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ShowContainer((EventHandler)Delegate.CreateDelegate(typeof(EventHandler), plugIn, closed), control);
+            ((System.Windows.Forms.RadioButton)control.Controls.Find(chosen, true)[0]).Checked = true;
+            session.Execute("WFBUTTON OK " + answers);
+        }
+
+        [Fact]
+        public void SectionWorkflowDigitizesTheSectionLineAndMakesItsSection()
+        {
+            RunChoiceWorkflow("wfSecCrCont_Closed", "CreateGeomType", new[] { new[] { "Abschnittfläche", "area" }, new[] { "Abschnittlinie", "line" } }, "line", "0,0;20,0");
+
+            Assert.Equal(new[] { "1" }, Rows("SELECT FID FROM SM_CO_SECTION"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 20 0)|1" }, Rows("SELECT GEOM || '|' || FID_SECTION FROM SM_CO_SECTION_L"));
+            Assert.Contains("Workflow fly-in registers SM_CO_SECTION 1 for display", output.ToString());
+        }
+
+        [Fact]
+        public void StreetWorkflowMakesAStreetWithoutGeometry()
+        {
+            RunChoiceWorkflow("wfStrCrCont_Closed", "CreateStreetType", new[] { new[] { "Strasse MIT Geometrie", "geom" }, new[] { "Strasse OHNE Geometrie", "without" } }, "without", "");
+
+            Assert.Equal(new[] { "1" }, Rows("SELECT FID FROM SM_ST_STREET"));
+            Assert.Empty(Rows("SELECT FID FROM SM_ST_STREET_L"));
+            Assert.EndsWith("Workflow fly-in hidden", output.ToString().TrimEnd());
+        }
+
         [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
