@@ -295,6 +295,18 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void ReconstructionDetailFormCalculatesTheCostsOfAllRecordsOfTheFilter()
+        {
+            Sql("INSERT INTO SM_RC_RECONSTR_DETAIL (FID, QUANTITY, COST_PER_UNIT) VALUES (1, 10, 12.5), (2, 3, 4), (3, NULL, 4)");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["SM_RC_RECONSTR_DETAIL"]);
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmRcReconstrDetailDialogPlugIn() }, new[] { 1L, 2L, 3L },
+                new[] { "Berechnungen/Kosten berechnen", "allInFilterRadioButton", "okButton", "OK" });
+
+            Assert.Equal(new[] { "1|125", "2|12", "3|" }, Rows("SELECT FID || '|' || COALESCE(COST_DETAIL, '') FROM SM_RC_RECONSTR_DETAIL ORDER BY FID"));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
