@@ -307,6 +307,41 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void AutofieldsPageSwitchesTheCreationStampsOfTheModulesRules()
+        {
+            session.UseOptionPage(new OptionPageSaveDate { Document = session.Document, IsWriteable = true }, new[] { "dateCreationCheckBox=True", "userCreationCheckBox=True" });
+            var street = Connection.FeatureClasses["SM_ST_STREET"].CreateFeature();
+
+            new DateCreationFeatureRule { Connection = Connection }.GB_Insert_DateCreation_BI(new[] { new FeatureCancelEventArgs(street) }, "DATE_CREATION");
+            new UserCreationFeatureRule { Connection = Connection }.GB_Insert_UserCreation_BI(new[] { new FeatureCancelEventArgs(street) }, "USER_CREATION");
+
+            Assert.Equal("True", session.Document.Settings.ReadString("ThemaStrassenmanagement", "DateSet.DateCreationAutoSetEnabled.Default", Dependency.Config));
+            Assert.InRange(DateTime.Now - street.Attributes["DATE_CREATION"].ValueDateTime, TimeSpan.Zero, TimeSpan.FromMinutes(1));
+            Assert.False(street.Attributes["USER_CREATION"].IsDBNull);
+        }
+
+        [Fact]
+        public void InterlisAndReportPagesStoreTheirSettings()
+        {
+            var logo = Path.Combine(Path.GetTempPath(), "h032-logo.png");
+            using (var bitmap = new System.Drawing.Bitmap(300, 60))
+            {
+                bitmap.SetResolution(96, 96);
+                bitmap.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            foreach (var (name, words) in new[] { ("OptionPageIli2", new[] { "oidTypeComboBox=STANDARDOID", "prefixTextBox=CH1234AB" }), ("OptionPageReport", new[] { "ReOpHeaRow01=Strassenmanagement", "LogoPath=" + logo }) })
+            {
+                var page = (DocumentOptionPage)Activator.CreateInstance(typeof(OptionPageSaveDate).Assembly.GetType("BELDERIX.IM.CH.Streetmanagement." + name));
+                page.Document = session.Document;
+                session.UseOptionPage(page, words);
+            }
+
+            Assert.True(new BELDERIX.IM.API.Interlis2OID.Ili2OidChecker().GetAndCheckOidTypeAndPrefix(session.Document.Settings, out _, out var prefix));
+            Assert.Equal("CH1234AB", prefix);
+            Assert.Equal("Strassenmanagement", session.Document.Settings.ReadString("BELDERIX.Reports.Options", "ReOpHeaRow01", Dependency.ALL));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
