@@ -342,6 +342,25 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void PositionFormListsTheSignsOfThePositionAndDigitizesANewOne()
+        {
+            Sql("INSERT INTO SM_RS_POSITION (FID, GEOM) VALUES (1, 'POINT (0 0)'); INSERT INTO SM_RS_SIGN (FID, GEOM, FID_RS_POSITION, MOUNTING_ORDER) VALUES (2, 'POINT (3 4)', 1, 1)");
+            // The class caption of the data model, which the tree shows and the digitize menu looks for.
+            Connection.FeatureClasses["SM_RS_SIGN"].Caption = "Anzeigeschilder";
+            // The application's system connection (the host leaves it unset): the signed-in user is no system user.
+            session.Document.Application.Connection = Connection.TBSysConnection;
+            var dialog = Form("SM_RS_POSITION", "<TreeView Name=\"$APITVPOSITIONS\" />");
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmRsPositionDialogPlugIn() }, new[] { 1L }, new string[0]);
+            TreeNode Signs() => ((TreeView)dialog.Controls.ApiItem("$APITVPOSITIONS")).Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Anzeigeschilder");
+
+            Assert.Equal(1, Signs().Nodes.Count);
+            RunWithAnswers(Signs().ContextMenu.MenuItems.OfType<MenuItem>().Single(m => m.Text == "Geometrie").PerformClick, "5,5");
+
+            Assert.Equal(new[] { "2|1", "3|1" }, Rows("SELECT FID || '|' || FID_RS_POSITION FROM SM_RS_SIGN ORDER BY FID"));
+            Assert.Equal(2, Signs().Nodes.Count);
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
