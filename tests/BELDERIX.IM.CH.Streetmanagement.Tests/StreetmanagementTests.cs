@@ -361,6 +361,17 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void CrossroadFormShowsTheCoordinatesOfItsPoint()
+        {
+            Sql("INSERT INTO SM_ST_CROSSROAD (FID, NAME_NUMBER) VALUES (1, 'Kreuzung Post'); INSERT INTO SM_ST_CROSSROAD_P (FID, GEOM, FID_ATTR) VALUES (5, 'POINT (2600123.25 1200456.5)', 1)");
+            var dialog = Form("SM_ST_CROSSROAD", "<Label Name=\"$APISHOWCOORDINATE\" />");
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmStCrossroadDialogPlugIn() }, new[] { 1L }, new string[0]);
+
+            Assert.Equal("2’600’123.250 / 1’200’456.500", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
