@@ -372,6 +372,26 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void CarParkFormListsFeesAndOpeningsAndDeletesTheSelectedFee()
+        {
+            Sql("INSERT INTO SM_CS_CAR_PARK (FID, NAME_NUMBER) VALUES (1, 'Parkhaus Mitte');" +
+                "INSERT INTO SM_CS_CAR_PARK_FEES (FID, FID_CAR_PARK, DESCRIPTION, COST, ORDERING) VALUES (10, 1, 'Nacht', 1, 2), (11, 1, 'Tag', 2.5, 1);" +
+                "INSERT INTO SM_CS_CAR_PARK_OPENING (FID, FID_CAR_PARK, DESCRIPTION, TIME_FROM, TIME_TO, ORDERING) VALUES (20, 1, 'Werktags', 6.3, 22, 1)");
+            var dialog = Form("SM_CS_CAR_PARK", "<TreeView Name=\"$APITVFEES\" /><TreeView Name=\"$APITVOPENING\" />");
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCsCarParkDialogPlugIn() }, new[] { 1L }, new string[0]);
+            var fees = (TreeView)dialog.Controls.ApiItem("$APITVFEES");
+            var openings = (TreeView)dialog.Controls.ApiItem("$APITVOPENING");
+
+            Assert.Equal(new[] { "Tag", "Nacht" }, fees.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text.Split(' ')[0]));
+            Assert.Equal("Werktags : 06:30-22:00", openings.Nodes[0].Nodes[0].Text);
+
+            fees.SelectedNode = fees.Nodes[0].Nodes[1];
+            fees.SelectedNode.ContextMenu.MenuItems.OfType<MenuItem>().Single().PerformClick();
+
+            Assert.Equal(new[] { "11" }, Rows("SELECT FID FROM SM_CS_CAR_PARK_FEES"));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
