@@ -392,6 +392,20 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void RoadSignFormListsItsMarkingsAndDigitizesLinesOfTheSign()
+        {
+            Sql("INSERT INTO SM_RS_ROAD_SIGN (FID) VALUES (1); INSERT INTO SM_RS_MARK_TYPE_TBD (ID, VALUE) VALUES (3, 'Sperrfläche');" +
+                "INSERT INTO SM_RS_ROAD_SIGN_A (FID, GEOM, FID_RS_ROAD_SIGN, ID_MARK_TYPE) VALUES (40, 'POLYGON ((0 0, 1 0, 1 1, 0 0))', 1, 3)");
+            var dialog = Form("SM_RS_ROAD_SIGN", "<TreeView Name=\"$APITVROADSIGN\" />");
+
+            session.ShowFormToolBar(dialog, new DialogPlugIn[] { new SmRsRoadSignDialogPluigIn() }, new[] { 1L }, new[] { "Linie digitalisieren", "0,0;5,0", "0,2;5,2" });
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 5 0)|1", "LINESTRING (0 2, 5 2)|1" }, Rows("SELECT GEOM || '|' || FID_RS_ROAD_SIGN FROM SM_RS_ROAD_SIGN_L ORDER BY FID"));
+            var classes = ((TreeView)dialog.Controls.ApiItem("$APITVROADSIGN")).Nodes[0].Nodes.Cast<TreeNode>().ToList();
+            Assert.Equal("Sperrfläche (40)", classes.Single(n => n.Text == "SM_RS_ROAD_SIGN_A").Nodes[0].Text);
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
