@@ -16,6 +16,8 @@ using BELDERIX.IM.CH.Streetmanagement.DataModel;
 using BELDERIX.IM.CH.Streetmanagement.DialogPlugins;
 using BELDERIX.IM.CH.Streetmanagement.ObjectRules;
 using BELDERIX.IM.CH.Streetmanagement.Settings;
+using BELDERIX.IM.CH.Streetmanagement.Workflows.Controls;
+using BELDERIX.IM.CH.Streetmanagement.Workflows.Forms;
 using Xunit;
 
 namespace BELDERIX.IM.CH.Streetmanagement.Tests
@@ -403,6 +405,26 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
             Assert.Equal(new[] { "LINESTRING (0 0, 5 0)|1", "LINESTRING (0 2, 5 2)|1" }, Rows("SELECT GEOM || '|' || FID_RS_ROAD_SIGN FROM SM_RS_ROAD_SIGN_L ORDER BY FID"));
             var classes = ((TreeView)dialog.Controls.ApiItem("$APITVROADSIGN")).Nodes[0].Nodes.Cast<TreeNode>().ToList();
             Assert.Equal("Sperrfläche (40)", classes.Single(n => n.Text == "SM_RS_ROAD_SIGN_A").Nodes[0].Text);
+        }
+
+        [Fact]
+        public void SignDetailWorkflowDigitizesASignOfTheChosenTypeAtTheChosenPosition()
+        {
+            Sql("INSERT INTO SM_RS_POSITION (FID, NAME_NUMBER) VALUES (1, 'Post'); INSERT INTO SM_RS_SIGN_TYPE_TBD (ID, VALUE) VALUES (7, 'Vortritt'), (8, 'Halt')");
+            var support = session.WorkflowSupport;
+            var container = WorkflowContainerFactory.Create(support, ContainerButtons.Close, "ThemaStrassenmanagement", false);
+            var control = new WorkflowCreateSignalDetail(new WorkflowCreateSignalDetailData(support, "workflowCreateSignalDetailData", null, null), container);
+            container.AddUserControl(control);
+            support.WorkflowExplorerFlyIn.ShowWorkflowContainer(container);
+
+            session.Execute("WFCONTROL tbxSearch=vor \"coboLocation=Post (1)\"");
+            var tree = (System.Windows.Forms.TreeView)control.Controls.Find("tvItems", true)[0];
+            var signTypes = tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => (string)n.Tag == "SM_RS_SIGN").Nodes;
+            Assert.Equal(new[] { "Vortritt" }, signTypes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
+            tree.SelectedNode = signTypes[0];
+            session.Execute("WFCONTROL btnDigitize 5,5");
+
+            Assert.Equal(new[] { "POINT (5 5)|7|1" }, Rows("SELECT GEOM || '|' || ID_TYPE || '|' || FID_RS_POSITION FROM SM_RS_SIGN"));
         }
 
         [Fact]
