@@ -428,6 +428,19 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void InspectionFormShowsTheGroupValuesOfTheSingleDamages()
+        {
+            Sql("INSERT INTO SM_CO_DAM_EXTEND_TBD (ID, VALUE) VALUES (1, 'E1'), (2, 'E2'), (3, 'E3'), (4, 'E4'); INSERT INTO SM_CO_DAM_SEVERITY_TBD (ID, VALUE) VALUES (1, 'S1'), (2, 'S2'), (3, 'S3');" +
+                "INSERT INTO SM_CO_INSPECTION (FID, ID_ABRASION_EXT, ID_TEMPERING_EXT, ID_POTHOLE_EXT, ID_WILD_CRACK_EXT, ID_ABRASION_SEV, ID_POTHOLE_SEV) VALUES (1, 2, 2, 2, 1, 3, 1)");
+            var dialog = Form("SM_CO_INSPECTION", "<Label Name=\"$APIBITBERBELAGSA\" /><Label Name=\"$APIBITBERBELAGSS\" />");
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoInspectionDialogPlugIn() }, new[] { 1L }, new string[0]);
+
+            // The group values show while the record is edited: three damages at the highest extent (2) raise the group's extent by one.
+            dialog.ChangeMode(DialogMode.Edit);
+            Assert.Equal(("E3", "S3"), (((Label)dialog.Controls.ApiItem("$APIBITBERBELAGSA")).Text, ((Label)dialog.Controls.ApiItem("$APIBITBERBELAGSS")).Text));
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
