@@ -19,13 +19,11 @@ namespace Autodesk.Map.IM.Forms
                 if (dialog != null)
                 {
                     dialog.ModeChanging -= OnModeChanging;
-                    dialog.ModeChanged -= OnModeChanged;
                 }
                 dialog = value;
                 if (dialog != null)
                 {
                     dialog.ModeChanging += OnModeChanging;
-                    dialog.ModeChanged += OnModeChanged;
                 }
             }
         }
@@ -46,7 +44,16 @@ namespace Autodesk.Map.IM.Forms
 
         public event RecordCheckingEventHandler RecordChecking;
 
-        public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+        /// <summary>The form loads the plug-in; from then on it hears the form's mode changes (ModeChanged).</summary>
+        public void OnLoad(object sender, EventArgs e)
+        {
+            if (dialog != null)
+            {
+                dialog.ModeChanged -= OnModeChanged;
+                dialog.ModeChanged += OnModeChanged;
+            }
+            Load?.Invoke(sender, e);
+        }
 
         public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
