@@ -7,7 +7,6 @@ namespace Autodesk.Map.IM.Data
 {
     public class UtilityList : List<Utility>
     {
-        /// <summary>The utility of that name, or null.</summary>
         /// <summary>Removes the utility from the document (its TB_UTILITY row).</summary>
         public void Delete(Utility utility)
         {
@@ -20,6 +19,7 @@ namespace Autodesk.Map.IM.Data
             Remove(utility);
         }
 
+        /// <summary>The utility of that name, or null.</summary>
         public Utility this[string name] => this.FirstOrDefault(u => string.Equals(u.Name, name, StringComparison.OrdinalIgnoreCase));
     }
 }

@@ -22,6 +22,8 @@ namespace Autodesk.Map.IM.Settings
         Node,
         Dependent,
         Connection,
+        MapSettings,
+        BaseNetmodel,
         SERVER,
         MapSetting,
         KeyFromSystem,

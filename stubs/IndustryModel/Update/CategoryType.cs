@@ -12,7 +12,9 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Extension,
         Toolbars,
+        Client,
         GB,
     }
 }

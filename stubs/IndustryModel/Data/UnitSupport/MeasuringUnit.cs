@@ -14,8 +14,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        Meters = METERS,
         Ohm,
-        CubicMetre_M3,
+        CubicMetre_M3 = 100,
         Metre_M = Meter,
     }
 }
