@@ -177,6 +177,22 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void SectionFormNamesTheSectionsAfterTheirStreetOverwritingOnlyWhenAsked()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, STREET_NAME) VALUES (100, 'Bahnhofstrasse');" +
+                "INSERT INTO SM_CO_SECTION (FID, FID_STREET, SECTION_NUMBER, SECTION_NAME) VALUES (200, 100, '1', NULL), (201, 100, '2', 'Alt')");
+            var dialog = Form("SM_CO_SECTION", "<Button Name=\"$APIBTNGENERATESECTIONNAME\" />");
+            var clicks = new[] { "Admin/Abschnittnamen generieren", "No", "allInFilterRadioButton", "okButton", "OK" };
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoSectionDialogPlugIn() }, new[] { 200L, 201L }, clicks);
+            Assert.Equal(new[] { "Bahnhofstrasse 1", "Alt" }, Rows("SELECT SECTION_NAME FROM SM_CO_SECTION ORDER BY FID"));
+
+            clicks[1] = "Yes";
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoSectionDialogPlugIn() }, new[] { 200L, 201L }, clicks);
+            Assert.Equal(new[] { "Bahnhofstrasse 1", "Bahnhofstrasse 2" }, Rows("SELECT SECTION_NAME FROM SM_CO_SECTION ORDER BY FID"));
+        }
+
+        [Fact]
         public void InspectionFormCalculatesTheConditionValueOfTheBituminousDamages()
         {
             Sql("INSERT INTO SM_CO_INSPECTION (FID, ID_DAM_EXT_COATING_DAMAGE, ID_DAM_SEV_COATING_DAMAGE, ID_DAM_EXT_PATCH, ID_DAM_SEV_PATCH) VALUES (1, 2, 3, 1, 2);" +
