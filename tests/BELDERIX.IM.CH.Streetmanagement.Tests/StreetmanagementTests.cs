@@ -457,6 +457,23 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void RouteLineAndSignFormsOpenTheFormOfTheirStreetOrPosition()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (100, 'Bahnhofstrasse'); INSERT INTO SM_WS_DRIVING_ROUTE_L (FID, FID_STREET) VALUES (300, 100);" +
+                "INSERT INTO SM_RS_POSITION (FID) VALUES (400); INSERT INTO SM_RS_SIGN_POST (FID, FID_RS_POSITION) VALUES (500, 400)");
+            foreach (var (className, fid, plugIn) in new (string, long, DialogPlugIn)[] { ("SM_WS_DRIVING_ROUTE_L", 300, new SmWsDrivingRouteLDialogPlugIn()), ("SM_RS_SIGN_POST", 500, new SmRsSignPostDialogPlugIn()) })
+            {
+                var dialog = Form(className, "<Button Name=\"$APIBTNSELECTINMAP\" /><Button Name=\"$APIBTNOPENFORM\" />");
+                session.ShowForm(dialog, new[] { plugIn }, new[] { fid }, new[] { "$APIBTNOPENFORM" });
+            }
+
+            Assert.Contains("Form SM_ST_STREET shows FIDs: 100", output.ToString());
+            Assert.Contains("Form SM_RS_POSITION shows FIDs: 400", output.ToString());
+            // The host is no Product.Map: picking in the map stays off.
+            Assert.Contains("$APIBTNSELECTINMAP =  (disabled)", output.ToString());
+        }
+
+        [Fact]
         public void ReportWorkflowPreviewsTheChosenReportAndCancelOnlyHides()
         {
             Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Strassenzustand'), (2, 'Signale')");
