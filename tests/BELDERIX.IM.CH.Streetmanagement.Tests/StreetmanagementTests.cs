@@ -488,6 +488,14 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
 
             Assert.DoesNotContain("Report preview: Strassenzustand", output.ToString());
             Assert.Contains("Report preview: Signale", output.ToString());
+
+            // The inspection workflow offers the same choice in its own control.
+            var inspection = new ChooseReportData(plugIn.WorkflowSupport, "ShowReports", session.Document.ReportEngine.Reports(), "BELDERIX.SM.Modul", "ShowReports");
+            var closed = typeof(GBStreetmanagementWorkflows).GetMethod("wfSecInspCont_Closed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ShowContainer((EventHandler)Delegate.CreateDelegate(typeof(EventHandler), plugIn, closed), new ChooseReportControlDesktop(inspection));
+            session.Execute("WFCONTROL ShowReportsListBox=Strassenzustand");
+            session.Execute("WFBUTTON OK");
+            Assert.Contains("Report preview: Strassenzustand", output.ToString());
         }
 
         private void RunWithAnswers(Action action, params string[] answers)
