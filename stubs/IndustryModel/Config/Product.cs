@@ -1,7 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Config.Product: the host products. CAD is the
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
-// Manager under the name the data tools use, IMData under 006's name.
+// Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
+// MAPLINK and IndustryMasterMap under 026's, MapConnect, WorkflowDesigner, UniversalServer, CityMap, Gis
+// and MapViewer under 032's. Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -21,6 +23,14 @@ namespace Autodesk.Map.IM.Config
         ProCORE,
         IndustryModelPointNumbering,
         MAP,
+        DataStudioASync,
+        IM_SIT,
+        TopoExplorer,
+        ApplicationImportExport,
+        Asset,
+        Geoideal_CH,
+        NewDesktop,
+        MasterPortal,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
@@ -29,13 +39,11 @@ namespace Autodesk.Map.IM.Config
         MgPlatformPro = CAD,
         Autocad = CAD,
         Autodesk_Map_IM = CAD,
-        DataStudioASync,
-        IM_SIT,
-        TopoExplorer,
-        ApplicationImportExport,
-        Asset,
         Manager = CAD,
         IMData = CAD,
+        AutoCAD_Map = CAD,
+        MAPLINK = CAD,
+        IndustryMasterMap = CAD,
         MapConnect = CAD,
         WorkflowDesigner = CAD,
         UniversalServer = CAD,

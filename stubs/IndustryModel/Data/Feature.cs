@@ -80,8 +80,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature's state in a unit of work.</summary>
         public DataState State { get; internal set; }
 
-        /// <summary>The feature id: the value of the FID column.</summary>
-        public long FID => Attributes[FidColumn].ValueLong;
+        /// <summary>The feature id: the value of the FID column (of the ID column in a table without one, as the metadata tables).</summary>
+        public long FID => (Attributes[FidColumn] ?? Attributes["ID"]).ValueLong;
 
         /// <summary>
         /// The compound feature that this part belongs to: the feature of the compound class that

@@ -181,8 +181,14 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Writes the database triggers of the class's feature rules anew.</summary>
+        public void CreateOrReplaceTriggers() => Connection.RuleBases.UpdateTriggers();
+
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>All features of the class.</summary>
+        public FeatureList ToFeatureList() => GetFeatures();
 
         /// <summary>The relations in which this class is the parent.</summary>
         public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
@@ -322,6 +328,9 @@ namespace Autodesk.Map.IM.Data
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
         }
 
+        /// <summary>Writes the feature back (the stand-in always fires the feature rules).</summary>
+        public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
+
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules, bool refresh) => UpdateFeature(ref feature);
 
@@ -366,6 +375,12 @@ namespace Autodesk.Map.IM.Data
             }
             return count;
         }
+
+        /// <summary>Writes the stored features back (see UpdateFeatures); the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeatures(features, includeBlobAttributes);
+
+        /// <summary>Writes a stored feature back; the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeature(ref feature);
 
         private string caption;
 

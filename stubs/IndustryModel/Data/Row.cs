@@ -19,11 +19,10 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The table the row belongs to; null for a feature.</summary>
         public DBTable Table { get; internal set; }
 
-        /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
-        /// <summary>Sets the attribute's value when the row has the attribute; false when it has not.</summary>
         public bool TrySetAttributeValue<T>(string fieldName, T fieldValue) => TrySetAttributeValue(fieldName, (object)fieldValue);
 
-        private bool TrySetAttributeValue(string attributeName, object value)
+        /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
+        public bool TrySetAttributeValue(string attributeName, object value)
         {
             var attribute = attributeName == null ? null : Attributes[attributeName];
             if (attribute == null)

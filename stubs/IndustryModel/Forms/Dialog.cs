@@ -19,6 +19,11 @@ namespace Autodesk.Map.IM.Forms
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>The name of the form (that of its feature class).</summary>
+        public string Name => FeatureClass.Name;
+
+        public string Caption => FeatureClass.Caption;
+
         public Document Document { get; }
 
         public Application ApplicationObject => Document?.Application;
@@ -88,7 +93,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button, Label and TreeView elements of the
+        /// Puts on the form the API controls its design names: the Button, Label, ComboBox and TreeView elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -114,6 +119,10 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "Label")
                         {
                             Controls.Add(new Label(name));
+                        }
+                        else if (element.Name == "ComboBox")
+                        {
+                            Controls.Add(new DialogControls.ComboBox(name));
                         }
                         else if (element.Name == "TreeView")
                         {

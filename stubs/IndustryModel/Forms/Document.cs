@@ -23,9 +23,6 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The open document of the connection, or null.</summary>
         internal static Document Of(TBConnection connection) => connection != null && documents.TryGetValue(connection, out var document) ? document : null;
 
-        /// <summary>Redraws the document's map and explorer.</summary>
-        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
-
         public Application ApplicationObject => Application;
 
         /// <summary>The report engine of the document (its report templates).</summary>
@@ -36,6 +33,12 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The data model codes installed in the document.</summary>
         public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
+
+        /// <summary>The plug-ins loaded for the document.</summary>
+        public PlugInList PlugIns { get; } = new PlugInList();
+
+        /// <summary>Redraws the document's map and explorer.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
 
         /// <summary>Opens the form of each feature class with its features.</summary>
         public void OpenDialog(FeatureList features)

@@ -114,7 +114,7 @@ namespace Autodesk.Map.IM.Map
         public int GetKeyword(string message, string[] keywords) => GetKeyword(new MapPromptKeywordOptions(message, keywords));
 
         /// <summary>The map is connected while a drawing is open.</summary>
-        public bool IsConnected(bool connect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
+        public bool IsConnected(bool askToConnect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
 
         /// <summary>Lets the user pick a feature; the answer is its FID. False when nothing is picked.</summary>
         public bool ChooseFeature(string prompt, out Feature feature, out FeatureClass featureClass, out int subIndex, out int subLayerIndex)
@@ -131,6 +131,33 @@ namespace Autodesk.Map.IM.Map
             feature = featureClass?.GetFeature(fid);
             return feature != null;
         }
+
+        /// <summary>
+        /// Lets the user pick a feature at a segment: the answer is "FID" or "FID,N", N the index of the
+        /// picked segment's first vertex (counted over the outline and then the holes); the indices of
+        /// the segment's two vertices come back. False when nothing is picked. (Called as ChooseFeature
+        /// with ref arguments, see MapControlExtensions.)
+        /// </summary>
+        internal bool ChooseSegment(string prompt, ref Feature feature, ref FeatureClass featureClass, ref int firstVertex, ref int secondVertex)
+        {
+            var answer = (Editor.NextAnswer(prompt) ?? string.Empty).Split(',');
+            if (!long.TryParse(answer[0], out var fid) || document.Connection.FeatureClasses.GetFeatureClassWithFID(fid) is not FeatureClass picked
+                || picked.GetFeature(fid) is not Feature found)
+            {
+                return false;
+            }
+            feature = found;
+            featureClass = picked;
+            firstVertex = answer.Length > 1 && int.TryParse(answer[1], out var index) ? index : 0;
+            secondVertex = firstVertex + 1;
+            return true;
+        }
+
+        /// <summary>Whether the map redraws at once after each change.</summary>
+        public bool AutoRegenerate { get; set; } = true;
+
+        /// <summary>Redraws what changed while the map did not redraw.</summary>
+        public void RegenenerateFromModificationLog() => Editor.Output.WriteLine("Map regenerated");
 
         public void HighlightFeatures(FeatureList features, HighlightModes mode, bool zoomTo = false) => HighlightFeatures(features.FIDs, mode, zoomTo);
 
@@ -172,8 +199,8 @@ namespace Autodesk.Map.IM.Map
         public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt)
             => DigitizeFeatures(featureClass, type, prompt, null, false);
 
-        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature = null)
-            => InsertGeometries(featureClass, type, prompt, singleFeature, parentFeature);
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool digitizeSinglePart, Feature parentFeature = null)
+            => InsertGeometries(featureClass, type, prompt, digitizeSinglePart, parentFeature);
 
         /// <summary>
         /// Makes features of drawing entities the user selects; each answer gives the vertices of
@@ -181,6 +208,13 @@ namespace Autodesk.Map.IM.Map
         /// </summary>
         public FeatureList InsertEntitiesFromGraphics(FeatureClass featureClass, string prompt, bool singleSelection, Feature parentFeature = null)
             => InsertGeometries(featureClass, featureClass.Type, prompt, singleSelection, parentFeature);
+
+        /// <summary>The features of the class whose area holds the point the user picks ("x,y"); null when cancelled.</summary>
+        public FeatureList GetGeometricRelatedFeatures(FeatureClass featureClass)
+        {
+            var point = GetPoint($"Pick a point in {featureClass.Caption}:");
+            return point == null ? null : featureClass.GetFeatures(true, point);
+        }
 
         /// <summary>The point answered as "x,y", or null.</summary>
         public Graphic.Point GetPoint(string prompt)

@@ -1,8 +1,12 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Math.Point3D: a point in space.
 namespace Autodesk.Map.IM.Math
 {
-    public struct Point3D
+    public class Point3D : Point
     {
+        public Point3D()
+        {
+        }
+
         public Point3D(double x, double y, double z)
         {
             X = x;
@@ -10,10 +14,11 @@ namespace Autodesk.Map.IM.Math
             Z = z;
         }
 
-        public double X { get; }
+        public double Z { get; set; }
 
-        public double Y { get; }
+        /// <summary>Points are equal when their coordinates are.</summary>
+        public override bool Equals(object obj) => obj is Point3D other && other.X == X && other.Y == Y && other.Z == Z;
 
-        public double Z { get; }
+        public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() ^ Z.GetHashCode();
     }
 }

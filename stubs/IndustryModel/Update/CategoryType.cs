@@ -15,6 +15,8 @@ namespace Autodesk.Map.IM.Update
         Extension,
         Toolbars,
         Client,
+        CommunicationSpecial,
+        XDS,
         GB,
     }
 }

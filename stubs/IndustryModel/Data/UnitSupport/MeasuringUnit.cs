@@ -14,9 +14,11 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
-        Meters = METERS,
         Ohm,
+        Millimeter,
+        Second,
         CubicMetre_M3 = 100,
+        Meters = METERS,
         Metre_M = Meter,
     }
 }

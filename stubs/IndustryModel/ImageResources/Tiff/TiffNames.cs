@@ -19,6 +19,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         EditCursor,
         Map2d,
         DB,
+        mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
         EspGroupLayer,
         FeaHighlight,
         FeaSelectByGeometry,

@@ -32,5 +32,8 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
             }
             ID = -1;
         }
+
+        /// <summary>The condition that finds the dialog table's rows ({Fids} stands for the chosen features), instead of the columns.</summary>
+        public string InfoFilter { get; set; }
     }
 }
