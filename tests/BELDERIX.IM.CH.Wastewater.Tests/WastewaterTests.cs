@@ -118,7 +118,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             new Autodesk.Map.IM.Data.Provider.Command("UPDATE WW_AD_CANTON SET AREA = 999 WHERE FID = 5", Connection).ExecuteNonQuery();
             plugIn.OnRecordChecking(dialog, check);
-            Assert.Equal("AREA", Assert.Single(check.Warnings).Item1.Name);
+            Assert.Equal("AREA", Assert.Single(check.Warnings).Key);
         }
 
         private void WriteOidSettings()

@@ -1,37 +1,47 @@
 using Autodesk.Map.IM.Data;
+using BELDERIX.IM.API.Properties;
 
 namespace BELDERIX.IM.API.Data
 {
 	/// <summary>
-	/// Digitizes features of the digitize feature class on the dialog's map and hands each to the
-	/// data's update action (by default it links the feature to the dialog's record).
+	/// Digitizes features of the data's feature class in the map and links each to the dialog's
+	/// record (the data's update action); what went wrong is told as API errors.
 	/// </summary>
 	public sealed class InteractionDigitizer
 	{
-		public ApiResult<FeatureList> Digitize(InteractionDigitizeData data)
+		public ApiResult<FeatureList> Digitize(InteractionDigitizeData interactionDigitizeData)
 		{
-			var result = new ApiResult<FeatureList> { Result = new FeatureList() };
-			if (data == null || !data.HasApiDialog())
+			var result = new ApiResult<FeatureList>();
+			if (!interactionDigitizeData.HasCurrentDialogRecordData() || interactionDigitizeData.CurrentDialogRecordData.Fid <= 0)
 			{
-				result.AddApiError(new ApiError(nameof(InteractionDigitizeData.ApiDialog), "No dialog to digitize for.", data));
-				return result;
-			}
-			if (!data.HasDigitizeFeatureClass())
-			{
-				result.AddApiError(new ApiError(nameof(InteractionDigitizeData.DigitizeFeatureClass), "The feature class to digitize does not exist.", data));
+				result.AddApiError(new ApiError(nameof(Resources.InteractionDigitizerNoCurrentRecordFoundError), Resources.InteractionDigitizerNoCurrentRecordFoundError, interactionDigitizeData));
 				return result;
 			}
 
-			var featureClass = data.DigitizeFeatureClass;
-			var prompt = string.Format(data.DigitizePromptMessageFormat ?? "{0}", featureClass.Caption);
-			foreach (Feature feature in data.ApiDialog.Document.Map.DigitizeFeatures(featureClass, featureClass.Type, prompt, null, !data.DigitizeMultipleEnabled))
+			if (!interactionDigitizeData.HasDigitizeFeatureClass())
 			{
-				result.Result.Add(feature);
-				if (data.HasUpdateDigitizedFeatureAction())
+				result.AddApiError(new ApiError(nameof(Resources.InteractionDigitizerToDigitizeObjectClassIsInvalidError), Resources.InteractionDigitizerToDigitizeObjectClassIsInvalidError, interactionDigitizeData));
+				return result;
+			}
+
+			var featureClass = interactionDigitizeData.DigitizeFeatureClass;
+			var prompt = string.Format(interactionDigitizeData.DigitizePromptMessageFormat ?? Resources.InteractionDigitizerDigitizePrompt, featureClass.Caption);
+			var features = interactionDigitizeData.ApiDialog.Document.Map.DigitizeFeatures(featureClass, featureClass.Type, prompt, null, !interactionDigitizeData.DigitizeMultipleEnabled);
+			if (features.Count == 0)
+			{
+				result.AddApiError(new ApiError(nameof(Resources.InteractionDigitizerNoObjectDigitizedError), Resources.InteractionDigitizerNoObjectDigitizedError, interactionDigitizeData));
+				return result;
+			}
+
+			if (interactionDigitizeData.HasUpdateDigitizedFeatureAction())
+			{
+				foreach (var feature in features)
 				{
-					data.UpdateDigitizedFeatureAction(data, feature);
+					interactionDigitizeData.UpdateDigitizedFeatureAction(interactionDigitizeData, feature);
 				}
 			}
+
+			result.Result = features;
 			return result;
 		}
 	}

@@ -3,7 +3,8 @@
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
 // Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
 // MAPLINK and IndustryMasterMap under 026's, MapConnect, MapCAD, IM_MAP and Mapping (the map
-// client) under 033's. Every other name has a value of its own.
+// client) under 033's, WorkflowDesigner, UniversalServer, CityMap, Gis and MapViewer under 032's.
+// Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -52,5 +53,10 @@ namespace Autodesk.Map.IM.Config
         MapCAD = CAD,
         IM_MAP = CAD,
         Mapping = CAD,
+        WorkflowDesigner = CAD,
+        UniversalServer = CAD,
+        CityMap = CAD,
+        Gis = CAD,
+        MapViewer = CAD,
     }
 }

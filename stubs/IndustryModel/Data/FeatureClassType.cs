@@ -58,6 +58,9 @@ namespace Autodesk.Map.IM.Data
         MULTILINESTRING_2,
         POLYGON_2,
         MULTIPOLYGON_2,
+        Sequence,
+        Spatial,
         PolylineFeature = LineString,
+        Area = Polygon,
     }
 }

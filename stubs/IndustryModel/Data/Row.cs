@@ -19,6 +19,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The table the row belongs to; null for a feature.</summary>
         public DBTable Table { get; internal set; }
 
+        public bool TrySetAttributeValue<T>(string fieldName, T fieldValue) => TrySetAttributeValue(fieldName, (object)fieldValue);
+
         /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
         public bool TrySetAttributeValue(string attributeName, object value)
         {

@@ -18,5 +18,6 @@ namespace Autodesk.Map.IM.Data
         BeforeInsertOrUpdate = Insert | Update,
         AfterInsert = 4,
         AfterUpdate = 8,
+        AfterInsertUpdate = AfterInsert | AfterUpdate,
     }
 }

@@ -24,6 +24,8 @@ namespace Autodesk.Map.IM.Data
             Server,
             Windows,
             Both,
+            Application,
+            StandAlone,
         }
     }
 }

@@ -38,7 +38,20 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The form's controls by their names.</summary>
         public DialogControls.DialogControlCollection Controls { get; } = new DialogControls.DialogControlCollection();
 
-        public DialogMode Mode { get; private set; } = DialogMode.Standby;
+        public DialogMode Mode { get; set; } = DialogMode.Standby;
+
+        /// <summary>Raised after the mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        /// <summary>Raised when the form closes.</summary>
+        public event EventHandler Closing;
+
+        /// <summary>Closes the form.</summary>
+        public void Close()
+        {
+            Visible = false;
+            Closing?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>Raised before the mode changes, while Mode is still the old one.</summary>
         public event EventHandler ModeChanging;
@@ -71,6 +84,7 @@ namespace Autodesk.Map.IM.Forms
         {
             ModeChanging?.Invoke(this, EventArgs.Empty);
             Mode = mode;
+            ModeChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Shows the current data of the records again.</summary>
@@ -79,7 +93,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button, Label and ComboBox elements of the
+        /// Puts on the form the API controls its design names: the Button, Label, ComboBox and TreeView elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -109,6 +123,10 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "ComboBox")
                         {
                             Controls.Add(new DialogControls.ComboBox(name));
+                        }
+                        else if (element.Name == "TreeView")
+                        {
+                            Controls.Add(new TreeView(name));
                         }
                     }
                 }

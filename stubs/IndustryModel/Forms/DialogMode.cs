@@ -12,7 +12,6 @@ namespace Autodesk.Map.IM.Forms
         Find,
         None,
         Invalid,
-        Add,
         Copy,
         Delete,
         Design,
@@ -20,6 +19,7 @@ namespace Autodesk.Map.IM.Forms
         Locate,
         QuickReport,
         NormalEditMode,
+        Detached,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,
@@ -29,5 +29,11 @@ namespace Autodesk.Map.IM.Forms
         Read = View,
         Display = View,
         Query = Search,
+        New = Insert,
+        Add = Insert,
+        NewRecord = Insert,
+        Editing = Edit,
+        Idle = View,
+        Show = View,
     }
 }

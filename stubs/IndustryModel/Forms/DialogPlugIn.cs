@@ -49,7 +49,16 @@ namespace Autodesk.Map.IM.Forms
 
         public event RecordCheckingEventHandler RecordChecking;
 
-        public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+        /// <summary>The form loads the plug-in; from then on it hears the form's mode changes (ModeChanged).</summary>
+        public void OnLoad(object sender, EventArgs e)
+        {
+            if (dialog != null)
+            {
+                dialog.ModeChanged -= OnModeChanged;
+                dialog.ModeChanged += OnModeChanged;
+            }
+            Load?.Invoke(sender, e);
+        }
 
         public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
@@ -59,6 +68,16 @@ namespace Autodesk.Map.IM.Forms
         public event MenuEventHandler InitContextMenu;
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
+
+        /// <summary>Raised after the form's mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        public void OnModeChanged(object sender, EventArgs e) => ModeChanged?.Invoke(sender, e);
+
+        /// <summary>Raised before the form inserts its new record; a handler may cancel.</summary>
+        public event RecordModifyCancelEventHandler RecordInserting;
+
+        public void OnRecordInserting(object sender, RecordModifyCancelEventArgs e) => RecordInserting?.Invoke(sender, e);
 
         /// <summary>The form's tool bar is built.</summary>
         public event ToolBarEventHandler InitToolBar;

@@ -14,7 +14,7 @@ namespace Autodesk.Map.IM.Forms
 
         public System.Drawing.Color ForeColor { get; set; } = System.Drawing.Color.Black;
 
-        /// <summary>The desktop's label control.</summary>
+        /// <summary>The label's control on the desktop form.</summary>
         public System.Windows.Forms.Label Desktop { get; } = new System.Windows.Forms.Label();
     }
 }

@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Whether the nodes show their pictures.</summary>
         public bool ShowPictures { get; set; }
 
+        /// <summary>The node the user selected, or null.</summary>
+        public TreeNode SelectedNode { get; set; }
+
         /// <summary>Draws the tree again (the stand-in keeps no drawing).</summary>
         public void Refresh()
         {

@@ -30,5 +30,7 @@ namespace Autodesk.Map.IM.Settings
         Session,
         Local,
         Global,
+        KeyFromSystem,
+        PerUser,
     }
 }

@@ -18,5 +18,6 @@ namespace Autodesk.Map.IM.Update
         CommunicationSpecial,
         XDS,
         GBCH_Sewage,
+        GB,
     }
 }

@@ -14,6 +14,9 @@ namespace Autodesk.Map.IM.Data.MetaData
             String,
             Dialogue,
             Combi,
+            SimpleText,
+            ComboBox,
+            ComboBox_TreeView,
         }
 
         public enum InputType
@@ -22,6 +25,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             LikeStringInput,
             NumberInput,
             List,
+            Object,
         }
 
         public PositionFinderEntry()

@@ -18,6 +18,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Bar,
         Millimeter,
         Second,
+        CubicMetre_M3 = 100,
         Meters = METERS,
+        Metre_M = Meter,
     }
 }

@@ -16,5 +16,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Resistance,
         HeightMeter,
         PressureBar,
+        MeasuringUnitType_Volume,
+        MeasuringUnitType_Length = Length,
     }
 }

@@ -28,6 +28,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
                             FeatureClassColumnName = reader[2] as string ?? string.Empty,
                             DialogTableName = reader[3] as string,
                             DialogColumnName = reader[4] as string,
+                            Connection = connection,
                             InfoFilter = reader[5] as string,
                         });
                     }
@@ -41,6 +42,7 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
             {
                 redirect.ID = Convert.ToInt64(command.ExecuteScalar());
             }
+            redirect.Connection = connection;
             Write("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME, INFO_FILTER) VALUES (:id, :tbl, :col, :dlg, :dlgcol, :filter)", redirect);
             base.Add(redirect);
         }
