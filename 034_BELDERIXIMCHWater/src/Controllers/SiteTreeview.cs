@@ -1,7 +1,5 @@
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.ConnectionSupport;
 using Autodesk.Map.IM.Forms;
-using BELDERIX.IM.API.Forms.Dialogs;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.CH.Water.DataModel;
 using System;

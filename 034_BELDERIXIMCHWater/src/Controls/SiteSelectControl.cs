@@ -1,10 +1,8 @@
-using Autodesk.Map.IM.Data.ConnectionSupport;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using Autodesk.Map.IM.Utilities.App;
 using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
-using BELDERIX.IM.API.Shared;
 using System;
 using System.Linq;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Resources;
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Update;
 using BELDERIX.IM.CH.Water.Properties;
 

@@ -14,9 +14,7 @@ using AEC = Autodesk.Map.IM.Events;
 using AD = Autodesk.Map.IM.Data;
 using AF = Autodesk.Map.IM.Forms;
 using AFE = Autodesk.Map.IM.Forms.Events;
-using AFM = Autodesk.Map.IM.Forms.MapControls;
 using APC = Autodesk.Map.IM.Config;
-using APM = Autodesk.Map.IM.Forms.MapControls;
 using ASC = Autodesk.Map.IM.Settings;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns

@@ -12,7 +12,6 @@ using AEC = Autodesk.Map.IM.Events;
 using AD = Autodesk.Map.IM.Data;
 using AFW = Autodesk.Map.IM.Forms;
 using APC = Autodesk.Map.IM.Config;
-using APM = Autodesk.Map.IM.Forms.MapControls;
 using ASC = Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API.Forms;
 

@@ -36,13 +36,13 @@ namespace BELDERIX.IM.CH.Water.Functions
 
             if (siteFeature.FeatureClass.Name.Equals("WA_SI_SITE"))
             {
-                AddSiteToPoint.SetSite(doc.Connection, fidPoint, siteFeature.FID);
+                AddPointToSite.SetSite(doc.Connection, fidPoint, siteFeature.FID);
             }
             else if(siteFeature.FeatureClass.Name.Equals("WA_SI_SITE_CA") || siteFeature.FeatureClass.Name.Equals("WA_SI_SITE_L"))
             {
                 if (siteFeature.Attributes.TryGet("FID_SITE", out Attribute? attribute))
                 {
-                    AddSiteToPoint.SetSite(doc.Connection, fidPoint, attribute.ValueLong);
+                    AddPointToSite.SetSite(doc.Connection, fidPoint, attribute.ValueLong);
                 }
             }
             else if (siteFeature.FeatureClass.Name.Equals("WA_SI_SITE_TBL"))
@@ -50,7 +50,7 @@ namespace BELDERIX.IM.CH.Water.Functions
                 // Label rows reference the site through FID_PARENT.
                 if (siteFeature.Attributes.TryGet("FID_PARENT", out Attribute? attribute))
                 {
-                    AddSiteToPoint.SetSite(doc.Connection, fidPoint, attribute.ValueLong);
+                    AddPointToSite.SetSite(doc.Connection, fidPoint, attribute.ValueLong);
                 }
             }
             else

@@ -8,7 +8,6 @@ using Autodesk.Map.IM.Map;
 using Autodesk.Map.IM.Utilities;
 using BELDERIX.API.Core.Linq;
 using BELDERIX.IM.API.Data;
-using BELDERIX.IM.API.Validation;
 using BELDERIX.IM.CH.Water.Controllers;
 using BELDERIX.IM.CH.Water.Properties;
 

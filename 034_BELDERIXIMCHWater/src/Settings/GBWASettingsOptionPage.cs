@@ -12,7 +12,7 @@ using Autodesk.Map.IM.Forms.Events;
 
 namespace BELDERIX.IM.CH.Water.Settings
 {
-   public partial class GBWASettingsOptionPage : DocumentOptionPage
+   public partial class GBWASettingsOptionPage : Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage
    {
       public GBWASettingsOptionPage()
       {

@@ -5,7 +5,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Events
 {
-    public class FeatureEventArgs : EventArgs
+    public class FeatureEventArgs : EventArgs, IDataContainer
     {
         public FeatureEventArgs(Feature feature)
         {

@@ -62,6 +62,11 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnRecordUpdating(object sender, RecordModifyCancelEventArgs e) => RecordUpdating?.Invoke(sender, e);
 
+        /// <summary>The form's tool bar is built.</summary>
+        public event EventHandler<ToolBarEventArgs> InitToolBar;
+
+        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
+
         private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }
 }

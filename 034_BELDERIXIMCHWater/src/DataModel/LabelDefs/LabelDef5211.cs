@@ -1,5 +1,4 @@
 using BELDERIX.IM.API.DataModel;
-using BELDERIX.IM.API.SQL;
 
 namespace BELDERIX.IM.CH.Water.DataModel.LabelDefs
 {

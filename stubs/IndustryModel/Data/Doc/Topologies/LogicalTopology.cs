@@ -11,5 +11,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         }
 
         public FeatureClass[] FeatureClasses { get; }
+
+        public NetworkSearchConditionList NetworkSearchConditions { get; } = new NetworkSearchConditionList();
+
+        public NetworkSearchTemplateList NetworkSearchTemplates { get; } = new NetworkSearchTemplateList();
     }
 }

@@ -1,4 +1,4 @@
-using Autodesk.Map.IM.Forms.FlyIns;
+using Autodesk.Map.IM.Forms;
 using System.ComponentModel;
 
 namespace BELDERIX.IM.CH.Water.ApplicationPlugins
