@@ -1,5 +1,6 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
+using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.CH.Water.DataModel;
 using System;

@@ -273,7 +273,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
                 throw new ArgumentNullException("attributeNameAndValuePairs");
 
             ReferenceRow row;
-            ReferenceRows rows = updateHelper.TBConnection.ReferenceRows;
+            ReferenceRowCollection rows = updateHelper.TBConnection.ReferenceRows;
 
             // The feature class must already exist in the structure; the null check turns a
             // missing class into a StructureUpdateException that names the class.

@@ -56,7 +56,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
 
                 // Only new nodes are imported, so nodes that already exist in the explorer
                 // configuration are kept.
-                if (emcController.ImportEmc(EmcEnum.ImportType.NewNodes))
+                if (emcController.ImportEmc(EmcEnum.ImportType.CreateOnlyNew))
                 {
                     updateHelper.SendUpdateInfoMessage(UpdateMessageType.Attention, Resources.ImportsExplorerManagerInfoMessageSuccess);
                 }

@@ -23,7 +23,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
 
             // Only Oracle and PostgreSQL get the type change, and every other database skips it
             // without a message.
-            DataModelChangeDataType dataModelChangeDataType = new DataModelChangeDataType(updateHelper, "WA_PO_PU_PUMP", "CAPACITY_ACTUAL", Resources.genModulName);
+            API.DataModel.DataModelChangeDataType dataModelChangeDataType = new API.DataModel.DataModelChangeDataType(updateHelper, "WA_PO_PU_PUMP", "CAPACITY_ACTUAL", Resources.genModulName);
 
             if ("Oracle".Equals(updateHelper.Connection.Identifier.DatabaseType))
             {

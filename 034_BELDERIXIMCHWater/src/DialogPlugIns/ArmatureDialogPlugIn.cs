@@ -9,7 +9,6 @@ using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Utilities;
 using BELDERIX.API.Core.Products;
-using BELDERIX.IM.API.CoordHelper;
 using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Water.Controls;
@@ -17,6 +16,8 @@ using BELDERIX.IM.CH.Water.Forms;
 using BELDERIX.IM.CH.Water.Functions;
 using BELDERIX.IM.CH.Water.Properties;
 using log4net;
+using CoordinatePair = BELDERIX.IM.API.CoordHelper.CoordinatePair;
+using CoordinatePairCalculator = BELDERIX.IM.API.CoordHelper.CoordinatePairCalculator;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns;
 
@@ -147,7 +148,7 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 		{
 			return false;
 		}
-		UtilityFeature[] utilityFeatures = instance.GetUtilityFeatures(f);
+		UtilityFeature[] utilityFeatures = instance.GetUtilityFeatures(f).ToArray();
 		if (utilityFeatures.Length == 1)
 		{
 			uFeat = utilityFeatures[0];

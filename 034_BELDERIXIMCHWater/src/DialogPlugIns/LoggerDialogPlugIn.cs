@@ -14,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Button = Autodesk.Map.IM.Forms.Button;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns
 {

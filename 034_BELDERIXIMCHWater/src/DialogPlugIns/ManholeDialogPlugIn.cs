@@ -11,6 +11,7 @@ using Autodesk.Map.IM.Data;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Water.Properties;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns
 {

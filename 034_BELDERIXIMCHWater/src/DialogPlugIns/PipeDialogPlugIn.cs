@@ -13,6 +13,7 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.MultiExecution;
 using BELDERIX.IM.CH.Water.Properties;
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns
 {

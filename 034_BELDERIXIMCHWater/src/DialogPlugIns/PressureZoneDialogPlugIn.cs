@@ -12,6 +12,7 @@ using BELDERIX.API.Core.Products;
 
 
 using BELDERIX.IM.CH.Water.Properties;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Water.DialogPlugIns
 {

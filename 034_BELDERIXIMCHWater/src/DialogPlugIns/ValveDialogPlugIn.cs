@@ -89,7 +89,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
         {
             // Uniqueness is checked only within this dialog's own feature class, before the labels
             // are reloaded.
-            UniqueNameChecker.CheckIsUniqueNameNumber(Dialog, e,  classnames: new List<string>(){ Dialog.FeatureClass .Name} );
+            UniqueNameChecker.CheckIsUniqueNameNumber(Dialog, e, new List<string>(){ Dialog.FeatureClass .Name}, false);
 
             siteSelect.ReloadLabel();
             dialogPlugInCoordinatesExtension.ReloadLabel();

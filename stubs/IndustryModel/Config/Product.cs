@@ -35,5 +35,7 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
+        Mapsuite = CAD,
+        MapMainUnicode = CAD,
     }
 }

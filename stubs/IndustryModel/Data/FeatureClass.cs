@@ -600,5 +600,15 @@ namespace Autodesk.Map.IM.Data
                 command.ExecuteNonQuery();
             }
         }
-    }
+    
+        /// <summary>The features whose geometry lies within the radius around the point.</summary>
+        public FeatureList GetFeatures(bool hasGeometry, Graphic.Point point, double radius)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var around = reader.Read(point.ToWkt());
+            var features = new FeatureList();
+            features.AddRange(GetFeatures().Where(f => f.Geometry != null && reader.Read(f.Geometry.ToWkt()).IsWithinDistance(around, radius)));
+            return features;
+        }
+}
 }

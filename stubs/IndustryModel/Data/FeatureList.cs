@@ -48,5 +48,10 @@ namespace Autodesk.Map.IM.Data
         protected override IEnumerator GetRows() => features.GetEnumerator();
 
         public IEnumerator<Feature> GetEnumerator() => features.GetEnumerator();
-    }
+    
+        /// <summary>The feature class ids of the features.</summary>
+        public long[] TIDs => features.Select(f => f.FeatureClass.ID).ToArray();
+
+        public bool Remove(Feature feature) => features.Remove(feature);
+}
 }

@@ -14,7 +14,11 @@ namespace Autodesk.Map.IM.Data
         public Attributes Attributes { get; }
 
         /// <summary>The geometry of the GEOM column (WKT text), or null.</summary>
-        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
+        public Graphic.Geometry Geometry
+        {
+            get => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
+            set => Attributes.Get("GEOM").Value = value?.ToWkt();
+        }
 
         /// <summary>The table the row belongs to; null for a feature.</summary>
         public DBTable Table { get; internal set; }

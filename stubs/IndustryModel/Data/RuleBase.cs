@@ -25,5 +25,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The plug-in object the rule was attached with; null when the host creates one each time.</summary>
         internal object Target { get; }
-    }
+    
+        /// <summary>Detaches the rule from its feature class.</summary>
+        public void Remove() => FeatureClass.Connection.RuleBases.Remove(this);
+}
 }

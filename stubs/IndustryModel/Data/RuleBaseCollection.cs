@@ -142,5 +142,8 @@ namespace Autodesk.Map.IM.Data
         public IEnumerator<RuleBase> GetEnumerator() => ruleBases.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
+    
+        /// <summary>Detaches the rule from its feature class.</summary>
+        public void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
+}
 }

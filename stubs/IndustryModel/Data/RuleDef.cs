@@ -57,7 +57,13 @@ namespace Autodesk.Map.IM.Data
             {
                 BeforeDelete = beforeDelete != null,
                 AfterDelete = afterDelete != null,
+                VersionText = before?.Version ?? after?.Version ?? beforeDelete?.Version ?? afterDelete?.Version,
             };
         }
-    }
+    
+        /// <summary>The version the rule's definition names (its attribute's version text), 0.0 when none.</summary>
+        public System.Version Version => System.Version.TryParse(VersionText, out var version) ? version : new System.Version(0, 0);
+
+        internal string VersionText { get; set; }
+}
 }

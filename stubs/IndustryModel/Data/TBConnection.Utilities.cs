@@ -7,11 +7,11 @@ namespace Autodesk.Map.IM.Data
 {
     public partial class TBConnection
     {
-        public List<Utility> Utilities
+        public UtilityList Utilities
         {
             get
             {
-                var utilities = new List<Utility>();
+                var utilities = new UtilityList();
                 if (!ExistsTable("TB_UTILITY"))
                 {
                     return utilities;

@@ -174,5 +174,8 @@ namespace Autodesk.Map.IM.Data
             IsDisposed = true;
             Database?.Dispose();
         }
-    }
+    
+        /// <summary>The dimension of the document's geometries (the stand-in's are 2D).</summary>
+        public int DefaultDimension => 2;
+}
 }

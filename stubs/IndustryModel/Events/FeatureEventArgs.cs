@@ -13,5 +13,8 @@ namespace Autodesk.Map.IM.Events
         }
 
         public Feature Feature { get; }
-    }
+    
+        /// <summary>The class of the written feature.</summary>
+        public FeatureClass FeatureClass => Feature.FeatureClass;
+}
 }

@@ -87,5 +87,11 @@ namespace Autodesk.Map.IM.Forms
             WorkspaceOpened?.Invoke(this, System.EventArgs.Empty);
             return document;
         }
-    }
+    
+        /// <summary>Runs a map interaction of a form: the stand-in host calls the handler at once.</summary>
+        public void Interaction(Events.InteractionEventHandler handler) => Interaction(handler, null);
+
+        /// <summary>Runs a map interaction of a form with its data: the stand-in host calls the handler at once.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data) => handler(this, new Events.InteractionEventArgs(data));
+}
 }

@@ -10,5 +10,10 @@ namespace Autodesk.Map.IM.Forms
         Edit,
         Normal = View,
         ReadOnly = View,
+        QueryWithEdit = View,
+        Editing = Edit,
+        InsertWithEdit,
+        New,
+        SpatialModify,
     }
 }

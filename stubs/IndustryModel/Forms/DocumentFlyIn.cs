@@ -40,5 +40,8 @@ namespace Autodesk.Map.IM.Forms
         protected virtual void RefreshForTheme()
         {
         }
-    }
+    
+        /// <summary>The name of the host's panel that holds the fly-in.</summary>
+        public string ContainerName { get; set; }
+}
 }

@@ -15,5 +15,12 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh()
         {
         }
-    }
+    
+        public bool CheckBoxes { get; set; }
+
+        public bool ShowPictures { get; set; }
+
+        /// <summary>The node the user selected, or null.</summary>
+        public TreeNode SelectedNode { get; set; }
+}
 }

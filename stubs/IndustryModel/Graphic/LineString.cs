@@ -30,5 +30,30 @@ namespace Autodesk.Map.IM.Graphic
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
         public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
-    }
+    
+        public LineString()
+            : this(new Point[0])
+        {
+        }
+
+        /// <summary>The first vertex; setting it replaces (or adds) the first vertex.</summary>
+        public Point StartPoint
+        {
+            get => Points.FirstOrDefault();
+            set
+            {
+                if (Points.Count == 0) { Points.Add(value); } else { Points[0] = value; }
+            }
+        }
+
+        /// <summary>The last vertex; setting it replaces the last vertex, or adds one to a line of less than two.</summary>
+        public Point EndPoint
+        {
+            get => Points.LastOrDefault();
+            set
+            {
+                if (Points.Count < 2) { Points.Add(value); } else { Points[Points.Count - 1] = value; }
+            }
+        }
+}
 }

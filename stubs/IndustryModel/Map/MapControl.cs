@@ -265,5 +265,34 @@ namespace Autodesk.Map.IM.Map
             }
             return points;
         }
-    }
+    
+        /// <summary>
+        /// Digitizes features of the class as <see cref="DigitizeFeatures(FeatureClass, FeatureClassType, string, object, bool, Feature)"/>;
+        /// a feature for which the callback answers true is handed back without being inserted (a temporary feature).
+        /// </summary>
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature, InsertTemporaryFeatureDelegate temporaryFeature)
+        {
+            var features = new FeatureList();
+            List<Graphic.Point> points;
+            while ((points = ParsePoints(Editor.NextAnswer(prompt))).Count > 0)
+            {
+                var feature = featureClass.CreateFeature();
+                feature.Attributes["GEOM"].Value = Wkt(type, points);
+                if (parentFeature != null)
+                {
+                    feature.Attributes["FID_PARENT"].Value = parentFeature.FID;
+                }
+                if (!temporaryFeature(ref feature, true))
+                {
+                    featureClass.InsertFeature(ref feature);
+                }
+                features.Add(feature);
+                if (singleFeature)
+                {
+                    break;
+                }
+            }
+            return features;
+        }
+}
 }

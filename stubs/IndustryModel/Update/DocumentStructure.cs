@@ -168,5 +168,9 @@ namespace Autodesk.Map.IM.Update
         }
 
         private static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
-    }
+    
+        /// <summary>Writes a category node of the workflow tree (a node without script) with its system flag and target.</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, Workflow parent, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, parent, picture, priority, null, isSystem, target);
+}
 }

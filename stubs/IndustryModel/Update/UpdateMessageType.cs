@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.Update
         Warning,
         Error,
         Info = Information,
+        ErrorMessage = Error,
+        Attention = Warning,
     }
 }

@@ -104,6 +104,7 @@ namespace Autodesk.Map.IM.Update
         public void Update(DocumentStructure updateHelper)
         {
             TBConnection = updateHelper.TBConnection;
+            DocumentStructure = updateHelper;
             var dataModel = LoadDataModel();
             var fileVersions = dataModel.Root.Elements("Version").Select(v => Version.Parse((string)v.Attribute("Number"))).ToList();
             var versionEvents = new VersionEventsByVersion();
@@ -142,5 +143,8 @@ namespace Autodesk.Map.IM.Update
                 connection.TbSettings.Update(setting);
             }
         }
-    }
+    
+        /// <summary>The document structure of the running update.</summary>
+        public DocumentStructure DocumentStructure { get; private set; }
+}
 }

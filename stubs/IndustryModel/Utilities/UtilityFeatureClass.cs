@@ -70,5 +70,8 @@ namespace Autodesk.Map.IM.Utilities
             GeomFeatureClass.UpdateFeature(ref geom);
             return new UtilityFeature(attr, geom);
         }).ToArray();
-    }
+    
+        /// <summary>The utility features of the geometry features.</summary>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(Feature[] geomFeatures) => GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeatures)).ToArray();
+}
 }

@@ -36,5 +36,7 @@ namespace Autodesk.Map.IM.Data.Reference
         public void SelectReferenceRow(ReferenceRow row) => selected[row.FeatureClass] = row;
 
         public void DeleteSelection(FeatureClass featureClass) => selected.Remove(featureClass);
-    }
+    
+        public bool ExistsReferenceRow(FeatureClass featureClass, string name) => GetReferenceRow(featureClass, name) != null;
+}
 }

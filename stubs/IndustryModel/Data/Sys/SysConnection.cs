@@ -81,5 +81,8 @@ namespace Autodesk.Map.IM.Data.Sys
                 throw new InvalidOperationException("No user is selected.");
             }
         }
-    }
+    
+        /// <summary>Whether the logged-in user is the Topobase system user (TBSYS).</summary>
+        public bool IsTopobaseSystemUser => string.Equals(SelectedUser, "TBSYS", System.StringComparison.OrdinalIgnoreCase);
+}
 }

@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        SqMeter = SquareMeter,
     }
 }

@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Area,
         PlaneCoordinate,
         Angular,
+        Distance = Length,
     }
 }

@@ -29,5 +29,8 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         public object ColumnValue { get; set; } = System.DBNull.Value;
 
         public bool Enabled { get; set; } = true;
-    }
+    
+        /// <summary>The shown value as a number (0 when empty).</summary>
+        public double ValueNumeric => ColumnValue == null || ColumnValue is System.DBNull ? 0 : System.Convert.ToDouble(ColumnValue, System.Globalization.CultureInfo.InvariantCulture);
+}
 }

@@ -21,5 +21,8 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         /// <summary>The control of that name, or null.</summary>
         public Control Item(string name) => controls.TryGetValue(name, out var control) ? control : null;
-    }
+    
+        /// <summary>The controls by name.</summary>
+        public System.Collections.IDictionary GetSortedList() => new System.Collections.SortedList(controls);
+}
 }

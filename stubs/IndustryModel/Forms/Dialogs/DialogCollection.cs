@@ -36,5 +36,8 @@ namespace Autodesk.Map.IM.Forms.Dialogs
             }
             return dialog;
         }
-    }
+    
+        /// <summary>Closes the document's forms: the next use makes them afresh.</summary>
+        public void UnloadAll() => dialogs.Clear();
+}
 }

@@ -6,5 +6,16 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
-    }
+            public InteractionEventArgs()
+        {
+        }
+
+        public InteractionEventArgs(object data)
+        {
+            Data = data;
+        }
+
+        /// <summary>The data the interaction was started with.</summary>
+        public object Data { get; }
+}
 }

@@ -6,5 +6,9 @@ namespace Autodesk.Map.IM.Forms.Events
 {
     public class RecordCheckingEventArgs : EventArgs
     {
-    }
+            /// <summary>The warnings the plug-ins gave for the record ("control: message").</summary>
+        public System.Collections.Generic.List<string> Warnings { get; } = new System.Collections.Generic.List<string>();
+
+        public void AddWarning(DialogControls.Control control, string message) => Warnings.Add($"{control?.Name}: {message}");
+}
 }

@@ -6,5 +6,16 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
-    }
+            public ToolBarEventArgs()
+        {
+        }
+
+        public ToolBarEventArgs(ToolBar toolBar)
+        {
+            ToolBar = toolBar;
+        }
+
+        /// <summary>The form's tool bar.</summary>
+        public ToolBar ToolBar { get; } = new ToolBar();
+}
 }

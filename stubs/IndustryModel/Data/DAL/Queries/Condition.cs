@@ -43,5 +43,14 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             geometry != null && other != null && (Bound(other).Covers(geometry) || Bound(geometry).Covers(other));
 
         private static NtsGeometry Bound(NtsGeometry geometry) => geometry is IPolygonal ? geometry.Boundary : geometry;
-    }
+    
+        public static Condition In(QField field, IEnumerable values) => In(field.Attribute, values);
+
+        /// <summary>The two geometries meet (touch, cross, overlap or lie in one another).</summary>
+        public static Condition AnyInteract(QField field, QField other) =>
+            new Condition(value => Read(value(field.Attribute)) is NtsGeometry geometry && Read(value(other.Attribute)) is NtsGeometry second && geometry.Intersects(second));
+
+        /// <summary>The condition in parts the database takes (the stand-in's takes it whole).</summary>
+        public System.Collections.Generic.IEnumerable<Condition> Split(Provider.Connection connection) => new[] { this };
+}
 }

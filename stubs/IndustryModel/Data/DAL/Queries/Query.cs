@@ -74,5 +74,9 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             }
             return rows;
         }
-    }
+    
+        public Query Select(params QField[] fields) => Select(System.Array.ConvertAll(fields, f => f.Attribute));
+
+        public Query From(params QTable[] tables) => From(System.Array.ConvertAll(tables, t => t.FeatureClass));
+}
 }

@@ -1,0 +1,249 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Map.MapLogic;
+using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Workflows;
+using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.CH.Water.Functions;
+using BELDERIX.IM.CH.Water.Properties;
+using static Autodesk.Map.IM.Data.Workflow;
+
+namespace BELDERIX.IM.CH.Water.DataModel
+{
+    /// <summary>
+    /// The workflows of the water module, started from the workflow explorer: acquisition of the
+    /// network, its sites, loggers, damages and pressure zones, and the analysis of the network.
+    /// </summary>
+    public class WelbeTroWorkflows : WorkflowPlugIn
+    {
+        internal const string WorkflowNameParentNodeAC = "GBWA_ACQUISITION";
+        internal const string WorkflowNameParentNodeAN = "GBWA_ANALYSIS";
+        internal const string WorkflowNameParentNodeRP = "GBWA_REPORT";
+        private const string Picture = "WorkflowNORLAVANGeneral_16.png";
+
+        /// <summary>The classes that refer to a pressure zone (FID_PRESSUREZONE).</summary>
+        private static readonly string[] PressureZoneChildren =
+        {
+            "WA_PI_PIPE", "WA_PO_VA_VALVE", "WA_PO_HY_HYDRANT", "WA_PO_FI_FITTING", "WA_PO_PU_PUMP", "WA_PO_RE_RESERVOIR",
+            "WA_PO_SO_SOURCE", "WA_PO_SA_SAMPLE", "WA_PO_HC_HOUSE_CONN", "WA_PO_AR_ARMATURE", "WA_MI_LOGGER", "WA_PI_DAMAGE",
+        };
+
+        public bool LicenseAvailable()
+        {
+            Assembly assembly = this.GetType().Assembly;
+            string productName = assembly.GetCustomAttributes<AssemblyProductAttribute>().FirstOrDefault().Product;
+            string version = BELDERIX.API.Core.Products.ProductManager.GetInstance().GetProductByName(productName)?.Title;
+            return LicenseManager.GetInstance().ActivateLicenseV4(assembly, version, Resources.genModulName, false, false);
+        }
+
+        [WorkflowMethodDescription("waCreateNetworkPipe", nameof(Resources.wfCreateNetworkPipe), Picture, 1, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateNetworkPipe()
+        {
+            if (!LicenseAvailable()) return;
+            DigitizeUntilEscape("WA_LINE", Resources.wfMsgDigitizeESC);
+        }
+
+        [WorkflowMethodDescription("waCreateNetworkPoints", nameof(Resources.wfCreateNetworkPoints), Picture, 2, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateNetworkPoints()
+        {
+            if (!LicenseAvailable()) return;
+            DigitizeUntilEscape("WA_POINT", Resources.wfMsgDigitizeESC);
+        }
+
+        /// <summary>Creates a site and digitizes its area, which refers to it (FID_SITE).</summary>
+        [WorkflowMethodDescription("waCreateSite", nameof(Resources.wfCreateSite), Picture, 3, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateSite()
+        {
+            if (!LicenseAvailable()) return;
+            FeatureClass siteClass = Document.Connection.FeatureClasses["WA_SI_SITE"];
+            FeatureClass areaClass = Document.Connection.FeatureClasses["WA_SI_SITE_CA"];
+            if (siteClass == null || areaClass == null)
+            {
+                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
+                return;
+            }
+            FeatureList areas = Document.Map.DigitizeFeatures(areaClass, areaClass.Type, Resources.wfMsgDigitize, null, true);
+            if (areas.Count == 0)
+            {
+                return;
+            }
+            Feature site = siteClass.CreateFeature();
+            siteClass.InsertFeature(ref site);
+            Feature area = areas[0];
+            area.Attributes["FID_SITE"].Value = site.FID;
+            areaClass.UpdateFeature(ref area);
+            Document.OpenDialog(site);
+        }
+
+        [WorkflowMethodDescription("waCreateLogger", nameof(Resources.wfCreateLogger), Picture, 4, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateLogger()
+        {
+            if (!LicenseAvailable()) return;
+            DigitizeUntilEscape("WA_MI_LOGGER", Resources.wfMsgDigitizeLoggerESC);
+        }
+
+        /// <summary>Digitizes damages; a damage that lies on no pipe is refused (deleted again).</summary>
+        [WorkflowMethodDescription("waCreateDamage", nameof(Resources.wfCreateDamage), Picture, 5, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateDamage()
+        {
+            if (!LicenseAvailable()) return;
+            FeatureClass damageClass = Document.Connection.FeatureClasses["WA_PI_DAMAGE"];
+            FeatureClass lineClass = Document.Connection.FeatureClasses["WA_LINE"];
+            if (damageClass == null || lineClass == null)
+            {
+                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
+                return;
+            }
+            FeatureList damages;
+            while ((damages = Document.Map.DigitizeFeatures(damageClass, damageClass.Type, Resources.wfMsgDigitizeDamageESC, null, true)).Count > 0)
+            {
+                Feature damage = damages[0];
+                Feature line = lineClass.GetFeatures().FirstOrDefault(l => l.Geometry != null && Distance(l.Geometry, damage.Geometry) < 0.001);
+                if (line == null)
+                {
+                    damageClass.DeleteFeature(damage.FID);
+                    Document.Map.WriteMessage(Resources.wfMsgDamageNotOnAPipe);
+                    continue;
+                }
+                damage.Attributes["FID_PIPE"].Value = line.Attributes["FID_ATTR"].Value;
+                damageClass.UpdateFeature(ref damage);
+            }
+        }
+
+        [WorkflowMethodDescription("waCreatePressurezone", nameof(Resources.wfCreatePressurezone), Picture, 6, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreatePressurezone()
+        {
+            if (!LicenseAvailable()) return;
+            DigitizeUntilEscape("WA_AD_PRESSUREZONE", Resources.wfMsgDigitizePressurezoneESC);
+        }
+
+        /// <summary>Removes the pressure zone picked on the map; the features in it lose their zone.</summary>
+        [WorkflowMethodDescription("waRemovePressurezone", nameof(Resources.wfRemovePressurezone), Picture, 7, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfRemovePressurezone()
+        {
+            if (!LicenseAvailable()) return;
+            if (!Document.Map.ChooseFeature(Resources.wfRemovePressureZoneMessage, out Feature zone, out FeatureClass zoneClass, out int _, out int _)
+                || zoneClass.Name != "WA_AD_PRESSUREZONE")
+            {
+                return;
+            }
+            foreach (string name in PressureZoneChildren)
+            {
+                FeatureClass childClass = Document.Connection.FeatureClasses[name];
+                if (childClass == null || childClass.Attributes["FID_PRESSUREZONE"] == null)
+                {
+                    continue;
+                }
+                foreach (Feature child in childClass.GetFeatures("FID_PRESSUREZONE = " + zone.FID).ToList())
+                {
+                    Feature feature = child;
+                    feature.Attributes["FID_PRESSUREZONE"].Value = null;
+                    childClass.UpdateFeature(ref feature);
+                }
+            }
+            zoneClass.DeleteFeature(zone.FID);
+        }
+
+        /// <summary>Draws the help line of a complex label picked on the map.</summary>
+        [WorkflowMethodDescription("waCreateCustomHelpLine", nameof(Resources.wfCreateCustomHelpLine), Picture, 8, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateCustomHelpLine()
+        {
+            if (!LicenseAvailable()) return;
+            if (Document.Map.ChooseFeature(Resources.MapSelectLabel, out Feature label, out FeatureClass _, out int _, out int _))
+            {
+                ComplexLableLineHelper.CreateCustomHelpLine(Document, label);
+            }
+        }
+
+        /// <summary>Opens the form of the armature picked on the map, whose menu spreads it onto the generalization plans.</summary>
+        [WorkflowMethodDescription("waCreateGeneralization", nameof(Resources.wfCreateGeneralization), Picture, 9, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfCreateGeneralization()
+        {
+            if (!LicenseAvailable()) return;
+            OpenChosenFeature(Resources.wfCreateGeneralization_Message);
+        }
+
+        /// <summary>Highlights the network points that lie on a pipe between its ends (the pipe is not split there).</summary>
+        [WorkflowMethodDescription("waFindNonSplitPointOnPipe", nameof(Resources.wfFindNonSplitPointOnPipe), Picture, 1, ParentWorkflowName = WorkflowNameParentNodeAN, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfFindNonSplitPointOnPipe()
+        {
+            if (!LicenseAvailable()) return;
+            List<long> found = FindNonSplitPoints(Document.Connection);
+            if (found.Count == 0)
+            {
+                Document.Map.WriteMessage(Resources.wfMsgFinishedNoPointFeature);
+                return;
+            }
+            Document.Map.HighlightFeatures(found.ToArray(), HighlightModes.Replace, true);
+        }
+
+        [WorkflowMethodDescription("waSpreadNetworkPoints", nameof(Resources.wfSpreadNetworkPoints), Picture, 2, ParentWorkflowName = WorkflowNameParentNodeAN, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfSpreadNetworkPoints()
+        {
+            if (!LicenseAvailable()) return;
+            OpenChosenFeature(Resources.wfSPMsgSelectArmatureESC);
+        }
+
+        /// <summary>Opens the forms of the pipes as a table (the host's report of a form).</summary>
+        [WorkflowMethodDescription("waGenerateReport", nameof(Resources.wfGenerateReport), Picture, 1, ParentWorkflowName = WorkflowNameParentNodeRP, IsSystem = true, Target = ExecutionTarget.Client)]
+        public void wfGenerateReport()
+        {
+            if (!LicenseAvailable()) return;
+            FeatureClass pipeClass = Document.Connection.FeatureClasses["WA_PI_PIPE"];
+            if (pipeClass == null)
+            {
+                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
+                return;
+            }
+            Document.OpenDialog("WA_PI_PIPE", pipeClass.GetFeatures().FIDs, true);
+        }
+
+        /// <summary>The WA_POINT features that lie on a WA_LINE but at none of its ends.</summary>
+        internal static List<long> FindNonSplitPoints(TBConnection connection)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var lines = connection.FeatureClasses["WA_LINE"].GetFeatures().Where(l => l.Geometry != null)
+                .Select(l => (NetTopologySuite.Geometries.LineString)reader.Read(l.Geometry.ToWkt())).ToList();
+            var found = new List<long>();
+            foreach (Feature point in connection.FeatureClasses["WA_POINT"].GetFeatures().Where(p => p.Geometry != null))
+            {
+                var geometry = reader.Read(point.Geometry.ToWkt());
+                if (lines.Any(l => l.Distance(geometry) < 0.001 && l.StartPoint.Distance(geometry) >= 0.001 && l.EndPoint.Distance(geometry) >= 0.001))
+                {
+                    found.Add(point.FID);
+                }
+            }
+            return found;
+        }
+
+        private static double Distance(Autodesk.Map.IM.Graphic.Geometry first, Autodesk.Map.IM.Graphic.Geometry second)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            return reader.Read(first.ToWkt()).Distance(reader.Read(second.ToWkt()));
+        }
+
+        private void DigitizeUntilEscape(string featureClassName, string message)
+        {
+            FeatureClass featureClass = Document.Connection.FeatureClasses[featureClassName];
+            if (featureClass == null)
+            {
+                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
+                return;
+            }
+            while (Document.Map.DigitizeFeatures(featureClass, featureClass.Type, message, null, true).Count > 0)
+            {
+            }
+        }
+
+        private void OpenChosenFeature(string prompt)
+        {
+            if (Document.Map.ChooseFeature(prompt, out Feature feature, out FeatureClass _, out int _, out int _))
+            {
+                Feature attrFeature = BELDERIX.IM.API.Data.FeatureExtensions.GetUtilityFeatureFromGeomFeature(feature)?.AttrFeature ?? feature;
+                Document.OpenDialog(attrFeature);
+            }
+        }
+    }
+}
