@@ -26,8 +26,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         /// <summary>The classes with a geometry of their own that take the pressure zone after insert.</summary>
         private static readonly string[] OwnGeometryClasses = { "WA_MI_LOGGER", "WA_PI_DAMAGE" };
 
-        /// <summary>The classes whose complex labels are kept.</summary>
-        private static readonly string[] ComplexLabelClasses = { "WA_SI_SITE", "WA_PO_HY_HYDRANT" };
+        /// <summary>The label tables of the complex labels: a new label gets its text.</summary>
+        private static readonly string[] ComplexLabelTables = { "WA_SI_SITE_TBL", "WA_PO_HY_HYDRANT_TBL" };
+
+        /// <summary>The classes whose change renews the complex labels (the labelled ones, the site's pumps and reservoirs, the labels' help lines).</summary>
+        private static readonly string[] ComplexLabelSources = { "WA_SI_SITE", "WA_PO_HY_HYDRANT", "WA_PO_PU_PUMP", "WA_PO_RE_RESERVOIR", "WA_SI_SITE_TBL", "WA_PO_HY_HYDRANT_TBL" };
 
         internal static void CreateOrUpdate(DocumentStructure updateHelper)
         {
@@ -42,8 +45,8 @@ namespace BELDERIX.IM.CH.Water.DataModel
             Add(updateHelper, GeometryClasses, name => updateHelper.AddFeatureRule(new BeforeInsertUpdateFeatureRuleDelegate(pressureZoneRules.GB_WA_SetPressureZone_G_BI), updateHelper.TBConnection.FeatureClasses[name]));
             Add(updateHelper, NetworkClasses, name => updateHelper.AddFeatureRule(new BeforeInsertUpdateFeatureRuleDelegate(pressureZoneRules.GB_WA_SetPressureZone_A_BI), updateHelper.TBConnection.FeatureClasses[name]));
             Add(updateHelper, OwnGeometryClasses, name => updateHelper.AddFeatureRule(new AfterInsertUpdateFeatureRuleDelegate(pressureZoneRules.GB_WA_SetPressureZone_AI), updateHelper.TBConnection.FeatureClasses[name]));
-            Add(updateHelper, ComplexLabelClasses, name => updateHelper.AddFeatureRule(new AfterInsertUpdateFeatureRuleDelegate(complexLabelRules.GB_WA_ComplexLabel_AI), updateHelper.TBConnection.FeatureClasses[name]));
-            Add(updateHelper, ComplexLabelClasses, name => updateHelper.AddFeatureRule(new AfterInsertUpdateFeatureRuleDelegate(complexLabelRules.GB_WA_ComplexLabel_AU), updateHelper.TBConnection.FeatureClasses[name]));
+            Add(updateHelper, ComplexLabelTables, name => updateHelper.AddFeatureRule(new AfterInsertUpdateFeatureRuleDelegate(complexLabelRules.GB_WA_ComplexLabel_AI), updateHelper.TBConnection.FeatureClasses[name]));
+            Add(updateHelper, ComplexLabelSources, name => updateHelper.AddFeatureRule(new AfterInsertUpdateFeatureRuleDelegate(complexLabelRules.GB_WA_ComplexLabel_AU), updateHelper.TBConnection.FeatureClasses[name]));
 
             var stampedClasses = new List<string>(NetworkClasses);
             stampedClasses.AddRange(OwnGeometryClasses);
