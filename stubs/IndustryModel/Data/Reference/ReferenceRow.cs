@@ -15,8 +15,9 @@ namespace Autodesk.Map.IM.Data.Reference
             Name = name;
         }
 
+        /// <summary>A new row without a name yet (empty).</summary>
         public ReferenceRow(FeatureClass featureClass)
-            : this(featureClass, null)
+            : this(featureClass, string.Empty)
         {
         }
 
