@@ -4,7 +4,12 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
+using Autodesk.Map.IM.Forms.Events;
 using BELDERIX.IM.CH.Water.DataModel;
+using BELDERIX.IM.CH.Water.DialogPlugIns;
+using BELDERIX.IM.CH.Water.ObjectRules;
 using Belderix.Host;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -25,6 +30,17 @@ namespace BELDERIX.IM.CH.Water.Tests
             session = new HostSession(output);
             session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Start(null);
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            Sql(@"CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT);
+                  INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, CAPTION) VALUES (101, 'WA_PI_PIPE', 'Leitung'), (102, 'WA_PO_VA_VALVE', 'Schieber'),
+                    (103, 'WA_PO_HY_HYDRANT', 'Hydrant'), (110, 'WA_LINE', 'Linie'), (111, 'WA_POINT', 'Punkt'), (120, 'WA_SI_SITE', 'Anlage'), (130, 'WA_AD_PRESSUREZONE', 'Druckzone');
+                  INSERT INTO WA_AD_PRESSUREZONE (FID, GEOM, NAME_NUMBER) VALUES (1, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord'), (2, 'POLYGON ((8 0, 20 0, 20 10, 8 10, 8 0))', 'Zone Ost');
+                  INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (10, 'L-10');
+                  INSERT INTO WA_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, LENGTH) VALUES (1000, 'LINESTRING (1 1, 5 1)', 10, 101, 4.0), (1001, 'LINESTRING (5 1, 5 3.5)', 10, 101, 2.5);
+                  INSERT INTO WA_PO_VA_VALVE (FID, NAME_NUMBER) VALUES (20, 'S-20'), (21, 'S-21');
+                  INSERT INTO WA_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (2000, 'POINT (3 1)', 20, 102), (2001, 'POINT (9 5)', 21, 102);
+                  INSERT INTO WA_PO_HY_HYDRANT (FID, NAME_NUMBER, EXTRACTION, PRESSURE_OPERATING, PRESSURE_SUPPLY) VALUES (30, 'H-30', 1600, 6.5, 4.25);
+                  INSERT INTO WA_SI_SITE (FID, NAME_NUMBER, ID_TYPE) VALUES (40, 'Reservoir Berg', 2);");
         }
 
         public void Dispose()
@@ -38,14 +54,59 @@ namespace BELDERIX.IM.CH.Water.Tests
         [Fact]
         public void DataModelUpdateMakesTheModelWithRedirectsWorkflowsAndFeatureRules()
         {
-            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
-
             Assert.NotNull(Connection.FeatureClasses["WA_PI_PIPE"]);
             Assert.Equal("WA_SI_SITE|FID", Scalar("SELECT DIALOG_TABLE_NAME || '|' || DIALOG_COLUMN_NAME FROM TB_INFO_REDIRECT WHERE F_CLASS_TABLE_NAME = 'WA_SI_SITE_TBL'"));
             Assert.Equal("GBWA_ACQUISITION", Scalar("SELECT P.NAME FROM TB_WORKFLOW W JOIN TB_WORKFLOW P ON P.ID = W.ID_PARENT WHERE W.NAME = 'waCreateSite'"));
             Assert.Contains(Connection.RuleBases, r => r.FeatureClass.Name == "WA_LINE" && r.RuleDef.Name == "GB_WA_SetPressureZone_G_BI");
             Assert.Contains(Connection.LocationDefs, l => l.Name == "GEN UeP");
         }
+
+        [Fact]
+        public void PressureZoneRulesGiveANewValveTheZoneItsPointLiesInAndAskWhenZonesOverlap()
+        {
+            var rules = new WelbeTroFeatureRules { Connection = Connection };
+            var valve = Connection.FeatureClasses["WA_PO_VA_VALVE"].GetFeature(20);
+            rules.GB_WA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(Connection.FeatureClasses["WA_POINT"].GetFeature(2000)) });
+            rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(valve) });
+            Assert.Equal(1L, valve.Attributes["FID_PRESSUREZONE"].ValueLong);
+
+            // The point of valve 21 lies in both zones: the user is asked and cancels.
+            var other = Connection.FeatureClasses["WA_PO_VA_VALVE"].GetFeature(21);
+            rules.GB_WA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(Connection.FeatureClasses["WA_POINT"].GetFeature(2001)) });
+            using (new DialogAnswerer(output))
+            {
+                rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(other) });
+            }
+            Assert.Contains("Window \"Welbe Tro Feature Rules Print Zone Selection\" closed", output.ToString());
+            Assert.True(other.Attributes["FID_PRESSUREZONE"].IsDBNull);
+        }
+
+        [Fact]
+        public void NewHydrantLabelGetsItsComplexTextFromTheHydrant()
+        {
+            Sql("INSERT INTO WA_PO_HY_HYDRANT_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (300, 'POINT (12 12)', 30, 5233)");
+            var label = Connection.FeatureClasses["WA_PO_HY_HYDRANT_TBL"].GetFeature(300);
+
+            new WelbeTroFeatureRulesComplexLabels { Connection = Connection }.GB_WA_ComplexLabel_AI(new[] { new FeatureEventArgs(label) });
+
+            Assert.Equal("4.3\\P1600  6.5", Scalar("SELECT LABEL_TEXT FROM WA_PO_HY_HYDRANT_TBL WHERE FID = 300"));
+        }
+
+        [Fact]
+        public void PipeFormMenuCopiesTheLengthOfItsLinesAndWarnsWhenTheyDiffer()
+        {
+            var plugIn = new PipeDialogPlugIn();
+            ShowForm("WA_PI_PIPE", 10, plugIn, "Dialog Plugin Pipe Mneu Calculate Title/Dialog Plugin Pipe Menu Copy Length");
+            Assert.Equal(6.5, Convert.ToDouble(Scalar("SELECT PIPE_LENGTH FROM WA_PI_PIPE WHERE FID = 10")));
+
+            plugIn.Dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("PIPE_LENGTH") { ColumnValue = 7.0 });
+            var check = new RecordCheckingEventArgs();
+            plugIn.OnRecordChecking(plugIn.Dialog, check);
+            Assert.Equal(new[] { "PIPE_LENGTH: Pipe Dialog Plugin Length Is Not Geom Length Warning" }, check.Warnings);
+        }
+
+        private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]), new[] { plugIn }, new[] { fid }, clicks);
 
         private object Scalar(string sql)
         {

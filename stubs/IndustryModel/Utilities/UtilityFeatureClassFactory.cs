@@ -21,7 +21,22 @@ namespace Autodesk.Map.IM.Utilities
             return geomFeatureClass == null ? null : new UtilityFeatureClass(featureClass, geomFeatureClass);
         }
 
-        public static UtilityFeatureClass GetInstance(Feature feature) => GetInstance(feature.FeatureClass);
+        /// <summary>
+        /// The utility class of the feature; a geometry class shared by several attribute classes
+        /// names the attribute class of each of its features (F_CLASS_ID_ATTR, the class id).
+        /// </summary>
+        public static UtilityFeatureClass GetInstance(Feature feature)
+        {
+            if (feature.Attributes["F_CLASS_ID_ATTR"] is Data.Attribute classId && !classId.IsDBNull)
+            {
+                var attrFeatureClass = feature.FeatureClass.Connection.FeatureClasses.FirstOrDefault(c => c.ID == classId.ValueLong);
+                if (attrFeatureClass != null)
+                {
+                    return new UtilityFeatureClass(attrFeatureClass, feature.FeatureClass);
+                }
+            }
+            return GetInstance(feature.FeatureClass);
+        }
 
         /// <summary>The utility classes the geometry class belongs to (none for null).</summary>
         public static UtilityFeatureClass[] GetInstances(FeatureClass featureClass) =>
