@@ -30,6 +30,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             session = new HostSession(output);
             session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Start(null);
+            session.Application.Connection = Connection.TBSysConnection;
             new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
             Sql(@"CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT);
                   INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, CAPTION) VALUES (101, 'WA_PI_PIPE', 'Leitung'), (102, 'WA_PO_VA_VALVE', 'Schieber'),
@@ -103,6 +104,49 @@ namespace BELDERIX.IM.CH.Water.Tests
             var check = new RecordCheckingEventArgs();
             plugIn.OnRecordChecking(plugIn.Dialog, check);
             Assert.Equal(new[] { "PIPE_LENGTH: Pipe Dialog Plugin Length Is Not Geom Length Warning" }, check.Warnings);
+        }
+
+        [Fact]
+        public void HydrantFormWarnsOfANameNumberThatAnotherHydrantHas()
+        {
+            Sql("INSERT INTO WA_PO_HY_HYDRANT (FID, NAME_NUMBER) VALUES (31, 'H-30')");
+            var plugIn = new HydrantDialogPlugIn();
+            ShowForm("WA_PO_HY_HYDRANT", 31, plugIn);
+            plugIn.Dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("NAME_NUMBER") { ColumnValue = "H-30" });
+
+            var check = new RecordCheckingEventArgs();
+            plugIn.OnRecordChecking(plugIn.Dialog, check);
+
+            Assert.Equal(new[] { "NAME_NUMBER: gen Name Number Already Exists Warning" }, check.Warnings);
+        }
+
+        [Fact]
+        public void PressureZoneFormKeepsTheDecimalColourInStepWithTheHexColour()
+        {
+            var plugIn = new PressureZoneDialogPlugIn();
+            ShowForm("WA_AD_PRESSUREZONE", 1, plugIn);
+            var hex = new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR") { Value = "#1A2B3C", ValueChanged = true };
+            var decimalColour = new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR_DECIMAL");
+            plugIn.Dialog.Controls.Add(hex);
+            plugIn.Dialog.Controls.Add(decimalColour);
+
+            plugIn.OnRecordUpdating(plugIn.Dialog, new RecordModifyCancelEventArgs());
+
+            Assert.Equal("4279905084", decimalColour.Value);
+        }
+
+        [Fact]
+        public void SiteFormAddsTheChosenNetworkPointToTheSite()
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_SI_SITE"]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.TreeView("$APITreeviewPoints"));
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$APIADDPOINT"));
+
+            session.ShowForm(dialog, new[] { new SiteDialogPlugIn() }, new[] { 40L }, new[] { "$APIADDPOINT", "listBox_Points=WA_PO_VA_VALVE 21", "button_Add" });
+
+            Assert.Equal(40L, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2001"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2000"));
+            Assert.Equal("WA_PO_VA_VALVE", ((Autodesk.Map.IM.Forms.TreeView)dialog.Controls.ApiItem("$APITreeviewPoints")).Nodes[0].Text);
         }
 
         private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>

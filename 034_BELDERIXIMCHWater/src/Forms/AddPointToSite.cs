@@ -27,7 +27,7 @@ namespace BELDERIX.IM.CH.Water.Forms
 
             Text = Properties.Resources.genModulName;
             listBox_Points.Name = nameof(listBox_Points);
-            listBox_Points.SelectionMode = SelectionMode.MultiExtended;
+            listBox_Points.SelectionMode = SelectionMode.One;
             listBox_Points.Dock = DockStyle.Fill;
             button_Add.Name = nameof(button_Add);
             button_Add.Text = "OK";
