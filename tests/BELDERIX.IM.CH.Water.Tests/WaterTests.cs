@@ -35,7 +35,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             Sql(@"CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT);
                   INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, CAPTION) VALUES (101, 'WA_PI_PIPE', 'Leitung'), (102, 'WA_PO_VA_VALVE', 'Schieber'),
                     (103, 'WA_PO_HY_HYDRANT', 'Hydrant'), (110, 'WA_LINE', 'Linie'), (111, 'WA_POINT', 'Punkt'), (120, 'WA_SI_SITE', 'Anlage'), (130, 'WA_AD_PRESSUREZONE', 'Druckzone');
-                  INSERT INTO WA_AD_PRESSUREZONE (FID, GEOM, NAME_NUMBER) VALUES (1, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord'), (2, 'POLYGON ((8 0, 20 0, 20 10, 8 10, 8 0))', 'Zone Ost');
+                  INSERT INTO WA_AD_PRESSUREZONE (FID, GEOM, NAME_NUMBER) VALUES (501, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord'), (502, 'POLYGON ((8 0, 20 0, 20 10, 8 10, 8 0))', 'Zone Ost');
                   INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (10, 'L-10');
                   INSERT INTO WA_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, LENGTH) VALUES (1000, 'LINESTRING (1 1, 5 1)', 10, 101, 4.0), (1001, 'LINESTRING (5 1, 5 3.5)', 10, 101, 2.5);
                   INSERT INTO WA_PO_VA_VALVE (FID, NAME_NUMBER) VALUES (20, 'S-20'), (21, 'S-21');
@@ -69,7 +69,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             var valve = Connection.FeatureClasses["WA_PO_VA_VALVE"].GetFeature(20);
             rules.GB_WA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(Connection.FeatureClasses["WA_POINT"].GetFeature(2000)) });
             rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(valve) });
-            Assert.Equal(1L, valve.Attributes["FID_PRESSUREZONE"].ValueLong);
+            Assert.Equal(501L, valve.Attributes["FID_PRESSUREZONE"].ValueLong);
 
             // The point of valve 21 lies in both zones: the user is asked and cancels.
             var other = Connection.FeatureClasses["WA_PO_VA_VALVE"].GetFeature(21);
@@ -124,7 +124,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         public void PressureZoneFormKeepsTheDecimalColourInStepWithTheHexColour()
         {
             var plugIn = new PressureZoneDialogPlugIn();
-            ShowForm("WA_AD_PRESSUREZONE", 1, plugIn);
+            ShowForm("WA_AD_PRESSUREZONE", 501, plugIn);
             var hex = new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR") { Value = "#1A2B3C", ValueChanged = true };
             var decimalColour = new Autodesk.Map.IM.Forms.DialogControls.Control("DISPLAY_COLOR_DECIMAL");
             plugIn.Dialog.Controls.Add(hex);
@@ -147,6 +147,47 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Equal(40L, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2001"));
             Assert.Equal(DBNull.Value, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2000"));
             Assert.Equal("WA_PO_VA_VALVE", ((Autodesk.Map.IM.Forms.TreeView)dialog.Controls.ApiItem("$APITreeviewPoints")).Nodes[0].Text);
+        }
+
+        [Fact]
+        public void CreateSiteWorkflowMakesASiteWithTheDigitizedArea()
+        {
+            Answers("0,0;4,0;4,4;0,4;0,0");
+            Workflows().CreateSite();
+
+            var siteFid = Scalar("SELECT MAX(FID) FROM WA_SI_SITE");
+            Assert.NotEqual(40L, siteFid);
+            Assert.Equal(siteFid, Scalar("SELECT FID_SITE FROM WA_SI_SITE_CA"));
+            Assert.StartsWith("POLYGON", (string)Scalar("SELECT GEOM FROM WA_SI_SITE_CA"));
+        }
+
+        [Fact]
+        public void RemovePressureZoneWorkflowDeletesThePickedZoneAndFreesItsFeatures()
+        {
+            Sql("UPDATE WA_PO_VA_VALVE SET FID_PRESSUREZONE = 501 WHERE FID = 20; UPDATE WA_PO_VA_VALVE SET FID_PRESSUREZONE = 502 WHERE FID = 21");
+            Answers("501");
+            Workflows().RemovePressurezone();
+
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WA_AD_PRESSUREZONE WHERE FID = 501"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_PRESSUREZONE FROM WA_PO_VA_VALVE WHERE FID = 20"));
+            Assert.Equal(502L, Scalar("SELECT FID_PRESSUREZONE FROM WA_PO_VA_VALVE WHERE FID = 21"));
+        }
+
+        [Fact]
+        public void NonSplitPointWorkflowHighlightsPointsInsideAPipeButNotAtItsEnds()
+        {
+            Sql("INSERT INTO WA_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (2002, 'POINT (5 1)', 22, 102)");
+            Workflows().HighlightNonSplitPoints();
+
+            Assert.Equal(new[] { 2000L }, session.Document.Map.HighlightedFids);
+        }
+
+        private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
+
+        private static void Answers(params string[] answers)
+        {
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            answers.ToList().ForEach(Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue);
         }
 
         private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>

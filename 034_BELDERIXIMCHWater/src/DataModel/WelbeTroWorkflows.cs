@@ -57,6 +57,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfCreateSite()
         {
             if (!LicenseAvailable()) return;
+            CreateSite();
+        }
+
+        internal void CreateSite()
+        {
             FeatureClass siteClass = Document.Connection.FeatureClasses["WA_SI_SITE"];
             FeatureClass areaClass = Document.Connection.FeatureClasses["WA_SI_SITE_CA"];
             if (siteClass == null || areaClass == null)
@@ -124,6 +129,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfRemovePressurezone()
         {
             if (!LicenseAvailable()) return;
+            RemovePressurezone();
+        }
+
+        internal void RemovePressurezone()
+        {
             if (!Document.Map.ChooseFeature(Resources.wfRemovePressureZoneMessage, out Feature zone, out FeatureClass zoneClass, out int _, out int _)
                 || zoneClass.Name != "WA_AD_PRESSUREZONE")
             {
@@ -170,6 +180,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfFindNonSplitPointOnPipe()
         {
             if (!LicenseAvailable()) return;
+            HighlightNonSplitPoints();
+        }
+
+        internal void HighlightNonSplitPoints()
+        {
             List<long> found = FindNonSplitPoints(Document.Connection);
             if (found.Count == 0)
             {
