@@ -182,6 +182,26 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Equal(new[] { 2000L }, session.Document.Map.HighlightedFids);
         }
 
+        [Fact]
+        public void SettingsPageStoresPositiveDistancesAndTheHelpLineChoiceForTheDocument()
+        {
+            using (var page = new BELDERIX.IM.CH.Water.Settings.GBWASettingsOptionPage { Document = session.Document })
+            {
+                page.OnInitPage();
+                page.CreateControl();
+                page.RaiseActivatedFirstTime();
+                page.Controls.Find("SpreadDistance", true)[0].Text = "2.5";
+                page.Controls.Find("SnapRadius", true)[0].Text = "-1";
+                ((System.Windows.Forms.CheckBox)page.Controls.Find("cbxComplexLabels", true)[0]).Checked = true;
+                page.RaiseUnload(false);
+            }
+
+            var settings = session.Document.Settings;
+            Assert.Equal("2.5", settings.ReadString("gen Settings Thema", "Spread.Distance", Autodesk.Map.IM.Settings.Dependency.Document));
+            Assert.True(string.IsNullOrEmpty(settings.ReadString("gen Settings Thema", "Spread.Snap.Radius", Autodesk.Map.IM.Settings.Dependency.Document)));
+            Assert.True(settings.ReadBoolean("gen Settings Thema", "ComplexLabels.Line", Autodesk.Map.IM.Settings.Dependency.Document));
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)
