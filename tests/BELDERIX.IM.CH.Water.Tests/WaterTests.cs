@@ -202,6 +202,31 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.True(settings.ReadBoolean("gen Settings Thema", "ComplexLabels.Line", Autodesk.Map.IM.Settings.Dependency.Document));
         }
 
+        [Fact]
+        public void LoggerFormLinksTheLinePickedOnTheMapAndRefusesOtherObjects()
+        {
+            Sql("INSERT INTO WA_MI_LOGGER (FID, GEOM, NAME_NUMBER) VALUES (60, 'POINT (2 2)', 'LOG-60')");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_MI_LOGGER"]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTLINE"));
+
+            session.ShowForm(dialog, new[] { new LoggerDialogPlugIn() }, new[] { 60L }, new[] { "$WAMAPSELECTLINE", "2000", "$WAMAPSELECTLINE", "1000" });
+
+            Assert.Equal(1000L, Scalar("SELECT FID_LINE FROM WA_MI_LOGGER WHERE FID = 60"));
+            Assert.Contains("Gen Wrong Objects Error", output.ToString());
+        }
+
+        [Fact]
+        public void DamageFormTakesThePipeOfTheLinePickedOnTheMap()
+        {
+            Sql("INSERT INTO WA_PI_DAMAGE (FID, GEOM, NAME_NUMBER) VALUES (70, 'POINT (2 1)', 'D-70')");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PI_DAMAGE"]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTPIPE"));
+
+            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "$WAMAPSELECTPIPE", "1001" });
+
+            Assert.Equal(10L, Scalar("SELECT FID_PIPE FROM WA_PI_DAMAGE WHERE FID = 70"));
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)
