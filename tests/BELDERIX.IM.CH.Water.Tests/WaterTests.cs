@@ -227,6 +227,20 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Equal(10L, Scalar("SELECT FID_PIPE FROM WA_PI_DAMAGE WHERE FID = 70"));
         }
 
+        [Fact]
+        public void ValveFormShowsTheSiteOfItsPointAndOpensItsForm()
+        {
+            Sql("UPDATE WA_POINT SET FID_SITE = 40 WHERE FID = 2000");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PO_VA_VALVE"]);
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.Label("$APILABELSITE"));
+            dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$APIBTNSITEFORM"));
+
+            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "$APIBTNSITEFORM" });
+
+            Assert.Equal("Reservoir Berg", ((Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$APILABELSITE")).Text);
+            Assert.Contains("Form WA_SI_SITE shows FIDs: 40", output.ToString());
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)
