@@ -241,6 +241,25 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Contains("Form WA_SI_SITE shows FIDs: 40", output.ToString());
         }
 
+        [Fact]
+        public void ArmatureSpreadPutsTheNearbyValveOntoTheOverviewPlanAtTheSpreadDistance()
+        {
+            Sql(@"INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (104, 'WA_PO_AR_ARMATURE');
+                  CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
+                  INSERT INTO TB_UTILITY VALUES ('WASSER', 'WA_LINE', 'WA_POINT');
+                  INSERT INTO WA_PO_AR_ARMATURE (FID, NAME_NUMBER, ID_TYPE) VALUES (25, 'A-25', 15);
+                  INSERT INTO WA_PO_VA_VALVE (FID, NAME_NUMBER) VALUES (26, 'S-26');
+                  INSERT INTO WA_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, ORIENTATION) VALUES (2005, 'POINT (50 50)', 25, 104, 0), (2006, 'POINT (50.5 50)', 26, 102, 90);");
+            session.Document.Settings.Write("gen Settings Thema", "Spread.Distance", Autodesk.Map.IM.Settings.Dependency.Document, "2");
+            session.Document.Settings.Write("gen Settings Thema", "Spread.Snap.Radius", Autodesk.Map.IM.Settings.Dependency.Document, "1");
+
+            ShowForm("WA_PO_AR_ARMATURE", 25, new ArmatureDialogPlugIn(), "Dialog Plugin AR mnu Spread/Dialog Plugin AR mnu Spread UP");
+
+            Assert.Equal("26|102|2006|90", Scalar("SELECT FID_ATTR || '|' || F_CLASS_ID_ATTR || '|' || FID_GEOM || '|' || ORIENTATION FROM WA_GEN_UP_P"));
+            Assert.Equal("POINT (52.5 50)", Scalar("SELECT GEOM || '' FROM WA_GEN_UP_P"));
+            Assert.Contains("Dialog Plugin AR Function Success", output.ToString());
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)

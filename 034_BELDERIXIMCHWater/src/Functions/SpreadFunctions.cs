@@ -36,6 +36,7 @@ namespace BELDERIX.IM.CH.Water.Functions
             try
             {
                 var settings = WaterSettings.Instance;
+                settings.LoadSettings(doc);
                 // Conversion failures are swallowed, leaving the value at 0, which checkSettingsOK
                 // then reports as unusable.
                 this._spreadDistance = Convert.ToDouble(settings.SpreadDist);

@@ -52,6 +52,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class ids of the features.</summary>
         public long[] TIDs => features.Select(f => f.FeatureClass.ID).ToArray();
 
-        public bool Remove(Feature feature) => features.Remove(feature);
+        /// <summary>Removes the feature (the one of the same class and FID); false when the list has none.</summary>
+        public bool Remove(Feature feature) => features.RemoveAll(f => f.FID == feature.FID && string.Equals(f.FeatureClass.Name, feature.FeatureClass.Name, System.StringComparison.OrdinalIgnoreCase)) > 0;
 }
 }

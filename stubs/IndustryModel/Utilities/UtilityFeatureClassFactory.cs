@@ -17,9 +17,16 @@ namespace Autodesk.Map.IM.Utilities
             {
                 return new UtilityFeatureClass(attrFeatureClass, featureClass);
             }
-            var geomFeatureClass = featureClass.Connection.FeatureClasses.FirstOrDefault(c => string.Equals(c.ReferencedClass("FID_ATTR")?.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase));
+            var geomFeatureClass = featureClass.Connection.FeatureClasses.FirstOrDefault(c => string.Equals(c.ReferencedClass("FID_ATTR")?.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase))
+                ?? SharedGeometryClass(featureClass);
             return geomFeatureClass == null ? null : new UtilityFeatureClass(featureClass, geomFeatureClass);
         }
+
+        /// <summary>The geometry class shared by several attribute classes that holds geometries of this one (F_CLASS_ID_ATTR = its id).</summary>
+        private static FeatureClass SharedGeometryClass(FeatureClass attrFeatureClass) =>
+            attrFeatureClass.ID == 0 ? null : attrFeatureClass.Connection.FeatureClasses.FirstOrDefault(c =>
+                c.Columns.Contains("FID_ATTR", StringComparer.OrdinalIgnoreCase) && c.Columns.Contains("F_CLASS_ID_ATTR", StringComparer.OrdinalIgnoreCase)
+                && c.GetFeatureCount($"F_CLASS_ID_ATTR = {attrFeatureClass.ID}") > 0);
 
         /// <summary>
         /// The utility class of the feature; a geometry class shared by several attribute classes
