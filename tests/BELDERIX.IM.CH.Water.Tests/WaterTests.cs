@@ -260,6 +260,16 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Contains("Dialog Plugin AR Function Success", output.ToString());
         }
 
+        [Fact]
+        public void SiteFormToolBarDigitizesAreasOfTheSite()
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_SI_SITE"]);
+
+            session.ClickFormToolBarButton(dialog, new DialogPlugIn[] { new SiteDialogPlugIn() }, 40, "Dialog Plugin Site CA Mouse Over", new[] { "0,0;4,0;4,4;0,0", "10,10;12,10;12,12;10,10" });
+
+            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WA_SI_SITE_CA WHERE FID_SITE = 40"));
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)
