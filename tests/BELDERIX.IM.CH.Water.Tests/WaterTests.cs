@@ -56,7 +56,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         public void DataModelUpdateMakesTheModelWithRedirectsWorkflowsAndFeatureRules()
         {
             Assert.NotNull(Connection.FeatureClasses["WA_PI_PIPE"]);
-            Assert.Equal("WA_SI_SITE|FID", Scalar("SELECT DIALOG_TABLE_NAME || '|' || DIALOG_COLUMN_NAME FROM TB_INFO_REDIRECT WHERE F_CLASS_TABLE_NAME = 'WA_SI_SITE_TBL'"));
+            Assert.Equal("WA_SI_SITE|FID", Scalar("SELECT DIALOG_TABLE_NAME || '|' || DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE F_TABLE_NAME = 'WA_SI_SITE_TBL'"));
             Assert.Equal("GBWA_ACQUISITION", Scalar("SELECT P.NAME FROM TB_WORKFLOW W JOIN TB_WORKFLOW P ON P.ID = W.ID_PARENT WHERE W.NAME = 'waCreateSite'"));
             Assert.Contains(Connection.RuleBases, r => r.FeatureClass.Name == "WA_LINE" && r.RuleDef.Name == "GB_WA_SetPressureZone_G_BI");
             Assert.Contains(Connection.LocationDefs, l => l.Name == "GEN UeP");

@@ -65,6 +65,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
 
+        internal void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
+
         /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()
         {
@@ -142,8 +144,5 @@ namespace Autodesk.Map.IM.Data
         public IEnumerator<RuleBase> GetEnumerator() => ruleBases.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    
-        /// <summary>Detaches the rule from its feature class.</summary>
-        public void Remove(RuleBase ruleBase) => ruleBases.Remove(ruleBase);
-}
+    }
 }

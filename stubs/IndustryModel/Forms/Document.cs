@@ -25,8 +25,14 @@ namespace Autodesk.Map.IM.Forms
 
         public Application ApplicationObject => Application;
 
+        /// <summary>The report engine of the document (its report templates).</summary>
+        public Report.ReportEngine ReportEngine => new Report.ReportEngine(Connection);
+
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);
+
+        /// <summary>The data model codes installed in the document.</summary>
+        public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
 
         /// <summary>Opens the form of each feature class with its features.</summary>
         public void OpenDialog(FeatureList features)

@@ -23,5 +23,7 @@ namespace Autodesk.Map.IM.Settings
         Dependent,
         Connection,
         RelativeToCurrentMap,
+        SERVER,
+        MapSetting,
     }
 }

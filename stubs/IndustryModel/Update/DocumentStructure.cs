@@ -126,6 +126,12 @@ namespace Autodesk.Map.IM.Update
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
 
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, false, Workflow.ExecutionTarget.Client);
+
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target) =>
+            AddOrUpdateWorkflow(name, caption, null, picture, priority, script, isSystem, target);
+
         /// <summary>Writes a workflow (a TB_WORKFLOW row) under its parent node; one of that name is changed.</summary>
         public void AddOrUpdateWorkflow(string name, string caption, Workflow parent, string picture, long priority, string script, bool isSystem, Workflow.ExecutionTarget target)
         {
@@ -168,9 +174,5 @@ namespace Autodesk.Map.IM.Update
         }
 
         private static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
-    
-        /// <summary>Writes a category node of the workflow tree (a node without script) with its system flag and target.</summary>
-        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, Workflow parent, bool isSystem, Workflow.ExecutionTarget target) =>
-            AddOrUpdateWorkflow(name, caption, parent, picture, priority, null, isSystem, target);
-}
+    }
 }

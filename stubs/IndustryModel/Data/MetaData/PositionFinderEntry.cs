@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             SQL,
             InputSelecting,
             InputTyping,
+            String,
         }
 
         public enum InputType

@@ -15,7 +15,7 @@ namespace Autodesk.Map.IM.Data.Reference
             Name = name;
         }
 
-        /// <summary>A new row without a name yet (empty).</summary>
+        /// <summary>A new row, named later (its name is empty until then).</summary>
         public ReferenceRow(FeatureClass featureClass)
             : this(featureClass, string.Empty)
         {

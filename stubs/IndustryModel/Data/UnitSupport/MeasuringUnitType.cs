@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Area,
         PlaneCoordinate,
         Angular,
-        Distance = Length,
+        Distance,
+        Resistance,
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirect: a row of the
-// document's info redirects (TB_INFO_REDIRECT): the info of a feature of one table opens the form of
-// another table, the row found through a column of each.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirect: one row of the
+// document's TB_GN_INFO_REDIRECT (the info of a feature class opens the form of another table: the
+// dialog table's row whose DIALOG_COLUMN_NAME equals the feature's F_COLUMN_NAME). ID -1 = not stored.
 namespace Autodesk.Map.IM.Data.Doc.Forms
 {
     public class InfoRedirect
@@ -10,10 +10,9 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
             FeatureClassTableName = featureClassTableName;
         }
 
-        /// <summary>The row's id; below 0 while it is not stored.</summary>
         public long ID { get; internal set; } = -1;
 
-        public string FeatureClassTableName { get; }
+        public string FeatureClassTableName { get; set; }
 
         public string FeatureClassColumnName { get; set; }
 

@@ -1,8 +1,9 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Forms.InfoRedirectList: the info
-// redirects of one feature class table, read from and written to the document's TB_INFO_REDIRECT
-// (created when the document has none).
+// redirects of one feature class table, read from TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME,
+// F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME); Add inserts a row, Update writes one back.
+using System;
 using System.Collections.Generic;
-using Mono.Data.Sqlite;
+using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Data.Doc.Forms
 {
@@ -13,55 +14,48 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
         public InfoRedirectList(TBConnection connection, string featureClassTableName)
         {
             this.connection = connection;
-            Execute("CREATE TABLE IF NOT EXISTS TB_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_CLASS_TABLE_NAME TEXT, F_CLASS_COLUMN_NAME TEXT, DIALOG_TABLE_NAME TEXT, DIALOG_COLUMN_NAME TEXT)", null);
-            using (var command = new SqliteCommand("SELECT ID, F_CLASS_TABLE_NAME, F_CLASS_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME FROM TB_INFO_REDIRECT WHERE F_CLASS_TABLE_NAME = @table ORDER BY ID", connection.Database))
+            new Command("CREATE TABLE IF NOT EXISTS TB_GN_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_TABLE_NAME TEXT, F_COLUMN_NAME TEXT, DIALOG_TABLE_NAME TEXT, DIALOG_COLUMN_NAME TEXT, INFO_FILTER TEXT)", connection).ExecuteNonQuery();
+            using (var command = new Command("SELECT ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE upper(F_TABLE_NAME) = upper(:tbl) ORDER BY ID", connection))
             {
-                command.Parameters.AddWithValue("@table", featureClassTableName);
+                command.Parameters.Add(new DataParameter("tbl", DbDataType.VarChar, featureClassTableName, System.Data.ParameterDirection.Input));
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        base.Add(new InfoRedirect(reader.GetString(1))
+                        base.Add(new InfoRedirect(reader[1] as string)
                         {
-                            ID = reader.GetInt64(0),
-                            FeatureClassColumnName = reader.IsDBNull(2) ? null : reader.GetString(2),
-                            DialogTableName = reader.IsDBNull(3) ? null : reader.GetString(3),
-                            DialogColumnName = reader.IsDBNull(4) ? null : reader.GetString(4),
+                            ID = Convert.ToInt64(reader[0]),
+                            FeatureClassColumnName = reader[2] as string ?? string.Empty,
+                            DialogTableName = reader[3] as string,
+                            DialogColumnName = reader[4] as string,
                         });
                     }
                 }
             }
         }
 
-        /// <summary>Stores a new redirect; it gets its ID.</summary>
-        public new void Add(InfoRedirect item)
+        public new void Add(InfoRedirect redirect)
         {
-            Execute("INSERT INTO TB_INFO_REDIRECT (F_CLASS_TABLE_NAME, F_CLASS_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME) VALUES (@table, @column, @dialogTable, @dialogColumn)", item);
-            using (var command = new SqliteCommand("SELECT last_insert_rowid()", connection.Database))
+            using (var command = new Command("SELECT coalesce(max(ID), 0) + 1 FROM TB_GN_INFO_REDIRECT", connection))
             {
-                item.ID = (long)command.ExecuteScalar();
+                redirect.ID = Convert.ToInt64(command.ExecuteScalar());
             }
-            base.Add(item);
+            Write("INSERT INTO TB_GN_INFO_REDIRECT (ID, F_TABLE_NAME, F_COLUMN_NAME, DIALOG_TABLE_NAME, DIALOG_COLUMN_NAME) VALUES (:id, :tbl, :col, :dlg, :dlgcol)", redirect);
+            base.Add(redirect);
         }
 
-        /// <summary>Writes a stored redirect's values.</summary>
-        public void Update(InfoRedirect item)
-        {
-            Execute("UPDATE TB_INFO_REDIRECT SET F_CLASS_TABLE_NAME = @table, F_CLASS_COLUMN_NAME = @column, DIALOG_TABLE_NAME = @dialogTable, DIALOG_COLUMN_NAME = @dialogColumn WHERE ID = @id", item);
-        }
+        public void Update(InfoRedirect redirect) =>
+            Write("UPDATE TB_GN_INFO_REDIRECT SET F_TABLE_NAME = :tbl, F_COLUMN_NAME = :col, DIALOG_TABLE_NAME = :dlg, DIALOG_COLUMN_NAME = :dlgcol WHERE ID = :id", redirect);
 
-        private void Execute(string sql, InfoRedirect item)
+        private void Write(string sql, InfoRedirect redirect)
         {
-            using (var command = new SqliteCommand(sql, connection.Database))
+            using (var command = new Command(sql, connection))
             {
-                if (item != null)
-                {
-                    command.Parameters.AddWithValue("@id", item.ID);
-                    command.Parameters.AddWithValue("@table", item.FeatureClassTableName);
-                    command.Parameters.AddWithValue("@column", item.FeatureClassColumnName);
-                    command.Parameters.AddWithValue("@dialogTable", item.DialogTableName);
-                    command.Parameters.AddWithValue("@dialogColumn", item.DialogColumnName);
-                }
+                command.Parameters.Add(new DataParameter("id", DbDataType.Integer, redirect.ID, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("tbl", DbDataType.VarChar, redirect.FeatureClassTableName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("col", DbDataType.VarChar, redirect.FeatureClassColumnName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("dlg", DbDataType.VarChar, redirect.DialogTableName, System.Data.ParameterDirection.Input));
+                command.Parameters.Add(new DataParameter("dlgcol", DbDataType.VarChar, redirect.DialogColumnName, System.Data.ParameterDirection.Input));
                 command.ExecuteNonQuery();
             }
         }
