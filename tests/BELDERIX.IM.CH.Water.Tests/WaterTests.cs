@@ -107,7 +107,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
-        public void HydrantFormWarnsOfANameNumberThatAnotherHydrantHas()
+        public void NameNumberChecksWarnOfADuplicateAndOfAMissingOneWhereItIsRequired()
         {
             Sql("INSERT INTO WA_PO_HY_HYDRANT (FID, NAME_NUMBER) VALUES (31, 'H-30')");
             var plugIn = new HydrantDialogPlugIn();
@@ -118,6 +118,17 @@ namespace BELDERIX.IM.CH.Water.Tests
             plugIn.OnRecordChecking(plugIn.Dialog, check);
 
             Assert.Equal(new[] { "NAME_NUMBER: gen Name Number Already Exists Warning" }, check.Warnings);
+
+            // A hydraulic node must have a name number; a hydrant may lack one.
+            var hydraulic = new HydraulicPDialogPlugIn();
+            ShowForm("WA_PO_HY_HYDRANT", 30, hydraulic);
+            hydraulic.Dialog.Controls.Add(new Autodesk.Map.IM.Forms.DialogControls.Control("NAME_NUMBER"));
+            var empty = new RecordCheckingEventArgs();
+            hydraulic.OnRecordChecking(hydraulic.Dialog, empty);
+            var hydrantEmpty = new RecordCheckingEventArgs();
+            plugIn.OnRecordChecking(plugIn.Dialog, hydrantEmpty);
+            Assert.Equal(new[] { "NAME_NUMBER: gen Name Number Is Empty Warning" }, empty.Warnings);
+            Assert.Empty(hydrantEmpty.Warnings);
         }
 
         [Fact]
@@ -171,6 +182,16 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WA_AD_PRESSUREZONE WHERE FID = 501"));
             Assert.Equal(DBNull.Value, Scalar("SELECT FID_PRESSUREZONE FROM WA_PO_VA_VALVE WHERE FID = 20"));
             Assert.Equal(502L, Scalar("SELECT FID_PRESSUREZONE FROM WA_PO_VA_VALVE WHERE FID = 21"));
+        }
+
+        [Fact]
+        public void CreateDamageWorkflowLinksADamageOnAPipeAndRefusesOneBesideIt()
+        {
+            Answers("20,20", "3,1");
+            Workflows().CreateDamages();
+
+            Assert.Equal("10", Convert.ToString(Scalar("SELECT group_concat(FID_PIPE) FROM WA_PI_DAMAGE")));
+            Assert.Contains("wf Msg Damage Not On APipe", output.ToString());
         }
 
         [Fact]

@@ -94,6 +94,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfCreateDamage()
         {
             if (!LicenseAvailable()) return;
+            CreateDamages();
+        }
+
+        internal void CreateDamages()
+        {
             FeatureClass damageClass = Document.Connection.FeatureClasses["WA_PI_DAMAGE"];
             FeatureClass lineClass = Document.Connection.FeatureClasses["WA_LINE"];
             if (damageClass == null || lineClass == null)
