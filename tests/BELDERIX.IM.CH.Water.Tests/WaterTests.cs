@@ -94,6 +94,26 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
+        public void HydrantAdminMenuRenewsTheComplexLabelsForTheSystemUser()
+        {
+            Sql("INSERT INTO WA_PO_HY_HYDRANT_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID, LABEL_TEXT) VALUES (300, 'POINT (12 12)', 30, 5233, 'old')");
+            var labelClass = Connection.FeatureClasses["WA_PO_HY_HYDRANT_TBL"];
+            labelClass.LabelDefinitions.Add(new LabelDef(labelClass, 5233, "Hydrant", true, false));
+            var systemFile = Path.GetTempFileName();
+            var system = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = systemFile });
+            system.Open();
+            system.SetSelectedUser("TBSYS", string.Empty);
+            session.Application.Connection = system;
+
+            ShowForm("WA_PO_HY_HYDRANT", 30, new HydrantDialogPlugIn(), "Dlg Menu Admin Functions/Dlg Menu Admin Refresh Complex Label");
+            session.Application.Connection = Connection.TBSysConnection;
+            system.Dispose();
+            File.Delete(systemFile);
+
+            Assert.Equal("4.3\\P1600  6.5", Scalar("SELECT LABEL_TEXT FROM WA_PO_HY_HYDRANT_TBL WHERE FID = 300"));
+        }
+
+        [Fact]
         public void PipeFormMenuCopiesTheLengthOfItsLinesAndWarnsWhenTheyDiffer()
         {
             var plugIn = new PipeDialogPlugIn();
