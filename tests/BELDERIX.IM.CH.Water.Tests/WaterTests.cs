@@ -28,8 +28,8 @@ namespace BELDERIX.IM.CH.Water.Tests
         public WaterTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Application.Connection = Connection.TBSysConnection;
             new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
             Sql(@"CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT);
@@ -107,7 +107,7 @@ namespace BELDERIX.IM.CH.Water.Tests
 
             ShowForm("WA_PO_HY_HYDRANT", 30, new HydrantDialogPlugIn(), "Dlg Menu Admin Functions/Dlg Menu Admin Refresh Complex Label");
             session.Application.Connection = Connection.TBSysConnection;
-            system.Dispose();
+            system.Close();
             File.Delete(systemFile);
 
             Assert.Equal("4.3\\P1600  6.5", Scalar("SELECT LABEL_TEXT FROM WA_PO_HY_HYDRANT_TBL WHERE FID = 300"));
@@ -306,7 +306,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         {
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_SI_SITE"]);
 
-            session.ClickFormToolBarButton(dialog, new DialogPlugIn[] { new SiteDialogPlugIn() }, 40, "Dialog Plugin Site CA Mouse Over", new[] { "0,0;4,0;4,4;0,0", "10,10;12,10;12,12;10,10" });
+            session.ShowFormToolBar(dialog, new DialogPlugIn[] { new SiteDialogPlugIn() }, new[] { 40L }, new[] { "Dialog Plugin Site CA Mouse Over", "0,0;4,0;4,4;0,0", "10,10;12,10;12,12;10,10" });
 
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WA_SI_SITE_CA WHERE FID_SITE = 40"));
         }

@@ -65,6 +65,12 @@ namespace Autodesk.Map.IM.Data
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>Whether the feature was read with its geometry (the stand-in reads the GEOM column with the row).</summary>
+        public bool GeometryRead => Attributes.Contains("GEOM") && !Attributes["GEOM"].IsDBNull;
+
+        /// <summary>The feature's state in a unit of work.</summary>
+        public DataState State { get; internal set; }
+
         /// <summary>The feature id: the value of the FID column.</summary>
         public long FID => Attributes[FidColumn].ValueLong;
 
@@ -94,11 +100,8 @@ namespace Autodesk.Map.IM.Data
                 return parentClass.GetFeature(Attributes["FID_PARENT"].ValueLong);
             }
         }
-    
-        /// <summary>Whether the feature's geometry could be read.</summary>
-        public bool GeometryRead => Geometry != null;
 
         /// <summary>The labels of the feature of that label definition (its label class's rows whose FID_PARENT is this feature).</summary>
         public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass.GetFeatures($"FID_PARENT = {FID}");
-}
+    }
 }

@@ -181,8 +181,14 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>Writes the database triggers of the class's feature rules anew.</summary>
+        public void CreateOrReplaceTriggers() => Connection.RuleBases.UpdateTriggers();
+
         /// <summary>All features of the class.</summary>
         public FeatureList GetFeatures() => GetFeatures("1 = 1");
+
+        /// <summary>All features of the class.</summary>
+        public FeatureList ToFeatureList() => GetFeatures();
 
         /// <summary>The relations in which this class is the parent.</summary>
         public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
@@ -227,6 +233,9 @@ namespace Autodesk.Map.IM.Data
         }
 
         private long? pendingTopicId;
+
+        /// <summary>Whether the class takes part in jobs: TB_DICTIONARY.JOB_ENABLED is 1.</summary>
+        public bool IsJobEnabled => DictionaryValue("JOB_ENABLED") is object flag && !(flag is DBNull) && Convert.ToInt64(flag) == 1;
         private bool? pendingReadOnly;
 
         public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);
@@ -362,6 +371,12 @@ namespace Autodesk.Map.IM.Data
             return count;
         }
 
+        /// <summary>Writes the stored features back (see UpdateFeatures); the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public int UpdateFeatures(IEnumerable<Feature> features, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeatures(features, includeBlobAttributes);
+
+        /// <summary>Writes a stored feature back; the flags say whether blob attributes are written and the feature rules run (the stand-in always does both).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules) => UpdateFeature(ref feature);
+
         private string caption;
 
         /// <summary>The name users see; the table name unless one is set.</summary>
@@ -446,6 +461,14 @@ namespace Autodesk.Map.IM.Data
             var features = new FeatureList();
             features.AddRange(GetFeatures().Where(f => f.Geometry is Graphic.Polygon polygon && polygon.Contains(point)));
             return features;
+        }
+
+        /// <summary>The features whose geometry lies within the radius of the point.</summary>
+        public FeatureList GetFeatures(bool hasGeometry, Graphic.Point point, double radius)
+        {
+            var reader = new NetTopologySuite.IO.WKTReader();
+            var center = reader.Read(point.ToWkt());
+            return new FeatureList(GetFeatures().Where(f => f.Geometry?.ToWkt() is string wkt && reader.Read(wkt).IsWithinDistance(center, radius)));
         }
 
         /// <summary>The stored feature (the stand-in always reads its attributes and geometry).</summary>
@@ -600,15 +623,5 @@ namespace Autodesk.Map.IM.Data
                 command.ExecuteNonQuery();
             }
         }
-    
-        /// <summary>The features whose geometry lies within the radius around the point.</summary>
-        public FeatureList GetFeatures(bool hasGeometry, Graphic.Point point, double radius)
-        {
-            var reader = new NetTopologySuite.IO.WKTReader();
-            var around = reader.Read(point.ToWkt());
-            var features = new FeatureList();
-            features.AddRange(GetFeatures().Where(f => f.Geometry != null && reader.Read(f.Geometry.ToWkt()).IsWithinDistance(around, radius)));
-            return features;
-        }
-}
+    }
 }

@@ -36,6 +36,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The FIDs of the features, in list order.</summary>
         public long[] FIDs => features.Select(f => f.FID).ToArray();
 
+        /// <summary>The class ids of the features.</summary>
+        public long[] TIDs => features.Select(f => f.FeatureClass.ID).ToArray();
+
+        /// <summary>Removes the feature (the one of that class and FID).</summary>
+        public bool Remove(Feature feature) => features.RemoveAll(f => f.FID == feature?.FID && f.FeatureClass.Name == feature.FeatureClass.Name) > 0;
+
         public void Add(Feature feature) => features.Add(feature);
 
         public void RemoveAt(int index) => features.RemoveAt(index);
@@ -48,11 +54,5 @@ namespace Autodesk.Map.IM.Data
         protected override IEnumerator GetRows() => features.GetEnumerator();
 
         public IEnumerator<Feature> GetEnumerator() => features.GetEnumerator();
-    
-        /// <summary>The feature class ids of the features.</summary>
-        public long[] TIDs => features.Select(f => f.FeatureClass.ID).ToArray();
-
-        /// <summary>Removes the feature (the one of the same class and FID); false when the list has none.</summary>
-        public bool Remove(Feature feature) => features.RemoveAll(f => f.FID == feature.FID && string.Equals(f.FeatureClass.Name, feature.FeatureClass.Name, System.StringComparison.OrdinalIgnoreCase)) > 0;
-}
+    }
 }

@@ -46,6 +46,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The spatial reference id the document keeps its geometries in (0: none given).</summary>
         public long Srid { get; set; }
 
+        /// <summary>The dimension of the document's geometries: the stand-in's documents are 2D.</summary>
+        public int DefaultDimension => 2;
+
         private Providers.UFID ufid;
 
         /// <summary>The register of the document's unique feature ids.</summary>
@@ -72,7 +75,7 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 
@@ -102,7 +105,11 @@ namespace Autodesk.Map.IM.Data
         {
             FeatureClasses.Clear();
             MetaTablesCleared?.Invoke(this, EventArgs.Empty);
+            MetaTablesLoaded?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Raised when the data model has been read again.</summary>
+        public event EventHandler MetaTablesLoaded;
 
         private RuleBaseCollection ruleBases;
 
@@ -174,8 +181,5 @@ namespace Autodesk.Map.IM.Data
             IsDisposed = true;
             Database?.Dispose();
         }
-    
-        /// <summary>The dimension of the document's geometries (the stand-in's are 2D).</summary>
-        public int DefaultDimension => 2;
-}
+    }
 }

@@ -13,8 +13,11 @@ namespace Autodesk.Map.IM.Events
         }
 
         public Feature Feature { get; }
-    
+
+        /// <summary>The connection the feature is written on.</summary>
+        public TBConnection Connection => Feature.FeatureClass.Connection;
+
         /// <summary>The class of the written feature.</summary>
         public FeatureClass FeatureClass => Feature.FeatureClass;
-}
+    }
 }

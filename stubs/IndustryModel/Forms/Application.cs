@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -33,6 +33,9 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
+
+        /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
 
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
@@ -87,11 +90,5 @@ namespace Autodesk.Map.IM.Forms
             WorkspaceOpened?.Invoke(this, System.EventArgs.Empty);
             return document;
         }
-    
-        /// <summary>Runs a map interaction of a form: the stand-in host calls the handler at once.</summary>
-        public void Interaction(Events.InteractionEventHandler handler) => Interaction(handler, null);
-
-        /// <summary>Runs a map interaction of a form with its data: the stand-in host calls the handler at once.</summary>
-        public void Interaction(Events.InteractionEventHandler handler, object data) => handler(this, new Events.InteractionEventArgs(data));
-}
+    }
 }

@@ -22,8 +22,10 @@ namespace Autodesk.Map.IM.Settings
         Node,
         Dependent,
         Connection,
-        RelativeToCurrentMap,
+        MapSettings,
+        BaseNetmodel,
         SERVER,
         MapSetting,
+        RelativeToCurrentMap,
     }
 }

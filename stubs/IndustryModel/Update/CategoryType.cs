@@ -12,7 +12,10 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
-        GEOmedia,
+        Extension,
         Toolbars,
+        Client,
+        CommunicationSpecial,
+        GEOmedia,
     }
 }

@@ -39,6 +39,9 @@ namespace Autodesk.Map.IM.Update
 
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
+        /// <summary>The update helper of the running update (for the version event handlers).</summary>
+        protected DocumentStructure DocumentStructure { get; private set; }
+
         protected Xml.ResourceTranslator DataModelResourceTranslator { get; } = new Xml.ResourceTranslator(null);
 
         /// <summary>Lets the plug-in hear of the steps of its data model versions.</summary>
@@ -143,8 +146,5 @@ namespace Autodesk.Map.IM.Update
                 connection.TbSettings.Update(setting);
             }
         }
-    
-        /// <summary>The document structure of the running update.</summary>
-        public DocumentStructure DocumentStructure { get; private set; }
-}
+    }
 }

@@ -9,9 +9,11 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            Textbox,
+            List,
+            String,
             InputSelecting,
             InputTyping,
-            String,
         }
 
         public enum InputType

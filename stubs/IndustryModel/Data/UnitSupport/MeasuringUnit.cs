@@ -16,5 +16,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Grad,
         SqMeter = SquareMeter,
         Ohm,
+        Millimeter,
+        Second,
+        Meters = METERS,
     }
 }

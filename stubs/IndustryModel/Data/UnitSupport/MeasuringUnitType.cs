@@ -12,6 +12,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         PlaneCoordinate,
         Angular,
         Distance,
+        Time,
         Resistance,
     }
 }

@@ -6,7 +6,7 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
-            public InteractionEventArgs()
+        public InteractionEventArgs()
         {
         }
 
@@ -16,6 +16,6 @@ namespace Autodesk.Map.IM.Forms.Events
         }
 
         /// <summary>The data the interaction was started with.</summary>
-        public object Data { get; }
-}
+        public object Data { get; set; }
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Events.InteractionEventHandler: a map interaction of a form.
+// Stand-in for the Industry Model's InteractionEventHandler: the handler of an application's interaction.
 namespace Autodesk.Map.IM.Forms.Events
 {
     public delegate void InteractionEventHandler(object sender, InteractionEventArgs e);

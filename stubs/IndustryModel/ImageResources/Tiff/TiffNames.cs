@@ -15,6 +15,11 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        EditCapture,
+        EditCursor,
+        Map2d,
+        DB,
+        mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: a column (attribute or geometry) of a query.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: an attribute (or the
+// geometry) of a feature class as a query names it.
 namespace Autodesk.Map.IM.Data.DAL.Queries
 {
     public class QField

@@ -19,5 +19,8 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
         public string DialogTableName { get; set; }
 
         public string DialogColumnName { get; set; }
+
+        /// <summary>The condition that finds the dialog table's rows ({Fids} stands for the chosen features), instead of the columns.</summary>
+        public string InfoFilter { get; set; }
     }
 }

@@ -1,15 +1,18 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.NetworkSearchCondition: a
-// named stop or cost condition (an SQL expression) of a logical topology's network tracing.
+// Stand-in for the Industry Model's NetworkSearchCondition: a stop or cost condition (SQL) of a
+// logical topology's network tracing.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class NetworkSearchCondition
     {
+        public long ID { get; internal set; } = -1;
+
         public string Name { get; set; }
 
         public bool Active { get; set; }
 
         public string Comment { get; set; }
 
+        /// <summary>Whether the condition gives a cost (else it stops the trace).</summary>
         public bool IsCost { get; set; }
 
         public string SqlStatement { get; set; }

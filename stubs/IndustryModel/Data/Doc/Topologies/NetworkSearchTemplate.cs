@@ -1,8 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Topologies.NetworkSearchTemplate: a
-// saved network trace of a logical topology (its kind, direction, what it does with the result and
-// the conditions it applies).
-using System.Collections.Generic;
-
+// Stand-in for the Industry Model's NetworkSearchTemplate: a saved network trace of a logical
+// topology (its kind, direction, action and the conditions it applies).
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class NetworkSearchTemplate
@@ -10,11 +7,15 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         public enum TraceType
         {
             Reachability,
+            Cost,
             ShortestPath,
         }
 
         public enum TraceDirection
         {
+            Both,
+            Upstream,
+            Downstream,
             Up,
             Down,
             UpAndDown,
@@ -22,10 +23,15 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public enum TraceAction
         {
+            Set,
+            Add,
+            Remove,
             Highlight,
             Select,
             HighlightAndSelect,
         }
+
+        public long ID { get; internal set; } = -1;
 
         public string Name { get; set; }
 
@@ -39,6 +45,6 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         public bool Active { get; set; }
 
-        public List<NetworkSearchTemplateCondition> Conditions { get; } = new List<NetworkSearchTemplateCondition>();
+        public NetworkSearchTemplateConditionList Conditions { get; } = new NetworkSearchTemplateConditionList();
     }
 }

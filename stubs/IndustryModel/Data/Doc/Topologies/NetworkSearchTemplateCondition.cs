@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's use of a network search condition in a search template.
+// Stand-in for the Industry Model's NetworkSearchTemplateCondition: a condition applied by a network
+// search template.
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class NetworkSearchTemplateCondition
