@@ -102,6 +102,10 @@ namespace BELDERIX.IM.CH.Water.Tests
             var systemFile = Path.GetTempFileName();
             var system = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = systemFile });
             system.Open();
+            using (var command = new SqliteCommand("CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER); INSERT INTO TB_USER VALUES ('" + Guid.NewGuid() + "', 'TBSYS', 1)", system.Database))
+            {
+                command.ExecuteNonQuery();
+            }
             system.SetSelectedUser("TBSYS", string.Empty);
             session.Application.Connection = system;
 

@@ -28,6 +28,8 @@ namespace Autodesk.Map.IM.Config
         ApplicationImportExport,
         Asset,
         Geoideal_CH,
+        NewDesktop,
+        MasterPortal,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

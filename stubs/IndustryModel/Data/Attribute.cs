@@ -77,6 +77,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The feature class whose column this definition is (null for a feature's value).</summary>
         internal FeatureClass FeatureClass { get; set; }
 
+        /// <summary>The class whose column this definition is (null for a value).</summary>
+        public object Table => FeatureClass;
+
         private string caption;
 
         /// <summary>The name users see: the column name unless one is set.</summary>
@@ -124,6 +127,11 @@ namespace Autodesk.Map.IM.Data
         {
             get
             {
+                // The class's geometry column GEOM declares its kind of geometry (e.g. POINT, LINESTRING_2).
+                if (string.Equals(Name, "GEOM", StringComparison.OrdinalIgnoreCase) && Enum.TryParse(DeclaredKind, true, out FeatureClassType _))
+                {
+                    return DbDataType.GEOMETRY;
+                }
                 switch (Type)
                 {
                     case DataType.VarChar:

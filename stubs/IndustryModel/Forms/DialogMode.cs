@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Forms
         Search,
         Edit,
         Insert,
+        Find,
         InsertWithEdit,
         New,
         SpatialModify,

@@ -16,9 +16,68 @@ namespace Autodesk.Map.IM.Graphic
             Points = points.ToList();
         }
 
+        /// <summary>An empty line, to which vertices are added.</summary>
+        public LineString()
+        {
+            Points = new List<Point>();
+        }
+
         public List<Point> Points { get; }
 
+        public void Add(LinePoint point) => Points.Add(point);
+
+        /// <summary>The vertex with its interpretation: a vertex added as a line point keeps its own;
+        /// any other one (a plain vertex read from WKT) starts a straight segment.</summary>
+        public LinePoint GetVertexAt(int index) =>
+            Points[index] is LinePoint point && (point.Interpretation == Interpretations.ArcBegin || point.Interpretation == Interpretations.ArcNext
+                || point.Interpretation == Interpretations.ArcEnd || point.Interpretation == Interpretations.StraightBegin)
+                ? point : new LinePoint(Points[index], Interpretations.StraightBegin);
+
+        /// <summary>
+        /// Whether the line is well formed: two vertices at least, no two following vertices closer than
+        /// the tolerance, each arc as begin, next and end vertex not on one line.
+        /// </summary>
+        public bool ValidateGeometry(double tolerance)
+        {
+            if (Count < 2)
+            {
+                return false;
+            }
+            for (var i = 1; i < Count; i++)
+            {
+                if (System.Math.Sqrt((Points[i].X - Points[i - 1].X) * (Points[i].X - Points[i - 1].X) + (Points[i].Y - Points[i - 1].Y) * (Points[i].Y - Points[i - 1].Y)) < tolerance)
+                {
+                    return false;
+                }
+            }
+            for (var i = 0; i < Count; i++)
+            {
+                if (GetVertexAt(i).Interpretation != Interpretations.ArcBegin)
+                {
+                    continue;
+                }
+                if (i + 2 >= Count || GetVertexAt(i + 1).Interpretation != Interpretations.ArcNext)
+                {
+                    return false;
+                }
+                Point a = Points[i], b = Points[i + 1], c = Points[i + 2];
+                if (System.Math.Abs((b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X)) < tolerance * tolerance)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public int Count => Points.Count;
+
+        /// <summary>Whether a vertex is an arc's (start, middle, end or vertex).</summary>
+        public bool HasArcs => this.Any(p => p.Interpretation == Interpretations.ArcStart || p.Interpretation == Interpretations.ArcMiddle || p.Interpretation == Interpretations.ArcEnd || p.Interpretation == Interpretations.ArcVertex);
+
+        /// <summary>Replaces arcs by straight segments; the stand-in's lines (read from WKT) hold none, so nothing changes.</summary>
+        public void LinearizeArcs2D(double tolerance)
+        {
+        }
 
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
@@ -29,11 +88,43 @@ namespace Autodesk.Map.IM.Graphic
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
-        public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
-    
-        public LineString()
-            : this(new Point[0])
+        public override string ToWkt() => CurveWkt() ?? $"LINESTRING ({Coordinates(Points)})";
+
+        /// <summary>A line holding arcs as COMPOUNDCURVE WKT (its straight parts and CIRCULARSTRINGs); null for a line without arcs.</summary>
+        internal string CurveWkt()
         {
+            if (!Points.Any(p => p is LinePoint point && point.Interpretation == Interpretations.ArcBegin))
+            {
+                return null;
+            }
+            var parts = new List<string>();
+            var straight = new List<Point>();
+            for (var i = 0; i < Count;)
+            {
+                if (GetVertexAt(i).Interpretation == Interpretations.ArcBegin && i + 2 < Count)
+                {
+                    straight.Add(Points[i]);
+                    if (straight.Count > 1)
+                    {
+                        parts.Add($"({Coordinates(straight)})");
+                    }
+                    straight.Clear();
+                    parts.Add($"CIRCULARSTRING ({Coordinates(Points.GetRange(i, 3))})");
+                    // The arc's end vertex starts the next part.
+                    i += 2;
+                    if (i == Count - 1)
+                    {
+                        break;
+                    }
+                    continue;
+                }
+                straight.Add(Points[i++]);
+            }
+            if (straight.Count > 1)
+            {
+                parts.Add($"({Coordinates(straight)})");
+            }
+            return $"COMPOUNDCURVE ({string.Join(", ", parts)})";
         }
 
         /// <summary>The first vertex; setting it replaces (or adds) the first vertex.</summary>
@@ -55,5 +146,5 @@ namespace Autodesk.Map.IM.Graphic
                 if (Points.Count < 2) { Points.Add(value); } else { Points[Points.Count - 1] = value; }
             }
         }
-}
+    }
 }

@@ -26,6 +26,8 @@ namespace Autodesk.Map.IM.Settings
         BaseNetmodel,
         SERVER,
         MapSetting,
+        Drawing,
+        Session,
         RelativeToCurrentMap,
     }
 }

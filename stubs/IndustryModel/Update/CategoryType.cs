@@ -16,6 +16,7 @@ namespace Autodesk.Map.IM.Update
         Toolbars,
         Client,
         CommunicationSpecial,
+        XDS,
         GEOmedia,
     }
 }
