@@ -14,7 +14,6 @@ using AEC = Autodesk.Map.IM.Events;
 using AD = Autodesk.Map.IM.Data;
 using AFW = Autodesk.Map.IM.Forms;
 using APC = Autodesk.Map.IM.Config;
-using APM = Autodesk.Map.IM.Forms.MapControls;
 using ASC = Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API.Forms;
 
@@ -90,7 +89,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
         {
             // Uniqueness is checked only within this dialog's own feature class, before the labels
             // are reloaded.
-            UniqueNameChecker.CheckIsUniqueNameNumber(Dialog, e,  classnames: new List<string>(){ Dialog.FeatureClass .Name} );
+            UniqueNameChecker.CheckIsUniqueNameNumber(Dialog, e, new List<string>(){ Dialog.FeatureClass .Name}, false);
 
             siteSelect.ReloadLabel();
             dialogPlugInCoordinatesExtension.ReloadLabel();

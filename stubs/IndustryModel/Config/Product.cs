@@ -45,6 +45,8 @@ namespace Autodesk.Map.IM.Config
         Autodesk_Map_IM = CAD,
         Manager = CAD,
         IMData = CAD,
+        Mapsuite = CAD,
+        MapMainUnicode = CAD,
         AutoCAD_Map = CAD,
         MAPLINK = CAD,
         IndustryMasterMap = CAD,

@@ -470,7 +470,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The features whose geometry lies within the radius of the point.</summary>
-        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point, double radius)
+        public FeatureList GetFeatures(bool hasGeometry, Graphic.Point point, double radius)
         {
             var reader = new NetTopologySuite.IO.WKTReader();
             var center = reader.Read(point.ToWkt());

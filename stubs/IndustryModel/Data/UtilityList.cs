@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's utilities of a document (TBConnection.Utilities), found by name.
+// Stand-in for the Industry Model's utilities of a document (TBConnection.Utilities), by place or by name.
 using System;
 using System.Collections.Generic;
 using System.Linq;

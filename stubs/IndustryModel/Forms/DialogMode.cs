@@ -20,6 +20,8 @@ namespace Autodesk.Map.IM.Forms
         QuickReport,
         NormalEditMode,
         Detached,
+        InsertWithEdit,
+        SpatialModify,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,
@@ -35,5 +37,6 @@ namespace Autodesk.Map.IM.Forms
         Editing = Edit,
         Idle = View,
         Show = View,
+        QueryWithEdit = View,
     }
 }

@@ -24,5 +24,8 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh()
         {
         }
+
+        /// <summary>The node the user selected, or null.</summary>
+        public TreeNode SelectedNode { get; set; }
     }
 }

@@ -32,5 +32,6 @@ namespace Autodesk.Map.IM.Settings
         Global,
         KeyFromSystem,
         PerUser,
+        RelativeToCurrentMap,
     }
 }

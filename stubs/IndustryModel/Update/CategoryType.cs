@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.Update
         XDS,
         GBCH_Sewage,
         GB,
+        GEOmedia,
     }
 }

@@ -10,5 +10,7 @@ namespace Autodesk.Map.IM.Update
         Error,
         Info = Information,
         ChangeInfo = Detail,
+        ErrorMessage = Error,
+        Attention = Warning,
     }
 }

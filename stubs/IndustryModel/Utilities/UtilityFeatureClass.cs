@@ -91,5 +91,8 @@ namespace Autodesk.Map.IM.Utilities
             GeomFeatureClass.UpdateFeature(ref geom);
             return UtilityFeature.Of(attr, geom);
         }).ToArray();
-    }
+    
+        /// <summary>The utility features of the geometry features.</summary>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(Feature[] geomFeatures) => GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeatures)).ToArray();
+}
 }

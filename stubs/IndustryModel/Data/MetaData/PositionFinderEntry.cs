@@ -17,6 +17,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             SimpleText,
             ComboBox,
             ComboBox_TreeView,
+            InputSelecting,
+            InputTyping,
         }
 
         public enum InputType
@@ -26,6 +28,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             NumberInput,
             List,
             Object,
+            Id,
         }
 
         public PositionFinderEntry()

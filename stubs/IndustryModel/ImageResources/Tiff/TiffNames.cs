@@ -27,5 +27,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         FeaSelectByGeometry,
         GenOptions,
         zoomtoselectedfeature16_icon,
+        BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
     }
 }

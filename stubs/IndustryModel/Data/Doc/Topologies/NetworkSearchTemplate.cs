@@ -10,6 +10,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Cost,
             Flags,
             Path,
+            ShortestPath,
         }
 
         public enum TraceDirection
@@ -17,6 +18,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Both,
             Upstream,
             Downstream,
+            Up,
+            Down,
+            UpAndDown,
         }
 
         public enum TraceAction
@@ -25,6 +29,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Add,
             Remove,
             UseForTrace,
+            Highlight,
+            Select,
+            HighlightAndSelect,
         }
 
         public long ID { get; internal set; } = -1;
