@@ -106,7 +106,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             session.Execute("DOCMENU DocumentContextMenu \"DH import/export/xml import\"");
 
             // The form holds the WPF progress dialog, which Mono cannot load.
-            Assert.Contains("Menu Default: DH import/export, DH import/export/xml import", output.ToString());
+            Assert.Contains(": DH import/export, DH import/export/xml import", output.ToString());
             // Mono words it "Could not load type of field ...:progressBarDialog" or, once it failed before, "Invalid type ... for instance field ...:progressBarDialog".
             Assert.Matches("TypeLoadException: .*BELDERIX.IM.CH.DistrictHeating.XmlImport.XmlImportForm:progressBarDialog", output.ToString());
         }

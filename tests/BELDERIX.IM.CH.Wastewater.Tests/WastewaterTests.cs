@@ -26,8 +26,9 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         public WastewaterTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(GBWastewaterWorkflows).Assembly.Location });
+            // Loaded after the start: the refused document plug-in would quit the host for every later test.
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(GBWastewaterWorkflows).Assembly.Location });
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.sql")))
             using (var command = Connection.Database.CreateCommand())
             {
