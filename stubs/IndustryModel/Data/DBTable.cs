@@ -54,6 +54,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters));
 
+        /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given.</summary>
+        public Rows GetRows(string whereClause, string orderClause) => new RowList(Select(whereClause, null, orderClause));
+
         /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>
             new RowList(Select(whereClause, parameters, orderClause));
