@@ -65,6 +65,9 @@ namespace Belderix.Host
                 output.WriteLine($"Message \"{form.Text}\": {text} -> {result}");
                 form.DialogResult = result;
             }
+            else if (AnsweredFolderDialog(form))
+            {
+            }
             else if (form.GetType().DeclaringType == typeof(CommonDialog) && form.AcceptButton is Button accept)
             {
                 if (!ThumbnailsStopped(form))

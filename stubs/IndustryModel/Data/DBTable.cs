@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DBTable: a table of the document's database,
-// its rows keyed by their ID column.
+// its rows keyed by their ID column (FID where the table has no ID).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,8 @@ namespace Autodesk.Map.IM.Data
 {
     public class DBTable : Table, IEnumerable<Row>
     {
-        private const string IdColumn = "ID";
+        /// <summary>The key column: ID, or FID in a table that has FID and no ID (feature and configuration tables).</summary>
+        private string IdColumn => !Columns().Contains("ID", StringComparer.OrdinalIgnoreCase) && Columns().Contains("FID", StringComparer.OrdinalIgnoreCase) ? "FID" : "ID";
         private readonly Provider.Connection connection;
 
         public DBTable(Provider.Connection connection, string tableName)
