@@ -21,6 +21,8 @@ namespace Autodesk.Map.IM.Forms
         DbObjectMenuType,
         Action,
         AdminActions,
+        Admin,
+        DocumentLayers,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
