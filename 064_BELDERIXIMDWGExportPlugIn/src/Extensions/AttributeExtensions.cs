@@ -3,9 +3,7 @@ using Autodesk.Map.IM.Data.Util;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.API.Core.Logging;
 using BELDERIX.IM.API.Data;
-using BELDERIX.IM.API.Session;
 using BELDERIX.IM.DWG.Export.Common.Config;
-using BELDERIX.IM.DWG.Export.Common.Config.Extensions;
 
 namespace BELDERIX.IM.DWG.Export.PlugIn.Extensions
 {

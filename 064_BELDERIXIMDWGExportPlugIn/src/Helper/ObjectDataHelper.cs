@@ -3,7 +3,7 @@ using Autodesk.Gis.Map.ObjectData;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
 using BELDERIX.API.Core.Logging;
-using BELDERIX.IM.AC.API.ObjectData;
+using BELDERIX.IM.CH.AcadUtil;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.DWG.Export.PlugIn.Extensions;
 using BELDERIX.IM.DWG.Export.PlugIn.Properties;
@@ -12,10 +12,12 @@ using System.Collections.Generic;
 using System.Linq;
 using IMW = Autodesk.Map.IM.Data;
 using p_ = BELDERIX.IM.DWG.Export.PlugIn.Properties.Resources;
-using AC = Autodesk.Gis.Map.Constants;
 
 namespace BELDERIX.IM.DWG.Export.PlugIn.Helper
 {
+    // Inside the namespace, so that the namespace BELDERIX.IM.AC does not hide the alias.
+    using AC = Autodesk.Gis.Map.Constants;
+
     /// <summary>
     /// Writes feature attributes into object data tables named after the feature class, adding a
     /// text field with the suffix for each attribute that references a parent by ID or FID.
