@@ -123,5 +123,67 @@ namespace BELDERIX.IM.CH.AcadUtil
 			}
 		}
 
+		/// <summary>
+		/// Die Objekttabelle dieses Namens im aktiven Dokument, oder null.
+		/// </summary>
+		/// <param name="odTableName">Tabellenname.</param>
+		/// <returns>Die Tabelle oder null.</returns>
+		public static Table GetODTable(string odTableName)
+		{
+			Tables tables = HostMapApplicationServices.Application.ActiveProject.ODTables;
+			return tables.GetTableNames().Contains(odTableName) ? tables[odTableName] : null;
+		}
+
+		/// <summary>
+		/// Schreibt die angegebenen Attributwerte (Feldname, Wert) in den Datensatz der Tabelle am
+		/// angegebenen Objekt; ein fehlender Datensatz wird angelegt.
+		/// </summary>
+		/// <param name="table">Objekttabelle</param>
+		/// <param name="objectID">ObjectID des Objekts</param>
+		/// <param name="values">Werte nach Feldname</param>
+		/// <returns>True, wenn ohne Fehler, sonst False</returns>
+		public static bool AddOrUpdateOD(Table table, ObjectId objectID, System.Collections.Generic.Dictionary<string, object> values)
+		{
+			using (Transaction tr = Ac.TM().StartTransaction())
+			{
+				try
+				{
+					using (Ac.Doc().LockDocument())
+					{
+						using (Records records = table.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.ForWrite, false))
+						{
+							if (records.Count == 0)
+							{
+								Record record = Record.Create();
+								table.InitRecord(record);
+								table.AddRecord(record, objectID);
+							}
+						}
+
+						using (Records records = table.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.ForWrite, false))
+						{
+							foreach (Record record in records)
+							{
+								for (int i = 0; i < record.Count; i++)
+								{
+									if (values.TryGetValue(table.FieldDefinitions[i].Name, out object value))
+									{
+										record[i].Assign(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+									}
+								}
+								records.UpdateRecord(record);
+							}
+						}
+						tr.Commit();
+					}
+					return true;
+				}
+				catch
+				{
+					tr.Abort();
+					return false;
+				}
+			}
+		}
 	}
 }
