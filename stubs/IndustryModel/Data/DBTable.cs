@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DBTable: a table of the document's database,
-// its rows keyed by their ID column.
+// its rows keyed by their ID column (FID where the table has no ID).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,8 @@ namespace Autodesk.Map.IM.Data
 {
     public class DBTable : Table, IEnumerable<Row>
     {
-        private const string IdColumn = "ID";
+        /// <summary>The key column: ID, or FID in a table that has FID and no ID (feature and configuration tables).</summary>
+        private string IdColumn => !Columns().Contains("ID", StringComparer.OrdinalIgnoreCase) && Columns().Contains("FID", StringComparer.OrdinalIgnoreCase) ? "FID" : "ID";
         private readonly Provider.Connection connection;
 
         public DBTable(Provider.Connection connection, string tableName)
@@ -53,6 +54,9 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The rows the SQL condition selects; its parameters are written :name.</summary>
         public Rows GetRows(string whereClause, DataParameter[] parameters) => new RowList(Select(whereClause, parameters));
+
+        /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given.</summary>
+        public Rows GetRows(string whereClause, string orderClause) => new RowList(Select(whereClause, null, orderClause));
 
         /// <summary>The rows the SQL condition selects, in the order of the ORDER BY clause given (none: the database's order).</summary>
         public Rows GetRows(bool includeBlobAttributes, string whereClause, ICollection<DataParameter> parameters, string orderClause) =>

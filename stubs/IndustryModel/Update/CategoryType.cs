@@ -20,5 +20,6 @@ namespace Autodesk.Map.IM.Update
         GBCH_Sewage,
         GB,
         GEOmedia,
+        None,
     }
 }
