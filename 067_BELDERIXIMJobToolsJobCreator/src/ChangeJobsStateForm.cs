@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using AcMapThemeUtilMgd;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.Forms.Theme;
 using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
 using Autodesk.Map.IM.Workflows;
 using Autodesk.Map.IM.Forms.Interaction;

@@ -12,7 +12,7 @@ namespace BELDERIX.IM.JobTools.JobCreator
     {
         ArrayList documents = new ArrayList();
 
-        public JobCreatorDocuments(Documents docs)
+        public JobCreatorDocuments(IEnumerable docs)
         {
             foreach (Document doc in docs)
             {

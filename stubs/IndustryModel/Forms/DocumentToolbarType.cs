@@ -4,5 +4,6 @@ namespace Autodesk.Map.IM.Forms
     public enum DocumentToolbarType
     {
         FileAndView,
+        Standard,
     }
 }

@@ -28,5 +28,6 @@ namespace Autodesk.Map.IM.Settings
         MapSetting,
         Drawing,
         Session,
+        CURRENT_DOCUMENT,
     }
 }
