@@ -322,7 +322,7 @@ namespace BELDERIX.IM.JobTools.JobCreator
                 return true;
             }
 
-            string errormessage = Properties.Resources.MsgJobNameUsedInDocuments;
+            string errormessage = "";
             bool flag = false;
             foreach (JobCreatorDocument item in this.ChkLstDocuments.CheckedItems)
             {
@@ -334,7 +334,8 @@ namespace BELDERIX.IM.JobTools.JobCreator
             }
             if (flag)
             {
-                workflowSupport.Document.ApplicationObject.MessageBox(errormessage);
+                workflowSupport.Document.ApplicationObject.MessageBox(
+                    String.Format(Properties.Resources.MsgJobNameUsedInDocuments, errormessage));
                 this.BtnCreate.Enabled = false;
                 return false;
             }

@@ -89,6 +89,17 @@ namespace BELDERIX.IM.JobTools.JobCreator.Tests
         }
 
         [Fact]
+        public void ATakenNameTypedAfterTheDocumentsAreCheckedIsReportedWithTheirNames()
+        {
+            session.Execute("TOOLBAR Standard \"Job Creator\"");
+            session.Execute("WFCONTROL ChkLstDocuments=" + session.Document.Name + " \"TxtJobName=Mutation 7\"");
+
+            ((System.Windows.Forms.UserControl)session.WorkflowSupport.WorkflowExplorerFlyIn.Control).ValidateChildren();
+
+            Assert.Contains("Der Jobname ist in folgenden Dokumenten bereits vergeben:" + Environment.NewLine + "- " + session.Document.Name, output.ToString());
+        }
+
+        [Fact]
         public void DocumentsWithoutJobsGetNoButton()
         {
             Execute("DROP TABLE TB_JOB");
