@@ -100,6 +100,40 @@ namespace BELDERIX.IM.JobTools.JobCreator.Tests
         }
 
         [Fact]
+        public void AllDocumentsTicksOnlyThoseWhereTheNameIsFreeAndCreatesTheJobThere()
+        {
+            var first = session.Document;
+            var file = Path.Combine(Path.GetTempPath(), "jc067second.sqlite");
+            File.Delete(file);
+            var second = session.Application.OpenDocument(file);
+            try
+            {
+                using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
+                {
+                    Execute(sql.ReadToEnd() + "; INSERT INTO TB_JOB VALUES (8, 'Mutation 8', NULL, 11)");
+                }
+                session.Application.ActiveDocument = first;
+
+                session.Execute("TOOLBAR Standard \"Job Creator\"");
+                session.Execute("WFCONTROL ChkLstDocuments=" + first.Name + " \"TxtJobName=Mutation 8\" ChkBxDocuments=True");
+                session.Execute("WFCONTROL BtnCreate");
+
+                Assert.Contains("Der Jobname ist in folgenden Dokumenten bereits vergeben:" + Environment.NewLine + "- " + second.Name, output.ToString());
+                Assert.Contains("ChkLstDocuments = [x] " + first.Name + " : Mutation, [ ] " + second.Name, output.ToString());
+                Assert.Equal(new[] { "8|Mutation 8|10" }, Rows("SELECT ID || '|' || NAME || '|' || JOB_TEMPLATE_ID FROM TB_JOB WHERE ID > 7"));
+                session.Application.ActiveDocument = second;
+                Assert.Equal(new[] { "8|Mutation 8|11" }, Rows("SELECT ID || '|' || NAME || '|' || JOB_TEMPLATE_ID FROM TB_JOB WHERE ID > 7"));
+            }
+            finally
+            {
+                session.Application.ActiveDocument = first;
+                session.Application.Documents.Remove(second);
+                second.Connection.Dispose();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void DocumentsWithoutJobsGetNoButton()
         {
             Execute("DROP TABLE TB_JOB");
