@@ -33,5 +33,6 @@ namespace Autodesk.Map.IM.Settings
         KeyFromSystem,
         PerUser,
         RelativeToCurrentMap,
+        CURRENT_DOCUMENT,
     }
 }
