@@ -55,6 +55,7 @@ namespace Belderix.Host
             }
             dialog.Show(fids);
             plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
+            plugIns.ToList().ForEach(p => p.OnRecordMoved(dialog, new RecordMovedEventArgs()));
             var isClick = new Func<string, bool>(w => w.StartsWith("$") || w.Contains('/'));
             for (var i = 0; i < clicks.Count; i++)
             {

@@ -67,6 +67,11 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
+        /// <summary>The form shows another record (after it opened on its records).</summary>
+        public virtual void OnRecordMoved(object sender, RecordMovedEventArgs e)
+        {
+        }
+
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
         public event RecordModifyCancelEventHandler RecordUpdating;
 

@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Forms
 
         public bool Enabled { get; set; } = true;
 
+        /// <summary>The item's look in the desktop (its picture).</summary>
+        public Desktop.DesktopMenuItem Desktop { get; } = new Desktop.DesktopMenuItem();
+
         public event Events.MenuItemClickEventHandler Click;
 
         /// <summary>Clicks the item as the user does.</summary>

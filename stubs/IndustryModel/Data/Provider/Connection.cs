@@ -4,13 +4,13 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.Provider
 {
-    public abstract class Connection
+    public class Connection : System.IDisposable
     {
         protected Connection()
         {
         }
 
-        protected Connection(ConnectionIdentifier identifier)
+        public Connection(ConnectionIdentifier identifier)
         {
             Identifier = identifier;
         }
@@ -59,6 +59,8 @@ namespace Autodesk.Map.IM.Data.Provider
 
         /// <summary>Starts a transaction; the commands run on the database until it ends belong to it.</summary>
         /// <summary>A new command on the database.</summary>
+        public void Dispose() => Close();
+
         public Command CreateCommand() => new Command(Database);
 
         public Transaction BeginTransaction() => new Transaction(Database.BeginTransaction());

@@ -42,5 +42,7 @@ namespace Autodesk.Map.IM.Data.Provider
         BLOB,
         TEXT,
         GEOMETRY,
+        DbVarChar,
+        Decimal,
     }
 }

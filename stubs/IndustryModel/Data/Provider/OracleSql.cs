@@ -18,6 +18,8 @@ namespace Autodesk.Map.IM.Data.Provider
             sql = OuterJoins(sql);
             // Package-qualified spatial functions (SDO_GEOM.SDO_CENTROID) are registered under their own name.
             sql = Regex.Replace(sql, @"\bsdo_geom\.", string.Empty, RegexOptions.IgnoreCase);
+            // The SQLite database keeps no job versions: setting the session's job (JOB3.SETJOB) changes nothing.
+            sql = Regex.Replace(sql, @"^\s*call\s+job3\.setjob\s*\((.*)\)\s*$", "SELECT $1", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s+from\s+dual\b", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bUSER_TRIGGERS\b", "(SELECT UPPER(name) AS TRIGGER_NAME, UPPER(tbl_name) AS TABLE_NAME FROM sqlite_master WHERE type = 'trigger')", RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
