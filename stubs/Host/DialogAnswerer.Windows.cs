@@ -38,6 +38,11 @@ namespace Belderix.Host
                     else
                     {
                         control.Text = answer[1];
+                        // Typing ends with a key released.
+                        if (control is TextBoxBase)
+                        {
+                            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(Keys.None) });
+                        }
                     }
                     output.WriteLine($"Window \"{form.Text}\": {control.Name} = {answer[1]}");
                 }

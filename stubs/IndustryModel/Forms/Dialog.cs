@@ -54,7 +54,15 @@ namespace Autodesk.Map.IM.Forms
             Filter = fids.Length == 0 ? string.Empty : $"FID in ({string.Join(",", fids)})";
             Editor.Output.WriteLine($"Form {FeatureClass.Caption} shows FIDs: {(fids.Length == 0 ? "none" : string.Join(", ", fids))}");
             ChangeMode(fids.Length == 0 ? DialogMode.Standby : DialogMode.View);
+            var current = fids.Length == 0 || designedFields.Count == 0 ? null : FeatureClass.GetFeature(fids[0]);
+            foreach (var field in designedFields.Where(f => current?.Attributes[f] != null))
+            {
+                Controls.Item(field).ColumnValue = current.Attributes[field].Value;
+            }
         }
+
+        /// <summary>The TextBox controls of the form's design: they show the current record's column of their name.</summary>
+        private readonly System.Collections.Generic.List<string> designedFields = new System.Collections.Generic.List<string>();
 
         /// <summary>Opens the form with the features its filter selects.</summary>
         public void Show()
@@ -105,6 +113,11 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "Label")
                         {
                             Controls.Add(new Label(name));
+                        }
+                        else if (element.Name == "TextBox")
+                        {
+                            Controls.Add(new DialogControls.Control(name));
+                            designedFields.Add(name);
                         }
                         else if (element.Name == "ComboBox")
                         {
