@@ -28,5 +28,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         GenOptions,
         zoomtoselectedfeature16_icon,
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
+        FeatureSnapFrom,
     }
 }
