@@ -333,9 +333,6 @@ namespace Autodesk.Map.IM.Data
         public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
-        /// <summary>Writes the feature (the stand-in always writes its blob attributes too).</summary>
-        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes) => UpdateFeature(ref feature);
-
         public void UpdateFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);

@@ -74,9 +74,6 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The industry models of the system database.</summary>
         public Documents Documents => new Documents(Database);
 
-        /// <summary>Whether the signed-in user (else the machine's) is an administrator of the installation.</summary>
-        public bool IsTopobaseSystemUser => Users[SelectedUser ?? Environment.UserName]?.IsAdmin == true;
-
         /// <summary>The signed-in user; null until one is selected.</summary>
         public User SelectedUser => selectedUser == null ? null : new User(Guid.Empty, selectedUser);
 
