@@ -43,8 +43,10 @@ namespace Autodesk.Map.IM.Data
                 var hasShortValue = new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE");
                 // A COMMENTARY column, where the table has one, gives the entries' commentaries.
                 var hasCommentary = new FeatureClass(connection, Name).Attributes.Contains("COMMENTARY");
+                // An ACTIVE column, where the table has one, gives the entries' active flags (0 = inactive).
+                var hasActive = new FeatureClass(connection, Name).Attributes.Contains("ACTIVE");
                 var entries = new DomainEntryList();
-                using (var command = new SqliteCommand($"SELECT ID, VALUE, {(hasShortValue ? "SHORT_VALUE" : "NULL")}, {(hasCommentary ? "COMMENTARY" : "NULL")} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
+                using (var command = new SqliteCommand($"SELECT ID, VALUE, {(hasShortValue ? "SHORT_VALUE" : "NULL")}, {(hasCommentary ? "COMMENTARY" : "NULL")}, {(hasActive ? "ACTIVE" : "NULL")} FROM {FeatureClass.Quote(Name)} ORDER BY ID", connection.Database))
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -52,6 +54,7 @@ namespace Autodesk.Map.IM.Data
                         entries.Add(new DomainEntry(this, reader.GetInt64(0), reader.IsDBNull(1) ? null : reader.GetValue(1).ToString(), reader.IsDBNull(2) ? null : reader.GetString(2))
                         {
                             Commentary = reader.IsDBNull(3) ? null : reader.GetString(3),
+                            Active = reader.IsDBNull(4) || System.Convert.ToInt64(reader.GetValue(4)) != 0,
                         });
                     }
                 }
@@ -83,9 +86,16 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
-        /// <summary>Writes the entry's value and short value to its row (the table gets a SHORT_VALUE column when it has none).</summary>
+        /// <summary>Writes the entry's value, short value and active flag to its row (the table gets a SHORT_VALUE and an ACTIVE column when it has none).</summary>
         internal void Update(DomainEntry entry)
         {
+            if (!new FeatureClass(connection, Name).Attributes.Contains("ACTIVE"))
+            {
+                using (var alter = new SqliteCommand($"ALTER TABLE {FeatureClass.Quote(Name)} ADD COLUMN ACTIVE INTEGER DEFAULT 1", connection.Database))
+                {
+                    alter.ExecuteNonQuery();
+                }
+            }
             if (!new FeatureClass(connection, Name).Attributes.Contains("SHORT_VALUE"))
             {
                 using (var alter = new SqliteCommand($"ALTER TABLE {FeatureClass.Quote(Name)} ADD COLUMN SHORT_VALUE TEXT", connection.Database))
@@ -93,8 +103,9 @@ namespace Autodesk.Map.IM.Data
                     alter.ExecuteNonQuery();
                 }
             }
-            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET VALUE = @text, SHORT_VALUE = @value WHERE ID = @id", connection.Database))
+            using (var command = new SqliteCommand($"UPDATE {FeatureClass.Quote(Name)} SET VALUE = @text, SHORT_VALUE = @value, ACTIVE = @active WHERE ID = @id", connection.Database))
             {
+                command.Parameters.AddWithValue("@active", entry.Active ? 1 : 0);
                 command.Parameters.AddWithValue("@text", entry.Value);
                 command.Parameters.AddWithValue("@value", entry.ShortValue);
                 command.Parameters.AddWithValue("@id", entry.ID);

@@ -23,7 +23,8 @@ namespace Autodesk.Map.IM.Data
 
         public string Commentary { get; internal set; }
 
-        public bool Active { get; } = true;
+        /// <summary>Whether the entry is offered; Update writes it to the ACTIVE column.</summary>
+        public bool Active { get; set; } = true;
 
         public System.DateTime DateOfCreation { get; set; }
 
@@ -37,7 +38,7 @@ namespace Autodesk.Map.IM.Data
 
         public string ShortValue { get; set; }
 
-        /// <summary>Writes the changed value and short value to the domain table.</summary>
+        /// <summary>Writes the changed value, short value and active flag to the domain table.</summary>
         public void Update() => domain.Update(this);
     }
 }
