@@ -57,10 +57,14 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Sequence {sequenceName}");
         }
 
-        /// <summary>Drops the feature class's table.</summary>
+        /// <summary>Drops the feature class's table and its TB_DICTIONARY row.</summary>
         public void DropFeatureClass(string featureClassName)
         {
             Execute($"DROP TABLE IF EXISTS {Quote(featureClassName)}");
+            if (TBConnection.ExistsTable("TB_DICTIONARY"))
+            {
+                ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
+            }
             TBConnection.LoadMetaTables(false);
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Feature class {featureClassName} dropped");
         }
@@ -198,16 +202,6 @@ namespace Autodesk.Map.IM.Update
                 command.ExecuteNonQuery();
             }
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} ({caption}){(parent == null ? string.Empty : " under " + parent.Name)}");
-        }
-
-        /// <summary>Drops the feature class's table and its TB_DICTIONARY row.</summary>
-        public void DropFeatureClass(string featureClassName)
-        {
-            Execute($"DROP TABLE IF EXISTS {featureClassName}");
-            if (TBConnection.ExistsTable("TB_DICTIONARY"))
-            {
-                ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
-            }
         }
 
         /// <summary>Deletes the topology (its TB_TOPOLOGY row).</summary>
