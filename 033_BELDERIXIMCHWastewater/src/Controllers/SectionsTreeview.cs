@@ -97,6 +97,6 @@ internal sealed class SectionsTreeview
 
     private void CreateClickEvent(TreeNode treeNode, Autodesk.Map.IM.Forms.Document document)
     {
-        OpenDialogOnNodeClick(treeNode, document);
+        TreeNodeHelper.OpenDialogOnNodeClick(treeNode, document);
     }
 }
