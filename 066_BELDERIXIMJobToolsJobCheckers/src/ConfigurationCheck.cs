@@ -204,7 +204,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers
             }
             else
             {
-                ICollection result = jobCheckers.Get(checkId, topic.ID, jobStateTransitionId);
+                ICollection<JobChecker> result = jobCheckers.Get(checkId, topic.ID, jobStateTransitionId);
 
                 if (result.Count > 0)
                 {
@@ -245,7 +245,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers
             // cannot tell the two apart.
             if (topic!=null && checkId!=-1 && jobStateTransitionId!=-1)
             {
-                ICollection result = jobCheckers.Get(checkId, topic.ID, jobStateTransitionId);
+                ICollection<JobChecker> result = jobCheckers.Get(checkId, topic.ID, jobStateTransitionId);
 
                 if (result.Count > 0)
                 {

@@ -8,6 +8,7 @@ using Autodesk.Map.IM.Data.Jobs3;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.JobTools.JobCheckers.DataModel;
 using BELDERIX.IM.JobTools.JobCheckers.Properties;
+using Button = System.Windows.Forms.Button;
 
 namespace BELDERIX.IM.JobTools.JobCheckers
 {

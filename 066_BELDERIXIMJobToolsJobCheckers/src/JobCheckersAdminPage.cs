@@ -12,6 +12,10 @@ using Autodesk.Map.IM.Forms.Desktop;
 using BELDERIX.IM.JobTools.JobCheckers.DataModel;
 using BELDERIX.IM.JobTools.JobCheckers.Properties;
 using static Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage;
+using Button = System.Windows.Forms.Button;
+using Label = System.Windows.Forms.Label;
+using TreeNode = System.Windows.Forms.TreeNode;
+using TreeView = System.Windows.Forms.TreeView;
 
 namespace BELDERIX.IM.JobTools.JobCheckers
 {

@@ -83,6 +83,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers.DataModel
 
                 using (DataReader rdr = cmd.ExecuteReader())
                 {
+                    rdr.Read();
                     chkExists = rdr.GetInt32(0);
                 }
 

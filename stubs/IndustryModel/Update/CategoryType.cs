@@ -17,5 +17,6 @@ namespace Autodesk.Map.IM.Update
         Client,
         CommunicationSpecial,
         XDS,
+        JOBTOOL,
     }
 }

@@ -24,5 +24,6 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         CheckmarkPositive,
         ReferenceRowOpened,
         Report_color16,
+        Folder_download,
     }
 }
