@@ -41,7 +41,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers.Tests
         public void Dispose()
         {
             System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
-            session.Stop();
+            session.Stop(); File.WriteAllText("/tmp/p066-" + Guid.NewGuid() + ".log", output.ToString());
         }
 
         private TBConnection Connection => session.Document.Connection;
@@ -98,5 +98,137 @@ namespace BELDERIX.IM.JobTools.JobCheckers.Tests
             Assert.True(Connection.ExistsTable("TB_STATE_CHANGE_CHECK"));
             Assert.Empty(Assignments());
         }
+            [Fact]
+        public void UpdatingFrom1MovesTheStateAssignmentsToTheTransitionsIntoTheState()
+        {
+            // State In Kontrolle is reached by transitions 1 and 4, Offen by 3 alone.
+            Sql(@"INSERT INTO TB_JOB_STATE_TRANSITION VALUES (4, 3, 2, NULL);
+                  INSERT INTO TB_STATE_CHANGE_CHECK (ID, CHECK_ID, TOPIC_ID, JOB_STATE_ID) VALUES (1, 1, 1, 2), (2, 3, 2, 1);
+                  CREATE TRIGGER TB_STATE_CHANGE_CHECK_TBI BEFORE INSERT ON TB_STATE_CHANGE_CHECK BEGIN SELECT 1; END;
+                  UPDATE TB_SETTINGS SET ITEMVALUE = '1.0.0' WHERE ITEMTHEMA = 'DATAMODEL';");
+
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+
+            Assert.Equal(new[] { "1/1/1", "1/1/4", "3/2/3" }, Assignments());
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE type = 'trigger'";
+                Assert.Equal(0L, command.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void TickingACheckAssignsItAndItsChildChecksToTheTopicAndTransition()
+        {
+            Assign("Wasser/Wasser Details", "Offen->In Kontrolle", "Schieber");
+            Assert.Equal(new[] { "2/2/1", "3/2/1" }, Assignments());
+
+            // Unticking the group removes the whole subtree's assignments; the other transition shows none ticked.
+            Page("SELECT \"Fachmodelle/Wasser/Wasser Details\" \"tSCmbBxJobStates=Offen->In Kontrolle\" TICK \"Checker/Schieber\" \"tSCmbBxJobStates=In Kontrolle->Live\"");
+            Assert.Empty(Assignments());
+        }
+
+        [Fact]
+        public void TicksUnderTheTopicsRootAssignNothing()
+        {
+            Page("TICK \"Checker/Leitungen ohne Namen\"");
+
+            Assert.Empty(Assignments());
+        }
+
+        [Fact]
+        public void AChangeOfTheWholeJobIsCancelledWhileAnAssignedCheckFindsFeaturesAndTheReportListsThem()
+        {
+            Assign("Wasser", "Offen->In Kontrolle", "Leitungen ohne Namen");
+            AttachPlugIn();
+            session.Execute("JOB 7");
+
+            session.Execute("JOBSTATE 7 2");
+
+            var text = output.ToString();
+            Assert.Contains("Der Wechsel in diesen Job-Status wird vom geladeben Jobtool verhindert.", text);
+            Assert.Contains("Job Mutation 7: the change to In Kontrolle was cancelled", text);
+            Assert.Contains("    PipeName\n      WA_PIPE FID: 5\n      WA_PIPE FID: 8", text.Replace("\r", ""));
+            Assert.All(Connection.Jobs[7].JobTopics, t => Assert.Equal(1L, t.CurrentJobStateID));
+
+            var report = Path.Combine(folder, "report.txt");
+            session.Execute($"RESULTACTION TB_DATA_CHECKER_CREATE_REPORT {report}");
+            var lines = File.ReadAllLines(report);
+            Assert.Contains("FID:\tFeature Class:", lines);
+            Assert.Equal(new[] { "5\tWA_PIPE", "8\tWA_PIPE" }, lines.Where(l => l.EndsWith("\tWA_PIPE")));
+        }
+
+        [Fact]
+        public void AChangeGoesThroughWhenTheAssignedChecksFindNothing()
+        {
+            Assign("Wasser/Wasser Details", "Offen->In Kontrolle", "Schieber");
+            AttachPlugIn();
+
+            session.Execute("JOBSTATE 7 2");
+
+            Assert.Contains("Job Mutation 7 is In Kontrolle", output.ToString());
+            Assert.All(Connection.Jobs[7].JobTopics, t => Assert.Equal(2L, t.CurrentJobStateID));
+        }
+
+        [Fact]
+        public void AChangeOfOneTopicRunsOnlyThatTopicsChecks()
+        {
+            Assign("Wasser", "Offen->In Kontrolle", "Leitungen ohne Namen");
+            AttachPlugIn();
+            session.Execute("JOB 7");
+
+            session.Execute("JOBTOPICSTATE 7 WATER 2");
+            session.Execute("JOBTOPICSTATE 7 WATER_DETAIL 2");
+
+            var text = output.ToString();
+            Assert.Contains("Das gewählte Fachmodell (Wasser)", text);
+            Assert.Contains("Topic WATER of job Mutation 7: the change to In Kontrolle was cancelled", text);
+            Assert.Contains("Topic WATER_DETAIL of job Mutation 7 is In Kontrolle", text);
+        }
+
+        [Fact]
+        public void ExportWritesTheAssignmentsByName()
+        {
+            Assign("Wasser", "Offen->In Kontrolle", "Leitungen ohne Namen");
+            var file = Path.Combine(folder, "checkers.xml");
+
+            Page($"tSBrnExport {file}");
+
+            var config = new ConfigExchangeController(Connection).Read(file).JobCheckers.Single();
+            Assert.Equal(new[] { "PipeName", "WATER", "Offen", "In Kontrolle" }, new[] { config.DataCheck, config.Topic, config.JobStateFrom, config.JobStateTo });
+        }
+
+        [Fact]
+        public void ImportReplacingImportsTheValidAssignmentsAndNamesTheOthers()
+        {
+            Assign("Wasser", "In Kontrolle->Live", "Leitungen ohne Namen");
+            var file = Path.Combine(folder, "in.xml");
+            File.WriteAllText(file, "<JobCheckerConfigList><JobCheckers>" + Config("PipeName", "WATER", "Offen", "In Kontrolle") + Config("ValveOnPipe", "WATER_DETAIL", "Offen", "In Kontrolle")
+                + Config("PipeName", "NOTOPIC", "Offen", "In Kontrolle") + Config("PipeName", "WATER", "Offen", "Live") + Config("NoCheck", "WATER", "Offen", "In Kontrolle") + "</JobCheckers></JobCheckerConfigList>");
+
+            Page($"tSBrnImport txtSelectedFile={file} rdoReplace btnOK");
+
+            var text = output.ToString();
+            Assert.Contains("Das Fachmodell NOTOPIC existiert nicht", text);
+            Assert.Contains("Der Job-Status-Übergang Offen->Live existiert nicht", text);
+            Assert.Contains("Das Data-Checker NoCheck existiert nicht", text);
+            Assert.Equal(new[] { "1/1/1", "3/2/1" }, Assignments());
+        }
+
+        [Fact]
+        public void CheckingAnImportToAddNamesTheAssignmentsThereAreAlready()
+        {
+            Assign("Wasser", "Offen->In Kontrolle", "Leitungen ohne Namen");
+            var file = Path.Combine(folder, "in.xml");
+            File.WriteAllText(file, "<JobCheckerConfigList><JobCheckers>" + Config("PipeName", "WATER", "Offen", "In Kontrolle") + "</JobCheckers></JobCheckerConfigList>");
+
+            Page($"tSBrnImport txtSelectedFile={file} btnCheck");
+
+            Assert.Contains("Der Data-Checker mit dieser Konfiguration existiert bereits", output.ToString());
+            Assert.Equal(new[] { "1/1/1" }, Assignments());
+        }
+
+        private static string Config(string check, string topic, string from, string to) =>
+            $"<JobCheckerConfig><DataCheck>{check}</DataCheck><ID>0</ID><JobStateFrom>{from}</JobStateFrom><JobStateTo>{to}</JobStateTo><Topic>{topic}</Topic></JobCheckerConfig>";
     }
 }
