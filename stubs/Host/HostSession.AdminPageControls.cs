@@ -35,7 +35,7 @@ namespace Belderix.Host
             RunWithAnswers(answers, () =>
             {
                 button.PerformClick();
-                foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Except(openBefore).Where(f => !f.Modal).ToList())
+                foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Except(openBefore).Where(f => f.Visible && !f.Modal).ToList())
                 {
                     DialogAnswerer.FillShownWindow(form, output);
                 }

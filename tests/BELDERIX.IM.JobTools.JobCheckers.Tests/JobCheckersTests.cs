@@ -41,7 +41,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers.Tests
         public void Dispose()
         {
             System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
-            session.Stop(); File.WriteAllText("/tmp/p066-" + Guid.NewGuid() + ".log", output.ToString());
+            session.Stop();
         }
 
         private TBConnection Connection => session.Document.Connection;
