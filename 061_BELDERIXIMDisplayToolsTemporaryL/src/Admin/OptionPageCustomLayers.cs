@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
 
 namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Admin
 {

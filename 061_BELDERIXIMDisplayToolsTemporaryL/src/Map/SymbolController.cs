@@ -75,7 +75,7 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Map
       if (def == null)
       {
         // if there is no default setting take the one with the global defaults
-        string fallBackSymbol = Symbols.FdoSymbolLibrary.GetSymbol(fcType);
+        string fallBackSymbol = BELDERIX.IM.CH.TbDisplayTools.Symbols.FdoSymbolLibrary.GetSymbol(fcType);
 
         if (string.IsNullOrEmpty(fallBackSymbol))
           return null;

@@ -2,7 +2,7 @@
 // Industry Model in AutoCAD Map 3D, which the licence code names ProductDevelopmentKit; ENV the
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
 // Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
-// MAPLINK and IndustryMasterMap under 026's. Every other name has a value of its own.
+// MAPLINK and IndustryMasterMap under 026's, MAP3D under 061's. Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
     public enum Product
@@ -43,5 +43,6 @@ namespace Autodesk.Map.IM.Config
         AutoCAD_Map = CAD,
         MAPLINK = CAD,
         IndustryMasterMap = CAD,
+        MAP3D = CAD,
     }
 }

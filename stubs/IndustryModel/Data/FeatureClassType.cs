@@ -50,5 +50,6 @@ namespace Autodesk.Map.IM.Data
         Annotation,
         LengthReference,
         None,
+        MultiPolygon,
     }
 }

@@ -26,5 +26,7 @@ namespace Autodesk.Map.IM.Settings
         BaseNetmodel,
         SERVER,
         MapSetting,
+        All,
+        Global,
     }
 }

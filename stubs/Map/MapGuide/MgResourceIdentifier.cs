@@ -4,7 +4,7 @@ using System;
 
 namespace OSGeo.MapGuide
 {
-    public class MgResourceIdentifier : IDisposable
+    public class MgResourceIdentifier : MgObject
     {
         private readonly string id;
 

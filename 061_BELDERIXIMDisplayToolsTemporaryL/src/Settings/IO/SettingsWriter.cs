@@ -111,9 +111,9 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Settings.IO
       if (color.IsEmpty)
         return;
 
-      // Stored per user profile, unlike the global symbol settings, so each user keeps their own
+      // Stored per user (as the reader reads it), unlike the global symbol settings, so each user keeps their own
       // last colour.
-      document.ApplicationObject.Settings.Write("BELDERIX.DISPLAYTOOLS", "LAST_USED_COLOR", Dependency.UserProfile, color.ToArgb().ToString("X4"));
+      document.ApplicationObject.Settings.Write("BELDERIX.DISPLAYTOOLS", "LAST_USED_COLOR", Dependency.User, color.ToArgb().ToString("X4"));
     }
 
     #endregion
