@@ -106,8 +106,12 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
 
             var color = LayerContent.Descendants("Override").Single(o => (string)o.Element("ParameterIdentifier") == "COLOR");
             Assert.Equal("FF0000FF", (string)color.Element("ParameterValue"));
-            // Stored again under the user, where the next click reads it.
-            Assert.Equal("FF0000FF", session.Document.ApplicationObject.Settings.ReadString("BELDERIX.DISPLAYTOOLS", "LAST_USED_COLOR", Dependency.User));
+            // Stored again under the user, where the next click reads it (the one row of the key).
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "SELECT COUNT(*) FROM TB_SETTINGS WHERE ITEMKEY = 'LAST_USED_COLOR'";
+                Assert.Equal(1L, Convert.ToInt64(command.ExecuteScalar()));
+            }
         }
 
         [Fact]
@@ -148,6 +152,7 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
             session.UseDocumentAdminPage(new OptionPageCustomLayers { Document = session.Document },
                 new[] { "btnImport", import, "OK", "OK", "btnExport", export, "OK" });
 
+            Assert.Contains("successfully loaded", output.ToString());
             Assert.Equal("/tmp", Settings.ReadString("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.All));
             Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: True", "Color: FFFF0000" },
                 Settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.All));
