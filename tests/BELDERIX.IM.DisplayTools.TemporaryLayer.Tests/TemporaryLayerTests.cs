@@ -128,6 +128,33 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
         }
 
         [Fact]
+        public void UserDefinedSymbolWithColourDrawsTheChosenSymbolInTheLastColourUsed()
+        {
+            RepositoryWithRedPipe();
+            Settings.Write("BELDERIX.DISPLAYTOOLS", "ALLOW_USER_SYMBOLS", Dependency.Global, true);
+            Settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Global, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+            session.Document.ApplicationObject.Settings.Write("BELDERIX.DISPLAYTOOLS", "LAST_USED_COLOR", Dependency.User, "FF00FF00");
+
+            ShowForm("WA_PIPE", new[] { 5L }, "Temporary Layers/User defined symbol, color selection", "cbxSymbols=Red pipe", "createLayerButton");
+
+            Assert.Equal("RED_PIPE", (string)LayerContent.Descendants("SimpleSymbolDefinition").Single().Element("Name"));
+            Assert.Equal("FF00FF00", (string)LayerContent.Descendants("ParameterValue").Single());
+        }
+
+        [Fact]
+        public void SaveStoresTheRepositoryAndTheUserSymbolFlag()
+        {
+            var repo = RepositoryWithRedPipe();
+
+            session.UseDocumentAdminPage(new OptionPageCustomLayers { Document = session.Document }, new[] { "btnSave", "OK" });
+
+            // The page shows what is stored (no user symbols yet) and stores it as shown.
+            Assert.Contains("Connection has been saved", output.ToString());
+            Assert.Equal(repo, Settings.ReadString("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.All));
+            Assert.Equal("False", Settings.ReadString("BELDERIX.DISPLAYTOOLS", "ALLOW_USER_SYMBOLS", Dependency.All));
+        }
+
+        [Fact]
         public void AddStoresASymbolOfTheRepositoryUnderItsDefaultName()
         {
             RepositoryWithRedPipe();
