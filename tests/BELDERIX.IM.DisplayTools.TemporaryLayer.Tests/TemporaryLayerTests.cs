@@ -167,6 +167,17 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
         }
 
         [Fact]
+        public void RemoveDeletesTheSelectedSymbol()
+        {
+            RepositoryWithRedPipe();
+            Settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Global, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+
+            session.UseDocumentAdminPage(new OptionPageCustomLayers { Document = session.Document }, new[] { "ROW=Red pipe", "btnRemove" });
+
+            Assert.False(Settings.Exists("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.All));
+        }
+
+        [Fact]
         public void ImportWritesTheNewSettingsAndExportWritesThemBack()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
