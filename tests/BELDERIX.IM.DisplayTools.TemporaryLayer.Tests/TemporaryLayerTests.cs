@@ -178,6 +178,18 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
         }
 
         [Fact]
+        public void EditStoresTheSymbolInTheNewColour()
+        {
+            RepositoryWithRedPipe();
+            Settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Global, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+
+            session.UseDocumentAdminPage(new OptionPageCustomLayers { Document = session.Document }, new[] { "OPENROW=Red pipe", "ColorCombobox=Blue", "saveButton" });
+
+            Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FF0000FF" },
+                Settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.All));
+        }
+
+        [Fact]
         public void ImportWritesTheNewSettingsAndExportWritesThemBack()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
