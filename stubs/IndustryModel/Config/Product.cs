@@ -3,7 +3,7 @@
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
 // Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
 // MAPLINK and IndustryMasterMap under 026's, MapConnect, MapCAD, IM_MAP and Mapping (the map
-// client) under 033's, WorkflowDesigner, UniversalServer, CityMap, Gis and MapViewer under 032's.
+// client) under 033's, WorkflowDesigner, UniversalServer, CityMap, Gis and MapViewer under 032's, MAP3D under 061's.
 // Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
@@ -60,5 +60,6 @@ namespace Autodesk.Map.IM.Config
         CityMap = CAD,
         Gis = CAD,
         MapViewer = CAD,
+        MAP3D = CAD,
     }
 }

@@ -60,6 +60,7 @@ namespace Autodesk.Map.IM.Data
         MULTIPOLYGON_2,
         Sequence,
         Spatial,
+        MultiPolygon,
         PolylineFeature = LineString,
         Area = Polygon,
     }
