@@ -2,13 +2,13 @@ using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.API.Core.Products;
-using BELDERIX.IM.API.Base;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.Modules.Ribbons;
 using BELDERIX.IM.JobTools.JobHistory.Properties;
 using System;
 using System.Linq;
 using System.Reflection;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.JobTools.JobHistory
 {

@@ -16,7 +16,7 @@ namespace Belderix.Host
 
         public void Register(string commandName, string documentName, CommandExecute commandExecute) => commands[commandName] = commandExecute;
 
-        public void Unregister(string commandName) => commands.Remove(commandName);
+        public bool Unregister(string commandName) => commands.Remove(commandName);
 
         public void AddCommandToMap(IList<TBCommandAttribute> commandAttributes)
         {

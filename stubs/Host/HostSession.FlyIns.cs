@@ -50,6 +50,8 @@ namespace Belderix.Host
         {
             _ = CommandRegistry;
             flyIn.CreateControl();
+            flyIn.Document.PlugIns.Add(new PlugIn(Autodesk.Map.IM.TbpReader.PlugInType.FlyIn, flyIn.GetType().Name, flyIn));
+            flyIn.OnPreLoad(flyIn.Document, EventArgs.Empty);
             flyIn.OnLoad(flyIn.Document, EventArgs.Empty);
             flyIn.OnInitComplete(flyIn.Document, EventArgs.Empty);
             FlyIns.Add(flyIn);

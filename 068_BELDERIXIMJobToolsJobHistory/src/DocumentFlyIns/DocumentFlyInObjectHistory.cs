@@ -1,8 +1,7 @@
 using Autodesk.Map.IM.CommandRegistry.API;
+using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.Forms.Controls.Interactions;
-using Autodesk.Map.IM.Forms.DefaultDocuments;
 using Autodesk.Map.IM.Forms.Desktop;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls;
@@ -11,11 +10,9 @@ using Autodesk.Map.IM.Tools.Extensions;
 using Autodesk.Map.IM.Tools.Localization;
 using BELDERIX.API.Core.ImageResources;
 using BELDERIX.API.Core.Products;
-using BELDERIX.API.Data;
 using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Xml;
 using BELDERIX.IM.JobTools.JobHistory.Logic;
 using System;
 using System.Collections.Generic;
@@ -23,10 +20,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TreeNode = System.Windows.Forms.TreeNode;
+using Attribute = System.Attribute;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.JobTools.JobHistory.DocumentFlyIns
 {
-    public class DocumentFlyInObjectHistory : DocumentFlyIn
+    public partial class DocumentFlyInObjectHistory : DocumentFlyIn
     {
         MapObjects mapObject = new MapObjects();
         JobLogic logic = new JobLogic();

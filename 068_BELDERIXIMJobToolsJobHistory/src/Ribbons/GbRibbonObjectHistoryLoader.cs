@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.Internal.Windows;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Windows;
 using BELDERIX.AC.API.AcUtils;

@@ -34,6 +34,7 @@ namespace Autodesk.Map.IM.Config
         IM,
         MapInfo,
         Viewer,
+        MapGDO,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

@@ -11,6 +11,11 @@ namespace Autodesk.Map.IM.Forms
     {
         public Document Document { get; set; }
 
+        public Application Application => Document?.Application;
+
+        /// <summary>Whether the host offers the fly-in (its command and button).</summary>
+        public virtual bool IsAvailable => true;
+
         /// <summary>The host's panel that shows the fly-in.</summary>
         public DesktopFlyIn DesktopFlyIn { get; } = new DesktopFlyIn();
 
@@ -27,17 +32,22 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The file name of the fly-in's icon in the host's image folder.</summary>
         public virtual string PictureFile() => null;
 
+        /// <summary>Raised before Load as the document opens.</summary>
+        public event EventHandler PreLoad;
+
         public new event EventHandler Load;
 
         public event EventHandler InitComplete;
 
         public event EventHandler Unload;
 
+        public void OnPreLoad(object sender, EventArgs e) => PreLoad?.Invoke(sender, e);
+
         public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
 
         public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
-        public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+        public virtual void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
 
         /// <summary>The host's theme changed (called by the host).</summary>
         protected virtual void RefreshForTheme()

@@ -11,5 +11,7 @@ namespace AcMapThemeUtilMgd
         public static Color ControlTextColor => SystemColors.ControlText;
 
         public static Color ComboBoxBackgroundTopColor => SystemColors.Window;
+
+        public static bool IsDarkTheme => false;
     }
 }

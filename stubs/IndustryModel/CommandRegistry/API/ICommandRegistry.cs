@@ -6,6 +6,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
     {
         void Register(string commandName, string documentName, CommandExecute commandExecute);
 
-        void Unregister(string commandName);
+        bool Unregister(string commandName);
     }
 }

@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         AlwaysEnabled = 2,
         POST_LAYOUT_CLOSE_COMMAND = 4,
         Map = 8,
+        NoUndo = 16,
     }
 }

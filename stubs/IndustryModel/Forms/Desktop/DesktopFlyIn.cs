@@ -4,11 +4,11 @@ using Autodesk.AutoCAD.EditorInput;
 
 namespace Autodesk.Map.IM.Forms.Desktop
 {
-    public class DesktopFlyIn
+    public class DesktopFlyIn : FlyIn
     {
         private FlyInMode flyInMode = FlyInMode.Docked;
 
-        public FlyInMode FlyInMode
+        public override FlyInMode FlyInMode
         {
             get => flyInMode;
             set

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Forms.Desktop
     {
         Docked,
         Pinned,
+        Hidden,
+        Visible,
     }
 }

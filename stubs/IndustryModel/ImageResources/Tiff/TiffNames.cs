@@ -21,6 +21,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         DB,
         mapChooseEntity, Pick, BeldeRixArrowPoint, VectorLayers, LayerInfo, MAP,
         Ba_Anlagenposition_FeldHighlight, Ba_Bistro, Button_SelectCoordinateFromMap, FlowStepEmptyData, FolderOpen, Formular, ICO_MAPSENDSELECTSET, Ikon19_Zoom_Window_16x16x24, ImportExportExternalDataSource, IwhObjects,
-        MapTabButtonArrowHead, PlusSelected, Select, Settings_16, UI_Button_Connect16x16, UI_Button_PointSelection16x16, Zoom, bmp_041, bmp_151, icoOpen, icoSelect,
+        MapTabButtonArrowHead, MoveTo, PlusSelected, Select, Settings_16, UI_Button_Connect16x16, UI_Button_PointSelection16x16, Zoom, bmp_041, bmp_151, icoOpen, icoSelect,
     }
 }

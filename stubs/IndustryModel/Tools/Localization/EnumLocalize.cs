@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Tools.Localization
 {
     public static class EnumLocalize
     {
-        public static string GetEnumDescription(System.Enum value) =>
+        public static string GetEnumDescription(this System.Enum value) =>
             value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
     }
 }
