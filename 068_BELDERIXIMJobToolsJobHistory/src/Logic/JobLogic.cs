@@ -99,7 +99,7 @@ namespace BELDERIX.IM.JobTools.JobHistory.Logic
                 using (DataReader reader = cmd.ExecuteReader())
                 {
                     int ordinal = reader.GetOrdinal("state");
-                    // Reads the current row without advancing the reader first.
+                    reader.Read();
                     state = reader.GetInt32(ordinal);
                     return state;
                 }
