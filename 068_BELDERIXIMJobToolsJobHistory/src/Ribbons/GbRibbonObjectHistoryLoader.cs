@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Documents = Autodesk.Map.IM.Forms.Application.DocumentList;
 
 namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
 {

@@ -46,7 +46,7 @@ namespace Autodesk.Map.IM.Forms
             Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Message \"{title}\": {prompt}");
 
         /// <summary>The open documents of an application, the active one among them.</summary>
-        public class DocumentList : Documents
+        public class DocumentList : List<Document>
         {
             private readonly Application application;
 
