@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.Internal.Windows;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Windows;
 using BELDERIX.AC.API.AcUtils;
@@ -18,6 +17,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Documents = Autodesk.Map.IM.Forms.Application.DocumentList;
 
 namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
 {
