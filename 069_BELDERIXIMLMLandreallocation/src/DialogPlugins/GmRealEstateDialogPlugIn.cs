@@ -102,9 +102,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     dialog: Dialog,
                     document: Document,
                     treeviewName: treeViewPlanInfoName,
-                    rootNodesName: Properties.Resources.InfosTreeviewPlanGroupText,
-                    displayNameFunc: IntersectionTreeviewHelper.GetNameNumber,
-                    intersectionSettings: this.GetPlanIntersectionSettings());
+                    treeviewGroupText: Properties.Resources.InfosTreeviewPlanGroupText,
+                    getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumber,
+                    intersectionTreeviewSettings: this.GetPlanIntersectionSettings());
             }
 
             if (treeViewMunicpalityIsExists)
@@ -113,9 +113,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     dialog: Dialog,
                     document: Document,
                     treeviewName: treeViewMunicpalityName,
-                    rootNodesName: Properties.Resources.InfosTreeviewMunicipalityGroupText,
-                    displayNameFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
-                    intersectionSettings: this.GetMunicipalityIntersectionSettings());
+                    treeviewGroupText: Properties.Resources.InfosTreeviewMunicipalityGroupText,
+                    getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
+                    intersectionTreeviewSettings: this.GetMunicipalityIntersectionSettings());
             }
 
             // Handlers bound to the nodes of the previous record are disposed and dropped before
@@ -313,7 +313,7 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                         treeNode,
                         new ClickHandler(
                             null,
-                            action: () =>
+                            doubleClickAction: () =>
                             {
                                 TreeNodeHelper.OpenDialogOnNodeClick(treeNode, document);
                                 return;

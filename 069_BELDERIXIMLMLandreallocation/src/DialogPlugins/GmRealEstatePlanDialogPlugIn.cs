@@ -75,9 +75,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     dialog: this.Dialog,
                     document: this.Document,
                     treeviewName: treeViewPlanInfoName,
-                    rootNodesName: Properties.Resources.InfosTreeviewPlanGroupText,
-                    displayNameFunc: IntersectionTreeviewHelper.GetNameNumber,
-                    intersectionSettings: this.GetPlanIntersectionSettings());
+                    treeviewGroupText: Properties.Resources.InfosTreeviewPlanGroupText,
+                    getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumber,
+                    intersectionTreeviewSettings: this.GetPlanIntersectionSettings());
             }
 
             if (treeViewMunicpalityIsExists)
@@ -86,9 +86,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     dialog: this.Dialog,
                     document: this.Document,
                     treeviewName: treeViewMunicpalityName,
-                    rootNodesName: Properties.Resources.InfosTreeviewMunicipalityGroupText,
-                    displayNameFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
-                    intersectionSettings: this.GetMunicipalityIntersectionSettings());
+                    treeviewGroupText: Properties.Resources.InfosTreeviewMunicipalityGroupText,
+                    getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
+                    intersectionTreeviewSettings: this.GetMunicipalityIntersectionSettings());
             }
         }
 

@@ -97,6 +97,9 @@ namespace Autodesk.Map.IM.Data
         /// The parts of a compound feature (the rows of its child class whose FID_PARENT is this
         /// feature), and the features whose relation column (a foreign key to this class) holds this one.
         /// </summary>
+        public FeatureList CompoundChildFeatures =>
+            FeatureClass.CompoundChildFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+
         public FeatureList ChildFeatures
         {
             get

@@ -22,6 +22,7 @@ namespace Autodesk.Map.IM.Forms
         Detached,
         InsertWithEdit,
         SpatialModify,
+        Upload,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,

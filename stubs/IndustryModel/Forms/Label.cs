@@ -16,5 +16,12 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The label's control on the desktop form.</summary>
         public System.Windows.Forms.Label Desktop { get; } = new System.Windows.Forms.Label();
+
+        public System.Windows.Forms.HorizontalAlignment TextAlignHorizontal { get; set; }
+
+        /// <summary>Draws the label again (the stand-in keeps no drawing).</summary>
+        public void Refresh()
+        {
+        }
     }
 }

@@ -4,5 +4,7 @@ namespace Autodesk.Map.IM.Forms
     public class Menu
     {
         public MenuItems MenuItems { get; } = new MenuItems();
+
+        public string Name { get; set; }
     }
 }

@@ -25,6 +25,8 @@ namespace Autodesk.Map.IM.Forms
 
         public bool Enabled { get; set; } = true;
 
+        public string Description { get; set; }
+
         /// <summary>The item's look in the desktop (its picture).</summary>
         public Desktop.DesktopMenuItem Desktop { get; } = new Desktop.DesktopMenuItem();
 

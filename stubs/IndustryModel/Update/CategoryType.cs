@@ -21,5 +21,6 @@ namespace Autodesk.Map.IM.Update
         GB,
         GEOmedia,
         None,
+        GeneralDataModels,
     }
 }

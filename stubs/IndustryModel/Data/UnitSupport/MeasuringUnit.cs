@@ -19,6 +19,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Bar,
         Millimeter,
         Second,
+        Ar,
         CubicMetre_M3 = 100,
         Meters = METERS,
         Metre_M = Meter,

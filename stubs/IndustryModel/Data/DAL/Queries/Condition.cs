@@ -27,6 +27,14 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         public static Condition On(Graphic.Geometry geometry, Graphic.Geometry other) =>
             new Condition(value => Lies(Read(value(((GeometryColumn)geometry).Column)), Read(value(((GeometryColumn)other).Column))));
 
+        /// <summary>The field's geometry lies on the other's.</summary>
+        public static Condition On(QField geometry, QField other) =>
+            new Condition(value => Lies(Read(value(geometry.Attribute)), Read(value(other.Attribute))));
+
+        /// <summary>No point of the other field's geometry lies outside the first's.</summary>
+        public static Condition Covers(QField geometry, QField other) =>
+            new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry g && Read(value(other.Attribute)) is NtsGeometry o && g.Covers(o));
+
         public static Condition In(Attribute attribute, IEnumerable values) =>
             new Condition(value => values.Cast<object>().Any(v => Same(value(attribute), v)));
 
@@ -55,6 +63,8 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         private System.Collections.Generic.List<object> inValues;
 
         public static Condition operator &(Condition left, Condition right) => new Condition(value => left.test(value) && right.test(value));
+
+        public static Condition operator |(Condition left, Condition right) => new Condition(value => left.test(value) || right.test(value));
 
         private static bool Same(object value, object other) =>
             value != null && !(value is DBNull) && other != null
