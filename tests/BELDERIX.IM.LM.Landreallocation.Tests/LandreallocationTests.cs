@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using BELDERIX.IM.LM.Landreallocation.DialogPlugins;
+using Belderix.Host;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.IM.LM.Landreallocation.Tests
+{
+    /// <summary>
+    /// The land reallocation forms' dialog plug-ins as the host attaches them (FORM), on a document
+    /// with footnotes and farm turnarounds.
+    /// </summary>
+    public class LandreallocationTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string file = Path.Combine(Path.GetTempPath(), $"gm-{Guid.NewGuid():N}.sqlite");
+
+        public LandreallocationTests()
+        {
+            using (var database = new SqliteConnection("Data Source=" + file))
+            using (var stream = new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Document.sql")))
+            {
+                database.Open();
+                new SqliteCommand(stream.ReadToEnd(), database).ExecuteNonQuery();
+            }
+            session = new HostSession(output);
+            session.Start(file);
+            session.LoadAssemblies(new[] { typeof(GmRaFarmTurnaroundADialogPlugIn).Assembly.Location });
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            session.Document.Connection.Dispose();
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void IndexButtonGivesTheFootnoteTheNextIndexOfItsRealEstate()
+        {
+            session.Execute("FORM GM_RE_FOOTNODE 12 $APIGMFNINDEX");
+
+            Assert.Equal(new[] { "10:1", "11:4", "12:5", "13:" }, Rows("SELECT FID || ':' || COALESCE(FOOT_INDEX, '') FROM GM_RE_FOOTNODE ORDER BY FID"));
+        }
+
+        [Fact]
+        public void FarmTurnaroundFormShowsTheRatedAreaAndItsDifference()
+        {
+            session.Execute("FORM GM_RA_FARM_TURNAROUND_A 20");
+
+            Assert.Contains("$APIAREAEXACTISRATING = 10.000", output.ToString());
+            Assert.Contains("$APIAREAEXACTISRATINGDIFF = Keine Differenz: 0.4", output.ToString());
+        }
+
+        [Fact]
+        public void AreaCheckFlagsAnAreaOutsideTheBandAndAMissingValue()
+        {
+            var plugIn = new GmRaFarmTurnaroundADialogPlugIn();
+
+            Assert.Equal("Keine Differenz: 0.5000", plugIn.ValidateArea(10.5m, 10.0000m).ResultText);
+            Assert.Equal("Differenz: 0.6000", plugIn.ValidateArea(10.6m, 10.0000m).ResultText);
+            Assert.Equal("Differenz: -0.1000", plugIn.ValidateArea(9.9m, 10.0000m).ResultText);
+            Assert.Equal("Kein Wert gefunden", plugIn.ValidateArea(7m, 0m).ResultText);
+        }
+
+        private string[] Rows(string sql)
+        {
+            using (var command = new SqliteCommand(sql, session.Document.Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                return Enumerable.Range(0, int.MaxValue).TakeWhile(_ => reader.Read()).Select(_ => Convert.ToString(reader[0])).ToArray();
+            }
+        }
+    }
+}
