@@ -66,6 +66,20 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
             Assert.Equal("Kein Wert gefunden", plugIn.ValidateArea(7m, 0m).ResultText);
         }
 
+        [Fact]
+        public void DataModelUpdateOnAnOracleSchemaMarksTheViewsReadOnly()
+        {
+            Rows("CREATE VIEW GM_RE_V AS SELECT * FROM GM_RE_FOOTNODE");
+            Rows("INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (4, 'GM_RE_V')");
+
+            session.Execute("ORACLESCHEMA GM");
+            session.Execute("DATAMODELUPDATE");
+
+            Assert.Equal(new[] { "GM_RE_FOOTNODE:", "GM_RE_V:{TB_DICTIONARY.Caption}: {FID}" },
+                Rows("SELECT F_CLASS_NAME || ':' || COALESCE(FEATURE_REPRESENTATION, '') FROM TB_DICTIONARY WHERE F_CLASS_ID IN (1, 4) ORDER BY F_CLASS_ID"));
+            Assert.Contains("Landumlegung 22.0.0", output.ToString());
+        }
+
         private string[] Rows(string sql)
         {
             using (var command = new SqliteCommand(sql, session.Document.Connection.Database))

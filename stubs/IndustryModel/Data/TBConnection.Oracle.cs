@@ -16,8 +16,15 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
-        public void PlayOracleSchema(string userName) =>
+        public void PlayOracleSchema(string userName)
+        {
             Identifier = new Provider.ConnectionIdentifier.Oracle { UserName = userName, FileName = DataSource };
+            // Oracle's catalogue view of the schema's own views.
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("CREATE TEMP VIEW IF NOT EXISTS USER_VIEWS AS SELECT name AS VIEW_NAME FROM sqlite_master WHERE type = 'view'", Database))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
 
         /// <summary>Whether the connection was closed for good.</summary>
         public bool IsDisposed { get; private set; }
