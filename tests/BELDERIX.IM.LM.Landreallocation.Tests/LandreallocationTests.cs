@@ -47,6 +47,18 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         }
 
         [Fact]
+        public void RealEstateFormListsItsFootnotesByIndexAndShortenedText()
+        {
+            var plugIn = new GmRealEstateDialogPlugIn();
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["GM_REAL_ESTATE"]);
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 5L }, new string[0]);
+
+            var tree = plugIn.FootNotesTreeview.GetControlOrDefault();
+            Assert.Equal(new[] { "Fussnoten" }, tree.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "1 (Wegrecht z)", "4 (Quelle)", " ()" }, tree.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Single().Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Select(n => n.Text));
+        }
+
+        [Fact]
         public void FarmTurnaroundFormShowsTheRatedAreaAndItsDifference()
         {
             session.Execute("FORM GM_RA_FARM_TURNAROUND_A 20");
