@@ -145,7 +145,7 @@ namespace BELDERIX.IM.LM.Landreallocation.DocumentAdminPage
 
             if (documents == null) return;
 
-            foreach (Autodesk.Map.IM.Data.Sys.Document document in documents)
+            foreach (Autodesk.Map.IM.Forms.Document document in documents)
             {
                 // The own document is skipped so data cannot be imported from the document into
                 // itself.

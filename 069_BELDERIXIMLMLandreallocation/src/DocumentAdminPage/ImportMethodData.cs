@@ -2,6 +2,7 @@ using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.DAL.Queries;
 using Autodesk.Map.IM.Data.Sys;
 using Autodesk.Map.IM.Data.Tools;
+using Document = Autodesk.Map.IM.Forms.Document;
 using BELDERIX.IM.LM.Landreallocation.Controllers;
 using BELDERIX.IM.LM.Landreallocation.Properties;
 using System;

@@ -7,7 +7,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Document : Data.Sys.Document
+    public class Document
     {
         private static readonly ConditionalWeakTable<TBConnection, Document> documents = new ConditionalWeakTable<TBConnection, Document>();
 
