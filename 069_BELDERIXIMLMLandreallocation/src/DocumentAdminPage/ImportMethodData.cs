@@ -3,6 +3,7 @@ using Autodesk.Map.IM.Data.DAL.Queries;
 using Autodesk.Map.IM.Data.Sys;
 using Autodesk.Map.IM.Data.Tools;
 using Document = Autodesk.Map.IM.Forms.Document;
+using RecordReader = Autodesk.Map.IM.Data.DAL.RecordReader;
 using BELDERIX.IM.LM.Landreallocation.Controllers;
 using BELDERIX.IM.LM.Landreallocation.Properties;
 using System;

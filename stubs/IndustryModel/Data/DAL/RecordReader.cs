@@ -7,7 +7,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.DAL
 {
-    public class RecordReader
+    public class RecordReader : IDisposable
     {
         private readonly Provider.Connection connection;
         private SqliteCommand command;
@@ -35,5 +35,7 @@ namespace Autodesk.Map.IM.Data.DAL
             reader?.Dispose();
             command?.Dispose();
         }
+
+        public void Dispose() => Close();
     }
 }
