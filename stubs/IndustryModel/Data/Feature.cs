@@ -93,6 +93,10 @@ namespace Autodesk.Map.IM.Data
         /// The compound feature that this part belongs to: the feature of the compound class that
         /// FID_PARENT references; null when there is none.
         /// </summary>
+        /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
+        public FeatureList CompoundChildFeatures =>
+            FeatureClass.CompoundChildFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+
         /// <summary>
         /// The parts of a compound feature (the rows of its child class whose FID_PARENT is this
         /// feature), and the features whose relation column (a foreign key to this class) holds this one.

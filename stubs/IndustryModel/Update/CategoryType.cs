@@ -22,5 +22,6 @@ namespace Autodesk.Map.IM.Update
         GEOmedia,
         None,
         JOBTOOL,
+        GeneralDataModels,
     }
 }

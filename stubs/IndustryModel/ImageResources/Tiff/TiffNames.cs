@@ -29,6 +29,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         zoomtoselectedfeature16_icon,
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
         FeatureSnapFrom,
-        MapTabButtonArrowHead, MoveTo, PlusSelected, Select, Settings_16, UI_Button_Connect16x16, UI_Button_PointSelection16x16, Zoom, bmp_041, bmp_151, icoOpen, icoSelect,
+        MoveTo,
     }
 }
