@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ToolBarButton = Autodesk.Map.IM.Forms.ToolBarButton;
 
 namespace BELDERIX.IM.MAP.BOXtools.ChangeGlobalWithReferenceRow
 {

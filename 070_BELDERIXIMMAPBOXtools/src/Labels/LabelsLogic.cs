@@ -5,7 +5,6 @@ using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Map.PromptResults;
 using Autodesk.Map.IM.Math;
-using Autodesk.Map.IM.Math.MapGeometry;
 using Autodesk.Map.IM.PlaneGeometry;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.ApplicationServices.Core;

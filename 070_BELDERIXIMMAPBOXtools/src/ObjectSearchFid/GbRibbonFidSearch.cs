@@ -1,5 +1,4 @@
 using BELDERIX.AC.API.AcUtils;
-using BELDERIX.AC.API.Basis;
 using BELDERIX.AC.API.Ribbons;
 using BELDERIX.API.Core.ImageResources;
 using BELDERIX.IM.API.Licensing;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using BELDERIX.IM.MAP.BOXtools.Labels.ModifyLabelFont;
 
 
 namespace BELDERIX.IM.MAP.BOXtools.Labels.EditBasePoints

@@ -11,6 +11,7 @@ using BELDERIX.IM.API.Data;
 using BELDERIX.IM.API.Functions;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using AcMapThemeUtilMgd;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace BELDERIX.IM.MAP.BOXtools.Labels.EditLabelDef
 {
