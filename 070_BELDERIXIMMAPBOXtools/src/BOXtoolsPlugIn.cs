@@ -8,6 +8,7 @@ using BELDERIX.IM.MAP.BOXtools.Labels;
 using BELDERIX.IM.MAP.BOXtools.ObjectSearchFid;
 using BELDERIX.IM.MAP.BOXtools.Properties;
 using System;
+using Product = Autodesk.Map.IM.Config.Product;
 using System.Linq;
 using System.Reflection;
 

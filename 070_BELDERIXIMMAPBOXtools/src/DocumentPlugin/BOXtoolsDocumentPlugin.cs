@@ -10,6 +10,7 @@ using BELDERIX.IM.API.Modules;
 using System;
 using System.Linq;
 using System.Reflection;
+using ToolBarButton = Autodesk.Map.IM.Forms.ToolBarButton;
 
 using ImProductInfo = Autodesk.Map.IM.Config.ProductInfo;
 using ImProduct = Autodesk.Map.IM.Config.Product;
@@ -38,7 +39,7 @@ namespace BELDERIX.IM.MAP.BOXtools.DocumentPlugin
             var gboxProductNameForLicensing = currentProduct?.Title;
             bool licAvail = LicenseManager.GetInstance().ActivateLicenseV4(
                 assembly, gboxProductNameForLicensing,
-                item: Properties.Resources.genModulName, _dependencyLock: false, updateInstallerVersion: false);
+                Properties.Resources.genModulName, false, false);
 
             return licAvail;
         }

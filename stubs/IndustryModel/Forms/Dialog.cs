@@ -15,6 +15,8 @@ namespace Autodesk.Map.IM.Forms
         {
             FeatureClass = featureClass;
             Document = document;
+            Record.Dialog = this;
+            ReferenceRecords = new Dialogs.DialogReferenceRecords(this);
         }
 
         public FeatureClass FeatureClass { get; }
@@ -39,6 +41,9 @@ namespace Autodesk.Map.IM.Forms
         public DialogControls.DialogControlCollection Controls { get; } = new DialogControls.DialogControlCollection();
 
         public DialogMode Mode { get; set; } = DialogMode.Standby;
+
+        /// <summary>The reference rows of the form's feature class.</summary>
+        public Dialogs.DialogReferenceRecords ReferenceRecords { get; }
 
         /// <summary>Raised after the mode changed.</summary>
         public event EventHandler ModeChanged;

@@ -22,6 +22,7 @@ namespace Autodesk.Map.IM.Forms
         Detached,
         InsertWithEdit,
         SpatialModify,
+        GlobalUpdate,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,

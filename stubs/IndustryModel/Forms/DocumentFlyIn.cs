@@ -37,7 +37,7 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
-        public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+        public virtual void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
 
         /// <summary>The host's theme changed (called by the host).</summary>
         protected virtual void RefreshForTheme()

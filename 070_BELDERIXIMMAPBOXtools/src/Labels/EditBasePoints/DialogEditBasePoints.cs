@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 
 namespace BELDERIX.IM.MAP.BOXtools.Labels.EditBasePoints

@@ -17,5 +17,27 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         /// <summary>Reloads the record shown (the stand-in's form reads it from the database each time; it says so).</summary>
         public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Record {string.Join(",", Fids)} reloaded");
+
+        internal Dialog Dialog { get; set; }
+
+        /// <summary>Writes the values of the form's selected reference row into the shown records (in global
+        /// update mode all of them, else the current one).</summary>
+        public void SetReferenceRecord()
+        {
+            var row = Dialog.ReferenceRecords.SelectedRow;
+            if (row == null || !Available)
+            {
+                return;
+            }
+            foreach (var fid in Dialog.Mode == DialogMode.GlobalUpdate ? Fids : new[] { Fid() })
+            {
+                var feature = Dialog.FeatureClass.GetFeature(fid);
+                foreach (var attribute in row.ReferenceAttributes)
+                {
+                    feature.Attributes[attribute.Name].Value = attribute.Value;
+                }
+                Dialog.FeatureClass.UpdateFeature(ref feature);
+            }
+        }
     }
 }

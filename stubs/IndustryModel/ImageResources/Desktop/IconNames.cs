@@ -24,5 +24,7 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         CheckmarkPositive,
         ReferenceRowOpened,
         Report_color16,
+        Icon_PositionFinder16,
+        Icon_CloseAll16,
     }
 }

@@ -14,6 +14,10 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
 
         public static Icon Attributes16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
 
+        public static Icon PositionFinder16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+
+        public static Icon CloseAll16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+
         public static Icon GetIcon(IconNames name) => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
     }
 }

@@ -21,5 +21,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
 
         /// <summary>The index of the icon in the image lists.</summary>
         public static int GetImageIndex(IconNames name) => (int)name;
+
+        /// <summary>The image list the document's toolbars share (16 pixels).</summary>
+        public static ImageList Imagelist { get; } = GetImageList(16);
     }
 }

@@ -29,5 +29,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         zoomtoselectedfeature16_icon,
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
         FeatureSnapFrom,
+        olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
     }
 }
