@@ -3,16 +3,14 @@ using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.ImageResources;
 using Autodesk.Map.IM.ImageResources.Desktop;
-using Autodesk.Map.IM.Map.Layers;
-using Autodesk.Map.IM.Tools.Features;
 using BELDERIX.API.Core.Products;
 using BELDERIX.AC.API.AcUtils;
-using BELDERIX.IM.API.Events;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.Modules;
 using System;
 using System.Linq;
 using System.Reflection;
+using ToolBarButton = Autodesk.Map.IM.Forms.ToolBarButton;
 
 using ImProductInfo = Autodesk.Map.IM.Config.ProductInfo;
 using ImProduct = Autodesk.Map.IM.Config.Product;
@@ -41,7 +39,7 @@ namespace BELDERIX.IM.MAP.BOXtools.DocumentPlugin
             var gboxProductNameForLicensing = currentProduct?.Title;
             bool licAvail = LicenseManager.GetInstance().ActivateLicenseV4(
                 assembly, gboxProductNameForLicensing,
-                item: Properties.Resources.genModulName, _dependencyLock: false, updateInstallerVersion: false);
+                Properties.Resources.genModulName, false, false);
 
             return licAvail;
         }

@@ -23,6 +23,7 @@ namespace Autodesk.Map.IM.Forms
         InsertWithEdit,
         SpatialModify,
         Upload,
+        GlobalUpdate,
         Normal = View,
         ReadOnly = View,
         ViewRecord = View,

@@ -25,5 +25,7 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         ReferenceRowOpened,
         Report_color16,
         Folder_download,
+        Icon_PositionFinder16,
+        Icon_CloseAll16,
     }
 }

@@ -30,5 +30,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
         FeatureSnapFrom,
         MoveTo,
+        olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
     }
 }
