@@ -22,7 +22,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             positionFinder.GeometryColumn = "GEOM";
             positionFinder.InputColumn1 = "NAME_NUMBER";
             positionFinder.StatementTitle1 = "Name";
-            positionFinder.GuiType = Autodesk.Map.IM.Data.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
+            positionFinder.GuiType = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
             positionFinder.Priority = 0;
             CreateOrUpdatePositionFinderEntry(updateHelper, positionFinder);
 
@@ -33,7 +33,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             positionFinderEntryStation.GeometryColumn = "GEOM";
             positionFinderEntryStation.InputColumn1 = "NAME_NUMBER";
             positionFinderEntryStation.StatementTitle1 = "Name";
-            positionFinderEntryStation.GuiType = Autodesk.Map.IM.Data.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
+            positionFinderEntryStation.GuiType = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
             positionFinderEntryStation.Priority = 0;
             CreateOrUpdatePositionFinderEntry(updateHelper, positionFinderEntryStation);
 
@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             positionFinderEntryTransformatorstation.GeometryColumn = "GEOM";
             positionFinderEntryTransformatorstation.InputColumn1 = "NAME_NUMBER";
             positionFinderEntryTransformatorstation.StatementTitle1 = "Name";
-            positionFinderEntryTransformatorstation.GuiType = Autodesk.Map.IM.Data.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
+            positionFinderEntryTransformatorstation.GuiType = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
             positionFinderEntryTransformatorstation.Priority = 0;
             CreateOrUpdatePositionFinderEntry(updateHelper, positionFinderEntryTransformatorstation);
             
@@ -55,7 +55,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             positionFinderEntryLight.GeometryColumn = "GEOM";
             positionFinderEntryLight.InputColumn1 = "NAME_NUMBER";
             positionFinderEntryLight.StatementTitle1 = "Name";
-            positionFinderEntryLight.GuiType = Autodesk.Map.IM.Data.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
+            positionFinderEntryLight.GuiType = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.GUITypeEnum.ComboBoxwithTextBox;
             positionFinderEntryLight.Priority = 0;
             CreateOrUpdatePositionFinderEntry(updateHelper, positionFinderEntryLight);
 
@@ -69,10 +69,10 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             positionFinderEntryLightType.StatementTitle2 = "Name";
             positionFinderEntryLightType.SelectStatement2 = "select FID, NAME_NUMBER from EL_V_POS_LIGHT where ID_LIGHT_TYPE = {0} order by NAME_NUMBER";
             positionFinderEntryLightType.GeometryStatement2 = "select GEOM from EL_V_POS_LIGHT where FID = {1}";
-            positionFinderEntryLightType.GuiType = Autodesk.Map.IM.Data.PositionFinderEntry.GUITypeEnum.ComboBoxes;
+            positionFinderEntryLightType.GuiType = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.GUITypeEnum.ComboBoxes;
             positionFinderEntryLightType.Priority = 0;
-            positionFinderEntryLightType.InputType1 = Autodesk.Map.IM.Data.PositionFinderEntry.InputType.Select;
-            positionFinderEntryLightType.InputType2 = Autodesk.Map.IM.Data.PositionFinderEntry.InputType.Select;
+            positionFinderEntryLightType.InputType1 = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.InputType.Select;
+            positionFinderEntryLightType.InputType2 = Autodesk.Map.IM.Data.MetaData.PositionFinderEntry.InputType.Select;
             CreateOrUpdatePositionFinderEntry(updateHelper, positionFinderEntryLightType);
         }
 
@@ -80,7 +80,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
         /// Entries already in the collection are saved with Update; new ones are saved by adding
         /// them, so Add is never called twice for the same entry.
         /// </summary>
-        private static void CreateOrUpdatePositionFinderEntry(DocumentStructure updateHelper, Autodesk.Map.IM.Data.PositionFinderEntry posfinderentry)
+        private static void CreateOrUpdatePositionFinderEntry(DocumentStructure updateHelper, Autodesk.Map.IM.Data.MetaData.PositionFinderEntry posfinderentry)
         {
             if (updateHelper.TBConnection.PositionFinder.Contains(posfinderentry))
             {
@@ -96,13 +96,13 @@ namespace BELDERIX.IM.CH.Electric.DataModel
         /// If the ID is already registered, the stored entry is returned and the name argument is
         /// not applied, so callers must assign Name themselves.
         /// </summary>
-        private static Autodesk.Map.IM.Data.PositionFinderEntry GetPositionFinderEntry(DocumentStructure updateHelper, long id, string name)
+        private static Autodesk.Map.IM.Data.MetaData.PositionFinderEntry GetPositionFinderEntry(DocumentStructure updateHelper, long id, string name)
         {
             if (updateHelper.TBConnection.PositionFinder.Contains(id))
             {
                 return updateHelper.TBConnection.PositionFinder[id];
             }
-            return new Autodesk.Map.IM.Data.PositionFinderEntry(updateHelper.TBConnection, id, name);
+            return new Autodesk.Map.IM.Data.MetaData.PositionFinderEntry(updateHelper.TBConnection, id, name);
         }
     }
 }

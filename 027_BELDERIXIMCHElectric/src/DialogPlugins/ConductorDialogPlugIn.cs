@@ -18,6 +18,7 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.API.Controllers;
 
 using log4net;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 using Attribute = Autodesk.Map.IM.Data.Attribute;
 using Button = Autodesk.Map.IM.Forms.Button;

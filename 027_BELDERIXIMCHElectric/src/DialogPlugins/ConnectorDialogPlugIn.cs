@@ -18,6 +18,7 @@ using BELDERIX.IM.API.MultiExecution;
 
 using BELDERIX.IM.API.Licensing;
 using log4net;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 {

@@ -9,7 +9,6 @@ using BELDERIX.IM.API.Controllers;
 using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
-using BELDERIX.IM.API.Settings;
 using BELDERIX.IM.CH.Electric.Properties;
 using System;
 using Autodesk.Map.IM.Forms.Events;

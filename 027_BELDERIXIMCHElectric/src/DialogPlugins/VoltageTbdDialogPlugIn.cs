@@ -9,7 +9,6 @@ using Autodesk.Map.IM.Settings;
 using System.Reflection;
 using System.Linq;
 using BELDERIX.API.Core.Products;
-using BELDERIX.IM.API.UI.DefaultNetwork;
 using BELDERIX.IM.API.Functions;
 
 namespace BELDERIX.IM.CH.Electric.DialogPlugIns

@@ -42,5 +42,8 @@ namespace Autodesk.Map.IM.Data
         View,
         Help,
         Background,
+        POINT = Point,
+        LINE = Line,
+        POLYGON = Polygon,
     }
 }

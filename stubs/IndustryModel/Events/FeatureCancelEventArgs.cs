@@ -5,7 +5,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Events
 {
-    public class FeatureCancelEventArgs : CancelEventArgs
+    public class FeatureCancelEventArgs : CancelEventArgs, IDataContainer
     {
         public FeatureCancelEventArgs(Feature feature)
         {

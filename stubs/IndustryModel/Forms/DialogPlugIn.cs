@@ -55,6 +55,11 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
+        /// <summary>The form's tool bar is built; plug-ins add their buttons.</summary>
+        public event EventHandler<ToolBarEventArgs> InitToolBar;
+
+        public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
+
         public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>

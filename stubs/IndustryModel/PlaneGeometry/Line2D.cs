@@ -19,13 +19,13 @@ namespace Autodesk.Map.IM.PlaneGeometry
         /// This line joined with the others, each appended at the end it meets (turned round where
         /// needed, with reverse allowed); a line meeting neither end is appended as it is.
         /// </summary>
-        public Line2D GetConcatenatedWith(IEnumerable<Line2D> others, bool reverseAllowed)
+        public Line2D GetConcatenatedWith(IEnumerable<Line2D> others, bool reverseIfNeeded)
         {
             var points = new List<Point>(Points);
             foreach (var other in others)
             {
                 var next = other.Points;
-                if (reverseAllowed && next.Count > 0 && points.Count > 0 && Same(next[next.Count - 1], points[points.Count - 1]))
+                if (reverseIfNeeded && next.Count > 0 && points.Count > 0 && Same(next[next.Count - 1], points[points.Count - 1]))
                 {
                     next = Enumerable.Reverse(next).ToList();
                 }

@@ -9,6 +9,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            ComboBoxwithTextBox,
+            ComboBoxes,
         }
 
         public enum InputType
@@ -17,6 +19,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             LikeStringInput,
             NumberInput,
             List,
+            Select,
         }
 
         public PositionFinderEntry()

@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class ToolBarEventArgs : EventArgs
     {
+        /// <summary>The form's tool bar.</summary>
+        public ToolBar ToolBar { get; set; } = new ToolBar();
     }
 }

@@ -1,0 +1,8 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Graphic.Math namespace: the project imports it without naming any of
+// its types, so this internal marker only makes the namespace exist.
+namespace Autodesk.Map.IM.Graphic.Math
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
