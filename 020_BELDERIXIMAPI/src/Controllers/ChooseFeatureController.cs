@@ -36,6 +36,14 @@ namespace BELDERIX.IM.API.Controllers {
                 this.fidFeatureFeatureClassNames.AddRange(fidFeatureFeatureClassNames);
         }
 
+        /// <summary>
+        /// Point and line utility classes only; the FID is read from FID_FEATURE.
+        /// </summary>
+        public ChooseFeatureController(IEnumerable<string> allowedPointUtilityFeatureClassNames,
+                                        IEnumerable<string> allowedLineUtilityFeatureClassNames = null)
+            : this(allowedPointUtilityFeatureClassNames, allowedLineUtilityFeatureClassNames, null, null) {
+        }
+
         public ChooseFeatureResult ChooseAllowedFeature(Autodesk.Map.IM.Forms.Application application,
                                                          string chooseFeatureTitle,
                                                          bool onlyPoints,

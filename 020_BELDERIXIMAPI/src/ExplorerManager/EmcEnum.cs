@@ -5,13 +5,14 @@ namespace BELDERIX.IM.API.ExplorerManager
         /// <summary>
         /// CreateNewOnly skips profiles that already exist. OverrideExists removes the existing
         /// group and creates it again. Profiles that are not yet present are created in both modes.
-        /// MANDT creates every profile of the file, whether it exists or not.
+        /// MANDT (All) creates every profile of the file, whether it exists or not.
         /// </summary>
         public enum ImportType
         {
             CreateOnlyNew = 0,
             OverrideExists = 1,
-            MANDT = 2
+            MANDT = 2,
+            All = MANDT
         }
     }
 }

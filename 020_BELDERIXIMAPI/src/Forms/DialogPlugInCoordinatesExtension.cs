@@ -36,14 +36,14 @@ namespace BELDERIX.IM.API.Forms
     /// Related-feature mode: the point is looked up in the target class where its key attribute
     /// equals the source key attribute.
     /// </summary>
-    public DialogPlugInCoordinatesExtension(DialogPlugIn? dialogPlugIn, string targetFeatureClassName, string targetAttributName, string sourceAttributName)
+    public DialogPlugInCoordinatesExtension(DialogPlugIn? dialogPlugIn, string labelControlUtilityFieldName, string filterUtilityFieldName, string filterAttributeColumnNameFieldName)
     {
       this.dialogPlugIn = dialogPlugIn;
       featureRelation = new FeatureRelation
       {
-        TargetFCName = targetFeatureClassName,
-        TagretFCKeyName = targetAttributName,
-        SourceFCKeyName = sourceAttributName
+        TargetFCName = labelControlUtilityFieldName,
+        TagretFCKeyName = filterUtilityFieldName,
+        SourceFCKeyName = filterAttributeColumnNameFieldName
       };
       geomInSameFeature = false;
     }

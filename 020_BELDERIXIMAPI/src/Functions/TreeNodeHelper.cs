@@ -34,13 +34,13 @@ namespace BELDERIX.IM.API.Functions
         /// Wandelt die <see cref="TreeViewDataNode"/>s in <see cref="TreeNode"/>s um.
         /// <paramref name="clickEventFunc"/>, <paramref name="contextMenuEventFunc"/> und <paramref name="pictureNameFunc"/> können nicht <c>null</c> sein.
         /// </summary>
-        /// <param name="treeViewDataNodes">Die zu konvertierenden <see cref="TreeViewDataNode"/>s.</param>
+        /// <param name="rootTreeViewDataNodes">Die zu konvertierenden <see cref="TreeViewDataNode"/>s.</param>
         /// <param name="clickEventFunc">Delegate zur Erzeugung eines ClickEvents.</param>
         /// <param name="contextMenuEventFunc">Delegate zur Erzeugung eines ContextMenus.</param>
         /// <param name="pictureNameFunc">Delegate zur Ermittlung eines Picture-Filenames.</param>
         /// <exception cref="ArgumentNullException">Wird geworfen, wenn ein Delegat <c>null</c> ist.</exception>
         /// <returns>Eine Liste der <see cref="TreeNode"/>s.</returns>
-        public static IEnumerable<TreeNode> ToTreeNodes(IEnumerable<TreeViewDataNode> treeViewDataNodes, ClickEventFunc clickEventFunc, ContextMenuEventFunc contextMenuEventFunc, PictureNameFunc pictureNameFunc)
+        public static IEnumerable<TreeNode> ToTreeNodes(this IEnumerable<TreeViewDataNode> rootTreeViewDataNodes, ClickEventFunc clickEventFunc, ContextMenuEventFunc contextMenuEventFunc, PictureNameFunc pictureNameFunc)
         {
             // The delegates are checked here rather than in the iterator, because an iterator body
             // would defer the exception until the first node is enumerated.
@@ -59,7 +59,7 @@ namespace BELDERIX.IM.API.Functions
                 throw new ArgumentNullException(nameof(pictureNameFunc));
             }
 
-            return ToTreeNodesInternal(treeViewDataNodes, 0, clickEventFunc, contextMenuEventFunc, pictureNameFunc);
+            return ToTreeNodesInternal(rootTreeViewDataNodes, 0, clickEventFunc, contextMenuEventFunc, pictureNameFunc);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace BELDERIX.IM.API.Functions
             return clickEvent != null;
         }
 
-        public static void OpenDialogOnNodeClick(TreeNode treeNode, Document document)
+        public static void OpenDialogOnNodeClick(this TreeNode treeNode, Document document)
         {
             if (treeNode is null || document is null)
             {
@@ -320,7 +320,7 @@ namespace BELDERIX.IM.API.Functions
         /// <param name="openMenuText">Text für die Öffnen-Option. Default: "Open".</param>
         /// <exception cref="ArgumentNullException">Wird geworfen, wenn <paramref name="treeNode"/> und oder <paramref name="document"/> null sind.</exception>
         /// <returns>Ein Contextmenu mit einer Öffnen-Option.</returns>
-        public static Menu CreateContextMenuWithOpenMenuItem(TreeNode treeNode, Document document, string openMenuText)
+        public static Menu CreateContextMenuWithOpenMenuItem(this TreeNode treeNode, Document document, string openMenuText = "Open")
         {
             if (treeNode is null)
             {

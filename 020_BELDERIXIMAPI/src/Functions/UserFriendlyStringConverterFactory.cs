@@ -117,7 +117,7 @@ namespace BELDERIX.IM.API.Functions
     /// </summary>
     /// <param name="featureClass"><see cref="FeatureClass"/> to create the default converter for.</param>
     /// <param name="includingFeatureClassType">Defines if including the <see cref="FeatureClass"/>.<see cref="FeatureClass.Caption"/>.</param>
-    public static Func<Feature, string> CreateDefaultConvertFunction(FeatureClass featureClass, bool includingFeatureClassType)
+    public static Func<Feature, string> CreateDefaultConvertFunction(FeatureClass featureClass, bool includingFeatureClassType = false)
     {
       // Name matching is case-insensitive, so LABEL_TEXT or Designation are picked up as well.
       string[] userFriendlyAttributeNames = ["label_text", "name_number", "designation"];

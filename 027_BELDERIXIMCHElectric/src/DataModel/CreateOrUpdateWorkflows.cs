@@ -1,5 +1,5 @@
 using Autodesk.Map.IM.Data;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Schematics.UI;
 using Autodesk.Map.IM.Update;
 using System;

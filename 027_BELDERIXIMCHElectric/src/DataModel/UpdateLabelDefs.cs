@@ -151,7 +151,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
         /// </summary>
         private static void UpdateNORLAVANLabelsDefsOracle(DocumentStructure updateHelper)
         {
-            LabelDefs labelDefs = updateHelper.TBConnection.LabelDefs;
+            var labelDefs = updateHelper.TBConnection.LabelDefs;
 
             LabelDef labelDef = GetLabelDef(updateHelper, "EL_CS_ORIGIN_TBL", 7350);
             // The two trailing numbers passed to getcslabeltext vary per definition: 7350 gets

@@ -14,6 +14,7 @@ using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.MultiExecution;
 using BELDERIX.IM.CH.Electric.DataModel;
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 using ProductInfo = Autodesk.Map.IM.Config.ProductInfo;
 
 namespace BELDERIX.IM.CH.Electric.DialogPlugins
@@ -266,8 +267,8 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
                         // node's dialog when its timer runs.
                         CreateClickEvent(ClickHandlers, sender as TreeNode, Document);
                     },
-                    createContextMenu: CreateTreeviewContextMenu,
-                    nodePictureFunc: (node, level) => string.Empty))
+                    contextMenuEventFunc: CreateTreeviewContextMenu,
+                    pictureNameFunc: (node, level) => string.Empty))
             {
                 circuitTreeNode.Nodes.Add(circuitConductorTreeNode);
             }

@@ -240,7 +240,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 
                 if (conductorUtilityFeatureClass != null)
                 {
-                    UtilityFeature[] conductorUtilityFeatures = conductorUtilityFeatureClass.GetUtilityFeatures(feature);
+                    UtilityFeature[] conductorUtilityFeatures = conductorUtilityFeatureClass.GetUtilityFeatures(feature).ToArray();
 
                     if(conductorUtilityFeatures != null)
                     {

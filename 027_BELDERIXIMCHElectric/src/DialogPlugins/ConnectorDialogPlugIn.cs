@@ -17,6 +17,7 @@ using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.MultiExecution;
 
 using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.API.Linq;
 using log4net;
 using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 

@@ -1,5 +1,6 @@
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.API.Linq;
 using BELDERIX.IM.CH.Electric.Properties;
 using System;
 using System.Linq;

@@ -5,6 +5,7 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Controllers;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.API.Linq;
 using BELDERIX.IM.CH.Electric.Properties;
 using AttributesChangedEventArgs = Autodesk.Map.IM.Forms.Events.AttributesChangedEventArgs;
 using AttributesChangedEventHandler = Autodesk.Map.IM.Forms.Events.AttributesChangedEventHandler;

@@ -209,8 +209,8 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
                     Resources.DuctDialogPlugIn_RentingContacts_DeleteMenuText,
                     "FID_DUCT",
                     Resources.genModulName,
-                    rentingContactsNode: rentingContactsNode,
-                    onUpdate: RefreshRentingContractsTreeView);
+                    destinationNode: rentingContactsNode,
+                    refreshTreeviewAction: RefreshRentingContractsTreeView);
 
             FeatureClass relatedFeatureClass = Dialog.Connection.FeatureClasses
                 ["EL_DUCT_RENTING_CONTACT"];

@@ -15,6 +15,7 @@ using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 using static BELDERIX.IM.API.Functions.DocumentExtensions;
 using static BELDERIX.IM.API.Functions.TreeNodeHelper;
 using static BELDERIX.IM.API.Functions.TryHelper;

@@ -9,6 +9,7 @@ using BELDERIX.IM.CH.Electric.DialogPlugins;
 using BELDERIX.IM.CH.Electric.Functions;
 using BELDERIX.IM.CH.Electric.Properties;
 using log4net;
+using Product = Autodesk.Map.IM.Config.Product;
 using System;
 using System.Linq;
 using System.Reflection;

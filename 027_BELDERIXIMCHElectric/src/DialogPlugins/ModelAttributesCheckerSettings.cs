@@ -16,11 +16,11 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
 		/// Overload without a copy list; it passes an empty copy string, which adds no copy names.
 		/// </summary>
 		public ModelAttributesCheckerSettings(
-			string featureClassName,
-			string modelClassName,
-			string ignoreAttributesCsvString
+			string modelFeatureClassName,
+			string modelAttributesFeatureClassName,
+			string ignoreAttributeNames
 		)
-			: this(featureClassName, modelClassName, string.Empty, ignoreAttributesCsvString)
+			: this(modelFeatureClassName, modelAttributesFeatureClassName, string.Empty, ignoreAttributeNames)
 		{
 		}
 

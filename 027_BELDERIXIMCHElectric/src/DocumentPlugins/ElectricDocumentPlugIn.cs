@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Electric.DocumentPlugins
 {

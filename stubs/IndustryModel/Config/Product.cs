@@ -35,5 +35,9 @@ namespace Autodesk.Map.IM.Config
         Asset,
         Manager = CAD,
         IMData = CAD,
+        AutodeskMap = CAD,
+        DESKTOP = CAD,
+        electric,
+        AutodeskMapInspectorForAutoCADElectric,
     }
 }

@@ -32,6 +32,19 @@ namespace Autodesk.Map.IM.Data
 
         public void Add(Attribute attribute) => attributes.Add(attribute);
 
+        /// <summary>Removes the attribute; an attribute definition of a feature class takes its column out of the table.</summary>
+        public void Remove(Attribute attribute)
+        {
+            attributes.Remove(attribute);
+            if (attribute.FeatureClass != null)
+            {
+                using (var command = new Mono.Data.Sqlite.SqliteCommand($"ALTER TABLE \"{attribute.FeatureClass.Name}\" DROP COLUMN \"{attribute.Name}\"", attribute.FeatureClass.Connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         public bool Contains(string name) => this[name] != null;
 
         public bool TryGet(string name, out Attribute attribute)

@@ -16,5 +16,7 @@ namespace Autodesk.Map.IM.Data
         ManagedFloat,
         DateTime,
         Binary,
+        Text = VarChar,
+        Long = Integer,
     }
 }

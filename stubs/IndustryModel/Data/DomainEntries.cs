@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.Data
 
     public class DomainEntries : List<DomainEntry>
     {
+        /// <summary>The entry with that id.</summary>
+        public DomainEntry this[long id] => Find(e => e.ID == id) ?? throw new KeyNotFoundException($"The domain has no entry {id}.");
     }
 }

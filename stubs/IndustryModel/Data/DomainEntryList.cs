@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class DomainEntryList : List<DomainEntry>
+    public class DomainEntryList : DomainEntries
     {
         /// <summary>The entry with that ID; a missing ID is an error.</summary>
-        public DomainEntry this[long id] => Find(e => e.ID == id) ?? throw new KeyNotFoundException($"The domain has no entry {id}.");
+        public new DomainEntry this[long id] => Find(e => e.ID == id) ?? throw new KeyNotFoundException($"The domain has no entry {id}.");
     }
 }

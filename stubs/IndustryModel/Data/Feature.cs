@@ -32,6 +32,9 @@ namespace Autodesk.Map.IM.Data
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
+        /// <summary>Whether the feature's geometry was read (it has a geometry column).</summary>
+        public bool GeometryRead => Attributes["GEOM"] != null;
+
         public Graphic.Geometry Geometry
         {
             get => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);

@@ -20,7 +20,26 @@ namespace Autodesk.Map.IM.Data
 
         public string Name { get; }
 
-        public bool Active { get; }
+        public bool Active { get; set; }
+
+        /// <summary>The orientation of the labels (in the document's angle unit).</summary>
+        public double Orientation { get; set; }
+
+        /// <summary>The offset of the labels from the labelled feature, relative to the text size.</summary>
+        public double RelativeOffsetX { get; set; }
+
+        public double RelativeOffsetY { get; set; }
+
+        /// <summary>Whether an empty label text overwrites the stored one.</summary>
+        public bool OverwriteLabelTextWithNull { get; set; }
+
+        /// <summary>Whether labels are placed automatically when features are inserted.</summary>
+        public bool AutoLabel { get; set; } = true;
+
+        /// <summary>Stores the changed definition (kept in memory: the object is the stored one).</summary>
+        public void Update()
+        {
+        }
 
         public bool UserSelectsPosition { get; }
 

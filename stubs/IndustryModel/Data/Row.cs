@@ -20,6 +20,18 @@ namespace Autodesk.Map.IM.Data
         public DBTable Table { get; internal set; }
 
         /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
+        /// <summary>Sets the attribute of that name, when there is one.</summary>
+        public bool TrySetAttributeValue(string attributeName, object value)
+        {
+            var attribute = attributeName == null ? null : Attributes[attributeName];
+            if (attribute == null)
+            {
+                return false;
+            }
+            attribute.Value = value;
+            return true;
+        }
+
         public bool TrySetAttributeValue<T>(string attributeName, T? value) where T : struct
         {
             var attribute = attributeName == null ? null : Attributes[attributeName];

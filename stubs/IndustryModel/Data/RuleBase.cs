@@ -21,6 +21,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Stores the changed rule base.</summary>
         public void Update() => FeatureClass.Connection.RuleBases.Update(this, true);
 
+        /// <summary>Takes the rule off its feature class.</summary>
+        public void Remove() => FeatureClass.Connection.RuleBases.Remove(this);
+
         public string[] Parameters { get; set; }
 
         /// <summary>The plug-in object the rule was attached with; null when the host creates one each time.</summary>

@@ -65,6 +65,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
 
+        /// <summary>Takes the rule base off its feature class.</summary>
+        public void Remove(RuleBase ruleBase) => ruleBases.RemoveAll(r => r.FeatureClass == ruleBase.FeatureClass && r.RuleDef.Method == ruleBase.RuleDef.Method);
+
         /// <summary>Writes the database triggers of the rules; the stand-in runs the rules itself, so there is nothing to write.</summary>
         public void UpdateTriggers()
         {

@@ -25,6 +25,16 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The rule's name, e.g. "GB_Insert_DateCreation_BI".</summary>
         public string Name { get; }
 
+        /// <summary>The version the rule's attribute gives (0.0 when it gives none).</summary>
+        public System.Version Version
+        {
+            get
+            {
+                var text = Method?.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>()?.Version ?? Method?.GetCustomAttribute<AfterInsertUpdateFeatureRuleDefAttribute>()?.Version;
+                return System.Version.TryParse(text, out var version) ? version : new System.Version(0, 0);
+            }
+        }
+
         /// <summary>The plug-in class the rule belongs to.</summary>
         public string ClassName => PlugInType.FullName;
 

@@ -22,6 +22,8 @@ namespace Autodesk.Map.IM.Data
         {
             Client,
             Server,
+            AtClient = Client,
+            AtServer = Server,
         }
     }
 }

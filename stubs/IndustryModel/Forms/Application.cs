@@ -72,6 +72,9 @@ namespace Autodesk.Map.IM.Forms
         {
         }
 
+        /// <summary>Runs the work as an interaction with the map (at once, in the stand-in), handing it the parameter.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object parameter = null) => handler(this, new Events.InteractionEventArgs(parameter));
+
         /// <summary>A workspace (document) has been opened; raised by OpenDocument.</summary>
         public event System.EventHandler WorkspaceOpened;
 

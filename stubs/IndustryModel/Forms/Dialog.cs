@@ -71,6 +71,12 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Shows the current data of the records again.</summary>
         public void Refresh() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} refreshed");
 
+        /// <summary>Reads the records of the form's filter again.</summary>
+        public void Requery() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} requeried");
+
+        /// <summary>The table the form shows.</summary>
+        public string TableName => FeatureClass.Name;
+
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>

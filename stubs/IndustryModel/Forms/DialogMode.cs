@@ -10,5 +10,12 @@ namespace Autodesk.Map.IM.Forms
         Edit,
         Normal = View,
         ReadOnly = View,
+        NewEntry,
+        QueryOnly,
+        StatusBar,
+        AddSearch,
+        Delete,
+        Copy,
+        Show = View,
     }
 }

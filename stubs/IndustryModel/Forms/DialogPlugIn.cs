@@ -38,6 +38,11 @@ namespace Autodesk.Map.IM.Forms
 
         public event EventHandler InitComplete;
 
+        /// <summary>Raised when the form closes.</summary>
+        public event EventHandler Unload;
+
+        public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
         public event MenuEventHandler InitMenu;
 
         public event EventHandler ModeChanging;

@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Forms
 
         public Application ApplicationObject => Application;
 
+        /// <summary>Draws the document's map and forms again.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Document {Name} refreshed");
+
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);
 

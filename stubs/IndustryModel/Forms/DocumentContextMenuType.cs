@@ -17,5 +17,6 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        BELDERIX_EXPORT_MAPINFO_OBJECTS,
     }
 }

@@ -21,6 +21,8 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The caption given when the item was added to a menu.</summary>
         public string Text { get; set; }
 
+        public bool Enabled { get; set; } = true;
+
         public object Tag { get; set; }
 
         public event Events.MenuItemClickEventHandler Click;

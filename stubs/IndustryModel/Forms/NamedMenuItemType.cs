@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.Forms
         DATAIMPORT,
         UtilitiesMenu,
         GISModelLayersNewFeatureClassMenu,
+        EXPORT_TO_FILE,
     }
 }

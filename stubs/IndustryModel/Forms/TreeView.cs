@@ -11,6 +11,13 @@ namespace Autodesk.Map.IM.Forms
 
         public TreeNodeList Nodes { get; } = new TreeNodeList();
 
+        public bool CheckBoxes { get; set; }
+
+        public bool ShowPictures { get; set; } = true;
+
+        /// <summary>The tree's control on the desktop form.</summary>
+        public System.Windows.Forms.TreeView Desktop { get; } = new System.Windows.Forms.TreeView();
+
         /// <summary>Draws the tree again (the stand-in keeps no drawing).</summary>
         public void Refresh()
         {

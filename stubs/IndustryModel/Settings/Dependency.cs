@@ -22,5 +22,6 @@ namespace Autodesk.Map.IM.Settings
         Node,
         Dependent,
         Connection,
+        SessionCached,
     }
 }

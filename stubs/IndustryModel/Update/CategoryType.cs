@@ -12,5 +12,6 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Electric,
     }
 }

@@ -57,6 +57,97 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Sequence {sequenceName}");
         }
 
+        /// <summary>Adds the column to the feature class (nothing when it has it already).</summary>
+        public void AddColumn(string featureClassName, string columnName, DataType dataType, int size, int scale) =>
+            AddColumn(featureClassName, columnName, dataType, size, scale, true, null);
+
+        /// <summary>Adds the column, with its default value for the rows there are.</summary>
+        public void AddColumn(string featureClassName, string columnName, DataType dataType, int size, int scale, bool nullable, object defaultValue)
+        {
+            if (TBConnection.FeatureClasses[featureClassName]?.Attributes.Contains(columnName) ?? true)
+            {
+                return;
+            }
+            var type = dataType == DataType.VarChar || dataType == DataType.NVarChar || dataType == DataType.Char || dataType == DataType.NChar ? "TEXT"
+                : dataType == DataType.Integer ? "INTEGER" : dataType == DataType.DateTime ? "DATETIME" : dataType == DataType.Binary ? "BLOB" : "REAL";
+            var defaultSql = defaultValue == null ? string.Empty : " DEFAULT " + (defaultValue is string text ? "'" + text.Replace("'", "''") + "'" : Convert.ToString(defaultValue, System.Globalization.CultureInfo.InvariantCulture));
+            Execute($"ALTER TABLE {Quote(featureClassName)} ADD COLUMN {Quote(columnName)} {type}{defaultSql}");
+            TBConnection.LoadMetaTables(false);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Column {featureClassName}.{columnName}");
+        }
+
+        /// <summary>Drops the feature class's table.</summary>
+        public void DropFeatureClass(string featureClassName)
+        {
+            Execute($"DROP TABLE IF EXISTS {Quote(featureClassName)}");
+            TBConnection.LoadMetaTables(false);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Dropped {featureClassName}");
+        }
+
+        public void DropView(string viewName)
+        {
+            Execute($"DROP VIEW IF EXISTS {Quote(viewName)}");
+            TBConnection.LoadMetaTables(false);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Dropped view {viewName}");
+        }
+
+        /// <summary>Takes the relation off: the child column no longer refers to the parent table.</summary>
+        public void RemoveRelation(string parentTableName, string parentColumnName, string childTableName, string childColumnName) =>
+            RewriteColumn(childTableName, childColumnName, definition =>
+                System.Text.RegularExpressions.Regex.Replace(definition, $@"\s+REFERENCES\s+""?{System.Text.RegularExpressions.Regex.Escape(parentTableName)}""?\s*(\([^)]*\))?", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase),
+                $"Relation {parentTableName} - {childTableName}.{childColumnName} removed");
+
+        /// <summary>Relates the child column to the domain table (its ID).</summary>
+        public void AddRelationToDomain(string parentTableName, string childTableName, string childColumnName) =>
+            RewriteColumn(childTableName, childColumnName, definition => definition + $" REFERENCES {Quote(parentTableName)}(ID)",
+                $"Relation {parentTableName} - {childTableName}.{childColumnName}");
+
+        /// <summary>Changes the definition of one column in the table's stored CREATE statement.</summary>
+        private void RewriteColumn(string tableName, string columnName, Func<string, string> change, string message)
+        {
+            string sql;
+            using (var command = new SqliteCommand("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @name COLLATE NOCASE", TBConnection.Database))
+            {
+                command.Parameters.AddWithValue("@name", tableName);
+                sql = command.ExecuteScalar() as string;
+            }
+            if (sql == null)
+            {
+                throw new FeatureClassNotExistsException(tableName);
+            }
+            var open = sql.IndexOf('(');
+            var parts = sql.Substring(open + 1, sql.LastIndexOf(')') - open - 1).Split(',');
+            var changed = parts.Select(p => System.Text.RegularExpressions.Regex.IsMatch(p, $@"^\s*""?{System.Text.RegularExpressions.Regex.Escape(columnName)}""?\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? change(p) : p);
+            var newSql = sql.Substring(0, open + 1) + string.Join(",", changed) + ")";
+            Execute("PRAGMA writable_schema = ON");
+            using (var command = new SqliteCommand("UPDATE sqlite_master SET sql = @sql WHERE type = 'table' AND name = @name COLLATE NOCASE", TBConnection.Database))
+            {
+                command.Parameters.AddWithValue("@sql", newSql);
+                command.Parameters.AddWithValue("@name", tableName);
+                command.ExecuteNonQuery();
+            }
+            Execute("PRAGMA writable_schema = OFF");
+            TBConnection.LoadMetaTables(false);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, message);
+        }
+
+        /// <summary>Attaches the rule method of that name of the named class (in the loaded assemblies) to the feature class.</summary>
+        public void AddFeatureRule(string featureRuleName, string dllFileName, string featureRuleNamespace, FeatureClass featureClass)
+        {
+            var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(featureRuleNamespace, false)).FirstOrDefault(t => t != null);
+            var method = type?.GetMethod(featureRuleName);
+            if (method == null)
+            {
+                SendUpdateInfoMessage(UpdateMessageType.Warning, $"Feature rule {featureRuleName} of {featureRuleNamespace} ({dllFileName}) not found");
+                return;
+            }
+            var ruleBase = TBConnection.RuleBases.Attach(featureClass, method, null);
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Feature rule {ruleBase.RuleDef.Name} on {featureClass.Name}");
+        }
+
+        /// <summary>A message made of the text and its values.</summary>
+        public void SendUpdateInfoMessage(string message, params object[] args) => SendUpdateInfoMessage(UpdateMessageType.Information, string.Format(message, args));
+
         public void DropColumn(string featureClassName, string columnName)
         {
             Execute($"ALTER TABLE {Quote(featureClassName)} DROP COLUMN {Quote(columnName)}");
@@ -123,6 +214,10 @@ namespace Autodesk.Map.IM.Update
             $"{workflowMethod.Method.Module.Name}|{workflowMethod.Method.DeclaringType.FullName}|{workflowMethod.Method.Name}";
 
         /// <summary>Writes a category node of the workflow tree (a node without script).</summary>
+        /// <summary>Writes a workflow node (no script) under its parent node (at the top without one).</summary>
+        public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority, Workflow parent) =>
+            AddOrUpdateWorkflow(name, caption, parent, picture, priority, null, false, Workflow.ExecutionTarget.Client);
+
         public void AddOrUpdateWorkflow(string name, string caption, string picture, long priority) =>
             AddOrUpdateWorkflow(name, caption, null, picture, priority, null, false, Workflow.ExecutionTarget.Client);
 

@@ -42,6 +42,20 @@ namespace Autodesk.Map.IM.Utilities
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new List<UtilityFeature>()).ToList();
 
+        /// <summary>A new utility object (an attribute feature and a geometry feature, not yet stored).</summary>
+        public UtilityFeature Create() => new UtilityFeature(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
+
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        public bool InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            var geom = utilityFeature.GeomFeature;
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            GeomFeatureClass.InsertFeature(ref geom);
+            return true;
+        }
+
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)
         {

@@ -11,5 +11,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         HiddenMenuToolbar = 1,
         AlwaysEnabled = 2,
         POST_LAYOUT_CLOSE_COMMAND = 4,
+        COMMAND = 8,
     }
 }

@@ -2,6 +2,8 @@
 // command returns. A value of a geometry column (declared POINT, LINE, POLYGON, ...) is given as the
 // Graphic.DatabaseValues of its stored text.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using Mono.Data.Sqlite;
 
@@ -60,6 +62,20 @@ namespace Autodesk.Map.IM.Data.Provider
         }
 
         public int FieldCount => reader.FieldCount;
+
+        /// <summary>The columns of the result.</summary>
+        public List<FieldInformation> GetFieldInformation() => Enumerable.Range(0, reader.FieldCount).Select(i => new FieldInformation(reader.GetName(i))).ToList();
+
+        /// <summary>One column of a result.</summary>
+        public class FieldInformation
+        {
+            internal FieldInformation(string name)
+            {
+                Name = name;
+            }
+
+            public string Name { get; }
+        }
 
         public object this[int i] => GetValue(i);
 

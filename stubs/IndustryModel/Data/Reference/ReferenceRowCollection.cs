@@ -24,6 +24,8 @@ namespace Autodesk.Map.IM.Data.Reference
         }
 
         /// <summary>The reference row of that name of the feature class, or null.</summary>
+        public bool ExistsReferenceRow(FeatureClass featureClass, string name) => GetReferenceRow(featureClass, name) != null;
+
         public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
 
         private long lastId;

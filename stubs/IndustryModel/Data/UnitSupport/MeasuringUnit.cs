@@ -14,5 +14,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        LengthUnitsMeter = Meter,
+        AngleUnitsDecimalDegree = DegreeDecimal,
     }
 }

@@ -13,6 +13,13 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         public bool Contains(string name) => controls.ContainsKey(name);
 
+        /// <summary>The control of that name, or null.</summary>
+        [System.Runtime.CompilerServices.IndexerName("ControlByName")]
+        public Control this[string name] => Item(name);
+
+        /// <summary>The controls by their names, sorted by name.</summary>
+        public System.Collections.SortedList GetSortedList() => new System.Collections.SortedList(controls);
+
         /// <summary>The form's controls.</summary>
         public IEnumerable<Control> All => controls.Values;
 

@@ -26,6 +26,9 @@ namespace Autodesk.Map.IM.Forms.Dialogs
         [System.Runtime.CompilerServices.IndexerName("Dialog")]
         public Dialog this[string featureClassName] => Item(document.Connection.FeatureClasses.Get(featureClassName));
 
+        /// <summary>Closes all forms of the document (they are made anew when next opened).</summary>
+        public void UnloadAll() => dialogs.Clear();
+
         public Dialog Item(FeatureClass featureClass)
         {
             if (!dialogs.TryGetValue(featureClass, out var dialog))

@@ -14,5 +14,10 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         /// <summary>The FID of the current record.</summary>
         public long Fid() => Fids[0];
+
+        /// <summary>Reads the shown record again (the stand-in reads the features when asked).</summary>
+        public void Refresh()
+        {
+        }
     }
 }

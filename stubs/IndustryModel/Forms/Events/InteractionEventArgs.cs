@@ -6,5 +6,16 @@ namespace Autodesk.Map.IM.Forms.Events
 
     public class InteractionEventArgs : EventArgs
     {
+        public InteractionEventArgs()
+        {
+        }
+
+        public InteractionEventArgs(object parameter)
+        {
+            Parameter = parameter;
+        }
+
+        /// <summary>What the caller handed to the interaction.</summary>
+        public object Parameter { get; }
     }
 }

@@ -6,6 +6,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
 {
     public static class TiffFactory
     {
-        public static Image GetImage(TiffNames name, bool small, bool themed = false) => new Bitmap(small ? 16 : 32, small ? 16 : 32);
+        public static Image GetImage(TiffNames name, bool small = true, bool themed = false) => new Bitmap(small ? 16 : 32, small ? 16 : 32);
     }
 }

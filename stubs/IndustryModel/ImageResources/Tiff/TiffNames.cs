@@ -15,5 +15,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        MapSelectFeature, TabLocation, C6, SelectIcon,
     }
 }

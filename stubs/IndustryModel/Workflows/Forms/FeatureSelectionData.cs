@@ -22,6 +22,12 @@ namespace Autodesk.Map.IM.Workflows.Forms
         }
 
         /// <summary>The classes whose features the user may select; null for all.</summary>
+        /// <summary>A selection of features of any class, its settings under the theme given.</summary>
+        public FeatureSelectionData(WorkflowSupport workflowSupport, string key, string settingsThema)
+            : base(workflowSupport, key, key, settingsThema, key)
+        {
+        }
+
         public IList<FeatureClass> SelectableFeatureClasses { get; }
 
         public ITbDictionary<FeatureClass, ICollection<Feature>> SelectedFeatures { get; } = new TbDictionary<FeatureClass, ICollection<Feature>>();

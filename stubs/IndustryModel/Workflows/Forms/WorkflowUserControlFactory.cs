@@ -10,6 +10,10 @@ namespace Autodesk.Map.IM.Workflows.Forms
     {
         public static Control Create(WorkflowData data)
         {
+            if (data is FeatureSelectionData featureSelectionData)
+            {
+                return new FeatureSelectionControlDesktop(featureSelectionData);
+            }
             var panel = new FlowLayoutPanel { Name = data.Key, Tag = data, AutoSize = true, FlowDirection = FlowDirection.TopDown };
             panel.Controls.Add(new Label { Text = data.Title, AutoSize = true });
             switch (data)

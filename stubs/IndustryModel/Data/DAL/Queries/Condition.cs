@@ -29,6 +29,15 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
         public static Condition In(Attribute attribute, IEnumerable values) =>
             new Condition(value => values.Cast<object>().Any(v => Same(value(attribute), v)));
 
+        public static Condition In(QField field, IEnumerable values) => In(field.Attribute, values);
+
+        /// <summary>The geometries of the two fields touch or overlap.</summary>
+        public static Condition AnyInteract(QField geometry, QField other) =>
+            new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry a && Read(value(other.Attribute)) is NtsGeometry b && a.Intersects(b));
+
+        /// <summary>The condition in parts small enough for one statement of the database (one part here).</summary>
+        public System.Collections.Generic.IEnumerable<Condition> Split(Provider.Connection connection) => new[] { this };
+
         public static new Condition Equals(Attribute attribute, object other) => new Condition(value => Same(value(attribute), other));
 
         public static Condition operator &(Condition left, Condition right) => new Condition(value => left.test(value) && right.test(value));

@@ -20,6 +20,10 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             return this;
         }
 
+        public Query Select(params QField[] fields) => Select(fields.Select(f => f.Attribute).ToArray());
+
+        public Query From(params QTable[] tables) => From(tables.Select(t => t.FeatureClass).ToArray());
+
         public Query From(params FeatureClass[] featureClasses)
         {
             classes = featureClasses;

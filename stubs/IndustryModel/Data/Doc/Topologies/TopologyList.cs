@@ -44,6 +44,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             return list;
         }
 
+        /// <summary>The topology of that name; one with the ID 0 when there is none.</summary>
+        public Topology Get(string name) => this[name] ?? new Topology(0, name);
+
         public Topology this[string name] => this.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QTable: a feature class in a Query.
+namespace Autodesk.Map.IM.Data.DAL.Queries
+{
+    public class QTable
+    {
+        public QTable(FeatureClass featureClass)
+        {
+            FeatureClass = featureClass;
+        }
+
+        internal FeatureClass FeatureClass { get; }
+    }
+}
