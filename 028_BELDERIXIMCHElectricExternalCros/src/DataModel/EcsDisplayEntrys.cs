@@ -1,6 +1,7 @@
 namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.DataModel
 {
     using Autodesk.Map.IM.Update;
+    using BELDERIX.IM.API.Data;
     using BELDERIX.IM.CH.Electric.ExternalCrossSection.DbTables;
     using BELDERIX.IM.CH.Electric.ExternalCrossSection.Properties;
     using System;

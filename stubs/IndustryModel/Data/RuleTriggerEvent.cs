@@ -17,5 +17,6 @@ namespace Autodesk.Map.IM.Data
         BeforeUpdate = Update,
         AfterInsert = 4,
         AfterUpdate = 8,
+        OnAfterInsertUpdate = AfterInsert | AfterUpdate,
     }
 }

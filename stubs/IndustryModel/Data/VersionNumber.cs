@@ -13,6 +13,12 @@ namespace Autodesk.Map.IM.Data
             Build = build;
         }
 
+        /// <summary>A version written as "1.00.00".</summary>
+        public VersionNumber(string version)
+            : this(System.Version.Parse(version).Major, System.Version.Parse(version).Minor, System.Math.Max(0, System.Version.Parse(version).Build))
+        {
+        }
+
         public int Major { get; }
 
         public int Minor { get; }

@@ -12,6 +12,9 @@ namespace Autodesk.Map.IM.FeatureRules
 
         public virtual bool LicenseAvailable() => true;
 
+        /// <summary>The rules the plug-in defines in code (beside those its methods' attributes define).</summary>
+        public virtual FeatureRuleDef[] GetRules() => new FeatureRuleDef[0];
+
         /// <summary>Tells the user why a rule refused (the stand-in host prints it).</summary>
         protected void ShowMessage(string message) => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Feature rule: {message}");
 

@@ -23,5 +23,6 @@ namespace Autodesk.Map.IM.Settings
         Dependent,
         Connection,
         SessionCached,
+        UserOnly,
     }
 }

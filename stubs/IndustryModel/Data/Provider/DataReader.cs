@@ -24,6 +24,13 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public bool IsDBNull(int index) => reader.IsDBNull(index);
 
+        /// <summary>Whether the value of the column of that name is null.</summary>
+        public bool IsDBNull(string name) => reader.IsDBNull(reader.GetOrdinal(name));
+
+        public bool IsClosed => reader.IsClosed;
+
+        public void Close() => reader.Close();
+
         public long GetInt64(int index) => Convert.ToInt64(reader.GetValue(index));
 
         public int GetInt32(int index) => Convert.ToInt32(reader.GetValue(index));

@@ -31,5 +31,11 @@ namespace Autodesk.Map.IM.Forms.Desktop
         public void RaiseReset() => OnReset(this, EventArgs.Empty);
 
         public virtual void OnReset(object sender, EventArgs e) => Reset?.Invoke(sender, e);
+
+        /// <summary>Raised when the administration closes; a handler may cancel.</summary>
+        public event Events.UnloadEventHandler Unload;
+
+        /// <summary>The administration closes (called by the host).</summary>
+        public void RaiseUnload() => Unload?.Invoke(this, new Events.CancelEventArgs());
     }
 }
