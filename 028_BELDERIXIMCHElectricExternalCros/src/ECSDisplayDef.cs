@@ -111,10 +111,8 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection
                 {
                     String paramName = dataReader.GetString(dataReader.GetOrdinal("PARAM_NAME"));
                     String valueChar = dataReader.GetString(dataReader.GetOrdinal("VALUE_CHAR"));
-                    // The text and numeric columns are read before the DBNull checks below, so a
-                    // null in either column depends on how the provider's getters behave for that
-                    // row.
-                    Double valueNumber = dataReader.GetDouble(dataReader.GetOrdinal("VALUE_NUMBER"));
+                    // A text parameter has no number: its VALUE_NUMBER is read only when set.
+                    Double valueNumber = dataReader.IsDBNull("VALUE_NUMBER") ? 0 : dataReader.GetDouble(dataReader.GetOrdinal("VALUE_NUMBER"));
                     if (paramName != null)
                     {
                         // Parameter names match without regard to case; names not listed here are
