@@ -319,6 +319,12 @@ namespace Autodesk.Map.IM.Data
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
         }
 
+        /// <summary>Writes a new feature; the flags say whether the feature rules and the labels run (they always do in the stand-in).</summary>
+        public void InsertFeature(ref Feature feature, bool fireFeatureRules, bool updateLabels) => InsertFeature(ref feature);
+
+        /// <summary>Writes a stored feature back; the flags say whether the rules, labels and topology run (they always do in the stand-in).</summary>
+        public void UpdateFeature(ref Feature feature, bool fireFeatureRules, bool updateLabels, bool updateTopology) => UpdateFeature(ref feature);
+
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature)
         {

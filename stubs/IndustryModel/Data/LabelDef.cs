@@ -36,6 +36,29 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Whether labels are placed automatically when features are inserted.</summary>
         public bool AutoLabel { get; set; } = true;
 
+        public int VerticalAlignment { get; set; }
+
+        public int HorizontalAlignment { get; set; }
+
+        /// <summary>Put before and after the label's text.</summary>
+        public string Prefix { get; set; }
+
+        public string Suffix { get; set; }
+
+        /// <summary>The text of the label of the feature: the first value that the select statement gives ($id its FID), or null.</summary>
+        public string GetLabelText(long fid)
+        {
+            if (string.IsNullOrEmpty(SelectStatement))
+            {
+                return null;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand(System.Text.RegularExpressions.Regex.Replace(SelectStatement, @"\$id", fid.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Text.RegularExpressions.RegexOptions.IgnoreCase), LabelClass.Connection.Database))
+            {
+                var value = command.ExecuteScalar();
+                return value == null || value is System.DBNull ? null : System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
         /// <summary>Stores the changed definition (kept in memory: the object is the stored one).</summary>
         public void Update()
         {

@@ -22,6 +22,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The user's id, under which the user's own settings are stored (TB_SETTINGS.USER_ID).</summary>
         public string UserId => System.Environment.UserName;
 
+        /// <summary>The name of the user working in the application.</summary>
+        public string Username => System.Environment.UserName;
+
         /// <summary>The application's connections.</summary>
         public ConnectionToolList ConnectionTools => new ConnectionToolList(this);
 

@@ -10,6 +10,9 @@ namespace Autodesk.Map.IM.Forms
 
         public Application Application => Document?.Application;
 
+        /// <summary>Whether the plug-in keeps feature groups (the template plug-in does).</summary>
+        public virtual bool FeatureGroupAvailable => false;
+
         public virtual bool LicenseAvailable() => true;
 
         /// <summary>Whether the plug-in is available for the document (the host asks before loading it).</summary>

@@ -13,6 +13,17 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>The geometry as WKT text.</summary>
         public abstract string ToWkt();
 
+        /// <summary>The smallest box around the geometry's vertices.</summary>
+        public Geometries.BoundingBox Bounds
+        {
+            get
+            {
+                var points = this is LineString line ? line.Points : this is Point point ? new System.Collections.Generic.List<Point> { point } : new System.Collections.Generic.List<Point>();
+                return points.Count == 0 ? new Geometries.BoundingBox()
+                    : new Geometries.BoundingBox(System.Linq.Enumerable.Min(points, p => p.X), System.Linq.Enumerable.Min(points, p => p.Y), System.Linq.Enumerable.Max(points, p => p.X), System.Linq.Enumerable.Max(points, p => p.Y));
+            }
+        }
+
         /// <summary>The column's name where the geometry stands for a class's geometry column (Attributes.Geometry), else null.</summary>
         public virtual string Name => null;
 

@@ -180,6 +180,14 @@ namespace Autodesk.Map.IM.Map
             => InsertGeometries(featureClass, featureClass.Type, prompt, singleSelection, parentFeature);
 
         /// <summary>The point answered as "x,y", or null.</summary>
+        /// <summary>The point answered as "x,y"; the status says Cancel when none was given.</summary>
+        public Graphic.Point GetPoint(string prompt, ref PromptResults.MapPromptStatus status)
+        {
+            var point = GetPoint(prompt);
+            status = point == null ? PromptResults.MapPromptStatus.Cancel : PromptResults.MapPromptStatus.Normal;
+            return point;
+        }
+
         public Graphic.Point GetPoint(string prompt)
         {
             var points = ParsePoints(Editor.NextAnswer(prompt));

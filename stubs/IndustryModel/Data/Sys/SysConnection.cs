@@ -74,6 +74,9 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The signed-in user; null until one is selected.</summary>
         public string SelectedUser => selectedUser;
 
+        /// <summary>Whether the user is the system (administration) user; the stand-in host works as the administrator.</summary>
+        public bool IsTopobaseSystemUser => true;
+
         public void LoadMetaTables()
         {
             if (selectedUser == null)

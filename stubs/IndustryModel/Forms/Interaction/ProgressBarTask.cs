@@ -14,7 +14,10 @@ namespace Autodesk.Map.IM.Forms.Interaction
 
         public int Max { get; set; }
 
-        public int Value { get; set; }
+        public long Value { get; set; }
+
+        /// <summary>Whether the user cancelled the task.</summary>
+        public bool Cancel => CancelRequested;
 
         public int Minimum { get => Min; set => Min = value; }
 

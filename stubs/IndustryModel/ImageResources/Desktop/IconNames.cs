@@ -4,6 +4,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
 {
     public enum IconNames
     {
+        SelectAllSegments,
+        StreetPressure,
         ActiveReference,
         DOCUMENT,
         ExportExternalData,

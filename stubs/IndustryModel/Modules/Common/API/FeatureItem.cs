@@ -8,7 +8,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Modules.Common.API
 {
-    public abstract class FeatureItem
+    public abstract class FeatureItem : IFeatureItem
     {
         public const string ATTRIBUTE_FID = "FID";
 

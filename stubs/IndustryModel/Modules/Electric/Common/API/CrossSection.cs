@@ -1,43 +1,113 @@
 // Stand-in for the Industry Model Electric module's CrossSection: a cross section, its origin feature
-// (EL_CS_ORIGIN). Its legend (the line that ties a cross section drawn away from its segment to the
-// segment) is kept in EL_CS_LEGEND, FID_CS_ORIGIN naming the cross section.
+// (EL_CS_ORIGIN, FID_SEGMENT naming its segment). Its legend (the line that ties a cross section drawn
+// away from its segment to the segment) is kept in EL_CS_LEGEND, FID_CS_ORIGIN naming the cross section.
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Graphic;
+using Autodesk.Map.IM.Modules.Common.API;
 using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Modules.Electric.Common.API
 {
-    public class CrossSection
+    public class CrossSection : FeatureItem
     {
-        private const string OriginClassName = "EL_CS_ORIGIN";
+        internal const string OriginClassName = "EL_CS_ORIGIN";
         private const string LegendClassName = "EL_CS_LEGEND";
 
         public CrossSection(Feature feature)
+            : base(feature)
         {
-            Feature = feature;
         }
 
-        /// <summary>Whether the feature is the origin of a cross section.</summary>
-        public static bool IsValidFeature(Feature feature) => string.Equals(feature?.FeatureClass?.Name, OriginClassName, System.StringComparison.OrdinalIgnoreCase);
+        protected override bool IsValidFeatureClass(FeatureClass featureClass) => IsValidFeature(featureClass);
 
-        public Feature Feature { get; }
+        private static bool IsValidFeature(FeatureClass featureClass) => string.Equals(featureClass?.Name, OriginClassName, System.StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Whether the feature is the origin of a cross section.</summary>
+        public static bool IsValidFeature(Feature feature) => IsValidFeature(feature?.FeatureClass);
+
+        public static CrossSection Get(TBConnection connection, long fid) => Get<CrossSection>(connection, OriginClassName, fid);
+
+        public static FeatureItemCollection<CrossSection> Get(TBConnection connection, long[] fids) => Get<CrossSection, FeatureItemCollection<CrossSection>>(connection, OriginClassName, fids);
 
         public FeatureClass FeatureClass => Feature.FeatureClass;
 
         /// <summary>The feature group of the template the cross section was made of (the origin's group).</summary>
         public object FeatureGroup => Feature;
 
-        /// <summary>Deletes the legend of the cross section.</summary>
-        public void DeleteCSLegend()
+        public long SegmentFID
         {
-            var connection = FeatureClass.Connection;
-            if (!connection.ExistsTable(LegendClassName))
+            get => Feature.Attributes["FID_SEGMENT"]?.ValueLong ?? 0;
+            set => Set("FID_SEGMENT", value);
+        }
+
+        public double Scale
+        {
+            get => Feature.Attributes["SCALE"]?.ValueDouble ?? 1;
+            set => Set("SCALE", value);
+        }
+
+        public double Z { get; set; }
+
+        /// <summary>Orders the positions of the cross section's ducts (turned round when mirrored).</summary>
+        public void InitializePositionOrder(bool mirrored) => Set("MIRRORED", mirrored ? 1 : 0);
+
+        /// <summary>Makes the ducts and conductors of the cross section from its segment (none in the stand-in's model).</summary>
+        public void InitializeSubItems()
+        {
+        }
+
+        /// <summary>Stores the cross section's origin.</summary>
+        public void Update()
+        {
+            var feature = Feature;
+            FeatureClass.UpdateFeature(ref feature);
+        }
+
+        /// <summary>Deletes the cross section: its legend and its origin.</summary>
+        public void Delete(bool withLegend)
+        {
+            if (withLegend)
+            {
+                DeleteCSLegend();
+            }
+            FeatureClass.DeleteFeature(FID);
+        }
+
+        /// <summary>Draws the legend from the cross section's origin to the point.</summary>
+        public void CreateCSLegend(Point point)
+        {
+            var legendClass = Connection.FeatureClasses[LegendClassName];
+            if (legendClass == null || !(Feature.Geometry is Point origin))
             {
                 return;
             }
-            using (var command = new SqliteCommand($"DELETE FROM {LegendClassName} WHERE FID_CS_ORIGIN = @fid", connection.Database))
+            var legend = legendClass.CreateFeature();
+            legend.Geometry = new LineString(new[] { origin, point });
+            legend.Attributes["FID_CS_ORIGIN"].Value = FID;
+            legendClass.InsertFeature(ref legend);
+        }
+
+        /// <summary>Deletes the legend of the cross section.</summary>
+        public void DeleteCSLegend()
+        {
+            if (!Connection.ExistsTable(LegendClassName))
             {
-                command.Parameters.AddWithValue("@fid", Feature.FID);
+                return;
+            }
+            using (var command = new SqliteCommand($"DELETE FROM {LegendClassName} WHERE FID_CS_ORIGIN = @fid", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@fid", FID);
                 command.ExecuteNonQuery();
+            }
+        }
+
+        private void Set(string attributeName, object value)
+        {
+            if (Feature.Attributes[attributeName] != null)
+            {
+                Feature.Attributes[attributeName].Value = value;
             }
         }
     }

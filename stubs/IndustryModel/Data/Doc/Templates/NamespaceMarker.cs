@@ -1,0 +1,7 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Doc.Templates namespace: the project imports it without naming any of its types, so this internal marker only makes the namespace exist.
+namespace Autodesk.Map.IM.Data.Doc.Templates
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

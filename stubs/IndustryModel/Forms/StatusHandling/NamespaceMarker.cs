@@ -1,0 +1,7 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Forms.StatusHandling namespace: the project imports it without naming any of its types, so this internal marker only makes the namespace exist.
+namespace Autodesk.Map.IM.Forms.StatusHandling
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
