@@ -16,6 +16,8 @@ using Autodesk.Map.IM.Modules.Common;
 using System.ComponentModel;
 using Autodesk.Map.IM.Modules.Common.API;
 using Autodesk.Map.IM.Modules.Common.API.Forms;
+using LicenseManager = BELDERIX.IM.API.Licensing.LicenseManager;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Electric.ExternalCrossSection
 {

@@ -39,5 +39,6 @@ namespace Autodesk.Map.IM.Config
         DESKTOP = CAD,
         electric,
         AutodeskMapInspectorForAutoCADElectric,
+        Field,
     }
 }

@@ -3,6 +3,11 @@ namespace Autodesk.Map.IM.Graphic
 {
     public class Point : Geometry
     {
+        /// <summary>The point at the origin.</summary>
+        public Point()
+        {
+        }
+
         public Point(double x, double y)
         {
             X = x;
