@@ -5,6 +5,7 @@ using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.FeatureRules;
 using Autodesk.Map.IM.Events;
+using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Settings;
 using Autodesk.Map.IM.Update;
 using BELDERIX.IM.CH.Electric.ExternalCrossSection.AdminOptionPages;
@@ -74,6 +75,34 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.Tests
             Assert.Equal(5, displayDef.Max);
             Assert.Equal(1.5d, displayDef.ScaleFactor);
             Assert.Equal(ECSDisplayDef.ECSDirection.DOWN, displayDef.Direction);
+        }
+
+        [Fact]
+        public void ExplorerCommandDrawsTheSegmentsCrossSectionsAtThePickedPointAndReplacesTheUsersOldOnes()
+        {
+            Sql($@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, READ_ONLY INTEGER, TOPIC_ID INTEGER, TOLERANCE REAL);
+                  CREATE TABLE EL_SEGMENT (FID INTEGER PRIMARY KEY, GEOM LINE, ID_CS_TEMPLATE INTEGER);
+                  CREATE TABLE EL_CS_DUCT (FID INTEGER PRIMARY KEY, GEOM POINT);
+                  CREATE TABLE TB_TEMPLATE_FEATURE (ID INTEGER PRIMARY KEY, TEMPLATE_ID INTEGER, F_CLASS_NAME TEXT, GEOM TEXT);
+                  INSERT INTO TB_DICTIONARY VALUES (2001, 'EL_CS_ORIGIN', 0, 1, 0.001), (2002, 'EL_CS_DUCT', 0, 1, 0.001), (2003, 'EL_SEGMENT', 0, 1, 0.001);
+                  INSERT INTO EL_SEGMENT VALUES (5, 'LINESTRING (0 0, 100 0)', 9);
+                  INSERT INTO TB_TEMPLATE_FEATURE VALUES (1, 9, 'EL_CS_ORIGIN', 'POINT (0 0)'), (2, 9, 'EL_CS_DUCT', 'POINT (1 0)');");
+            Connection.LoadMetaTables(true);
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            Sql($"UPDATE EL_CS_ORIGIN SET EXT_CS_USER = '{Environment.UserName}', EXT_CS_NUMBER = 1 WHERE FID = 1");
+            // The map is there: a drawing is open.
+            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Add("Drawing1.dwg");
+            var plugIn = new ECSDocumentPlugIn { Document = session.Document };
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+
+            Assert.True(session.Execute("EXPLORER Segment ExternalCrossSection 5 \"displayComboBox=Rohrblock 18.0 x 15.0\" okButton 200,300"));
+
+            // The user's old external cross section 1 is gone with its legend; the new one stands
+            // at the picked point, numbered, and its template's duct is not kept.
+            Assert.Equal(new[] { "2" }, Rows("SELECT FID FROM EL_CS_ORIGIN WHERE FID <= 2"));
+            Assert.Equal(new[] { "2" }, Rows("SELECT FID_CS_ORIGIN FROM EL_CS_LEGEND"));
+            Assert.Equal(new[] { $"POINT (200 300)|1|1|{Environment.UserName}|5" }, Rows("SELECT GEOM || '|' || IS_EXTERNAL || '|' || EXT_CS_NUMBER || '|' || EXT_CS_USER || '|' || FID_SEGMENT FROM EL_CS_ORIGIN WHERE FID > 2"));
+            Assert.Empty(Rows("SELECT FID FROM EL_CS_DUCT"));
         }
 
         [Fact]
