@@ -154,6 +154,50 @@ namespace BELDERIX.IM.CH.Electric.Tests
             }
         }
 
+        [Fact]
+        public void DocumentPlugInRegistersTheExportCommandOfTheMap()
+        {
+            // The command opens the export form, a WinForms control holding the WPF progress
+            // window, which does not load under Mono; the export itself is the next test's.
+            var plugIn = new BELDERIX.IM.CH.Electric.DocumentPlugins.ElectricDocumentPlugIn { Document = session.Document };
+            _ = session.CommandRegistry;
+            Assert.False(session.CommandRegistry.Contains("EL_EXPORTADAPTRICITY"));
+
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+
+            Assert.True(session.CommandRegistry.Contains("EL_EXPORTADAPTRICITY"));
+        }
+
+        [Fact]
+        public void UserFlagRuleGivesANewFeatureAGuidAndKeepsAGivenOne()
+        {
+            var rule = new UserFlagFeatureRule { Connection = Connection };
+            var switches = Connection.FeatureClasses["EL_SWITCH"];
+            var fresh = switches.GetFeature(1);
+            var flagged = switches.CreateFeature();
+            flagged.Attributes["USER_FLAG"].Value = "KEEP";
+
+            rule.GB_Insert_UserFlag_BI(new[] { new FeatureCancelEventArgs(fresh), new FeatureCancelEventArgs(flagged) });
+
+            Assert.True(Guid.TryParse(fresh.Attributes["USER_FLAG"].ValueString, out _));
+            Assert.Equal("KEEP", flagged.Attributes["USER_FLAG"].ValueString);
+        }
+
+        [Fact]
+        public void CrossSectionOriginRuleMovesItsLabelsToItButLeavesOnesPlacedElsewhere()
+        {
+            Sql(@"CREATE TABLE EL_CS_ORIGIN (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL);
+                  CREATE TABLE EL_CS_ORIGIN_TBL (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL, FID_PARENT INTEGER REFERENCES EL_CS_ORIGIN (FID), LABEL_TEXT TEXT);
+                  INSERT INTO EL_CS_ORIGIN VALUES (20, 'POINT (2600020 1200020)', 1.5);
+                  INSERT INTO EL_CS_ORIGIN_TBL VALUES (21, NULL, NULL, 20, 'new'), (22, 'POINT (2600090 1200090)', 0, 20, 'moved');");
+            Connection.LoadMetaTables(true);
+            var rule = new CsOriginFeatureRulePlugIn { Connection = Connection };
+
+            rule.GB_Align_CSOrigin_LabelGeometry_AU(new[] { new FeatureEventArgs(Connection.FeatureClasses["EL_CS_ORIGIN"].GetFeature(20)) });
+
+            Assert.Equal(new[] { "21:POINT (2600020 1200020):1.5", "22:POINT (2600090 1200090):0.0" }, Rows("SELECT FID || ':' || GEOM || ':' || ORIENTATION FROM EL_CS_ORIGIN_TBL ORDER BY FID"));
+        }
+
         private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>
             session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]), new[] { plugIn }, new[] { fid }, clicks);
 
