@@ -90,19 +90,26 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.Tests
             Connection.LoadMetaTables(true);
             new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
             Sql($"UPDATE EL_CS_ORIGIN SET EXT_CS_USER = '{Environment.UserName}', EXT_CS_NUMBER = 1 WHERE FID = 1");
-            // The map is there: a drawing is open.
-            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Add("Drawing1.dwg");
-            var plugIn = new ECSDocumentPlugIn { Document = session.Document };
-            plugIn.OnLoad(session.Document, EventArgs.Empty);
+            // The map is there: a drawing is open (closed again at the end, as the other tests found it).
+            var drawing = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Add("Drawing1.dwg");
+            try
+            {
+                var plugIn = new ECSDocumentPlugIn { Document = session.Document };
+                plugIn.OnLoad(session.Document, EventArgs.Empty);
 
-            Assert.True(session.Execute("EXPLORER Segment ExternalCrossSection 5 \"displayComboBox=Rohrblock 18.0 x 15.0\" okButton 200,300"));
+                Assert.True(session.Execute("EXPLORER Segment ExternalCrossSection 5 \"displayComboBox=Rohrblock 18.0 x 15.0\" okButton 200,300"));
 
-            // The user's old external cross section 1 is gone with its legend; the new one stands
-            // at the picked point, numbered, and its template's duct is not kept.
-            Assert.Equal(new[] { "2" }, Rows("SELECT FID FROM EL_CS_ORIGIN WHERE FID <= 2"));
-            Assert.Equal(new[] { "2" }, Rows("SELECT FID_CS_ORIGIN FROM EL_CS_LEGEND"));
-            Assert.Equal(new[] { $"POINT (200 300)|1|1|{Environment.UserName}|5" }, Rows("SELECT GEOM || '|' || IS_EXTERNAL || '|' || EXT_CS_NUMBER || '|' || EXT_CS_USER || '|' || FID_SEGMENT FROM EL_CS_ORIGIN WHERE FID > 2"));
-            Assert.Empty(Rows("SELECT FID FROM EL_CS_DUCT"));
+                // The user's old external cross section 1 is gone with its legend; the new one stands
+                // at the picked point, numbered, and its template's duct is not kept.
+                Assert.Equal(new[] { "2" }, Rows("SELECT FID FROM EL_CS_ORIGIN WHERE FID <= 2"));
+                Assert.Equal(new[] { "2" }, Rows("SELECT FID_CS_ORIGIN FROM EL_CS_LEGEND"));
+                Assert.Equal(new[] { $"POINT (200 300)|1|1|{Environment.UserName}|5" }, Rows("SELECT GEOM || '|' || IS_EXTERNAL || '|' || EXT_CS_NUMBER || '|' || EXT_CS_USER || '|' || FID_SEGMENT FROM EL_CS_ORIGIN WHERE FID > 2"));
+                Assert.Empty(Rows("SELECT FID FROM EL_CS_DUCT"));
+            }
+            finally
+            {
+                Autodesk.AutoCAD.ApplicationServices.DocumentExtension.CloseAndDiscard(drawing);
+            }
         }
 
         [Fact]

@@ -22,7 +22,22 @@ namespace Autodesk.Map.IM.Utilities
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
         public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => new UtilityFeature(attrFeature, g)).ToList();
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => Of(attrFeature, g)).ToList();
+
+        /// <summary>The utility object of the kind of the geometry class: a utility line, a utility point or another.</summary>
+        private UtilityFeature Of(Feature attrFeature, Feature geomFeature)
+        {
+            switch (GeomFeatureClass.Type)
+            {
+                case FeatureClassType.Line:
+                case FeatureClassType.LineString:
+                    return new UtilityLine(attrFeature, geomFeature);
+                case FeatureClassType.Point:
+                    return new UtilityPoint(attrFeature, geomFeature);
+                default:
+                    return new UtilityFeature(attrFeature, geomFeature);
+            }
+        }
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 

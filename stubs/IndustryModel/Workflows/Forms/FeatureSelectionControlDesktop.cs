@@ -18,6 +18,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
         {
             Data = data;
             Name = data.Key;
+            // As the other workflow controls, the control's Tag is its data.
+            Tag = data;
             Controls.Add(selection);
             selection.TextChanged += (sender, e) => Select(selection.Text);
         }
