@@ -31,7 +31,8 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.Tests
         public ExternalCrossSectionTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            // The part's document plug-in is not started by the host here: its licence check, refused,
+            // would quit the application; the tests make the plug-ins they need past the check.
             session.Start(null);
             Sql(@"CREATE TABLE EL_CS_ORIGIN (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SEGMENT INTEGER);
                   CREATE TABLE EL_CS_LEGEND (FID INTEGER PRIMARY KEY, GEOM LINE, FID_CS_ORIGIN INTEGER);

@@ -34,7 +34,8 @@ namespace BELDERIX.IM.CH.Electric.Tests
         public ElectricTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            // The part's document plug-in is not started by the host here: its licence check, refused,
+            // would quit the application; the tests make the plug-ins they need past the check.
             session.Start(null);
             Sql(@"CREATE TABLE EL_VOLTAGE_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT);
                   CREATE TABLE EL_SWITCH (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, FID_SUPPLY_AREA INTEGER, USER_FLAG TEXT, USER_FLAG_MODEL TEXT, ID_NOMINAL_VOLTAGE INTEGER, ID_VOLTAGE INTEGER);

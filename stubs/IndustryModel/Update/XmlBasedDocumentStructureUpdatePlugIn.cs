@@ -67,8 +67,20 @@ namespace Autodesk.Map.IM.Update
                 // Types that do not load here (WPF under Mono) are no update steps.
                 types = e.Types.Where(t => t != null).ToArray();
             }
-            return types.Where(t => typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
-                .Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
+            return types.Where(IsUpdateStep).Select(t => (DocumentStructureUpdateVersionBase)Activator.CreateInstance(t)).ToList();
+        }
+
+        /// <summary>A class of its own that is an update step; a type whose fields do not load here (WPF under Mono) is none.</summary>
+        private static bool IsUpdateStep(Type type)
+        {
+            try
+            {
+                return typeof(DocumentStructureUpdateVersionBase).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         /// <summary>The version of the data model the document has (0.0.0 when none is installed).</summary>
