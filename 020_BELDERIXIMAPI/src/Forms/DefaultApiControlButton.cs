@@ -1,50 +1,52 @@
+using System;
 using System.Drawing;
 using Autodesk.Map.IM.Forms;
 
 namespace BELDERIX.IM.API.Forms
 {
     /// <summary>
-    /// An API button of a form, set up in one call: image, text, tool tip, enabled state and click
-    /// handler. Disposing it detaches the click handler.
+    /// A button of a form's API control: its image, text, tool tip and click handler are set on the
+    /// button the form holds under the control's name.
     /// </summary>
-    public sealed class DefaultApiControlButton : IDisposable
+    public class DefaultApiControlButton : IDisposable
     {
-        private readonly EventHandler click;
+        private EventHandler clickHandler;
 
-        private DefaultApiControlButton(Button buttonControl, EventHandler click)
+        private DefaultApiControlButton(Button buttonControl)
         {
             ButtonControl = buttonControl;
-            this.click = click;
-            ButtonControl.Click += click;
         }
 
-        /// <summary>
-        /// The form's button.
-        /// </summary>
+        /// <summary>The form's button, null when the form has no API control of that name.</summary>
         public Button ButtonControl { get; }
 
-        /// <summary>
-        /// Sets up the form's API button of that name; null when the form has no such button.
-        /// </summary>
-        public static DefaultApiControlButton Create(string controlName, Image image, string text, string toolTip, bool enabled, Dialog dialog, EventHandler click)
+        public static DefaultApiControlButton Create(string controlName, Image image, string text, string toolTip, bool enabled, Dialog dialog, Action<object, EventArgs> click)
         {
-            if (dialog == null || !dialog.Controls.Contains(controlName) || !(dialog.Controls.ApiItem(controlName) is Button button))
-            {
-                return null;
-            }
-            button.Text = text ?? string.Empty;
-            button.ToolTipText = toolTip ?? string.Empty;
-            if (image != null)
+            var button = dialog.Controls.ApiItem(controlName) as Button;
+            if (button != null)
             {
                 button.Desktop.Image = image;
+                button.Text = text;
+                button.ToolTipText = toolTip;
+                button.Enabled = enabled;
             }
-            button.Enabled = enabled;
-            return new DefaultApiControlButton(button, click);
+
+            var apiButton = new DefaultApiControlButton(button);
+            if (button != null)
+            {
+                apiButton.clickHandler = (sender, e) => click(sender, e);
+                button.Click += apiButton.clickHandler;
+            }
+            return apiButton;
         }
 
+        /// <summary>Detaches the click handler from the form's button.</summary>
         public void Dispose()
         {
-            ButtonControl.Click -= click;
+            if (ButtonControl != null && clickHandler != null)
+            {
+                ButtonControl.Click -= clickHandler;
+            }
         }
     }
 }

@@ -8,13 +8,13 @@ namespace BELDERIX.IM.API.Functions
     /// </summary>
     public static class FlyinHelpers
     {
-        private static readonly Dictionary<(Document, Type), DocumentFlyIn> FlyIns = new Dictionary<(Document, Type), DocumentFlyIn>();
+        private static readonly Dictionary<(Document, Type), object> FlyIns = new Dictionary<(Document, Type), object>();
 
         /// <summary>
         /// Shows the document's fly-in of that kind with the feature that getFeature gives; nothing
         /// is shown without a feature.
         /// </summary>
-        public static void ShowDocumentFlyIn<T>(Document document, Func<Feature> getFeature, Action<T, Feature> showFeature) where T : DocumentFlyIn, new()
+        public static void ShowDocumentFlyIn<T>(Document document, Func<Feature> getFeature, Action<T, Feature> showFeature) where T : class, new()
         {
             var feature = getFeature();
             if (document == null || feature == null)
@@ -23,7 +23,11 @@ namespace BELDERIX.IM.API.Functions
             }
             if (!FlyIns.TryGetValue((document, typeof(T)), out var flyIn))
             {
-                flyIn = new T { Document = document };
+                flyIn = new T();
+                if (flyIn is DocumentFlyIn documentFlyIn)
+                {
+                    documentFlyIn.Document = document;
+                }
                 FlyIns[(document, typeof(T))] = flyIn;
             }
             showFeature((T)flyIn, feature);

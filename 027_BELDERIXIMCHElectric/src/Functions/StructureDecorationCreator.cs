@@ -17,7 +17,7 @@ namespace BELDERIX.IM.CH.Electric.Functions
         /// </summary>
         internal static void InteractionDigitize(object sender, InteractionEventArgs e)
         {
-            var parameters = (object[])e.Parameter;
+            var parameters = (object[])e.Data;
             var featureClassName = (string)parameters[0];
             var digitizeType = (FeatureClassType)parameters[1];
             var fid = (long)parameters[3];

@@ -32,9 +32,6 @@ namespace Autodesk.Map.IM.Data
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
-        /// <summary>Whether the feature's geometry was read (it has a geometry column).</summary>
-        public bool GeometryRead => Attributes["GEOM"] != null;
-
         public Graphic.Geometry Geometry
         {
             get => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
@@ -68,8 +65,14 @@ namespace Autodesk.Map.IM.Data
 
         public FeatureClass FeatureClass { get; }
 
-        /// <summary>The feature id: the value of the FID column.</summary>
-        public long FID => Attributes[FidColumn].ValueLong;
+        /// <summary>Whether the feature was read with its geometry (the stand-in reads the GEOM column with the row).</summary>
+        public bool GeometryRead => Attributes.Contains("GEOM") && !Attributes["GEOM"].IsDBNull;
+
+        /// <summary>The feature's state in a unit of work.</summary>
+        public DataState State { get; internal set; }
+
+        /// <summary>The feature id: the value of the FID column (of the ID column in a table without one, as the metadata tables).</summary>
+        public long FID => (Attributes[FidColumn] ?? Attributes["ID"]).ValueLong;
 
         /// <summary>
         /// The compound feature that this part belongs to: the feature of the compound class that

@@ -1,9 +1,9 @@
-// Stand-in for the Industry Model's IDataContainer: something that holds a feature (the event arguments
-// of a feature rule).
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.IDataContainer: something that carries the
+// connection its data comes from (the event arguments of the feature rules).
 namespace Autodesk.Map.IM.Data
 {
     public interface IDataContainer
     {
-        Feature Feature { get; }
+        TBConnection Connection { get; }
     }
 }

@@ -13,5 +13,10 @@ namespace Autodesk.Map.IM.Events
         }
 
         public Feature Feature { get; }
+
+        /// <summary>The connection the feature is written on.</summary>
+        public TBConnection Connection => Feature.FeatureClass.Connection;
+
+        public FeatureClass FeatureClass => Feature.FeatureClass;
     }
 }

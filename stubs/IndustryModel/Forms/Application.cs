@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -37,6 +37,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
 
+        /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
+        public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
+
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
 
@@ -60,6 +63,14 @@ namespace Autodesk.Map.IM.Forms
 
         public Document ActiveDocument { get; set; }
 
+        /// <summary>Runs a step that works with the map, as the host does between the user's actions.</summary>
+        public void Interaction(System.Action handler) => handler();
+
+        public void Interaction(System.Func<bool> handler) => handler();
+
+        /// <summary>The interface to the map window.</summary>
+        public MapInterface MapInterface { get; } = new MapInterface();
+
         /// <summary>Shows an error to the user (the stand-in host prints it).</summary>
         public void ShowErrorMessage(System.Exception exception, string title, string message) =>
             Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Error \"{title}\": {message}");
@@ -74,9 +85,6 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh()
         {
         }
-
-        /// <summary>Runs the work as an interaction with the map (at once, in the stand-in), handing it the parameter.</summary>
-        public void Interaction(Events.InteractionEventHandler handler, object parameter = null) => handler(this, new Events.InteractionEventArgs(parameter));
 
         /// <summary>A workspace (document) has been opened; raised by OpenDocument.</summary>
         public event System.EventHandler WorkspaceOpened;

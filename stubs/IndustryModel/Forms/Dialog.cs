@@ -19,6 +19,11 @@ namespace Autodesk.Map.IM.Forms
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>The name of the form (that of its feature class).</summary>
+        public string Name => FeatureClass.Name;
+
+        public string Caption => FeatureClass.Caption;
+
         public Document Document { get; }
 
         public Application ApplicationObject => Document?.Application;
@@ -80,7 +85,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button and Label elements of the
+        /// Puts on the form the API controls its design names: the Button, Label and ComboBox elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -106,6 +111,10 @@ namespace Autodesk.Map.IM.Forms
                         else if (element.Name == "Label")
                         {
                             Controls.Add(new Label(name));
+                        }
+                        else if (element.Name == "ComboBox")
+                        {
+                            Controls.Add(new DialogControls.ComboBox(name));
                         }
                     }
                 }

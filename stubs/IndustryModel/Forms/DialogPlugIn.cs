@@ -60,8 +60,8 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
-        /// <summary>The form's tool bar is built; plug-ins add their buttons.</summary>
-        public event EventHandler<ToolBarEventArgs> InitToolBar;
+        /// <summary>The form's tool bar is built.</summary>
+        public event ToolBarEventHandler InitToolBar;
 
         public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 

@@ -25,13 +25,21 @@ namespace Autodesk.Map.IM.Forms
 
         public Application ApplicationObject => Application;
 
-        /// <summary>Draws the document's map and forms again.</summary>
-        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Document {Name} refreshed");
-
+        /// <summary>The report engine of the document (its report templates).</summary>
+        public Report.ReportEngine ReportEngine => new Report.ReportEngine(Connection);
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);
 
+        /// <summary>The data model codes installed in the document.</summary>
+        public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
+
         /// <summary>Opens the form of each feature class with its features.</summary>
+        /// <summary>The plug-ins loaded for the document.</summary>
+        public PlugInList PlugIns { get; } = new PlugInList();
+
+        /// <summary>Redraws the document's map and explorer.</summary>
+        public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
+
         public void OpenDialog(FeatureList features)
         {
             foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))

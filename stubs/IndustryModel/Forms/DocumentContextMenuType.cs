@@ -17,6 +17,13 @@ namespace Autodesk.Map.IM.Forms
         TopicNodeMenu,
         SelectionTool,
         Toolbox,
+        DocumentRootMenuType,
+        DbObjectMenuType,
+        Action,
+        AdminActions,
+        DocumentCMLayerContextMenu = FeatureClassNodeMenu,
+        DocumentCMTopicContextMenu = TopicNodeMenu,
+        Default = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS,
     }
 }

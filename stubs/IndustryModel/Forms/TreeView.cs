@@ -11,9 +11,11 @@ namespace Autodesk.Map.IM.Forms
 
         public TreeNodeList Nodes { get; } = new TreeNodeList();
 
+        /// <summary>Whether the nodes show check boxes.</summary>
         public bool CheckBoxes { get; set; }
 
-        public bool ShowPictures { get; set; } = true;
+        /// <summary>Whether the nodes show their pictures.</summary>
+        public bool ShowPictures { get; set; }
 
         /// <summary>The tree's control on the desktop form.</summary>
         public System.Windows.Forms.TreeView Desktop { get; } = new System.Windows.Forms.TreeView();

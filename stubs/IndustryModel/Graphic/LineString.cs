@@ -16,7 +16,58 @@ namespace Autodesk.Map.IM.Graphic
             Points = points.ToList();
         }
 
+        /// <summary>An empty line, to which vertices are added.</summary>
+        public LineString()
+        {
+            Points = new List<Point>();
+        }
+
         public List<Point> Points { get; }
+
+        public void Add(LinePoint point) => Points.Add(point);
+
+        /// <summary>The vertex with its interpretation: a vertex added as a line point keeps its own;
+        /// any other one (a plain vertex read from WKT) starts a straight segment.</summary>
+        public LinePoint GetVertexAt(int index) =>
+            Points[index] is LinePoint point && (point.Interpretation == Interpretations.ArcBegin || point.Interpretation == Interpretations.ArcNext
+                || point.Interpretation == Interpretations.ArcEnd || point.Interpretation == Interpretations.StraightBegin)
+                ? point : new LinePoint(Points[index], Interpretations.StraightBegin);
+
+        /// <summary>
+        /// Whether the line is well formed: two vertices at least, no two following vertices closer than
+        /// the tolerance, each arc as begin, next and end vertex not on one line.
+        /// </summary>
+        public bool ValidateGeometry(double tolerance)
+        {
+            if (Count < 2)
+            {
+                return false;
+            }
+            for (var i = 1; i < Count; i++)
+            {
+                if (System.Math.Sqrt((Points[i].X - Points[i - 1].X) * (Points[i].X - Points[i - 1].X) + (Points[i].Y - Points[i - 1].Y) * (Points[i].Y - Points[i - 1].Y)) < tolerance)
+                {
+                    return false;
+                }
+            }
+            for (var i = 0; i < Count; i++)
+            {
+                if (GetVertexAt(i).Interpretation != Interpretations.ArcBegin)
+                {
+                    continue;
+                }
+                if (i + 2 >= Count || GetVertexAt(i + 1).Interpretation != Interpretations.ArcNext)
+                {
+                    return false;
+                }
+                Point a = Points[i], b = Points[i + 1], c = Points[i + 2];
+                if (System.Math.Abs((b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X)) < tolerance * tolerance)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
 
         public int Count => Points.Count;
 
@@ -50,6 +101,43 @@ namespace Autodesk.Map.IM.Graphic
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
-        public override string ToWkt() => $"LINESTRING ({Coordinates(Points)})";
+        public override string ToWkt() => CurveWkt() ?? $"LINESTRING ({Coordinates(Points)})";
+
+        /// <summary>A line holding arcs as COMPOUNDCURVE WKT (its straight parts and CIRCULARSTRINGs); null for a line without arcs.</summary>
+        internal string CurveWkt()
+        {
+            if (!Points.Any(p => p is LinePoint point && point.Interpretation == Interpretations.ArcBegin))
+            {
+                return null;
+            }
+            var parts = new List<string>();
+            var straight = new List<Point>();
+            for (var i = 0; i < Count;)
+            {
+                if (GetVertexAt(i).Interpretation == Interpretations.ArcBegin && i + 2 < Count)
+                {
+                    straight.Add(Points[i]);
+                    if (straight.Count > 1)
+                    {
+                        parts.Add($"({Coordinates(straight)})");
+                    }
+                    straight.Clear();
+                    parts.Add($"CIRCULARSTRING ({Coordinates(Points.GetRange(i, 3))})");
+                    // The arc's end vertex starts the next part.
+                    i += 2;
+                    if (i == Count - 1)
+                    {
+                        break;
+                    }
+                    continue;
+                }
+                straight.Add(Points[i++]);
+            }
+            if (straight.Count > 1)
+            {
+                parts.Add($"({Coordinates(straight)})");
+            }
+            return $"COMPOUNDCURVE ({string.Join(", ", parts)})";
+        }
     }
 }

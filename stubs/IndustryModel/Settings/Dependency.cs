@@ -22,6 +22,10 @@ namespace Autodesk.Map.IM.Settings
         Node,
         Dependent,
         Connection,
+        MapSettings,
+        BaseNetmodel,
+        SERVER,
+        MapSetting,
         SessionCached,
         UserOnly,
     }

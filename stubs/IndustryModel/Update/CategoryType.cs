@@ -12,6 +12,11 @@ namespace Autodesk.Map.IM.Update
         Application,
         Av,
         Addon,
+        Extension,
+        Toolbars,
+        Client,
+        CommunicationSpecial,
+        XDS,
         Electric,
     }
 }

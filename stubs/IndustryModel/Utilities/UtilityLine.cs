@@ -1,7 +1,6 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityLine: a utility object with a line
-// geometry. Its exterior points are the utility points whose point geometry lies on the ends of the
-// object's lines joined into one.
-using System.Collections.Generic;
+// Stand-in for the Industry Model's Autodesk.Map.IM.Utilities.UtilityLine: a utility object whose
+// geometry is a line; its end points are the point features of the utility (TB_UTILITY's point class)
+// that lie on its first and last vertex.
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Graphic;
@@ -15,26 +14,40 @@ namespace Autodesk.Map.IM.Utilities
         {
         }
 
-        /// <summary>The line of the geometry feature.</summary>
+        /// <summary>The line geometry.</summary>
         public LineString Line => GeomFeature.Geometry as LineString;
 
-        /// <summary>
-        /// The utility points at the start and the end of the attribute feature's lines (null where
-        /// no point lies there).
-        /// </summary>
+        public UtilityPoint GetStartPoint() => PointAt(Line?.Points.FirstOrDefault());
+
+        public UtilityPoint GetEndPoint() => PointAt(Line?.Points.LastOrDefault());
+
+        /// <summary>The start point of the attribute feature's first line and the end point of its last line (null where none).</summary>
         public static void GetExteriorPointsOfLine(Feature attrFeature, out UtilityPoint startPoint, out UtilityPoint endPoint)
         {
-            startPoint = null;
-            endPoint = null;
-            var lines = UtilityFeatureClassFactory.GetInstance(attrFeature)?.GetUtilityFeatures(attrFeature)
-                .Select(u => (u.GeomFeature.Geometry as LineString)?.ToLine2D()).Where(l => l != null).ToList();
-            if (lines == null || lines.Count == 0)
+            var lines = UtilityFeatureClassFactory.GetInstance(attrFeature)?.GetUtilityFeatures(attrFeature).OfType<UtilityLine>().ToList();
+            startPoint = lines?.FirstOrDefault()?.GetStartPoint();
+            endPoint = lines?.LastOrDefault()?.GetEndPoint();
+        }
+
+        private UtilityPoint PointAt(Point vertex)
+        {
+            var lineClass = GeomFeature.FeatureClass;
+            var pointClass = lineClass.Connection.Utilities.FirstOrDefault(u => u.LineFeatureClass?.Name == lineClass.Name)?.PointFeatureClass;
+            var geomFeature = vertex == null ? null : pointClass?.GetFeatures().FirstOrDefault(f => f.Geometry is Point point && point.X == vertex.X && point.Y == vertex.Y);
+            if (geomFeature == null)
             {
-                return;
+                return null;
             }
-            var points = lines[0].GetConcatenatedWith(lines.Skip(1), true).Points;
-            startPoint = UtilityPoint.At(attrFeature.FeatureClass.Connection, points.First());
-            endPoint = UtilityPoint.At(attrFeature.FeatureClass.Connection, points.Last());
+            // A point class shared by several attribute classes names the feature's class by F_CLASS_ID_ATTR.
+            var classId = geomFeature.Attributes["F_CLASS_ID_ATTR"];
+            var fidAttr = geomFeature.Attributes["FID_ATTR"];
+            if (classId != null && !classId.IsDBNull && fidAttr != null && !fidAttr.IsDBNull
+                && lineClass.Connection.FeatureClasses.FirstOrDefault(c => c.ID == classId.ValueLong)?.GetFeature(fidAttr.ValueLong) is Feature attrFeature)
+            {
+                return new UtilityPoint(attrFeature, geomFeature);
+            }
+            return UtilityFeatureClassFactory.GetInstance(geomFeature)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeature)).OfType<UtilityPoint>().FirstOrDefault()
+                ?? new UtilityPoint(null, geomFeature);
         }
     }
 }

@@ -9,6 +9,9 @@ namespace Autodesk.Map.IM.Data.MetaData
             StandardQueryControl,
             Wizard,
             SQL,
+            Textbox,
+            List,
+            String,
             ComboBoxwithTextBox,
             ComboBoxes,
         }

@@ -71,11 +71,11 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The industry models of the system database.</summary>
         public Documents Documents => new Documents(Database);
 
+        /// <summary>Whether the signed-in user (else the machine's) is an administrator of the installation.</summary>
+        public bool IsTopobaseSystemUser => Users[SelectedUser ?? Environment.UserName]?.IsAdmin == true;
+
         /// <summary>The signed-in user; null until one is selected.</summary>
         public string SelectedUser => selectedUser;
-
-        /// <summary>Whether the user is the system (administration) user; the stand-in host works as the administrator.</summary>
-        public bool IsTopobaseSystemUser => true;
 
         public void LoadMetaTables()
         {

@@ -14,6 +14,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Radian,
         Unity,
         Grad,
+        Ohm,
+        Millimeter,
+        Second,
+        Meters = METERS,
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
     }

@@ -11,5 +11,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Area,
         PlaneCoordinate,
         Angular,
+        Distance,
+        Time,
+        Resistance,
     }
 }

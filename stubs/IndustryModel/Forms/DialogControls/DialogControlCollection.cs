@@ -17,9 +17,6 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         [System.Runtime.CompilerServices.IndexerName("ControlByName")]
         public Control this[string name] => Item(name);
 
-        /// <summary>The controls by their names, sorted by name.</summary>
-        public System.Collections.SortedList GetSortedList() => new System.Collections.SortedList(controls);
-
         /// <summary>The form's controls.</summary>
         public IEnumerable<Control> All => controls.Values;
 
@@ -28,5 +25,8 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         /// <summary>The control of that name, or null.</summary>
         public Control Item(string name) => controls.TryGetValue(name, out var control) ? control : null;
+
+        /// <summary>The controls by name, sorted.</summary>
+        public System.Collections.SortedList GetSortedList() => new System.Collections.SortedList(controls);
     }
 }

@@ -26,7 +26,7 @@ namespace Autodesk.Map.IM.Forms.Dialogs
         [System.Runtime.CompilerServices.IndexerName("Dialog")]
         public Dialog this[string featureClassName] => Item(document.Connection.FeatureClasses.Get(featureClassName));
 
-        /// <summary>Closes all forms of the document (they are made anew when next opened).</summary>
+        /// <summary>Unloads every form; the next use makes it anew (with the settings then in force).</summary>
         public void UnloadAll() => dialogs.Clear();
 
         public Dialog Item(FeatureClass featureClass)

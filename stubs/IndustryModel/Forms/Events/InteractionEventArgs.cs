@@ -10,12 +10,12 @@ namespace Autodesk.Map.IM.Forms.Events
         {
         }
 
-        public InteractionEventArgs(object parameter)
+        public InteractionEventArgs(object data)
         {
-            Parameter = parameter;
+            Data = data;
         }
 
-        /// <summary>What the caller handed to the interaction.</summary>
-        public object Parameter { get; }
+        /// <summary>The data the interaction was started with.</summary>
+        public object Data { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's InteractionEventHandler: work the application runs as an interaction with the map.
+// Stand-in for the Industry Model's InteractionEventHandler: the handler of an application's interaction.
 namespace Autodesk.Map.IM.Forms.Events
 {
     public delegate void InteractionEventHandler(object sender, InteractionEventArgs e);

@@ -16,9 +16,15 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         PERSONDOCUMENT,
         Report,
         State,
+        TopicsDataCheckersCreateReport,
         Validate,
         WARNING,
         WORKSPACECLOSED,
         WORKSPACEDOCUMENT,
+        check,
+        CheckedGreen,
+        CheckmarkPositive,
+        ReferenceRowOpened,
+        Report_color16,
     }
 }

@@ -10,7 +10,7 @@ using Autodesk.Map.IM.Data;
 
 namespace Autodesk.Map.IM.Workflows.Forms
 {
-    public class FeatureSelectionControlDesktop : UserControl
+    public class FeatureSelectionControlDesktop : UserControl, IWorkflowUserControl
     {
         private readonly TextBox selection = new TextBox { Name = "selectedFeatures", Dock = DockStyle.Top };
 

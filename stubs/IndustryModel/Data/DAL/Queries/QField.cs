@@ -1,4 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: a column of a feature class in a Query.
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.Queries.QField: an attribute (or the
+// geometry) of a feature class as a query names it.
 namespace Autodesk.Map.IM.Data.DAL.Queries
 {
     public class QField
@@ -8,9 +9,8 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
             Attribute = attribute;
         }
 
-        /// <summary>The geometry column of a feature class (its Attributes.Geometry).</summary>
-        public QField(Graphic.Geometry geometryColumn)
-            : this(((GeometryColumn)geometryColumn).Column)
+        public QField(Graphic.Geometry geometry)
+            : this(((GeometryColumn)geometry).Column)
         {
         }
 
