@@ -45,7 +45,7 @@ namespace Autodesk.Map.IM.Config
         IndustryMasterMap = CAD,
         AutodeskMap = CAD,
         DESKTOP = CAD,
-        electric,
+        electric = 1000,
         AutodeskMapInspectorForAutoCADElectric,
         Field,
     }

@@ -19,7 +19,7 @@ namespace Autodesk.Map.IM.Forms
         Read = View,
         Display = View,
         Query = Search,
-        NewEntry,
+        NewEntry = 100,
         QueryOnly,
         StatusBar,
         AddSearch,

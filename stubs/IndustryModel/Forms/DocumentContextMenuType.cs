@@ -1,5 +1,6 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.DocumentContextMenuType: the context
-// menus of a document.
+// menus of a document. BELDERIX_EXPORT_MAPINFO_OBJECTS (027's export menu of the map's objects) is the
+// map content manager's menu.
 namespace Autodesk.Map.IM.Forms
 {
     public enum DocumentContextMenuType
@@ -24,6 +25,6 @@ namespace Autodesk.Map.IM.Forms
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
-        BELDERIX_EXPORT_MAPINFO_OBJECTS,
+        BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
     }
 }
