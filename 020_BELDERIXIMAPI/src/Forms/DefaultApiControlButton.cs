@@ -31,16 +31,16 @@ namespace BELDERIX.IM.API.Forms
                 button.Enabled = enabled;
             }
 
-            var apiButton = new DefaultApiControlButton(button);
+            var created = new DefaultApiControlButton(button);
             if (button != null)
             {
-                apiButton.clickHandler = (sender, e) => click(sender, e);
-                button.Click += apiButton.clickHandler;
+                created.clickHandler = (sender, e) => click(sender, e);
+                button.Click += created.clickHandler;
             }
-            return apiButton;
+            return created;
         }
 
-        /// <summary>Detaches the click handler from the form's button.</summary>
+        /// <summary>Detaches the click handler from the button.</summary>
         public void Dispose()
         {
             if (ButtonControl != null && clickHandler != null)

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.ImageResources.Desktop.Icons;
+using static Autodesk.Map.IM.ImageResources.Desktop.Icons;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API.Licensing;
@@ -13,6 +13,7 @@ using BELDERIX.IM.CH.Wastewater.Functions;
 using log4net;
 using BELDERIX.IM.API.Forms;
 using static Autodesk.Map.IM.ImageResources.Tiff.TiffNames;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 {

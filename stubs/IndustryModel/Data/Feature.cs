@@ -29,6 +29,8 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
+        public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
@@ -40,7 +42,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>
         /// The features this one belongs to: those its FID_ATTR (attribute feature of a utility
-        /// geometry) and FID_PARENT columns refer to.
+        /// geometry) and FID_PARENT columns refer to, and those its other relation columns (foreign
+        /// keys to a parent class) refer to.
         /// </summary>
         public FeatureList ParentFeatures
         {
@@ -59,6 +62,14 @@ namespace Autodesk.Map.IM.Data
                         }
                     }
                 }
+                foreach (var relation in RelationsOfThisClass(asChild: true))
+                {
+                    var reference = Attributes[relation.ChildColumnName];
+                    if (reference != null && !reference.IsDBNull && relation.ParentFeatureClass.GetFeature(reference.ValueLong) is Feature parent)
+                    {
+                        parents.Add(parent);
+                    }
+                }
                 return parents;
             }
         }
@@ -72,21 +83,39 @@ namespace Autodesk.Map.IM.Data
         public DataState State { get; internal set; }
 
         /// <summary>The feature id: the value of the FID column (of the ID column in a table without one, as the metadata tables).</summary>
-        public long FID => (Attributes[FidColumn] ?? Attributes["ID"]).ValueLong;
+        public long FID
+        {
+            get => (Attributes[FidColumn] ?? Attributes["ID"]).ValueLong;
+            set => Attributes[FidColumn].Value = value;
+        }
 
         /// <summary>
         /// The compound feature that this part belongs to: the feature of the compound class that
         /// FID_PARENT references; null when there is none.
         /// </summary>
-        /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
+        /// <summary>
+        /// The parts of a compound feature (the rows of its child class whose FID_PARENT is this
+        /// feature), and the features whose relation column (a foreign key to this class) holds this one.
+        /// </summary>
         public FeatureList ChildFeatures
         {
             get
             {
                 var child = FeatureClass.CompoundChildFeatureClass;
-                return child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+                var children = child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+                foreach (var relation in RelationsOfThisClass(asChild: false))
+                {
+                    children.AddRange(relation.ChildFeatureClass.GetFeatures($"{relation.ChildColumnName} = {FID}"));
+                }
+                return children;
             }
         }
+
+        /// <summary>The relations (foreign keys other than FID_ATTR and FID_PARENT) in which this feature's class is the child or the parent.</summary>
+        private System.Collections.Generic.IEnumerable<Relation> RelationsOfThisClass(bool asChild) =>
+            FeatureClass.Connection.Relations.Where(r => !string.Equals(r.ChildColumnName, "FID_ATTR", System.StringComparison.OrdinalIgnoreCase)
+                && !string.Equals(r.ChildColumnName, "FID_PARENT", System.StringComparison.OrdinalIgnoreCase)
+                && string.Equals((asChild ? r.ChildFeatureClass : r.ParentFeatureClass).Name, FeatureClass.Name, System.StringComparison.OrdinalIgnoreCase)).ToList();
 
         public Feature CompoundParentFeature
         {

@@ -320,23 +320,23 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>Writes a new feature as a row of the table, after the insert feature rules of the class ran on it.</summary>
-        public void InsertFeature(ref Feature feature)
+        public bool InsertFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Insert);
             var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
+            return true;
         }
 
-        /// <summary>Writes the feature back (the stand-in always fires the feature rules).</summary>
-        public void UpdateFeature(ref Feature feature, bool fireFeatureRules) => UpdateFeature(ref feature);
+        /// <summary>Writes the feature (the stand-in always writes its blob attributes too, and always fires the feature rules).</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes) => UpdateFeature(ref feature);
         /// <summary>Writes a new feature; the flags say whether the feature rules and the labels run (they always do in the stand-in).</summary>
         public void InsertFeature(ref Feature feature, bool fireFeatureRules, bool updateLabels) => InsertFeature(ref feature);
 
-        /// <summary>Writes a stored feature back; the flags say whether the rules, labels and topology run (they always do in the stand-in).</summary>
-        public void UpdateFeature(ref Feature feature, bool fireFeatureRules, bool updateLabels, bool updateTopology) => UpdateFeature(ref feature);
-
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
+        public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules, bool refresh) => UpdateFeature(ref feature);
+
         public void UpdateFeature(ref Feature feature)
         {
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.Update);
@@ -472,7 +472,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The features whose geometry lies within the radius of the point.</summary>
-        public FeatureList GetFeatures(bool loadAttributes, Graphic.Point point, double radius)
+        public FeatureList GetFeatures(bool hasGeometry, Graphic.Point point, double radius)
         {
             var reader = new NetTopologySuite.IO.WKTReader();
             var center = reader.Read(point.ToWkt());
@@ -489,6 +489,10 @@ namespace Autodesk.Map.IM.Data
             features.AddRange(Select(whereClause, parameters.ToDictionary(p => ":" + p.Name, p => p.Value)));
             return features;
         }
+
+        /// <summary>The features the SQL condition selects, in the order the ORDER BY text gives.</summary>
+        public FeatureList GetFeatures(string whereClause, string orderBy) =>
+            GetFeatures(string.IsNullOrEmpty(orderBy) ? whereClause : $"{whereClause} ORDER BY {orderBy}");
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)
@@ -513,6 +517,13 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
+
+        /// <summary>The features whose attribute holds one of the values.</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes, Attribute attribute, IEnumerable<long> values)
+        {
+            var list = values.ToList();
+            return list.Count == 0 ? new FeatureList() : GetFeatures($"{Quote(attribute.Name)} IN ({string.Join(", ", list)})");
+        }
 
         /// <summary>The FIDs of the features whose geometry stands in one of the mask's relations to one of the polygons.</summary>
         public ICollection<long> GetFeatureIDs(Spatial_Mask.Struct mask, Graphic.MultiPolygon polygons)

@@ -33,9 +33,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Whether an empty label text overwrites the stored one.</summary>
         public bool OverwriteLabelTextWithNull { get; set; }
 
-        /// <summary>Whether labels are placed automatically when features are inserted.</summary>
-        public bool AutoLabel { get; set; } = true;
-
         public int VerticalAlignment { get; set; }
 
         public int HorizontalAlignment { get; set; }
@@ -68,6 +65,12 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The SQL that selects the texts of the labels.</summary>
         public string SelectStatement { get; set; }
+
+        /// <summary>The SQL that gives the label's geometry.</summary>
+        public string GeomSelectStatement { get; set; }
+
+        /// <summary>Whether labels are placed automatically.</summary>
+        public bool AutoLabel { get; set; } = true;
 
         /// <summary>The label the definition belongs to.</summary>
         public LabelOfDef Label => new LabelOfDef(LabelClass);

@@ -14,10 +14,16 @@ namespace Autodesk.Map.IM.Data
         public Attributes Attributes { get; }
 
         /// <summary>The geometry of the GEOM column (WKT text), or null.</summary>
-        public Graphic.Geometry Geometry => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
+        public Graphic.Geometry Geometry
+        {
+            get => Graphic.Geometry.FromWkt(Attributes["GEOM"]?.ValueString);
+            set => Attributes.Get("GEOM").Value = value?.ToWkt();
+        }
 
         /// <summary>The table the row belongs to; null for a feature.</summary>
         public DBTable Table { get; internal set; }
+
+        public bool TrySetAttributeValue<T>(string fieldName, T fieldValue) => TrySetAttributeValue(fieldName, (object)fieldValue);
 
         /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
         /// <summary>Sets the attribute of that name, when there is one.</summary>
@@ -42,5 +48,6 @@ namespace Autodesk.Map.IM.Data
             attribute.Value = value;
             return true;
         }
+
     }
 }

@@ -15,8 +15,10 @@ namespace Autodesk.Map.IM.Data
         OnUpdate = Update,
         BeforeInsert = Insert,
         BeforeUpdate = Update,
+        BeforeInsertOrUpdate = Insert | Update,
         AfterInsert = 4,
         AfterUpdate = 8,
+        AfterInsertUpdate = AfterInsert | AfterUpdate,
         OnAfterInsertUpdate = AfterInsert | AfterUpdate,
     }
 }

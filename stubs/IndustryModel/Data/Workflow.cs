@@ -23,6 +23,9 @@ namespace Autodesk.Map.IM.Data
             Client,
             Server,
             Windows,
+            Both,
+            Application,
+            StandAlone,
             AtClient = Client,
             AtServer = Server,
         }

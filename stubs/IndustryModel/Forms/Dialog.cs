@@ -38,7 +38,20 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The form's controls by their names.</summary>
         public DialogControls.DialogControlCollection Controls { get; } = new DialogControls.DialogControlCollection();
 
-        public DialogMode Mode { get; private set; } = DialogMode.Standby;
+        public DialogMode Mode { get; set; } = DialogMode.Standby;
+
+        /// <summary>Raised after the mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        /// <summary>Raised when the form closes.</summary>
+        public event EventHandler Closing;
+
+        /// <summary>Closes the form.</summary>
+        public void Close()
+        {
+            Visible = false;
+            Closing?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>Raised before the mode changes, while Mode is still the old one.</summary>
         public event EventHandler ModeChanging;
@@ -54,7 +67,15 @@ namespace Autodesk.Map.IM.Forms
             Filter = fids.Length == 0 ? string.Empty : $"FID in ({string.Join(",", fids)})";
             Editor.Output.WriteLine($"Form {FeatureClass.Caption} shows FIDs: {(fids.Length == 0 ? "none" : string.Join(", ", fids))}");
             ChangeMode(fids.Length == 0 ? DialogMode.Standby : DialogMode.View);
+            var current = fids.Length == 0 || designedFields.Count == 0 ? null : FeatureClass.GetFeature(fids[0]);
+            foreach (var field in designedFields.Where(f => current?.Attributes[f] != null))
+            {
+                Controls.Item(field).ColumnValue = current.Attributes[field].Value;
+            }
         }
+
+        /// <summary>The TextBox controls of the form's design: they show the current record's column of their name.</summary>
+        private readonly System.Collections.Generic.List<string> designedFields = new System.Collections.Generic.List<string>();
 
         /// <summary>Opens the form with the features its filter selects.</summary>
         public void Show()
@@ -71,6 +92,7 @@ namespace Autodesk.Map.IM.Forms
         {
             ModeChanging?.Invoke(this, EventArgs.Empty);
             Mode = mode;
+            ModeChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Shows the current data of the records again.</summary>
@@ -85,7 +107,7 @@ namespace Autodesk.Map.IM.Forms
         public void Activate() => Editor.Output.WriteLine($"Form {FeatureClass.Caption} activated");
 
         /// <summary>
-        /// Puts on the form the API controls its design names: the Button, Label and ComboBox elements of the
+        /// Puts on the form the API controls its design names: the Button, Label, ComboBox and TreeView elements of the
         /// document's form definitions (TB_FORMS, written by a forms import) for the form's class.
         /// </summary>
         internal void AddDesignedControls()
@@ -112,9 +134,18 @@ namespace Autodesk.Map.IM.Forms
                         {
                             Controls.Add(new Label(name));
                         }
+                        else if (element.Name == "TextBox")
+                        {
+                            Controls.Add(new DialogControls.Control(name));
+                            designedFields.Add(name);
+                        }
                         else if (element.Name == "ComboBox")
                         {
                             Controls.Add(new DialogControls.ComboBox(name));
+                        }
+                        else if (element.Name == "TreeView")
+                        {
+                            Controls.Add(new TreeView(name));
                         }
                     }
                 }

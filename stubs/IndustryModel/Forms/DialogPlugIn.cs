@@ -36,12 +36,12 @@ namespace Autodesk.Map.IM.Forms
 
         public event EventHandler Load;
 
-        public event EventHandler InitComplete;
-
-        /// <summary>Raised when the form closes.</summary>
+        /// <summary>The form closes.</summary>
         public event EventHandler Unload;
 
         public void OnUnload(object sender, EventArgs e) => Unload?.Invoke(sender, e);
+
+        public event EventHandler InitComplete;
 
         public event MenuEventHandler InitMenu;
 
@@ -49,9 +49,18 @@ namespace Autodesk.Map.IM.Forms
 
         public event RecordCheckingEventHandler RecordChecking;
 
-        public void OnLoad(object sender, EventArgs e) => Load?.Invoke(sender, e);
+        /// <summary>The form loads the plug-in; from then on it hears the form's mode changes (ModeChanged).</summary>
+        public void OnLoad(object sender, EventArgs e)
+        {
+            if (dialog != null)
+            {
+                dialog.ModeChanged -= OnModeChanged;
+                dialog.ModeChanged += OnModeChanged;
+            }
+            Load?.Invoke(sender, e);
+        }
 
-        public void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
+        public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 
         public virtual void OnInitMenu(object sender, MenuEventArgs e) => InitMenu?.Invoke(sender, e);
 
@@ -60,12 +69,27 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual void OnInitContextMenu(object sender, MenuEventArgs e) => InitContextMenu?.Invoke(sender, e);
 
+        /// <summary>Raised after the form's mode changed.</summary>
+        public event EventHandler ModeChanged;
+
+        public void OnModeChanged(object sender, EventArgs e) => ModeChanged?.Invoke(sender, e);
+
+        /// <summary>Raised before the form inserts its new record; a handler may cancel.</summary>
+        public event RecordModifyCancelEventHandler RecordInserting;
+
+        public void OnRecordInserting(object sender, RecordModifyCancelEventArgs e) => RecordInserting?.Invoke(sender, e);
+
         /// <summary>The form's tool bar is built.</summary>
         public event ToolBarEventHandler InitToolBar;
 
         public virtual void OnInitToolBar(object sender, ToolBarEventArgs e) => InitToolBar?.Invoke(sender, e);
 
-        public void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
+        public virtual void OnRecordChecking(object sender, RecordCheckingEventArgs e) => RecordChecking?.Invoke(sender, e);
+
+        /// <summary>The form shows another record (after it opened on its records).</summary>
+        public virtual void OnRecordMoved(object sender, RecordMovedEventArgs e)
+        {
+        }
 
         /// <summary>Raised before the form writes its changed record; a handler may cancel.</summary>
         public event RecordModifyCancelEventHandler RecordUpdating;

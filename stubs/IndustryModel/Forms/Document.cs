@@ -33,13 +33,13 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The data model codes installed in the document.</summary>
         public DMCodes DMCodes => new DMCodes(Connection.DataModelCodes);
 
-        /// <summary>Opens the form of each feature class with its features.</summary>
         /// <summary>The plug-ins loaded for the document.</summary>
         public PlugInList PlugIns { get; } = new PlugInList();
 
         /// <summary>Redraws the document's map and explorer.</summary>
         public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
 
+        /// <summary>Opens the form of each feature class with its features.</summary>
         public void OpenDialog(FeatureList features)
         {
             foreach (var group in features.GroupBy(f => f.FeatureClass.Name, StringComparer.OrdinalIgnoreCase))

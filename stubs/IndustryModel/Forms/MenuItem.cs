@@ -21,9 +21,12 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The caption given when the item was added to a menu.</summary>
         public string Text { get; set; }
 
+        public object Tag { get; set; }
+
         public bool Enabled { get; set; } = true;
 
-        public object Tag { get; set; }
+        /// <summary>The item's look in the desktop (its picture).</summary>
+        public Desktop.DesktopMenuItem Desktop { get; } = new Desktop.DesktopMenuItem();
 
         public event Events.MenuItemClickEventHandler Click;
 

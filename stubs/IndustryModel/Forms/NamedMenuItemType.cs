@@ -12,6 +12,7 @@ namespace Autodesk.Map.IM.Forms
         DATAIMPORT,
         UtilitiesMenu,
         GISModelLayersNewFeatureClassMenu,
+        ImportMenu,
         EXPORT_TO_FILE,
     }
 }

@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Whether the nodes show their pictures.</summary>
         public bool ShowPictures { get; set; }
 
+        /// <summary>The node the user selected, or null.</summary>
+        public TreeNode SelectedNode { get; set; }
+
         /// <summary>The tree's control on the desktop form.</summary>
         public System.Windows.Forms.TreeView Desktop { get; } = new System.Windows.Forms.TreeView();
 

@@ -71,11 +71,18 @@ namespace Autodesk.Map.IM.Graphic
 
         public int Count => Points.Count;
 
+        /// <summary>Whether a vertex is an arc's (start, middle, end or vertex).</summary>
+        public bool HasArcs => this.Any(p => p.Interpretation == Interpretations.ArcStart || p.Interpretation == Interpretations.ArcMiddle || p.Interpretation == Interpretations.ArcEnd || p.Interpretation == Interpretations.ArcVertex);
+
+        /// <summary>Replaces arcs by straight segments; the stand-in's lines (read from WKT) hold none, so nothing changes.</summary>
+        public void LinearizeArcs2D(double tolerance)
+        {
+        }
+
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
         public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);
 
-        /// <summary>The sum of the lengths of its segments.</summary>
         /// <summary>The point halfway along the line.</summary>
         public Point MidPoint
         {
@@ -97,6 +104,7 @@ namespace Autodesk.Map.IM.Graphic
             }
         }
 
+        /// <summary>The sum of the lengths of its segments.</summary>
         public double Length => Points.Zip(Points.Skip(1), (a, b) => System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y))).Sum();
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
@@ -138,6 +146,26 @@ namespace Autodesk.Map.IM.Graphic
                 parts.Add($"({Coordinates(straight)})");
             }
             return $"COMPOUNDCURVE ({string.Join(", ", parts)})";
+        }
+
+        /// <summary>The first vertex; setting it replaces (or adds) the first vertex.</summary>
+        public Point StartPoint
+        {
+            get => Points.FirstOrDefault();
+            set
+            {
+                if (Points.Count == 0) { Points.Add(value); } else { Points[0] = value; }
+            }
+        }
+
+        /// <summary>The last vertex; setting it replaces the last vertex, or adds one to a line of less than two.</summary>
+        public Point EndPoint
+        {
+            get => Points.LastOrDefault();
+            set
+            {
+                if (Points.Count < 2) { Points.Add(value); } else { Points[Points.Count - 1] = value; }
+            }
         }
     }
 }

@@ -196,6 +196,9 @@ namespace Autodesk.Map.IM.Map
         /// geometry; the features are inserted, below the parent feature (FID_PARENT) when one is
         /// given. Stops at the first missing answer, or after one feature for a single digitize.
         /// </summary>
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt)
+            => DigitizeFeatures(featureClass, type, prompt, null, false);
+
         public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool digitizeSinglePart, Feature parentFeature = null)
             => InsertGeometries(featureClass, type, prompt, digitizeSinglePart, parentFeature);
 
@@ -307,5 +310,34 @@ namespace Autodesk.Map.IM.Map
             }
             return points;
         }
-    }
+    
+        /// <summary>
+        /// Digitizes features of the class as <see cref="DigitizeFeatures(FeatureClass, FeatureClassType, string, object, bool, Feature)"/>;
+        /// a feature for which the callback answers true is handed back without being inserted (a temporary feature).
+        /// </summary>
+        public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt, object template, bool singleFeature, Feature parentFeature, InsertTemporaryFeatureDelegate temporaryFeature)
+        {
+            var features = new FeatureList();
+            List<Graphic.Point> points;
+            while ((points = ParsePoints(Editor.NextAnswer(prompt))).Count > 0)
+            {
+                var feature = featureClass.CreateFeature();
+                feature.Attributes["GEOM"].Value = Wkt(type, points);
+                if (parentFeature != null)
+                {
+                    feature.Attributes["FID_PARENT"].Value = parentFeature.FID;
+                }
+                if (!temporaryFeature(ref feature, true))
+                {
+                    featureClass.InsertFeature(ref feature);
+                }
+                features.Add(feature);
+                if (singleFeature)
+                {
+                    break;
+                }
+            }
+            return features;
+        }
+}
 }

@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public static GeomFactory Default { get; } = new GeomFactory();
 
         public Geometry BuildGeometry(Line2D line) => line.BuildGeometry();
+
+        public Geometry BuildGeometry(Point2D point) => new Point(point.X, point.Y);
     }
 }

@@ -17,6 +17,10 @@ namespace Autodesk.Map.IM.Update
         Client,
         CommunicationSpecial,
         XDS,
+        GBCH_Sewage,
+        GB,
+        GEOmedia,
+        None,
         Electric,
     }
 }

@@ -76,13 +76,25 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Column {featureClassName}.{columnName}");
         }
 
-        /// <summary>Drops the feature class's table.</summary>
+        /// <summary>Drops the feature class's table and its TB_DICTIONARY row.</summary>
         public void DropFeatureClass(string featureClassName)
         {
             Execute($"DROP TABLE IF EXISTS {Quote(featureClassName)}");
+            if (TBConnection.ExistsTable("TB_DICTIONARY"))
+            {
+                ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
+            }
             TBConnection.LoadMetaTables(false);
-            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Dropped {featureClassName}");
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Feature class {featureClassName} dropped");
         }
+
+        /// <summary>
+        /// Drops the rule definitions of the plug-in whose methods no longer exist. The stand-in's
+        /// rule definitions are the plug-in's rule methods themselves (TBConnection.RuleDefs), so
+        /// none can be missing; the check is reported.
+        /// </summary>
+        public void DropMissingRuleDef(FeatureRules.FeatureRulePlugIn featureRulePlugIn) =>
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Rule definitions of {featureRulePlugIn.GetType().Name} checked");
 
         public void DropView(string viewName)
         {
@@ -273,6 +285,28 @@ namespace Autodesk.Map.IM.Update
                 command.ExecuteNonQuery();
             }
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} ({caption}){(parent == null ? string.Empty : " under " + parent.Name)}");
+        }
+
+        /// <summary>Deletes the topology (its TB_TOPOLOGY row).</summary>
+        public void DropTopology(string topologyName)
+        {
+            if (TBConnection.ExistsTable("TB_TOPOLOGY"))
+            {
+                ExecuteSql("DELETE FROM TB_TOPOLOGY WHERE NAME = @name", ("@name", topologyName));
+            }
+        }
+
+        /// <summary>
+        /// Creates a utility (TB_UTILITY row) of the line and point classes, with its logical topology
+        /// (TB_TOPOLOGY row) of both classes.
+        /// </summary>
+        public void CreateUtility(string utilityName, string lineFeatureClassName, string[] lineAttributeClassNames, string pointFeatureClassName, string[] pointAttributeClassNames, double tolerance, string topologyName, bool createConnectionClass)
+        {
+            Execute("CREATE TABLE IF NOT EXISTS TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT)");
+            ExecuteSql("INSERT INTO TB_UTILITY (NAME, LINE_FEATURE_CLASS, POINT_FEATURE_CLASS) VALUES (@name, @line, @point)", ("@name", utilityName), ("@line", lineFeatureClassName), ("@point", pointFeatureClassName));
+            Execute("CREATE TABLE IF NOT EXISTS TB_TOPOLOGY (ID INTEGER PRIMARY KEY, NAME TEXT, TYPE TEXT, F_CLASSES TEXT)");
+            ExecuteSql("INSERT INTO TB_TOPOLOGY (NAME, TYPE, F_CLASSES) VALUES (@name, 'LOGICAL', @classes)", ("@name", topologyName), ("@classes", lineFeatureClassName + "," + pointFeatureClassName));
+            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Utility {utilityName} ({lineFeatureClassName}, {pointFeatureClassName}), topology {topologyName}");
         }
 
         /// <summary>Runs the SQL with its parameters; answers the number of rows it changed.</summary>

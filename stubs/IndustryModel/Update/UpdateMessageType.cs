@@ -9,5 +9,8 @@ namespace Autodesk.Map.IM.Update
         Warning,
         Error,
         Info = Information,
+        ChangeInfo = Detail,
+        ErrorMessage = Error,
+        Attention = Warning,
     }
 }

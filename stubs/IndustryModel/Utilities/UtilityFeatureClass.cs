@@ -21,8 +21,14 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClass GeomFeatureClass { get; }
 
         /// <summary>The attribute feature paired with each of its geometry features.</summary>
-        public List<UtilityFeature> GetUtilityFeatures(Feature attrFeature) =>
-            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToList();
+        public UtilityFeature[] GetUtilityFeatures(Feature attrFeature) =>
+            GeomFeatureClass.GetFeatures($"FID_ATTR = {attrFeature.FID}").Select(g => UtilityFeature.Of(attrFeature, g)).ToArray();
+
+        public TBConnection Connection => AttrFeatureClass.Connection;
+
+        /// <summary>The utility object of the geometry feature (with the attribute feature its FID_ATTR refers to).</summary>
+        public UtilityFeature GetUtilityFeature(Feature geomFeature) => GetUtilityFeaturesFromGeomFeatures(new[] { geomFeature }).FirstOrDefault();
+
 
         public List<UtilityFeature> GetUtilityFeaturesFromAttrFeatures(IEnumerable<Feature> attrFeatures) => attrFeatures.SelectMany(GetUtilityFeatures).ToList();
 
@@ -30,30 +36,19 @@ namespace Autodesk.Map.IM.Utilities
         public FeatureClassType GeometryType => GeomFeatureClass.Type;
 
         /// <summary>Each geometry feature with the attribute feature its FID_ATTR refers to; those without one are left out.</summary>
-        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(FeatureList geomFeatures) =>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.Select(g => new { Geom = g, Attr = g.Attributes["FID_ATTR"] is Attribute a && !a.IsDBNull ? AttrFeatureClass.GetFeature(a.ValueLong) : null })
                 .Where(p => p.Attr != null).Select(p => UtilityFeature.Of(p.Attr, p.Geom)).ToArray();
 
         /// <summary>The utility features of attribute features of any utility classes.</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedAttrFeatures(IEnumerable<Feature> attrFeatures) =>
-            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new List<UtilityFeature>()).ToList();
+            attrFeatures.SelectMany(f => UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeatures(f) ?? new UtilityFeature[0]).ToList();
 
         /// <summary>The utility features of geometry features of any utility classes; a feature of a class without FID_ATTR is no geometry feature (AttributeNotFoundException).</summary>
         public static IEnumerable<UtilityFeature> CreateUtilityFeaturesFromMixedGeomFeatures(IEnumerable<Feature> geomFeatures) =>
             geomFeatures.SelectMany(f => !f.FeatureClass.Attributes.Contains("FID_ATTR") && UtilityFeatureClassFactory.GetInstance(f) == null
                 ? throw new AttributeNotFoundException("FID_ATTR", f.FeatureClass.Name)
                 : UtilityFeatureClassFactory.GetInstance(f)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(f)) ?? new UtilityFeature[0]).ToList();
-
-        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
-        public bool InsertFeature(UtilityFeature utilityFeature)
-        {
-            var attr = utilityFeature.AttrFeature;
-            AttrFeatureClass.InsertFeature(ref attr);
-            var geom = utilityFeature.GeomFeature;
-            geom.Attributes["FID_ATTR"].Value = attr.FID;
-            GeomFeatureClass.InsertFeature(ref geom);
-            return true;
-        }
 
         /// <summary>Deletes the geometry feature, and the attribute feature once no geometry refers to it.</summary>
         public void DeleteFeature(UtilityFeature utilityFeature)
@@ -78,6 +73,16 @@ namespace Autodesk.Map.IM.Utilities
         /// <summary>A new utility object, not stored yet: a new attribute feature and a new geometry feature.</summary>
         public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
 
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        public bool InsertFeature(UtilityFeature utilityFeature)
+        {
+            var attr = utilityFeature.AttrFeature;
+            AttrFeatureClass.InsertFeature(ref attr);
+            var geom = utilityFeature.GeomFeature;
+            geom.Attributes["FID_ATTR"].Value = attr.FID;
+            return GeomFeatureClass.InsertFeature(ref geom);
+        }
+
         private UtilityFeature[] Complete(FeatureList geomFeatures) => geomFeatures.Select(geom =>
         {
             var attr = AttrFeatureClass.CreateFeature();
@@ -86,5 +91,8 @@ namespace Autodesk.Map.IM.Utilities
             GeomFeatureClass.UpdateFeature(ref geom);
             return UtilityFeature.Of(attr, geom);
         }).ToArray();
-    }
+    
+        /// <summary>The utility features of the geometry features.</summary>
+        public UtilityFeature[] GetUtilityFeaturesFromGeomFeatures(Feature[] geomFeatures) => GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeatures)).ToArray();
+}
 }

@@ -11,5 +11,7 @@ namespace Autodesk.Map.IM.Workflows
         public WorkflowHelper WorkflowHelper { get; } = new WorkflowHelper();
 
         public global::Autodesk.Map.IM.Forms.Document Document => WorkflowSupport?.Document;
+
+        public global::Autodesk.Map.IM.Forms.Application Application => Document?.Application;
     }
 }

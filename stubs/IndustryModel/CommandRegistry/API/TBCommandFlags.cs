@@ -11,6 +11,7 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         HiddenMenuToolbar = 1,
         AlwaysEnabled = 2,
         POST_LAYOUT_CLOSE_COMMAND = 4,
-        COMMAND = 8,
+        Map = 8,
+        COMMAND = 16,
     }
 }

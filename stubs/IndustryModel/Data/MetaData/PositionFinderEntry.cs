@@ -12,6 +12,13 @@ namespace Autodesk.Map.IM.Data.MetaData
             Textbox,
             List,
             String,
+            Dialogue,
+            Combi,
+            SimpleText,
+            ComboBox,
+            ComboBox_TreeView,
+            InputSelecting,
+            InputTyping,
             ComboBoxwithTextBox,
             ComboBoxes,
         }
@@ -22,6 +29,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             LikeStringInput,
             NumberInput,
             List,
+            Object,
+            Id,
             Select,
         }
 

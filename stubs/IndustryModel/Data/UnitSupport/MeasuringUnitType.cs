@@ -14,5 +14,9 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Distance,
         Time,
         Resistance,
+        HeightMeter,
+        PressureBar,
+        MeasuringUnitType_Volume,
+        MeasuringUnitType_Length = Length,
     }
 }

@@ -25,9 +25,22 @@ namespace Autodesk.Map.IM.Forms.DialogControls
         /// <summary>Whether the user changed the value since the record was shown.</summary>
         public bool ValueChanged { get; set; }
 
+        /// <summary>The value as the form shows it.</summary>
+        public string DisplayValue => Value;
+
+        /// <summary>The text of the control's caption.</summary>
+        public string Caption { get; set; }
+
         /// <summary>The value of the form's column that the control shows (DBNull when empty).</summary>
         public object ColumnValue { get; set; } = System.DBNull.Value;
 
         public bool Enabled { get; set; } = true;
+
+        /// <summary>The control's value as a number (0 when empty or not a number).</summary>
+        public double ValueNumeric
+        {
+            get => ColumnValue is System.DBNull || ColumnValue == null ? 0 : double.TryParse(System.Convert.ToString(ColumnValue, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number) ? number : 0;
+            set => ColumnValue = value;
+        }
     }
 }

@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         public static Image GetImage(TiffNames name) => GetImage(name, true);
 
         public static Image GetImage(TiffNames name, bool small, bool themed = false) => new Bitmap(small ? 16 : 32, small ? 16 : 32);
-    }
+    
+        public static Image GetImage(TiffNames name, bool iconSize) => GetImage(name, iconSize, false);
+}
 }

@@ -20,6 +20,19 @@ namespace Autodesk.Map.IM.Data.Doc.Forms
 
         public string DialogColumnName { get; set; }
 
+        internal TBConnection Connection { get; set; }
+
+        /// <summary>Deletes the stored redirect.</summary>
+        public void Remove()
+        {
+            using (var command = new Provider.Command("DELETE FROM TB_GN_INFO_REDIRECT WHERE ID = :id", Connection))
+            {
+                command.Parameters.Add(new Provider.DataParameter("id", Provider.DbDataType.Integer, ID, System.Data.ParameterDirection.Input));
+                command.ExecuteNonQuery();
+            }
+            ID = -1;
+        }
+
         /// <summary>The condition that finds the dialog table's rows ({Fids} stands for the chosen features), instead of the columns.</summary>
         public string InfoFilter { get; set; }
     }

@@ -8,6 +8,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
         {
             Reachability,
             Cost,
+            Flags,
+            Path,
+            ShortestPath,
         }
 
         public enum TraceDirection
@@ -15,6 +18,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Both,
             Upstream,
             Downstream,
+            Up,
+            Down,
+            UpAndDown,
         }
 
         public enum TraceAction
@@ -22,6 +28,10 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             Set,
             Add,
             Remove,
+            UseForTrace,
+            Highlight,
+            Select,
+            HighlightAndSelect,
         }
 
         public long ID { get; internal set; } = -1;

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 
 namespace Autodesk.Map.IM.Workflows.Forms
 {
-    internal class WorkflowContainer : UserControl, IWorkflowContainer
+    public class GeneralWorkflowContainerDesktop : UserControl, IWorkflowContainer
     {
         private readonly FlowLayoutPanel controls = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoScroll = true };
 
-        public WorkflowContainer(string title)
+        public GeneralWorkflowContainerDesktop(string title)
         {
             Text = title;
             var toolStrip = new ToolStrip { Dock = DockStyle.Bottom };
@@ -29,6 +29,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
         public DialogResult DialogResult { get; private set; } = DialogResult.None;
 
         public WorkflowDataList DataList { get; } = new WorkflowDataList();
+
+        public void AddWorkflowData(WorkflowData data) => DataList.Add(data);
 
         public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
