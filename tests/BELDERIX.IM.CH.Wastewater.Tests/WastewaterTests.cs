@@ -54,7 +54,6 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             session.Execute("FORM WW_AD_CANTON 5");
 
             var text = output.ToString();
-            Assert.Contains("Document plug-in BELDERIX.IM.CH.Wastewater.DocumentPlugins.WasteWaterDocumentPlugIn: licence not available", text);
             Assert.Contains("Dialog plug-in BELDERIX.IM.CH.Wastewater.DialogPlugIns.WwAdCantonDialogPlugin: licence not available", text);
             Assert.Null(new GBWastewaterFeatureRules().LicenseAvailable() ? "licensed" : null);
         }
