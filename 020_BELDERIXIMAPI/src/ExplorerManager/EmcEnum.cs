@@ -15,7 +15,8 @@ namespace BELDERIX.IM.API.ExplorerManager
             /// <summary>Creates every profile of the file in one run, as MANDT does.</summary>
             TransactionBlock = 3,
             /// <summary>Every profile of the file is created anew (033's name).</summary>
-            Complete = 4
+            Complete = 4,
+            All = MANDT
         }
     }
 }

@@ -8,6 +8,7 @@ using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Electric.DialogPlugins;
+using ApiButtonsListHelper = BELDERIX.IM.CH.Electric.DialogPlugins.ApiButtonsListHelper;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -17,7 +17,9 @@ using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.API.MultiExecution;
 
 using BELDERIX.IM.API.Licensing;
+using BELDERIX.IM.API.Linq;
 using log4net;
+using MenuItem = Autodesk.Map.IM.Forms.MenuItem;
 
 namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 {

@@ -6,6 +6,7 @@ using BELDERIX.IM.API.Controllers;
 using BELDERIX.IM.API.Forms;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Electric.DialogPlugins;
+using ApiButtonsListHelper = BELDERIX.IM.CH.Electric.DialogPlugins.ApiButtonsListHelper;
 using BELDERIX.IM.API.Functions;
 using BELDERIX.IM.CH.Electric.Properties;
 using log4net;

@@ -3,7 +3,7 @@
 // stand-alone desktop. AcMap (AutoCAD, Autocad, Desktop, MgPlatformPro) is the same host under the names the modules use,
 // Manager under the name the data tools use, IMData under 006's name, AutoCAD_Map under 059's,
 // MAPLINK and IndustryMasterMap under 026's, MapConnect, MapCAD, IM_MAP and Mapping (the map
-// client) under 033's, WorkflowDesigner, UniversalServer, CityMap, Gis and MapViewer under 032's, MAP3D under 061's.
+// client) under 033's, WorkflowDesigner, UniversalServer, CityMap, Gis and MapViewer under 032's, MAP3D under 061's, AutodeskMap and DESKTOP under 027's.
 // Every other name has a value of its own.
 namespace Autodesk.Map.IM.Config
 {
@@ -37,6 +37,9 @@ namespace Autodesk.Map.IM.Config
         Viewer,
         MapGDO,
         mapGuideDesktop,
+        electric,
+        AutodeskMapInspectorForAutoCADElectric,
+        Field,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,
@@ -64,5 +67,7 @@ namespace Autodesk.Map.IM.Config
         Gis = CAD,
         MapViewer = CAD,
         MAP3D = CAD,
+        AutodeskMap = CAD,
+        DESKTOP = CAD,
     }
 }

@@ -17,5 +17,7 @@ namespace Autodesk.Map.IM.Data
         DateTime,
         Date = DateTime,
         Binary,
+        Text = VarChar,
+        Long = Integer,
     }
 }

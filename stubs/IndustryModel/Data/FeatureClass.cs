@@ -331,6 +331,8 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Writes the feature (the stand-in always writes its blob attributes too, and always fires the feature rules).</summary>
         public void UpdateFeature(ref Feature feature, bool includeBlobAttributes) => UpdateFeature(ref feature);
+        /// <summary>Writes a new feature; the flags say whether the feature rules and the labels run (they always do in the stand-in).</summary>
+        public void InsertFeature(ref Feature feature, bool fireFeatureRules, bool updateLabels) => InsertFeature(ref feature);
 
         /// <summary>Writes the attributes of a stored feature back to its row, after the update feature rules of the class ran on it.</summary>
         public void UpdateFeature(ref Feature feature, bool includeBlobAttributes, bool fireFeatureRules, bool refresh) => UpdateFeature(ref feature);

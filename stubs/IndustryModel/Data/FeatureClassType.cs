@@ -63,5 +63,8 @@ namespace Autodesk.Map.IM.Data
         MultiPolygon,
         PolylineFeature = LineString,
         Area = Polygon,
+        POINT = Point,
+        LINE = Line,
+        POLYGON = Polygon,
     }
 }

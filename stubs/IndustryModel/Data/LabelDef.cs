@@ -20,7 +20,46 @@ namespace Autodesk.Map.IM.Data
 
         public string Name { get; }
 
-        public bool Active { get; }
+        public bool Active { get; set; }
+
+        /// <summary>The orientation of the labels (in the document's angle unit).</summary>
+        public double Orientation { get; set; }
+
+        /// <summary>The offset of the labels from the labelled feature, relative to the text size.</summary>
+        public double RelativeOffsetX { get; set; }
+
+        public double RelativeOffsetY { get; set; }
+
+        /// <summary>Whether an empty label text overwrites the stored one.</summary>
+        public bool OverwriteLabelTextWithNull { get; set; }
+
+        public int VerticalAlignment { get; set; }
+
+        public int HorizontalAlignment { get; set; }
+
+        /// <summary>Put before and after the label's text.</summary>
+        public string Prefix { get; set; }
+
+        public string Suffix { get; set; }
+
+        /// <summary>The text of the label of the feature: the first value that the select statement gives ($id its FID), or null.</summary>
+        public string GetLabelText(long fid)
+        {
+            if (string.IsNullOrEmpty(SelectStatement))
+            {
+                return null;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand(System.Text.RegularExpressions.Regex.Replace(SelectStatement, @"\$id", fid.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Text.RegularExpressions.RegexOptions.IgnoreCase), LabelClass.Connection.Database))
+            {
+                var value = command.ExecuteScalar();
+                return value == null || value is System.DBNull ? null : System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>Stores the changed definition (kept in memory: the object is the stored one).</summary>
+        public void Update()
+        {
+        }
 
         public bool UserSelectsPosition { get; }
 

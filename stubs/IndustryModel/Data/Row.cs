@@ -26,6 +26,7 @@ namespace Autodesk.Map.IM.Data
         public bool TrySetAttributeValue<T>(string fieldName, T fieldValue) => TrySetAttributeValue(fieldName, (object)fieldValue);
 
         /// <summary>Sets the attribute's value when the row has the attribute (null sets NULL); false when it has not.</summary>
+        /// <summary>Sets the attribute of that name, when there is one.</summary>
         public bool TrySetAttributeValue(string attributeName, object value)
         {
             var attribute = attributeName == null ? null : Attributes[attributeName];

@@ -21,6 +21,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Stores the changed rule base.</summary>
         public void Update() => FeatureClass.Connection.RuleBases.Update(this, true);
 
+
         public string[] Parameters { get; set; }
 
         /// <summary>Detaches the rule from its feature class.</summary>

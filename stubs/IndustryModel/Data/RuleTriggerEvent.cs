@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.Data
         AfterInsert = 4,
         AfterUpdate = 8,
         AfterInsertUpdate = AfterInsert | AfterUpdate,
+        OnAfterInsertUpdate = AfterInsert | AfterUpdate,
     }
 }

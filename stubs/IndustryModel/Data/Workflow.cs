@@ -26,6 +26,8 @@ namespace Autodesk.Map.IM.Data
             Both,
             Application,
             StandAlone,
+            AtClient = Client,
+            AtServer = Server,
         }
     }
 }

@@ -27,7 +27,6 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The report engine of the document (its report templates).</summary>
         public Report.ReportEngine ReportEngine => new Report.ReportEngine(Connection);
-
         /// <summary>The settings stored in the document's database.</summary>
         public Settings.Database Settings => new Settings.Database(Connection);
 

@@ -13,5 +13,6 @@ namespace Autodesk.Map.IM.Forms
         UtilitiesMenu,
         GISModelLayersNewFeatureClassMenu,
         ImportMenu,
+        EXPORT_TO_FILE,
     }
 }

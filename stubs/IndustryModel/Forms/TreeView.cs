@@ -20,6 +20,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The node the user selected, or null.</summary>
         public TreeNode SelectedNode { get; set; }
 
+        /// <summary>The tree's control on the desktop form.</summary>
+        public System.Windows.Forms.TreeView Desktop { get; } = new System.Windows.Forms.TreeView();
+
         /// <summary>Draws the tree again (the stand-in keeps no drawing).</summary>
         public void Refresh()
         {

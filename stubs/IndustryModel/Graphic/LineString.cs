@@ -11,40 +11,6 @@ namespace Autodesk.Map.IM.Graphic
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
-        /// <summary>The first vertex; setting it replaces it (adds it to an empty line).</summary>
-        public Point StartPoint
-        {
-            get => Points.FirstOrDefault();
-            set
-            {
-                if (Points.Count == 0)
-                {
-                    Points.Add(value);
-                }
-                else
-                {
-                    Points[0] = value;
-                }
-            }
-        }
-
-        /// <summary>The last vertex; setting it replaces it (adds it to a line of one vertex or none).</summary>
-        public Point EndPoint
-        {
-            get => Points.Count < 2 ? null : Points[Points.Count - 1];
-            set
-            {
-                if (Points.Count < 2)
-                {
-                    Points.Add(value);
-                }
-                else
-                {
-                    Points[Points.Count - 1] = value;
-                }
-            }
-        }
-
         public LineString(IEnumerable<Point> points)
         {
             Points = points.ToList();
@@ -116,6 +82,27 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
         public LinePoint this[int index] => new LinePoint(Points[index], index == 0 ? Interpretations.Null : Interpretations.LineTo);
+
+        /// <summary>The point halfway along the line.</summary>
+        public Point MidPoint
+        {
+            get
+            {
+                var half = Length / 2;
+                for (var i = 1; i < Points.Count; i++)
+                {
+                    var a = Points[i - 1];
+                    var b = Points[i];
+                    var part = System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+                    if (part >= half && part > 0)
+                    {
+                        return new Point(a.X + (b.X - a.X) * half / part, a.Y + (b.Y - a.Y) * half / part);
+                    }
+                    half -= part;
+                }
+                return Points.LastOrDefault();
+            }
+        }
 
         /// <summary>The sum of the lengths of its segments.</summary>
         public double Length => Points.Zip(Points.Skip(1), (a, b) => System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y))).Sum();

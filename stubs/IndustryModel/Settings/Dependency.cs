@@ -35,5 +35,7 @@ namespace Autodesk.Map.IM.Settings
         RelativeToCurrentMap,
         CURRENT_DOCUMENT,
         All,
+        SessionCached,
+        UserOnly,
     }
 }

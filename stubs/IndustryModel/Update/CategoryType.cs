@@ -23,5 +23,6 @@ namespace Autodesk.Map.IM.Update
         None,
         JOBTOOL,
         GeneralDataModels,
+        Electric,
     }
 }

@@ -66,6 +66,14 @@ namespace Autodesk.Map.IM.Utilities
             {
                 return null;
             }
+            // A point class shared by several attribute classes names the feature's class by F_CLASS_ID_ATTR.
+            var classId = geomFeature.Attributes["F_CLASS_ID_ATTR"];
+            var fidAttr = geomFeature.Attributes["FID_ATTR"];
+            if (classId != null && !classId.IsDBNull && fidAttr != null && !fidAttr.IsDBNull
+                && lineClass.Connection.FeatureClasses.FirstOrDefault(c => c.ID == classId.ValueLong)?.GetFeature(fidAttr.ValueLong) is Feature attrFeature)
+            {
+                return new UtilityPoint(attrFeature, geomFeature);
+            }
             return UtilityFeatureClassFactory.GetInstance(geomFeature)?.GetUtilityFeaturesFromGeomFeatures(new FeatureList(geomFeature)).OfType<UtilityPoint>().FirstOrDefault()
                 ?? new UtilityPoint(null, geomFeature);
         }

@@ -13,5 +13,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         POST_LAYOUT_CLOSE_COMMAND = 4,
         Map = 8,
         NoUndo = 16,
+        COMMAND = 32,
     }
 }

@@ -19,6 +19,8 @@ namespace Autodesk.Map.IM.Data.MetaData
             ComboBox_TreeView,
             InputSelecting,
             InputTyping,
+            ComboBoxwithTextBox,
+            ComboBoxes,
         }
 
         public enum InputType
@@ -29,6 +31,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             List,
             Object,
             Id,
+            Select,
         }
 
         public PositionFinderEntry()

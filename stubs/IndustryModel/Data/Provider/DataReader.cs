@@ -2,6 +2,8 @@
 // command returns. A value of a geometry column (declared POINT, LINE, POLYGON, ...) is given as the
 // Graphic.DatabaseValues of its stored text.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using Mono.Data.Sqlite;
 
@@ -21,6 +23,13 @@ namespace Autodesk.Map.IM.Data.Provider
         public bool Read() => reader.Read();
 
         public bool IsDBNull(int index) => reader.IsDBNull(index);
+
+        /// <summary>Whether the value of the column of that name is null.</summary>
+        public bool IsDBNull(string name) => reader.IsDBNull(reader.GetOrdinal(name));
+
+        public bool IsClosed => reader.IsClosed;
+
+        public void Close() => reader.Close();
 
         public long GetInt64(int index) => Convert.ToInt64(reader.GetValue(index));
 
@@ -60,6 +69,20 @@ namespace Autodesk.Map.IM.Data.Provider
         }
 
         public int FieldCount => reader.FieldCount;
+
+        /// <summary>The columns of the result.</summary>
+        public List<FieldInformation> GetFieldInformation() => Enumerable.Range(0, reader.FieldCount).Select(i => new FieldInformation(reader.GetName(i))).ToList();
+
+        /// <summary>One column of a result.</summary>
+        public class FieldInformation
+        {
+            internal FieldInformation(string name)
+            {
+                Name = name;
+            }
+
+            public string Name { get; }
+        }
 
         public object this[int i] => GetValue(i);
 

@@ -23,9 +23,9 @@ namespace Autodesk.Map.IM.Data.Reference
             return list;
         }
 
+        /// <summary>The reference row of that name of the feature class, or null.</summary>
         public bool ExistsReferenceRow(FeatureClass featureClass, string name) => GetReferenceRow(featureClass, name) != null;
 
-        /// <summary>The reference row of that name of the feature class, or null.</summary>
         public ReferenceRow GetReferenceRow(FeatureClass featureClass, string name) => this[featureClass].FirstOrDefault(r => r.Name == name);
 
         private long lastId;

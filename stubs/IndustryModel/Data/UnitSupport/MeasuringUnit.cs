@@ -23,5 +23,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         CubicMetre_M3 = 100,
         Meters = METERS,
         Metre_M = Meter,
+        LengthUnitsMeter = Meter,
+        AngleUnitsDecimalDegree = DegreeDecimal,
     }
 }

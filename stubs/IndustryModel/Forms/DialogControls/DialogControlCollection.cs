@@ -13,6 +13,10 @@ namespace Autodesk.Map.IM.Forms.DialogControls
 
         public bool Contains(string name) => controls.ContainsKey(name);
 
+        /// <summary>The control of that name, or null.</summary>
+        [System.Runtime.CompilerServices.IndexerName("ControlByName")]
+        public Control this[string name] => Item(name);
+
         /// <summary>The form's controls.</summary>
         public IEnumerable<Control> All => controls.Values;
 

@@ -31,5 +31,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         FeatureSnapFrom,
         MoveTo,
         olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
+        MapSelectFeature, TabLocation, C6, SelectIcon,
     }
 }

@@ -2,6 +2,7 @@
 // measured segments; a measure gives the point along the segment that holds it.
 using System.Collections.Generic;
 using System.Linq;
+using Autodesk.Map.IM.Data.UnitSupport;
 using Autodesk.Map.IM.LRS.API.Tracing;
 using Autodesk.Map.IM.PlaneGeometry;
 
@@ -62,7 +63,7 @@ namespace Autodesk.Map.IM.LRS.API
                         {
                             Z = a.Z + (b.Z - a.Z) * f,
                         };
-                        orientation = new MathOrientation(angle);
+                        orientation = new MathOrientation(angle, false);
                         return true;
                     }
                     along -= length;

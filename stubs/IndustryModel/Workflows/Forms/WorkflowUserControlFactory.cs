@@ -19,6 +19,10 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public static IWorkflowUserControl Create(WorkflowData data)
         {
+            if (data is FeatureSelectionData featureSelectionData && featureSelectionData.SelectableFeatureClasses == null)
+            {
+                return new FeatureSelectionControlDesktop(featureSelectionData);
+            }
             var panel = new UserControlPanel { Name = data.Key, Tag = data, AutoSize = true, FlowDirection = FlowDirection.TopDown };
             panel.Controls.Add(new Label { Text = data.Title, AutoSize = true });
             switch (data)

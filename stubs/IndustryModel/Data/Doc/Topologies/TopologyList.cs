@@ -47,6 +47,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
             return list;
         }
 
+        /// <summary>The topology of that name; one with the ID 0 when there is none.</summary>
+        public Topology Get(string name) => this[name] ?? new Topology(0, name);
+
         /// <summary>Writes the topology's caption (TB_TOPOLOGY.CAPTION, added when missing).</summary>
         public void Update(Topology topology)
         {
