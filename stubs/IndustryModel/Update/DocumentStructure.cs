@@ -57,14 +57,6 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Sequence {sequenceName}");
         }
 
-        /// <summary>Drops the feature class's table.</summary>
-        public void DropFeatureClass(string featureClassName)
-        {
-            Execute($"DROP TABLE IF EXISTS {Quote(featureClassName)}");
-            TBConnection.LoadMetaTables(false);
-            SendUpdateInfoMessage(UpdateMessageType.Detail, $"Feature class {featureClassName} dropped");
-        }
-
         /// <summary>
         /// Drops the rule definitions of the plug-in whose methods no longer exist. The stand-in's
         /// rule definitions are the plug-in's rule methods themselves (TBConnection.RuleDefs), so
@@ -208,6 +200,7 @@ namespace Autodesk.Map.IM.Update
             {
                 ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
             }
+            TBConnection.LoadMetaTables(false);
         }
 
         /// <summary>Deletes the topology (its TB_TOPOLOGY row).</summary>
