@@ -35,6 +35,7 @@ namespace Autodesk.Map.IM.Config
         IM,
         MapInfo,
         Viewer,
+        DesktopCash,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,

@@ -18,6 +18,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Raised before a job enters another state; a handler may cancel it.</summary>
         public event Events.JobStateCancelEventHandler JobStateChanging;
 
+        /// <summary>Raised after a job entered another state.</summary>
+        public event Events.JobStateEventHandler JobStateChanged;
+
         /// <summary>Raised after a job was deleted.</summary>
         public event Events.JobEventHandler JobDeleted;
 
@@ -57,6 +60,7 @@ namespace Autodesk.Map.IM.Data
                 }
                 JobDeleted?.Invoke(this, new Events.JobEventArgs(job.ID));
             }
+            JobStateChanged?.Invoke(this, new Events.JobStateEventArgs(job, state));
             return true;
         }
     }

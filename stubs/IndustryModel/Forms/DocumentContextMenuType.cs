@@ -24,6 +24,7 @@ namespace Autodesk.Map.IM.Forms
         Admin,
         DocumentLayers,
         Map,
+        JobMngrAllJobsPanel,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Logging
         Error,
         Information,
         Warn,
+        INF,
     }
 }

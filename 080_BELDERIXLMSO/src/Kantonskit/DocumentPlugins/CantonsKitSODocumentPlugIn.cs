@@ -1,7 +1,7 @@
 using System;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data.Jobs3;
-using Autodesk.Map.IM.Data.Topologies;
+using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Events;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Events;

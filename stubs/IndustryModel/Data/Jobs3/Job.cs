@@ -126,6 +126,37 @@ namespace Autodesk.Map.IM.Data.Jobs3
             }
         }
 
+        /// <summary>All perimeters of the job (TB_JOB_PERIMETER rows, TOPOLOGY_ID where the table has it).</summary>
+        public List<JobPerimeter> GetJobPerimeters()
+        {
+            var perimeters = new List<JobPerimeter>();
+            if (connection == null || !connection.ExistsTable("TB_JOB_PERIMETER"))
+            {
+                return perimeters;
+            }
+            using (var command = new SqliteCommand("SELECT * FROM TB_JOB_PERIMETER WHERE JOB_ID = @job ORDER BY ID", connection.Database))
+            {
+                command.Parameters.AddWithValue("@job", ID);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        var geometry = reader["GEOM"] is string wkt ? Graphic.Geometry.FromWkt(wkt) : null;
+                        var perimeter = new JobPerimeter(Convert.ToInt64(reader["ID"]), geometry);
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            if (reader.GetName(i).Equals("TOPOLOGY_ID", StringComparison.OrdinalIgnoreCase) && !reader.IsDBNull(i))
+                            {
+                                perimeter.TopologyID = Convert.ToInt64(reader.GetValue(i));
+                            }
+                        }
+                        perimeters.Add(perimeter);
+                    }
+                }
+            }
+            return perimeters;
+        }
+
         public override string ToString() => Name;
     }
 }
