@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using Autodesk.Map.IM.Data;
+using BELDERIX.LM.SO.Kantonskit.DocumentPlugins;
 using BELDERIX.LM.SO.ObjectRules;
 using Belderix.Host;
 using Mono.Data.Sqlite;
@@ -8,8 +11,8 @@ using Xunit;
 namespace BELDERIX.LM.SO.Kantonskit.Tests
 {
     /// <summary>
-    /// The SO cantonal kit started in a host session (document plug-ins not started: their licence
-    /// call stays out of the tests) on a document with one mutation perimeter (5).
+    /// The SO cantonal kit in a host session on the document of Document.sql. The document plug-in
+    /// is not started by the host (its Load asks the licence); the tests attach it past that check.
     /// </summary>
     public class KantonskitTests : IDisposable
     {
@@ -21,7 +24,8 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
             session = new HostSession(output);
             session.Start(null);
             session.LoadAssemblies(new[] { typeof(LMFeatureRules).Assembly.Location });
-            using (var command = new SqliteCommand("CREATE TABLE LM_AD_MUTPERIMETER (FID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO LM_AD_MUTPERIMETER VALUES (5, 'P5')", session.Document.Connection.Database))
+            using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
+            using (var command = new SqliteCommand(sql.ReadToEnd(), Connection.Database))
             {
                 command.ExecuteNonQuery();
             }
@@ -30,7 +34,30 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
         public void Dispose()
         {
             session.Stop();
-            session.Document.Connection.Dispose();
+            Connection.Dispose();
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        private List<string> Rows(string sql)
+        {
+            var rows = new List<string>();
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    rows.Add(Convert.ToString(reader.GetValue(0), System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+            return rows;
+        }
+
+        private void ClickMutationAusgleichen(string answer)
+        {
+            session.DocumentPlugIns.Add(new CantonsKitSODocumentPlugIn { Document = session.Document });
+            Connection.Jobs.SetSelectedJob(7);
+            Assert.True(session.Execute("DOCMENU JobMngrAllJobsPanel \"KK.SO: Mutation ausgleichen\" " + answer));
         }
 
         [Fact]
@@ -41,6 +68,25 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
 
             Assert.Contains("ACHTUNG: der Mutationsperimeter wurde gelöscht!", output.ToString());
             Assert.Contains("Deleted LM_AD_MUTPERIMETER 5", output.ToString());
+        }
+
+        [Fact]
+        public void MutationAusgleichenSpreadsTheRoundingDifferenceOverThePieces()
+        {
+            ClickMutationAusgleichen("Yes");
+
+            // 601 m2 new against 300 + 300: each piece takes half of 1 m2, the smallest gives the rounding back.
+            Assert.Equal(new[] { "1|299.7|300|300.2", "2|300.7|301|300.2" },
+                Rows("SELECT FID || '|' || round(AREA, 4) || '|' || CAST(AREA_NOMINAL AS INTEGER) || '|' || round(ATTRIBUTE_2, 4) FROM LM_IS_ESTATE_OLDNEW ORDER BY FID"));
+            Assert.Contains("KK.SO: automatische Flächenkorrektur", Rows("SELECT ATTRIBUTE_1 FROM LM_IS_ESTATE_OLDNEW"));
+        }
+
+        [Fact]
+        public void DecliningTheCorrectionChangesNothing()
+        {
+            ClickMutationAusgleichen("No");
+
+            Assert.Equal(new[] { "300.2", "300.2" }, Rows("SELECT AREA FROM LM_IS_ESTATE_OLDNEW ORDER BY FID"));
         }
     }
 }

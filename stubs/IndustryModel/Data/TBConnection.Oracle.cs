@@ -13,6 +13,7 @@ namespace Autodesk.Map.IM.Data
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Substr));
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.SdoCentroid));
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Chr));
+            Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Decode));
         }
 
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
