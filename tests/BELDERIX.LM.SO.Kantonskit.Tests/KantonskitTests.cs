@@ -82,6 +82,20 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
         }
 
         [Fact]
+        public void AJobEnteringThePendingStateIsCorrected()
+        {
+            var plugIn = new CantonsKitSODocumentPlugIn { Document = session.Document };
+            // Past the licence call of Load: the handler it attaches.
+            typeof(CantonsKitSODocumentPlugIn).GetMethod("AddJobStateChangignEvents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plugIn, null);
+            Assert.True(session.Execute("JOB 7"));
+
+            Assert.True(session.Execute("JOBSTATE 7 2 Yes"));
+
+            Assert.Equal(new[] { "300", "301" }, Rows("SELECT CAST(AREA_NOMINAL AS INTEGER) FROM LM_IS_ESTATE_OLDNEW ORDER BY FID"));
+            Assert.Contains("wurden erfolgreich neu berechnet", output.ToString());
+        }
+
+        [Fact]
         public void DecliningTheCorrectionChangesNothing()
         {
             ClickMutationAusgleichen("No");
