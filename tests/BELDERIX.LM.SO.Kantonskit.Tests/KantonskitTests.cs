@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Autodesk.Map.IM.Data;
+using BELDERIX.LM.SO.Kantonskit.DataModel;
 using BELDERIX.LM.SO.Kantonskit.DocumentPlugins;
 using BELDERIX.LM.SO.ObjectRules;
 using Belderix.Host;
@@ -93,6 +94,21 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
 
             Assert.Equal(new[] { "300", "301" }, Rows("SELECT CAST(AREA_NOMINAL AS INTEGER) FROM LM_IS_ESTATE_OLDNEW ORDER BY FID"));
             Assert.Contains("wurden erfolgreich neu berechnet", output.ToString());
+        }
+
+        [Fact]
+        public void DataModelUpdateSwitchesTheListedCodeListEntriesAndStoresTheLastVersion()
+        {
+            Rows("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (20, 'a', 0), (22, 'b', 1), (99, 'c', 0)");
+            session.Execute("ORACLESCHEMA U" + Guid.NewGuid().ToString("N"));
+            session.Execute("DATAMODELUPDATE");
+            Assert.Contains("StructureUpdatePlugIn: not compatible: Das Datenmodell LM CH (2.9.2) ist nicht aktiviert", output.ToString());
+
+            // Past the compatibility check (the LM CH model, 049's, sets no data model code).
+            new StructureUpdatePlugIn().Update(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+
+            Assert.Equal(new[] { "20|1", "22|0", "99|0" }, Rows("SELECT ID || '|' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
+            Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.11'"));
         }
 
         [Fact]

@@ -1,0 +1,74 @@
+namespace BELDERIX.LM.SO.Kantonskit.DataModel
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using Autodesk.Map.IM.Data;
+    using Autodesk.Map.IM.Data.Provider;
+    using Autodesk.Map.IM.Update;
+
+    /// <summary>
+    /// Structure update plug-in of the SO cantonal kit (data model 84.9.11): runs its version steps on
+    /// the LM CH data model.
+    /// </summary>
+    public class StructureUpdatePlugIn : XmlBasedDocumentStructureUpdatePlugIn
+    {
+        private const string dataModelFileName = "DataModelSO.genx";
+
+        /// <inheritdoc/>
+        public override DMCodeNumber DataModelCode => new DMCodeNumber(84, 9, 11);
+
+        /// <inheritdoc/>
+        public override string DataModelCodeText => "AV Kantonskit Solothurn (BELDERIX AG)";
+
+        /// <summary>
+        /// The kit goes only with an update list that holds the LM CH data model (2.9.2).
+        /// </summary>
+        public override bool IsCompatible(List<DocumentStructureUpdatePlugIn> updatePlugIns, out string errorMessage)
+        {
+            if (updatePlugIns == null)
+            {
+                throw new ArgumentNullException(nameof(updatePlugIns));
+            }
+
+            DMCodeNumber lmCode = new DMCodeNumber(2, 9, 2);
+            foreach (DocumentStructureUpdatePlugIn update in updatePlugIns)
+            {
+                if (lmCode.Equals(update.DataModelCode))
+                {
+                    errorMessage = null;
+                    return true;
+                }
+            }
+
+            errorMessage = "Das Datenmodell LM CH (2.9.2) ist nicht aktiviert. Bitte aktivieren Sie zuerst das LM CH Datenmodell";
+            return false;
+        }
+
+        /// <summary>
+        /// The module is offered only for connections in enterprise mode.
+        /// </summary>
+        public override bool IsModuleAvailable(ConnectionIdentifier connectionIdentifier)
+        {
+            return connectionIdentifier.EnterpriseMode;
+        }
+
+        /// <inheritdoc/>
+        protected override void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName)
+        {
+            xmlStructureUpdateFile = null;
+            fullQualifiedXmlStructureUpdateResourceName = GetType().Namespace + "." + dataModelFileName;
+        }
+
+        /// <inheritdoc/>
+        protected override ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions()
+        {
+            return new List<DocumentStructureUpdateVersionBase>
+            {
+                new DocumentStructureUpdateVersion(new VersionNumber(23, 0, 0), "Update 2023.", Version230000.SetVersion),
+                new DocumentStructureUpdateVersion(new VersionNumber(24, 0, 0), "Update 2024.", Version240000.SetVersion),
+                new DocumentStructureUpdateVersion(new VersionNumber(25, 0, 0), "Update 2025: Wertelisten des LM CH aktiviert und deaktiviert.", Version250000.SetVersion),
+            };
+        }
+    }
+}
