@@ -40,6 +40,7 @@ namespace Autodesk.Map.IM.Config
         electric,
         AutodeskMapInspectorForAutoCADElectric,
         Field,
+        DesktopCash,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,

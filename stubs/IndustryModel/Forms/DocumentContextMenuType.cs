@@ -25,6 +25,7 @@ namespace Autodesk.Map.IM.Forms
         Admin,
         DocumentLayers,
         Map,
+        JobMngrAllJobsPanel,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
