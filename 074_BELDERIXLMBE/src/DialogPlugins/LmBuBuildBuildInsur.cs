@@ -61,7 +61,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
             {
                 IsContInitBut = true;
                 btn_SelectBuild = Dialog.Controls.ApiItem("$GBINSUSELECTBUILDING") as Button;
-                (btn_SelectBuild.Desktop as System.Windows.Forms.Button).Image = TiffFactory.GetImage(TiffNames.Analyze, true, false);
+                btn_SelectBuild.Desktop.Image = TiffFactory.GetImage(TiffNames.Analyze, true, false);
                 btn_SelectBuild.Click += new EventHandler(btn_SelectBuild_Click);
                 // Outside Map the button is disabled right away; ModeChanging enables it again
                 // only in ContentView under Map.

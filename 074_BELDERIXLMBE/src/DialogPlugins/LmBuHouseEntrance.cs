@@ -51,7 +51,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
             if (!Dialog.Controls.Contains("$GBHOUSEENTERSELECTLOCAL")) { IsContInit = false; return; }
             IsContInit = true;
             btn_SelectLocation = Dialog.Controls.ApiItem("$GBHOUSEENTERSELECTLOCAL") as Button;
-            (btn_SelectLocation.Desktop as System.Windows.Forms.Button).Image = TiffFactory.GetImage(TiffNames.Analyze, true, false);
+            btn_SelectLocation.Desktop.Image = TiffFactory.GetImage(TiffNames.Analyze, true, false);
             btn_SelectLocation.Click += new EventHandler(btn_SelectLocation_Click);
             if (!IsMap) { 
                 btn_SelectLocation.Enabled = false;

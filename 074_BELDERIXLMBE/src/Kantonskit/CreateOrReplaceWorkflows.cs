@@ -1,4 +1,4 @@
-using Autodesk.Map.IM.Data.Workflow;
+using ExecutionTarget = Autodesk.Map.IM.Data.Workflow.ExecutionTarget;
 using Autodesk.Map.IM.Update;
 using System;
 

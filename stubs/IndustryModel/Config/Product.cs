@@ -60,5 +60,8 @@ namespace Autodesk.Map.IM.Config
         CityMap = CAD,
         Gis = CAD,
         MapViewer = CAD,
+        Kantonskit,
+        Respond,
+        MapPublish,
     }
 }

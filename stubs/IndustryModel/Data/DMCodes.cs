@@ -18,5 +18,8 @@ namespace Autodesk.Map.IM.Data
         public IEnumerator<DMCode> GetEnumerator() => codes.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>The place of the data model code among the document's codes, or -1.</summary>
+        public int IndexOf(string dataModelCode) => codes.FindIndex(c => c.DataModelCode == dataModelCode);
     }
 }

@@ -129,8 +129,5 @@ namespace Autodesk.Map.IM.Data
                 return parentClass.GetFeature(Attributes["FID_PARENT"].ValueLong);
             }
         }
-
-        /// <summary>The labels of the feature of that label definition (its label class's rows whose FID_PARENT is this feature).</summary>
-        public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass.GetFeatures($"FID_PARENT = {FID}");
     }
 }

@@ -516,10 +516,6 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
 
-        /// <summary>The features of the condition, in the order of the attribute.</summary>
-        public FeatureList GetFeatures(string whereClause, string orderByAttribute) =>
-            new FeatureList(GetFeatures(whereClause).OrderBy(f => f.Attributes[orderByAttribute]?.ValueString, StringComparer.Ordinal));
-
         /// <summary>The features whose attribute holds one of the values.</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, Attribute attribute, IEnumerable<long> values)
         {

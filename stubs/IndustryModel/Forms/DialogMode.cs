@@ -38,5 +38,6 @@ namespace Autodesk.Map.IM.Forms
         Idle = View,
         Show = View,
         QueryWithEdit = View,
+        ContentView = View,
     }
 }

@@ -27,5 +27,7 @@ namespace Autodesk.Map.IM.Forms
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
+        Menu = DocumentContextMenu,
+        TOCContext,
     }
 }

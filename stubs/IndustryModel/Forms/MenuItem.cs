@@ -32,7 +32,5 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>Clicks the item as the user does.</summary>
         public void PerformClick() => Click?.Invoke(this, new Events.MenuItemClickEventArgs());
-    
-        public bool Enabled { get; set; } = true;
 }
 }

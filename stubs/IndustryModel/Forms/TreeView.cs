@@ -24,8 +24,5 @@ namespace Autodesk.Map.IM.Forms
         public void Refresh()
         {
         }
-
-        /// <summary>The node the user selected, or null.</summary>
-        public TreeNode SelectedNode { get; set; }
     }
 }

@@ -112,8 +112,6 @@ namespace Autodesk.Map.IM.Graphic
         public void LinearizeArcs2D(double tolerance)
         {
         }
-        public Point StartPoint => Points.FirstOrDefault();
-        public Point EndPoint => Points.LastOrDefault();
 
         /// <summary>The point at that place; the first starts the line, each later one is reached by a
         /// straight line (the stand-in's WKT knows no arcs).</summary>
@@ -161,26 +159,6 @@ namespace Autodesk.Map.IM.Graphic
                 parts.Add($"({Coordinates(straight)})");
             }
             return $"COMPOUNDCURVE ({string.Join(", ", parts)})";
-        }
-
-        /// <summary>The first vertex; setting it replaces (or adds) the first vertex.</summary>
-        public Point StartPoint
-        {
-            get => Points.FirstOrDefault();
-            set
-            {
-                if (Points.Count == 0) { Points.Add(value); } else { Points[0] = value; }
-            }
-        }
-
-        /// <summary>The last vertex; setting it replaces the last vertex, or adds one to a line of less than two.</summary>
-        public Point EndPoint
-        {
-            get => Points.LastOrDefault();
-            set
-            {
-                if (Points.Count < 2) { Points.Add(value); } else { Points[Points.Count - 1] = value; }
-            }
         }
     }
 }

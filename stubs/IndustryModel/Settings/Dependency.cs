@@ -34,5 +34,6 @@ namespace Autodesk.Map.IM.Settings
         PerUser,
         RelativeToCurrentMap,
         CURRENT_DOCUMENT,
+        USER = User,
     }
 }

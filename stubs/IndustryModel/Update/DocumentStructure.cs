@@ -200,16 +200,6 @@ namespace Autodesk.Map.IM.Update
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Workflow {name} ({caption}){(parent == null ? string.Empty : " under " + parent.Name)}");
         }
 
-        /// <summary>Drops the feature class's table and its TB_DICTIONARY row.</summary>
-        public void DropFeatureClass(string featureClassName)
-        {
-            Execute($"DROP TABLE IF EXISTS {featureClassName}");
-            if (TBConnection.ExistsTable("TB_DICTIONARY"))
-            {
-                ExecuteSql("DELETE FROM TB_DICTIONARY WHERE upper(F_CLASS_NAME) = upper(@name)", ("@name", featureClassName));
-            }
-        }
-
         /// <summary>Deletes the topology (its TB_TOPOLOGY row).</summary>
         public void DropTopology(string topologyName)
         {

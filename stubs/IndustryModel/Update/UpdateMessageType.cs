@@ -12,5 +12,7 @@ namespace Autodesk.Map.IM.Update
         ChangeInfo = Detail,
         ErrorMessage = Error,
         Attention = Warning,
+        LOG_INFO_MSG = Information,
+        LOG_ERROR_MSG = Error,
     }
 }

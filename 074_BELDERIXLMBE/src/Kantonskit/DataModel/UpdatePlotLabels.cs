@@ -1,12 +1,9 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.MetaData;
-using Autodesk.Map.IM.Data.Versions.Recordset;
 using Autodesk.Map.IM.Update;
-using Autodesk.Map.IM.Data.Exceptions;
 using System;
 using Autodesk.Map.IM.Map;
 using Autodesk.Map.IM.Forms;
-using Autodesk.Map.IM.Update.UpdateProperty;
 
 namespace BELDERIX.LM.BE.Kantonskit.DataModel
 {

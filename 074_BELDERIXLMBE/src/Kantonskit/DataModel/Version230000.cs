@@ -1,6 +1,5 @@
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.MetaData;
-using Autodesk.Map.IM.Data.Versions.Recordset;
 using Autodesk.Map.IM.Update;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Update;
-using BELDERIX.API.Core.Language;
 
 namespace BELDERIX.LM.BE.Kantonskit.DataModel
 {

@@ -696,6 +696,33 @@ namespace BELDERIX.LM.BE.Kantonskit.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Die Flächenregister der Liegenschaften im Job {0} bleiben unverändert..
+        /// </summary>
+        internal static string JobAreaRegisterCheckSuccessMessage {
+            get {
+                return ResourceManager.GetString("JobAreaRegisterCheckSuccessMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Liegenschaften im Perimeter des Jobs {0} haben ein Flächenregister. Sollen die Flächenregister gelöscht (auf NULL gesetzt) werden?.
+        /// </summary>
+        internal static string JobAreaRegisterSetNullConfirmMessage {
+            get {
+                return ResourceManager.GetString("JobAreaRegisterSetNullConfirmMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Der Job {0} hat keinen Perimeter..
+        /// </summary>
+        internal static string JobHasNoPerimeter {
+            get {
+                return ResourceManager.GetString("JobHasNoPerimeter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Kantonskit.
         /// </summary>
         internal static string genModulName {

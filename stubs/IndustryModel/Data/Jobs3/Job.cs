@@ -127,5 +127,36 @@ namespace Autodesk.Map.IM.Data.Jobs3
         }
 
         public override string ToString() => Name;
+
+        /// <summary>All perimeters of the job (rows of TB_JOB_PERIMETER), with their topology where the table has TOPOLOGY_ID.</summary>
+        public System.Collections.Generic.List<JobPerimeter> GetJobPerimeters()
+        {
+            var perimeters = new System.Collections.Generic.List<JobPerimeter>();
+            if (connection == null || !connection.ExistsTable("TB_JOB_PERIMETER"))
+            {
+                return perimeters;
+            }
+            using (var command = new SqliteCommand("SELECT * FROM TB_JOB_PERIMETER WHERE JOB_ID = @job", connection.Database))
+            {
+                command.Parameters.AddWithValue("@job", ID);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        int geom = reader.GetOrdinal("GEOM");
+                        var perimeter = new JobPerimeter(Convert.ToInt64(reader["ID"]), reader.IsDBNull(geom) ? null : Graphic.Geometry.FromWkt(reader.GetString(geom)));
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            if (reader.GetName(i).ToUpperInvariant() == "TOPOLOGY_ID" && !reader.IsDBNull(i))
+                            {
+                                perimeter.TopologyID = Convert.ToInt64(reader.GetValue(i));
+                            }
+                        }
+                        perimeters.Add(perimeter);
+                    }
+                }
+            }
+            return perimeters;
+        }
     }
 }

@@ -13,5 +13,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public long ID { get; }
 
         public Graphic.Geometry Geometry { get; }
+
+        /// <summary>The topology the perimeter was made on (TB_JOB_PERIMETER.TOPOLOGY_ID, 0 without).</summary>
+        public long TopologyID { get; internal set; }
     }
 }

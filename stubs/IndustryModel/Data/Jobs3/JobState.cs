@@ -22,5 +22,13 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public bool FinalState { get; }
 
         public override string ToString() => Name;
+
+        /// <summary>The IDs of the standard job states (Pending 2 and Open 3 as 049 reads them).</summary>
+        public static class IDs
+        {
+            public const long Pending = 2;
+            public const long Open = 3;
+            public const long Saved = 4;
+        }
     }
 }

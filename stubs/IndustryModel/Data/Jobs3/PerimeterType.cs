@@ -9,5 +9,6 @@ namespace Autodesk.Map.IM.Data.Jobs3
         Exterior = 3,
         AnyInteract = 4,
         SelectArea = 5,
+        DEFAULT = Calculation,
     }
 }

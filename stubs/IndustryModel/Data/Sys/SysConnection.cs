@@ -84,5 +84,8 @@ namespace Autodesk.Map.IM.Data.Sys
                 throw new InvalidOperationException("No user is selected.");
             }
         }
+
+        /// <summary>Whether the signed-in user is the guest (no user selected, or the user GUEST).</summary>
+        public bool IsGuestUser => selectedUser == null || string.Equals(selectedUser, "GUEST", StringComparison.OrdinalIgnoreCase);
     }
 }

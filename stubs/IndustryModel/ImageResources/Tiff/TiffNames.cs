@@ -29,5 +29,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         zoomtoselectedfeature16_icon,
         BinokularRot, LocateInMap, CirclesRed, ZOOM_EXTENT, FORM_PIPE,
         FeatureSnapFrom,
+        TIFF_KTAT, Analyze,
     }
 }
