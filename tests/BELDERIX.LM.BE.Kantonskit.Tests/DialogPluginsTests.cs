@@ -60,13 +60,12 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
         }
 
         [Fact]
-        public void InsuranceFormLinksThePickedBuildingAndListsTheUsedIndices()
+        public void InsuranceFormLinksOnlyAPickedBuildingAndTellsTheNumberIsUsed()
         {
             ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
-            Assert.Contains("Es konnte kein passendes Objekt bestimmt werden!", output.ToString());
-            Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());
+            Assert.Contains("$GBLASTINSURANCEINDEX = Die Gebäudeversicherungsnummer existier bereits.", output.ToString());
         }
 
         [Fact]
