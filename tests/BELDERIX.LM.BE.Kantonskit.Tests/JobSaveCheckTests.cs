@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Data;
+using BELDERIX.LM.BE.Kantonskit.DataModel;
+using BELDERIX.LM.BE.Kantonskit.DocumentPlugins;
+using Belderix.Host;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.LM.BE.Kantonskit.Tests
+{
+    /// <summary>
+    /// The BE document plug-in's check when a job is saved (started past its licence check, as the
+    /// host's Load does), on job 7 (topic LM_OWNERSHIP, Open) with a perimeter on the LM_REAL_ESTATE
+    /// topology: real estate 900 lies inside it, 901 outside; and the 25.0.0 domain step.
+    /// </summary>
+    public class JobSaveCheckTests : IDisposable
+    {
+        private const string Sql = @"
+CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, TOLERANCE REAL);
+CREATE TABLE LM_OW_REAL_ESTATE (FID INTEGER PRIMARY KEY, GEOM POLYGON, AREA_REGISTER INTEGER);
+INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (1, 'LM_OW_REAL_ESTATE');
+INSERT INTO LM_OW_REAL_ESTATE VALUES (900, 'POLYGON ((10 10, 20 10, 20 20, 10 20, 10 10))', 5), (901, 'POLYGON ((200 10, 220 10, 220 20, 200 20, 200 10))', 6);
+CREATE TABLE TB_TOPOLOGY (ID INTEGER, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+INSERT INTO TB_TOPOLOGY VALUES (22, 'LM_REAL_ESTATE', NULL, NULL);
+CREATE TABLE TB_TOPIC (ID INTEGER, NAME TEXT, CAPTION TEXT);
+CREATE TABLE TB_JOB (ID INTEGER PRIMARY KEY, NAME TEXT, COMMENTARY TEXT);
+CREATE TABLE TB_JOB_STATE (ID INTEGER PRIMARY KEY, NAME TEXT, DELETE_STATE INTEGER, FINAL_STATE INTEGER);
+CREATE TABLE TB_JOB_TOPIC (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, TOPIC_ID INTEGER);
+CREATE TABLE TB_JOB_TOPIC_STATE (JOB_TOPIC_ID INTEGER, JOB_STATE_ID INTEGER, DATE_UPDATED TEXT);
+CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, PERIMETER_TYPE INTEGER, GEOM TEXT, TOPOLOGY_ID INTEGER);
+INSERT INTO TB_TOPIC VALUES (1, 'LM_OWNERSHIP', 'Eigentum');
+INSERT INTO TB_JOB VALUES (1, 'Live', ''), (7, '1234', '');
+INSERT INTO TB_JOB_STATE VALUES (2, 'Pending', 0, 0), (3, 'Open', 0, 0), (4, 'Saved', 0, 0);
+INSERT INTO TB_JOB_TOPIC VALUES (1, 7, 1);
+INSERT INTO TB_JOB_TOPIC_STATE VALUES (1, 3, '2026-12-01');
+INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 0 100, 0 0))', 22);";
+
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string file = Path.Combine(Path.GetTempPath(), $"be-{Guid.NewGuid():N}.sqlite");
+
+        public JobSaveCheckTests()
+        {
+            using (var database = new SqliteConnection("Data Source=" + file))
+            {
+                database.Open();
+                new SqliteCommand(Sql, database).ExecuteNonQuery();
+            }
+            session = new HostSession(output);
+            session.Start(file);
+            var plugIn = new CantonsKitBEDocumentPlugIn { Document = session.Document };
+            plugIn.OnLoad(session.Application, EventArgs.Empty);
+        }
+
+        public void Dispose()
+        {
+            Editor.Answers.Clear();
+            session.Stop();
+            session.Document.Connection.Dispose();
+            File.Delete(file);
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        [Fact]
+        public void SavingAnOpenJobClearsTheAreaRegisterInsideItsPerimeterWhenConfirmed()
+        {
+            Editor.Answers.Enqueue("Yes");
+            Assert.True(Connection.ChangeJobState(Connection.Jobs.First(j => j.ID == 7), Connection.JobStates[4]));
+
+            Assert.Equal(new[] { "900:", "901:6" }, Rows("SELECT FID || ':' || COALESCE(AREA_REGISTER, '') FROM LM_OW_REAL_ESTATE ORDER BY FID"));
+        }
+
+        [Fact]
+        public void DecliningKeepsTheAreaRegisterAndOtherStatesOrTopologiesAskNothing()
+        {
+            Connection.ChangeJobState(Connection.Jobs.First(j => j.ID == 7), Connection.JobStates[2]);
+            Assert.DoesNotContain("Confirm", output.ToString());
+
+            Execute("UPDATE TB_JOB_TOPIC_STATE SET JOB_STATE_ID = 3");
+            Editor.Answers.Enqueue("No");
+            Connection.ChangeJobState(Connection.Jobs.First(j => j.ID == 7), Connection.JobStates[4]);
+
+            Assert.Equal(new[] { "900:5", "901:6" }, Rows("SELECT FID || ':' || COALESCE(AREA_REGISTER, '') FROM LM_OW_REAL_ESTATE ORDER BY FID"));
+            Assert.Contains("Die Flächenregister der Liegenschaften im Job 1234 bleiben unverändert.", output.ToString());
+        }
+
+        [Fact]
+        public void DomainStepSetsTheActiveFlagOfTheEntriesThatExist()
+        {
+            Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);");
+
+            Version250000.SetVersion(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+
+            Assert.Equal(new[] { "22:0", "29:1", "30:0" }, Rows("SELECT ID || ':' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
+        }
+
+        private void Execute(string sql) => new SqliteCommand(sql, Connection.Database).ExecuteNonQuery();
+
+        private string[] Rows(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                var rows = new List<string>();
+                while (reader.Read())
+                {
+                    rows.Add(Convert.ToString(reader.GetValue(0)));
+                }
+                return rows.ToArray();
+            }
+        }
+    }
+}
