@@ -35,6 +35,9 @@ namespace Autodesk.Map.IM.Config
         IM,
         MapInfo,
         Viewer,
+        Kantonskit,
+        Respond,
+        MapPublish,
         ProductDevelopmentKit = CAD,
         AcMap = CAD,
         MapManager = CAD,
@@ -60,8 +63,5 @@ namespace Autodesk.Map.IM.Config
         CityMap = CAD,
         Gis = CAD,
         MapViewer = CAD,
-        Kantonskit,
-        Respond,
-        MapPublish,
     }
 }

@@ -24,10 +24,10 @@ namespace Autodesk.Map.IM.Forms
         Admin,
         DocumentLayers,
         Map,
+        TOCContext,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
         Menu = DocumentContextMenu,
-        TOCContext,
     }
 }
