@@ -90,6 +90,17 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         }
 
         [Fact]
+        public void JobMenuOpensTheSelectedJobsForm()
+        {
+            session.DocumentPlugIns.Add(new DocPlugInJobForm { Document = session.Document });
+
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU TOCContext Auftrag..");
+
+            Assert.Contains("Form TB_JOB shows FIDs: 7", output.ToString());
+        }
+
+        [Fact]
         public void DomainStepSetsTheActiveFlagOfTheEntriesThatExist()
         {
             Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);");
