@@ -101,6 +101,16 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         }
 
         [Fact]
+        public void KitSettingsPageKeepsTheJobMapRendererPathUnlessCancelled()
+        {
+            session.UseOptionPage(new Options.DocOptionsKKSettings { Document = session.Document }, new[] { "txtBo_JobMap_Path=/be/jmr.xml" });
+            session.UseOptionPage(new Options.DocOptionsKKSettings { Document = session.Document }, new[] { "txtBo_JobMap_Path=/be/other.xml", "CANCEL" });
+            session.UseOptionPage(new Options.DocOptionsKKSettings { Document = session.Document }, new string[0]);
+
+            Assert.EndsWith("txtBo_JobMap_Path = /be/jmr.xml", output.ToString().Split(new[] { "Options cancelled" }, StringSplitOptions.None)[1].Split('\n').First(l => l.Contains("txtBo_JobMap_Path")).TrimEnd());
+        }
+
+        [Fact]
         public void DomainStepSetsTheActiveFlagOfTheEntriesThatExist()
         {
             Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);");
