@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.LM.BE.DialogPlugins;
+using BELDERIX.LM.BE.Kantonskit.DialogPlugins;
 using Belderix.Host;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -57,6 +58,16 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
 
             Assert.Equal(new[] { "101::", "102:CH123456789095:" }, Rows("SELECT FID || ':' || COALESCE(EGRIS_EGRID, '') || ':' || COALESCE(EGRIS_EGRID_PREFIX, '') FROM LM_OW_PROPERTY WHERE FID > 100 ORDER BY FID"));
             Assert.Contains("Die EGRID konnte nicht gelöscht werden", output.ToString());
+        }
+
+        [Fact]
+        public void PropertyFormLinksThePerimeterOfTheSelectedJobButNotInLive()
+        {
+            ShowForm("LM_OW_PROPERTY", 100, new LmOwProperty(), "$APISETACTUALJOB");
+            session.Execute("JOB 7");
+            ShowForm("LM_OW_PROPERTY", 101, new LmOwProperty(), "$APISETACTUALJOB");
+
+            Assert.Equal(new[] { "100:", "101:5" }, Rows("SELECT FID || ':' || COALESCE(FID_AD_MUTPERIMETER, '') FROM LM_OW_PROPERTY WHERE FID < 102 ORDER BY FID"));
         }
 
         [Fact]
