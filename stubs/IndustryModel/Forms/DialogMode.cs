@@ -44,5 +44,6 @@ namespace Autodesk.Map.IM.Forms
         Idle = View,
         Show = View,
         QueryWithEdit = View,
+        ContentView = View,
     }
 }

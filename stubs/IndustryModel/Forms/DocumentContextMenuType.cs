@@ -26,9 +26,11 @@ namespace Autodesk.Map.IM.Forms
         DocumentLayers,
         Map,
         JobMngrAllJobsPanel,
+        TOCContext,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
+        Menu = DocumentContextMenu,
     }
 }

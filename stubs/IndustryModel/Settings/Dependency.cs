@@ -37,5 +37,6 @@ namespace Autodesk.Map.IM.Settings
         All,
         SessionCached,
         UserOnly,
+        USER = User,
     }
 }

@@ -32,5 +32,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         MoveTo,
         olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
         MapSelectFeature, TabLocation, C6, SelectIcon,
+        TIFF_KTAT, Analyze,
     }
 }
