@@ -105,9 +105,5 @@ namespace Autodesk.Map.IM.Forms
             WorkspaceOpened?.Invoke(this, System.EventArgs.Empty);
             return document;
         }
-
-        /// <summary>Asks the user a yes/no question (the stand-in host reads the answer); true for yes.</summary>
-        public bool ConfirmBox(string prompt, string title) =>
-            Autodesk.AutoCAD.EditorInput.Editor.NextAnswer($"Confirm \"{title}\": {prompt} [Yes/No]:")?.TrimStart('_').ToUpperInvariant().StartsWith("Y") == true;
     }
 }

@@ -11,6 +11,40 @@ namespace Autodesk.Map.IM.Graphic
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
+        /// <summary>The first vertex; setting it replaces it (adds it to an empty line).</summary>
+        public Point StartPoint
+        {
+            get => Points.FirstOrDefault();
+            set
+            {
+                if (Points.Count == 0)
+                {
+                    Points.Add(value);
+                }
+                else
+                {
+                    Points[0] = value;
+                }
+            }
+        }
+
+        /// <summary>The last vertex; setting it replaces it (adds it to a line of one vertex or none).</summary>
+        public Point EndPoint
+        {
+            get => Points.Count < 2 ? null : Points[Points.Count - 1];
+            set
+            {
+                if (Points.Count < 2)
+                {
+                    Points.Add(value);
+                }
+                else
+                {
+                    Points[Points.Count - 1] = value;
+                }
+            }
+        }
+
         public LineString(IEnumerable<Point> points)
         {
             Points = points.ToList();
