@@ -43,9 +43,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The user logged in: the one of the system connection, with the user groups the active document lists for that user.</summary>
         public Data.Sys.User User => new Data.Sys.User(ActiveDocument?.Connection);
 
-        /// <summary>Asks the user a yes/no question (a message box the host's answerer answers); true for Yes.</summary>
+        /// <summary>Asks the user a yes/no question (the stand-in host reads the answer); true for yes.</summary>
         public bool ConfirmBox(string prompt, string title) =>
-            System.Windows.Forms.MessageBox.Show(prompt, title, System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes;
+            Autodesk.AutoCAD.EditorInput.Editor.NextAnswer($"Confirm \"{title}\": {prompt} [Yes/No]:")?.TrimStart('_').ToUpperInvariant().StartsWith("Y") == true;
 
         public void MessageBox(string prompt, string title) => MessageBox(prompt, title, System.Windows.Forms.MessageBoxIcon.None);
 
