@@ -13,15 +13,11 @@ namespace Belderix.Host
         /// <summary>
         /// Words of DOCADMIN beside TICK and buttons: SELECT "NODE/NODE/..." selects a tree node,
         /// COMBO=text chooses the item of a tool strip combo box, TOOLBUTTON answers... clicks a tool
-        /// strip button, ROW=text / OPENROW=text answers... select / double-click a list row (HostSession.AdminPageLists.cs). False when the word is none of these.
+        /// strip button. False when the word is none of these.
         /// </summary>
         private bool UseAdminPageTool(Control page, IList<string> words, ref int i)
         {
             var tools = Descendants<ToolStrip>(page).SelectMany(s => s.Items.Cast<ToolStripItem>()).ToList();
-            if (SelectListRow(page, words, ref i))
-            {
-                return true;
-            }
             if (string.Equals(words[i], "SELECT", StringComparison.OrdinalIgnoreCase) && i + 1 < words.Count)
             {
                 var path = words[++i];

@@ -42,7 +42,7 @@ namespace Belderix.Host
             output.WriteLine($"Administration page {page.MenuItemText}");
             for (var i = 0; i < words.Count; i++)
             {
-                if (UseAdminPageTool(page, words, ref i) || UseAdminPageControl(page, words, ref i))
+                if (UseAdminPageTool(page, words, ref i) || SelectListRow(page, words, ref i) || UseAdminPageControl(page, words, ref i))
                 {
                     continue;
                 }
