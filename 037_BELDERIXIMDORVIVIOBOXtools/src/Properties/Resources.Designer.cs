@@ -2752,7 +2752,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to COGO NOT RELIABLE.
+        ///   Looks up a localized string similar to COGO NOT RELIABLE: {0}.
         /// </summary>
         public static string SettingsOverviewTreeCOGONotReliableChildNodeText {
             get {
@@ -2761,7 +2761,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to COGO Precision.
+        ///   Looks up a localized string similar to COGO Precision: {0}.
         /// </summary>
         public static string SettingsOverviewTreeCOGOPrecisionChildNodeText {
             get {
@@ -2770,7 +2770,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to COGO Reliability.
+        ///   Looks up a localized string similar to COGO Reliability: {0}.
         /// </summary>
         public static string SettingsOverviewTreeCOGOReliabilityChildNodeText {
             get {
@@ -2779,7 +2779,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to COGO Reliable.
+        ///   Looks up a localized string similar to COGO Reliable: {0}.
         /// </summary>
         public static string SettingsOverviewTreeCOGOReliableChildNodeText {
             get {
@@ -2788,7 +2788,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Line Splitting Options.
+        ///   Looks up a localized string similar to Line Splitting Options: {0}.
         /// </summary>
         public static string SettingsOverviewTreeLineSplitChildNodeText {
             get {
@@ -2797,7 +2797,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cogo precision.
+        ///   Looks up a localized string similar to Cogo precision: {0}.
         /// </summary>
         public static string SettingsOverviewTreePrecisionChildNodeText {
             get {
@@ -2806,7 +2806,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Right Angle Course COGO.
+        ///   Looks up a localized string similar to Right Angle Course COGO: {0}.
         /// </summary>
         public static string SettingsOverviewTreeRightAngleCourseChildNodeText {
             get {
@@ -2842,7 +2842,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Line Splitting Tolerance.
+        ///   Looks up a localized string similar to Line Splitting Tolerance: {0}.
         /// </summary>
         public static string SettingsOverviewTreeSplittolreanceChildNodeText {
             get {

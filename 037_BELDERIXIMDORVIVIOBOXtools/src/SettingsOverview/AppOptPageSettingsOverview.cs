@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TreeView = System.Windows.Forms.TreeView;
+using TreeNode = System.Windows.Forms.TreeNode;
 using Autodesk.Gis.Map.HiPPI;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
@@ -12,7 +14,6 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.DORVIVIO.BOXtools.DataExporter;
 using BELDERIX.IM.DORVIVIO.BOXtools.Functions;
 using BELDERIX.IM.DORVIVIO.BOXtools.Properties;
-using BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview.BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview;
 using BELDERIX.IM.API.Licensing;
 using log4net;
 
