@@ -9,6 +9,7 @@ using BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
+using BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview;
 using Belderix.Host;
 using log4net;
 using Mono.Data.Sqlite;
@@ -211,6 +212,104 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
             {
                 File.Delete(sysFile);
                 File.Delete(excelFile);
+            }
+        }
+
+        private const string SettingsSql = @"CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER);
+            CREATE TABLE TB_SETTINGS (USER_ID TEXT, ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT);
+            INSERT INTO TB_USER VALUES ('11111111-0000-0000-0000-00000000000A', 'meier', 0), ('11111111-0000-0000-0000-00000000000B', 'huber', 0);
+            INSERT INTO TB_SETTINGS VALUES ('ALL', 'DISPLAYMODEL', 'REPOSITORYPATH', '/srv/repo'), ('ALL', 'COGOOPTIONS', 'PRECISION', '0.01'),
+              ('11111111-0000-0000-0000-00000000000A', 'DISPLAYMODEL', 'REPOSITORYPATH', '/home/meier'), ('11111111-0000-0000-0000-00000000000A', 'COGOOPTIONS', 'PRECISION', '0.05'),
+              ('11111111-0000-0000-0000-00000000000A', 'COGOOPTIONS', 'RIGHTANGLECOURSE', '100'),
+              ('11111111-0000-0000-0000-00000000000b', 'DISPLAYMODEL', 'REPOSITORYPATH', '/srv/repo'), ('11111111-0000-0000-0000-00000000000b', 'COGOOPTIONS', 'PRECISION', '0.01');";
+
+        /// <summary>The application's system database, made by the SQL and signed in.</summary>
+        private Autodesk.Map.IM.Data.Sys.SysConnection OpenSystemDatabase(string sysFile, string sql)
+        {
+            using (var sys = new SqliteConnection("Data Source=" + sysFile))
+            using (var command = sys.CreateCommand())
+            {
+                sys.Open();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+            var sysConnection = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = sysFile });
+            sysConnection.Open();
+            sysConnection.SetSelectedUser("TBSYS", null);
+            session.Application.Connection = sysConnection;
+            return sysConnection;
+        }
+
+        [Fact]
+        public void SettingsOverviewShowsEachUsersSettingsAndExportsThemToExcel()
+        {
+            var sysFile = Path.GetTempFileName();
+            var excelFile = Path.GetTempFileName() + ".xlsx";
+            try
+            {
+                var sysConnection = OpenSystemDatabase(sysFile, SettingsSql);
+                using (var page = new AppOptPageSettingsOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ExportExcelButton", excelFile });
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("  meier\n    Others\n      /home/meier\n    Construction Settings\n      Cogo precision: 0.05", output.ToString().Replace("\r", ""));
+                Assert.Contains("      Right Angle Course COGO: 100", output.ToString());
+                Assert.Contains("      Line Splitting Tolerance: Setting not found", output.ToString());
+                var workbook = File.ReadAllText(excelFile);
+                Assert.Contains("huber\t/srv/repo", workbook);
+                Assert.Contains("meier: Define precision\t0.05", workbook);
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(excelFile);
+            }
+        }
+
+        [Fact]
+        public void SettingsTransferGivesTheCheckedUsersTheStandardSettings()
+        {
+            var sysFile = Path.GetTempFileName();
+            try
+            {
+                var sysConnection = OpenSystemDatabase(sysFile, SettingsSql);
+                using (var page = new AppOptPageSettingsOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new string[0]);
+                    var tabs = page.Controls.Find("UserSettingsTab", true).OfType<System.Windows.Forms.TabControl>().Single();
+                    tabs.SelectedIndex = 3;
+                    var users = page.Controls.Find("NonStandardUsersTreeView", true).OfType<System.Windows.Forms.TreeView>().Single();
+                    Assert.Equal("Standard data set for Master Data User", page.Controls.Find("StandardUserTreeView", true).OfType<System.Windows.Forms.TreeView>().Single().Nodes[0].Text);
+                    foreach (System.Windows.Forms.TreeNode node in users.Nodes)
+                    {
+                        node.Checked = true;
+                        node.Nodes[0].Checked = true;
+                    }
+                    // A setting of a user whose settings are the standard ones cannot be checked.
+                    Assert.Equal(new[] { "huber False", "meier True" }, users.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text + " " + n.Nodes[0].Checked));
+                    session.UseApplicationOptionPage(page, new[] { "TransferButton", "Yes" });
+                }
+                using (var command = new SqliteCommand("SELECT USER_ID || ' ' || ITEMKEY || ' ' || ITEMVALUE FROM TB_SETTINGS WHERE USER_ID <> 'ALL' ORDER BY 1", sysConnection.Database))
+                using (var reader = command.ExecuteReader())
+                {
+                    var rows = new System.Collections.Generic.List<string>();
+                    while (reader.Read()) rows.Add(reader.GetString(0));
+                    Assert.Equal(new[]
+                    {
+                        "11111111-0000-0000-0000-00000000000b PRECISION 0.01",
+                        "11111111-0000-0000-0000-00000000000b REPOSITORYPATH /srv/repo",
+                        "11111111-0000-0000-0000-00000000000a PRECISION 0.01",
+                        "11111111-0000-0000-0000-00000000000a REPOSITORYPATH /srv/repo",
+                    }.OrderBy(r => r, StringComparer.Ordinal), rows);
+                }
+                sysConnection.Database.Dispose();
+                Assert.Contains("Message \"Confirm\": Always confirm transfer? -> Yes", output.ToString());
+            }
+            finally
+            {
+                File.Delete(sysFile);
             }
         }
     }

@@ -210,6 +210,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview {
         }
 
         private void RefreshTabPage() {
+            // Adding the tabs on Load selects the first one before the page is initialized; the
+            // page stays empty until then.
+            if (userSettingsOverviewController == null) return;
             TabPage selectedTab = UserSettingsTab.SelectedTab;
 
             // The export buttons only cover the overview tabs, so they are disabled on the

@@ -67,8 +67,8 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview
         /// <summary>
         /// One node per user of the context's range, its settings below: the overview shows the
         /// repository path under "Others" and the construction options under their root, the
-        /// repository and construction tabs only theirs, the transfer tab all of them. Each node's
-        /// Tag is the context of its user (and setting).
+        /// repository and construction tabs only theirs, the transfer tab all of them. A user
+        /// node's Tag is the context of its user, a setting node's Tag its user node.
         /// </summary>
         internal List<TreeNode> GetTreeNodes(SettingsOverviewType settingsOverviewType, IUserSettingsTreeNodeContext treeNodeContext)
         {
@@ -81,20 +81,20 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview
                 {
                     case SettingsOverviewType.Total:
                         TreeNode displayNode = GetTreeNode(Resources.SettingsOverviewTreeRootNodeTextDisplay, IconNames.File);
-                        displayNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings), treeNodeContext, userSettings));
+                        displayNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings), userNode));
                         TreeNode constructionNode = GetTreeNode(Resources.SettingsOverviewTreeRootNodeTextConstructions, IconNames.File);
-                        constructionNode.Nodes.AddRange(GetSettingNodes(CogoSettings(userSettings), treeNodeContext, userSettings));
+                        constructionNode.Nodes.AddRange(GetSettingNodes(CogoSettings(userSettings), userNode));
                         userNode.Nodes.Add(displayNode);
                         userNode.Nodes.Add(constructionNode);
                         break;
                     case SettingsOverviewType.Repository:
-                        userNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings), treeNodeContext, userSettings));
+                        userNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings), userNode));
                         break;
                     case SettingsOverviewType.Construction:
-                        userNode.Nodes.AddRange(GetSettingNodes(CogoSettings(userSettings), treeNodeContext, userSettings));
+                        userNode.Nodes.AddRange(GetSettingNodes(CogoSettings(userSettings), userNode));
                         break;
                     case SettingsOverviewType.User:
-                        userNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings).Concat(CogoSettings(userSettings)), treeNodeContext, userSettings));
+                        userNode.Nodes.AddRange(GetSettingNodes(RepositorySettings(userSettings).Concat(CogoSettings(userSettings)), userNode));
                         break;
                 }
                 nodes.Add(userNode);
@@ -176,12 +176,12 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview
         /// <summary>
         /// One node per (property name, text); a setting that is not stored gets the warning icon.
         /// </summary>
-        private static TreeNode[] GetSettingNodes(IEnumerable<KeyValuePair<string, string>> settings, IUserSettingsTreeNodeContext treeNodeContext, UserSettings userSettings)
+        private static TreeNode[] GetSettingNodes(IEnumerable<KeyValuePair<string, string>> settings, TreeNode userNode)
         {
             return settings.Select(setting =>
             {
                 TreeNode node = GetTreeNode(setting.Value, UserSettings.IsEmptyOrSettingNotFoundValue(setting.Value) ? IconNames.WARNING : IconNames.check);
-                node.Tag = treeNodeContext.Copy(setting.Key, userSettings);
+                node.Tag = userNode;
                 return node;
             }).ToArray();
         }
