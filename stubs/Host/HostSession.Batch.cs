@@ -9,7 +9,7 @@ namespace Belderix.Host
 {
     public partial class HostSession
     {
-        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas) and runs it in the batch engine (message boxes it shows are answered OK).</summary>
+        /// <summary>BATCH CLIENT [NAME=value ...]: creates the batch client, sets its properties (a list takes values separated by commas; data nodes entries separated by commas, items by ";", each Name:value) and runs it in the batch engine (message boxes it shows are answered OK).</summary>
         [HostAction("BATCH")]
         public void RunBatchClient(IList<string> words)
         {
@@ -24,6 +24,10 @@ namespace Belderix.Host
                     var values = (ICollection<string>)Activator.CreateInstance(property.PropertyType);
                     (text ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ForEach(values.Add);
                     property.SetValue(client, values);
+                }
+                else if (property.PropertyType == typeof(DataNodes))
+                {
+                    property.SetValue(client, DataNodes.Parse(text));
                 }
                 else
                 {

@@ -1,5 +1,6 @@
 using Autodesk.Map.IM.Batch;
 using Autodesk.Map.IM.Data.Provider;
+using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.Forms.Report;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.DORVIVIO.BOXtools.Properties;
