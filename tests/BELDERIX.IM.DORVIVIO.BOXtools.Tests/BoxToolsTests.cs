@@ -312,5 +312,31 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                 File.Delete(sysFile);
             }
         }
+
+        [Fact]
+        public void SaveReportsBatchSavesEachReportAndOneFilePerFeature()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            try
+            {
+                Sql(@"CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT);
+                      CREATE TABLE TB_RPT_CONTROL (ID INTEGER PRIMARY KEY, REPORT_ID INTEGER, CONTENT TEXT, LEFT INTEGER, TOP INTEGER, WIDTH INTEGER, HEIGHT INTEGER);
+                      INSERT INTO TB_REPORT VALUES (1, 'Leitungen'), (2, 'Schieber');
+                      INSERT INTO TB_RPT_CONTROL VALUES (1, 2, 'Schieber {Parameter.filter}', 0, 10, 100, 20);
+                      INSERT INTO WA_VALVE (FID, TYPE) VALUES (1, 'Hydrant'), (2, NULL);");
+
+                session.Execute($"BATCH SaveReports FileSavePath={folder} FileSaveFormat=PDF LogFile={file} ReportNames=Value:Leitungen;FileName:leitungen,Value:Fehlt SingleFeatureReportNames=Value:Schieber;FeatureClassName:WA_VALVE;FileNameAttribut:TYPE");
+
+                Assert.Equal(new[] { "FID_2.pdf", "Hydrant.pdf", "leitungen.pdf" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+                var pdf = File.ReadAllText(Path.Combine(folder, "Hydrant.pdf"));
+                Assert.StartsWith("%PDF-1.4", pdf);
+                Assert.Contains("(Schieber FID=1) Tj", pdf);
+                Assert.Contains("No report was found", File.ReadAllText(file));
+            }
+            finally
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
     }
 }
