@@ -5,7 +5,6 @@ using Autodesk.Map.IM.AreaTopology;
 using Autodesk.Map.IM.Batch;
 using Autodesk.Map.IM.Data;
 using log4net;
-using Autodesk.Map.IM.AreaTopology.Operations;
 using BELDERIX.API.Core.Products;
 using BELDERIX.IM.API;
 using Autodesk.Map.IM.ImageResources.Desktop;

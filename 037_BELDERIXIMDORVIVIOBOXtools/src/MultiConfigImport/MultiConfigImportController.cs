@@ -96,7 +96,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
             // entries are skipped.
             foreach (Autodesk.Map.IM.Data.Sys.Workspace workspace in workspaces)
             {
-                foreach (Autodesk.Map.IM.Data.Sys.Document doc in workspace.Documents)
+                foreach (Autodesk.Map.IM.Forms.Document doc in workspace.Documents)
                 {
                     // there could be double entries
                     if (!wspDict.ContainsKey(doc.Name))
@@ -107,7 +107,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
             }
 
             // create MapProject objects
-            foreach (Autodesk.Map.IM.Data.Sys.Document document in documents)
+            foreach (Autodesk.Map.IM.Forms.Document document in documents)
             {
                 // A project without a workspace keeps an empty name, and Import then imports it
                 // without opening any workspace.

@@ -18,9 +18,34 @@ namespace Autodesk.Map.IM.Data
             ID = id;
         }
 
-        public long ID { get; }
+        /// <summary>A check read from the file or made by hand (its ID is the given one until the collection adds it).</summary>
+        public DataCheck(TBConnection connection, long id, string name, string description, string dataCheckSqlStatement, long parentDataCheckID, bool withoutRLS, string moduleName, bool active)
+            : this(connection, id)
+        {
+            Name = name;
+            Description = description;
+            DataCheckSqlStatement = dataCheckSqlStatement;
+            ParentDataCheckID = parentDataCheckID;
+            WithoutRLS = withoutRLS;
+            ModuleName = moduleName;
+            Active = active;
+        }
 
-        public long ParentDataCheckID { get; internal set; }
+        /// <summary>A new check of that name, active; DataChecks.Add gives it its ID.</summary>
+        public DataCheck(TBConnection connection, string name)
+            : this(connection, 0L)
+        {
+            Name = name;
+            Active = true;
+        }
+
+        public long ID { get; internal set; }
+
+        public long ParentDataCheckID { get; set; }
+
+        public bool WithoutRLS { get; set; }
+
+        public string ModuleName { get; set; }
 
         public bool HasParentDataCheck => ParentDataCheckID > 0;
 
@@ -28,11 +53,11 @@ namespace Autodesk.Map.IM.Data
 
         public string Caption { get; internal set; }
 
-        public string Description { get; internal set; }
+        public string Description { get; set; }
 
-        public string DataCheckSqlStatement { get; internal set; }
+        public string DataCheckSqlStatement { get; set; }
 
-        public bool Active { get; internal set; }
+        public bool Active { get; set; }
 
         /// <summary>The checks below this one; with recursive, their checks too.</summary>
         public ICollection<DataCheck> GetChildDataChecks(bool recursive)

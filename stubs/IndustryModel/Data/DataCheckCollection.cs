@@ -24,6 +24,36 @@ namespace Autodesk.Map.IM.Data
 
         public bool Contains(string name) => this.Any(c => c.Name == name);
 
+        /// <summary>Stores the check as a new row of TB_DATA_CHECK (created when missing) and gives it its ID; a parent ID of 0 or less stores none.</summary>
+        public void Add(DataCheck dataCheck)
+        {
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_DATA_CHECK (ID INTEGER PRIMARY KEY, PARENT_ID INTEGER, NAME TEXT, CAPTION TEXT, DESCRIPTION TEXT, SQL_STATEMENT TEXT, ACTIVE INTEGER)", connection.Database))
+            {
+                command.ExecuteNonQuery();
+            }
+            using (var command = new SqliteCommand("INSERT INTO TB_DATA_CHECK (ID, PARENT_ID, NAME, CAPTION, DESCRIPTION, SQL_STATEMENT, ACTIVE) SELECT IFNULL(MAX(ID), 0) + 1, @parent, @name, @name, @description, @sql, @active FROM TB_DATA_CHECK; SELECT MAX(ID) FROM TB_DATA_CHECK", connection.Database))
+            {
+                command.Parameters.AddWithValue("@parent", dataCheck.ParentDataCheckID > 0 ? (object)dataCheck.ParentDataCheckID : DBNull.Value);
+                command.Parameters.AddWithValue("@name", dataCheck.Name);
+                command.Parameters.AddWithValue("@description", dataCheck.Description);
+                command.Parameters.AddWithValue("@sql", dataCheck.DataCheckSqlStatement);
+                command.Parameters.AddWithValue("@active", dataCheck.Active ? 1 : 0);
+                dataCheck.ID = Convert.ToInt64(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>Deletes every check of the document.</summary>
+        public void Clear()
+        {
+            if (connection.ExistsTable("TB_DATA_CHECK"))
+            {
+                using (var command = new SqliteCommand("DELETE FROM TB_DATA_CHECK", connection.Database))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         public IEnumerator<DataCheck> GetEnumerator()
         {
             var checks = new List<DataCheck>();

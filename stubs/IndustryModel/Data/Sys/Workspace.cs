@@ -22,5 +22,8 @@ namespace Autodesk.Map.IM.Data.Sys
         public string Name { get; }
 
         public List<WorkspaceDocument> WorkspaceDocuments => connection.WorkspaceDocumentList.Where(d => d.WorkspaceId == ID).ToList();
+
+        /// <summary>The industry models of the workspace.</summary>
+        public IEnumerable<Forms.Document> Documents => WorkspaceDocuments.Select(d => d.Document);
     }
 }

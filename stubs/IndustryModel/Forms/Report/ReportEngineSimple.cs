@@ -19,7 +19,7 @@ namespace Autodesk.Map.IM.Forms.Report
 
         public Reports Reports()
         {
-            var reports = new Reports();
+            var reports = new Reports { Connection = connection };
             if (!connection.ExistsTable("TB_REPORT"))
             {
                 return reports;

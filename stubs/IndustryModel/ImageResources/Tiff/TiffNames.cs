@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        gbTransferDataCode32Green,
         EditCapture,
         EditCursor,
         Map2d,
