@@ -7,6 +7,7 @@ using Autodesk.Map.IM.Config;
 using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
+using BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
 using BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview;
@@ -336,6 +337,61 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
             finally
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MultiConfigImportWritesTheFormsReportsAndDataChecksIntoEachCheckedProject()
+        {
+            var sysFile = Path.GetTempFileName();
+            var projectFile = Path.GetTempFileName();
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "report.xml"), "<Report><TB_RPT_REPORT><NAME>Leitungen</NAME></TB_RPT_REPORT><TB_RPT_CONTROL><CONTENT>Titel</CONTENT><LEFT>0</LEFT><TOP>0</TOP><WIDTH>100</WIDTH><HEIGHT>20</HEIGHT></TB_RPT_CONTROL></Report>");
+                File.WriteAllText(Path.Combine(folder, "forms.xml"), "<Topobase><TB_GN_DIALOG><ID>7</ID><NAME>WA_VALVE</NAME></TB_GN_DIALOG></Topobase>");
+                File.WriteAllText(Path.Combine(folder, "checks.xml"), "<DataChecks><DataCheck ID=\"6\" Name=\"Ohne\" ParentDataCheckID=\"5\" DataCheckSqlStatement=\"SELECT 1\" /><DataCheck ID=\"5\" Name=\"Gruppe\" /></DataChecks>");
+                var sysConnection = OpenSystemDatabase(sysFile, $@"CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                    CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
+                    CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
+                    INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
+                    INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', '{projectFile}');
+                    INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');");
+                using (var page = new MultiConfigImportAdminPage { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ButtonSelectAll" });
+                    var tree = page.Controls.Find("TreeViewConfigsToImport", true).OfType<System.Windows.Forms.TreeView>().Single();
+                    foreach (var (node, file) in new[] { ("reports", "report.xml"), ("forms", "forms.xml"), ("dataCheckers", "checks.xml") })
+                    {
+                        Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(Path.Combine(folder, file));
+                        using (new DialogAnswerer(output))
+                        {
+                            tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => (string)n.Tag == node).ContextMenuStrip.Items[0].PerformClick();
+                        }
+                    }
+                    Assert.Equal(new[] { "checks.xml", "forms.xml", "report.xml" }, tree.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(n => n.Nodes.Cast<System.Windows.Forms.TreeNode>()).Select(n => n.Text).OrderBy(n => n, StringComparer.Ordinal));
+                    using (new DialogAnswerer(output))
+                    {
+                        ((System.Windows.Forms.Button)page.Controls.Find("ButtonImport", true).Single()).PerformClick();
+                    }
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("Workspace Gemeinde opened", output.ToString());
+                Assert.Contains("The multi import has finished", output.ToString());
+                using (var project = new SqliteConnection("Data Source=" + projectFile))
+                using (var command = project.CreateCommand())
+                {
+                    project.Open();
+                    command.CommandText = "SELECT (SELECT NAME FROM TB_REPORT) || ' ' || (SELECT CONTENT FROM TB_RPT_CONTROL) || ' ' || (SELECT NAME FROM TB_GN_DIALOG WHERE ID = 7) || ' ' || (SELECT GROUP_CONCAT(c.NAME || '<' || IFNULL(p.NAME, '-'), ',') FROM TB_DATA_CHECK c LEFT JOIN TB_DATA_CHECK p ON p.ID = c.PARENT_ID)";
+                    Assert.Equal("Leitungen Titel WA_VALVE Gruppe<-,Ohne<Gruppe", command.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(projectFile);
+                Directory.Delete(folder, true);
             }
         }
     }
