@@ -1545,7 +1545,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The Multi Import has finished with errors..
+        ///   Looks up a localized string similar to The Multi Import has finished with errors:{0}.
         /// </summary>
         public static string MultiConfigImport_ImportWithErrorsText {
             get {
