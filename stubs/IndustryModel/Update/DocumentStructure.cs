@@ -184,7 +184,7 @@ namespace Autodesk.Map.IM.Update
             var featureClass = TBConnection.FeatureClasses[intersection.IntersectionFeatureClassName];
             featureClass.Caption = intersection.FeatureClassCaption;
             TBConnection.Intersections.RemoveAll(i => string.Equals(i.Name, intersection.Name, StringComparison.OrdinalIgnoreCase));
-            TBConnection.Intersections.Add(new Data.Doc.Intersection(TBConnection.Intersections.Count + 1, intersection.Name) { IntersectionFeatureClass = featureClass });
+            TBConnection.Intersections.Add(new Data.Doc.Intersection(TBConnection.Intersections.Count + 1, intersection.Name) { IntersectionFeatureClass = featureClass, PrimaryFeatureClassName = intersection.PrimaryFeatureClassName, SecondaryFeatureClassName = intersection.SecondaryFeatureClassName });
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"Intersection {intersection.Name} ({intersection.PrimaryFeatureClassName} / {intersection.SecondaryFeatureClassName})");
         }
 
