@@ -213,6 +213,41 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         }
 
         [Fact]
+        public void SiteCreationMakesASiteOfTheMainSurfaceAndLinksTheTickedPointsToIt()
+        {
+            UtilityTables();
+            Sql("CREATE TABLE DH_SITE_LINE (FID INTEGER PRIMARY KEY, GEOM LINE, FID_SITE INTEGER); CREATE TABLE DH_SITE_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_SITE INTEGER);");
+            new BELDERIX.IM.CH.DistrictHeating.Workflows.WorkflowPlugin { WorkflowSupport = session.WorkflowSupport }.CreateSite();
+            session.Execute("WFCONTROL \"Add more points=True\"");
+
+            // The main surface, two points, the end of the points, and no second site.
+            session.Execute("WFBUTTON OK \"4,4;8,4;8,8;4,8;4,4\" 5,5 6,6 \"\" \"\"");
+
+            Assert.Equal(new[] { "301" }, Rows("SELECT FID FROM DH_SITE WHERE FID > 300"));
+            Assert.Equal(new[] { "POLYGON ((4 4, 8 4, 8 8, 4 8, 4 4))|301|1" }, Rows("SELECT GEOM || '|' || FID_SITE || '|' || IS_MAIN_SURFACE FROM DH_SITE_POLYGON WHERE FID > 310"));
+            Assert.Equal(new[] { "POINT (5 5)|301", "POINT (6 6)|301" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT ORDER BY FID"));
+            Assert.Empty(Rows("SELECT FID FROM DH_SITE_LINE"));
+        }
+
+        [Fact]
+        public void GeneralizationCopiesTheSelectedPipeLineIntoTheLinesOfTheChosenPlan()
+        {
+            UtilityTables();
+            Sql(@"CREATE TABLE DH_GEN_WP_L (FID INTEGER PRIMARY KEY, GEOM LINE, LENGTH REAL, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, F_CLASS_ID_GEOM INTEGER);
+                  CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT);
+                  INSERT INTO TB_DICTIONARY VALUES (20, 'DH_LINE'), (21, 'DH_GEN_WP_L');");
+            Connection.LoadMetaTables(true);
+            Connection.LocationDefs.Add(new Autodesk.Map.IM.Data.Doc.LocationDef { Name = "GEN WP", LineFeatureClassID = 21 });
+            new BELDERIX.IM.CH.DistrictHeating.Workflows.WorkflowPlugin { WorkflowSupport = session.WorkflowSupport }.CreateGeneralization();
+            session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" \"Workflows Select World View=True\" selectedFeatures=DH_LINE=510");
+
+            session.Execute("WFBUTTON OK");
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0, 10 10)|20.0|510|20|20" },
+                Rows("SELECT GEOM || '|' || LENGTH || '|' || FID_ATTR || '|' || F_CLASS_ID_ATTR || '|' || F_CLASS_ID_GEOM FROM DH_GEN_WP_L"));
+        }
+
+        [Fact]
         public void PipeFormCalculatesThePipeLengthFromItsLinesAndTheHeightsOfTheirEnds()
         {
             UtilityTables();

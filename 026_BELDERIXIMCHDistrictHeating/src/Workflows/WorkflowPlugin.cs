@@ -102,7 +102,12 @@ namespace BELDERIX.IM.CH.DistrictHeating.Workflows
                 return;
             }
             // ####### end: check license #########
+            CreateSite();
+        }
 
+        /// <summary>The site creation past the licence check.</summary>
+        internal void CreateSite()
+        {
             if (CheckWorkflowStartConditions(base.Document, Utility, SiteCreation, true, false))
             {
                 // Created without container buttons, so the user ends it through the controls, and
@@ -327,7 +332,12 @@ namespace BELDERIX.IM.CH.DistrictHeating.Workflows
                 return;
             }
             // ####### end: check license #########
+            CreateGeneralization();
+        }
 
+        /// <summary>The generalization past the licence check.</summary>
+        internal void CreateGeneralization()
+        {
             if (CheckWorkflowStartConditions(base.Document, Utility, wfCreateGeneralization, true, false))
             {
                 var workflowContainer = WorkflowContainerFactory.Create(
