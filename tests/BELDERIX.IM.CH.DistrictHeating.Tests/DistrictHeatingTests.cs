@@ -248,6 +248,18 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         }
 
         [Fact]
+        public void SiteWorkflowsRefuseADocumentWithoutTheDistrictHeatingUtility()
+        {
+            using (new DialogAnswerer(output))
+            {
+                new BELDERIX.IM.CH.DistrictHeating.Workflows.WorkflowPlugin { WorkflowSupport = session.WorkflowSupport }.CreateSite();
+            }
+
+            Assert.Contains(BELDERIX.IM.CH.DistrictHeating.Properties.Resources.wfMsgErrorDataModelInvalid, output.ToString());
+            Assert.Null(session.WorkflowSupport.WorkflowExplorerFlyIn.Control);
+        }
+
+        [Fact]
         public void PipeFormCalculatesThePipeLengthFromItsLinesAndTheHeightsOfTheirEnds()
         {
             UtilityTables();
