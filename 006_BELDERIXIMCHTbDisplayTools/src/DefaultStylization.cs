@@ -243,9 +243,9 @@ namespace BELDERIX.IM.CH.TbDisplayTools
         {
             Connect();
 
-            Map.Filter f = new Map.Filter(Document);
+            Map.Filter f = new Map.Filter(Document, ufc.AttrFeatureClass);
             // The layer geometry comes from the geometry class while the label uses the attribute
-            // class caption, filtered by the document's current filter.
+            // class caption, limited to the geometries of the attribute class's rows.
             AcMapLayer layer = FdoTools.DrawDefaultLayer(ufc.GeomFeatureClass, fdoConn, f.GetFilter(), ufc.AttrFeatureClass.Caption);
 
             return layer;

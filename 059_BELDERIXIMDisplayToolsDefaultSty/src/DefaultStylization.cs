@@ -285,10 +285,10 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
         {
             Connect();
 
-            Filter filter = new Filter(this.Document);
+            Filter filter = new Filter(this.Document, ufc.AttrFeatureClass);
 
             // The layer is built from the geometry class but labelled with the attribute class
-            // caption and restricted by the document filter.
+            // caption and restricted to the geometries of the attribute class's rows.
             return FdoTools.DrawDefaultLayer(ufc.GeomFeatureClass, this.fdoConn, filter.GetFilter(), ufc.AttrFeatureClass.Caption);
         }
 

@@ -16,6 +16,7 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Map
     {
         private Document document;
         private Dialog dialog;
+        private Autodesk.Map.IM.Data.FeatureClass featureClass;
 
 
         public Filter(Document doc, Dialog dia)
@@ -25,12 +26,13 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Map
         }
 
         /// <summary>
-        /// Without a dialog, GetFilter always takes the regular path, which reads dialog and so
-        /// needs one.
+        /// Without a dialog, GetFilter takes the regular path with no dialog filter: the layer shows
+        /// all features of the class (of a utility attribute class, the geometries of its rows).
         /// </summary>
-        public Filter(Document doc)
+        public Filter(Document doc, Autodesk.Map.IM.Data.FeatureClass fc)
         {
             document = doc;
+            featureClass = fc;
         }
 
 
@@ -50,9 +52,10 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Map
         {
             // Quotes are doubled because the filter is embedded inside a quoted SQL string passed
             // to TB_SQL.
-            string filter = dialog.Filter.Replace("'", "''");
-            var utilityClass = Autodesk.Map.IM.Utilities.UtilityFeatureClassFactory.GetInstance(dialog.FeatureClass);
-            var geomClass = dialog.FeatureClass;
+            string filter = dialog?.Filter.Replace("'", "''");
+            var featureClass = dialog?.FeatureClass ?? this.featureClass;
+            var utilityClass = Autodesk.Map.IM.Utilities.UtilityFeatureClassFactory.GetInstance(featureClass);
+            var geomClass = featureClass;
 
             if(utilityClass != null)
                 geomClass = utilityClass.GeomFeatureClass;
@@ -65,10 +68,10 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Map
                 if (string.IsNullOrEmpty(filter))
                 {
                     // TB_SQL returns '1' for each geometry row g whose FID passes the subquery.
-                    return string.Format("TB_SQL ('select to_char(1) from {0} a where exists (select FID from {1} where a.FID_ATTR = FID) and a.FID = g.FID') = '1'", geomClass.Name, dialog.FeatureClass.Name);
+                    return string.Format("TB_SQL ('select to_char(1) from {0} a where exists (select FID from {1} where a.FID_ATTR = FID) and a.FID = g.FID') = '1'", geomClass.Name, featureClass.Name);
                 }
                 else
-                        return string.Format("TB_SQL ('select to_char(1) from {0} a where exists (select FID from {1} where ({2}) and a.FID_ATTR = FID) and a.FID = g.FID') = '1'", geomClass.Name, dialog.FeatureClass.Name, filter);
+                        return string.Format("TB_SQL ('select to_char(1) from {0} a where exists (select FID from {1} where ({2}) and a.FID_ATTR = FID) and a.FID = g.FID') = '1'", geomClass.Name, featureClass.Name, filter);
             }
             else
             {

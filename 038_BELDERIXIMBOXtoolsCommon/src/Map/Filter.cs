@@ -11,6 +11,7 @@ namespace BELDERIX.IM.BOXtools.Common.Map
     {
         private Document document;
         private Dialog dialog;
+        private Autodesk.Map.IM.Data.FeatureClass featureClass;
 
         public Filter(Document doc, Dialog dia)
         {
@@ -18,9 +19,14 @@ namespace BELDERIX.IM.BOXtools.Common.Map
             dialog = dia;
         }
 
-        public Filter(Document doc)
+        /// <summary>
+        /// Without a dialog there is no dialog filter: the layer shows all features of the class
+        /// (of a utility attribute class, the geometries of its rows).
+        /// </summary>
+        public Filter(Document doc, Autodesk.Map.IM.Data.FeatureClass fc)
         {
             document = doc;
+            featureClass = fc;
         }
 
 
@@ -41,10 +47,11 @@ namespace BELDERIX.IM.BOXtools.Common.Map
         {
             // Single quotes are doubled because the filter is placed inside the quoted string
             // passed to TB_SQL('...').
-            var filter = dialog.Filter.Replace("'", "''");
+            var filter = dialog?.Filter.Replace("'", "''");
+            var fc = dialog?.FeatureClass ?? featureClass;
 
-            var utilityFc = Autodesk.Map.IM.Utilities.UtilityFeatureClassFactory.GetInstance(dialog.FeatureClass);
-            var dfc = dialog.FeatureClass;
+            var utilityFc = Autodesk.Map.IM.Utilities.UtilityFeatureClassFactory.GetInstance(fc);
+            var dfc = fc;
             if (utilityFc != null)
             {
                 // A utility class keeps its geometry in a separate class, so the layer selects
@@ -57,11 +64,11 @@ namespace BELDERIX.IM.BOXtools.Common.Map
         		if (string.IsNullOrEmpty(filter)) 
 				{
 					return "TB_SQL ('select to_char(1) from " + dfc.Name + " a where exists (select FID from " +
-						   dialog.FeatureClass.Name + " where a.FID_ATTR = FID) and a.FID = g.FID') = '1'";
+						   fc.Name + " where a.FID_ATTR = FID) and a.FID = g.FID') = '1'";
 				}
 			
 				return "TB_SQL ('select to_char(1) from "+ dfc.Name + " a where exists (select FID from " +
-					   dialog.FeatureClass.Name + " where ("+filter+ ") and a.FID_ATTR = FID) and a.FID = g.FID') = '1'";
+					   fc.Name + " where ("+filter+ ") and a.FID_ATTR = FID) and a.FID = g.FID') = '1'";
     		}
     
     
