@@ -66,6 +66,19 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         }
 
         [Fact]
+        public void DefaultStylizationOfAUtilityAttributeClassDrawsItsGeometryClassLimitedToItsRows()
+        {
+            session.Execute("NODE CLASS WA_HYDRANT");
+            session.Execute("DOCMENU WA_HYDRANT \"Default Stylization\"");
+
+            Assert.DoesNotContain("Message", output.ToString());
+            var layer = (AcMapLayer)Layers.Single();
+            Assert.Equal("WA_HYDRANT", layer.Name);
+            Assert.Equal("WA_HYDRANT_G", layer.GetFeatureClassName());
+            Assert.Equal("TB_SQL ('select to_char(1) from WA_HYDRANT_G a where exists (select FID from WA_HYDRANT where a.FID_ATTR = FID) and a.FID = g.FID') = '1'", layer.GetFilter());
+        }
+
+        [Fact]
         public void CreateLayerFromSelectionDrawsTheFormsFeatures()
         {
             session.Execute("FORM WA_PIPE 5,6 \"Temporary layers/Create Layer from Selection\"");
@@ -131,6 +144,45 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
 
             Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FF0000FF" },
                 session.Document.Settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.System));
+        }
+
+        [Fact]
+        public void SaveStoresTheFolderChosenWithBrowse()
+        {
+            var repo = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+
+            session.Execute($"DOCADMIN OptionPageCustomLayers btnBrowse {repo} btnSave OK");
+
+            Assert.Equal(repo, session.Document.Settings.ReadString("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document));
+            Assert.Equal("False", session.Document.Settings.ReadString("BELDERIX.DISPLAYTOOLS", "ALLOW_USER_SYMBOLS", Dependency.Document));
+        }
+
+        [Fact]
+        public void EditStoresTheSymbolInTheNewColour()
+        {
+            var repo = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(repo, "redpipe.xml"), "<BELDERIX.DisplayDefinition><Version>1.0.1</Version><Type>Line</Type><DefaultName>Red pipe</DefaultName>" +
+                "<SymbolInstance><SimpleSymbolDefinition><Name>RED_PIPE</Name></SimpleSymbolDefinition></SymbolInstance></BELDERIX.DisplayDefinition>");
+            var settings = session.Document.Settings;
+            settings.Write("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document, repo);
+            settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Document, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+
+            session.Execute("DOCADMIN OptionPageCustomLayers \"OPENROW=Red pipe\" ColorCombobox=Blue saveButton");
+
+            Assert.Equal(new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FF0000FF" },
+                settings.ReadCollectionString("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.System));
+        }
+
+        [Fact]
+        public void RemoveDeletesTheSelectedSymbol()
+        {
+            var settings = session.Document.Settings;
+            settings.Write("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document, Path.GetTempPath());
+            settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Document, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+
+            session.Execute("DOCADMIN OptionPageCustomLayers \"ROW=Red pipe\" btnRemove");
+
+            Assert.False(settings.Exists("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.System));
         }
 
         [Fact]

@@ -81,17 +81,16 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization.Tests
         }
 
         [Fact]
-        public void UtilityMenuSitsOnTheAttributeClassAndConnectsBeforeTheFilter()
+        public void UtilityMenuDrawsTheGeometryClassLimitedToTheAttributeClassRows()
         {
             session.Execute("NODE CLASS WA_HYDRANT");
             session.Execute("DOCMENU WA_HYDRANT \"Default Stylization\"");
 
-            Assert.Contains("Menu WA_HYDRANT: Default Stylization", output.ToString());
-            var resources = (MgResourceService)AcMapServiceFactory.GetService(MgServiceType.ResourceService);
-            Assert.True(resources.ResourceExists(new MgResourceIdentifier("Library://Topobase_1.FeatureSource")));
-            // 038's Filter(Document) has no form to read the filter from (see README).
-            Assert.Contains("Message \"Create Layer\"", output.ToString());
-            Assert.Empty(Layers);
+            Assert.DoesNotContain("Message", output.ToString());
+            var layer = (AcMapLayer)Layers.Single();
+            Assert.Equal("WA_HYDRANT", layer.Name);
+            Assert.Equal("WA_HYDRANT_G", layer.GetFeatureClassName());
+            Assert.Equal("TB_SQL ('select to_char(1) from WA_HYDRANT_G a where exists (select FID from WA_HYDRANT where a.FID_ATTR = FID) and a.FID = g.FID') = '1'", layer.GetFilter());
         }
     }
 }
