@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Update.XmlBasedDocumentStructureUpdatePlugIn: a
 // data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
-// <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /></Table></DataModel>) where the
+// <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /><Row COLUMN="value" ... /></Table></DataModel>) where the
 // document lacks them and runs, in order, the version steps above the version the document has of
 // the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code). The file's
 // <Version Number="1.0.0"><Table .../></Version> elements are structure versions: their tables are
@@ -110,6 +110,7 @@ namespace Autodesk.Map.IM.Update
             {
                 var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
+                InsertRows(updateHelper, table);
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
             }
             updateHelper.TBConnection.LoadMetaTables(true);
@@ -128,22 +129,22 @@ namespace Autodesk.Map.IM.Update
             // The versions the plug-in names that the file has no element for: their handlers run
             // before the file's top tables are made (before) and after (after).
             var namedOnly = versionEvents.Keys.Except(fileVersions).OrderBy(v => v).ToList();
-            namedOnly.ForEach(v => versionEvents[v].OnBefore(this, v));
+            namedOnly.ForEach(v => versionEvents[v].OnBefore(updateHelper, v));
             CreateTables(updateHelper, dataModel.Root.Elements("Table"));
             var connection = updateHelper.TBConnection;
             CreateViews(updateHelper, dataModel.Root.Elements("View"));
-            namedOnly.ForEach(v => versionEvents[v].OnAfter(this, v));
+            namedOnly.ForEach(v => versionEvents[v].OnAfter(updateHelper, v));
             var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
             var structureVersions = dataModel.Root.Elements("Version").Select(v => (Version: Version.Parse((string)v.Attribute("Number")), Order: 0, Run: (Action)(() =>
             {
                 var number = Version.Parse((string)v.Attribute("Number"));
                 versionEvents.TryGetValue(number, out var events);
-                events?.OnBefore(this, number);
+                events?.OnBefore(updateHelper, number);
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {number}: structure");
                 CreateTables(updateHelper, v.Elements("Table"));
                 CreateViews(updateHelper, v.Elements("View"));
-                events?.OnAfter(this, number);
+                events?.OnAfter(updateHelper, number);
             })));
             var steps = GetConventionalStructureVersions().Select(s => (Version: s.Version.Version, Order: 1, Run: (Action)(() =>
             {

@@ -3,7 +3,8 @@
 // as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
 // "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it; SDO_GEOM.F is the registered function F;
 // "from dual" is dropped (SQLite selects without a table); the view USER_TRIGGERS is read from
-// sqlite_master (TRIGGER_NAME, TABLE_NAME).
+// sqlite_master (TRIGGER_NAME, TABLE_NAME); a trigger that fills a null column from a sequence before
+// insert becomes a trigger that fills it after insert with the table's highest value plus one.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -20,6 +21,8 @@ namespace Autodesk.Map.IM.Data.Provider
             sql = Regex.Replace(sql, @"\bsdo_geom\.", string.Empty, RegexOptions.IgnoreCase);
             // The SQLite database keeps no job versions: setting the session's job (JOB3.SETJOB) changes nothing.
             sql = Regex.Replace(sql, @"^\s*call\s+job3\.setjob\s*\((.*)\)\s*$", "SELECT $1", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^\s*create\s+or\s+replace\s+trigger\s+(\w+)\s+before\s+insert\s+on\s+(\w+)\s+for\s+each\s+row\s+begin\s+if\s*\(\s*:new\.(\w+)\s+is\s+null\s*\)\s*then\s+select\s+\w+\.nextval\s+into\s+:new\.\3\s+from\s+dual\s*;\s*end\s+if\s*;\s*end\s*;?\s*$",
+                "DROP TRIGGER IF EXISTS $1; CREATE TRIGGER $1 AFTER INSERT ON $2 FOR EACH ROW WHEN NEW.$3 IS NULL BEGIN UPDATE $2 SET $3 = (SELECT IFNULL(MAX($3), 0) + 1 FROM $2) WHERE rowid = NEW.rowid; END", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s+from\s+dual\b", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bUSER_TRIGGERS\b", "(SELECT UPPER(name) AS TRIGGER_NAME, UPPER(tbl_name) AS TABLE_NAME FROM sqlite_master WHERE type = 'trigger')", RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
