@@ -43,7 +43,7 @@ namespace Belderix.Host
         /// <summary>
         /// WFCONTROL [TICK "NODE/NODE/..."] NAME[=VALUE] [answers...]...: fills in the control the
         /// workflow fly-in shows: TICK ticks (or unticks) the tree node at that path of node texts,
-        /// "name=value" sets a field (a check box True/False, a list box or combo box item of that
+        /// "name=value" sets a field (a check box or radio button True/False, a list box or combo box item of that
         /// text: ticked or chosen), "name" clicks a button; the words after it that name no control
         /// answer the windows the click opens. Then prints the control and its ticked tree nodes.
         /// </summary>
@@ -75,6 +75,9 @@ namespace Belderix.Host
                     {
                         case CheckBox checkBox when value != null:
                             checkBox.Checked = bool.Parse(value);
+                            break;
+                        case RadioButton radio when value != null:
+                            radio.Checked = bool.Parse(value);
                             break;
                         case CheckedListBox list when value != null:
                             var index = list.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(value);
