@@ -230,5 +230,77 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
             Assert.Contains("Workflow fly-in shows ExportForm", output.ToString());
             Assert.Contains("Workflow fly-in title: " + Resources.AVGBSExport, output.ToString());
         }
+
+        [Fact]
+        public void DataModelUpdateBuildsTheModelWithTheChosenImplementationAndFillsTheListIDs()
+        {
+            Execute("DELETE FROM TB_SETTINGS");
+            session.Execute("DATAMODELUPDATE StructureUpdatePlugIn \"TxtBxSenderName=Geometer Muster\" ChkBxUseDelJobs=False BtnOk");
+
+            Assert.DoesNotContain(Resources.UpdateDomainValueFailedMessage, output.ToString());
+            Assert.Equal("IMPLEMENTATION=CH|SENDERNAME=Geometer Muster|USE_DEL_JOBS=False", Query("select group_concat(ITEMKEY || '=' || ITEMVALUE, '|') from (select * from TB_SETTINGS where ITEMTHEMA = 'AVGBS' order by ITEMKEY)"));
+            Assert.Equal("7.0.0", Query("select ITEMVALUE from TB_SETTINGS where ITEMTHEMA = 'DATAMODEL'"));
+            Assert.Equal(DataModel.DBResources.domainValueAVGBS_PROPERTY_TYPE_TBD_7, Query("select VALUE from AVGBS_PROPERTY_TYPE_TBD where ID = 7"));
+            // The version 1.0.0 triggers give a row without an ID the next one.
+            Execute("INSERT INTO TB_AVGBS_DEL_JOBS (JOB_ID) VALUES (9); INSERT INTO TB_AVGBS_DEL_JOBS (JOB_ID) VALUES (10)");
+            Assert.Equal("1:9,2:10", Query("select group_concat(ID || ':' || JOB_ID) from TB_AVGBS_DEL_JOBS"));
+        }
+
+        [Fact]
+        public void DataModelUpdateFromVersion101AsksOnlyForAMissingSenderName()
+        {
+            Execute("DELETE FROM TB_SETTINGS WHERE ITEMKEY = 'SENDERNAME'; INSERT INTO TB_SETTINGS VALUES ('DATAMODEL', 'BELDERIX.IM.CH.AVGBS.DataModel.StructureUpdatePlugIn', '1.0.1', 'ALL')");
+            session.Execute("DATAMODELUPDATE StructureUpdatePlugIn \"TxtBxSenderName=Nachfuehrungsgeometer\" BtnOk");
+
+            Assert.Equal("IMPLEMENTATION=CH|SENDERNAME=Nachfuehrungsgeometer", Query("select group_concat(ITEMKEY || '=' || ITEMVALUE, '|') from (select * from TB_SETTINGS where ITEMTHEMA = 'AVGBS' order by ITEMKEY)"));
+            // Version 1.0.0 (its dialog and triggers) is not run again.
+            Assert.Equal("0", Query("select count(*) from sqlite_master where type = 'trigger'"));
+        }
+
+        [Fact]
+        public void ExportFlyInExportsTheCheckedPropertiesOfTheExportList()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N") + ".xml");
+            Execute("INSERT INTO TB_AVGBS_PROP_EXPORT VALUES (1, 100, NULL, 0)");
+            try
+            {
+                session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+                session.Execute($"WFCONTROL RbtnPropLst=True BtnFilename {Quoted(file)} BtnExport OK");
+
+                Assert.Contains(Resources.ExportSuccessfully, output.ToString());
+                Assert.Contains("<Flaechenmass>812.5</Flaechenmass>", File.ReadAllText(file));
+                Assert.Equal("1", Query("select EXPORTED from TB_AVGBS_PROP_EXPORT"));
+                Assert.Equal(Path.GetDirectoryName(file), Query("select ITEMVALUE from TB_SETTINGS where ITEMKEY = 'EXPORTPATH'"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ExportFlyInExportsThePendingJobWithItsPlanAndTheAnnulledJob()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Execute("INSERT INTO TB_AVGBS_DEL_JOBS VALUES (3, 9, '1240', 'ZH0200000042', 'Mutation zurueckgezogen', 0)");
+            try
+            {
+                session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+                session.Execute($"WFCONTROL RbtnPendingJob=True CmbBxPendingJobs=1234 BtnFilename {Quoted(Path.Combine(folder, "mut.xml"))} TxtBxMapFilename=plan.pdf BtnExport OK");
+                session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+                session.Execute($"WFCONTROL RbtnDelJob=True BtnFilename {Quoted(Path.Combine(folder, "del.xml"))} BtnExport OK");
+
+                var xml = File.ReadAllText(Path.Combine(folder, "mut.xml"));
+                Assert.Contains("<DateinamePlan>plan.pdf</DateinamePlan>", xml);
+                Assert.Contains("<NBIdent>ZH0200000042</NBIdent>", xml);
+                Assert.Contains("<Nummer>1240</Nummer>", File.ReadAllText(Path.Combine(folder, "del.xml")));
+                Assert.Equal("1", Query("select EXPORTED from TB_AVGBS_DEL_JOBS"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
