@@ -234,12 +234,13 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         [Fact]
         public void DataModelUpdateBuildsTheModelWithTheChosenImplementationAndFillsTheListIDs()
         {
-            Execute("DELETE FROM TB_SETTINGS");
+            Execute("DELETE FROM TB_SETTINGS; DROP TABLE LM_OW_PROPERTY; CREATE TABLE LM_OW_PROPERTY (FID INTEGER PRIMARY KEY, PROPERTY_NUMBER TEXT)");
             session.Execute("DATAMODELUPDATE StructureUpdatePlugIn \"TxtBxSenderName=Geometer Muster\" ChkBxUseDelJobs=False BtnOk");
 
             Assert.DoesNotContain(Resources.UpdateDomainValueFailedMessage, output.ToString());
             Assert.Equal("IMPLEMENTATION=CH|SENDERNAME=Geometer Muster|USE_DEL_JOBS=False", Query("select group_concat(ITEMKEY || '=' || ITEMVALUE, '|') from (select * from TB_SETTINGS where ITEMTHEMA = 'AVGBS' order by ITEMKEY)"));
             Assert.Equal("7.0.0", Query("select ITEMVALUE from TB_SETTINGS where ITEMTHEMA = 'DATAMODEL'"));
+            Assert.Equal("2", Query("select count(*) from pragma_table_info('LM_OW_PROPERTY') where name like 'AVGBS_AREA_ADJUST%'"));
             Assert.Equal(DataModel.DBResources.domainValueAVGBS_PROPERTY_TYPE_TBD_7, Query("select VALUE from AVGBS_PROPERTY_TYPE_TBD where ID = 7"));
             // The version 1.0.0 triggers give a row without an ID the next one.
             Execute("INSERT INTO TB_AVGBS_DEL_JOBS (JOB_ID) VALUES (9); INSERT INTO TB_AVGBS_DEL_JOBS (JOB_ID) VALUES (10)");

@@ -2,7 +2,7 @@
 // data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
 // <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /><Row COLUMN="value" ... /></Table></DataModel>) where the
-// document lacks them and runs, in order, the version steps above the version the document has of
+// document lacks them (a table that is there gets the columns it lacks) and runs, in order, the version steps above the version the document has of
 // the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code). The file's
 // <Version Number="1.0.0"><Table .../></Version> elements are structure versions: their tables are
 // created in version order among the steps, with the version's Before/AfterStructureUpdate events.
@@ -108,6 +108,7 @@ namespace Autodesk.Map.IM.Update
         {
             foreach (var table in tables)
             {
+                AddMissingColumns(updateHelper, table);
                 var columns = table.Elements("Column").Select(c => $"\"{(string)c.Attribute("Name")}\" {(string)c.Attribute("Type")}");
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
                 InsertRows(updateHelper, table);
