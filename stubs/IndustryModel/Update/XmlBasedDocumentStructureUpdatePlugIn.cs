@@ -149,7 +149,7 @@ namespace Autodesk.Map.IM.Update
             })));
             var steps = GetConventionalStructureVersions().Select(s => (Version: s.Version.Version, Order: 1, Run: (Action)(() =>
             {
-                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {s.Version}: {s.Description}");
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {s.Version}: {s.Commentary}");
                 s.Update(updateHelper);
             })));
             foreach (var step in structureVersions.Concat(steps).Where(s => s.Version > installed).OrderBy(s => s.Version).ThenBy(s => s.Order).ToList())
