@@ -284,11 +284,12 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "plan.pdf"), string.Empty);
             Execute("INSERT INTO TB_AVGBS_DEL_JOBS VALUES (3, 9, '1240', 'ZH0200000042', 'Mutation zurueckgezogen', 0)");
             try
             {
                 session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
-                session.Execute($"WFCONTROL RbtnPendingJob=True CmbBxPendingJobs=1234 BtnFilename {Quoted(Path.Combine(folder, "mut.xml"))} TxtBxMapFilename=plan.pdf BtnExport OK");
+                session.Execute($"WFCONTROL RbtnPendingJob=True CmbBxPendingJobs=1234 BtnFilename {Quoted(Path.Combine(folder, "mut.xml"))} BtnMapFilename {Quoted(Path.Combine(folder, "plan.pdf"))} BtnExport OK");
                 session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
                 session.Execute($"WFCONTROL RbtnDelJob=True BtnFilename {Quoted(Path.Combine(folder, "del.xml"))} BtnExport OK");
 
@@ -302,6 +303,38 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void ExportFlyInExportsThePropertiesThePropertyFormFilters()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                // The fly-in opens in filter mode on the live job; the filter is the one of the opened property form.
+                session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+                session.Execute("WFCONTROL BtnPropAttrDlg");
+                session.Execute("FORM LM_OW_PROPERTY 100");
+                session.Execute($"WFCONTROL BtnPropFilter BtnFilename {Quoted(file)} BtnExport OK");
+
+                var xml = File.ReadAllText(file);
+                Assert.Contains("<Nummer>100</Nummer>", xml);
+                Assert.DoesNotContain("<Nummer>101</Nummer>", xml);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ExportFlyInExitHidesThePanelAndKeepsTheSettings()
+        {
+            session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
+            session.Execute("WFCONTROL ChkBxExpDepProperties=False BtnExit");
+
+            Assert.Null(session.WorkflowSupport.WorkflowExplorerFlyIn.Control);
+            Assert.Equal("False", Query("select ITEMVALUE from TB_SETTINGS where ITEMKEY = 'EXP_DEPENDENT_PROPERTIES'"));
         }
     }
 }
