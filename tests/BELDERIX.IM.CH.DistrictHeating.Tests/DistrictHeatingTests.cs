@@ -171,16 +171,129 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         }
 
         [Fact]
-        public void CreationDateRuleStampsNewFeaturesWhenTheModulesSettingSwitchesItOn()
+        public void SaveDatePageSwitchesTheCreationDateOfNewFeaturesOn()
         {
-            var settings = BELDERIX.IM.API.FeatureRules.DateSavingSettings.GetInstance("dh");
-            session.Document.Settings.Write("dh", settings.DateCreationAutoSetEnabledKey, Autodesk.Map.IM.Settings.Dependency.Config, "True");
-            settings.LoadSetting(session.Document);
+            // The host makes the page writeable for a user who may change the document's settings.
+            session.UseOptionPage(new OptionPageSaveDate { Document = session.Document, IsWriteable = true }, new[] { "dateCreationCheckBox=True" });
             var feeder = Connection.FeatureClasses["DH_FEEDER"].GetFeature(1);
 
             new DateCreationFeatureRule { Connection = Connection }.GB_Insert_DateCreation_BI(new[] { new FeatureCancelEventArgs(feeder) }, "DATE_CREATION");
 
+            Assert.Contains("Option page Automatic field calculation", output.ToString());
             Assert.False(feeder.Attributes["DATE_CREATION"].IsDBNull);
+        }
+
+        [Fact]
+        public void InterlisPageStoresTheOidTypeAndPrefix()
+        {
+            session.UseOptionPage(new OptionPageIli2 { Document = session.Document }, new[] { "oidTypeComboBox=STANDARDOID", "prefixTextBox=CH1234AB" });
+
+            Assert.Contains("Option page ili2 Options", output.ToString());
+            Assert.Contains("Options saved", output.ToString());
+            Assert.True(new BELDERIX.IM.API.Interlis2OID.Ili2OidChecker().GetAndCheckOidTypeAndPrefix(session.Document.Settings, out _, out var prefix));
+            Assert.Equal("CH1234AB", prefix);
+        }
+
+        [Fact]
+        public void ReportPageStoresItsHeaderRows()
+        {
+            var logo = Path.Combine(folder, "logo.png");
+            using (var bitmap = new System.Drawing.Bitmap(300, 60))
+            {
+                bitmap.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            }
+
+            session.UseOptionPage(new OptionPageReport { Document = session.Document }, new[] { "ReOpHeaRow01=Fernwaerme", "LogoPath=" + logo });
+
+            Assert.Contains("Option page District heating", output.ToString());
+            Assert.Equal("Fernwaerme", session.Document.Settings.ReadString("BELDERIX.Reports.Options", "ReOpHeaRow01", Autodesk.Map.IM.Settings.Dependency.ALL));
+        }
+
+        [Fact]
+        public void PointFormCopiesTheHeightOfItsPointAndCalculatesThePipeAxisBelowIt()
+        {
+            UtilityTables();
+            Sql(@"ALTER TABLE DH_ARMATURE ADD COLUMN HEIGHT_PIPE_TOP REAL;
+                  ALTER TABLE DH_ARMATURE ADD COLUMN HEIGHT_PIPE_AXIS REAL;
+                  ALTER TABLE DH_PIPE ADD COLUMN DIAMETER_OUTSIDE REAL;
+                  UPDATE DH_PIPE SET DIAMETER_OUTSIDE = 200;
+                  CREATE TABLE DH_CONN (FID INTEGER PRIMARY KEY, FID_FROM INTEGER, F_CLASS_ID_FROM INTEGER, FID_TO INTEGER, F_CLASS_ID_TO INTEGER);
+                  INSERT INTO DH_CONN VALUES (901, 701, 0, 510, 20);
+                  CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT);
+                  INSERT INTO TB_DICTIONARY VALUES (20, 'DH_LINE');");
+            Connection.LoadMetaTables(true);
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_ARMATURE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$APIBTNCOPYZTO" });
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhArmatureDialogPlugin() }, new[] { 601L }, new[] { "$APIBTNCOPYZTO", "&DH calculations/Pipe axis" });
+
+            // The point's height 400.5 is the pipe's top; its axis lies half of the 200 mm pipe lower.
+            Assert.Equal("400.5|400.4", Scalar("SELECT HEIGHT_PIPE_TOP || '|' || ROUND(HEIGHT_PIPE_AXIS, 3) FROM DH_ARMATURE WHERE FID = 601"));
+        }
+
+        [Fact]
+        public void NetworkAreaButtonLinksTheAreaPickedInTheMapButNoneWhereAreasOverlap()
+        {
+            Sql(@"CREATE TABLE DH_HYDRAULIC_NODE (FID INTEGER PRIMARY KEY, FID_NETWORK_AREA INTEGER); INSERT INTO DH_HYDRAULIC_NODE VALUES (330, NULL);
+                  INSERT INTO DH_NETWORK_AREA (FID, NAME, GEOM) VALUES (102, 'Inner south', 'POLYGON ((12 2, 18 2, 18 8, 12 8, 12 2))');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_HYDRAULIC_NODE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$APISELECTNETWORKAREA" });
+
+            using (new DialogAnswerer(output))
+            {
+                session.ShowForm(dialog, new DialogPlugIn[] { new DhHydraulicNodeDialogPlugin() }, new[] { 330L }, new[] { "$APISELECTNETWORKAREA", "5,5", "$APISELECTNETWORKAREA", "15,5" });
+            }
+
+            Assert.Equal("100", Scalar("SELECT FID_NETWORK_AREA FROM DH_HYDRAULIC_NODE WHERE FID = 330"));
+            Assert.Contains("The selected point lies on the boundary of 2 or more pressure zones.", output.ToString());
+        }
+
+        [Fact]
+        public void PipeDamageFormLinksThePipeOfThePickedLineAndOpensItsForm()
+        {
+            UtilityTables();
+            Sql("CREATE TABLE DH_PIPE_DAMAGE (FID INTEGER PRIMARY KEY, FID_PIPE INTEGER); INSERT INTO DH_PIPE_DAMAGE VALUES (850, NULL);");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_PIPE_DAMAGE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
+            dialog.Controls.Add(new ApiControl { Name = "$APIBTNOPENFORM" });
+
+            // The line of pipe 501, then a point of an armature (no pipe).
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDamageDialogPlugin() }, new[] { 850L }, new[] { "$APIBTNSELECTINMAP", "510", "$APIBTNSELECTINMAP", "701", "$APIBTNOPENFORM" });
+
+            Assert.Equal("501", Scalar("SELECT FID_PIPE FROM DH_PIPE_DAMAGE WHERE FID = 850"));
+            Assert.Equal(501, session.Document.Dialogs.Item(Connection.FeatureClasses["DH_PIPE"]).Record.Fid());
+        }
+
+        [Fact]
+        public void SiteDamageFormLinksTheSiteOfAPickedSiteSurfaceOnly()
+        {
+            Sql(@"CREATE TABLE DH_SITE_DAMAGE (FID INTEGER PRIMARY KEY, FID_SITE INTEGER); INSERT INTO DH_SITE_DAMAGE VALUES (860, NULL);
+                  UPDATE DH_FEEDER SET FID_SITE = 301 WHERE FID = 1;");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SITE_DAMAGE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
+
+            // The main surface 310 of site 300, then feeder 1 (no site surface, though it names site 301).
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSiteDamageDialogPlugin() }, new[] { 860L }, new[] { "$APIBTNSELECTINMAP", "310", "$APIBTNSELECTINMAP", "1" });
+
+            Assert.Equal("300", Scalar("SELECT FID_SITE FROM DH_SITE_DAMAGE WHERE FID = 860"));
+        }
+
+        [Fact]
+        public void SegmentSurfaceFormLinksTheSegmentOfAPickedSegmentLine()
+        {
+            UtilityTables();
+            Sql(@"CREATE TABLE DH_STR_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES DH_SEGMENT(FID));
+                  CREATE TABLE DH_SEGMENT_SURFACE (FID INTEGER PRIMARY KEY, FID_SEGMENT INTEGER);
+                  INSERT INTO TB_UTILITY VALUES ('DH_STR', 'DH_STR_LINE', 'DH_STR_POINT');
+                  INSERT INTO DH_SEGMENT VALUES (401, 'S1');
+                  INSERT INTO DH_STR_LINE VALUES (410, 'LINESTRING (0 0, 10 0)', 401);
+                  INSERT INTO DH_SEGMENT_SURFACE VALUES (870, NULL);");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SEGMENT_SURFACE"]);
+            dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSEGMENT" });
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSegmentSurfaceDialogPlugin() }, new[] { 870L }, new[] { "$DHMAPSELECTSEGMENT", "410" });
+
+            Assert.Equal("401", Scalar("SELECT FID_SEGMENT FROM DH_SEGMENT_SURFACE WHERE FID = 870"));
         }
 
         [Fact]
