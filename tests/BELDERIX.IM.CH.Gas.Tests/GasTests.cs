@@ -254,6 +254,24 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void UserRulesStampTheUserAsTheGasAutofieldsPageSays()
+        {
+            Sql("ALTER TABLE GA_PI_PIPE ADD COLUMN USER_CREATION TEXT; ALTER TABLE GA_PI_PIPE ADD COLUMN USER_MODIFICATION TEXT");
+            Connection.LoadMetaTables(true);
+            using (var page = new OptionPageSaveDate { Document = session.Document, IsWriteable = true })
+            {
+                session.UseOptionPage(page, new[] { "userCreationCheckBox=True", "userModificationCheckBox=False" });
+            }
+            var pipe = Connection.FeatureClasses["GA_PI_PIPE"].CreateFeature();
+
+            new UserCreationFeatureRule { Connection = Connection }.GB_Insert_UserCreation_BI(new[] { new FeatureCancelEventArgs(pipe) }, "USER_CREATION");
+            new UserModificationFeatureRule { Connection = Connection }.GB_Insert_UserModification_BIBU(new[] { new FeatureCancelEventArgs(pipe) }, "USER_MODIFICATION");
+
+            Assert.Equal(Environment.UserName, pipe.Attributes["USER_CREATION"].ValueString);
+            Assert.True(pipe.Attributes["USER_MODIFICATION"].IsDBNull);
+        }
+
+        [Fact]
         public void WorkflowsDigitizeAPressureZoneAndAPipeWithItsAttributeFeature()
         {
             Assert.True(session.Execute("WORKFLOW wfCreatePressurezone \"40,0;50,0;50,10;40,10\""));
@@ -274,6 +292,34 @@ namespace BELDERIX.IM.CH.Gas.Tests
 
             Assert.Equal(new[] { "POINT (3 1):100" }, Rows("SELECT GEOM || ':' || FID_PIPE FROM GA_PI_DAMAGE"));
             Assert.Contains(Resources.wfMsgDamageNotOnAPipe, output.ToString());
+        }
+
+        [Fact]
+        public void LoggerWorkflowDigitizesLoggersUntilTheUserStopsAndNeedsTheLoggerClass()
+        {
+            RunWithAnswers(Workflows().CreateLogger, "2,2");
+            Assert.Contains(Resources.wfMsgErrorDataModelInvalid, output.ToString());
+            Sql("CREATE TABLE GA_MI_LOGGER (FID INTEGER PRIMARY KEY, GEOM POINT, FID_LINE INTEGER, FID_POINT INTEGER); INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (9, 'GA_MI_LOGGER')");
+            Connection.LoadMetaTables(true);
+
+            RunWithAnswers(Workflows().CreateLogger, "2,2", "3,4");
+
+            Assert.Equal(new[] { "POINT (2 2)", "POINT (3 4)" }, Rows("SELECT GEOM || '' FROM GA_MI_LOGGER ORDER BY FID"));
+        }
+
+        [Fact]
+        public void SpreadWorkflowOpensTheArmatureOfThePickedPointAndRefusesAnotherPoint()
+        {
+            Sql(@"CREATE TABLE GA_PO_AR_ARMATURE (FID INTEGER PRIMARY KEY, GEOM UTILITYFEATURE, ID_TYPE INTEGER); INSERT INTO GA_PO_AR_ARMATURE VALUES (800, NULL, 14);
+                  INSERT INTO GA_POINT VALUES (401, 'POINT (7 1)', 800, 10, NULL);
+                  INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (10, 'GA_PO_AR_ARMATURE')");
+            Connection.LoadMetaTables(true);
+
+            RunWithAnswers(Workflows().SpreadNetworkPoints, "401");
+            RunWithAnswers(Workflows().SpreadNetworkPoints, "400");
+
+            Assert.Equal(new[] { 800L }, session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PO_AR_ARMATURE"]).Record.Fids);
+            Assert.Contains(Resources.wfSPMsgSelectArmature, output.ToString());
         }
 
         [Fact]
