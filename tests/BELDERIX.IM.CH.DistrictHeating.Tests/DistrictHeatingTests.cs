@@ -424,8 +424,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
                 new BELDERIX.IM.CH.DistrictHeating.DataModel.StructureUpdatePlugIn().Update(updateHelper);
             }
 
-            Assert.Equal("1", Scalar("SELECT COUNT(*) FROM sqlite_master WHERE name = 'DH_PIPE_ILI2OID'"));
-            Assert.Contains(updateHelper.Messages, m => m.Value == "ILI2-OID Index für 'DH_FEEDER' konnte nicht erstellt werden.");
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM sqlite_master WHERE name IN ('DH_PIPE_ILI2OID', 'DH_FEEDER_ILI2OID')"));
             Assert.Equal(new[] { "GBDH_ACQUISITION|", "SegmentCreation|GBDH_ACQUISITION", "SiteCreation|GBDH_ACQUISITION", "dhCreateGeneralization|GBDH_ACQUISITION", "waFindNonSplitPointOnPipe|" },
                 Rows("SELECT w.NAME || '|' || IFNULL(p.NAME, '') FROM TB_WORKFLOW w LEFT JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT ORDER BY w.ID"));
             Assert.Equal(new[] { "DH_SITE_LINE|DH_SITE", "DH_SITE_POINT|DH_SITE", "DH_SITE_POLYGON|DH_SITE" }, Rows("SELECT F_TABLE_NAME || '|' || DIALOG_TABLE_NAME FROM TB_GN_INFO_REDIRECT WHERE INFO_FILTER LIKE 'FID in (select FID_SITE from %' ORDER BY 1"));
