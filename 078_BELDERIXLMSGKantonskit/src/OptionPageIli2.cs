@@ -1,5 +1,4 @@
 using BELDERIX.IM.API.Interlis2;
-using Autodesk.Map.IM.Config.OptionForms;
 
 namespace BELDERIX.LM.SG.Kantonskit
 {

@@ -5,7 +5,7 @@ using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows;
 using BELDERIX.IM.API.ObjectWorkflows.FeatureChecks;
-using Autodesk.Map.IM.Data.Workflow;
+using static Autodesk.Map.IM.Data.Workflow;
 using BELDERIX.LM.SG.Kantonskit.Properties;
 
 namespace BELDERIX.LM.SG.Kantonskit

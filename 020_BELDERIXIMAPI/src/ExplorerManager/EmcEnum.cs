@@ -16,6 +16,8 @@ namespace BELDERIX.IM.API.ExplorerManager
             TransactionBlock = 3,
             /// <summary>Every profile of the file is created anew (033's name).</summary>
             Complete = 4,
+            /// <summary>Updates every profile of the file: an existing one is replaced, as OverrideExists does.</summary>
+            Update = OverrideExists,
             All = MANDT
         }
     }

@@ -7,8 +7,6 @@ using Autodesk.Map.IM.Map;
 using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
-using Autodesk.Map.IM.UI.Workflows;
-using Autodesk.Map.IM.UI.Workflows.Events;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using System.IO;
 
@@ -18,7 +16,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Options
 	/// Option page that stores the job map renderer config path and the AVGBS sender name per
 	/// document, and shows the EGRID prefix and ID range read-only.
 	/// </summary>
-	public class DocOptionsKKSettings : DocumentOptionPage
+	public class DocOptionsKKSettings : Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage
 	{
 		private const string MenueTitle		 = "KK: Einstellungen";
 

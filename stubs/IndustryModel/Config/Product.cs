@@ -44,6 +44,8 @@ namespace Autodesk.Map.IM.Config
         Kantonskit,
         Respond,
         MapPublish,
+        OWanywhere,
+        OwProductLine,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,

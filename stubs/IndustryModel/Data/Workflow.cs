@@ -26,6 +26,7 @@ namespace Autodesk.Map.IM.Data
             Both,
             Application,
             StandAlone,
+            All,
             AtClient = Client,
             AtServer = Server,
         }

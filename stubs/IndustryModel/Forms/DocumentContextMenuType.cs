@@ -27,6 +27,8 @@ namespace Autodesk.Map.IM.Forms
         Map,
         JobMngrAllJobsPanel,
         TOCContext,
+        JobOverviewTask_1000,
+        ProjectMapTabMap,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

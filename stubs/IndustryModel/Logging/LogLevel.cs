@@ -10,5 +10,6 @@ namespace Autodesk.Map.IM.Logging
         Information,
         Warn,
         INF,
+        LowPriority,
     }
 }

@@ -24,5 +24,6 @@ namespace Autodesk.Map.IM.Update
         JOBTOOL,
         GeneralDataModels,
         Electric,
+        Individual,
     }
 }

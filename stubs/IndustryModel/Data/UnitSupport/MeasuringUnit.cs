@@ -20,6 +20,8 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Millimeter,
         Second,
         Ar,
+        Kilometer,
+        SquareKilometer,
         CubicMetre_M3 = 100,
         Meters = METERS,
         Metre_M = Meter,
