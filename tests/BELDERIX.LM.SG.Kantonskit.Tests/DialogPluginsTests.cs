@@ -66,6 +66,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
             ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
+            Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());
         }
 
         [Fact]

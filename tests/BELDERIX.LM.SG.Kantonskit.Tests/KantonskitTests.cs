@@ -161,6 +161,32 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
             Assert.Contains("txBo_AVGBS_Sender = AVGBS-Erweiterung nicht aktiviert", output.ToString());
         }
 
+        [Fact]
+        public void OidPageWritesTheTypeAndPrefixOfTheDocument()
+        {
+            session.Execute("OPTIONS OptionPageIli2 oidTypeComboBox=STANDARDOID prefixTextBox=ch1234sg");
+
+            Assert.Equal("STANDARDOID|ch1234sg", session.Document.Settings.ReadString("BELDERIX.Interlis2.OID", "OidType", Autodesk.Map.IM.Settings.Dependency.ALL)
+                + "|" + session.Document.Settings.ReadString("BELDERIX.Interlis2.OID", "OidPrefix", Autodesk.Map.IM.Settings.Dependency.ALL));
+        }
+
+        [Fact]
+        public void ReportPageSavesTheHeaderOnlyWithAValidLogo()
+        {
+            var logo = Path.Combine(Path.GetTempPath(), $"sg-{Guid.NewGuid():N}.png");
+            using (var image = new System.Drawing.Bitmap(200, 60))
+            {
+                image.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            session.Execute("OPTIONS OptionPageReport ReOpHeaRow01=Kanton LogoPath=/no/logo.png OK");
+            session.Execute($"OPTIONS OptionPageReport ReOpHeaRow01=St.Gallen LogoPath={logo}");
+            File.Delete(logo);
+
+            Assert.Contains("Option page KK: Berichsteeinstellungen", output.ToString());
+            Assert.Contains("Option page kept open", output.ToString());
+            Assert.Equal(new[] { "St.Gallen" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMVALUE LIKE '%Kanton%' OR ITEMVALUE = 'St.Gallen'"));
+        }
+
         /// <summary>The LM CH data model (2.9.2) in the list of updates.</summary>
         private class LandChModel : DocumentStructureUpdatePlugIn
         {
