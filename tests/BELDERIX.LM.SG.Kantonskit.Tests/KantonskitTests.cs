@@ -38,6 +38,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
 
         public void Dispose()
         {
+            System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList().ForEach(f => f.Dispose());
             session.Stop();
             Connection.Dispose();
             File.Delete(file);
@@ -91,6 +92,22 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
 
             Assert.Contains("Deleted LM_AD_MUTPERIMETER 5", output.ToString());
             Assert.Contains("Message (LowPriority): ", output.ToString());
+        }
+
+        [Fact]
+        public void OidRulesStampNewFeaturesUpToTheFirstMissingClass()
+        {
+            Execute(@"CREATE TABLE LM_AD_CANTON_BOUNDARY (FID INTEGER PRIMARY KEY, NAME TEXT, ILI2_OID TEXT);
+                      CREATE TABLE LM_AD_COUNTRY_BOUNDARY (FID INTEGER PRIMARY KEY, NAME TEXT, ILI2_OID TEXT);
+                      INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, F_CLASS_TYPE) VALUES (20, 'LM_AD_CANTON_BOUNDARY', 'F'), (21, 'LM_AD_COUNTRY_BOUNDARY', 'F');");
+            session.Execute("OPTIONS OptionPageIli2 oidTypeComboBox=STANDARDOID prefixTextBox=CH1234SG");
+            CreateOrReplaceObjectRules.CreateRules(new DocumentStructure(Connection));
+
+            session.Execute("INSERT LM_AD_CANTON_BOUNDARY NAME=SG");
+            session.Execute("INSERT LM_AD_COUNTRY_BOUNDARY NAME=CH");
+
+            Assert.Matches("^CH1234SG.{8}$", Rows("SELECT ILI2_OID FROM LM_AD_CANTON_BOUNDARY")[0]);
+            Assert.Equal(new[] { "" }, Rows("SELECT COALESCE(ILI2_OID, '') FROM LM_AD_COUNTRY_BOUNDARY"));
         }
 
         [Fact]
