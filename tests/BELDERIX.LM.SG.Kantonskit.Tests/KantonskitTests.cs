@@ -111,6 +111,43 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         }
 
         [Fact]
+        public void ExplorerProfilesOfTheTemplateFolderAreImportedOnOracleDocuments()
+        {
+            var template = Path.Combine(Path.GetTempPath(), $"sg-template-{Guid.NewGuid():N}");
+            var key = new BELDERIX.IM.API.DataModel.DataModelRegHelper("BELDERIX Cantonskit SG").ProductTemplateRegPath;
+            var update = new DocumentStructure(Connection);
+            try
+            {
+                using (var templateKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                {
+                    templateKey.SetValue("Template", template);
+                }
+                var folder = new BELDERIX.IM.API.DataModel.DataModelRegHelper("BELDERIX Cantonskit SG").GetExplorerManagerPath();
+                Directory.CreateDirectory(folder);
+                var version = new System.Resources.ResourceManager("BELDERIX.IM.API.Properties.Resources", typeof(BELDERIX.IM.API.ExplorerManager.EmcController).Assembly).GetString("EmcXMLFileVersion");
+                File.WriteAllText(Path.Combine(folder, "LMSG_ExplorerManager.emc"), $@"<ExplorerProfileConfigFile Version=""{version}""><Profile><Name>Kantonskit SG</Name>
+<TreeGroupDefs><TreeGroupDef><ID>7</ID><DefID>3</DefID><Prio>1</Prio></TreeGroupDef></TreeGroupDefs>
+<TreeItems><TreeItem><GroupDefID>7</GroupDefID><ItemType>FeatureClass</ItemType><Name>LM_AD_MUTPERIMETER</Name><Key>1</Key><Caption>Perimeter</Caption><CategoryID>0</CategoryID><StatementID>0</StatementID><NodeTypes><NodeType>Feature</NodeType></NodeTypes></TreeItem></TreeItems>
+</Profile></ExplorerProfileConfigFile>");
+                Execute("CREATE TABLE TB_EXPLORER_NODETYPE (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_EXPLORER_NODETYPE VALUES (4, 'Feature')");
+
+                ImportsExplorerManager.Import(update);
+                Assert.Empty(update.Messages);
+                session.Execute("ORACLESCHEMA SG");
+                ImportsExplorerManager.Import(update);
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
+                Directory.Delete(template, true);
+            }
+
+            Assert.Equal(new[] { "Kantonskit SG" }, Rows("SELECT NAME FROM TB_EXPLORER_GROUP"));
+            Assert.Equal(new[] { "9|LM_AD_MUTPERIMETER" }, Rows("SELECT KEY || '|' || CAPTION FROM TB_EXPLORER_ITEM"));
+            Assert.Contains(update.Messages, m => m.Value == "Imports Explorer Manager Info Message Success");
+        }
+
+        [Fact]
         public void TopologySettingsNeedTheLiveControlAndOpenJobStates()
         {
             Execute("DELETE FROM TB_JOB_STATE WHERE NAME = 'Öffnen'");
