@@ -14,9 +14,9 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// DOCADMIN PAGE [TICK "NODE/NODE/..."]... [BUTTON answers...]...: opens the document
+        /// DOCADMIN PAGE [RESET] [TICK "NODE/NODE/..."]... [BUTTON answers...]...: opens the document
         /// administration page of that class, ticks (or unticks) the tree nodes at those paths of
-        /// node texts, clicks the named buttons and prints the page's trees.
+        /// node texts, clicks the named buttons and prints the page's trees and messages.
         /// </summary>
         [HostAction("DOCADMIN")]
         public void ShowDocumentAdminPage(IList<string> words)
@@ -42,7 +42,7 @@ namespace Belderix.Host
             output.WriteLine($"Administration page {page.MenuItemText}");
             for (var i = 0; i < words.Count; i++)
             {
-                if (UseAdminPageTool(page, words, ref i) || SelectListRow(page, words, ref i) || UseAdminPageControl(page, words, ref i))
+                if (ResetAdminPage(page, words, i) || UseAdminPageTool(page, words, ref i) || SelectListRow(page, words, ref i) || UseAdminPageControl(page, words, ref i))
                 {
                     continue;
                 }
@@ -68,6 +68,7 @@ namespace Belderix.Host
             {
                 PrintCheckedNodes(tree.Nodes, "  ");
             }
+            PrintPageMessages(page);
         }
 
         private void PrintCheckedNodes(System.Windows.Forms.TreeNodeCollection nodes, string indent)

@@ -15,7 +15,7 @@ namespace Autodesk.Map.IM.Data
             Identifier = new Provider.ConnectionIdentifier.SQLite { FileName = sqliteFile };
             Database = new SqliteConnection("Data Source=" + DataSource);
             Database.Open();
-            TBSysConnection = Sys.SysConnection.SignedIn(Environment.UserName);
+            TBSysConnection = Sys.SysConnection.SignedIn(Environment.UserName, Database);
         }
 
         /// <summary>A connection to the document database the identifier names; it opens with <see cref="Provider.Connection.Open"/>.</summary>

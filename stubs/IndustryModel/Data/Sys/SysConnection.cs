@@ -26,6 +26,14 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>The system connection of a document opened by the host, signed in as the user.</summary>
         internal static SysConnection SignedIn(string user) => new SysConnection(null) { selectedUser = user };
 
+        /// <summary>
+        /// The system connection of a document the host opens on a SQLite file, signed in as the
+        /// user: the document's own file plays the system database's list of documents (TB_DOCUMENTS).
+        /// </summary>
+        internal static SysConnection SignedIn(string user, Mono.Data.Sqlite.SqliteConnection documentsDatabase) => new SysConnection(null) { selectedUser = user, documentsDatabase = documentsDatabase };
+
+        private Mono.Data.Sqlite.SqliteConnection documentsDatabase;
+
         public string ConnectionString => Database?.ConnectionString;
 
         private readonly Users users = new Users();
@@ -69,7 +77,7 @@ namespace Autodesk.Map.IM.Data.Sys
             return rows;
         }
         /// <summary>The industry models of the system database.</summary>
-        public Documents Documents => new Documents(Database);
+        public Documents Documents => new Documents(Database ?? documentsDatabase);
 
         /// <summary>Whether the signed-in user is the installation's system user (TBSYS), or the signed-in user (else the machine's) is an administrator of it.</summary>
         public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase) || Users[selectedUser ?? Environment.UserName]?.IsAdmin == true;
