@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using BELDERIX.IM.LM.Landreallocation.DialogPlugins;
 using Belderix.Host;
 using Mono.Data.Sqlite;
@@ -17,15 +18,12 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
         private readonly string file = Path.Combine(Path.GetTempPath(), $"gm-{Guid.NewGuid():N}.sqlite");
+        private readonly string avFile = Path.Combine(Path.GetTempPath(), $"av-{Guid.NewGuid():N}.sqlite");
+        private const string ImportPage = "DOCADMIN BELDERIX.IM.LM.Landreallocation.DocumentAdminPage.AdminOptionPage RESET ";
 
         public LandreallocationTests()
         {
-            using (var database = new SqliteConnection("Data Source=" + file))
-            using (var stream = new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Document.sql")))
-            {
-                database.Open();
-                new SqliteCommand(stream.ReadToEnd(), database).ExecuteNonQuery();
-            }
+            RunScript(file, "Document.sql");
             session = new HostSession(output);
             session.Start(file);
             session.LoadAssemblies(new[] { typeof(GmRaFarmTurnaroundADialogPlugIn).Assembly.Location });
@@ -36,6 +34,7 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
             session.Stop();
             session.Document.Connection.Dispose();
             File.Delete(file);
+            File.Delete(avFile);
         }
 
         [Fact]
@@ -90,6 +89,55 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
             Assert.Equal(new[] { "GM_RE_FOOTNODE:", "GM_RE_V:{TB_DICTIONARY.Caption}: {FID}" },
                 Rows("SELECT F_CLASS_NAME || ':' || COALESCE(FEATURE_REPRESENTATION, '') FROM TB_DICTIONARY WHERE F_CLASS_ID IN (1, 4) ORDER BY F_CLASS_ID"));
             Assert.Contains("Landumlegung 22.0.0", output.ToString());
+        }
+
+        [Fact]
+        public void ImportPageUpdatesAndAddsTheMunicipalitysRealEstatesAndReplacesItsLines()
+        {
+            GiveTheAvDocument();
+
+            session.Execute(ImportPage + "SelectDocumentComboBox=AV SelectNbIdentComboBox=TG0001 LoadDataButton RunImportButton");
+
+            Assert.Contains("Import beendet, bitte Daten prüfen.", output.ToString());
+            Assert.Equal(new[]
+            {
+                "31|100|POLYGON ((0 0, 60 0, 60 50, 0 50, 0 0))|Import aktualisiert DATE",
+                "32|101|POLYGON ((50 0, 100 0, 100 50, 50 50, 50 0))|DATE - Import: keine Veränderung!",
+                "33|900|POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))|",
+                "34|102|POLYGON ((0 50, 50 50, 50 100, 0 100, 0 50))|Import neu DATE",
+            }, Rows("SELECT FID || '|' || LM_PROPERTY_NUMBER || '|' || GEOM || '|' || COALESCE(LM_IMPORT_HINT, '') FROM GM_REAL_ESTATE_OLD ORDER BY FID")
+                .Select(r => Regex.Replace(r, @"\d\d\.\d\d\.\d{4}-\d\d:\d\d:\d\d", "DATE")));
+            Assert.Equal(new[] { "LINESTRING (200 0, 250 0)", "LINESTRING (0 0, 60 0)", "LINESTRING (60 0, 60 50)" }, Rows("SELECT GEOM FROM GM_REAL_ESTATE_OLD_L ORDER BY FID"));
+        }
+
+        [Fact]
+        public void ImportPageLoadsNothingWithoutChoicesOrFromADocumentWithoutTheAvTables()
+        {
+            GiveTheAvDocument();
+            Rows($"INSERT INTO TB_DOCUMENTS VALUES ('GM2', '{file}')");
+
+            session.Execute(ImportPage + "LoadDataButton");
+            session.Execute(ImportPage + "SelectDocumentComboBox=GM2 SelectNbIdentComboBox=TG0001 LoadDataButton");
+
+            Assert.Contains("Clicked LoadDataButton\n  Bitte Dokument und NBIdent angeben.", output.ToString().Replace("\r", ""));
+            Assert.Contains("Clicked LoadDataButton\n  Mehrere Tabellen nicht gefunden.", output.ToString().Replace("\r", ""));
+        }
+
+        private void GiveTheAvDocument()
+        {
+            RunScript(avFile, "Av.sql");
+            Rows(new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Import.sql")).ReadToEnd()
+                + $"INSERT INTO TB_DOCUMENTS VALUES ('AV', '{avFile}');");
+        }
+
+        private static void RunScript(string database, string script)
+        {
+            using (var connection = new SqliteConnection("Data Source=" + database))
+            using (var stream = new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream(script)))
+            {
+                connection.Open();
+                new SqliteCommand(stream.ReadToEnd(), connection).ExecuteNonQuery();
+            }
         }
 
         private string[] Rows(string sql)
