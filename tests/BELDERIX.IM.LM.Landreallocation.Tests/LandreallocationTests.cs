@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using BELDERIX.IM.LM.Landreallocation.Controllers;
 using BELDERIX.IM.LM.Landreallocation.DialogPlugins;
 using Belderix.Host;
 using Mono.Data.Sqlite;
@@ -101,10 +102,10 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
             Assert.Contains("Import beendet, bitte Daten prüfen.", output.ToString());
             Assert.Equal(new[]
             {
-                "31|100|POLYGON ((0 0, 60 0, 60 50, 0 50, 0 0))|Import aktualisiert DATE",
-                "32|101|POLYGON ((50 0, 100 0, 100 50, 50 50, 50 0))|DATE - Import: keine Veränderung!",
-                "33|900|POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))|",
-                "34|102|POLYGON ((0 50, 50 50, 50 100, 0 100, 0 50))|Import neu DATE",
+                "131|100|POLYGON ((0 0, 60 0, 60 50, 0 50, 0 0))|Import aktualisiert DATE",
+                "132|101|POLYGON ((50 0, 100 0, 100 50, 50 50, 50 0))|DATE - Import: keine Veränderung!",
+                "133|900|POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))|",
+                "134|102|POLYGON ((0 50, 50 50, 50 100, 0 100, 0 50))|Import neu DATE",
             }, Rows("SELECT FID || '|' || LM_PROPERTY_NUMBER || '|' || GEOM || '|' || COALESCE(LM_IMPORT_HINT, '') FROM GM_REAL_ESTATE_OLD ORDER BY FID")
                 .Select(r => Regex.Replace(r, @"\d\d\.\d\d\.\d{4}-\d\d:\d\d:\d\d", "DATE")));
             Assert.Equal(new[] { "LINESTRING (200 0, 250 0)", "LINESTRING (0 0, 60 0)", "LINESTRING (60 0, 60 50)" }, Rows("SELECT GEOM FROM GM_REAL_ESTATE_OLD_L ORDER BY FID"));
@@ -121,6 +122,20 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
 
             Assert.Contains("Clicked LoadDataButton\n  Bitte Dokument und NBIdent angeben.", output.ToString().Replace("\r", ""));
             Assert.Contains("Clicked LoadDataButton\n  Mehrere Tabellen nicht gefunden.", output.ToString().Replace("\r", ""));
+        }
+
+        [Fact]
+        public void OldRealEstateFormListsTheMunicipalitiesItsSurfaceIntersects()
+        {
+            GiveTheAvDocument();
+            Rows(new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Intersections.sql")).ReadToEnd());
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["GM_REAL_ESTATE_OLD"]);
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new GmRealEstateOldDialogPlugIn() }, new[] { 131L }, new string[0]);
+
+            var tree = new BelderixApiControlOfT<Autodesk.Map.IM.Forms.TreeView>("$APIMUNICIPALITYTREEVIEW", dialog).GetControlOrDefault();
+            var group = tree.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Single();
+            Assert.Equal("Gemeinden", group.Text);
+            Assert.Equal(new[] { "Frauenfeld (TG0001)", "Gachnang (TG0002)" }, group.Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Select(n => n.Text));
         }
 
         private void GiveTheAvDocument()
