@@ -123,7 +123,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
             {
                 Topics topics = m_document.Connection.Topics;
                 FeatureClasses fcs = m_document.Connection.FeatureClasses;
-                Autodesk.Map.IM.Data.DAL.ISchemaInfo schemaInfo = m_document.Connection.GetSchemaInfo();
+                Autodesk.Map.IM.Data.DAL.Schema.ISchemaInfo schemaInfo = m_document.Connection.GetSchemaInfo();
                 Relations relations = m_document.Connection.Relations;
 
                 m_Model = new CIliModel(iliModel);
@@ -456,7 +456,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
         /// used instead. Example: "select * from V_ROHR where x=1" gives "V_ROHR". The lookup of
         /// "from" is case-sensitive and lowercase only.
         /// </summary>
-        private Autodesk.Map.IM.Data.DAL.Schema.ITable GetView(IliTable table, Autodesk.Map.IM.Data.DAL.ISchemaInfo iSchemaInfo)
+        private Autodesk.Map.IM.Data.DAL.Schema.ITable GetView(IliTable table, Autodesk.Map.IM.Data.DAL.Schema.ISchemaInfo iSchemaInfo)
         {
             Autodesk.Map.IM.Data.DAL.Schema.ITable view = iSchemaInfo.GetTable(table.FClassName);
 
@@ -904,7 +904,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                 status.Status = "Views [" + status.Maximum + "]";
             }
 
-            Autodesk.Map.IM.Data.DAL.ISchemaInfo schemaInfo = connection.GetSchemaInfo();
+            Autodesk.Map.IM.Data.DAL.Schema.ISchemaInfo schemaInfo = connection.GetSchemaInfo();
 
             bool bIgnoreAlreadyExisting = true;
             bool bFirstTime = true;
@@ -1438,7 +1438,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                             status.Status = "delete Views [" + status.Maximum + "]";
                         }
 
-                        Autodesk.Map.IM.Data.DAL.ISchemaInfo schemaInfo = m_document.Connection.GetSchemaInfo();
+                        Autodesk.Map.IM.Data.DAL.Schema.ISchemaInfo schemaInfo = m_document.Connection.GetSchemaInfo();
                         foreach (CIliView cieView in Views)
                         {
                             if (status != null)

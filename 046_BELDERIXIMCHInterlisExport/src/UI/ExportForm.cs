@@ -23,6 +23,9 @@ using BELDERIX.IM.CH.InterlisExport.API;
 using BELDERIX.IM.CH.InterlisExport.Properties;
 using log4net;
 using Application = Autodesk.Map.IM.Forms.Application;
+using TreeNode = System.Windows.Forms.TreeNode;
+using Dialog = Autodesk.Map.IM.ExceptionDialog.Dialog;
+using MapLogic = Autodesk.Map.IM.Map.MapLogic;
 
 namespace BELDERIX.IM.CH.InterlisExport.UI
 {

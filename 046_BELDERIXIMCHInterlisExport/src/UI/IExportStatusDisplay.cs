@@ -19,5 +19,7 @@ namespace BELDERIX.IM.CH.InterlisExport.UI
 		string CurrentTopic { get; set; }
 
 		string CurrentTable { get; set; }
+
+		void RequestCancel();
 	}
 }

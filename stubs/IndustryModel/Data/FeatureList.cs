@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Map.IM.Data
 {
-    public class FeatureList : Rows, IEnumerable<Feature>
+    public class FeatureList : Rows, IList<Feature>
     {
         private readonly List<Feature> features = new List<Feature>();
 
@@ -31,7 +31,23 @@ namespace Autodesk.Map.IM.Data
 
         public override int Count => features.Count;
 
-        public Feature this[int index] => features[index];
+        public Feature this[int index]
+        {
+            get => features[index];
+            set => features[index] = value;
+        }
+
+        public bool IsReadOnly => false;
+
+        public int IndexOf(Feature feature) => features.IndexOf(feature);
+
+        public void Insert(int index, Feature feature) => features.Insert(index, feature);
+
+        public void Clear() => features.Clear();
+
+        public bool Contains(Feature feature) => features.Contains(feature);
+
+        public void CopyTo(Feature[] array, int arrayIndex) => features.CopyTo(array, arrayIndex);
 
         /// <summary>The FIDs of the features, in list order.</summary>
         public long[] FIDs => features.Select(f => f.FID).ToArray();

@@ -101,6 +101,9 @@ namespace Autodesk.Map.IM.Data
 
         public IEnumerator<Jobs3.Job> GetEnumerator() => Read().GetEnumerator();
 
+        /// <summary>The jobs not (yet) in a final state.</summary>
+        public IEnumerable<Jobs3.Job> GetJobsNotInFinalState() => Read().Where(j => !j.IsInFinalState).ToList();
+
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -30,7 +30,25 @@ namespace Autodesk.Map.IM.Data
         /// <summary>Whether the parent is a feature class (a table with FIDs), not a domain table.</summary>
         public bool RelationBetweenFeatureClasses => ParentFeatureClass.Attributes.Contains(Feature.FidColumn);
 
-        /// <summary>The relation's id: child table and column (the stand-in keeps no relation ids).</summary>
-        public string ID => $"{ChildFeatureClass.Name}.{ChildColumnName}";
+        /// <summary>Whether the relation is in force (the stand-in's relations all are).</summary>
+        public bool Active => true;
+
+        public RelationMergeMode MergeMode => RelationMergeMode.None;
+
+        public RelationSplitMode SplitMode => RelationSplitMode.None;
+
+        /// <summary>The relation's id: the child table's number in the schema and its foreign key's number there (0 for no key).</summary>
+        public long ID
+        {
+            get
+            {
+                using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT m.rowid * 1000 + k.id FROM sqlite_master m, pragma_foreign_key_list(m.name) k WHERE m.type = 'table' AND m.name = @table COLLATE NOCASE AND k.\"from\" = @column COLLATE NOCASE", ChildFeatureClass.Connection.Database))
+                {
+                    command.Parameters.AddWithValue("@table", ChildFeatureClass.Name);
+                    command.Parameters.AddWithValue("@column", ChildColumnName);
+                    return System.Convert.ToInt64(command.ExecuteScalar() ?? 0L);
+                }
+            }
+        }
     }
 }

@@ -43,6 +43,19 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
+        /// <summary>The relations of the table: those where it is the child (child true) and those where it is the parent (parent true).</summary>
+        public IEnumerable<Relation> this[string tableName, bool child, bool parent] =>
+            System.Linq.Enumerable.Where(this, r => (child && string.Equals(r.ChildTableName, tableName, System.StringComparison.OrdinalIgnoreCase))
+                || (parent && string.Equals(r.ParentTableName, tableName, System.StringComparison.OrdinalIgnoreCase)));
+
+        /// <summary>Deletes the relation (as Delete).</summary>
+        public void Remove(Relation relation) => Delete(relation);
+
+        /// <summary>Forgets what was read: the stand-in reads the relations anew each time, so nothing is kept.</summary>
+        public void Reset()
+        {
+        }
+
         public IEnumerator<Relation> GetEnumerator()
         {
             var relations = new List<Relation>();

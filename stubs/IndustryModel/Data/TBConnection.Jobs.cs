@@ -58,7 +58,7 @@ namespace Autodesk.Map.IM.Data
                     command.Parameters.AddWithValue("@job", job.ID);
                     command.ExecuteNonQuery();
                 }
-                JobDeleted?.Invoke(this, new Events.JobEventArgs(job.ID));
+                JobDeleted?.Invoke(this, new Events.JobEventArgs(job));
             }
             JobStateChanged?.Invoke(this, new Events.JobStateEventArgs(job, state));
             return true;

@@ -10,6 +10,14 @@ namespace Autodesk.Map.IM.Events
             JobId = jobId;
         }
 
+        public JobEventArgs(Data.Jobs3.Job job) : this(job.ID)
+        {
+            Job = job;
+        }
+
         public long JobId { get; }
+
+        /// <summary>The job, when the event was raised with it.</summary>
+        public Data.Jobs3.Job Job { get; }
     }
 }

@@ -37,6 +37,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>Shows a message to the user (the stand-in host prints it).</summary>
         public void MessageBox(string prompt) => MessageBox(prompt, string.Empty);
 
+        /// <summary>Opens the help at the topic (the stand-in host prints it).</summary>
+        public void ShowHelp(string topic) => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine($"Help: {topic}");
+
         /// <summary>Runs the handler as the application's interaction with the map, with the data given.</summary>
         public void Interaction(Events.InteractionEventHandler handler, object data = null) => handler(this, new Events.InteractionEventArgs { Data = data });
 

@@ -36,6 +36,9 @@ namespace Autodesk.Map.IM.Forms
         /// <summary>The plug-ins loaded for the document.</summary>
         public PlugInList PlugIns { get; } = new PlugInList();
 
+        /// <summary>Places the form beside the host's window (the stand-in host has one screen: its centre).</summary>
+        public void LocateForm(System.Windows.Forms.Form form, bool remember) => form.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+
         /// <summary>Redraws the document's map and explorer.</summary>
         public void Refresh() => Autodesk.AutoCAD.EditorInput.Editor.Output.WriteLine("Document refreshed");
 

@@ -27,6 +27,8 @@ namespace Autodesk.Map.IM.Forms
         Map,
         JobMngrAllJobsPanel,
         TOCContext,
+        Grid,
+        Tools,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

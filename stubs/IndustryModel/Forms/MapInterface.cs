@@ -7,6 +7,7 @@ namespace Autodesk.Map.IM.Forms
         public enum ImplementedMask
         {
             ActiveForm = 1,
+            SetFocus = 2,
         }
 
         /// <summary>Whether the map window offers that part: the stand-in's offers none.</summary>

@@ -56,7 +56,11 @@ namespace Autodesk.Map.IM.Forms
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
                 }
-                if (menuType == DocumentContextMenuType.DatabaseManager)
+                if (menuType == DocumentContextMenuType.Grid)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Tools, "Tools");
+                }
+                if (menuType == DocumentContextMenuType.DatabaseManager || menuType == DocumentContextMenuType.Tools)
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");

@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.Forms
         GISModelLayersNewFeatureClassMenu,
         ImportMenu,
         EXPORT_TO_FILE,
+        Tools,
     }
 }

@@ -20,6 +20,12 @@ namespace Autodesk.Map.IM.Graphic
 
         public List<Point> Ring => Points;
 
+        /// <summary>Whether the outer ring runs clockwise (its signed area is negative).</summary>
+        public bool IsClockwise => Enumerable.Range(0, System.Math.Max(Ring.Count - 1, 0)).Sum(i => Ring[i].X * Ring[i + 1].Y - Ring[i + 1].X * Ring[i].Y) < 0;
+
+        /// <summary>Turns the outer ring's direction.</summary>
+        public void Reverse() => Ring.Reverse();
+
         /// <summary>The inner rings.</summary>
         public List<Polygon> Holes { get; } = new List<Polygon>();
 

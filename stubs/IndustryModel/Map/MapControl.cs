@@ -210,6 +210,10 @@ namespace Autodesk.Map.IM.Map
             => InsertGeometries(featureClass, featureClass.Type, prompt, singleSelection, parentFeature);
 
         /// <summary>The features of the class whose area holds the point the user picks ("x,y"); null when cancelled.</summary>
+        /// <summary>As <see cref="GetGeometricRelatedFeatures(FeatureClass)"/>; the outline's colour and pattern are not drawn.</summary>
+        public FeatureList GetGeometricRelatedFeatures(FeatureClass featureClass, short colorIndex, string patternName, double patternSpace, double patternScale) =>
+            GetGeometricRelatedFeatures(featureClass);
+
         public FeatureList GetGeometricRelatedFeatures(FeatureClass featureClass)
         {
             var point = GetPoint($"Pick a point in {featureClass.Caption}:");
@@ -239,10 +243,23 @@ namespace Autodesk.Map.IM.Map
         }
 
         /// <summary>The area answered as its "x,y;x,y..." ring (three vertices at least), or null.</summary>
-        public Graphic.Geometry GetPolygon(string prompt)
+        public Graphic.Polygon GetPolygon(string prompt)
         {
             var points = ParsePoints(Editor.NextAnswer(prompt));
             return points.Count >= 3 ? new Graphic.Polygon(points) : null;
+        }
+
+        /// <summary>The axis-parallel rectangle between two corners the user picks ("x,y" each), closed, counter-clockwise; null when cancelled.</summary>
+        public Graphic.Polygon GetRectangle(string firstPrompt, string secondPrompt)
+        {
+            var first = GetPoint(firstPrompt);
+            var second = first == null ? null : GetPoint(secondPrompt);
+            if (second == null)
+            {
+                return null;
+            }
+            double x1 = System.Math.Min(first.X, second.X), x2 = System.Math.Max(first.X, second.X), y1 = System.Math.Min(first.Y, second.Y), y2 = System.Math.Max(first.Y, second.Y);
+            return new Graphic.Polygon(new[] { new Graphic.Point(x1, y1), new Graphic.Point(x2, y1), new Graphic.Point(x2, y2), new Graphic.Point(x1, y2), new Graphic.Point(x1, y1) });
         }
 
         /// <summary>The orientation answered (in the option's unit); false when none is given.</summary>

@@ -38,5 +38,7 @@ namespace Autodesk.Map.IM.Settings
         SessionCached,
         UserOnly,
         USER = User,
+        APPLICATION = Application,
+        DOCUMENT = Document,
     }
 }

@@ -80,6 +80,9 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             }
         }
 
+        /// <summary>Whether a link of the pages after the shown (first) one is enabled.</summary>
+        public bool AreFollowingLinksEnabled() => (panel?.Links ?? Enumerable.Empty<NavigationLink>()).Skip(1).Any(l => l.IsEnabled);
+
         public void DisablePreviousNavigationLinks()
         {
             foreach (var link in panel?.Links ?? Enumerable.Empty<NavigationLink>())

@@ -105,19 +105,19 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 		public ConfigExportAutoPage()
 		{
 
-			m_ErrorIEConfigurationCreationFailed = Resources.ErrorIEConfigurationCreationFailed;
+			m_ErrorIEConfigurationCreationFailed = Properties.Resources.ErrorIEConfigurationCreationFailed;
 
-			m_IEConfigExportTitle = Resources.IEConfigExportTitle;
-			m_Interlis_Export_Configuration_Successfully = Resources.Interlis_Export_Configuration_Successfully;
+			m_IEConfigExportTitle = Properties.Resources.IEConfigExportTitle;
+			m_Interlis_Export_Configuration_Successfully = Properties.Resources.Interlis_Export_Configuration_Successfully;
 
-			m_NavigationPanel_InterlisExportConfiguration = Resources.NavigationPanel_InterlisExportConfiguration;
-			m_NavigationPanel_Action         = Resources.NavigationPanel_Action;
-			m_NavigationPanel_Action_Export   = Resources.NavigationPanel_Action_Export;
-			m_NavigationPanel_IliModel        = Resources.NavigationPanel_IliModel;
-			m_NavigationPanel_IliModelCaption = Resources.NavigationPanel_IliModelCaption;
+			m_NavigationPanel_InterlisExportConfiguration = Properties.Resources.NavigationPanel_InterlisExportConfiguration;
+			m_NavigationPanel_Action         = Properties.Resources.NavigationPanel_Action;
+			m_NavigationPanel_Action_Export   = Properties.Resources.NavigationPanel_Action_Export;
+			m_NavigationPanel_IliModel        = Properties.Resources.NavigationPanel_IliModel;
+			m_NavigationPanel_IliModelCaption = Properties.Resources.NavigationPanel_IliModelCaption;
 
-			m_DataPage_IEConfigFiles_FileBrowsePrompt = Resources.DataPage_IEConfigFiles_FileBrowsePrompt;
-			m_IliModelWasDeletedInDatabase             = Resources.IliModelWasDeletedInDatabase;
+			m_DataPage_IEConfigFiles_FileBrowsePrompt = Properties.Resources.DataPage_IEConfigFiles_FileBrowsePrompt;
+			m_IliModelWasDeletedInDatabase             = Properties.Resources.IliModelWasDeletedInDatabase;
 
 
 

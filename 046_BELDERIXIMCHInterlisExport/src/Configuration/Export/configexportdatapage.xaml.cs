@@ -136,7 +136,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 			else
 			{
 				// IE-Konfiguration soll gelöscht/entfernt werden
-				String frageIEKonfLoeschenAt = Resources.DeleteIiliModelInDatabaseReally;
+				String frageIEKonfLoeschenAt = Properties.Resources.DeleteIiliModelInDatabaseReally;
 
 				// Deleting needs an explicit Yes; any other answer blocks navigation with a
 				// validation error.
@@ -144,7 +144,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 
 				if (casheResult != MessageBoxResult.Yes)
 				{
-					validationErrors.Add(Resources.IliConfigurationAlreadyExisting);
+					validationErrors.Add(Properties.Resources.IliConfigurationAlreadyExisting);
 					return;
 
 				}
@@ -169,13 +169,13 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 			{
 				using (System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog())
 				{
-					openFileDialog.Title = Resources.TitleOpenIECFile;
+					openFileDialog.Title = Properties.Resources.TitleOpenIECFile;
 					// CheckFileExists is false so a new file name can be entered for a
 					// configuration that does not exist yet.
 					openFileDialog.ReadOnlyChecked = true;
 					openFileDialog.CheckFileExists = false;
 					openFileDialog.CheckPathExists = true;
-					openFileDialog.Filter = Resources.AllConfigurationFilesDescription;
+					openFileDialog.Filter = Properties.Resources.AllConfigurationFilesDescription;
 
 					if (openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 					{

@@ -54,16 +54,16 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     /// </summary>
     public ConfigImportAutoPage()
     {
-      m_ErrorIEConfigurationCreationFailed = Resources.ErrorIEConfigurationCreationFailed;
-      m_Interlis_Export_Configuration_Successfully = Resources.Interlis_Export_Configuration_Successfully;
-      m_creating_IEConfiguration = Resources.creating_IEConfiguration;
-      m_NavigationPanel_InterlisExportConfiguration = Resources.NavigationPanel_InterlisExportConfiguration;
-      m_NavigationPanel_Action = Resources.NavigationPanel_Action;
-      m_NavigationPanel_Action_Import = Resources.NavigationPanel_Action_Import;
-      m_DataPage_IEConfigFiles_FileBrowsePrompt = Resources.DataPage_IEConfigFiles_FileBrowsePrompt;
-      m_NavigationPanel_IliModel = Resources.NavigationPanel_IliModel;
-      m_DataPageIliModelCaption = Resources.DataPageIliModelCaption;
-      m_DataPageIliModelIecFile = Resources.DataPageIliModelIecFile;
+      m_ErrorIEConfigurationCreationFailed = Properties.Resources.ErrorIEConfigurationCreationFailed;
+      m_Interlis_Export_Configuration_Successfully = Properties.Resources.Interlis_Export_Configuration_Successfully;
+      m_creating_IEConfiguration = Properties.Resources.creating_IEConfiguration;
+      m_NavigationPanel_InterlisExportConfiguration = Properties.Resources.NavigationPanel_InterlisExportConfiguration;
+      m_NavigationPanel_Action = Properties.Resources.NavigationPanel_Action;
+      m_NavigationPanel_Action_Import = Properties.Resources.NavigationPanel_Action_Import;
+      m_DataPage_IEConfigFiles_FileBrowsePrompt = Properties.Resources.DataPage_IEConfigFiles_FileBrowsePrompt;
+      m_NavigationPanel_IliModel = Properties.Resources.NavigationPanel_IliModel;
+      m_DataPageIliModelCaption = Properties.Resources.DataPageIliModelCaption;
+      m_DataPageIliModelIecFile = Properties.Resources.DataPageIliModelIecFile;
     }
 
     #endregion Constructors
@@ -159,7 +159,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     {
       get
       {
-        return Resources.IEConfigLogFileName;
+        return Properties.Resources.IEConfigLogFileName;
       }
     }
 
@@ -170,7 +170,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     {
       get
       {
-        return Resources.IEConfigLogTemplate;
+        return Properties.Resources.IEConfigLogTemplate;
       }
     }
 
@@ -182,7 +182,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     {
       DateTime dt = DateTime.Now;
 
-      base.SetLogFilePlaceholderValue("ACTION", Resources.NavigationPanel_Action_Import);
+      base.SetLogFilePlaceholderValue("ACTION", Properties.Resources.NavigationPanel_Action_Import);
       base.SetLogFilePlaceholderValue("DOCUMENT", dataObject.Document.Name);
       base.SetLogFilePlaceholderValue("ILIMODEL", CheckForNullOrEmpty(dataObject.IliModel == null ? null : dataObject.IliModel.ModelName));
       base.SetLogFilePlaceholderValue("MODELCAPTION", dataObject.IliModelCaption);
@@ -288,7 +288,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
       this.DataObject.TaskFinished = false;
       this.Controller.HideButton("HelpButton");
       this.Controller.HideButton("NextButton");
-      this.Controller.RenameButton("CancelButton", Resources.ButtonClose);
+      this.Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
       base.InitUI();
     }
 
@@ -420,12 +420,12 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     {
       status.Minimum = 0;
       status.Value = 0;
-      status.Status = Resources.creating_IEConfiguration;
+      status.Status = Properties.Resources.creating_IEConfiguration;
 
-      string iecMessages;
+      string iecMessages = string.Empty;
       // Parses the file again at run time, as the data page only read the model name and caption
       // from it.
-      var exportConfig = ExportConfig.Deserialize(dataObject.Document, dataObject.IEConfigFile.FullName, out iecMessages);
+      var exportConfig = ExportConfig.Deserialize(dataObject.Document, dataObject.IEConfigFile.FullName, ref iecMessages);
       if (exportConfig == null)
       {
         this.AddLogTitle(dataObject);
@@ -452,7 +452,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
       // failure even if the delete returned true, and then nothing is inserted.
       if (dataObject.ModelExists)
       {
-        if (!ieConfig.DeleteModelInDatabase(out message, status) || !String.IsNullOrEmpty(message))
+        if (!ieConfig.DeleteModelInDatabase(ref message, status) || !String.IsNullOrEmpty(message))
         {
           hasMessage = true;
           this.AddLogTitle(dataObject);
@@ -463,7 +463,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
 
       // Reset so that a message from the delete step cannot be mistaken for an insert message.
       message = string.Empty;
-      bool success = ieConfig.InsertModelIntoDatabase(dataObject.IliModelCaption, out message, status);
+      bool success = ieConfig.InsertModelIntoDatabase(dataObject.IliModelCaption, ref message, status);
 
       // The header may already have been written by the delete branch; this check keeps it from
       // appearing twice.

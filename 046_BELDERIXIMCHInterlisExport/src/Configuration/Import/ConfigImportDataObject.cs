@@ -185,11 +185,11 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
           this.OnPropertyChanged("IEConfigFile");
           this.OnPropertyChanged("IEConfigFilePath");
 
-          string msg;
+          string msg = string.Empty;
           // Reads the model name and caption from the file at once so the data page can validate
           // them before the import. A file that cannot be parsed leaves the earlier values as they
           // were.
-          var ieConfig = ExportConfig.Deserialize(this.Document, this.m_IEConfigFile.FullName, out msg);
+          var ieConfig = ExportConfig.Deserialize(this.Document, this.m_IEConfigFile.FullName, ref msg);
           if (!Object.Equals(ieConfig, null))
           {
             // The caption must be set before IliModelNameIecFile, because that setter calls

@@ -103,7 +103,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
         FileInfo file = this.BrowseForConfigFile();
         if (file == null)
         {
-          validationErrors.Add(Resources.NoIEConfigFileSelected);
+          validationErrors.Add(Properties.Resources.NoIEConfigFileSelected);
           return;
         }
         else
@@ -116,14 +116,14 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
       // deleted since.
       if (this.DataObject.IEConfigFile == null || !this.DataObject.IEConfigFile.Exists)
       {
-        validationErrors.Add(Resources.NoExistIEConfigFile);
+        validationErrors.Add(Properties.Resources.NoExistIEConfigFile);
         return;
       }
 
       // An empty name means the file was not parsed or holds no model name.
       if (string.IsNullOrEmpty(this.DataObject.IliModelNameIecFile))
       {
-        validationErrors.Add(Resources.DataPageIliModelIecFileEmptyOrNotFound);
+        validationErrors.Add(Properties.Resources.DataPageIliModelIecFileEmptyOrNotFound);
         return;
       }
 
@@ -143,9 +143,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
       // means a second entry will be inserted. Both need the user's consent.
       if (modelExists)
       {
-        if (MessageBox.Show($"{Resources.IliConfigurationAlreadyExisting}\n\n{Resources.IliConfigurationWillBeReplaced}", "", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+        if (MessageBox.Show($"{Properties.Resources.IliConfigurationAlreadyExisting}\n\n{Properties.Resources.IliConfigurationWillBeReplaced}", "", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
         {
-          validationErrors.Add(Resources.IliConfigurationAlreadyExisting);
+          validationErrors.Add(Properties.Resources.IliConfigurationAlreadyExisting);
           return;
         }
       }
@@ -163,9 +163,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
 
         if (modelNameExists)
         {
-          if (MessageBox.Show($"{Resources.IliConfigurationAlreadyExisting}\n\n{Resources.IliConfigurationWillBeInsertedWithNewCaption}", "", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+          if (MessageBox.Show($"{Properties.Resources.IliConfigurationAlreadyExisting}\n\n{Properties.Resources.IliConfigurationWillBeInsertedWithNewCaption}", "", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
           {
-            validationErrors.Add(Resources.IliConfigurationAlreadyExisting);
+            validationErrors.Add(Properties.Resources.IliConfigurationAlreadyExisting);
             return;
           }
         }
@@ -186,13 +186,13 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
       {
         using (System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog())
         {
-          openFileDialog.Title = Resources.TitleOpenIECFile;
+          openFileDialog.Title = Properties.Resources.TitleOpenIECFile;
           openFileDialog.ReadOnlyChecked = true;
           // The file is not required to exist here; IEConfigFile and the later Exists check reject
           // a missing file.
           openFileDialog.CheckFileExists = false;
           openFileDialog.CheckPathExists = true;
-          openFileDialog.Filter = Resources.AllConfigurationFilesDescription;
+          openFileDialog.Filter = Properties.Resources.AllConfigurationFilesDescription;
 
           if (openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
           {

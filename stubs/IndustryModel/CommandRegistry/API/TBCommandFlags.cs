@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         Map = 8,
         NoUndo = 16,
         COMMAND = 32,
+        MapDependend = 64,
     }
 }

@@ -98,6 +98,9 @@ namespace Autodesk.Map.IM.Data.Jobs3
             }
         }
 
+        /// <summary>Whether the user may select the job: any job the document holds (the stand-in keeps no job owners, as SetSelectedJob).</summary>
+        public bool CanBeSelectedByCurrentUser => connection != null;
+
         /// <summary>Whether every topic of the job is in a final state.</summary>
         public bool IsInFinalState
         {

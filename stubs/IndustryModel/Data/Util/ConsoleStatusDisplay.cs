@@ -22,6 +22,9 @@ namespace Autodesk.Map.IM.Data.Util
 
         public bool CancelRequested { get; set; }
 
+        /// <summary>The user asks to cancel.</summary>
+        public void RequestCancel() => CancelRequested = true;
+
         public void PerformStep()
         {
             Value = System.Math.Min(Value + 1, System.Math.Max(Maximum, Minimum));

@@ -47,7 +47,12 @@ namespace Autodesk.Map.IM.Data.Util
             }
         }
 
-        public bool CancelRequested => outer.CancelRequested;
+        private bool cancelRequested;
+
+        public bool CancelRequested => cancelRequested || outer.CancelRequested;
+
+        /// <summary>The user asks to cancel the sequence.</summary>
+        public void RequestCancel() => cancelRequested = true;
 
         public void PerformStep() => Value = value + 1;
 

@@ -29,5 +29,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         Folder_download,
         Icon_PositionFinder16,
         Icon_CloseAll16,
+        InterlisExport_API_ExportDatenIncColor,
+        InterlisExport_ConfiguratorExpTasks_ExportDatenIncColor,
+        ImportIcon,
     }
 }

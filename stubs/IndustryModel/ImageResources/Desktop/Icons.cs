@@ -19,5 +19,8 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
         public static Icon CloseAll16 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
 
         public static Icon GetIcon(IconNames name) => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+
+        /// <summary>The icon for a window's title bar.</summary>
+        public static Icon GetWindowIcon(IconNames name) => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
     }
 }

@@ -4,5 +4,7 @@ namespace Autodesk.Map.IM.Map.MapLogic
     public enum Members
     {
         WriteMessage,
+        MapInterface,
+        MapSelection,
     }
 }

@@ -13,5 +13,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Message,
         Info = Information,
         Detail = Debug,
+        Details = Debug,
+        Normal = Default,
     }
 }

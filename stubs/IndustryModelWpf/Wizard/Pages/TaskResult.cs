@@ -9,10 +9,15 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Error,
         SuccessAllowNext,
         FailureAllowRetry,
+        Back,
+        Next,
         Success = Ok,
         Successful = Ok,
         Cancelled = Cancel,
         Canceled = Cancel,
         Errors = Error,
+        Failed = Error,
+        UserCancelled = Cancel,
+        Passed = Ok,
     }
 }

@@ -61,6 +61,7 @@ namespace Autodesk.Map.IM.Forms.UserControls.Utils
         private System.Collections.Generic.IEnumerable<PropertyInfo> Properties() =>
             GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.CanWrite && p.DeclaringType != typeof(SaveRestoreSettings)
+                    && p.GetCustomAttribute<SettingsIgnoreAttribute>() == null
                     && (p.PropertyType == typeof(string) || p.PropertyType.IsPrimitive));
 
         private static string Key(PropertyInfo property) => property.GetCustomAttribute<SettingsNameAttribute>()?.Name ?? property.Name;

@@ -38,6 +38,12 @@ namespace Autodesk.Map.IM.Forms.WpfControls.StatusDisplay
 
         public bool CancelRequested { get; set; }
 
+        /// <summary>The user asks to cancel (the window's cancel button).</summary>
+        public void RequestCancel() => CancelRequested = true;
+
+        /// <summary>The dispatcher of the window the display is bound to.</summary>
+        protected Dispatcher Dispatcher => dispatcher;
+
         public void PerformStep() => Value = System.Math.Min(Value + 1, Maximum);
 
         /// <summary>Raises PropertyChanged on the dispatcher's thread, without waiting for it.</summary>

@@ -1,0 +1,13 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.ImageResources.Desktop.WPFIcons: the desktop's
+// built-in icons for WPF windows. Their art cannot be had, so each is a blank 16x16 image.
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace Autodesk.Map.IM.ImageResources.Desktop
+{
+    public static class WPFIcons
+    {
+        public static ImageSource GetIcon(IconNames name) =>
+            BitmapSource.Create(16, 16, 96, 96, PixelFormats.Bgra32, null, new byte[16 * 16 * 4], 16 * 4);
+    }
+}
