@@ -1,8 +1,13 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Provider;
+using Autodesk.Map.IM.Settings;
 using Autodesk.Map.IM.Update;
+using BELDERIX.IM.CH.InterlisExport.API;
+using BELDERIX.IM.CH.InterlisExport.Configuration;
 using BELDERIX.IM.CH.InterlisExport.UI;
 using Belderix.Host;
 using Xunit;
@@ -22,8 +27,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
         public InterlisExportTests()
         {
             session = new HostSession(output);
-            session.LoadAssemblies(new[] { typeof(BatchExport).Assembly.Location });
+            // Started first: the document plug-in is attached by the tests, past its licence check.
             session.Start(null);
+            session.LoadAssemblies(new[] { typeof(BatchExport).Assembly.Location });
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
             using (var command = Connection.Database.CreateCommand())
             {
@@ -34,6 +40,29 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
         }
 
         private TBConnection Connection => session.Document.Connection;
+
+        private void Sql(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>The document plug-in as the host attaches it to a server document, past its licence check.</summary>
+        private DocumentPlugIn AttachPlugIn()
+        {
+            var plugIn = new DocumentPlugIn { Document = session.Document };
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+            session.DocumentPlugIns.Add(plugIn);
+            return plugIn;
+        }
+
+        private static ExportForm OpenExportForm() => System.Windows.Forms.Application.OpenForms.OfType<ExportForm>().LastOrDefault();
+
+        private static T Field<T>(ExportForm form, string name) =>
+            (T)typeof(ExportForm).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 
         private string Run(string line)
         {
@@ -66,7 +95,6 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
             {
                 command.CommandText = "CREATE TABLE TB_PERIMETER (ID INTEGER PRIMARY KEY, GEOM POLYGON);" +
                     "INSERT INTO TB_PERIMETER VALUES (3, 'POLYGON ((599990 199990, 600050 199990, 600050 200050, 599990 200050, 599990 199990))');" +
-                    "CREATE TABLE TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT);" +
                     "INSERT INTO TB_SETTINGS VALUES ('BELDERIX.IM.CH.INTERLISEXPORT', 'WriteFids', '1', 'ALL');";
                 command.ExecuteNonQuery();
             }
@@ -110,6 +138,98 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
 
             Assert.Equal("Empty values in ILI_MODEL.CAPTION: this is not allowed.", error.Message);
             Assert.False(Connection.ExistsTable("ILI_TOPIC"));
+        }
+    
+        [Fact]
+        public void TheGridToolsMenuOpensTheExportFormWithTheLastSettings()
+        {
+            AttachPlugIn();
+            var settings = InterlisExportSettings.GetInstance(session.Document, Dependency.APPLICATION);
+            settings.PathItfFile = Path.Combine(folder, "last.itf");
+            settings.FilterControlName = "radioButtonJob";
+            settings.ModelSelection.ModelId = 1;
+            settings.ModelSelection.CheckedTableIds = new long[] { 100 };
+            settings.Save(Dependency.APPLICATION);
+
+            Run("DOCMENU Grid \"Tools/INTERLIS Export...\"");
+
+            var form = OpenExportForm();
+            try
+            {
+                Assert.NotNull(form);
+                Assert.Equal(Path.Combine(folder, "last.itf"), Field<TextBox>(form, "textBoxItfFile").Text);
+                Assert.Equal("Wasser", ((IliModel)Field<ComboBox>(form, "comboBoxExportModel").SelectedItem).ModelName);
+                Assert.True(Field<RadioButton>(form, "radioButtonJob").Checked);
+                Assert.Equal("Live", ((Autodesk.Map.IM.Data.Jobs3.Job)Field<ComboBox>(form, "comboBoxFilterJob").SelectedItem).Name);
+                // Perimeters and topologies are for the native map only.
+                Assert.False(Field<RadioButton>(form, "radioButtonPerimeter").Enabled);
+            }
+            finally
+            {
+                form?.Close();
+            }
+        }
+
+        [Fact]
+        public void TheExportCommandNeedsTheConfigurationTablesAndLeavesWithTheDocument()
+        {
+            var plugIn = AttachPlugIn();
+            Assert.False(plugIn.IsPlugInAvailable);
+            Assert.True(session.CommandRegistry.Contains("AC_EXPORTINTERLISDATA"));
+            Sql("DROP TABLE ILI_LABELDEF");
+
+            Run("AC_EXPORTINTERLISDATA");
+
+            Assert.Contains("The table ILI_LABELDEF does not exist", output.ToString());
+            Assert.Null(OpenExportForm());
+            session.Stop();
+            Assert.False(session.CommandRegistry.Contains("AC_EXPORTINTERLISDATA"));
+        }
+
+        [Fact]
+        public void TheAdminPreviewRefusesTheExport()
+        {
+            AttachPlugIn();
+            session.Document.IsAdminPreview = true;
+
+            Run("DOCMENU Grid \"Tools/INTERLIS Export...\" OK");
+
+            Assert.Contains("This function is not available in the administrator preview.", output.ToString());
+            Assert.Null(OpenExportForm());
+        }
+
+        [Fact]
+        public void DeletingAJobDeletesItsExportRecords()
+        {
+            AttachPlugIn();
+            Sql(@"INSERT INTO TB_JOB VALUES (2, 'Neubau', NULL);
+                  CREATE TABLE TB_JOB_STATE (ID INTEGER PRIMARY KEY, NAME TEXT, DELETE_STATE INTEGER, FINAL_STATE INTEGER);
+                  INSERT INTO TB_JOB_STATE VALUES (9, 'Geloescht', 1, 0);
+                  INSERT INTO ILI_EXPORT (F_CLASS_ID, FEATURE_ID, JOB_ID) VALUES (42, 7, 1), (42, 7, 2), (42, 8, 2);");
+
+            Run("JOBSTATE 2 9");
+
+            Assert.Equal(new[] { 1L }, new DBTable(Connection, "ILI_EXPORT").GetRows().Cast<Row>().Select(r => r.Attributes["JOB_ID"].ValueLong));
+        }
+
+        [Fact]
+        public void TheConfigurationOfAModelIsCopiedUnderANewCaptionAndDeletedAgain()
+        {
+            var config = new ExportConfig(session.Document);
+            var error = string.Empty;
+            Assert.True(config.CreateFromModel(IliModel.Get("Wasser", Connection), ref error), error);
+
+            Assert.True(config.InsertModelIntoDatabase("Wasser 2", ref error), error);
+            var copy = IliModel.GetCaption("Wasser 2", Connection);
+            Assert.Equal("Wasser", copy.ModelName);
+            Assert.Equal(2L, new DBTable(Connection, "ILI_TOPIC").GetRowCount(null));
+            Assert.Equal(6L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
+
+            var copied = new ExportConfig(session.Document);
+            Assert.True(copied.CreateFromModel(copy, ref error), error);
+            Assert.True(copied.DeleteModelInDatabase(ref error, new Autodesk.Map.IM.Data.Util.DummyStatusDisplay()), error);
+            Assert.Null(IliModel.GetCaption("Wasser 2", Connection));
+            Assert.Equal(3L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
         }
     }
 }
