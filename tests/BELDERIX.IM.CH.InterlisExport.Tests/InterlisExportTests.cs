@@ -53,6 +53,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
         /// <summary>The document plug-in as the host attaches it to a server document, past its licence check.</summary>
         private DocumentPlugIn AttachPlugIn()
         {
+            _ = session.CommandRegistry;
             var plugIn = new DocumentPlugIn { Document = session.Document };
             plugIn.OnLoad(session.Document, EventArgs.Empty);
             session.DocumentPlugIns.Add(plugIn);
@@ -213,23 +214,23 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
         }
 
         [Fact]
-        public void TheConfigurationOfAModelIsCopiedUnderANewCaptionAndDeletedAgain()
+        public void TheConfigurationImportReplacesTheModelAndCanAddItUnderANewCaption()
         {
+            // What the import wizard does with the configuration it read: the model's rows are
+            // replaced (deleted, then inserted anew), or inserted beside them under another caption.
             var config = new ExportConfig(session.Document);
             var error = string.Empty;
             Assert.True(config.CreateFromModel(IliModel.Get("Wasser", Connection), ref error), error);
 
+            Assert.True(config.DeleteModelInDatabase(ref error, new Autodesk.Map.IM.Data.Util.DummyStatusDisplay()), error);
+            Assert.Null(IliModel.Get("Wasser", Connection));
+            Assert.Equal(0L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
+
+            Assert.True(config.InsertModelIntoDatabase("Wasser", ref error), error);
             Assert.True(config.InsertModelIntoDatabase("Wasser 2", ref error), error);
-            var copy = IliModel.GetCaption("Wasser 2", Connection);
-            Assert.Equal("Wasser", copy.ModelName);
+            Assert.Equal("Wasser", IliModel.GetCaption("Wasser 2", Connection).ModelName);
             Assert.Equal(2L, new DBTable(Connection, "ILI_TOPIC").GetRowCount(null));
             Assert.Equal(6L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
-
-            var copied = new ExportConfig(session.Document);
-            Assert.True(copied.CreateFromModel(copy, ref error), error);
-            Assert.True(copied.DeleteModelInDatabase(ref error, new Autodesk.Map.IM.Data.Util.DummyStatusDisplay()), error);
-            Assert.Null(IliModel.GetCaption("Wasser 2", Connection));
-            Assert.Equal(3L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
         }
     }
 }
