@@ -18,7 +18,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
     /// Each test opens a new in-memory document with the export configuration and pipes of
     /// Document.sql in the host, and runs the part's jobs as the host does.
     /// </summary>
-    public class InterlisExportTests
+    public class InterlisExportTests : IDisposable
     {
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
@@ -37,6 +37,13 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
                 command.ExecuteNonQuery();
             }
             Directory.CreateDirectory(folder);
+        }
+
+        /// <summary>The document closes: the plug-ins attached unload (their commands leave the registry).</summary>
+        public void Dispose()
+        {
+            session.Stop();
+            Directory.Delete(folder, true);
         }
 
         private TBConnection Connection => session.Document.Connection;
