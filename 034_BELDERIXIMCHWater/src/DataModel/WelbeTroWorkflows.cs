@@ -4,7 +4,11 @@ using System.Reflection;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Workflows;
+using Autodesk.Map.IM.Workflows.Forms;
+using BELDERIX.IM.API.Functions;
+using BELDERIX.IM.API.Workflows;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Water.Functions;
 using BELDERIX.IM.CH.Water.Properties;
@@ -166,18 +170,41 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfCreateCustomHelpLine()
         {
             if (!LicenseAvailable()) return;
+            CreateCustomHelpLine();
+        }
+
+        internal void CreateCustomHelpLine()
+        {
             if (Document.Map.ChooseFeature(Resources.MapSelectLabel, out Feature label, out FeatureClass _, out int _, out int _))
             {
                 ComplexLableLineHelper.CreateCustomHelpLine(Document, label);
             }
         }
 
-        /// <summary>Opens the form of the armature picked on the map, whose menu spreads it onto the generalization plans.</summary>
+        /// <summary>
+        /// Generalizes the features selected in the wizard onto the generalization plan chosen there
+        /// (GEN UeP or GEN WP), with their own geometry or one digitized for each.
+        /// </summary>
         [WorkflowMethodDescription("waCreateGeneralization", nameof(Resources.wfCreateGeneralization), Picture, 9, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfCreateGeneralization()
         {
             if (!LicenseAvailable()) return;
-            OpenChosenFeature(Resources.wfCreateGeneralization_Message);
+            CreateGeneralization();
+        }
+
+        internal void CreateGeneralization()
+        {
+            IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.wfCreateGeneralization, false);
+            new WorkflowGeneralisationHelper().AddControlsToWorkflowContainer(wizard, WorkflowSupport, Resources.genSettingsThema);
+            wizard.Closed += (sender, e) =>
+            {
+                var container = (IWorkflowContainer)sender;
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+                if (container.DialogResult != DialogResult.OK) return;
+                WorkflowSupport.WorkflowExplorerFlyIn.ShowMessage(Resources.WorkflowGeneralization_GeneralizationsAreBeingCreated);
+                new Generalization(Document, container.DataList).GeneralizeFeatures();
+            };
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
         }
 
         /// <summary>Highlights the network points that lie on a pipe between its ends (the pipe is not split there).</summary>
@@ -211,6 +238,11 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfGenerateReport()
         {
             if (!LicenseAvailable()) return;
+            GenerateReport();
+        }
+
+        internal void GenerateReport()
+        {
             FeatureClass pipeClass = Document.Connection.FeatureClasses["WA_PI_PIPE"];
             if (pipeClass == null)
             {
@@ -244,7 +276,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
             return reader.Read(first.ToWkt()).Distance(reader.Read(second.ToWkt()));
         }
 
-        private void DigitizeUntilEscape(string featureClassName, string message)
+        internal void DigitizeUntilEscape(string featureClassName, string message)
         {
             FeatureClass featureClass = Document.Connection.FeatureClasses[featureClassName];
             if (featureClass == null)
@@ -257,7 +289,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
             }
         }
 
-        private void OpenChosenFeature(string prompt)
+        internal void OpenChosenFeature(string prompt)
         {
             if (Document.Map.ChooseFeature(prompt, out Feature feature, out FeatureClass _, out int _, out int _))
             {
