@@ -315,6 +315,67 @@ namespace BELDERIX.IM.CH.Water.Tests
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WA_SI_SITE_CA WHERE FID_SITE = 40"));
         }
 
+        [Fact]
+        public void DigitizeWorkflowsInsertUntilEscapeAndStopWhereTheClassIsMissing()
+        {
+            Answers("0,0;2,0", "2,0;2,2");
+            Workflows().DigitizeUntilEscape("WA_LINE", "digitize");
+            Workflows().DigitizeUntilEscape("WA_NO_CLASS", "digitize");
+
+            Assert.Equal(4L, Scalar("SELECT COUNT(*) FROM WA_LINE"));
+            Assert.Equal("LINESTRING (2 0, 2 2)", Scalar("SELECT GEOM || '' FROM WA_LINE ORDER BY FID DESC LIMIT 1"));
+            Assert.Contains("wf Msg Error Data Model Invalid", output.ToString());
+        }
+
+        [Fact]
+        public void HelpLineWorkflowDrawsAHandMadeLineForThePickedLabelAndThenMovesIt()
+        {
+            Sql("INSERT INTO WA_PO_HY_HYDRANT_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (300, 'POINT (12 12)', 30, 5233)");
+            Answers("300", "12,12;3,3", "300", "12,12;4,4");
+            Workflows().CreateCustomHelpLine();
+            Workflows().CreateCustomHelpLine();
+
+            Assert.Equal("LINESTRING (12 12, 4 4)|300|0", Scalar("SELECT GEOM || '|' || FID_PARENT || '|' || GB_SYSTEM_CREATED FROM WA_PO_HY_ANCHOR_LINE"));
+        }
+
+        [Fact]
+        public void GeneralizationWorkflowPutsTheSelectedPointOntoTheChosenPlanWhereItIsDigitized()
+        {
+            // The plans' point classes get their numbers (the update's definitions took the unnumbered ones).
+            Sql("UPDATE WA_POINT SET ORIENTATION = 45 WHERE FID = 2000; INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (140, 'WA_GEN_UP_P'), (141, 'WA_GEN_WP_P')");
+            Connection.LocationDefs.Single(l => l.Name == "GEN UeP").PointFeatureClassID = 140;
+            Connection.LocationDefs.Single(l => l.Name == "GEN WP").PointFeatureClassID = 141;
+            Workflows().CreateGeneralization();
+            session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" selectedFeatures=WA_POINT=2000");
+            session.Execute("WFBUTTON OK 7,7");
+
+            Assert.Equal("POINT (7 7)|2000|111|45", Scalar("SELECT GEOM || '|' || FID_ATTR || '|' || F_CLASS_ID_ATTR || '|' || ORIENTATION FROM WA_GEN_WP_P"));
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WA_GEN_UP_P"));
+        }
+
+        [Fact]
+        public void SpreadWorkflowOpensTheFormOfTheArmatureWhosePointIsPicked()
+        {
+            Sql(@"INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (104, 'WA_PO_AR_ARMATURE');
+                  CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
+                  INSERT INTO TB_UTILITY VALUES ('WASSER', 'WA_LINE', 'WA_POINT');
+                  INSERT INTO WA_PO_AR_ARMATURE (FID, NAME_NUMBER, ID_TYPE) VALUES (25, 'A-25', 15);
+                  INSERT INTO WA_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (2005, 'POINT (50 50)', 25, 104);");
+            Answers("2005");
+            Workflows().SpreadNetworkPoints();
+
+            Assert.Contains("Form WA_PO_AR_ARMATURE shows FIDs: 25", output.ToString());
+        }
+
+        [Fact]
+        public void ReportWorkflowShowsAllPipesInTheirForm()
+        {
+            Sql("INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (11, 'L-11')");
+            Workflows().GenerateReport();
+
+            Assert.Contains("Form WA_PI_PIPE shows FIDs: 10, 11", output.ToString());
+        }
+
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };
 
         private static void Answers(params string[] answers)

@@ -230,7 +230,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfSpreadNetworkPoints()
         {
             if (!LicenseAvailable()) return;
-            OpenChosenFeature(Resources.wfSPMsgSelectArmatureESC);
+            SpreadNetworkPoints();
         }
 
         /// <summary>Opens the forms of the pipes as a table (the host's report of a form).</summary>
@@ -289,9 +289,10 @@ namespace BELDERIX.IM.CH.Water.DataModel
             }
         }
 
-        internal void OpenChosenFeature(string prompt)
+        /// <summary>Opens the form of the armature picked on the map, whose menu spreads the points around it onto the generalization plans.</summary>
+        internal void SpreadNetworkPoints()
         {
-            if (Document.Map.ChooseFeature(prompt, out Feature feature, out FeatureClass _, out int _, out int _))
+            if (Document.Map.ChooseFeature(Resources.wfSPMsgSelectArmatureESC, out Feature feature, out FeatureClass _, out int _, out int _))
             {
                 Feature attrFeature = BELDERIX.IM.API.Data.FeatureExtensions.GetUtilityFeatureFromGeomFeature(feature)?.AttrFeature ?? feature;
                 Document.OpenDialog(attrFeature);
