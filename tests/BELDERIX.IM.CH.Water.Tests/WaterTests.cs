@@ -368,12 +368,15 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
-        public void ReportWorkflowShowsAllPipesInTheirForm()
+        public void ReportWorkflowPreviewsTheChosenReport()
         {
-            Sql("INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (11, 'L-11')");
+            Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Leitungen'), (2, 'Hydranten')");
             Workflows().GenerateReport();
+            session.Execute("WFCONTROL reportDataListBox=Hydranten");
+            session.Execute("WFBUTTON OK");
 
-            Assert.Contains("Form WA_PI_PIPE shows FIDs: 10, 11", output.ToString());
+            Assert.Contains("Report preview: Hydranten", output.ToString());
+            Assert.DoesNotContain("Report preview: Leitungen", output.ToString());
         }
 
         private WelbeTroWorkflows Workflows() => new WelbeTroWorkflows { WorkflowSupport = session.WorkflowSupport };

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
-using System.Windows.Forms;
 using Autodesk.Map.IM.Workflows;
 using Autodesk.Map.IM.Workflows.Forms;
 using BELDERIX.IM.API.Functions;
@@ -233,7 +233,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
             SpreadNetworkPoints();
         }
 
-        /// <summary>Opens the forms of the pipes as a table (the host's report of a form).</summary>
+        /// <summary>Previews the report of the document chosen in the wizard.</summary>
         [WorkflowMethodDescription("waGenerateReport", nameof(Resources.wfGenerateReport), Picture, 1, ParentWorkflowName = WorkflowNameParentNodeRP, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfGenerateReport()
         {
@@ -243,13 +243,19 @@ namespace BELDERIX.IM.CH.Water.DataModel
 
         internal void GenerateReport()
         {
-            FeatureClass pipeClass = Document.Connection.FeatureClasses["WA_PI_PIPE"];
-            if (pipeClass == null)
+            IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.wfGenerateReport, false);
+            wizard.AddUserControl(WorkflowUserControlFactory.Create(new ChooseReportData(WorkflowSupport, "reportData", Document.ReportEngine.Reports(), Resources.genSettingsThema, "GenerateReportData")));
+            wizard.Closed += (sender, e) =>
             {
-                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
-                return;
-            }
-            Document.OpenDialog("WA_PI_PIPE", pipeClass.GetFeatures().FIDs, true);
+                var container = (IWorkflowContainer)sender;
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+                var report = ((ChooseReportData)container.DataList["reportData"]).SelectedReport;
+                if (container.DialogResult == DialogResult.OK && report != null)
+                {
+                    report.PreView();
+                }
+            };
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
         }
 
         /// <summary>The WA_POINT features that lie on a WA_LINE but at none of its ends.</summary>
