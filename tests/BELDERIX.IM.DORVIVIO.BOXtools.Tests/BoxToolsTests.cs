@@ -7,8 +7,10 @@ using Autodesk.Map.IM.Config;
 using BELDERIX.IM.DORVIVIO.BOXtools.Batch;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview;
 using BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins;
+using BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller;
 using BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRowsOverview;
+using BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview;
 using Belderix.Host;
 using log4net;
 using Mono.Data.Sqlite;
@@ -211,6 +213,185 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
             {
                 File.Delete(sysFile);
                 File.Delete(excelFile);
+            }
+        }
+
+        private const string SettingsSql = @"CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER);
+            CREATE TABLE TB_SETTINGS (USER_ID TEXT, ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT);
+            INSERT INTO TB_USER VALUES ('11111111-0000-0000-0000-00000000000A', 'meier', 0), ('11111111-0000-0000-0000-00000000000B', 'huber', 0);
+            INSERT INTO TB_SETTINGS VALUES ('ALL', 'DISPLAYMODEL', 'REPOSITORYPATH', '/srv/repo'), ('ALL', 'COGOOPTIONS', 'PRECISION', '0.01'),
+              ('11111111-0000-0000-0000-00000000000A', 'DISPLAYMODEL', 'REPOSITORYPATH', '/home/meier'), ('11111111-0000-0000-0000-00000000000A', 'COGOOPTIONS', 'PRECISION', '0.05'),
+              ('11111111-0000-0000-0000-00000000000A', 'COGOOPTIONS', 'RIGHTANGLECOURSE', '100'),
+              ('11111111-0000-0000-0000-00000000000b', 'DISPLAYMODEL', 'REPOSITORYPATH', '/srv/repo'), ('11111111-0000-0000-0000-00000000000b', 'COGOOPTIONS', 'PRECISION', '0.01');";
+
+        /// <summary>The application's system database, made by the SQL and signed in.</summary>
+        private Autodesk.Map.IM.Data.Sys.SysConnection OpenSystemDatabase(string sysFile, string sql)
+        {
+            using (var sys = new SqliteConnection("Data Source=" + sysFile))
+            using (var command = sys.CreateCommand())
+            {
+                sys.Open();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+            var sysConnection = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = sysFile });
+            sysConnection.Open();
+            sysConnection.SetSelectedUser("TBSYS", null);
+            session.Application.Connection = sysConnection;
+            return sysConnection;
+        }
+
+        [Fact]
+        public void SettingsOverviewShowsEachUsersSettingsAndExportsThemToExcel()
+        {
+            var sysFile = Path.GetTempFileName();
+            var excelFile = Path.GetTempFileName() + ".xlsx";
+            try
+            {
+                var sysConnection = OpenSystemDatabase(sysFile, SettingsSql);
+                using (var page = new AppOptPageSettingsOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ExportExcelButton", excelFile });
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("  meier\n    Others\n      /home/meier\n    Construction Settings\n      Cogo precision: 0.05", output.ToString().Replace("\r", ""));
+                Assert.Contains("      Right Angle Course COGO: 100", output.ToString());
+                Assert.Contains("      Line Splitting Tolerance: Setting not found", output.ToString());
+                var workbook = File.ReadAllText(excelFile);
+                Assert.Contains("huber\t/srv/repo", workbook);
+                Assert.Contains("meier: Define precision\t0.05", workbook);
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(excelFile);
+            }
+        }
+
+        [Fact]
+        public void SettingsTransferGivesTheCheckedUsersTheStandardSettings()
+        {
+            var sysFile = Path.GetTempFileName();
+            try
+            {
+                var sysConnection = OpenSystemDatabase(sysFile, SettingsSql);
+                using (var page = new AppOptPageSettingsOverview { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new string[0]);
+                    var tabs = page.Controls.Find("UserSettingsTab", true).OfType<System.Windows.Forms.TabControl>().Single();
+                    tabs.SelectedIndex = 3;
+                    var users = page.Controls.Find("NonStandardUsersTreeView", true).OfType<System.Windows.Forms.TreeView>().Single();
+                    Assert.Equal("Standard data set for Master Data User", page.Controls.Find("StandardUserTreeView", true).OfType<System.Windows.Forms.TreeView>().Single().Nodes[0].Text);
+                    foreach (System.Windows.Forms.TreeNode node in users.Nodes)
+                    {
+                        node.Checked = true;
+                        node.Nodes[0].Checked = true;
+                    }
+                    // A setting of a user whose settings are the standard ones cannot be checked.
+                    Assert.Equal(new[] { "huber False", "meier True" }, users.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text + " " + n.Nodes[0].Checked));
+                    session.UseApplicationOptionPage(page, new[] { "TransferButton", "Yes" });
+                }
+                using (var command = new SqliteCommand("SELECT USER_ID || ' ' || ITEMKEY || ' ' || ITEMVALUE FROM TB_SETTINGS WHERE USER_ID <> 'ALL' ORDER BY 1", sysConnection.Database))
+                using (var reader = command.ExecuteReader())
+                {
+                    var rows = new System.Collections.Generic.List<string>();
+                    while (reader.Read()) rows.Add(reader.GetString(0));
+                    Assert.Equal(new[]
+                    {
+                        "11111111-0000-0000-0000-00000000000b PRECISION 0.01",
+                        "11111111-0000-0000-0000-00000000000b REPOSITORYPATH /srv/repo",
+                        "11111111-0000-0000-0000-00000000000a PRECISION 0.01",
+                        "11111111-0000-0000-0000-00000000000a REPOSITORYPATH /srv/repo",
+                    }.OrderBy(r => r, StringComparer.Ordinal), rows);
+                }
+                sysConnection.Database.Dispose();
+                Assert.Contains("Message \"Confirm\": Always confirm transfer? -> Yes", output.ToString());
+            }
+            finally
+            {
+                File.Delete(sysFile);
+            }
+        }
+
+        [Fact]
+        public void SaveReportsBatchSavesEachReportAndOneFilePerFeature()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            try
+            {
+                Sql(@"CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT);
+                      CREATE TABLE TB_RPT_CONTROL (ID INTEGER PRIMARY KEY, REPORT_ID INTEGER, CONTENT TEXT, LEFT INTEGER, TOP INTEGER, WIDTH INTEGER, HEIGHT INTEGER);
+                      INSERT INTO TB_REPORT VALUES (1, 'Leitungen'), (2, 'Schieber');
+                      INSERT INTO TB_RPT_CONTROL VALUES (1, 2, 'Schieber {Parameter.filter}', 0, 10, 100, 20);
+                      INSERT INTO WA_VALVE (FID, TYPE) VALUES (1, 'Hydrant'), (2, NULL);");
+
+                session.Execute($"BATCH SaveReports FileSavePath={folder} FileSaveFormat=PDF LogFile={file} ReportNames=Value:Leitungen;FileName:leitungen,Value:Fehlt SingleFeatureReportNames=Value:Schieber;FeatureClassName:WA_VALVE;FileNameAttribut:TYPE");
+
+                Assert.Equal(new[] { "FID_2.pdf", "Hydrant.pdf", "leitungen.pdf" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+                var pdf = File.ReadAllText(Path.Combine(folder, "Hydrant.pdf"));
+                Assert.StartsWith("%PDF-1.4", pdf);
+                Assert.Contains("(Schieber FID=1) Tj", pdf);
+                Assert.Contains("No report was found", File.ReadAllText(file));
+            }
+            finally
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MultiConfigImportWritesTheFormsReportsAndDataChecksIntoEachCheckedProject()
+        {
+            var sysFile = Path.GetTempFileName();
+            var projectFile = Path.GetTempFileName();
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "report.xml"), "<Report><TB_RPT_REPORT><NAME>Leitungen</NAME></TB_RPT_REPORT><TB_RPT_CONTROL><CONTENT>Titel</CONTENT><LEFT>0</LEFT><TOP>0</TOP><WIDTH>100</WIDTH><HEIGHT>20</HEIGHT></TB_RPT_CONTROL></Report>");
+                File.WriteAllText(Path.Combine(folder, "forms.xml"), "<Topobase><TB_GN_DIALOG><ID>7</ID><NAME>WA_VALVE</NAME></TB_GN_DIALOG></Topobase>");
+                File.WriteAllText(Path.Combine(folder, "checks.xml"), "<DataChecks><DataCheck ID=\"6\" Name=\"Ohne\" ParentDataCheckID=\"5\" DataCheckSqlStatement=\"SELECT 1\" /><DataCheck ID=\"5\" Name=\"Gruppe\" /></DataChecks>");
+                var sysConnection = OpenSystemDatabase(sysFile, $@"CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                    CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
+                    CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
+                    INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
+                    INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', '{projectFile}');
+                    INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');");
+                using (var page = new MultiConfigImportAdminPage { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new[] { "ButtonSelectAll" });
+                    var tree = page.Controls.Find("TreeViewConfigsToImport", true).OfType<System.Windows.Forms.TreeView>().Single();
+                    foreach (var (node, file) in new[] { ("reports", "report.xml"), ("forms", "forms.xml"), ("dataCheckers", "checks.xml") })
+                    {
+                        Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(Path.Combine(folder, file));
+                        using (new DialogAnswerer(output))
+                        {
+                            tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => (string)n.Tag == node).ContextMenuStrip.Items[0].PerformClick();
+                        }
+                    }
+                    Assert.Equal(new[] { "checks.xml", "forms.xml", "report.xml" }, tree.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(n => n.Nodes.Cast<System.Windows.Forms.TreeNode>()).Select(n => n.Text).OrderBy(n => n, StringComparer.Ordinal));
+                    using (new DialogAnswerer(output))
+                    {
+                        ((System.Windows.Forms.Button)page.Controls.Find("ButtonImport", true).Single()).PerformClick();
+                    }
+                }
+                sysConnection.Database.Dispose();
+
+                Assert.Contains("Workspace Gemeinde opened", output.ToString());
+                Assert.Contains("The multi import has finished", output.ToString());
+                using (var project = new SqliteConnection("Data Source=" + projectFile))
+                using (var command = project.CreateCommand())
+                {
+                    project.Open();
+                    command.CommandText = "SELECT (SELECT NAME FROM TB_REPORT) || ' ' || (SELECT CONTENT FROM TB_RPT_CONTROL) || ' ' || (SELECT NAME FROM TB_GN_DIALOG WHERE ID = 7) || ' ' || (SELECT GROUP_CONCAT(c.NAME || '<' || IFNULL(p.NAME, '-'), ',') FROM TB_DATA_CHECK c LEFT JOIN TB_DATA_CHECK p ON p.ID = c.PARENT_ID)";
+                    Assert.Equal("Leitungen Titel WA_VALVE Gruppe<-,Ohne<Gruppe", command.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                File.Delete(sysFile);
+                File.Delete(projectFile);
+                Directory.Delete(folder, true);
             }
         }
     }

@@ -1,10 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows;
+using Autodesk.Map.IM.Workflows.Forms;
+using BELDERIX.IM.API.Functions;
+using BELDERIX.IM.API.Workflows;
 using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.CH.Water.Functions;
 using BELDERIX.IM.CH.Water.Properties;
@@ -166,18 +170,41 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfCreateCustomHelpLine()
         {
             if (!LicenseAvailable()) return;
+            CreateCustomHelpLine();
+        }
+
+        internal void CreateCustomHelpLine()
+        {
             if (Document.Map.ChooseFeature(Resources.MapSelectLabel, out Feature label, out FeatureClass _, out int _, out int _))
             {
                 ComplexLableLineHelper.CreateCustomHelpLine(Document, label);
             }
         }
 
-        /// <summary>Opens the form of the armature picked on the map, whose menu spreads it onto the generalization plans.</summary>
+        /// <summary>
+        /// Generalizes the features selected in the wizard onto the generalization plan chosen there
+        /// (GEN UeP or GEN WP), with their own geometry or one digitized for each.
+        /// </summary>
         [WorkflowMethodDescription("waCreateGeneralization", nameof(Resources.wfCreateGeneralization), Picture, 9, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfCreateGeneralization()
         {
             if (!LicenseAvailable()) return;
-            OpenChosenFeature(Resources.wfCreateGeneralization_Message);
+            CreateGeneralization();
+        }
+
+        internal void CreateGeneralization()
+        {
+            IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.wfCreateGeneralization, false);
+            new WorkflowGeneralisationHelper().AddControlsToWorkflowContainer(wizard, WorkflowSupport, Resources.genSettingsThema);
+            wizard.Closed += (sender, e) =>
+            {
+                var container = (IWorkflowContainer)sender;
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+                if (container.DialogResult != DialogResult.OK) return;
+                WorkflowSupport.WorkflowExplorerFlyIn.ShowMessage(Resources.WorkflowGeneralization_GeneralizationsAreBeingCreated);
+                new Generalization(Document, container.DataList).GeneralizeFeatures();
+            };
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
         }
 
         /// <summary>Highlights the network points that lie on a pipe between its ends (the pipe is not split there).</summary>
@@ -203,21 +230,32 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfSpreadNetworkPoints()
         {
             if (!LicenseAvailable()) return;
-            OpenChosenFeature(Resources.wfSPMsgSelectArmatureESC);
+            SpreadNetworkPoints();
         }
 
-        /// <summary>Opens the forms of the pipes as a table (the host's report of a form).</summary>
+        /// <summary>Previews the report of the document chosen in the wizard.</summary>
         [WorkflowMethodDescription("waGenerateReport", nameof(Resources.wfGenerateReport), Picture, 1, ParentWorkflowName = WorkflowNameParentNodeRP, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfGenerateReport()
         {
             if (!LicenseAvailable()) return;
-            FeatureClass pipeClass = Document.Connection.FeatureClasses["WA_PI_PIPE"];
-            if (pipeClass == null)
+            GenerateReport();
+        }
+
+        internal void GenerateReport()
+        {
+            IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Resources.wfGenerateReport, false);
+            wizard.AddUserControl(WorkflowUserControlFactory.Create(new ChooseReportData(WorkflowSupport, "reportData", Document.ReportEngine.Reports(), Resources.genSettingsThema, "GenerateReportData")));
+            wizard.Closed += (sender, e) =>
             {
-                Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
-                return;
-            }
-            Document.OpenDialog("WA_PI_PIPE", pipeClass.GetFeatures().FIDs, true);
+                var container = (IWorkflowContainer)sender;
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+                var report = ((ChooseReportData)container.DataList["reportData"]).SelectedReport;
+                if (container.DialogResult == DialogResult.OK && report != null)
+                {
+                    report.PreView();
+                }
+            };
+            WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
         }
 
         /// <summary>The WA_POINT features that lie on a WA_LINE but at none of its ends.</summary>
@@ -244,7 +282,7 @@ namespace BELDERIX.IM.CH.Water.DataModel
             return reader.Read(first.ToWkt()).Distance(reader.Read(second.ToWkt()));
         }
 
-        private void DigitizeUntilEscape(string featureClassName, string message)
+        internal void DigitizeUntilEscape(string featureClassName, string message)
         {
             FeatureClass featureClass = Document.Connection.FeatureClasses[featureClassName];
             if (featureClass == null)
@@ -257,9 +295,10 @@ namespace BELDERIX.IM.CH.Water.DataModel
             }
         }
 
-        private void OpenChosenFeature(string prompt)
+        /// <summary>Opens the form of the armature picked on the map, whose menu spreads the points around it onto the generalization plans.</summary>
+        internal void SpreadNetworkPoints()
         {
-            if (Document.Map.ChooseFeature(prompt, out Feature feature, out FeatureClass _, out int _, out int _))
+            if (Document.Map.ChooseFeature(Resources.wfSPMsgSelectArmatureESC, out Feature feature, out FeatureClass _, out int _, out int _))
             {
                 Feature attrFeature = BELDERIX.IM.API.Data.FeatureExtensions.GetUtilityFeatureFromGeomFeature(feature)?.AttrFeature ?? feature;
                 Document.OpenDialog(attrFeature);

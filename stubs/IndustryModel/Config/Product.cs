@@ -44,6 +44,8 @@ namespace Autodesk.Map.IM.Config
         Kantonskit,
         Respond,
         MapPublish,
+        OWanywhere,
+        OwProductLine,
         SQLServerDbManager,
         NativeMap,
         AddIn,

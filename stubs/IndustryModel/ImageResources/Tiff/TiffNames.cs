@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        gbTransferDataCode32Green,
         EditCapture,
         EditCursor,
         Map2d,
@@ -33,5 +34,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
         MapSelectFeature, TabLocation, C6, SelectIcon,
         TIFF_KTAT, Analyze,
+        MoVec, ODSettingsPath,
     }
 }
