@@ -210,8 +210,199 @@ namespace BELDERIX.IM.CH.Electric.Tests
             Assert.Equal(new[] { "21:POINT (2600020 1200020):1.5", "22:POINT (2600090 1200090):0.0" }, Rows("SELECT FID || ':' || GEOM || ':' || ORIENTATION FROM EL_CS_ORIGIN_TBL ORDER BY FID"));
         }
 
-        private void ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks) =>
-            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]), new[] { plugIn }, new[] { fid }, clicks);
+        [Fact]
+        public void CircuitButtonSumsTheLengthsOfItsConductors()
+        {
+            Sql(@"ALTER TABLE EL_CONDUCTOR ADD COLUMN FID_CIRCUIT INTEGER;
+                  CREATE TABLE EL_CIRCUIT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, COMPUTED_LENGTH REAL);
+                  INSERT INTO EL_CIRCUIT VALUES (30, 'K1', NULL);
+                  UPDATE EL_CONDUCTOR SET CONDUCTOR_LENGTH = 120.5, FID_CIRCUIT = 30 WHERE FID = 3;
+                  INSERT INTO EL_CONDUCTOR (FID, NAME_NUMBER, CONDUCTOR_LENGTH, FID_CIRCUIT) VALUES (4, 'C2', 80, 30), (5, 'C3', 1000, NULL);");
+            Forms(@"<Form FeatureClass=""EL_CIRCUIT""><Button Name=""$APICALCULATELENGTHBUTTON"" /><TreeView Name=""$APIINFOTREEVIEW"" /></Form>");
+
+            ShowForm("EL_CIRCUIT", 30, new CircuitDialogPlugIn(), "$APICALCULATELENGTHBUTTON");
+
+            Assert.Equal(new[] { "200.5" }, Rows("SELECT COMPUTED_LENGTH FROM EL_CIRCUIT WHERE FID = 30"));
+        }
+
+        [Fact]
+        public void CircuitTreeDetachesAConductor()
+        {
+            Sql(@"ALTER TABLE EL_CONDUCTOR ADD COLUMN FID_CIRCUIT INTEGER;
+                  CREATE TABLE EL_CIRCUIT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, COMPUTED_LENGTH REAL);
+                  INSERT INTO EL_CIRCUIT VALUES (30, 'K1', NULL);
+                  UPDATE EL_CONDUCTOR SET FID_CIRCUIT = 30 WHERE FID = 3;");
+            Forms(@"<Form FeatureClass=""EL_CIRCUIT""><TreeView Name=""$APIINFOTREEVIEW"" /></Form>");
+            var dialog = ShowForm("EL_CIRCUIT", 30, new CircuitDialogPlugIn());
+            var conductorNode = ((TreeView)dialog.Controls.ApiItem("$APIINFOTREEVIEW")).Nodes[0].Nodes[0].Text;
+
+            session.ClickTreeNodeMenu(dialog, new[] { "$APIINFOTREEVIEW", "Circuit Dialog Plug In Circuit Tree Node Text/" + conductorNode, "Circuit Dialog Plug In Detach Circuit From Conductor" });
+
+            Assert.Equal(new[] { "" }, Rows("SELECT FID_CIRCUIT FROM EL_CONDUCTOR WHERE FID = 3"));
+        }
+
+        [Fact]
+        public void LightTreeAddsAsManyLuminairesAsItsRepresentationHasLamps()
+        {
+            Sql(@"CREATE TABLE EL_LIGHT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, ID_REPRESENTATION INTEGER, POWER REAL, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_LIGHT_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_LUMINAIRE (FID INTEGER PRIMARY KEY, FID_LIGHT INTEGER, POWER REAL);
+                  CREATE TABLE EL_LIGHT_ROPE (FID INTEGER PRIMARY KEY, FID_LIGHT INTEGER);
+                  CREATE TABLE EL_LAMP (FID INTEGER PRIMARY KEY, FID_LUMINAIRE INTEGER, POWER REAL);
+                  INSERT INTO EL_LIGHT VALUES (40, 'L1', 4, NULL, 'L-1');");
+            Forms(@"<Form FeatureClass=""EL_LIGHT""><TreeView Name=""$APIINFOTREEVIEW"" /></Form>");
+            var dialog = ShowForm("EL_LIGHT", 40, new LightDialogPlugIn());
+
+            session.ClickTreeNodeMenu(dialog, new[] { "$APIINFOTREEVIEW", "Light Tree View Parent Node/Light Dialog Plug In Treeview Node Luminaire", "Light Dialog Plug In Add Luminaire Menu" });
+
+            Assert.Equal(new[] { "40", "40", "40" }, Rows("SELECT FID_LIGHT FROM EL_LUMINAIRE"));
+        }
+
+        [Fact]
+        public void DuctTreeAddsARentingContactToTheDuct()
+        {
+            Sql(@"CREATE TABLE EL_DUCT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_DUCT_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_DUCT_RENTING_CONTACT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, NAME_NUMBER TEXT, RENTAL_RATE REAL, DATE_CREATION TEXT);
+                  INSERT INTO EL_DUCT VALUES (50, 'R1', 'R-1');");
+            Forms(@"<Form FeatureClass=""EL_DUCT""><Label Name=""$APICONTROLRENTCONTLABEL"" /><TreeView Name=""$APICONTROLRENTCONTTREEVIEW"" /></Form>");
+            var dialog = ShowForm("EL_DUCT", 50, new DuctDialogPlugIn());
+
+            session.ClickTreeNodeMenu(dialog, new[] { "$APICONTROLRENTCONTTREEVIEW", "Duct Dialog Plug In Renting Contacts Treeview Root Text/Duct Dialog Plug In Renting Contacts Node Text", "Duct Dialog Plug In Add Duct Contact Menu" });
+
+            Assert.Equal(new[] { "50" }, Rows("SELECT FID_DUCT FROM EL_DUCT_RENTING_CONTACT"));
+        }
+
+        [Fact]
+        public void ConnectorMenuCreatesAServicePointAtTheConnector()
+        {
+            Sql(@"CREATE TABLE EL_CONNECTOR (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_CONNECTOR_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_SERVICE_POINT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT, FID_STRUCTURE INTEGER);
+                  CREATE TABLE EL_STR_POINT (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER);
+                  INSERT INTO TB_DICTIONARY VALUES (1004, 'EL_CONNECTOR', 0, 1), (1005, 'EL_SERVICE_POINT', 0, 1);
+                  INSERT INTO EL_CONNECTOR VALUES (60, 'A1', 'A-1');
+                  INSERT INTO EL_SERVICE_POINT VALUES (61, 'HA0', NULL);
+                  INSERT INTO EL_STR_POINT VALUES (70, 'POINT (2600020 1200030)', 60, 1004), (71, 'POINT (2600090 1200090)', 61, 1005);");
+
+            ShowForm("EL_CONNECTOR", 60, new ConnectorDialogPlugIn(), "Connector Dialog Plug In Menu Devices/Connector Dialog Plug In Create Service Point");
+
+            Assert.Equal(new[] { "60:POINT (2600020 1200030)" }, Rows("SELECT s.FID_STRUCTURE || ':' || p.GEOM FROM EL_SERVICE_POINT s JOIN EL_STR_POINT p ON p.FID_ATTR = s.FID AND p.F_CLASS_ID_ATTR = 1005 WHERE s.FID <> 61"));
+        }
+
+        [Fact]
+        public void CrossSectionOriginAdminMenuMovesAllItsLabelsToIt()
+        {
+            Sql(@"CREATE TABLE EL_CS_ORIGIN (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL);
+                  CREATE TABLE EL_CS_ORIGIN_TBL (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL, FID_PARENT INTEGER REFERENCES EL_CS_ORIGIN (FID), LABEL_TEXT TEXT);
+                  INSERT INTO EL_CS_ORIGIN VALUES (20, 'POINT (2600020 1200020)', 1.5);
+                  INSERT INTO EL_CS_ORIGIN_TBL VALUES (21, NULL, NULL, 20, 'new'), (22, 'POINT (2600090 1200090)', 0, 20, 'moved');");
+            var systemFile = Path.GetTempFileName();
+            var system = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = systemFile });
+            system.Open();
+            system.SetSelectedUser("TBSYS", string.Empty);
+            var signedIn = session.Application.Connection;
+            session.Application.Connection = system;
+            try
+            {
+                ShowForm("EL_CS_ORIGIN", 20, new CsOriginDialogPlugIn(), "Cs Origin Dialog Plug In Admin Menu Text/Cs Origin Dialog Plug In Menu Admin Align Start Pos Label Text");
+            }
+            finally
+            {
+                session.Application.Connection = signedIn;
+                system.Close();
+                File.Delete(systemFile);
+            }
+
+            Assert.Equal(new[] { "21:POINT (2600020 1200020):1.5", "22:POINT (2600020 1200020):1.5" }, Rows("SELECT FID || ':' || GEOM || ':' || ORIENTATION FROM EL_CS_ORIGIN_TBL ORDER BY FID"));
+        }
+
+        [Fact]
+        public void CrossSectionLabelRuleListsTheDuctWithItsConductorsAndTheFreeConductors()
+        {
+            Sql(@"ALTER TABLE EL_CONDUCTOR ADD COLUMN DISPLAY_COLOR TEXT;
+                  INSERT INTO EL_CONDUCTOR (FID, NAME_NUMBER) VALUES (4, 'C1'), (5, 'T9');
+                  CREATE TABLE EL_CS_ORIGIN (FID INTEGER PRIMARY KEY, GEOM POINT);
+                  CREATE TABLE EL_CS_ORIGIN_TBL (FID INTEGER PRIMARY KEY, GEOM POINT, FID_PARENT INTEGER REFERENCES EL_CS_ORIGIN (FID), LABEL_DEF_ID INTEGER, LABEL_TEXT TEXT);
+                  CREATE TABLE EL_DUCT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
+                  CREATE TABLE EL_SEGMENT_DUCT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_SEGMENT INTEGER, POSITION_NUMBER INTEGER);
+                  CREATE TABLE EL_SEGMENT_CONDUCTOR (FID INTEGER PRIMARY KEY, FID_CONDUCTOR INTEGER, FID_SEGMENT INTEGER, POSITION_NUMBER INTEGER);
+                  CREATE TABLE EL_CS_DUCT (FID INTEGER PRIMARY KEY, FID_CS_ORIGIN INTEGER, FID_SEGMENT_DUCT INTEGER, FID_SNAPPOINT INTEGER);
+                  CREATE TABLE EL_CS_CONDUCTOR (FID INTEGER PRIMARY KEY, FID_SNAPPOINT INTEGER, FID_SEGMENT_CONDUCTOR INTEGER);
+                  CREATE TABLE EL_SNAPPOINT (FID INTEGER PRIMARY KEY, FID_CS_ORIGIN INTEGER, FID_CS_DUCT INTEGER, POSITION_NUMBER INTEGER, POSITION_NUMBER_TEXT TEXT);
+                  CREATE TABLE EL_DUCT_CONDUCTOR (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_CONDUCTOR INTEGER);
+                  CREATE TABLE EL_DUCT_DUCT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_OUTER_DUCT INTEGER);
+                  INSERT INTO EL_CS_ORIGIN VALUES (20, 'POINT (2600020 1200020)');
+                  INSERT INTO EL_CS_ORIGIN_TBL VALUES (21, NULL, 20, 7250, NULL);
+                  INSERT INTO EL_DUCT VALUES (63, 'Rohr 1');
+                  INSERT INTO EL_SEGMENT_DUCT VALUES (62, 63, 1, 1);
+                  INSERT INTO EL_SNAPPOINT VALUES (60, 20, 61, 1, '1'), (66, 20, NULL, 2, NULL);
+                  INSERT INTO EL_CS_DUCT VALUES (61, 20, 62, 60);
+                  INSERT INTO EL_DUCT_CONDUCTOR VALUES (64, 63, 3), (65, 63, 4);
+                  INSERT INTO EL_SEGMENT_CONDUCTOR VALUES (68, 5, 1, 2);
+                  INSERT INTO EL_CS_CONDUCTOR VALUES (67, 66, 68);");
+            Connection.LoadMetaTables(true);
+            var labelClass = Connection.FeatureClasses["EL_CS_ORIGIN_TBL"];
+            labelClass.LabelDefinitions.Add(new Autodesk.Map.IM.Data.LabelDef(labelClass, 7250, "Cross-section", true, false)
+            {
+                SelectStatement = "SELECT 'SELECT NAME_NUMBER FROM EL_DUCT WHERE FID = :fid' AS SQLLABELTEXTDUCT, 'SELECT NAME_NUMBER FROM EL_CONDUCTOR WHERE FID = :fid' AS SQLLABELTEXTCONDUCTOR, 0 AS USECOLOR, 1 AS STYLE FROM EL_CS_ORIGIN WHERE FID = $id"
+            });
+            var label = labelClass.GetFeature(21);
+
+            new CrossSectionLabelRuleNORLAVAN { Connection = Connection }.SetCrossSectionLabelText_NORLAVAN(new[] { new FeatureCancelEventArgs(label) });
+
+            Assert.Equal(string.Join(Environment.NewLine, "1: Rohr 1", " - 2x C1", "-2: T9"), label.Attributes["LABEL_TEXT"].ValueString);
+        }
+
+        [Fact]
+        public void OidRuleGivesANewFeatureAnOidOfTheDocumentsType()
+        {
+            Sql("ALTER TABLE EL_SWITCH ADD COLUMN ILI2_OID_MODEL TEXT");
+            Connection.LoadMetaTables(true);
+            session.Document.Settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidType, Autodesk.Map.IM.Settings.Dependency.ALL, "STANDARDOID");
+            session.Document.Settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH1234AB");
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+
+            new Interlis2OIDModelFeatureRule { Connection = Connection }.GB_Insert_OID_MODEL_BI(new[] { new FeatureCancelEventArgs(device) });
+
+            Assert.Matches("^CH1234AB[0-9A-Z]{8}$", device.Attributes["ILI2_OID_MODEL"].ValueString);
+        }
+
+        [Fact]
+        public void UserFlagModelRuleFillsOnlyTheModelFlag()
+        {
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+
+            new UserFlagModuleFeatureRule { Connection = Connection }.GB_Insert_UserFlagModel_BI(new[] { new FeatureCancelEventArgs(device) });
+
+            Assert.True(Guid.TryParse(device.Attributes["USER_FLAG_MODEL"].ValueString, out _));
+            Assert.True(device.Attributes["USER_FLAG"].IsDBNull);
+        }
+
+        [Fact]
+        public void OptionPageOpensAndCloses()
+        {
+            using (var page = new BELDERIX.IM.CH.Electric.Settings.GBELSettingsOptionPage { Document = session.Document })
+            {
+                session.UseOptionPage(page, new string[0]);
+            }
+
+            Assert.Contains("  coBo_SetPointsCalc = ", output.ToString());
+            Assert.Contains("Options saved", output.ToString());
+        }
+
+        private Dialog ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks)
+        {
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]);
+            session.ShowForm(dialog, new[] { plugIn }, new[] { fid }, clicks);
+            return dialog;
+        }
+
+        private void Forms(string forms)
+        {
+            Sql("CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT); INSERT INTO TB_FORMS VALUES ('Electric.xml', '<Forms>" + forms + "</Forms>')");
+            Connection.LoadMetaTables(true);
+        }
 
         private List<string> Columns(string table) => Rows($"SELECT name FROM pragma_table_info('{table}')");
 

@@ -54,12 +54,13 @@ namespace Autodesk.Map.IM.Data.Provider
         /// <summary>The first column of the first row; null when there is none.</summary>
         public object ExecuteScalar() => Bind().ExecuteScalar();
 
+        /// <summary>Binds the parameters by name, the name given with or without its leading colon.</summary>
         private SqliteCommand Bind()
         {
             command.CommandText = OracleSql.Translate(command.CommandText);
             command.Parameters.Clear();
             foreach (var parameter in Parameters)
-                command.Parameters.AddWithValue(":" + parameter.Name, parameter.Value ?? DBNull.Value);
+                command.Parameters.AddWithValue(":" + parameter.Name.TrimStart(':'), parameter.Value ?? DBNull.Value);
             return command;
         }
 
