@@ -388,7 +388,7 @@ namespace BELDERIX.IM.CH.Electric.Tests
             }
 
             Assert.Contains("  coBo_SetPointsCalc = ", output.ToString());
-            Assert.Contains("Options saved", output.ToString());
+            Assert.Contains("Options closed", output.ToString());
         }
 
         private Dialog ShowForm(string featureClass, long fid, DialogPlugIn plugIn, params string[] clicks)

@@ -73,13 +73,18 @@ namespace Autodesk.Map.IM.Utilities
         /// <summary>A new utility object, not stored yet: a new attribute feature and a new geometry feature.</summary>
         public UtilityFeature Create() => UtilityFeature.Of(AttrFeatureClass.CreateFeature(), GeomFeatureClass.CreateFeature());
 
-        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it.</summary>
+        /// <summary>Stores the new utility object: its attribute feature, then its geometry feature referring to it
+        /// (in a geometry class shared by several attribute classes, F_CLASS_ID_ATTR names the attribute class).</summary>
         public bool InsertFeature(UtilityFeature utilityFeature)
         {
             var attr = utilityFeature.AttrFeature;
             AttrFeatureClass.InsertFeature(ref attr);
             var geom = utilityFeature.GeomFeature;
             geom.Attributes["FID_ATTR"].Value = attr.FID;
+            if (geom.Attributes["F_CLASS_ID_ATTR"] is Data.Attribute classId && classId.IsDBNull)
+            {
+                classId.Value = AttrFeatureClass.ID;
+            }
             return GeomFeatureClass.InsertFeature(ref geom);
         }
 
