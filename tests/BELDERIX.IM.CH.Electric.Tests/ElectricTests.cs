@@ -380,6 +380,18 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void UserModificationRuleWritesTheUserIntoTheFeature()
+        {
+            Sql("ALTER TABLE EL_SWITCH ADD COLUMN USER_MODIFICATION TEXT");
+            Connection.LoadMetaTables(true);
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+
+            new UserModificationFeatureRule { Connection = Connection }.GB_Insert_UserModification_BIBU(new[] { new FeatureCancelEventArgs(device) }, "USER_MODIFICATION");
+
+            Assert.Equal(Environment.UserName, device.Attributes["USER_MODIFICATION"].ValueString);
+        }
+
+        [Fact]
         public void OptionPageOpensAndCloses()
         {
             using (var page = new BELDERIX.IM.CH.Electric.Settings.GBELSettingsOptionPage { Document = session.Document })
