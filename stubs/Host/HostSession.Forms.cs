@@ -35,6 +35,11 @@ namespace Belderix.Host
                 {
                     plugIns.Add(plugIn);
                 }
+                else
+                {
+                    // Not attached: the refused plug-in no longer hears the form (its mode changes).
+                    plugIn.Dialog = null;
+                }
             }
             ShowForm(dialog, plugIns, words[1].Split(',').Select(ParseFid).ToArray(), words.Skip(2).ToList());
         }
