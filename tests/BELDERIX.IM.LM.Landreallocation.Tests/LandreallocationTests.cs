@@ -61,11 +61,7 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         [Fact]
         public void FootnoteMenuOfTheRealEstateFormAddsAFootnoteAndOpensIt()
         {
-            var plugIn = new GmRealEstateDialogPlugIn();
-            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["GM_REAL_ESTATE"]);
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 5L }, new string[0]);
-
-            plugIn.FootNotesTreeview.GetControlOrDefault().Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Single().ContextMenu.MenuItems.OfType<Autodesk.Map.IM.Forms.MenuItem>().Single().PerformClick();
+            session.Execute("FORMTREE GM_REAL_ESTATE 5 $APIFOOTNOTESTREEVIEW Fussnoten \"Neue Fussnote\"");
 
             Assert.Equal(new[] { "14:5" }, Rows("SELECT FID || ':' || FID_REAL_ESTATE FROM GM_RE_FOOTNODE WHERE FID > 13"));
             Assert.Contains("shows FIDs: 14", output.ToString());
