@@ -59,6 +59,26 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         }
 
         [Fact]
+        public void DoubleClickOnAFootnoteOpensItsForm()
+        {
+            var plugIn = new GmRealEstateDialogPlugIn();
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["GM_REAL_ESTATE"]);
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 5L }, new string[0]);
+            var node = plugIn.FootNotesTreeview.GetControlOrDefault().Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().Single().Nodes.Cast<Autodesk.Map.IM.Forms.TreeNode>().ElementAt(1);
+
+            node.PerformClick();
+            node.PerformClick();
+            var until = DateTime.Now.AddSeconds(5);
+            while (!output.ToString().Contains("Form GM_RE_FOOTNODE shows FIDs: 11") && DateTime.Now < until)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+
+            Assert.Contains("Form GM_RE_FOOTNODE shows FIDs: 11", output.ToString());
+        }
+
+        [Fact]
         public void FootnoteMenuOfTheRealEstateFormAddsAFootnoteAndOpensIt()
         {
             session.Execute("FORMTREE GM_REAL_ESTATE 5 $APIFOOTNOTESTREEVIEW Fussnoten \"Neue Fussnote\"");
