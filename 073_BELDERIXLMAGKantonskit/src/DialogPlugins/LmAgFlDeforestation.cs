@@ -1,3 +1,4 @@
+using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.API;
 using BELDERIX.LM.AG.Kantonskit.Functions;
 using BELDERIX.LM.AG.Kantonskit.Properties;

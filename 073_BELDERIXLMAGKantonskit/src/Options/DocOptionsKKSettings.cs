@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
+using DocumentOptionPage = Autodesk.Map.IM.Forms.Desktop.DocumentOptionPage;
 using Autodesk.Map.IM.ImageResources.Tiff;
 using Autodesk.Map.IM.Settings;
 using BELDERIX.IM.API;

@@ -76,6 +76,9 @@ namespace Autodesk.Map.IM.Data
 
         public FeatureClass FeatureClass { get; }
 
+        /// <summary>The attribute of that name (as Attributes[name]).</summary>
+        public Attribute this[string name] => Attributes[name];
+
         /// <summary>Whether the feature was read with its geometry (the stand-in reads the GEOM column with the row).</summary>
         public bool GeometryRead => Attributes.Contains("GEOM") && !Attributes["GEOM"].IsDBNull;
 

@@ -56,9 +56,16 @@ namespace Autodesk.Map.IM.Forms
             {
                 dialog.ModeChanged -= OnModeChanged;
                 dialog.ModeChanged += OnModeChanged;
+                dialog.Closing -= OnClosing;
+                dialog.Closing += OnClosing;
             }
             Load?.Invoke(sender, e);
         }
+
+        /// <summary>The form closes (the form's own Closing, heard from Load on).</summary>
+        public event EventHandler Closing;
+
+        private void OnClosing(object sender, EventArgs e) => Closing?.Invoke(sender, e);
 
         public virtual void OnInitComplete(object sender, EventArgs e) => InitComplete?.Invoke(sender, e);
 

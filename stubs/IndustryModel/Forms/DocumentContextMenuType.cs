@@ -27,6 +27,7 @@ namespace Autodesk.Map.IM.Forms
         Map,
         JobMngrAllJobsPanel,
         TOCContext,
+        AttachmentsListContextMenu,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

@@ -24,5 +24,7 @@ namespace Autodesk.Map.IM.Update
         JOBTOOL,
         GeneralDataModels,
         Electric,
+        /// <summary>Third-party data models (the canton kits).</summary>
+        Drittanbieter,
     }
 }

@@ -14,7 +14,8 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public long ID { get; }
 
-        public string Name { get; }
+        /// <summary>The state's name; JobStateCollection.Update writes a changed name back.</summary>
+        public string Name { get; set; }
 
         /// <summary>Entering this state deletes the job.</summary>
         public bool DeleteState { get; }

@@ -11,9 +11,11 @@ namespace Autodesk.Map.IM.Data.Jobs3
     public class JobStateCollection : IEnumerable<JobState>
     {
         private readonly List<JobState> states = new List<JobState>();
+        private readonly TBConnection connection;
 
         internal JobStateCollection(TBConnection connection)
         {
+            this.connection = connection;
             if (!connection.ExistsTable("TB_JOB_STATE"))
             {
                 return;
@@ -45,6 +47,17 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         /// <summary>The state of that name, or null.</summary>
         public JobState this[string name] => states.FirstOrDefault(s => s.Name == name);
+
+        /// <summary>Writes the state's name to its row of TB_JOB_STATE.</summary>
+        public void Update(JobState state)
+        {
+            using (var command = new SqliteCommand("UPDATE TB_JOB_STATE SET NAME = @name WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", state.Name);
+                command.Parameters.AddWithValue("@id", state.ID);
+                command.ExecuteNonQuery();
+            }
+        }
 
         public IEnumerator<JobState> GetEnumerator() => states.GetEnumerator();
 

@@ -25,5 +25,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Metre_M = Meter,
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
+        Are = Ar,
     }
 }
