@@ -116,6 +116,9 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                 new DocumentStructureUpdateVersion(new VersionNumber(22, 0, 0), Properties.Resources.Version220000Description, Version220000.SetVersion),
                 new DocumentStructureUpdateVersion(new VersionNumber(22, 0, 3), Properties.Resources.Version220003Description, Version220003.SetVersion),
                 new DocumentStructureUpdateVersion(new VersionNumber(22, 0, 4), Properties.Resources.VersionCreateOrUpdateFeatureRulesDescription, CreateOrReplaceObjectRules.CreateRules),
+                new DocumentStructureUpdateVersion(new VersionNumber(23, 0, 0), "Update 2023.", Version230000.SetVersion),
+                new DocumentStructureUpdateVersion(new VersionNumber(24, 0, 0), "Update 2024.", Version240000.SetVersion),
+                new DocumentStructureUpdateVersion(new VersionNumber(25, 0, 0), "Update 2025: Wertelisten des LM CH aktiviert und deaktiviert.", Version250000.SetVersion),
             };
 
 

@@ -20,6 +20,9 @@ namespace Autodesk.Map.IM.Data
         private readonly TBConnection connection;
         private readonly List<RuleBase> ruleBases = new List<RuleBase>();
 
+        /// <summary>The rules running now: a rule whose own write of the feature would start it again is not started again.</summary>
+        private readonly HashSet<RuleBase> running = new HashSet<RuleBase>();
+
         internal RuleBaseCollection(TBConnection connection)
         {
             this.connection = connection;
@@ -104,6 +107,10 @@ namespace Autodesk.Map.IM.Data
             {
                 return;
             }
+            if (!running.Add(ruleBase))
+            {
+                return;
+            }
             try
             {
                 ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
@@ -111,6 +118,10 @@ namespace Autodesk.Map.IM.Data
             catch (TargetInvocationException e) when (e.InnerException != null)
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+            finally
+            {
+                running.Remove(ruleBase);
             }
         }
 

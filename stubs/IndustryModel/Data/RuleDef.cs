@@ -56,11 +56,16 @@ namespace Autodesk.Map.IM.Data
             var beforeDelete = method.GetCustomAttribute<BeforeDeleteFeatureRuleDefAttribute>();
             var afterDelete = method.GetCustomAttribute<AfterDeleteFeatureRuleDefAttribute>();
             return new RuleDef(method, plugInType, before?.Id ?? after?.Id ?? beforeDelete?.Id ?? afterDelete?.Id ?? 0,
-                before?.Name ?? after?.Name ?? beforeDelete?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? after?.TriggerEvent)
+                before?.Name ?? after?.Name ?? beforeDelete?.Name ?? afterDelete?.Name ?? method.Name, before?.TriggerEvent ?? (after == null ? (RuleTriggerEvent?)null : AfterWrite(after.TriggerEvent)))
             {
                 BeforeDelete = beforeDelete != null,
                 AfterDelete = afterDelete != null,
             };
         }
+
+        /// <summary>An after rule's trigger: an Insert or Update it names is the moment after that write.</summary>
+        private static RuleTriggerEvent AfterWrite(RuleTriggerEvent trigger) =>
+            (trigger & RuleTriggerEvent.AfterInsertUpdate) | ((trigger & RuleTriggerEvent.Insert) != 0 ? RuleTriggerEvent.AfterInsert : 0)
+            | ((trigger & RuleTriggerEvent.Update) != 0 ? RuleTriggerEvent.AfterUpdate : 0);
     }
 }
