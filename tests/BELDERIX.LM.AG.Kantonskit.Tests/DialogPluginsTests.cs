@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BELDERIX.LM.AG.Kantonskit.DataModel;
+using Belderix.Host;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace BELDERIX.LM.AG.Kantonskit.Tests
+{
+    /// <summary>
+    /// The AG forms' dialog plug-ins as the host attaches them to the forms (FORM, FORMSAVE), on a
+    /// document file of Document.sql.
+    /// </summary>
+    public class DialogPluginsTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+        private readonly string file = Path.Combine(Path.GetTempPath(), $"ag-{Guid.NewGuid():N}.sqlite");
+
+        public DialogPluginsTests()
+        {
+            using (var database = new SqliteConnection("Data Source=" + file))
+            using (var stream = new StreamReader(typeof(DialogPluginsTests).Assembly.GetManifestResourceStream("Document.sql")))
+            {
+                database.Open();
+                new SqliteCommand(stream.ReadToEnd(), database).ExecuteNonQuery();
+            }
+            session = new HostSession(output);
+            session.Start(file);
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            session.Document.Connection.Dispose();
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void EgridChangeWritesAValidEgridOnlyWhereNoneIsSet()
+        {
+            session.Execute("FORM LM_OW_PROPERTY 100 \"e-GRIS EGRID/Change e-GRIS EGRID\" txtBo_EGRIDinput=CH123456789095 btn_OK");
+            session.Execute("FORM LM_OW_PROPERTY 103 \"e-GRIS EGRID/Change e-GRIS EGRID\" txtBo_EGRIDinput=CH123456789096");
+            session.Execute("FORM LM_OW_PROPERTY 101 \"e-GRIS EGRID/Change e-GRIS EGRID\"");
+
+            Assert.Equal(new[] { "100:CH123456789095", "101:CH471100004225", "103:" }, Rows("SELECT FID || ':' || COALESCE(EGRIS_EGRID, '') FROM LM_OW_PROPERTY WHERE FID IN (100, 101, 103) ORDER BY FID"));
+            Assert.Contains("E-GRID erfolgreich eingetragen!", output.ToString());
+            Assert.Contains("Nicht genug Angaben für die Funktion!", output.ToString());
+        }
+
+        [Fact]
+        public void EgridDeleteRemovesAnOwnEgridAndRefusesAForeignOne()
+        {
+            session.Execute("FORM LM_OW_PROPERTY 101 \"e-GRIS EGRID/Delete EGRID\"");
+            session.Execute("FORM LM_OW_PROPERTY 102 \"e-GRIS EGRID/Delete EGRID\"");
+
+            Assert.Equal(new[] { "101:::", "102:CH123456789095::" }, Rows("SELECT FID || ':' || COALESCE(EGRIS_EGRID, '') || ':' || COALESCE(EGRIS_EGRID_PREFIX, '') || ':' || COALESCE(EGRIS_EGRID_COUNTER, '') FROM LM_OW_PROPERTY WHERE FID IN (101, 102) ORDER BY FID"));
+            Assert.Contains("Fremder E-GRID darf nicht gelöscht werden!", output.ToString());
+        }
+
+        [Fact]
+        public void PropertyFormLinksThePerimeterOfTheSelectedJobAndWarnsOfAUsedNumber()
+        {
+            session.Execute("FORM LM_OW_PROPERTY 103 $APISETACTUALJOB");
+            session.Execute("JOB 7");
+            session.Execute("FORM LM_OW_PROPERTY 100 $APISETACTUALJOB");
+
+            Assert.Equal(new[] { "100:5", "103:" }, Rows("SELECT FID || ':' || COALESCE(FID_AD_MUTPERIMETER, '') FROM LM_OW_PROPERTY WHERE FID IN (100, 103) ORDER BY FID"));
+            Assert.Contains("Vorsicht: die Grundstücksnummer wurde schon vergeben", output.ToString());
+        }
+
+        [Fact]
+        public void InsuranceFormsLinkAPickedBuildingAndShowTheUsedIndicesAndTheHighestNumber()
+        {
+            session.Execute("FORM LM_BU_BUILD_BUILD_INSUR 400 $GBINSUSELECTBUILDING 200 $GBINSUSELECTBUILDING 500");
+            session.Execute("FORM LM_BU_BUILDING_INSURANCE 300");
+
+            Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
+            Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());
+            Assert.Contains("Es konnte kein passendes Objekt bestimmt werden!", output.ToString());
+            Assert.Contains("$GBLASTINSURANCENUMBER = 9250", output.ToString());
+        }
+
+        [Fact]
+        public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
+        {
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 $GBHOUSEENTERSELECTLOCAL 600");
+            Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
+
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 $GBHOUSEENTERSELECTLOCAL 710");
+            Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
+        }
+
+        [Fact]
+        public void DeforestationExportsTheCrossTableOfItsAreasAndTheProperties()
+        {
+            // The host's file dialogs open in its folder BelderixHostDialogs: a plain file name is saved there.
+            var name = $"ag-{Guid.NewGuid():N}.csv";
+            var csv = Path.Combine(Path.GetTempPath(), "BelderixHostDialogs", name);
+
+            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 $LMAGEXPORTAREA {name}");
+
+            Assert.Equal(new[] { "Grundstücksnummer,1001,1003,Summe", "Rodungfläche,70,50,120", "Realersatz,0,80,80", "temp. Rodung mit Realersatz vor Ort,0,0,0", "Massnahmen Natur-/Landschaftschutz,0,0,0" }, File.ReadAllLines(csv));
+            File.Delete(csv);
+        }
+
+        [Fact]
+        public void DeforestationAreaCopiesItsRoundedAreaIntoTheNominalArea()
+        {
+            session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 $LMAGCOPYAREA");
+
+            Assert.Equal(new[] { "81" }, Rows("SELECT AREA_NOMINAL FROM LMAG_FL_DEFOREST_AREA WHERE FID = 911"));
+        }
+
+        [Fact]
+        public void LocationSavesItsColourAlsoAsDecimal()
+        {
+            session.Execute("FORMSAVE LM_LO_LOCATION 60 DISPLAY_COLOR=#1A2B3C");
+
+            Assert.Equal(new[] { "#1A2B3C|4279905084" }, Rows("SELECT DISPLAY_COLOR || '|' || DISPLAY_COLOR_DECIMAL FROM LM_LO_LOCATION"));
+        }
+
+        private string[] Rows(string sql)
+        {
+            using (var command = new SqliteCommand(sql, session.Document.Connection.Database))
+            using (var reader = command.ExecuteReader())
+            {
+                var rows = new List<string>();
+                while (reader.Read())
+                {
+                    rows.Add(Convert.ToString(reader.GetValue(0), System.Globalization.CultureInfo.InvariantCulture));
+                }
+                return rows.ToArray();
+            }
+        }
+    }
+}
