@@ -123,6 +123,29 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             Assert.Equal(new[] { "#1A2B3C|4279905084" }, Rows("SELECT DISPLAY_COLOR || '|' || DISPLAY_COLOR_DECIMAL FROM LM_LO_LOCATION"));
         }
 
+        [Fact]
+        public void JobMenuOpensTheSelectedJobsFormOrAllJobsInLive()
+        {
+            session.DocumentPlugIns.Add(new DocumentPlugins.DocPlugInJobForm { Document = session.Document });
+
+            session.Execute("DOCMENU AttachmentsListContextMenu \"Job Formular öffnen\"");
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU AttachmentsListContextMenu \"Job Formular öffnen\"");
+
+            Assert.Contains("Form TB_JOB shows FIDs: 1, 7", output.ToString());
+            Assert.EndsWith("Form TB_JOB shows FIDs: 7", output.ToString().TrimEnd());
+        }
+
+        [Fact]
+        public void KitSettingsPageSavesTheJobMapRendererPathUnlessCancelled()
+        {
+            session.Execute("OPTIONS DocOptionsKKSettings txtBo_JobMap_Path=/ag/jmr.xml");
+            session.Execute("OPTIONS DocOptionsKKSettings txtBo_JobMap_Path=/ag/other.xml CANCEL");
+
+            Assert.Equal(new[] { "AC_JOBMAPRENDERER|JMRCONFIGFILE|/ag/jmr.xml" }, Rows("SELECT ITEMTHEMA || '|' || ITEMKEY || '|' || ITEMVALUE FROM TB_SETTINGS ORDER BY 1"));
+            Assert.Contains("txBo_AVGBS_Sender = AVGBS-Erweiterung nicht aktiviert", output.ToString());
+        }
+
         private string[] Rows(string sql)
         {
             using (var command = new SqliteCommand(sql, session.Document.Connection.Database))
