@@ -20,8 +20,8 @@ namespace Autodesk.Map.IM.Data
         private readonly TBConnection connection;
         private readonly List<RuleBase> ruleBases = new List<RuleBase>();
 
-        /// <summary>The rules running now: a rule whose own write of the feature would start it again is not started again.</summary>
-        private readonly HashSet<RuleBase> running = new HashSet<RuleBase>();
+        /// <summary>The rules running now, with the feature each runs on: a rule whose own write of that feature would start it again is not started again.</summary>
+        private readonly HashSet<(RuleBase, long)> running = new HashSet<(RuleBase, long)>();
 
         internal RuleBaseCollection(TBConnection connection)
         {
@@ -107,10 +107,6 @@ namespace Autodesk.Map.IM.Data
             {
                 return;
             }
-            if (!running.Add(ruleBase))
-            {
-                return;
-            }
             try
             {
                 ruleBase.RuleDef.Method.Invoke(plugIn, new object[] { eventArgs, ruleBase.Parameters });
@@ -118,10 +114,6 @@ namespace Autodesk.Map.IM.Data
             catch (TargetInvocationException e) when (e.InnerException != null)
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
-            finally
-            {
-                running.Remove(ruleBase);
             }
         }
 
@@ -140,7 +132,17 @@ namespace Autodesk.Map.IM.Data
             {
                 if ((triggerEvent & (RuleTriggerEvent.AfterInsert | RuleTriggerEvent.AfterUpdate)) != 0)
                 {
-                    Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
+                    if (running.Add((ruleBase, feature.FID)))
+                    {
+                        try
+                        {
+                            Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
+                        }
+                        finally
+                        {
+                            running.Remove((ruleBase, feature.FID));
+                        }
+                    }
                     continue;
                 }
                 var eventArgs = new[] { new FeatureCancelEventArgs(feature) };
