@@ -146,6 +146,29 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             Assert.Contains("txBo_AVGBS_Sender = AVGBS-Erweiterung nicht aktiviert", output.ToString());
         }
 
+        [Fact]
+        public void KitToolsRunEveryIntersectionButTheRealEstateOldNewOneUnderIntelliMap()
+        {
+            var connection = session.Document.Connection;
+            connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Rodung/Liegenschaft")
+                { PrimaryFeatureClassName = "LMAG_FL_DEFOREST_AREA", SecondaryFeatureClassName = "LM_REAL_ESTATE_TSUR", IntersectionFeatureClassName = "LM_IS_DEFOR_ESTATE" });
+            connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(2, "Real Estate old/Real Estate new"));
+            session.DocumentPlugIns.Add(new DocumentPlugins.CreateAllIntersections { Document = session.Document });
+            var product = Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning;
+            Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.IntelliMap;
+            try
+            {
+                session.Execute("DOCMENU DocumentContextMenu \"LMCH KK Tools/Alle Verschnitte ausführen\"");
+            }
+            finally
+            {
+                Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = product;
+            }
+
+            Assert.Equal(new[] { "910|810|50", "910|811|50", "911|811|100" }, Rows("SELECT FID_PRIM || '|' || FID_SEC || '|' || CAST(AREA AS INTEGER) FROM LM_IS_DEFOR_ESTATE ORDER BY FID_PRIM, FID_SEC"));
+            Assert.Contains("Es wurden 2 Verschnitte ausgeführt!", output.ToString());
+        }
+
         private string[] Rows(string sql)
         {
             using (var command = new SqliteCommand(sql, session.Document.Connection.Database))

@@ -53,7 +53,7 @@ namespace Autodesk.Map.IM.Data
 
         public string Caption { get; }
 
-        public string SecondaryFeatureClassName { get; }
+        public string SecondaryFeatureClassName { get; set; }
 
         public string FeatureClassCaption { get; }
     }

@@ -31,6 +31,7 @@ namespace Autodesk.Map.IM.Forms
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
+        DefaultContextMenu = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
         Menu = DocumentContextMenu,
     }

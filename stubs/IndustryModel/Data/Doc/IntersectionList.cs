@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Map.IM.Data.Doc
 {
-    public class IntersectionList : List<Intersection>
+    public class IntersectionList : Data.Intersections
     {
         /// <summary>The intersection of that name, or null.</summary>
         public Intersection this[string name] => this.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
