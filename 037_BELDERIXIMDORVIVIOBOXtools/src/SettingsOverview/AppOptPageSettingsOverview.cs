@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TreeView = System.Windows.Forms.TreeView;
+using TreeNode = System.Windows.Forms.TreeNode;
 using Autodesk.Gis.Map.HiPPI;
 using Autodesk.Map.IM.Forms;
 using Autodesk.Map.IM.Forms.Desktop;
@@ -12,7 +14,6 @@ using BELDERIX.API.Core.Products;
 using BELDERIX.IM.DORVIVIO.BOXtools.DataExporter;
 using BELDERIX.IM.DORVIVIO.BOXtools.Functions;
 using BELDERIX.IM.DORVIVIO.BOXtools.Properties;
-using BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview.BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview;
 using BELDERIX.IM.API.Licensing;
 using log4net;
 
@@ -209,6 +210,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.SettingsOverview {
         }
 
         private void RefreshTabPage() {
+            // Adding the tabs on Load selects the first one before the page is initialized; the
+            // page stays empty until then.
+            if (userSettingsOverviewController == null) return;
             TabPage selectedTab = UserSettingsTab.SelectedTab;
 
             // The export buttons only cover the overview tabs, so they are disabled on the

@@ -1,5 +1,5 @@
-// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersections: the intersections of a
-// document (TBConnection.Intersections, its IntersectionList).
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.Intersections: the intersection
+// definitions of a document (TBConnection.Intersections), kept in memory.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Data

@@ -1,50 +1,36 @@
-// Stand-in for the Industry Model's intersection calculation (TBConnection.CalculateIntersections):
-// every primary feature is cut with every secondary feature of the intersection; each piece with an
-// area becomes a feature of the intersection's class (FID_PRIM, FID_SEC, and AREA where the class
-// has it), which loses its earlier features first. The stand-in's classes keep one set of features
-// (no job versions), so the job's intersection is that of the document's features.
-using System;
-using Mono.Data.Sqlite;
+// Stand-in for the Industry Model's Autodesk.Map.IM.Data.TBConnection: calculating an intersection.
+using System.Linq;
+using NetTopologySuite.IO;
 
 namespace Autodesk.Map.IM.Data
 {
     public partial class TBConnection
     {
+        /// <summary>
+        /// Writes the intersection's results anew: a row (FID_PRIM, FID_SEC, and the shared AREA where the
+        /// class has that column) for each primary and secondary feature whose geometries share more than a boundary. The stand-in keeps no
+        /// job versions, so the job's data is the document's.
+        /// </summary>
         public void CalculateIntersections(Intersection intersection, Jobs3.Job job)
         {
-            var target = intersection.IntersectionFeatureClass ?? FeatureClasses[intersection.IntersectionFeatureClassName];
-            var primary = FeatureClasses[intersection.PrimaryFeatureClassName];
-            var secondary = FeatureClasses[intersection.SecondaryFeatureClassName];
-            if (target == null || primary == null || secondary == null)
+            var results = FeatureClasses[intersection.IntersectionFeatureClassName];
+            results.DeleteFeatures("1 = 1");
+            var reader = new WKTReader();
+            var secondaries = FeatureClasses[intersection.SecondaryFeatureClassName].GetFeatures("1 = 1")
+                .Where(f => f.Geometry != null).Select(f => new { f.FID, Shape = reader.Read(f.Geometry.ToWkt()) }).ToList();
+            foreach (var primary in FeatureClasses[intersection.PrimaryFeatureClassName].GetFeatures("1 = 1").Where(f => f.Geometry != null))
             {
-                throw new InvalidOperationException($"Intersection {intersection.Name}: its feature classes do not exist.");
-            }
-            using (var command = new SqliteCommand($"DELETE FROM \"{target.Name}\"", Database))
-            {
-                command.ExecuteNonQuery();
-            }
-            var reader = new NetTopologySuite.IO.WKTReader();
-            foreach (Feature primaryFeature in primary.GetFeatures())
-            {
-                foreach (Feature secondaryFeature in secondary.GetFeatures())
+                var shape = reader.Read(primary.Geometry.ToWkt());
+                foreach (var secondary in secondaries.Where(s => shape.Intersects(s.Shape) && !shape.Touches(s.Shape)))
                 {
-                    if (primaryFeature.Geometry == null || secondaryFeature.Geometry == null)
+                    var row = results.CreateFeature();
+                    row.Attributes["FID_PRIM"].Value = primary.FID;
+                    row.Attributes["FID_SEC"].Value = secondary.FID;
+                    if (row.Attributes.Contains("AREA"))
                     {
-                        continue;
+                        row.Attributes["AREA"].Value = shape.Intersection(secondary.Shape).Area;
                     }
-                    var piece = reader.Read(primaryFeature.Geometry.ToWkt()).Intersection(reader.Read(secondaryFeature.Geometry.ToWkt()));
-                    if (piece.Area <= 0)
-                    {
-                        continue;
-                    }
-                    var result = target.CreateFeature();
-                    result.Attributes["FID_PRIM"].Value = primaryFeature.FID;
-                    result.Attributes["FID_SEC"].Value = secondaryFeature.FID;
-                    if (result.Attributes.Contains("AREA"))
-                    {
-                        result.Attributes["AREA"].Value = piece.Area;
-                    }
-                    target.InsertFeature(ref result);
+                    results.InsertFeature(ref row);
                 }
             }
         }

@@ -26,5 +26,6 @@ namespace Autodesk.Map.IM.Update
         Electric,
         /// <summary>Third-party data models (the canton kits).</summary>
         Drittanbieter,
+        Individual,
     }
 }

@@ -15,6 +15,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         Object, FeatureClassEvent, FeatureClassFeature, FeatureClassLinkEvent, FeatureClassLink, View,
         Default, Topic, InterlisTables, InterlisTable,
         MapError16,
+        gbTransferDataCode32Green,
         EditCapture,
         EditCursor,
         Map2d,
@@ -34,5 +35,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         MapSelectFeature, TabLocation, C6, SelectIcon,
         TIFF_KTAT, Analyze,
         TextDocument, Feature, _1aratr_imagestore5,
+        MoVec, ODSettingsPath,
     }
 }
