@@ -7,8 +7,8 @@ namespace Autodesk.Map.IM.Data
     public partial class TBConnection
     {
         /// <summary>
-        /// Writes the intersection's results anew: a row (FID_PRIM, FID_SEC) for each primary and
-        /// secondary feature whose geometries share more than a boundary. The stand-in keeps no
+        /// Writes the intersection's results anew: a row (FID_PRIM, FID_SEC, and the shared AREA where the
+        /// class has that column) for each primary and secondary feature whose geometries share more than a boundary. The stand-in keeps no
         /// job versions, so the job's data is the document's.
         /// </summary>
         public void CalculateIntersections(Intersection intersection, Jobs3.Job job)
@@ -26,6 +26,10 @@ namespace Autodesk.Map.IM.Data
                     var row = results.CreateFeature();
                     row.Attributes["FID_PRIM"].Value = primary.FID;
                     row.Attributes["FID_SEC"].Value = secondary.FID;
+                    if (row.Attributes.Contains("AREA"))
+                    {
+                        row.Attributes["AREA"].Value = shape.Intersection(secondary.Shape).Area;
+                    }
                     results.InsertFeature(ref row);
                 }
             }

@@ -27,6 +27,7 @@ namespace Autodesk.Map.IM.Forms
         Map,
         JobMngrAllJobsPanel,
         TOCContext,
+        AttachmentsListContextMenu,
         JobOverviewTask_1000,
         ProjectMapTabMap,
         Grid,
@@ -34,6 +35,7 @@ namespace Autodesk.Map.IM.Forms
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
+        DefaultContextMenu = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
         Menu = DocumentContextMenu,
     }

@@ -24,6 +24,8 @@ namespace Autodesk.Map.IM.Update
         JOBTOOL,
         GeneralDataModels,
         Electric,
+        /// <summary>Third-party data models (the canton kits).</summary>
+        Drittanbieter,
         Individual,
     }
 }

@@ -27,5 +27,6 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Metre_M = Meter,
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
+        Are = Ar,
     }
 }
