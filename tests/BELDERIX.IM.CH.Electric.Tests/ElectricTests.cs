@@ -297,24 +297,61 @@ namespace BELDERIX.IM.CH.Electric.Tests
                   CREATE TABLE EL_CS_ORIGIN_TBL (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL, FID_PARENT INTEGER REFERENCES EL_CS_ORIGIN (FID), LABEL_TEXT TEXT);
                   INSERT INTO EL_CS_ORIGIN VALUES (20, 'POINT (2600020 1200020)', 1.5);
                   INSERT INTO EL_CS_ORIGIN_TBL VALUES (21, NULL, NULL, 20, 'new'), (22, 'POINT (2600090 1200090)', 0, 20, 'moved');");
-            var systemFile = Path.GetTempFileName();
-            var system = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = systemFile });
-            system.Open();
-            system.SetSelectedUser("TBSYS", string.Empty);
-            var signedIn = session.Application.Connection;
-            session.Application.Connection = system;
-            try
-            {
-                ShowForm("EL_CS_ORIGIN", 20, new CsOriginDialogPlugIn(), "Cs Origin Dialog Plug In Admin Menu Text/Cs Origin Dialog Plug In Menu Admin Align Start Pos Label Text");
-            }
-            finally
-            {
-                session.Application.Connection = signedIn;
-                system.Close();
-                File.Delete(systemFile);
-            }
+
+            ShowCsOriginFormAsSystemUser("Cs Origin Dialog Plug In Menu Admin Align Start Pos Label Text");
 
             Assert.Equal(new[] { "21:POINT (2600020 1200020):1.5", "22:POINT (2600020 1200020):1.5" }, Rows("SELECT FID || ':' || GEOM || ':' || ORIENTATION FROM EL_CS_ORIGIN_TBL ORDER BY FID"));
+        }
+
+        [Fact]
+        public void CrossSectionOriginAdminMenuUpdatesTheCrossSectionsDuctsToThoseOfItsSegment()
+        {
+            // Segment 1 has duct 62 (position 1), which the cross section lacks; its cross-section
+            // duct 69 is of a duct of segment 2.
+            Sql(@"CREATE TABLE EL_SEGMENT (FID INTEGER PRIMARY KEY, GEOM LINE, ID_CS_TEMPLATE INTEGER);
+                  CREATE TABLE EL_CS_ORIGIN (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION REAL, FID_SEGMENT INTEGER);
+                  CREATE TABLE EL_SEGMENT_DUCT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_SEGMENT INTEGER, POSITION_NUMBER INTEGER);
+                  CREATE TABLE EL_CS_DUCT (FID INTEGER PRIMARY KEY, FID_CS_ORIGIN INTEGER, FID_SEGMENT_DUCT INTEGER, FID_SNAPPOINT INTEGER);
+                  CREATE TABLE EL_SNAPPOINT (FID INTEGER PRIMARY KEY, FID_CS_ORIGIN INTEGER, FID_CS_DUCT INTEGER, POSITION_NUMBER INTEGER);
+                  INSERT INTO EL_SEGMENT VALUES (1, 'LINESTRING (2600000 1200000, 2600100 1200000)', NULL), (2, 'LINESTRING (2600000 1200050, 2600100 1200050)', NULL);
+                  INSERT INTO EL_CS_ORIGIN VALUES (20, 'POINT (2600020 1200020)', 0, 1);
+                  INSERT INTO EL_SEGMENT_DUCT VALUES (62, 63, 1, 1), (72, 73, 2, 1);
+                  INSERT INTO EL_SNAPPOINT VALUES (60, 20, NULL, 1);
+                  INSERT INTO EL_CS_DUCT VALUES (69, 20, 72, 60);");
+
+            ShowCsOriginFormAsSystemUser("Cs Origin Dialog Plug In Menu Admin Update Cross Section Text");
+
+            Assert.Equal(new[] { "20:62:60" }, Rows("SELECT FID_CS_ORIGIN || ':' || FID_SEGMENT_DUCT || ':' || FID_SNAPPOINT FROM EL_CS_DUCT"));
+        }
+
+        [Fact]
+        public void SegmentLabelRuleListsTheSegmentsDuctWithItsConductorsAndItsConductors()
+        {
+            Sql(@"INSERT INTO EL_CONDUCTOR (FID, NAME_NUMBER) VALUES (4, 'C1'), (5, 'T9');
+                  CREATE TABLE EL_SEGMENT (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  CREATE TABLE EL_SEGMENT_TBL (FID INTEGER PRIMARY KEY, GEOM POINT, FID_PARENT INTEGER REFERENCES EL_SEGMENT (FID), LABEL_DEF_ID INTEGER, LABEL_TEXT TEXT);
+                  CREATE TABLE EL_DUCT (FID INTEGER PRIMARY KEY, NAME_NUMBER TEXT);
+                  CREATE TABLE EL_SEGMENT_DUCT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_SEGMENT INTEGER, POSITION_NUMBER INTEGER);
+                  CREATE TABLE EL_SEGMENT_CONDUCTOR (FID INTEGER PRIMARY KEY, FID_CONDUCTOR INTEGER, FID_SEGMENT INTEGER, POSITION_NUMBER INTEGER);
+                  CREATE TABLE EL_DUCT_CONDUCTOR (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_CONDUCTOR INTEGER);
+                  CREATE TABLE EL_DUCT_DUCT (FID INTEGER PRIMARY KEY, FID_DUCT INTEGER, FID_OUTER_DUCT INTEGER);
+                  INSERT INTO EL_SEGMENT VALUES (1, 'LINESTRING (2600000 1200000, 2600100 1200000)');
+                  INSERT INTO EL_SEGMENT_TBL VALUES (81, NULL, 1, 71501, NULL);
+                  INSERT INTO EL_DUCT VALUES (63, 'Rohr 1');
+                  INSERT INTO EL_SEGMENT_DUCT VALUES (62, 63, 1, 1);
+                  INSERT INTO EL_DUCT_CONDUCTOR VALUES (64, 63, 3), (65, 63, 4);
+                  INSERT INTO EL_SEGMENT_CONDUCTOR VALUES (68, 5, 1, 2);");
+            Connection.LoadMetaTables(true);
+            var labelClass = Connection.FeatureClasses["EL_SEGMENT_TBL"];
+            labelClass.LabelDefinitions.Add(new Autodesk.Map.IM.Data.LabelDef(labelClass, 71501, "Segment", true, false)
+            {
+                SelectStatement = "SELECT 'SELECT NAME_NUMBER FROM EL_DUCT WHERE FID = :fid' AS SQLLABELTEXTDUCT, 'SELECT NAME_NUMBER FROM EL_CONDUCTOR WHERE FID = :fid' AS SQLLABELTEXTCONDUCTOR, 0 AS USECOLOR, 1 AS STYLE, 1 AS WITHPOSITION FROM EL_SEGMENT WHERE FID = $id"
+            });
+            var label = labelClass.GetFeature(81);
+
+            new CrossSectionLabelRuleNORLAVAN { Connection = Connection }.SetSegmentLabelText_NORLAVAN(new[] { new FeatureCancelEventArgs(label) });
+
+            Assert.Equal(string.Join(Environment.NewLine, "1: Rohr 1", " - 2x C1", "2: T9"), label.Attributes["LABEL_TEXT"].ValueString);
         }
 
         [Fact]
@@ -408,6 +445,27 @@ namespace BELDERIX.IM.CH.Electric.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses[featureClass]);
             session.ShowForm(dialog, new[] { plugIn }, new[] { fid }, clicks);
             return dialog;
+        }
+
+        /// <summary>Opens the form of cross-section origin 20 signed in as the system user and clicks the admin menu's item.</summary>
+        private void ShowCsOriginFormAsSystemUser(string adminMenuItem)
+        {
+            var systemFile = Path.GetTempFileName();
+            var system = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = systemFile });
+            system.Open();
+            system.SetSelectedUser("TBSYS", string.Empty);
+            var signedIn = session.Application.Connection;
+            session.Application.Connection = system;
+            try
+            {
+                ShowForm("EL_CS_ORIGIN", 20, new CsOriginDialogPlugIn(), "Cs Origin Dialog Plug In Admin Menu Text/" + adminMenuItem);
+            }
+            finally
+            {
+                session.Application.Connection = signedIn;
+                system.Close();
+                File.Delete(systemFile);
+            }
         }
 
         private void Forms(string forms)

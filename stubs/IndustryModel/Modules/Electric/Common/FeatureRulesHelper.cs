@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model Electric module's FeatureRulesHelper: the cross sections of a segment as
 // the electric feature rules keep them: a segment without one gets one (made of its template, beside
-// its middle, at the offset) when cross sections are made automatically.
+// its middle, at the offset) when cross sections are made automatically; the ones it has are brought up
+// to date with it (their ducts those of the segment).
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Map;
@@ -17,7 +18,17 @@ namespace Autodesk.Map.IM.Modules.Electric.Common
         public void CreateSegmentCrossSection(ISegment segment, bool autoCreateCrossSection, bool confirmNeeded, double threshold, double crossSectionOffset,
             bool autoMirror, double scaleFactor, bool considerSegment, bool insertOnRightSide)
         {
-            if (!autoCreateCrossSection || segment.Template == null || segment.GetCrossSections().Count > 0 || segment.Geometry == null || segment.Geometry.Length < threshold)
+            var crossSections = segment.GetCrossSections();
+            if (crossSections.Count > 0)
+            {
+                foreach (var crossSection in crossSections)
+                {
+                    crossSection.InitializeSubItems();
+                    crossSection.Update();
+                }
+                return;
+            }
+            if (!autoCreateCrossSection || segment.Template == null || segment.Geometry == null || segment.Geometry.Length < threshold)
             {
                 return;
             }

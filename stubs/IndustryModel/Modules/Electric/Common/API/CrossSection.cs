@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model Electric module's CrossSection: a cross section, its origin feature
 // (EL_CS_ORIGIN, FID_SEGMENT naming its segment). Its legend (the line that ties a cross section drawn
-// away from its segment to the segment) is kept in EL_CS_LEGEND, FID_CS_ORIGIN naming the cross section.
+// away from its segment to the segment) is kept in EL_CS_LEGEND, FID_CS_ORIGIN naming the cross section;
+// its ducts in EL_CS_DUCT (FID_CS_ORIGIN, FID_SEGMENT_DUCT, FID_SNAPPOINT).
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
@@ -14,6 +15,9 @@ namespace Autodesk.Map.IM.Modules.Electric.Common.API
     {
         internal const string OriginClassName = "EL_CS_ORIGIN";
         private const string LegendClassName = "EL_CS_LEGEND";
+        private const string CsDuctClassName = "EL_CS_DUCT";
+        private const string SegmentDuctClassName = "EL_SEGMENT_DUCT";
+        private const string SnappointClassName = "EL_SNAPPOINT";
 
         public CrossSection(Feature feature)
             : base(feature)
@@ -53,9 +57,33 @@ namespace Autodesk.Map.IM.Modules.Electric.Common.API
         /// <summary>Orders the positions of the cross section's ducts (turned round when mirrored).</summary>
         public void InitializePositionOrder(bool mirrored) => Set("MIRRORED", mirrored ? 1 : 0);
 
-        /// <summary>Makes the ducts and conductors of the cross section from its segment (none in the stand-in's model).</summary>
+        /// <summary>
+        /// Makes the cross section's ducts those of its segment: each duct of the segment (EL_SEGMENT_DUCT)
+        /// without one gets a cross-section duct (EL_CS_DUCT) at the origin's snap point of its position,
+        /// and those of ducts no longer on the segment are deleted.
+        /// </summary>
         public void InitializeSubItems()
         {
+            if (!Connection.ExistsTable(SegmentDuctClassName) || !Connection.ExistsTable(CsDuctClassName))
+            {
+                return;
+            }
+            var snappoint = Connection.ExistsTable(SnappointClassName)
+                ? $"(SELECT s.FID FROM {SnappointClassName} s WHERE s.FID_CS_ORIGIN = @origin AND s.POSITION_NUMBER = d.POSITION_NUMBER)"
+                : "NULL";
+            Execute($"DELETE FROM {CsDuctClassName} WHERE FID_CS_ORIGIN = @origin AND FID_SEGMENT_DUCT NOT IN (SELECT FID FROM {SegmentDuctClassName} WHERE FID_SEGMENT = @segment)");
+            Execute($"INSERT INTO {CsDuctClassName} (FID_CS_ORIGIN, FID_SEGMENT_DUCT, FID_SNAPPOINT) SELECT @origin, d.FID, {snappoint} FROM {SegmentDuctClassName} d " +
+                $"WHERE d.FID_SEGMENT = @segment AND d.FID NOT IN (SELECT FID_SEGMENT_DUCT FROM {CsDuctClassName} WHERE FID_CS_ORIGIN = @origin AND FID_SEGMENT_DUCT IS NOT NULL)");
+        }
+
+        private void Execute(string sql)
+        {
+            using (var command = new SqliteCommand(sql, Connection.Database))
+            {
+                command.Parameters.AddWithValue("@origin", FID);
+                command.Parameters.AddWithValue("@segment", SegmentFID);
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>Stores the cross section's origin.</summary>
