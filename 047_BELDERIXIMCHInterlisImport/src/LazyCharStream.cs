@@ -410,7 +410,7 @@ namespace BELDERIX.IM.CH.InterlisImport
 
         #region Methods
 
-        public string Substring(int start, int stop)
+        public string Substring(int start, int length)
         {
             // index - bufferIndex is the stream index of buffer[0]. Anything earlier has been
             // dropped and cannot be returned.
@@ -419,28 +419,26 @@ namespace BELDERIX.IM.CH.InterlisImport
                 throw new ArgumentOutOfRangeException("start");
             }
 
-            if (stop < start)
+            // Antlr3.Runtime 3.5 asks for a start and a length (a token's text is
+            // Substring(start, stop - start + 1)).
+            if (length <= 0)
             {
-                // An empty range, such as start 5 and stop 4, gives an empty string instead of an
-                // error.
-                if (stop + 1 == start)
+                // An empty range gives an empty string instead of an error.
+                if (length == 0)
                 {
                     return string.Empty;
                 }
 
-                throw new ArgumentOutOfRangeException("stop");
+                throw new ArgumentOutOfRangeException("length");
             }
 
-            StringBuilder b = new StringBuilder((stop - start) + 1);
+            StringBuilder b = new StringBuilder(length);
             if (this.buffer == null)
             {
                 this.ReadFirstCharacter();
             }
 
             int startIndex = start - (this.index - bufferIndex);
-            // The loop appends at most stop - start characters. Example: start 3, stop 5 returns
-            // positions 3 and 4 only.
-            int length = stop - start;
             while (startIndex >= this.buffer.Count)
             {
                 if (!ReadCharacter())
@@ -461,9 +459,9 @@ namespace BELDERIX.IM.CH.InterlisImport
                 b.Append(this.buffer[startIndex].Char);
             }
 
-            // Recording the highest stop keeps AdvancePosition from dropping characters that a
-            // later Substring call may still ask for.
-            this.substringIndex = Math.Max(stop, this.substringIndex);
+            // Recording the highest last position keeps AdvancePosition from dropping characters
+            // that a later Substring call (the next token) may still ask for.
+            this.substringIndex = Math.Max(start + length - 1, this.substringIndex);
             return b.ToString();
         }
 

@@ -8,6 +8,8 @@ using System.Text;
 namespace BELDERIX.IM.CH.InterlisImport.Mapper
 {
   using Autodesk.Map.IM.Collections.Generic;
+  using Comparers = Autodesk.Map.IM.Collections.Generic.Comparers;
+  using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 
   /// <summary>
   /// Builds a default naming plan from a source data model. Names are shortened to per-kind length

@@ -38,7 +38,9 @@ public class TBMLexer : Lexer {
     {
         IToken token = base.Emit();
         token.TokenIndex = nextTokenIndex++;
-        string text = token.Text;
+        // The char stream drops the characters behind it, so the text is kept in the token (an
+        // error message shows it later).
+        token.Text = token.Text;
         return token;
     }
 
@@ -85,7 +87,7 @@ public class TBMLexer : Lexer {
     private static readonly char[] DFA8_max = DFA.UnpackEncodedStringToUnsignedChars(DFA8_maxS);
     private static readonly short[] DFA8_accept = DFA.UnpackEncodedString(DFA8_acceptS);
     private static readonly short[] DFA8_special = DFA.UnpackEncodedString(DFA8_specialS);
-    private static readonly short[][] DFA8_transition = DFA.UnpackEncodedStringArray(DFA8_transitionS);
+    private static readonly short[][] DFA8_transition = Array.ConvertAll(DFA8_transitionS, DFA.UnpackEncodedString);
 
     protected class DFA8 : DFA {
 
@@ -103,6 +105,35 @@ public class TBMLexer : Lexer {
 
         public override string Description {
             get { return "1:1: Tokens : ( WHITESPACE | NEWLINE | COMMENT | ATTRIBUTE | ARROW | DEFAULT | DOMAIN | END | LABELING | PARENT | SOURCE | TARGET | TABLE | TOPIC | UNKNOWN | VALUE | NAME );"; }
+        }
+
+        /// <summary>The keywords, each at the alternative of its token rule in mTokens.</summary>
+        private static readonly string[] keywords = {
+            null, null, null, null, "ATTRIBUTE", null, "DEFAULT", "DOMAIN", "END", "LABELING",
+            "PARENT", "SOURCE", "TARGET", "TABLE", "TOPIC", "UNKNOWN", "VALUE" };
+
+        /// <summary>
+        /// Predicts the token rule from the next characters: the tokens start with distinct
+        /// characters, except the keywords, which are told apart by their whole text.
+        /// </summary>
+        public override int Predict(IIntStream input) {
+            switch (input.LA(1)) {
+                case '\t': case ' ': return 1;
+                case '\r': case '\n': return 2;
+                case '/': return 3;
+                case '-': return 5;
+                case '\'': return 17;
+            }
+            for (int alt = 0; alt < keywords.Length; alt++) {
+                string keyword = keywords[alt];
+                if (keyword == null) continue;
+                int i = 0;
+                while (i < keyword.Length && input.LA(i + 1) == keyword[i]) i++;
+                if (i == keyword.Length) return alt;
+            }
+            NoViableAltException nvae = new NoViableAltException(Description, decisionNumber, 0, input);
+            Error(nvae);
+            throw nvae;
         }
 
     }
@@ -128,7 +159,7 @@ public class TBMLexer : Lexer {
     public void mWHITESPACE() // throws RecognitionException [2]
     {
     		int _type = WHITESPACE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    {
     	    int cnt1=0;
     	    do 
@@ -177,7 +208,7 @@ public class TBMLexer : Lexer {
     public void mNEWLINE() // throws RecognitionException [2]
     {
     		int _type = NEWLINE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    
     	    int alt3 = 2;
     	    int LA3_0 = input.LA(1);
@@ -250,7 +281,7 @@ public class TBMLexer : Lexer {
     public void mCOMMENT() // throws RecognitionException [2]
     {
     		int _type = COMMENT;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // '//' ( ~ ( '\\r' | '\\n' ) )*
     	    {
     	    	Match("//"); 
@@ -362,7 +393,7 @@ public class TBMLexer : Lexer {
     public void mATTRIBUTE() // throws RecognitionException [2]
     {
     		int _type = ATTRIBUTE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:32:2: ( 'ATTRIBUTE' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:32:4: 'ATTRIBUTE'
     	    {
@@ -379,7 +410,7 @@ public class TBMLexer : Lexer {
     public void mARROW() // throws RecognitionException [2]
     {
     		int _type = ARROW;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:34:2: ( '->' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:34:4: '->'
     	    {
@@ -396,7 +427,7 @@ public class TBMLexer : Lexer {
     public void mDEFAULT() // throws RecognitionException [2]
     {
     		int _type = DEFAULT;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:36:2: ( 'DEFAULT' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:36:4: 'DEFAULT'
     	    {
@@ -413,7 +444,7 @@ public class TBMLexer : Lexer {
     public void mDOMAIN() // throws RecognitionException [2]
     {
     		int _type = DOMAIN;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:38:2: ( 'DOMAIN' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:38:4: 'DOMAIN'
     	    {
@@ -430,7 +461,7 @@ public class TBMLexer : Lexer {
     public void mEND() // throws RecognitionException [2]
     {
     		int _type = END;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:40:2: ( 'END' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:40:4: 'END'
     	    {
@@ -447,7 +478,7 @@ public class TBMLexer : Lexer {
     public void mLABELING() // throws RecognitionException [2]
     {
     		int _type = LABELING;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:42:2: ( 'LABELING' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:42:4: 'LABELING'
     	    {
@@ -464,7 +495,7 @@ public class TBMLexer : Lexer {
     public void mPARENT() // throws RecognitionException [2]
     {
     		int _type = PARENT;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:44:2: ( 'PARENT' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:44:4: 'PARENT'
     	    {
@@ -481,7 +512,7 @@ public class TBMLexer : Lexer {
     public void mSOURCE() // throws RecognitionException [2]
     {
     		int _type = SOURCE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:46:2: ( 'SOURCE' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:46:4: 'SOURCE'
     	    {
@@ -498,7 +529,7 @@ public class TBMLexer : Lexer {
     public void mTARGET() // throws RecognitionException [2]
     {
     		int _type = TARGET;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:48:2: ( 'TARGET' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:48:4: 'TARGET'
     	    {
@@ -515,7 +546,7 @@ public class TBMLexer : Lexer {
     public void mTABLE() // throws RecognitionException [2]
     {
     		int _type = TABLE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:50:2: ( 'TABLE' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:50:4: 'TABLE'
     	    {
@@ -532,7 +563,7 @@ public class TBMLexer : Lexer {
     public void mTOPIC() // throws RecognitionException [2]
     {
     		int _type = TOPIC;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:52:2: ( 'TOPIC' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:52:4: 'TOPIC'
     	    {
@@ -549,7 +580,7 @@ public class TBMLexer : Lexer {
     public void mUNKNOWN() // throws RecognitionException [2]
     {
     		int _type = UNKNOWN;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:54:2: ( 'UNKNOWN' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:54:4: 'UNKNOWN'
     	    {
@@ -566,7 +597,7 @@ public class TBMLexer : Lexer {
     public void mVALUE() // throws RecognitionException [2]
     {
     		int _type = VALUE;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:56:2: ( 'VALUE' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:56:4: 'VALUE'
     	    {
@@ -583,7 +614,7 @@ public class TBMLexer : Lexer {
     public void mNAME() // throws RecognitionException [2]
     {
     		int _type = NAME;
-    		int _channel = DEFAULT_TOKEN_CHANNEL;
+    		int _channel = TokenChannels.Default;
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:60:2: ( '\\'' (~ ( '\\\\' | '\\'' ) | '\\\\' . )* '\\'' )
     	    // D:\\Sandbox\\main\\Interlis\\InterlisImport\\Mapper\\TBM.g:60:4: '\\'' (~ ( '\\\\' | '\\'' ) | '\\\\' . )* '\\''
     	    {
@@ -791,8 +822,8 @@ public class TBMLexer : Lexer {
 	        string msg;
 	        if (ex.Token == null)
 	        {
-	            if (ex.Char >= 0)
-	                msg = String.Format(Properties.Resources.UnexpectedCharacterErrorMsg, GetCharErrorDisplay(ex.Char));
+	            if (ex.Character >= 0)
+	                msg = String.Format(Properties.Resources.UnexpectedCharacterErrorMsg, GetCharErrorDisplay(ex.Character));
 	            else
 	                msg = Properties.Resources.UnexpectedEndOfFile;
 	        }

@@ -3,7 +3,6 @@ namespace  BELDERIX.IM.CH.InterlisImport.Mapper
 	using System;
 	using Antlr.Runtime;
 	using Hashtable = System.Collections.Hashtable;
-	using Stack = Antlr.Runtime.Collections.StackList;
 	
 	using IList 		= System.Collections.IList;
 	using ArrayList 	= System.Collections.ArrayList;
@@ -220,6 +219,19 @@ public class TBMParser : Parser
 
     private System.Collections.Generic.List<Comment> comments = 
         new System.Collections.Generic.List<Comment>();
+	/// <summary>
+	/// The type of the first token at the input's position that is no white space, line break or
+	/// comment: each decision of this grammar takes its alternative from that keyword.
+	/// </summary>
+	private static int NextToken(IIntStream input)
+	{
+	    int i = 1;
+	    int type;
+	    while ((type = input.LA(i)) == WHITESPACE || type == NEWLINE || type == COMMENT)
+	        i++;
+	    return type;
+	}
+
 	public TBMParser(ITokenStream input, RecognizerSharedState state)
 		:base(input, state)
 	{
@@ -443,7 +455,7 @@ public class TBMParser : Parser
 	// $ANTLR end "ruleEnd"
 
 
-	public class parseSourceTarget_return : ParserRuleReturnScope {
+	public class parseSourceTarget_return : ParserRuleReturnScope<IToken> {
 		public SourceSpecification source;
 		public TargetSpecification target;
 	};
@@ -460,7 +472,7 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_header_in_parseSourceTarget552);
 	    		header();
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return retval;
 	    		if ( (state.backtracking==0) )
 	    		{
@@ -468,7 +480,7 @@ public class TBMParser : Parser
 	    		}
 	    		PushFollow(FOLLOW_globalComments_in_parseSourceTarget565);
 	    		globalComments(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return retval;
 	    		if ( (state.backtracking==0) )
 	    		{
@@ -482,7 +494,7 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_source_in_parseSourceTarget579);
 	    		        	source1 = source();
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return retval;
 	    		        	if ( (state.backtracking==0) )
 	    		        	{
@@ -510,7 +522,7 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_target_in_parseSourceTarget607);
 	    		        	target2 = target();
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return retval;
 	    		        	if ( (state.backtracking==0) )
 	    		        	{
@@ -554,7 +566,7 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_header_in_mapping647);
 	    		header();
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		if ( (state.backtracking==0) )
 	    		{
@@ -562,7 +574,7 @@ public class TBMParser : Parser
 	    		}
 	    		PushFollow(FOLLOW_globalComments_in_mapping660);
 	    		globalComments(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		if ( (state.backtracking==0) )
 	    		{
@@ -576,7 +588,7 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_source_in_mapping674);
 	    		        	source3 = source();
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) )
 	    		        	{
@@ -596,7 +608,7 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_target_in_mapping692);
 	    		        	target4 = target();
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) )
 	    		        	{
@@ -618,7 +630,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_domain_in_mapping710);
 	    						domain5 = domain();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) )
 	    						{
@@ -631,7 +643,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_topic_in_mapping724);
 	    						topic6 = topic();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) )
 	    						{
@@ -653,7 +665,7 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ws_in_mapping741);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,EOF,FOLLOW_EOF_in_mapping744); if (state.failed) return result;
 	    		if ( (state.backtracking==0) )
@@ -682,7 +694,7 @@ public class TBMParser : Parser
     	{
 	    	PushFollow(FOLLOW_readEmptyLines_in_header797);
 	    	readEmptyLines();
-	    	state.followingStackPointer--;
+	    	state._fsp--;
 	    	if (state.failed) return ;
 	    	int alt9 = 2;
 	    	alt9 = dfa9.Predict(input);
@@ -698,11 +710,11 @@ public class TBMParser : Parser
 	    	        	}
 	    	        	PushFollow(FOLLOW_readComments_in_header809);
 	    	        	readComments(0);
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 	    	        	PushFollow(FOLLOW_readEmptyLines_in_header812);
 	    	        	readEmptyLines();
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 	    	        }
 	    	        break;
@@ -772,15 +784,15 @@ public class TBMParser : Parser
 	    	        	}
 	    	        	PushFollow(FOLLOW_readComments_in_globalComments914);
 	    	        	readComments(position);
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 	    	        	PushFollow(FOLLOW_readEmptyLines_in_globalComments917);
 	    	        	readEmptyLines();
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 	    	        	PushFollow(FOLLOW_globalComments_in_globalComments919);
 	    	        	globalComments(position);
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 
 	    	        }
@@ -851,7 +863,7 @@ public class TBMParser : Parser
 	    	        	}
 	    	        	PushFollow(FOLLOW_readComments_in_readComments999);
 	    	        	readComments(position);
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 
 	    	        }
@@ -954,7 +966,7 @@ public class TBMParser : Parser
 	    	        	Match(input,NEWLINE,FOLLOW_NEWLINE_in_readEmptyLines1066); if (state.failed) return ;
 	    	        	PushFollow(FOLLOW_readEmptyLines_in_readEmptyLines1069);
 	    	        	readEmptyLines();
-	    	        	state.followingStackPointer--;
+	    	        	state._fsp--;
 	    	        	if (state.failed) return ;
 
 	    	        }
@@ -989,12 +1001,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_source1096);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,SOURCE,FOLLOW_SOURCE_in_source1099); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_source1101);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		int alt14 = 2;
 	    		int LA14_0 = input.LA(1);
@@ -1038,7 +1050,7 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ruleEnd_in_source1129);
 	    		ruleEnd(2, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1066,12 +1078,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_target1153);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,TARGET,FOLLOW_TARGET_in_target1156); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_target1158);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		int alt15 = 2;
 	    		int LA15_0 = input.LA(1);
@@ -1115,7 +1127,7 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ruleEnd_in_target1186);
 	    		ruleEnd(2, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1144,12 +1156,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_domain1212);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,DOMAIN,FOLLOW_DOMAIN_in_domain1215); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_domain1217);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		f=(IToken)Match(input,NAME,FOLLOW_NAME_in_domain1222); if (state.failed) return result;
 	    		int alt16 = 2;
@@ -1160,12 +1172,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_domain1227);
 	    		        	ws(2);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,ARROW,FOLLOW_ARROW_in_domain1230); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_domain1232);
 	    		        	ws(3);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	t=(IToken)Match(input,NAME,FOLLOW_NAME_in_domain1237); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1184,17 +1196,17 @@ public class TBMParser : Parser
 	    		}
 	    		PushFollow(FOLLOW_ws_in_domain1261);
 	    		ws(4);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,END,FOLLOW_END_in_domain1264); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_domain1266);
 	    		ws(5);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,DOMAIN,FOLLOW_DOMAIN_in_domain1269); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ruleEnd_in_domain1271);
 	    		ruleEnd(6, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1225,12 +1237,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_topic1298);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,TOPIC,FOLLOW_TOPIC_in_topic1301); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_topic1303);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		f=(IToken)Match(input,NAME,FOLLOW_NAME_in_topic1308); if (state.failed) return result;
 	    		int alt17 = 2;
@@ -1241,12 +1253,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_topic1313);
 	    		        	ws(2);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,ARROW,FOLLOW_ARROW_in_topic1316); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_topic1318);
 	    		        	ws(3);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	t=(IToken)Match(input,NAME,FOLLOW_NAME_in_topic1323); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1265,7 +1277,7 @@ public class TBMParser : Parser
 	    		}
 	    		PushFollow(FOLLOW_ruleEnd_in_topic1347);
 	    		ruleEnd(4, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		do 
 	    		{
@@ -1277,7 +1289,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_domain_in_topic1353);
 	    						domain7 = domain();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) ) 
 	    						{
@@ -1290,7 +1302,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_table_in_topic1367);
 	    						table8 = table();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) ) 
 	    						{
@@ -1312,17 +1324,17 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ws_in_topic1385);
 	    		ws(5);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,END,FOLLOW_END_in_topic1388); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_topic1390);
 	    		ws(6);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,TOPIC,FOLLOW_TOPIC_in_topic1393); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ruleEnd_in_topic1395);
 	    		ruleEnd(7, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1356,12 +1368,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_table1420);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,TABLE,FOLLOW_TABLE_in_table1423); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_table1425);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		f=(IToken)Match(input,NAME,FOLLOW_NAME_in_table1430); if (state.failed) return result;
 	    		int alt19 = 2;
@@ -1372,12 +1384,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_table1435);
 	    		        	ws(2);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,ARROW,FOLLOW_ARROW_in_table1438); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_table1440);
 	    		        	ws(3);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	t=(IToken)Match(input,NAME,FOLLOW_NAME_in_table1445); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1402,12 +1414,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_table1471);
 	    		        	ws(4);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,PARENT,FOLLOW_PARENT_in_table1474); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_table1476);
 	    		        	ws(5);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	p=(IToken)Match(input,NAME,FOLLOW_NAME_in_table1481); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1422,12 +1434,12 @@ public class TBMParser : Parser
 	    		        	        {
 	    		        	        	PushFollow(FOLLOW_ws_in_table1495);
 	    		        	        	ws(6);
-	    		        	        	state.followingStackPointer--;
+	    		        	        	state._fsp--;
 	    		        	        	if (state.failed) return result;
 	    		        	        	Match(input,LABELING,FOLLOW_LABELING_in_table1498); if (state.failed) return result;
 	    		        	        	PushFollow(FOLLOW_ws_in_table1500);
 	    		        	        	ws(7);
-	    		        	        	state.followingStackPointer--;
+	    		        	        	state._fsp--;
 	    		        	        	if (state.failed) return result;
 	    		        	        	l=(IToken)Match(input,NAME,FOLLOW_NAME_in_table1505); if (state.failed) return result;
 	    		        	        	if ( (state.backtracking==0) ) 
@@ -1447,7 +1459,7 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ruleEnd_in_table1529);
 	    		ruleEnd(8, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		do 
 	    		{
@@ -1459,7 +1471,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_attribute_in_table1535);
 	    						attribute9 = attribute();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) ) 
 	    						{
@@ -1472,7 +1484,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_domain_in_table1549);
 	    						domain10 = domain();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) ) 
 	    						{
@@ -1485,7 +1497,7 @@ public class TBMParser : Parser
 	    					{
 	    						PushFollow(FOLLOW_value_in_table1563);
 	    						value11 = value();
-	    						state.followingStackPointer--;
+	    						state._fsp--;
 	    						if (state.failed) return result;
 	    						if ( (state.backtracking==0) ) 
 	    						{
@@ -1507,17 +1519,17 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ws_in_table1581);
 	    		ws(9);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,END,FOLLOW_END_in_table1584); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_table1586);
 	    		ws(10);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,TABLE,FOLLOW_TABLE_in_table1589); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ruleEnd_in_table1591);
 	    		ruleEnd(END, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1547,12 +1559,12 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_attribute1615);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,ATTRIBUTE,FOLLOW_ATTRIBUTE_in_attribute1618); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_attribute1620);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		f=(IToken)Match(input,NAME,FOLLOW_NAME_in_attribute1625); if (state.failed) return result;
 	    		int alt23 = 2;
@@ -1563,12 +1575,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_attribute1634);
 	    		        	ws(2);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,ARROW,FOLLOW_ARROW_in_attribute1637); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_attribute1639);
 	    		        	ws(3);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	t=(IToken)Match(input,NAME,FOLLOW_NAME_in_attribute1644); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1593,12 +1605,12 @@ public class TBMParser : Parser
 	    		        {
 	    		        	PushFollow(FOLLOW_ws_in_attribute1673);
 	    		        	ws(4);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	Match(input,DEFAULT,FOLLOW_DEFAULT_in_attribute1676); if (state.failed) return result;
 	    		        	PushFollow(FOLLOW_ws_in_attribute1678);
 	    		        	ws(5);
-	    		        	state.followingStackPointer--;
+	    		        	state._fsp--;
 	    		        	if (state.failed) return result;
 	    		        	v=(IToken)Match(input,NAME,FOLLOW_NAME_in_attribute1683); if (state.failed) return result;
 	    		        	if ( (state.backtracking==0) ) 
@@ -1613,7 +1625,7 @@ public class TBMParser : Parser
 	    		
 	    		PushFollow(FOLLOW_ruleEnd_in_attribute1697);
 	    		ruleEnd(6, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1641,22 +1653,22 @@ public class TBMParser : Parser
 	    	{
 	    		PushFollow(FOLLOW_ws_in_value1713);
 	    		ws(0);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,VALUE,FOLLOW_VALUE_in_value1716); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_value1718);
 	    		ws(1);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		f=(IToken)Match(input,NAME,FOLLOW_NAME_in_value1724); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_value1726);
 	    		ws(2);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		Match(input,ARROW,FOLLOW_ARROW_in_value1729); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ws_in_value1731);
 	    		ws(3);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    		t=(IToken)Match(input,NAME,FOLLOW_NAME_in_value1736); if (state.failed) return result;
 	    		if ( (state.backtracking==0) ) 
@@ -1665,7 +1677,7 @@ public class TBMParser : Parser
 	    		}
 	    		PushFollow(FOLLOW_ruleEnd_in_value1746);
 	    		ruleEnd(4, result);
-	    		state.followingStackPointer--;
+	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
 
@@ -1913,7 +1925,7 @@ public class TBMParser : Parser
 	    this.dfa6 = new DFA6(this);
 	    this.dfa7 = new DFA7(this);
 	    this.dfa8 = new DFA8(this);
-	    this.dfa9 = new DFA9(this);
+	    this.dfa9 = new DFA9(this, DFA9_SpecialStateTransition);
 	    this.dfa16 = new DFA16(this);
 	    this.dfa17 = new DFA17(this);
 	    this.dfa18 = new DFA18(this);
@@ -1923,7 +1935,6 @@ public class TBMParser : Parser
 	    this.dfa22 = new DFA22(this);
 	    this.dfa23 = new DFA23(this);
 	    this.dfa24 = new DFA24(this);
-	    this.dfa9.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA9_SpecialStateTransition);
 	}
 
 
@@ -1945,6 +1956,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "131:2: ( source )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == SOURCE ? 1 : 2;
         }
 
      
@@ -1969,6 +1985,11 @@ public class TBMParser : Parser
             get { return "142:2: ( source )?"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == SOURCE ? 1 : 2;
+        }
+
      
     }
     protected class DFA7 : DFA
@@ -1989,6 +2010,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "144:2: ( target )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == TARGET ? 1 : 2;
         }
 
      
@@ -2013,11 +2039,17 @@ public class TBMParser : Parser
             get { return "()* loopback of 146:2: ( domain | topic )*"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == DOMAIN ? 1 : NextToken(input) == TOPIC ? 2 : 3;
+        }
+
      
     }
     protected class DFA9 : DFA
     {
-        public DFA9( BaseRecognizer recognizer ) 
+        public DFA9( BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition )
+            : base(specialStateTransition)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 9;
@@ -2035,6 +2067,11 @@ public class TBMParser : Parser
             get { return "155:2: ({...}? => readComments[0] readEmptyLines | )"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return ((ITokenStream)input).LT(1).Type == COMMENT && ((ITokenStream)input).LT(1).Text.StartsWith("HEADER/") ? 1 : 2;
+        }
+
      
     }
 
@@ -2047,7 +2084,7 @@ public class TBMParser : Parser
                	case 0 : 
                    	int LA9_0 = input.LA(1);
                    	 
-                   	int index9_0 = input.Index();
+                   	int index9_0 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2059,7 +2096,7 @@ public class TBMParser : Parser
                	case 1 : 
                    	int LA9_1 = input.LA(1);
                    	 
-                   	int index9_1 = input.Index();
+                   	int index9_1 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2071,7 +2108,7 @@ public class TBMParser : Parser
                	case 2 : 
                    	int LA9_2 = input.LA(1);
                    	 
-                   	int index9_2 = input.Index();
+                   	int index9_2 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2083,7 +2120,7 @@ public class TBMParser : Parser
                	case 3 : 
                    	int LA9_3 = input.LA(1);
                    	 
-                   	int index9_3 = input.Index();
+                   	int index9_3 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2095,7 +2132,7 @@ public class TBMParser : Parser
                	case 4 : 
                    	int LA9_4 = input.LA(1);
                    	 
-                   	int index9_4 = input.Index();
+                   	int index9_4 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2107,7 +2144,7 @@ public class TBMParser : Parser
                	case 5 : 
                    	int LA9_5 = input.LA(1);
                    	 
-                   	int index9_5 = input.Index();
+                   	int index9_5 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2119,7 +2156,7 @@ public class TBMParser : Parser
                	case 6 : 
                    	int LA9_6 = input.LA(1);
                    	 
-                   	int index9_6 = input.Index();
+                   	int index9_6 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2131,7 +2168,7 @@ public class TBMParser : Parser
                	case 7 : 
                    	int LA9_7 = input.LA(1);
                    	 
-                   	int index9_7 = input.Index();
+                   	int index9_7 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
@@ -2167,6 +2204,11 @@ public class TBMParser : Parser
             get { return "205:2: ( ws[2] ARROW ws[3] t= NAME )?"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == ARROW ? 1 : 2;
+        }
+
      
     }
     protected class DFA17 : DFA
@@ -2187,6 +2229,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "214:2: ( ws[2] ARROW ws[3] t= NAME )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == ARROW ? 1 : 2;
         }
 
      
@@ -2211,6 +2258,11 @@ public class TBMParser : Parser
             get { return "()* loopback of 217:2: ( domain | table )*"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == DOMAIN ? 1 : NextToken(input) == TABLE ? 2 : 3;
+        }
+
      
     }
     protected class DFA19 : DFA
@@ -2231,6 +2283,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "227:2: ( ws[2] ARROW ws[3] t= NAME )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == ARROW ? 1 : 2;
         }
 
      
@@ -2255,6 +2312,11 @@ public class TBMParser : Parser
             get { return "229:2: ( ws[4] PARENT ws[5] p= NAME ( ws[6] LABELING ws[7] l= NAME )? )?"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == PARENT ? 1 : 2;
+        }
+
      
     }
     protected class DFA20 : DFA
@@ -2275,6 +2337,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "230:4: ( ws[6] LABELING ws[7] l= NAME )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == LABELING ? 1 : 2;
         }
 
      
@@ -2299,6 +2366,11 @@ public class TBMParser : Parser
             get { return "()* loopback of 234:2: ( attribute | domain | value )*"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == ATTRIBUTE ? 1 : NextToken(input) == DOMAIN ? 2 : NextToken(input) == VALUE ? 3 : 4;
+        }
+
      
     }
     protected class DFA23 : DFA
@@ -2321,6 +2393,11 @@ public class TBMParser : Parser
             get { return "245:2: ( ws[2] ARROW ws[3] t= NAME )?"; }
         }
 
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == ARROW ? 1 : 2;
+        }
+
      
     }
     protected class DFA24 : DFA
@@ -2341,6 +2418,11 @@ public class TBMParser : Parser
         override public string Description
         {
             get { return "248:2: ( ws[4] DEFAULT ws[5] v= NAME )?"; }
+        }
+
+        public override int Predict(IIntStream input)
+        {
+            return NextToken(input) == DEFAULT ? 1 : 2;
         }
 
      
@@ -2392,7 +2474,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA4_max = DFA.UnpackEncodedStringToUnsignedChars(DFA4_maxS);
 	private static readonly short[] DFA4_accept = DFA.UnpackEncodedString(DFA4_acceptS);
 	private static readonly short[] DFA4_special = DFA.UnpackEncodedString(DFA4_specialS);
-	private static readonly short[][] DFA4_transition = DFA.UnpackEncodedStringArray(DFA4_transitionS);
+	private static readonly short[][] DFA4_transition = Array.ConvertAll(DFA4_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA6_transitionS =
 		{
@@ -2410,7 +2492,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA6_max = DFA.UnpackEncodedStringToUnsignedChars(DFA6_maxS);
 	private static readonly short[] DFA6_accept = DFA.UnpackEncodedString(DFA6_acceptS);
 	private static readonly short[] DFA6_special = DFA.UnpackEncodedString(DFA6_specialS);
-	private static readonly short[][] DFA6_transition = DFA.UnpackEncodedStringArray(DFA6_transitionS);
+	private static readonly short[][] DFA6_transition = Array.ConvertAll(DFA6_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA7_transitionS =
 		{
@@ -2428,7 +2510,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA7_max = DFA.UnpackEncodedStringToUnsignedChars(DFA7_maxS);
 	private static readonly short[] DFA7_accept = DFA.UnpackEncodedString(DFA7_acceptS);
 	private static readonly short[] DFA7_special = DFA.UnpackEncodedString(DFA7_specialS);
-	private static readonly short[][] DFA7_transition = DFA.UnpackEncodedStringArray(DFA7_transitionS);
+	private static readonly short[][] DFA7_transition = Array.ConvertAll(DFA7_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA8_transitionS =
 		{
@@ -2447,7 +2529,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA8_max = DFA.UnpackEncodedStringToUnsignedChars(DFA8_maxS);
 	private static readonly short[] DFA8_accept = DFA.UnpackEncodedString(DFA8_acceptS);
 	private static readonly short[] DFA8_special = DFA.UnpackEncodedString(DFA8_specialS);
-	private static readonly short[][] DFA8_transition = DFA.UnpackEncodedStringArray(DFA8_transitionS);
+	private static readonly short[][] DFA8_transition = Array.ConvertAll(DFA8_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA9_transitionS =
 		{
@@ -2470,7 +2552,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA9_max = DFA.UnpackEncodedStringToUnsignedChars(DFA9_maxS);
 	private static readonly short[] DFA9_accept = DFA.UnpackEncodedString(DFA9_acceptS);
 	private static readonly short[] DFA9_special = DFA.UnpackEncodedString(DFA9_specialS);
-	private static readonly short[][] DFA9_transition = DFA.UnpackEncodedStringArray(DFA9_transitionS);
+	private static readonly short[][] DFA9_transition = Array.ConvertAll(DFA9_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA16_transitionS =
 		{
@@ -2488,7 +2570,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA16_max = DFA.UnpackEncodedStringToUnsignedChars(DFA16_maxS);
 	private static readonly short[] DFA16_accept = DFA.UnpackEncodedString(DFA16_acceptS);
 	private static readonly short[] DFA16_special = DFA.UnpackEncodedString(DFA16_specialS);
-	private static readonly short[][] DFA16_transition = DFA.UnpackEncodedStringArray(DFA16_transitionS);
+	private static readonly short[][] DFA16_transition = Array.ConvertAll(DFA16_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA17_transitionS =
 		{
@@ -2509,7 +2591,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA17_max = DFA.UnpackEncodedStringToUnsignedChars(DFA17_maxS);
 	private static readonly short[] DFA17_accept = DFA.UnpackEncodedString(DFA17_acceptS);
 	private static readonly short[] DFA17_special = DFA.UnpackEncodedString(DFA17_specialS);
-	private static readonly short[][] DFA17_transition = DFA.UnpackEncodedStringArray(DFA17_transitionS);
+	private static readonly short[][] DFA17_transition = Array.ConvertAll(DFA17_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA18_transitionS =
 		{
@@ -2528,7 +2610,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA18_max = DFA.UnpackEncodedStringToUnsignedChars(DFA18_maxS);
 	private static readonly short[] DFA18_accept = DFA.UnpackEncodedString(DFA18_acceptS);
 	private static readonly short[] DFA18_special = DFA.UnpackEncodedString(DFA18_specialS);
-	private static readonly short[][] DFA18_transition = DFA.UnpackEncodedStringArray(DFA18_transitionS);
+	private static readonly short[][] DFA18_transition = Array.ConvertAll(DFA18_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA19_transitionS =
 		{
@@ -2549,7 +2631,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA19_max = DFA.UnpackEncodedStringToUnsignedChars(DFA19_maxS);
 	private static readonly short[] DFA19_accept = DFA.UnpackEncodedString(DFA19_acceptS);
 	private static readonly short[] DFA19_special = DFA.UnpackEncodedString(DFA19_specialS);
-	private static readonly short[][] DFA19_transition = DFA.UnpackEncodedStringArray(DFA19_transitionS);
+	private static readonly short[][] DFA19_transition = Array.ConvertAll(DFA19_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA21_transitionS =
 		{
@@ -2570,7 +2652,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA21_max = DFA.UnpackEncodedStringToUnsignedChars(DFA21_maxS);
 	private static readonly short[] DFA21_accept = DFA.UnpackEncodedString(DFA21_acceptS);
 	private static readonly short[] DFA21_special = DFA.UnpackEncodedString(DFA21_specialS);
-	private static readonly short[][] DFA21_transition = DFA.UnpackEncodedStringArray(DFA21_transitionS);
+	private static readonly short[][] DFA21_transition = Array.ConvertAll(DFA21_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA20_transitionS =
 		{
@@ -2591,7 +2673,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA20_max = DFA.UnpackEncodedStringToUnsignedChars(DFA20_maxS);
 	private static readonly short[] DFA20_accept = DFA.UnpackEncodedString(DFA20_acceptS);
 	private static readonly short[] DFA20_special = DFA.UnpackEncodedString(DFA20_specialS);
-	private static readonly short[][] DFA20_transition = DFA.UnpackEncodedStringArray(DFA20_transitionS);
+	private static readonly short[][] DFA20_transition = Array.ConvertAll(DFA20_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA22_transitionS =
 		{
@@ -2611,7 +2693,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA22_max = DFA.UnpackEncodedStringToUnsignedChars(DFA22_maxS);
 	private static readonly short[] DFA22_accept = DFA.UnpackEncodedString(DFA22_acceptS);
 	private static readonly short[] DFA22_special = DFA.UnpackEncodedString(DFA22_specialS);
-	private static readonly short[][] DFA22_transition = DFA.UnpackEncodedStringArray(DFA22_transitionS);
+	private static readonly short[][] DFA22_transition = Array.ConvertAll(DFA22_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA23_transitionS =
 		{
@@ -2632,7 +2714,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA23_max = DFA.UnpackEncodedStringToUnsignedChars(DFA23_maxS);
 	private static readonly short[] DFA23_accept = DFA.UnpackEncodedString(DFA23_acceptS);
 	private static readonly short[] DFA23_special = DFA.UnpackEncodedString(DFA23_specialS);
-	private static readonly short[][] DFA23_transition = DFA.UnpackEncodedStringArray(DFA23_transitionS);
+	private static readonly short[][] DFA23_transition = Array.ConvertAll(DFA23_transitionS, DFA.UnpackEncodedString);
 
 	private static readonly string[] DFA24_transitionS =
 		{
@@ -2653,7 +2735,7 @@ public class TBMParser : Parser
 	private static readonly char[] DFA24_max = DFA.UnpackEncodedStringToUnsignedChars(DFA24_maxS);
 	private static readonly short[] DFA24_accept = DFA.UnpackEncodedString(DFA24_acceptS);
 	private static readonly short[] DFA24_special = DFA.UnpackEncodedString(DFA24_specialS);
-	private static readonly short[][] DFA24_transition = DFA.UnpackEncodedStringArray(DFA24_transitionS);
+	private static readonly short[][] DFA24_transition = Array.ConvertAll(DFA24_transitionS, DFA.UnpackEncodedString);
 
 
 	public static readonly BitSet FOLLOW_COMMENT_in_ws387 = new BitSet(new ulong[]{0x0000000000000072UL});

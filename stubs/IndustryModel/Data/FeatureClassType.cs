@@ -61,6 +61,8 @@ namespace Autodesk.Map.IM.Data
         Sequence,
         Spatial,
         MultiPolygon,
+        MultiLineLabelFC,
+        MultiSurfaceLabelFC,
         PolylineFeature = LineString,
         Area = Polygon,
         POINT = Point,

@@ -5,6 +5,18 @@ namespace Autodesk.Map.IM.Collections.Generic
 {
     public class HashMap<TKey, TValue> : Dictionary<TKey, TValue>
     {
+        public HashMap()
+        {
+        }
+
+        public HashMap(IEqualityComparer<TKey> comparer)
+            : base(comparer)
+        {
+        }
+
+        /// <summary>Gives the key's value and removes it; false when the key is not there.</summary>
+        public bool GetAndRemove(TKey key, out TValue value) => TryGetValue(key, out value) && Remove(key);
+
         /// <summary>Sets the key's value (in place of one it has).</summary>
         public void Put(TKey key, TValue value) => this[key] = value;
     }

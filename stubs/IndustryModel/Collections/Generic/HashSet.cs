@@ -5,9 +5,21 @@ namespace Autodesk.Map.IM.Collections.Generic
 {
     public class HashSet<T> : System.Collections.Generic.HashSet<T>, ITbSet<T>
     {
+        public HashSet()
+        {
+        }
+
         public HashSet(IEqualityComparer<T> comparer)
             : base(comparer)
         {
+        }
+
+        /// <summary>A set of the items of both collections.</summary>
+        public static HashSet<T> Union(IEqualityComparer<T> comparer, IEnumerable<T> first, IEnumerable<T> second)
+        {
+            var set = Items(comparer, first);
+            set.UnionWith(second);
+            return set;
         }
 
         /// <summary>A set of the items.</summary>
