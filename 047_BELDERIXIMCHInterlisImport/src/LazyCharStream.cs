@@ -401,9 +401,10 @@ namespace BELDERIX.IM.CH.InterlisImport
         /// </value>
         public int Count
         {
-            // Throws until the end of input has been reached, because the total length is unknown
-            // before that.
-            get { return this.Size(); }
+            // The total length is known once the end of input has been reached. Before that,
+            // Antlr3.Runtime 3.5 still asks for it (a token's text is taken only while its stop
+            // lies below Count): the characters read so far, up to the one read ahead, count.
+            get { return this.eofReached ? this.Size() : this.index + 1; }
         }
 
         #endregion
@@ -617,9 +618,8 @@ namespace BELDERIX.IM.CH.InterlisImport
                 throw new InvalidOperationException();
             }
 
-            // The total is the current index plus the characters still buffered after it. The
-            // final buffer slot is not counted.
-            return this.index + (this.buffer.Count - this.bufferIndex - 1);
+            // The total is the current index plus the characters still buffered from it on.
+            return this.index + (this.buffer.Count - this.bufferIndex);
         }
 
         private void ReadFirstCharacter()

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.CH.InterlisImport.API;
+using BELDERIX.IM.CH.InterlisImport.ILI;
 using BELDERIX.IM.CH.InterlisImport.Structure;
 using Belderix.Host;
 using Xunit;
@@ -64,6 +65,23 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
             Assert.Equal(2, first.GetIliImportErrorssCount());
             Assert.Equal("Ring not closed", errors[0].InvalidGeometryError);
             Assert.Equal("Gemeinde A", errors[1].GetIliImport().Name);
+        }
+
+        [Fact]
+        public void TheModelIsReadOneCharacterATokenWithTheTextsKeptBehindTheLazyStreams()
+        {
+            // As the import pages read a model: ILILexer over a LazyCharStream, read by a LazyTokenStream.
+            var tokens = new LazyTokenStream(new ILILexer(new LazyCharStream(new StringReader("Bä;\r\n!! x\rEND."))), 1);
+            var read = new System.Collections.Generic.List<string>();
+            while (tokens.LA(1) != Antlr.Runtime.TokenTypes.EndOfFile)
+            {
+                var token = tokens.LT(1);
+                read.Add(token.Type + ":" + token.Text + "@" + token.Line + "," + token.CharPositionInLine);
+                tokens.Consume();
+            }
+
+            Assert.Equal(new[] { "5:B@1,0", "85:ä@1,1", "78:;@1,2", "83:\r\n@1,3", "71:!@2,0", "71:!@2,1", "84: @2,2",
+                "53:x@2,3", "83:\r@2,4", "8:E@3,0", "17:N@3,1", "7:D@3,2", "77:.@3,3" }, read);
         }
     }
 }
