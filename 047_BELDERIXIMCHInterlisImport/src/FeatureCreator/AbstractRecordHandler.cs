@@ -2,6 +2,7 @@ using System;
 
 using BELDERIX.IM.CH.InterlisImport.ILI;
 using BELDERIX.IM.CH.InterlisImport.ITF;
+using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
 
 namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 {

@@ -6,6 +6,7 @@ using Autodesk.Map.IM.Collections.Generic;
 using BELDERIX.IM.CH.InterlisImport.ILI;
 using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 using BELDERIX.IM.CH.InterlisImport.ITF;
+using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
 
 namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 {

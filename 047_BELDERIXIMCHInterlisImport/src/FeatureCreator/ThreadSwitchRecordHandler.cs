@@ -5,6 +5,7 @@ using Autodesk.Map.IM.Exception;
 using Autodesk.Map.IM.Tools.Threading;
 using BELDERIX.IM.CH.InterlisImport.ILI;
 using BELDERIX.IM.CH.InterlisImport.ITF;
+using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
 
 namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 {

@@ -5,7 +5,6 @@ using System.Collections;
 using Antlr.Runtime;
 using IList 		= System.Collections.IList;
 using ArrayList 	= System.Collections.ArrayList;
-using Stack 		= Antlr.Runtime.Collections.StackList;
 
 using IDictionary	= System.Collections.IDictionary;
 using Hashtable 	= System.Collections.Hashtable;
@@ -522,12 +521,6 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		return retval;
 	}
 	// $ANTLR end "spezzeichen"
-
-	public class transferId_return : ParserRuleReturnScope
-	{
-		public int format;
-		public String e;
-	};
 
 	// $ANTLR start "transferId"
 	// ILI.g3:186:1: transferId returns [int format, String e] : ( ws )? k_TID EQUALS ( wsNoExplanation )? ( k_I16 {...}|k_I32 {...}|k_ANY {...}|explanation {...}) ( ws )? SEMICOLON ;

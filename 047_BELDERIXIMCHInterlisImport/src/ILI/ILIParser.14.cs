@@ -2,13 +2,6 @@ using System;
 
 using Antlr.Runtime;
 
-using BELDERIX.IM.CH.InterlisImport.Model;
-using BELDERIX.IM.CH.InterlisImport.Model.Types;
-using BELDERIX.IM.CH.InterlisImport.Util;
-
-using BBoxT = BELDERIX.IM.CH.InterlisImport.Model.Types.BBox;
-using LineFormT = BELDERIX.IM.CH.InterlisImport.Model.Types.LineForm;
-
 namespace BELDERIX.IM.CH.InterlisImport.ILI
 {
 	public partial class ILIParser : Antlr.Runtime.Parser

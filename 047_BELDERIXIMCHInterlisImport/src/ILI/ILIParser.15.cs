@@ -1,14 +1,13 @@
 using Antlr.Runtime;
 using System.Runtime.CompilerServices;
 
-using BELDERIX.IM.CH.InterlisImport.Model;
 namespace BELDERIX.IM.CH.InterlisImport.ILI {
 	public partial class ILIParser : Parser {
 		/// <summary>
 		/// Values the spezzeichen rule passes back in blank, undef and cont. A char field the rule
 		/// never assigns keeps its default '\0', which looks the same as an explicit NUL.
 		/// </summary>
-		public class spezzeichen_return : ParserRuleReturnScope {
+		public class spezzeichen_return : ParserRuleReturnScope<IToken> {
 			public char blank;
 			public char undef;
 			public char cont;
@@ -17,7 +16,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// Values the transferId rule passes back. If the rule stops before assigning them, format
 		/// keeps the enum's zero value and e stays null.
 		/// </summary>
-		public class transferId_return : ParserRuleReturnScope {
+		public class transferId_return : ParserRuleReturnScope<IToken> {
 			public Encoding.IdFormat format;
 			public string e;
 		}

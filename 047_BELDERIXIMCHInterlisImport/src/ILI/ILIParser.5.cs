@@ -4,14 +4,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
     using System.Text;
     using Antlr.Runtime;
     using Antlr.Runtime.Tree;
-    using BELDERIX.IM.CH.InterlisImport.ILI.Types;
-    using BELDERIX.IM.CH.InterlisImport.ILI.Structs;
-    using BELDERIX.IM.CH.InterlisImport.ILI.TranslatableValues;
-    using BELDERIX.IM.CH.InterlisImport.Util;
-    using Path=BELDERIX.IM.CH.InterlisImport.ILI.Paths.Path;
-    using BELDERIX.IM.CH.InterlisImport.ILI.Connections;
     using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
-    using BELDERIX.IM.CH.InterlisImport.ILI.Snippets;
     using Autodesk.Map.IM.Data;
     using Autodesk.Map.IM.PlaneGeometry;
     using Autodesk.Map.IM.SpaceGeometry;

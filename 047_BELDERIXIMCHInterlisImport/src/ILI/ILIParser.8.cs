@@ -3,7 +3,6 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
     using Antlr.Runtime;
     using IList 		= System.Collections.IList;
     using ArrayList 	= System.Collections.ArrayList;
-    using Stack 		= Antlr.Runtime.Collections.StackList;
 
     using IDictionary	= System.Collections.IDictionary;
     using Hashtable 	= System.Collections.Hashtable;
