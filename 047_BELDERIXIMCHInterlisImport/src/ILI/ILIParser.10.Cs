@@ -89,7 +89,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5487);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -99,7 +99,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 			PushFollow(FOLLOW_k_BLANK_in_spezzeichen5490);
 			k_BLANK();
-			state.followingStackPointer--;
+			state._fsp--;
 			if (state.failed) return retval;
 			// ILI.g3:172:13: ( ws )?
 			int alt165 = 2;
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5492);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -140,7 +140,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5497);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -175,7 +175,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_DEFAULT_in_spezzeichen5502);
 			        	k_DEFAULT();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -185,7 +185,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_code_in_spezzeichen5509);
 			        	d = code();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.blank =  (char)d;
 
@@ -209,7 +209,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5522);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -233,7 +233,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5528);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -243,7 +243,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 			PushFollow(FOLLOW_k_UNDEFINED_in_spezzeichen5531);
 			k_UNDEFINED();
-			state.followingStackPointer--;
+			state._fsp--;
 			if (state.failed) return retval;
 			// ILI.g3:173:89: ( ws )?
 			int alt170 = 2;
@@ -260,7 +260,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5533);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -284,7 +284,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5538);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -319,7 +319,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_DEFAULT_in_spezzeichen5543);
 			        	k_DEFAULT();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -329,7 +329,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_code_in_spezzeichen5550);
 			        	d = code();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.undef =  (char)d;
 
@@ -353,7 +353,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5562);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -377,7 +377,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5568);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -387,7 +387,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 			PushFollow(FOLLOW_k_CONTINUE_in_spezzeichen5571);
 			k_CONTINUE();
-			state.followingStackPointer--;
+			state._fsp--;
 			if (state.failed) return retval;
 			// ILI.g3:174:90: ( ws )?
 			int alt175 = 2;
@@ -404,7 +404,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5573);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -428,7 +428,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5578);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -463,7 +463,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_DEFAULT_in_spezzeichen5583);
 			        	k_DEFAULT();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -473,7 +473,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_code_in_spezzeichen5590);
 			        	d = code();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.cont =  (char)d;
 
@@ -497,7 +497,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_spezzeichen5602);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -551,7 +551,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_transferId5625);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -561,7 +561,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 			PushFollow(FOLLOW_k_TID_in_transferId5628);
 			k_TID();
-			state.followingStackPointer--;
+			state._fsp--;
 			if (state.failed) return retval;
 			// ILI.g3:188:16: ( ws )?
 			int alt180 = 2;
@@ -578,7 +578,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_transferId5630);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -602,7 +602,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_wsNoExplanation_in_transferId5635);
 			        	wsNoExplanation();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -661,7 +661,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_I16_in_transferId5641);
 			        	k_I16();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.format =  Encoding.IdFormat.Int16;
 
@@ -672,7 +672,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_I32_in_transferId5654);
 			        	k_I32();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.format =  Encoding.IdFormat.Int32;
 
@@ -683,7 +683,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_k_ANY_in_transferId5667);
 			        	k_ANY();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) retval.format =  Encoding.IdFormat.Any;
 
@@ -694,7 +694,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_explanation_in_transferId5680);
 			        	explanation167 = explanation();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 			        	if ( state.backtracking == 0 ) { retval.format =  Encoding.IdFormat.Special; retval.e =  explanation167; }
 
@@ -718,7 +718,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			        {
 			        	PushFollow(FOLLOW_ws_in_transferId5693);
 			        	ws();
-			        	state.followingStackPointer--;
+			        	state._fsp--;
 			        	if (state.failed) return retval;
 
 			        }
@@ -763,7 +763,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		        {
 		        	PushFollow(FOLLOW_ws_in_synpred1_ILI3308);
 		        	ws();
-		        	state.followingStackPointer--;
+		        	state._fsp--;
 		        	if (state.failed) return ;
 
 		        }
@@ -773,7 +773,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 		PushFollow(FOLLOW_k_END_in_synpred1_ILI3311);
 		k_END();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return ;
 		// ILI.g3:425:16: ( ws )?
 		int alt218 = 2;
@@ -790,7 +790,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		        {
 		        	PushFollow(FOLLOW_ws_in_synpred1_ILI3313);
 		        	ws();
-		        	state.followingStackPointer--;
+		        	state._fsp--;
 		        	if (state.failed) return ;
 
 		        }
@@ -824,7 +824,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		        {
 		        	PushFollow(FOLLOW_ws_in_synpred2_ILI3451);
 		        	ws();
-		        	state.followingStackPointer--;
+		        	state._fsp--;
 		        	if (state.failed) return ;
 
 		        }
@@ -834,7 +834,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 		PushFollow(FOLLOW_k_OPTIONAL_in_synpred2_ILI3454);
 		k_OPTIONAL();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return ;
 
 		}
@@ -848,7 +848,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		{
 		PushFollow(FOLLOW_attributtyp_in_synpred3_ILI3585);
 		attributtyp();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return ;
 
 		}
@@ -929,13 +929,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 	    this.dfa37 = new DFA37(this);
 	    this.dfa42 = new DFA42(this);
 	    this.dfa52 = new DFA52(this);
-	    this.dfa57 = new DFA57(this);
+	    this.dfa57 = new DFA57(this, DFA57_SpecialStateTransition);
 	    this.dfa60 = new DFA60(this);
 	    this.dfa69 = new DFA69(this);
-	    this.dfa65 = new DFA65(this);
+	    this.dfa65 = new DFA65(this, DFA65_SpecialStateTransition);
 	    this.dfa66 = new DFA66(this);
 	    this.dfa67 = new DFA67(this);
-	    this.dfa72 = new DFA72(this);
+	    this.dfa72 = new DFA72(this, DFA72_SpecialStateTransition);
 	    this.dfa73 = new DFA73(this);
 	    this.dfa76 = new DFA76(this);
 	    this.dfa94 = new DFA94(this);
@@ -960,9 +960,6 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 	    this.dfa147 = new DFA147(this);
 	    this.dfa153 = new DFA153(this);
 	    this.dfa168 = new DFA168(this);
-	    this.dfa57.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA57_SpecialStateTransition);
-	    this.dfa65.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA65_SpecialStateTransition);
-	    this.dfa72.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA72_SpecialStateTransition);
 	}
 
     #endregion DFA

@@ -35,7 +35,7 @@ public partial class ILIParser : Parser
                    	 
                    	// The current position is saved before Rewind so the Seek below can return to
                    	// it whatever synpred1_ILI consumes.
-                   	int index57_165 = input.Index();
+                   	int index57_165 = input.Index;
                    	// Rewind returns to the mark set when prediction began, so synpred1_ILI
                    	// matches its fragment from the start of the construct.
                    	input.Rewind();
@@ -77,7 +77,7 @@ public partial class ILIParser : Parser
                	case 1 : 
                    	int LA57_164 = input.LA(1);
                    	 
-                   	int index57_164 = input.Index();
+                   	int index57_164 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// Here the single token 4 gets its own state. Token 4 is the low end of the
@@ -107,7 +107,7 @@ public partial class ILIParser : Parser
                	case 2 : 
                    	int LA57_14 = input.LA(1);
                    	 
-                   	int index57_14 = input.Index();
+                   	int index57_14 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_14 == WHITESPACE) ) { s = DIG_5; }
@@ -133,7 +133,7 @@ public partial class ILIParser : Parser
                	case 3 : 
                    	int LA57_163 = input.LA(1);
                    	 
-                   	int index57_163 = input.Index();
+                   	int index57_163 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_163 == CAP_N) ) { s = 124; }
@@ -161,7 +161,7 @@ public partial class ILIParser : Parser
                	case 4 : 
                    	int LA57_162 = input.LA(1);
                    	 
-                   	int index57_162 = input.Index();
+                   	int index57_162 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_162 == CAP_O) ) { s = 106; }
@@ -189,7 +189,7 @@ public partial class ILIParser : Parser
                	case 5 : 
                    	int LA57_161 = input.LA(1);
                    	 
-                   	int index57_161 = input.Index();
+                   	int index57_161 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// In this state every identifier-range token is accepted only if synpred1_ILI
@@ -214,7 +214,7 @@ public partial class ILIParser : Parser
                	case 6 : 
                    	int LA57_28 = input.LA(1);
                    	 
-                   	int index57_28 = input.Index();
+                   	int index57_28 = input.Index;
                    	// The layout and comment tokens lead to their own group of states here, not to
                    	// the shared ones. This keeps track of having passed this point of the
                    	// construct.
@@ -239,7 +239,7 @@ public partial class ILIParser : Parser
                	case 7 : 
                    	int LA57_78 = input.LA(1);
                    	 
-                   	int index57_78 = input.Index();
+                   	int index57_78 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_78 == CAP_I) ) { s = 97; }
@@ -267,7 +267,7 @@ public partial class ILIParser : Parser
                	case 8 : 
                    	int LA57_42 = input.LA(1);
                    	 
-                   	int index57_42 = input.Index();
+                   	int index57_42 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_42 == CAP_T) ) { s = NEWLINE; }
@@ -295,7 +295,7 @@ public partial class ILIParser : Parser
                	case 9 : 
                    	int LA57_15 = input.LA(1);
                    	 
-                   	int index57_15 = input.Index();
+                   	int index57_15 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_15 == WHITESPACE) ) { s = DIG_5; }
@@ -321,7 +321,7 @@ public partial class ILIParser : Parser
                	case 10 : 
                    	int LA57_29 = input.LA(1);
                    	 
-                   	int index57_29 = input.Index();
+                   	int index57_29 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_29 == COMMA || LA57_29 == SEMICOLON) ) { s = 6; }
@@ -342,7 +342,7 @@ public partial class ILIParser : Parser
                	case 11 : 
                    	int LA57_16 = input.LA(1);
                    	 
-                   	int index57_16 = input.Index();
+                   	int index57_16 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// The literal 7 is compared as a token type, and the catch-all range skips it
@@ -373,7 +373,7 @@ public partial class ILIParser : Parser
                	case 12 : 
                    	int LA57_30 = input.LA(1);
                    	 
-                   	int index57_30 = input.Index();
+                   	int index57_30 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_30 == COMMA || LA57_30 == SEMICOLON) ) { s = 6; }
@@ -394,7 +394,7 @@ public partial class ILIParser : Parser
                	case 13 : 
                    	int LA57_31 = input.LA(1);
                    	 
-                   	int index57_31 = input.Index();
+                   	int index57_31 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_31 == COMMA || LA57_31 == SEMICOLON) ) { s = 6; }
@@ -416,7 +416,7 @@ public partial class ILIParser : Parser
                	case 14 : 
                    	int LA57_32 = input.LA(1);
                    	 
-                   	int index57_32 = input.Index();
+                   	int index57_32 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_32 == COMMA || LA57_32 == SEMICOLON) ) { s = 6; }
@@ -438,7 +438,7 @@ public partial class ILIParser : Parser
                	case 15 : 
                    	int LA57_33 = input.LA(1);
                    	 
-                   	int index57_33 = input.Index();
+                   	int index57_33 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_33 == COMMA || LA57_33 == SEMICOLON) ) { s = 6; }
@@ -460,7 +460,7 @@ public partial class ILIParser : Parser
                	case 16 : 
                    	int LA57_66 = input.LA(1);
                    	 
-                   	int index57_66 = input.Index();
+                   	int index57_66 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_66 == 8) ) { s = 102; }
@@ -488,7 +488,7 @@ public partial class ILIParser : Parser
                	case 17 : 
                    	int LA57_109 = input.LA(1);
                    	 
-                   	int index57_109 = input.Index();
+                   	int index57_109 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_109 == CAP_L) ) { s = 92; }
@@ -516,7 +516,7 @@ public partial class ILIParser : Parser
                	case 18 : 
                    	int LA57_43 = input.LA(1);
                    	 
-                   	int index57_43 = input.Index();
+                   	int index57_43 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_43 == WHITESPACE) ) { s = 108; }
@@ -542,7 +542,7 @@ public partial class ILIParser : Parser
                	case 19 : 
                    	int LA57_167 = input.LA(1);
                    	 
-                   	int index57_167 = input.Index();
+                   	int index57_167 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_167 == 5) ) { s = STAR; }
@@ -570,7 +570,7 @@ public partial class ILIParser : Parser
                	case 20 : 
                    	int LA57_56 = input.LA(1);
                    	 
-                   	int index57_56 = input.Index();
+                   	int index57_56 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// This state has no branch for identifier, digit or underscore tokens. After
@@ -593,7 +593,7 @@ public partial class ILIParser : Parser
                	case 21 : 
                    	int LA57_57 = input.LA(1);
                    	 
-                   	int index57_57 = input.Index();
+                   	int index57_57 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_57 == COMMA || LA57_57 == SEMICOLON) ) { s = 6; }
@@ -615,7 +615,7 @@ public partial class ILIParser : Parser
                	case 22 : 
                    	int LA57_44 = input.LA(1);
                    	 
-                   	int index57_44 = input.Index();
+                   	int index57_44 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( ((LA57_44 >= 4 && LA57_44 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
@@ -637,7 +637,7 @@ public partial class ILIParser : Parser
                	case 23 : 
                    	int LA57_94 = input.LA(1);
                    	 
-                   	int index57_94 = input.Index();
+                   	int index57_94 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_94 == CAP_N) ) { s = COLON; }
@@ -665,7 +665,7 @@ public partial class ILIParser : Parser
                	case 24 : 
                    	int LA57_58 = input.LA(1);
                    	 
-                   	int index57_58 = input.Index();
+                   	int index57_58 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_58 == COMMA || LA57_58 == SEMICOLON) ) { s = 6; }
@@ -687,7 +687,7 @@ public partial class ILIParser : Parser
                	case 25 : 
                    	int LA57_7 = input.LA(1);
                    	 
-                   	int index57_7 = input.Index();
+                   	int index57_7 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_7 == WHITESPACE) ) { s = 137; }
@@ -713,7 +713,7 @@ public partial class ILIParser : Parser
                	case 26 : 
                    	int LA57_8 = input.LA(1);
                    	 
-                   	int index57_8 = input.Index();
+                   	int index57_8 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_8 == WHITESPACE) ) { s = 93; }
@@ -739,7 +739,7 @@ public partial class ILIParser : Parser
                	case 27 : 
                    	int LA57_93 = input.LA(1);
                    	 
-                   	int index57_93 = input.Index();
+                   	int index57_93 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_93 == CAP_N) ) { s = 125; }
@@ -767,7 +767,7 @@ public partial class ILIParser : Parser
                	case 28 : 
                    	int LA57_9 = input.LA(1);
                    	 
-                   	int index57_9 = input.Index();
+                   	int index57_9 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_9 == COMMA || LA57_9 == SEMICOLON) ) { s = 6; }
@@ -789,7 +789,7 @@ public partial class ILIParser : Parser
                	case 29 : 
                    	int LA57_59 = input.LA(1);
                    	 
-                   	int index57_59 = input.Index();
+                   	int index57_59 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_59 == COMMA || LA57_59 == SEMICOLON) ) { s = 6; }
@@ -811,7 +811,7 @@ public partial class ILIParser : Parser
                	case 30 : 
                    	int LA57_166 = input.LA(1);
                    	 
-                   	int index57_166 = input.Index();
+                   	int index57_166 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_166 == WHITESPACE) ) { s = DIG_5; }
@@ -837,7 +837,7 @@ public partial class ILIParser : Parser
                	case 31 : 
                    	int LA57_6 = input.LA(1);
                    	 
-                   	int index57_6 = input.Index();
+                   	int index57_6 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_6 == CAP_O) ) { s = EQUALS; }
@@ -865,7 +865,7 @@ public partial class ILIParser : Parser
                	case 32 : 
                    	int LA57_11 = input.LA(1);
                    	 
-                   	int index57_11 = input.Index();
+                   	int index57_11 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_11 == COMMA || LA57_11 == SEMICOLON) ) { s = 6; }
@@ -887,7 +887,7 @@ public partial class ILIParser : Parser
                	case 33 : 
                    	int LA57_45 = input.LA(1);
                    	 
-                   	int index57_45 = input.Index();
+                   	int index57_45 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_45 == WHITESPACE) ) { s = 112; }
@@ -913,7 +913,7 @@ public partial class ILIParser : Parser
                	case 34 : 
                    	int LA57_60 = input.LA(1);
                    	 
-                   	int index57_60 = input.Index();
+                   	int index57_60 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_60 == COMMA || LA57_60 == SEMICOLON) ) { s = 6; }
@@ -935,7 +935,7 @@ public partial class ILIParser : Parser
                	case 35 : 
                    	int LA57_34 = input.LA(1);
                    	 
-                   	int index57_34 = input.Index();
+                   	int index57_34 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_34 == COMMA || LA57_34 == SEMICOLON) ) { s = 6; }
@@ -957,7 +957,7 @@ public partial class ILIParser : Parser
                	case 36 : 
                    	int LA57_10 = input.LA(1);
                    	 
-                   	int index57_10 = input.Index();
+                   	int index57_10 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( ((LA57_10 >= 4 && LA57_10 <= LOW_Z)) ) { s = DIG_2; }
@@ -983,7 +983,7 @@ public partial class ILIParser : Parser
                	case 37 : 
                    	int LA57_35 = input.LA(1);
                    	 
-                   	int index57_35 = input.Index();
+                   	int index57_35 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_35 == COMMA || LA57_35 == SEMICOLON) ) { s = 6; }
@@ -1005,7 +1005,7 @@ public partial class ILIParser : Parser
                	case 38 : 
                    	int LA57_36 = input.LA(1);
                    	 
-                   	int index57_36 = input.Index();
+                   	int index57_36 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_36 == WHITESPACE) ) { s = 116; }
@@ -1031,7 +1031,7 @@ public partial class ILIParser : Parser
                	case 39 : 
                    	int LA57_76 = input.LA(1);
                    	 
-                   	int index57_76 = input.Index();
+                   	int index57_76 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_76 == CAP_M) ) { s = WHITESPACE; }
@@ -1059,7 +1059,7 @@ public partial class ILIParser : Parser
                	case 40 : 
                    	int LA57_0 = input.LA(1);
                    	 
-                   	int index57_0 = input.Index();
+                   	int index57_0 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_0 == 4) ) { s = 98; }
@@ -1087,7 +1087,7 @@ public partial class ILIParser : Parser
                	case 41 : 
                    	int LA57_13 = input.LA(1);
                    	 
-                   	int index57_13 = input.Index();
+                   	int index57_13 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_13 == COMMA || LA57_13 == SEMICOLON) ) { s = 6; }
@@ -1109,7 +1109,7 @@ public partial class ILIParser : Parser
                	case 42 : 
                    	int LA57_1 = input.LA(1);
                    	 
-                   	int index57_1 = input.Index();
+                   	int index57_1 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_1 == CAP_O) ) { s = DIG_1; }
@@ -1137,7 +1137,7 @@ public partial class ILIParser : Parser
                	case 43 : 
                    	int LA57_75 = input.LA(1);
                    	 
-                   	int index57_75 = input.Index();
+                   	int index57_75 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_75 == CAP_I) ) { s = 107; }
@@ -1165,7 +1165,7 @@ public partial class ILIParser : Parser
                	case 44 : 
                    	int LA57_12 = input.LA(1);
                    	 
-                   	int index57_12 = input.Index();
+                   	int index57_12 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_12 == CAP_I) ) { s = 91; }
@@ -1193,7 +1193,7 @@ public partial class ILIParser : Parser
                	case 45 : 
                    	int LA57_110 = input.LA(1);
                    	 
-                   	int index57_110 = input.Index();
+                   	int index57_110 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_110 == CAP_P) ) { s = SMALLER; }
@@ -1221,7 +1221,7 @@ public partial class ILIParser : Parser
                	case 46 : 
                    	int LA57_91 = input.LA(1);
                    	 
-                   	int index57_91 = input.Index();
+                   	int index57_91 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// This state makes no token test at all. The choice rests wholly on
@@ -1236,7 +1236,7 @@ public partial class ILIParser : Parser
                	case 47 : 
                    	int LA57_23 = input.LA(1);
                    	 
-                   	int index57_23 = input.Index();
+                   	int index57_23 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_23 == COMMA || LA57_23 == SEMICOLON) ) { s = 6; }
@@ -1256,7 +1256,7 @@ public partial class ILIParser : Parser
                	case 48 : 
                    	int LA57_46 = input.LA(1);
                    	 
-                   	int index57_46 = input.Index();
+                   	int index57_46 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_46 == COMMA || LA57_46 == SEMICOLON) ) { s = 6; }
@@ -1278,7 +1278,7 @@ public partial class ILIParser : Parser
                	case 49 : 
                    	int LA57_47 = input.LA(1);
                    	 
-                   	int index57_47 = input.Index();
+                   	int index57_47 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_47 == COMMA || LA57_47 == SEMICOLON) ) { s = 6; }
@@ -1298,7 +1298,7 @@ public partial class ILIParser : Parser
                	case 50 : 
                    	int LA57_48 = input.LA(1);
                    	 
-                   	int index57_48 = input.Index();
+                   	int index57_48 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_48 == COMMA || LA57_48 == SEMICOLON) ) { s = 6; }
@@ -1320,7 +1320,7 @@ public partial class ILIParser : Parser
                	case 51 : 
                    	int LA57_77 = input.LA(1);
                    	 
-                   	int index57_77 = input.Index();
+                   	int index57_77 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// Two single tokens, CAP_O and 4, have their own states here. The catch-all
@@ -1353,7 +1353,7 @@ public partial class ILIParser : Parser
                	case 52 : 
                    	int LA57_79 = input.LA(1);
                    	 
-                   	int index57_79 = input.Index();
+                   	int index57_79 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_79 == COMMA || LA57_79 == SEMICOLON) ) { s = 6; }
@@ -1375,7 +1375,7 @@ public partial class ILIParser : Parser
                	case 53 : 
                    	int LA57_80 = input.LA(1);
                    	 
-                   	int index57_80 = input.Index();
+                   	int index57_80 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_80 == 6) ) { s = 101; }
@@ -1403,7 +1403,7 @@ public partial class ILIParser : Parser
                	case 54 : 
                    	int LA57_111 = input.LA(1);
                    	 
-                   	int index57_111 = input.Index();
+                   	int index57_111 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_111 == CAP_P) ) { s = COMMA; }
@@ -1431,7 +1431,7 @@ public partial class ILIParser : Parser
                	case 55 : 
                    	int LA57_61 = input.LA(1);
                    	 
-                   	int index57_61 = input.Index();
+                   	int index57_61 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_61 == COMMA || LA57_61 == SEMICOLON) ) { s = 6; }
@@ -1453,7 +1453,7 @@ public partial class ILIParser : Parser
                	case 56 : 
                    	int LA57_137 = input.LA(1);
                    	 
-                   	int index57_137 = input.Index();
+                   	int index57_137 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_137 == 8) ) { s = 86; }
@@ -1481,7 +1481,7 @@ public partial class ILIParser : Parser
                	case 57 : 
                    	int LA57_138 = input.LA(1);
                    	 
-                   	int index57_138 = input.Index();
+                   	int index57_138 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_138 == 7) ) { s = POINT; }
@@ -1509,7 +1509,7 @@ public partial class ILIParser : Parser
                	case 58 : 
                    	int LA57_118 = input.LA(1);
                    	 
-                   	int index57_118 = input.Index();
+                   	int index57_118 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_118 == COMMA || LA57_118 == SEMICOLON) ) { s = 6; }
@@ -1531,7 +1531,7 @@ public partial class ILIParser : Parser
                	case 59 : 
                    	int LA57_49 = input.LA(1);
                    	 
-                   	int index57_49 = input.Index();
+                   	int index57_49 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_49 == COMMA || LA57_49 == SEMICOLON) ) { s = 6; }
@@ -1553,7 +1553,7 @@ public partial class ILIParser : Parser
                	case 60 : 
                    	int LA57_62 = input.LA(1);
                    	 
-                   	int index57_62 = input.Index();
+                   	int index57_62 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_62 == COMMA || LA57_62 == SEMICOLON) ) { s = 6; }
@@ -1575,7 +1575,7 @@ public partial class ILIParser : Parser
                	case 61 : 
                    	int LA57_63 = input.LA(1);
                    	 
-                   	int index57_63 = input.Index();
+                   	int index57_63 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_63 == CAP_L) ) { s = 99; }
@@ -1603,7 +1603,7 @@ public partial class ILIParser : Parser
                	case 62 : 
                    	int LA57_64 = input.LA(1);
                    	 
-                   	int index57_64 = input.Index();
+                   	int index57_64 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_64 == COMMA || LA57_64 == SEMICOLON) ) { s = 6; }
@@ -1625,7 +1625,7 @@ public partial class ILIParser : Parser
                	case 63 : 
                    	int LA57_65 = input.LA(1);
                    	 
-                   	int index57_65 = input.Index();
+                   	int index57_65 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_65 == COMMA || LA57_65 == SEMICOLON) ) { s = 6; }
@@ -1647,7 +1647,7 @@ public partial class ILIParser : Parser
                	case 64 : 
                    	int LA57_171 = input.LA(1);
                    	 
-                   	int index57_171 = input.Index();
+                   	int index57_171 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_171 == WHITESPACE) ) { s = 166; }
@@ -1673,7 +1673,7 @@ public partial class ILIParser : Parser
                	case 65 : 
                    	int LA57_40 = input.LA(1);
                    	 
-                   	int index57_40 = input.Index();
+                   	int index57_40 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( ((LA57_40 >= 4 && LA57_40 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
@@ -1695,7 +1695,7 @@ public partial class ILIParser : Parser
                	case 66 : 
                    	int LA57_41 = input.LA(1);
                    	 
-                   	int index57_41 = input.Index();
+                   	int index57_41 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_41 == COMMA || LA57_41 == SEMICOLON) ) { s = 6; }
@@ -1717,7 +1717,7 @@ public partial class ILIParser : Parser
                	case 67 : 
                    	int LA57_108 = input.LA(1);
                    	 
-                   	int index57_108 = input.Index();
+                   	int index57_108 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// The layout tokens here lead to states named by token constants. These are
@@ -1742,7 +1742,7 @@ public partial class ILIParser : Parser
                	case 68 : 
                    	int LA57_39 = input.LA(1);
                    	 
-                   	int index57_39 = input.Index();
+                   	int index57_39 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( ((LA57_39 >= 4 && LA57_39 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
@@ -1764,7 +1764,7 @@ public partial class ILIParser : Parser
                	case 69 : 
                    	int LA57_81 = input.LA(1);
                    	 
-                   	int index57_81 = input.Index();
+                   	int index57_81 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_81 == COMMA || LA57_81 == SEMICOLON) ) { s = 6; }
@@ -1784,7 +1784,7 @@ public partial class ILIParser : Parser
                	case 70 : 
                    	int LA57_69 = input.LA(1);
                    	 
-                   	int index57_69 = input.Index();
+                   	int index57_69 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	// The predicated CAP_T is tested first. This order is safe only because CAP_T
@@ -1809,7 +1809,7 @@ public partial class ILIParser : Parser
                	case 71 : 
                    	int LA57_87 = input.LA(1);
                    	 
-                   	int index57_87 = input.Index();
+                   	int index57_87 = input.Index;
                    	input.Rewind();
                    	s = -1;
                    	if ( (LA57_87 == COMMA || LA57_87 == SEMICOLON) ) { s = 6; }

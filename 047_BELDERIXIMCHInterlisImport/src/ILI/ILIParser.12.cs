@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						// Save the current position so it can be restored after the predicates
 						// run. Prediction must resume exactly here, whatever synpred2_ILI
 						// consumed.
-						int index65_23 = input.Index();
+						int index65_23 = input.Index;
 						// Rewind to the most recent mark, the start of the decision, so
 						// synpred2_ILI tries its fragment from the first token of the construct.
 						input.Rewind();
@@ -70,7 +70,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 1 :
 						int LA65_28 = input.LA(1);
 						 
-						int index65_28 = input.Index();
+						int index65_28 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (LA65_28 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
@@ -99,7 +99,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 2 :
 						int LA65_72 = input.LA(1);
 						 
-						int index65_72 = input.Index();
+						int index65_72 = input.Index;
 						input.Rewind();
 						s = -1;
 						// In this state the token no longer matters. If synpred2_ILI succeeds the
@@ -113,7 +113,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 3 :
 						int LA65_94 = input.LA(1);
 						 
-						int index65_94 = input.Index();
+						int index65_94 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -125,7 +125,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 4 :
 						int LA65_110 = input.LA(1);
 						 
-						int index65_110 = input.Index();
+						int index65_110 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 5 :
 						int LA65_119 = input.LA(1);
 						 
-						int index65_119 = input.Index();
+						int index65_119 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -149,7 +149,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 6 :
 						int LA65_1 = input.LA(1);
 						 
-						int index65_1 = input.Index();
+						int index65_1 = input.Index;
 						input.Rewind();
 						s = -1;
 						// Unlike the states above, slash here moves on without the predicate, to
@@ -181,7 +181,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 7 :
 						int LA65_53 = input.LA(1);
 						 
-						int index65_53 = input.Index();
+						int index65_53 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -193,7 +193,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 8 :
 						int LA65_2 = input.LA(1);
 						 
-						int index65_2 = input.Index();
+						int index65_2 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (LA65_2 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
@@ -222,7 +222,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 9 :
 						int LA65_3 = input.LA(1);
 						 
-						int index65_3 = input.Index();
+						int index65_3 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (LA65_3 == SEMICOLON) ) { s = 6; }
@@ -251,7 +251,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 10 :
 						int LA65_4 = input.LA(1);
 						 
-						int index65_4 = input.Index();
+						int index65_4 = input.Index;
 						input.Rewind();
 						s = -1;
 						// In this state most tokens choose their state without any predicate. Only
@@ -283,7 +283,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 11 :
 						int LA65_5 = input.LA(1);
 						 
-						int index65_5 = input.Index();
+						int index65_5 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -295,7 +295,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 12 :
 						int LA65_36 = input.LA(1);
 						 
-						int index65_36 = input.Index();
+						int index65_36 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -307,7 +307,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 13 :
 						int LA65_66 = input.LA(1);
 						 
-						int index65_66 = input.Index();
+						int index65_66 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -319,7 +319,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 14 :
 						int LA65_6 = input.LA(1);
 						 
-						int index65_6 = input.Index();
+						int index65_6 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (LA65_6 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
@@ -348,7 +348,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 15 :
 						int LA65_7 = input.LA(1);
 						 
-						int index65_7 = input.Index();
+						int index65_7 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -360,7 +360,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 16 :
 						int LA65_78 = input.LA(1);
 						 
-						int index65_78 = input.Index();
+						int index65_78 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (LA65_78 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
@@ -389,7 +389,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 17 :
 						int LA65_32 = input.LA(1);
 						 
-						int index65_32 = input.Index();
+						int index65_32 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }
@@ -401,7 +401,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					case 18 :
 						int LA65_117 = input.LA(1);
 						 
-						int index65_117 = input.Index();
+						int index65_117 = input.Index;
 						input.Rewind();
 						s = -1;
 						if ( (synpred2_ILI()) ) { s = LOW_T; }

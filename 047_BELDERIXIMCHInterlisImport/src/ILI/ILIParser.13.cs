@@ -31,7 +31,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         // Record the position before rewinding. The predicate below may move the
                         // stream while it trial-parses, and Seek at the end must put it back
                         // exactly here.
-                        int index72_277 = input.Index();
+                        int index72_277 = input.Index;
                         // Rewind with no argument returns to the most recent mark. The predicate
                         // is then evaluated from the position the decision started at, not from
                         // where the DFA scan has reached.
@@ -67,7 +67,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 1 : 
                         int LA72_237 = input.LA(1);
                          
-                        int index72_237 = input.Index();
+                        int index72_237 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_237 == SEMICOLON) ) { s = CAP_N; }
@@ -88,7 +88,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 2 : 
                         int LA72_188 = input.LA(1);
                          
-                        int index72_188 = input.Index();
+                        int index72_188 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_188 == SEMICOLON) ) { s = CAP_N; }
@@ -109,7 +109,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 3 : 
                         int LA72_63 = input.LA(1);
                          
-                        int index72_63 = input.Index();
+                        int index72_63 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_63 == SEMICOLON) ) { s = CAP_N; }
@@ -134,7 +134,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 4 : 
                         int LA72_64 = input.LA(1);
                          
-                        int index72_64 = input.Index();
+                        int index72_64 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_64 == SEMICOLON) ) { s = CAP_N; }
@@ -162,7 +162,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 5 : 
                         int LA72_116 = input.LA(1);
                          
-                        int index72_116 = input.Index();
+                        int index72_116 = input.Index;
                         input.Rewind();
                         s = -1;
                         // Order matters here. If the predicate succeeds it wins, and the
@@ -177,7 +177,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 6 : 
                         int LA72_181 = input.LA(1);
                          
-                        int index72_181 = input.Index();
+                        int index72_181 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_181 == SEMICOLON) ) { s = CAP_N; }
@@ -205,7 +205,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 7 : 
                         int LA72_7 = input.LA(1);
                          
-                        int index72_7 = input.Index();
+                        int index72_7 = input.Index;
                         input.Rewind();
                         s = -1;
                         // The literal token types 4, 6, 7 and 20/24 are compared by value with no
@@ -251,7 +251,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 8 : 
                         int LA72_90 = input.LA(1);
                          
-                        int index72_90 = input.Index();
+                        int index72_90 = input.Index;
                         input.Rewind();
                         s = -1;
                         // Here the predicate also guards the slash alternative, unlike in some
@@ -279,7 +279,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 9 : 
                         int LA72_95 = input.LA(1);
                          
-                        int index72_95 = input.Index();
+                        int index72_95 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_95 == SEMICOLON) ) { s = CAP_N; }
@@ -304,7 +304,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 10 : 
                         int LA72_135 = input.LA(1);
                          
-                        int index72_135 = input.Index();
+                        int index72_135 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_135 == WHITESPACE) ) { s = 333; }
@@ -325,7 +325,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 11 : 
                         int LA72_109 = input.LA(1);
                          
-                        int index72_109 = input.Index();
+                        int index72_109 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_109 == WHITESPACE) ) { s = 317; }
@@ -346,7 +346,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 12 : 
                         int LA72_211 = input.LA(1);
                          
-                        int index72_211 = input.Index();
+                        int index72_211 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_211 == WHITESPACE) ) { s = 233; }
@@ -367,7 +367,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 13 : 
                         int LA72_225 = input.LA(1);
                          
-                        int index72_225 = input.Index();
+                        int index72_225 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_225 == PLUS) && (synpred3_ILI())) { s = 90; }
@@ -392,7 +392,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 14 : 
                         int LA72_133 = input.LA(1);
                          
-                        int index72_133 = input.Index();
+                        int index72_133 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_133 == SEMICOLON) ) { s = CAP_N; }
@@ -417,7 +417,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 15 : 
                         int LA72_375 = input.LA(1);
                          
-                        int index72_375 = input.Index();
+                        int index72_375 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_375 == SEMICOLON) ) { s = CAP_N; }
@@ -438,7 +438,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 16 : 
                         int LA72_343 = input.LA(1);
                          
-                        int index72_343 = input.Index();
+                        int index72_343 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_343 == SEMICOLON) ) { s = CAP_N; }
@@ -459,7 +459,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 17 : 
                         int LA72_295 = input.LA(1);
                          
-                        int index72_295 = input.Index();
+                        int index72_295 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_295 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
@@ -480,7 +480,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 18 : 
                         int LA72_91 = input.LA(1);
                          
-                        int index72_91 = input.Index();
+                        int index72_91 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_91 == SEMICOLON) ) { s = CAP_N; }
@@ -505,7 +505,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 19 : 
                         int LA72_100 = input.LA(1);
                          
-                        int index72_100 = input.Index();
+                        int index72_100 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_100 == PLUS) && (synpred3_ILI())) { s = 90; }
@@ -530,7 +530,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 20 : 
                         int LA72_120 = input.LA(1);
                          
-                        int index72_120 = input.Index();
+                        int index72_120 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (synpred3_ILI()) ) { s = 276; }
@@ -543,7 +543,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 21 : 
                         int LA72_104 = input.LA(1);
                          
-                        int index72_104 = input.Index();
+                        int index72_104 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_104 == PLUS) && (synpred3_ILI())) { s = 90; }
@@ -568,7 +568,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 22 : 
                         int LA72_96 = input.LA(1);
                          
-                        int index72_96 = input.Index();
+                        int index72_96 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_96 == SEMICOLON) ) { s = CAP_N; }
@@ -593,7 +593,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 23 : 
                         int LA72_239 = input.LA(1);
                          
-                        int index72_239 = input.Index();
+                        int index72_239 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_239 == SEMICOLON) ) { s = CAP_N; }
@@ -614,7 +614,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 24 : 
                         int LA72_346 = input.LA(1);
                          
-                        int index72_346 = input.Index();
+                        int index72_346 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_346 == SEMICOLON) ) { s = CAP_N; }
@@ -635,7 +635,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 25 : 
                         int LA72_299 = input.LA(1);
                          
-                        int index72_299 = input.Index();
+                        int index72_299 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_299 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
@@ -656,7 +656,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 26 : 
                         int LA72_228 = input.LA(1);
                          
-                        int index72_228 = input.Index();
+                        int index72_228 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_228 == SEMICOLON) ) { s = CAP_N; }
@@ -681,7 +681,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 27 : 
                         int LA72_147 = input.LA(1);
                          
-                        int index72_147 = input.Index();
+                        int index72_147 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_147 == CAP_W) && (synpred3_ILI())) { s = 257; }
@@ -702,7 +702,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 28 : 
                         int LA72_1 = input.LA(1);
                          
-                        int index72_1 = input.Index();
+                        int index72_1 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_1 == SEMICOLON) ) { s = CAP_N; }
@@ -723,7 +723,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 29 : 
                         int LA72_82 = input.LA(1);
                          
-                        int index72_82 = input.Index();
+                        int index72_82 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_82 == CAP_W) && (synpred3_ILI())) { s = 225; }
@@ -744,7 +744,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 30 : 
                         int LA72_242 = input.LA(1);
                          
-                        int index72_242 = input.Index();
+                        int index72_242 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_242 == SEMICOLON) ) { s = CAP_N; }
@@ -769,7 +769,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 31 : 
                         int LA72_193 = input.LA(1);
                          
-                        int index72_193 = input.Index();
+                        int index72_193 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_193 == PLUS) && (synpred3_ILI())) { s = 208; }
@@ -794,7 +794,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 32 : 
                         int LA72_134 = input.LA(1);
                          
-                        int index72_134 = input.Index();
+                        int index72_134 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_134 == SEMICOLON) ) { s = CAP_N; }
@@ -819,7 +819,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 33 : 
                         int LA72_230 = input.LA(1);
                          
-                        int index72_230 = input.Index();
+                        int index72_230 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_230 == CAP_W) && (synpred3_ILI())) { s = 257; }
@@ -840,7 +840,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 34 : 
                         int LA72_248 = input.LA(1);
                          
-                        int index72_248 = input.Index();
+                        int index72_248 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_248 == SEMICOLON) ) { s = CAP_N; }
@@ -861,7 +861,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 35 : 
                         int LA72_126 = input.LA(1);
                          
-                        int index72_126 = input.Index();
+                        int index72_126 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_126 == CAP_W) && (synpred3_ILI())) { s = 225; }
@@ -882,7 +882,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 36 : 
                         int LA72_141 = input.LA(1);
                          
-                        int index72_141 = input.Index();
+                        int index72_141 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_141 == SEMICOLON) ) { s = CAP_N; }
@@ -907,7 +907,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 37 : 
                         int LA72_76 = input.LA(1);
                          
-                        int index72_76 = input.Index();
+                        int index72_76 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_76 == SEMICOLON) ) { s = CAP_N; }
@@ -932,7 +932,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 38 : 
                         int LA72_151 = input.LA(1);
                          
-                        int index72_151 = input.Index();
+                        int index72_151 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_151 == PLUS) && (synpred3_ILI())) { s = 134; }
@@ -957,7 +957,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 39 : 
                         int LA72_55 = input.LA(1);
                          
-                        int index72_55 = input.Index();
+                        int index72_55 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_55 == 7) ) { s = 6; }
@@ -1000,7 +1000,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 40 : 
                         int LA72_249 = input.LA(1);
                          
-                        int index72_249 = input.Index();
+                        int index72_249 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_249 == SEMICOLON) ) { s = CAP_N; }
@@ -1025,7 +1025,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 41 : 
                         int LA72_268 = input.LA(1);
                          
-                        int index72_268 = input.Index();
+                        int index72_268 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_268 == SEMICOLON) ) { s = CAP_N; }
@@ -1050,7 +1050,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 42 : 
                         int LA72_132 = input.LA(1);
                          
-                        int index72_132 = input.Index();
+                        int index72_132 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_132 == PLUS) && (synpred3_ILI())) { s = 152; }
@@ -1075,7 +1075,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 43 : 
                         int LA72_196 = input.LA(1);
                          
-                        int index72_196 = input.Index();
+                        int index72_196 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_196 == PLUS) && (synpred3_ILI())) { s = 203; }
@@ -1100,7 +1100,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 44 : 
                         int LA72_78 = input.LA(1);
                          
-                        int index72_78 = input.Index();
+                        int index72_78 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_78 == SEMICOLON) ) { s = CAP_N; }
@@ -1125,7 +1125,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 45 : 
                         int LA72_260 = input.LA(1);
                          
-                        int index72_260 = input.Index();
+                        int index72_260 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_260 == SEMICOLON) ) { s = CAP_N; }
@@ -1150,7 +1150,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 46 : 
                         int LA72_323 = input.LA(1);
                          
-                        int index72_323 = input.Index();
+                        int index72_323 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_323 == WHITESPACE) ) { s = 305; }
@@ -1175,7 +1175,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 47 : 
                         int LA72_341 = input.LA(1);
                          
-                        int index72_341 = input.Index();
+                        int index72_341 = input.Index;
                         input.Rewind();
                         s = -1;
                         // A star is accepted only under the predicate. The target written as
@@ -1198,7 +1198,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 48 : 
                         int LA72_324 = input.LA(1);
                          
-                        int index72_324 = input.Index();
+                        int index72_324 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_324 == WHITESPACE) ) { s = 199; }
@@ -1223,7 +1223,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 49 : 
                         int LA72_366 = input.LA(1);
                          
-                        int index72_366 = input.Index();
+                        int index72_366 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_366 == WHITESPACE) ) { s = 373; }
@@ -1244,7 +1244,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 50 : 
                         int LA72_329 = input.LA(1);
                          
-                        int index72_329 = input.Index();
+                        int index72_329 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_329 == OPEN_BRACK) && (synpred3_ILI())) { s = 321; }
@@ -1265,7 +1265,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 51 : 
                         int LA72_344 = input.LA(1);
                          
-                        int index72_344 = input.Index();
+                        int index72_344 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_344 == WHITESPACE) ) { s = 341; }
@@ -1286,7 +1286,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 52 : 
                         int LA72_294 = input.LA(1);
                          
-                        int index72_294 = input.Index();
+                        int index72_294 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_294 == CAP_W) && (synpred3_ILI())) { s = 257; }
@@ -1307,7 +1307,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 53 : 
                         int LA72_226 = input.LA(1);
                          
-                        int index72_226 = input.Index();
+                        int index72_226 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_226 == CAP_W) && (synpred3_ILI())) { s = 225; }
@@ -1328,7 +1328,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 54 : 
                         int LA72_155 = input.LA(1);
                          
-                        int index72_155 = input.Index();
+                        int index72_155 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_155 == SEMICOLON) ) { s = CAP_N; }
@@ -1349,7 +1349,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 55 : 
                         int LA72_146 = input.LA(1);
                          
-                        int index72_146 = input.Index();
+                        int index72_146 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_146 == CAP_W) && (synpred3_ILI())) { s = 257; }
@@ -1370,7 +1370,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 56 : 
                         int LA72_175 = input.LA(1);
                          
-                        int index72_175 = input.Index();
+                        int index72_175 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_175 == CAP_W) && (synpred3_ILI())) { s = 225; }
@@ -1391,7 +1391,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 57 : 
                         int LA72_85 = input.LA(1);
                          
-                        int index72_85 = input.Index();
+                        int index72_85 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_85 == SEMICOLON) ) { s = CAP_N; }
@@ -1412,7 +1412,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 58 : 
                         int LA72_43 = input.LA(1);
                          
-                        int index72_43 = input.Index();
+                        int index72_43 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_43 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
@@ -1433,7 +1433,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 59 : 
                         int LA72_62 = input.LA(1);
                          
-                        int index72_62 = input.Index();
+                        int index72_62 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_62 == CAP_S) ) { s = CAP_L; }
@@ -1476,7 +1476,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 60 : 
                         int LA72_159 = input.LA(1);
                          
-                        int index72_159 = input.Index();
+                        int index72_159 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_159 == SEMICOLON) ) { s = CAP_N; }
@@ -1501,7 +1501,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 61 : 
                         int LA72_292 = input.LA(1);
                          
-                        int index72_292 = input.Index();
+                        int index72_292 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_292 == WHITESPACE) ) { s = 195; }
@@ -1526,7 +1526,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 62 : 
                         int LA72_275 = input.LA(1);
                          
-                        int index72_275 = input.Index();
+                        int index72_275 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_275 == SEMICOLON) ) { s = CAP_N; }
@@ -1551,7 +1551,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 63 : 
                         int LA72_276 = input.LA(1);
                          
-                        int index72_276 = input.Index();
+                        int index72_276 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_276 == PLUS) && (synpred3_ILI())) { s = 152; }
@@ -1576,7 +1576,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 64 : 
                         int LA72_231 = input.LA(1);
                          
-                        int index72_231 = input.Index();
+                        int index72_231 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_231 == SEMICOLON) ) { s = CAP_N; }
@@ -1597,7 +1597,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 65 : 
                         int LA72_297 = input.LA(1);
                          
-                        int index72_297 = input.Index();
+                        int index72_297 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_297 == SEMICOLON) ) { s = CAP_N; }
@@ -1618,7 +1618,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 66 : 
                         int LA72_251 = input.LA(1);
                          
-                        int index72_251 = input.Index();
+                        int index72_251 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_251 == SEMICOLON) ) { s = CAP_N; }
@@ -1639,7 +1639,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 67 : 
                         int LA72_131 = input.LA(1);
                          
-                        int index72_131 = input.Index();
+                        int index72_131 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_131 == SEMICOLON) ) { s = CAP_N; }
@@ -1664,7 +1664,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 68 : 
                         int LA72_94 = input.LA(1);
                          
-                        int index72_94 = input.Index();
+                        int index72_94 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_94 == SEMICOLON) ) { s = CAP_N; }
@@ -1689,7 +1689,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 69 : 
                         int LA72_92 = input.LA(1);
                          
-                        int index72_92 = input.Index();
+                        int index72_92 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_92 == PLUS) && (synpred3_ILI())) { s = 203; }
@@ -1714,7 +1714,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 70 : 
                         int LA72_117 = input.LA(1);
                          
-                        int index72_117 = input.Index();
+                        int index72_117 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_117 == SEMICOLON) ) { s = CAP_N; }
@@ -1739,7 +1739,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 71 : 
                         int LA72_118 = input.LA(1);
                          
-                        int index72_118 = input.Index();
+                        int index72_118 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_118 == PLUS) && (synpred3_ILI())) { s = 152; }
@@ -1764,7 +1764,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 72 : 
                         int LA72_303 = input.LA(1);
                          
-                        int index72_303 = input.Index();
+                        int index72_303 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_303 == WHITESPACE) ) { s = 329; }
@@ -1785,7 +1785,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 73 : 
                         int LA72_212 = input.LA(1);
                          
-                        int index72_212 = input.Index();
+                        int index72_212 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_212 == WHITESPACE) ) { s = 313; }
@@ -1806,7 +1806,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 74 : 
                         int LA72_139 = input.LA(1);
                          
-                        int index72_139 = input.Index();
+                        int index72_139 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_139 == WHITESPACE) ) { s = 229; }
@@ -1827,7 +1827,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 75 : 
                         int LA72_73 = input.LA(1);
                          
-                        int index72_73 = input.Index();
+                        int index72_73 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_73 == WHITESPACE) ) { s = 1; }
@@ -1870,7 +1870,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 76 : 
                         int LA72_154 = input.LA(1);
                          
-                        int index72_154 = input.Index();
+                        int index72_154 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_154 == SEMICOLON) ) { s = CAP_N; }
@@ -1891,7 +1891,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 77 : 
                         int LA72_168 = input.LA(1);
                          
-                        int index72_168 = input.Index();
+                        int index72_168 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_168 == SEMICOLON) ) { s = CAP_N; }
@@ -1912,7 +1912,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 78 : 
                         int LA72_80 = input.LA(1);
                          
-                        int index72_80 = input.Index();
+                        int index72_80 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_80 == SEMICOLON) ) { s = CAP_N; }
@@ -1933,7 +1933,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 79 : 
                         int LA72_261 = input.LA(1);
                          
-                        int index72_261 = input.Index();
+                        int index72_261 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_261 == SEMICOLON) ) { s = CAP_N; }
@@ -1954,7 +1954,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 80 : 
                         int LA72_350 = input.LA(1);
                          
-                        int index72_350 = input.Index();
+                        int index72_350 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_350 == WHITESPACE) ) { s = OPEN_BRACK; }
@@ -1975,7 +1975,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 81 : 
                         int LA72_345 = input.LA(1);
                          
-                        int index72_345 = input.Index();
+                        int index72_345 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_345 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
@@ -1996,7 +1996,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 82 : 
                         int LA72_298 = input.LA(1);
                          
-                        int index72_298 = input.Index();
+                        int index72_298 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_298 == SEMICOLON) ) { s = CAP_N; }
@@ -2017,7 +2017,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 83 : 
                         int LA72_176 = input.LA(1);
                          
-                        int index72_176 = input.Index();
+                        int index72_176 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_176 == SEMICOLON) ) { s = CAP_N; }
@@ -2038,7 +2038,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 84 : 
                         int LA72_102 = input.LA(1);
                          
-                        int index72_102 = input.Index();
+                        int index72_102 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_102 == SEMICOLON) ) { s = CAP_N; }
@@ -2059,7 +2059,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 85 : 
                         int LA72_88 = input.LA(1);
                          
-                        int index72_88 = input.Index();
+                        int index72_88 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_88 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
@@ -2080,7 +2080,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 86 : 
                         int LA72_184 = input.LA(1);
                          
-                        int index72_184 = input.Index();
+                        int index72_184 = input.Index;
                         input.Rewind();
                         s = -1;
                         // The predicate alone decides between two targets. A failed trial parse
@@ -2095,7 +2095,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 87 : 
                         int LA72_285 = input.LA(1);
                          
-                        int index72_285 = input.Index();
+                        int index72_285 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_285 == WHITESPACE) ) { s = 273; }
@@ -2120,7 +2120,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 88 : 
                         int LA72_103 = input.LA(1);
                          
-                        int index72_103 = input.Index();
+                        int index72_103 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_103 == SEMICOLON) ) { s = CAP_N; }
@@ -2145,7 +2145,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 89 : 
                         int LA72_180 = input.LA(1);
                          
-                        int index72_180 = input.Index();
+                        int index72_180 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_180 == SEMICOLON) ) { s = CAP_N; }
@@ -2170,7 +2170,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 90 : 
                         int LA72_170 = input.LA(1);
                          
-                        int index72_170 = input.Index();
+                        int index72_170 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_170 == SEMICOLON) ) { s = CAP_N; }
@@ -2191,7 +2191,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 91 : 
                         int LA72_313 = input.LA(1);
                          
-                        int index72_313 = input.Index();
+                        int index72_313 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_313 == PLUS) && (synpred3_ILI())) { s = 203; }
@@ -2216,7 +2216,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 92 : 
                         int LA72_106 = input.LA(1);
                          
-                        int index72_106 = input.Index();
+                        int index72_106 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_106 == SEMICOLON) ) { s = CAP_N; }
@@ -2241,7 +2241,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 93 : 
                         int LA72_186 = input.LA(1);
                          
-                        int index72_186 = input.Index();
+                        int index72_186 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_186 == SEMICOLON) ) { s = CAP_N; }
@@ -2266,7 +2266,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 94 : 
                         int LA72_8 = input.LA(1);
                          
-                        int index72_8 = input.Index();
+                        int index72_8 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_8 == 6) ) { s = 5; }
@@ -2309,7 +2309,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 95 : 
                         int LA72_192 = input.LA(1);
                          
-                        int index72_192 = input.Index();
+                        int index72_192 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_192 == WHITESPACE) ) { s = 214; }
@@ -2330,7 +2330,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 96 : 
                         int LA72_105 = input.LA(1);
                          
-                        int index72_105 = input.Index();
+                        int index72_105 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_105 == SEMICOLON) ) { s = CAP_N; }
@@ -2355,7 +2355,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 97 : 
                         int LA72_238 = input.LA(1);
                          
-                        int index72_238 = input.Index();
+                        int index72_238 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_238 == SEMICOLON) ) { s = CAP_N; }
@@ -2376,7 +2376,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 98 : 
                         int LA72_217 = input.LA(1);
                          
-                        int index72_217 = input.Index();
+                        int index72_217 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_217 == SEMICOLON) ) { s = CAP_N; }
@@ -2397,7 +2397,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 99 : 
                         int LA72_286 = input.LA(1);
                          
-                        int index72_286 = input.Index();
+                        int index72_286 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_286 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
@@ -2418,7 +2418,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 100 : 
                         int LA72_108 = input.LA(1);
                          
-                        int index72_108 = input.Index();
+                        int index72_108 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_108 == SEMICOLON) ) { s = CAP_N; }
@@ -2443,7 +2443,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 101 : 
                         int LA72_288 = input.LA(1);
                          
-                        int index72_288 = input.Index();
+                        int index72_288 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_288 == SEMICOLON) ) { s = CAP_N; }
@@ -2464,7 +2464,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 102 : 
                         int LA72_264 = input.LA(1);
                          
-                        int index72_264 = input.Index();
+                        int index72_264 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_264 == SEMICOLON) ) { s = CAP_N; }
@@ -2485,7 +2485,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 103 : 
                         int LA72_304 = input.LA(1);
                          
-                        int index72_304 = input.Index();
+                        int index72_304 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_304 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
@@ -2506,7 +2506,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 104 : 
                         int LA72_316 = input.LA(1);
                          
-                        int index72_316 = input.Index();
+                        int index72_316 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_316 == SEMICOLON) ) { s = CAP_N; }
@@ -2531,7 +2531,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 105 : 
                         int LA72_58 = input.LA(1);
                          
-                        int index72_58 = input.Index();
+                        int index72_58 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_58 == SEMICOLON) ) { s = CAP_N; }
@@ -2556,7 +2556,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 106 : 
                         int LA72_107 = input.LA(1);
                          
-                        int index72_107 = input.Index();
+                        int index72_107 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_107 == SEMICOLON) ) { s = CAP_N; }
@@ -2581,7 +2581,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 107 : 
                         int LA72_259 = input.LA(1);
                          
-                        int index72_259 = input.Index();
+                        int index72_259 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_259 == PLUS) && (synpred3_ILI())) { s = 134; }
@@ -2606,7 +2606,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 108 : 
                         int LA72_267 = input.LA(1);
                          
-                        int index72_267 = input.Index();
+                        int index72_267 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_267 == SEMICOLON) ) { s = CAP_N; }
@@ -2631,7 +2631,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                    	case 109 : 
                         int LA72_83 = input.LA(1);
                          
-                        int index72_83 = input.Index();
+                        int index72_83 = input.Index;
                         input.Rewind();
                         s = -1;
                         if ( (LA72_83 == PLUS) && (synpred3_ILI())) { s = 208; }

@@ -246,7 +246,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// and the rule calls itself again.
 		/// </summary>
 		protected class DFA57 : DFA {
-			public DFA57(BaseRecognizer recognizer) {
+			public DFA57(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.DIG_1;
 				eot = DFA57_eot;
@@ -304,7 +304,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// rule.
 		/// </summary>
 		protected class DFA65 : DFA {
-			public DFA65( BaseRecognizer recognizer ) {
+			public DFA65(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.DIG_9;
 				eot = DFA65_eot;
@@ -358,7 +358,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// changes which inputs become a type.
 		/// </summary>
 		protected class DFA72 : DFA {
-			public DFA72(BaseRecognizer recognizer) {
+			public DFA72(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.LARGER;
 				eot = DFA72_eot;

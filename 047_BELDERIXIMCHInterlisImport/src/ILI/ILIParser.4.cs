@@ -205,7 +205,7 @@ public long posNumber()
 			    {
 			    PushFollow(FOLLOW_digit_in_posNumber2013);
 			    l_digit = digit();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	
 			    if (state.failed) return result;
 			    }
@@ -233,7 +233,7 @@ public long posNumber()
 					{
 					PushFollow(FOLLOW_digit_in_posNumber2028);
 					l_digit = digit();
-					state.followingStackPointer--;
+					state._fsp--;
 					    
 					if (state.failed) return result;
 					
@@ -277,7 +277,7 @@ public double fraction()
 			    {
 			    PushFollow(FOLLOW_digit_in_fraction2064);
 			    l_digit = digit();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	
 			    if (state.failed) return result;
 			    }
@@ -304,7 +304,7 @@ public double fraction()
 					{
 					PushFollow(FOLLOW_digit_in_fraction2078);
 					l_digit = digit();
-					state.followingStackPointer--;
+					state._fsp--;
 					    
 					if (state.failed) return result;
 					
@@ -371,7 +371,7 @@ public long hexNumber()
 			    {
 			    PushFollow(FOLLOW_hexDigit_in_hexNumber2125);
 			    l_hexDigit = hexDigit();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	
 			    if (state.failed) return result;
 			    }
@@ -398,7 +398,7 @@ public long hexNumber()
 					{
 					PushFollow(FOLLOW_hexDigit_in_hexNumber2139);
 					l_hexDigit = hexDigit();
-					state.followingStackPointer--;
+					state._fsp--;
 					    
 					if (state.failed) return result;
 					
@@ -481,7 +481,7 @@ public long code()
 			            {
 			            PushFollow(FOLLOW_posNumber_in_code2163);
 			            posNumberResult = posNumber();
-			            	state.followingStackPointer--;
+			            	state._fsp--;
 			            	
 			            if (state.failed) return result;
 			            
@@ -495,7 +495,7 @@ public long code()
 			            {
 			            PushFollow(FOLLOW_hexNumber_in_code2175);
 			            hexNumberResult = hexNumber();
-			            	state.followingStackPointer--;
+			            	state._fsp--;
 			            	
 			            if (state.failed) return result;
 			            
@@ -556,7 +556,7 @@ public double decNumber()
 			    // the scale value, so the integer part must be copied into result before that
 			    // happens.
 			    exponent = posNumber();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	
 			    if (state.failed) return result;
 			    }
@@ -586,7 +586,7 @@ public double decNumber()
 			            {
 			            PushFollow(FOLLOW_fraction_in_decNumber2242);
 			            fractionResult = fraction();
-			            	state.followingStackPointer--;
+			            	state._fsp--;
 			            	
 			            if (state.failed) return result;
 			            
@@ -613,7 +613,7 @@ public double decNumber()
 			            
 			            PushFollow(FOLLOW_posNumber_in_decNumber2262);
 			            exponent = posNumber();
-			            	state.followingStackPointer--;
+			            	state._fsp--;
 			            	
 			            if (state.failed) return result;
 			            
@@ -659,7 +659,7 @@ public string name()
 			{
 			    PushFollow(FOLLOW_letter_in_name2309);
 			    l_letter = letter();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	
 			    if (state.failed) return result;
 			    
@@ -682,7 +682,7 @@ public string name()
 					{
 					PushFollow(FOLLOW_letter_in_name2341);
 					l_letter = letter();
-					state.followingStackPointer--;
+					state._fsp--;
 					    
 					if (state.failed) return result;
 					
@@ -696,7 +696,7 @@ public string name()
 					{
 					PushFollow(FOLLOW_digit_in_name2355);
 					l_digit = digit();
-					state.followingStackPointer--;
+					state._fsp--;
 					    
 					if (state.failed) return result;
 					
@@ -998,7 +998,7 @@ public void ws()
 			    				{
 			    				PushFollow(FOLLOW_explanation_in_ws2544);
 			    				explanationResult = explanation();
-			    				state.followingStackPointer--;
+			    				state._fsp--;
 			    				    
 			    				if (state.failed) return ;
 			    				
@@ -1017,7 +1017,7 @@ public void ws()
 			    				{
 			    				PushFollow(FOLLOW_comment_in_ws2553);
 			    				commentResult = comment();
-			    				state.followingStackPointer--;
+			    				state._fsp--;
 			    				    
 			    				if (state.failed) return ;
 			    				
@@ -1108,7 +1108,7 @@ public void wsNoExplanation()
 			    				{
 			    				PushFollow(FOLLOW_comment_in_wsNoExplanation2584);
 			    				commentResult = comment();
-			    				state.followingStackPointer--;
+			    				state._fsp--;
 			    				    
 			    				if (state.failed) return ;
 			    				
@@ -1172,7 +1172,7 @@ public string detectModelName()
 			    	            {
 			    	            PushFollow(FOLLOW_ws_in_detectModelName2606);
 			    	            ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	
 			    	            if (state.failed) return result;
 			    	            }
@@ -1182,7 +1182,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_k_TRANSFER_in_detectModelName2609);
 			    	    k_TRANSFER();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }
@@ -1190,7 +1190,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_ws_in_detectModelName2611);
 			    	    ws();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }
@@ -1198,7 +1198,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_name_in_detectModelName2613);
 			    	    name();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }
@@ -1216,7 +1216,7 @@ public string detectModelName()
 			    	            {
 			    	            PushFollow(FOLLOW_ws_in_detectModelName2615);
 			    	            ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	
 			    	            if (state.failed) return result;
 			    	            }
@@ -1235,7 +1235,7 @@ public string detectModelName()
 			    	            {
 			    	            PushFollow(FOLLOW_wertebereichdef_in_detectModelName2626);
 			    	            wertebereichdef();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	
 			    	            if (state.failed) return result;
 			    	            }
@@ -1255,7 +1255,7 @@ public string detectModelName()
 			    	            {
 			    	            PushFollow(FOLLOW_ws_in_detectModelName2633);
 			    	            ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	
 			    	            if (state.failed) return result;
 			    	            }
@@ -1265,7 +1265,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_k_MODEL_in_detectModelName2636);
 			    	    k_MODEL();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }
@@ -1273,7 +1273,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_ws_in_detectModelName2638);
 			    	    ws();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }
@@ -1281,7 +1281,7 @@ public string detectModelName()
 			    	    {
 			    	    PushFollow(FOLLOW_name_in_detectModelName2642);
 			    	    lName = name();
-			    	    	state.followingStackPointer--;
+			    	    	state._fsp--;
 			    	    	
 			    	    if (state.failed) return result;
 			    	    }

@@ -47,7 +47,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_transfer2669);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -58,17 +58,17 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_TRANSFER_in_transfer2672);
             k_TRANSFER();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_ws_in_transfer2674);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_transfer2676);
             inner1 = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt20 = 2;
             int LA20_0 = input.LA(1);
@@ -82,7 +82,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_transfer2678);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -107,7 +107,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_wertebereichdef_in_transfer2690);
                     domain = wertebereichdef();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
                     if ( state.backtracking == 0 ) {
 
@@ -128,7 +128,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_datenmodell_in_transfer2703);
             datamodel = datenmodell();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                result.Model = datamodel; 
@@ -141,7 +141,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_auswertungen_in_transfer2715);
                     derivatives = auswertungen();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
                     if ( state.backtracking == 0 ) {
                        result.Derivatives = derivatives; 
@@ -171,7 +171,7 @@ public partial class ILIParser : Parser {
             	    PushFollow(FOLLOW_sicht_in_transfer2739);
             	    view = sicht();
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    if ( state.backtracking == 0 ) {
             	       result.Add(view); 
@@ -192,7 +192,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_format_in_transfer2754);
             dataFormat = format();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                result.Format = dataFormat; 
@@ -200,7 +200,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_kodierung_in_transfer2765);
             encoding = kodierung();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                result.Encoding = encoding; 
@@ -217,7 +217,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_transfer2775);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -274,7 +274,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_wertebereichdef2805);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -285,17 +285,17 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_DOMAIN_in_wertebereichdef2808);
             k_DOMAIN();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_ws_in_wertebereichdef2811);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_wertebereichdef2815);
             inner = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt26 = 2;
             int LA26_0 = input.LA(1);
@@ -309,7 +309,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_wertebereichdef2817);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -335,7 +335,7 @@ public partial class ILIParser : Parser {
                             PushFollow(FOLLOW_ws_in_wertebereichdef2825);
                             ws();
 
-                            state.followingStackPointer--;
+                            state._fsp--;
                             if (state.failed) return result;
 
                             }
@@ -346,7 +346,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_k_OPTIONAL_in_wertebereichdef2828);
                     k_OPTIONAL();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
                     if ( state.backtracking == 0 ) {
                        isOptionalB = true; 
@@ -360,7 +360,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_attributtyp_in_wertebereichdef2844);
             isOptional = attributtyp();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt29 = 2;
             int LA29_0 = input.LA(1);
@@ -374,7 +374,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_wertebereichdef2846);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -412,7 +412,7 @@ public partial class ILIParser : Parser {
             	            PushFollow(FOLLOW_ws_in_wertebereichdef2859);
             	            ws();
 
-            	            state.followingStackPointer--;
+            	            state._fsp--;
             	            if (state.failed) return result;
 
             	            }
@@ -423,7 +423,7 @@ public partial class ILIParser : Parser {
             	    PushFollow(FOLLOW_name_in_wertebereichdef2864);
             	    inner2 = name();
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    int alt31 = 2;
             	    int LA31_0 = input.LA(1);
@@ -437,7 +437,7 @@ public partial class ILIParser : Parser {
             	            PushFollow(FOLLOW_ws_in_wertebereichdef2866);
             	            ws();
 
-            	            state.followingStackPointer--;
+            	            state._fsp--;
             	            if (state.failed) return result;
 
             	            }
@@ -468,7 +468,7 @@ public partial class ILIParser : Parser {
             	                    PushFollow(FOLLOW_ws_in_wertebereichdef2882);
             	                    ws();
 
-            	                    state.followingStackPointer--;
+            	                    state._fsp--;
             	                    if (state.failed) return result;
 
             	                    }
@@ -479,7 +479,7 @@ public partial class ILIParser : Parser {
             	            PushFollow(FOLLOW_k_OPTIONAL_in_wertebereichdef2885);
             	            k_OPTIONAL();
 
-            	            state.followingStackPointer--;
+            	            state._fsp--;
             	            if (state.failed) return result;
             	            if ( state.backtracking == 0 ) {
             	               isOptionalB = true; 
@@ -493,7 +493,7 @@ public partial class ILIParser : Parser {
             	    PushFollow(FOLLOW_attributtyp_in_wertebereichdef2904);
             	    isOptional2 = attributtyp();
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    int alt35 = 2;
             	    int LA35_0 = input.LA(1);
@@ -507,7 +507,7 @@ public partial class ILIParser : Parser {
             	            PushFollow(FOLLOW_ws_in_wertebereichdef2906);
             	            ws();
 
-            	            state.followingStackPointer--;
+            	            state._fsp--;
             	            if (state.failed) return result;
 
             	            }
@@ -577,7 +577,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_datenmodell2933);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -588,17 +588,17 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_MODEL_in_datenmodell2936);
             k_MODEL();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_ws_in_datenmodell2938);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_datenmodell2942);
             inner = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
               	
@@ -616,7 +616,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_wertebereichdef_in_datenmodell2953);
                     m = wertebereichdef();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
                     if ( state.backtracking == 0 ) {
 
@@ -641,7 +641,7 @@ public partial class ILIParser : Parser {
             	    PushFollow(FOLLOW_thema_in_datenmodell2968);
             	    t = thema();
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    if ( state.backtracking == 0 ) {
             	       result.Add(t); 
@@ -670,7 +670,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_datenmodell2983);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -681,7 +681,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_END_in_datenmodell2986);
             k_END();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             // Item is called at END, before the closing name is checked, so the end event fires
             // even if the names differ.
@@ -691,12 +691,12 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_ws_in_datenmodell2996);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_datenmodell3000);
             inner2 = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                // The END name is compared with the opening name so that a mismatched or misnested
@@ -715,7 +715,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_datenmodell3010);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -764,7 +764,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_thema3028);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -775,17 +775,17 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_TOPIC_in_thema3031);
             k_TOPIC();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_ws_in_thema3033);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_thema3037);
             inner = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt41 = 2;
             int LA41_0 = input.LA(1);
@@ -799,7 +799,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_thema3039);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -828,7 +828,7 @@ public partial class ILIParser : Parser {
             	    // its topic.
             	    t = tabelle(inner);
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    if ( state.backtracking == 0 ) {
             	       result.Add(t); 
@@ -841,7 +841,7 @@ public partial class ILIParser : Parser {
             	    PushFollow(FOLLOW_wertebereichdef_in_thema3064);
             	    m = wertebereichdef();
 
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return result;
             	    if ( state.backtracking == 0 ) {
 
@@ -882,7 +882,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_thema3077);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -893,7 +893,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_END_in_thema3080);
             k_END();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                Item(result); 
@@ -901,12 +901,12 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_ws_in_thema3090);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_thema3094);
             inner2 = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                AssertEquals(inner, inner2); 
@@ -923,7 +923,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_thema3104);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -969,7 +969,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_tabelle3123);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -991,12 +991,12 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_k_OPTIONAL_in_tabelle3127);
                     k_OPTIONAL();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
                     PushFollow(FOLLOW_ws_in_tabelle3129);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -1007,17 +1007,17 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_TABLE_in_tabelle3134);
             k_TABLE();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_ws_in_tabelle3136);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_tabelle3140);
             inner = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt47 = 2;
             int LA47_0 = input.LA(1);
@@ -1031,7 +1031,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_tabelle3142);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -1053,12 +1053,12 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_attribute_in_tabelle3153);
             attribute(result);
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_identifikationen_in_tabelle3157);
             identifikationen(result);
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             int alt48 = 2;
             int LA48_0 = input.LA(1);
@@ -1072,7 +1072,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_tabelle3161);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -1083,7 +1083,7 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_k_END_in_tabelle3164);
             k_END();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                Item(result); 
@@ -1091,12 +1091,12 @@ public partial class ILIParser : Parser {
             PushFollow(FOLLOW_ws_in_tabelle3174);
             ws();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             PushFollow(FOLLOW_name_in_tabelle3178);
             inner2 = name();
 
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed) return result;
             if ( state.backtracking == 0 ) {
                AssertEquals(inner, inner2); 
@@ -1113,7 +1113,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_tabelle3188);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return result;
 
                     }
@@ -1155,7 +1155,7 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_ws_in_identifikationen3203);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
 
                     }
@@ -1194,17 +1194,17 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_k_NO_in_identifikationen3217);
                     k_NO();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
                     PushFollow(FOLLOW_ws_in_identifikationen3219);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
                     PushFollow(FOLLOW_k_IDENT_in_identifikationen3221);
                     k_IDENT();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
 
                     }
@@ -1214,17 +1214,17 @@ public partial class ILIParser : Parser {
                     PushFollow(FOLLOW_k_IDENT_in_identifikationen3226);
                     k_IDENT();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
                     PushFollow(FOLLOW_ws_in_identifikationen3228);
                     ws();
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
                     PushFollow(FOLLOW_identdef_in_identifikationen3230);
                     identdef(container);
 
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return ;
                     // Further definitions are read until the DFA predicts something else, usually
                     // the END of the table.
@@ -1246,7 +1246,7 @@ public partial class ILIParser : Parser {
                     	            PushFollow(FOLLOW_ws_in_identifikationen3236);
                     	            ws();
 
-                    	            state.followingStackPointer--;
+                    	            state._fsp--;
                     	            if (state.failed) return ;
 
                     	            }
@@ -1257,7 +1257,7 @@ public partial class ILIParser : Parser {
                     	    PushFollow(FOLLOW_identdef_in_identifikationen3239);
                     	    identdef(container);
 
-                    	    state.followingStackPointer--;
+                    	    state._fsp--;
                     	    if (state.failed) return ;
 
                     	    }

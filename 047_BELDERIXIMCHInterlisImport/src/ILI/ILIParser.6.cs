@@ -30,7 +30,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // Every sub-rule call is wrapped in PushFollow and followingStackPointer--
                         // so that the follow set used for error recovery stays balanced. Each
                         // PushFollow needs exactly one matching decrement.
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         // After each step a failed flag means a backtracking attempt did not
                         // match. The rule returns at once without building model objects.
                         if (this.state.failed)
@@ -81,21 +81,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:260:4: k_NO ws k_IDENT
                         this.PushFollow(FOLLOW_k_NO_in_identifikationen_lineattr3273);
                         this.k_NO();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
                         }
                         this.PushFollow(FOLLOW_ws_in_identifikationen_lineattr3275);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
                         }
                         this.PushFollow(FOLLOW_k_IDENT_in_identifikationen_lineattr3277);
                         this.k_IDENT();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -105,21 +105,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:261:4: k_IDENT ws identdef more_identdefs
                         this.PushFollow(FOLLOW_k_IDENT_in_identifikationen_lineattr3282);
                         this.k_IDENT();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
                         }
                         this.PushFollow(FOLLOW_ws_in_identifikationen_lineattr3284);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
                         }
                         this.PushFollow(FOLLOW_identdef_in_identifikationen_lineattr3286);
                         this.identdef(container);
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -127,7 +127,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:261:25: more_identdefs
                         this.PushFollow(FOLLOW_more_identdefs_in_identifikationen_lineattr3292);
                         this.more_identdefs(container);
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -171,7 +171,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:265:3: ws
                                 this.PushFollow(FOLLOW_ws_in_more_identdefs3324);
                                 this.ws();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -180,7 +180,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         this.PushFollow(FOLLOW_identdef_in_more_identdefs3327);
                         this.identdef(container);
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -189,7 +189,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // Each additional identdef is handled by a recursive call, so recursion
                         // depth grows with the number of identdef entries in one declaration.
                         this.more_identdefs(container);
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -219,7 +219,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 // C:\\Bases\\ILI\\IliParser.g:270:3: name ( ws COMMA ws name )* ws SEMICOLON
                 this.PushFollow(FOLLOW_name_in_identdef3353);
                 name = this.name();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return;
@@ -250,7 +250,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // C:\\Bases\\ILI\\IliParser.g:270:25: ws
                             this.PushFollow(FOLLOW_ws_in_identdef3366);
                             this.ws();
-                            this.state.followingStackPointer--;
+                            this.state._fsp--;
                             if (this.state.failed)
                             {
                                 return;
@@ -274,7 +274,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // C:\\Bases\\ILI\\IliParser.g:270:36: ws
                             this.PushFollow(FOLLOW_ws_in_identdef3371);
                             this.ws();
-                            this.state.followingStackPointer--;
+                            this.state._fsp--;
                             if (this.state.failed)
                             {
                                 return;
@@ -283,7 +283,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     }
                     this.PushFollow(FOLLOW_name_in_identdef3376);
                     name = this.name();
-                    this.state.followingStackPointer--;
+                    this.state._fsp--;
                     if (this.state.failed)
                     {
                         return;
@@ -312,7 +312,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:272:36: ws
                         this.PushFollow(FOLLOW_ws_in_identdef3397);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -405,7 +405,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:278:5: ws
                                 this.PushFollow(FOLLOW_ws_in_attribute3438);
                                 this.ws();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -414,7 +414,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         this.PushFollow(FOLLOW_name_in_attribute3441);
                         name1 = this.name();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return;
@@ -431,7 +431,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:278:15: ws
                                 this.PushFollow(FOLLOW_ws_in_attribute3443);
                                 this.ws();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -463,7 +463,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                         // C:\\Bases\\ILI\\IliParser.g:278:28: ws
                                         this.PushFollow(FOLLOW_ws_in_attribute3459);
                                         this.ws();
-                                        this.state.followingStackPointer--;
+                                        this.state._fsp--;
                                         if (this.state.failed)
                                         {
                                             return;
@@ -472,7 +472,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 }
                                 this.PushFollow(FOLLOW_k_OPTIONAL_in_attribute3462);
                                 this.k_OPTIONAL();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -496,7 +496,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:279:4: lokalAttribut
                                 this.PushFollow(FOLLOW_lokalAttribut_in_attribute3475);
                                 localAttributType = this.lokalAttribut();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -510,7 +510,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:280:4: bezAttribut
                                 this.PushFollow(FOLLOW_bezAttribut_in_attribute3487);
                                 bezAttributType = this.bezAttribut();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -533,7 +533,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // bez stays null when no explanation is present, and that null is
                                 // passed on to the Attribute.
                                 bez = this.konsistenzbedingung();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -555,7 +555,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:281:3: wsNoExplanation
                                 this.PushFollow(FOLLOW_wsNoExplanation_in_attribute3506);
                                 this.wsNoExplanation();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return;
@@ -610,7 +610,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:284:3: wsNoExplanation
                         this.PushFollow(FOLLOW_wsNoExplanation_in_konsistenzbedingung3534);
                         this.wsNoExplanation();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return bez;
@@ -619,7 +619,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 this.PushFollow(FOLLOW_explanation_in_konsistenzbedingung3539);
                 bezText = this.explanation();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return bez;
@@ -650,7 +650,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 // C:\\Bases\\ILI\\IliParser.g:288:3: wertebereich
                 this.PushFollow(FOLLOW_wertebereich_in_lokalAttribut3562);
                 wertebereichType = this.wertebereich();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attributeType;
@@ -687,7 +687,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:290:5: attributtyp
                         this.PushFollow(FOLLOW_attributtyp_in_wertebereich3590);
                         attributeType4 = this.attributtyp();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -711,7 +711,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:291:7: ws
                                 this.PushFollow(FOLLOW_ws_in_wertebereich3600);
                                 this.ws();
-                                this.state.followingStackPointer--;
+                                this.state._fsp--;
                                 if (this.state.failed)
                                 {
                                     return attributeType;
@@ -720,7 +720,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         this.PushFollow(FOLLOW_name_in_wertebereich3603);
                         domainname = this.name();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -763,7 +763,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:292:4: basistyp
                         this.PushFollow(FOLLOW_basistyp_in_attributtyp3625);
                         basistypAttribute = this.basistyp();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return newAttribute;
@@ -777,7 +777,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:293:4: linientyp
                         this.PushFollow(FOLLOW_linientyp_in_attributtyp3637);
                         linientypAttribute = this.linientyp();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return newAttribute;
@@ -791,7 +791,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:294:4: flaechentyp
                         this.PushFollow(FOLLOW_flaechentyp_in_attributtyp3649);
                         flaechentypAttribute = this.flaechentyp();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return newAttribute;
@@ -831,7 +831,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:297:3: ws
                         this.PushFollow(FOLLOW_ws_in_bezAttribut3671);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attribute;
@@ -862,7 +862,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:297:39: ws
                         this.PushFollow(FOLLOW_ws_in_bezAttribut3678);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attribute;
@@ -871,7 +871,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 this.PushFollow(FOLLOW_name_in_bezAttribut3681);
                 name = this.name();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
@@ -918,7 +918,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:298:4: koord2
                         this.PushFollow(FOLLOW_koord2_in_basistyp3703);
                         attributeType2 = this.koord2();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -932,7 +932,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:299:4: koord3
                         this.PushFollow(FOLLOW_koord3_in_basistyp3716);
                         attributeType3 = this.koord3();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -946,7 +946,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:300:4: laenge
                         this.PushFollow(FOLLOW_laenge_in_basistyp3728);
                         attributeType4 = this.laenge();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -960,7 +960,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:301:4: flaechenmass
                         this.PushFollow(FOLLOW_flaechenmass_in_basistyp3740);
                         attributeType5 = this.flaechenmass();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -974,7 +974,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:302:4: winkel
                         this.PushFollow(FOLLOW_winkel_in_basistyp3752);
                         attributeType6 = this.winkel();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -988,7 +988,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:303:4: bereich
                         this.PushFollow(FOLLOW_bereich_in_basistyp3764);
                         attributeType7 = this.bereich();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1002,7 +1002,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:304:4: text
                         this.PushFollow(FOLLOW_text_in_basistyp3776);
                         attributeType8 = this.text();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1016,7 +1016,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:305:4: datum
                         this.PushFollow(FOLLOW_datum_in_basistyp3789);
                         attributeType9 = this.datum();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1037,7 +1037,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         this.PushFollow(FOLLOW_aufzaehlung_in_basistyp3813);
                         this.aufzaehlung((Enumeration)attributeType);
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1047,7 +1047,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:307:4: horizAlignment
                         this.PushFollow(FOLLOW_horizAlignment_in_basistyp3820);
                         attributeType10 = this.horizAlignment();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1061,7 +1061,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:308:4: vertAlignment
                         this.PushFollow(FOLLOW_vertAlignment_in_basistyp3832);
                         attributeType11 = this.vertAlignment();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attributeType;
@@ -1112,7 +1112,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:311:3: ws
                         this.PushFollow(FOLLOW_ws_in_koord23865);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attribute;
@@ -1123,63 +1123,63 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 // before it. The four numbers also need whitespace between them.
                 this.PushFollow(FOLLOW_k_COORD2_in_koord23868);
                 this.k_COORD2();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord23871);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord23875);
                 xMin = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord23877);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord23881);
                 yMin = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord23884);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord23888);
                 xMax = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord23890);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord23894);
                 yMax = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
@@ -1228,7 +1228,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:315:3: ws
                         this.PushFollow(FOLLOW_ws_in_koord33913);
                         this.ws();
-                        this.state.followingStackPointer--;
+                        this.state._fsp--;
                         if (this.state.failed)
                         {
                             return attribute;
@@ -1238,91 +1238,91 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 // COORD3 is followed by six numbers, each preceded by a required ws.
                 this.PushFollow(FOLLOW_k_COORD3_in_koord33916);
                 this.k_COORD3();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33919);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33923);
                 xMin = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33925);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33929);
                 yMin = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33932);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33936);
                 zMin = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33938);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33942);
                 xMax = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33945);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33949);
                 yMax = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_ws_in_koord33951);
                 this.ws();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;
                 }
                 this.PushFollow(FOLLOW_decNumber_in_koord33955);
                 zMax = this.decNumber();
-                this.state.followingStackPointer--;
+                this.state._fsp--;
                 if (this.state.failed)
                 {
                     return attribute;

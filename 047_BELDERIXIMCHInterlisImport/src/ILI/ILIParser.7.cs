@@ -32,7 +32,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             ws ();
             // Every PushFollow is paired with this decrement so the follow stack used for error
             // recovery stays balanced across sub-rule calls.
-            state.followingStackPointer--;
+            state._fsp--;
             // While backtracking, sub-rules report failure through state.failed instead of
             // throwing, so each call must be checked and the rule abandoned at once.
             if (state.failed)
@@ -44,31 +44,31 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_DIM1_in_laenge3977);
         k_DIM1 ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_ws_in_laenge3979);
         ws ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_decNumber_in_laenge3983);
         dim_0_1 = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_ws_in_laenge3985);
         ws ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_decNumber_in_laenge3989);
         dim_4_5 = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -120,7 +120,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_flaechenmass4007);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -130,31 +130,31 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_DIM2_in_flaechenmass4010);
         k_DIM2 ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_ws_in_flaechenmass4012);
         ws ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_decNumber_in_flaechenmass4016);
         dim_0_1 = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_ws_in_flaechenmass4018);
         ws ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
         PushFollow (FOLLOW_decNumber_in_flaechenmass4022);
         dim_4_5 = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -202,7 +202,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_winkel4040);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -245,31 +245,31 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_k_RADIANS_in_winkel4046);
             k_RADIANS ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4048);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4052);
             start_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4054);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4058);
             stop_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -287,31 +287,31 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_k_GRADS_in_winkel4066);
             k_GRADS ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4070);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4074);
             start_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4076);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4080);
             stop_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -330,31 +330,31 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_k_DEGREES_in_winkel4088);
             k_DEGREES ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4090);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4094);
             start_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_ws_in_winkel4096);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
             PushFollow (FOLLOW_decNumber_in_winkel4100);
             stop_1 = decNumber ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -406,7 +406,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_bereich4121);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -433,7 +433,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_bereich4127);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -443,7 +443,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_decNumber_in_bereich4132);
         from = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
         // ILIGrammar.g:538:35: ( ws )?
@@ -461,7 +461,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_bereich4134);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -492,7 +492,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_bereich4141);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -502,7 +502,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_decNumber_in_bereich4146);
         to = decNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -527,7 +527,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_bereich4151);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -575,7 +575,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_text4168);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -585,7 +585,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_TEXT_in_text4171);
         k_TEXT ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
         // ILIGrammar.g:550:16: ( ws )?
@@ -603,7 +603,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_text4173);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -629,7 +629,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_text4178);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -641,7 +641,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
         // posNumber yields a long; the value is narrowed to int for the Text type, so lengths
         // above int.MaxValue would wrap.
         length = posNumber ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -685,7 +685,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_datum4200);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -695,7 +695,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_DATE_in_datum4203);
         k_DATE ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -738,7 +738,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_aufzaehlung4222);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return ;
 
@@ -757,7 +757,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
         			}
         		PushFollow (FOLLOW_element_in_aufzaehlung4235);
         element(e);
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return ;
         // ILIGrammar.g:580:2: ( ( ws )? COMMA element[e] )*
@@ -777,7 +777,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
               {
               PushFollow (FOLLOW_ws_in_aufzaehlung4241);
               ws ();
-              state.followingStackPointer--;
+              state._fsp--;
               if (state.failed)
                 return ;
 
@@ -790,7 +790,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             return ;
           PushFollow (FOLLOW_element_in_aufzaehlung4246);
           element(e);
-          state.followingStackPointer--;
+          state._fsp--;
           if (state.failed)
             return ;
         }
@@ -810,7 +810,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_aufzaehlung4253);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return ;
 
@@ -864,7 +864,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_element4275);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return ;
 
@@ -874,7 +874,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_name_in_element4278);
         ident = name ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return ;
 
@@ -894,7 +894,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_aufzaehlung_in_element4288);
             aufzaehlung(e);
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return ;
 
@@ -937,7 +937,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_horizAlignment4304);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -947,7 +947,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_HALIGNMENT_in_horizAlignment4307);
         k_HALIGNMENT ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -990,7 +990,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_vertAlignment4327);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -1000,7 +1000,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_VALIGNMENT_in_vertAlignment4330);
         k_VALIGNMENT ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
 
@@ -1052,7 +1052,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_ws_in_linientyp4350);
             ws ();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
 
@@ -1062,18 +1062,18 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         PushFollow (FOLLOW_k_POLYLINE_in_linientyp4353);
         k_POLYLINE ();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
         PushFollow (FOLLOW_form_in_linientyp4356);
         // form is called with no argument here.
         f = form();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
         PushFollow (FOLLOW_stuetzpunkte_in_linientyp4359);
         stuetz = stuetzpunkte();
-        state.followingStackPointer--;
+        state._fsp--;
         if (state.failed)
           return result;
         // ILIGrammar.g:619:4: ( ( ws schnittdef[0,0,0,0] )? | stuetzpunkte_base ( ( ws )? schnittdef[0,0,0,0] )? )
@@ -1095,13 +1095,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                 {
                 PushFollow (FOLLOW_ws_in_linientyp4364);
                 ws ();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed)
                   return result;
 
                 PushFollow (FOLLOW_schnittdef_in_linientyp4368);
                 cutDef = schnittdef();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed)
                   return result;
 
@@ -1117,7 +1117,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             {
             PushFollow (FOLLOW_stuetzpunkte_base_in_linientyp4377);
             @base = stuetzpunkte_base();
-            state.followingStackPointer--;
+            state._fsp--;
             if (state.failed)
               return result;
             // ILIGrammar.g:619:85: ( ( ws )? schnittdef[0,0,0,0] )?
@@ -1142,7 +1142,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                     {
                     PushFollow (FOLLOW_ws_in_linientyp4380);
                     ws ();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed)
                       return result;
 
@@ -1152,7 +1152,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                 PushFollow (FOLLOW_schnittdef_in_linientyp4385);
                 cutDef = schnittdef();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed)
                   return result;
 

@@ -43,7 +43,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_form4420);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return shapes;
             	        
             	        }
@@ -53,7 +53,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_WITH_in_form4423);
             	k_WITH();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return shapes;
             	int alt103 = 2;
             	int LA103_0 = input.LA(1);
@@ -68,7 +68,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_form4425);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return shapes;
             	        
             	        }
@@ -79,7 +79,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	Match(input,OPEN_BRACK,FOLLOW_OPEN_BRACK_in_form4428); if (state.failed) return shapes;
             	PushFollow(FOLLOW_formtyp_in_form4433);
             	e2 = formtyp();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return shapes;
             	// Semantic actions run only when not backtracking, so a speculative pass through
             	// this rule returns an empty list and never calls the constructors or Item.
@@ -110,7 +110,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	            {
             	            	PushFollow(FOLLOW_ws_in_form4445);
             	            	ws();
-            	            	state.followingStackPointer--;
+            	            	state._fsp--;
             	            	if (state.failed) return shapes;
             	            
             	            }
@@ -121,7 +121,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	    Match(input,COMMA,FOLLOW_COMMA_in_form4448); if (state.failed) return shapes;
             	    PushFollow(FOLLOW_formtyp_in_form4452);
             	    e2 = formtyp();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return shapes;
             	    if ( (state.backtracking==0) )
             	    {
@@ -142,7 +142,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_form4465);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return shapes;
             	        
             	        }
@@ -202,7 +202,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
                     	        {
                     	        	PushFollow(FOLLOW_ws_in_formtyp4484);
                     	        	ws();
-                    	        	state.followingStackPointer--;
+                    	        	state._fsp--;
                     	        	if (state.failed) return e;
                     	        
                     	        }
@@ -212,7 +212,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
                     	PushFollow(FOLLOW_k_STRAIGHTS_in_formtyp4487);
                     	k_STRAIGHTS();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return e;
                     	if ( (state.backtracking==0) )
                     	{
@@ -236,7 +236,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
                     	        {
                     	        	PushFollow(FOLLOW_ws_in_formtyp4498);
                     	        	ws();
-                    	        	state.followingStackPointer--;
+                    	        	state._fsp--;
                     	        	if (state.failed) return e;
                     	        
                     	        }
@@ -246,7 +246,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
                     	PushFollow(FOLLOW_k_ARCS_in_formtyp4501);
                     	k_ARCS();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return e;
                     	if ( (state.backtracking==0) )
                     	{
@@ -272,7 +272,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
                     	        {
                     	        	PushFollow(FOLLOW_wsNoExplanation_in_formtyp4513);
                     	        	wsNoExplanation();
-                    	        	state.followingStackPointer--;
+                    	        	state._fsp--;
                     	        	if (state.failed) return e;
                     	        
                     	        }
@@ -282,7 +282,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
                     	PushFollow(FOLLOW_explanation_in_formtyp4516);
                     	name5 = explanation();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return e;
                     	if ( (state.backtracking==0) )
                     	{
@@ -341,7 +341,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_stuetzpunkte4546);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -351,7 +351,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_VERTEX_in_stuetzpunkte4549);
             	k_VERTEX();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	int alt114 = 3;
             	alt114 = dfa115.Predict(input);
@@ -362,7 +362,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_koord2_in_stuetzpunkte4554);
             	        	v1 = koord2();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	if ( (state.backtracking==0) )
             	        	{
@@ -375,7 +375,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_koord3_in_stuetzpunkte4566);
             	        	v3 = koord3();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	if ( (state.backtracking==0) )
             	        	{
@@ -388,11 +388,11 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_stuetzpunkte4578);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	PushFollow(FOLLOW_name_in_stuetzpunkte4580);
             	        	n = name();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	if ( (state.backtracking==0) )
             	        	{
@@ -447,7 +447,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_stuetzpunkte_base4613);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -457,7 +457,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_BASE_in_stuetzpunkte_base4616);
             	k_BASE();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	int alt116 = 2;
             	int LA116_0 = input.LA(1);
@@ -472,7 +472,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_wsNoExplanation_in_stuetzpunkte_base4618);
             	        	wsNoExplanation();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -482,7 +482,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_explanation_in_stuetzpunkte_base4621);
             	name6 = explanation();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	if ( (state.backtracking==0) )
             	{
@@ -517,15 +517,15 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             {
             	PushFollow(FOLLOW_k_WITHOUT_in_schnittdef4640);
             	k_WITHOUT();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	PushFollow(FOLLOW_ws_in_schnittdef4642);
             	ws();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	PushFollow(FOLLOW_k_OVERLAPS_in_schnittdef4644);
             	k_OVERLAPS();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	int alt117 = 2;
             	int LA117_0 = input.LA(1);
@@ -540,7 +540,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_schnittdef4646);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -562,7 +562,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_schnittdef4651);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -572,7 +572,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_decNumber_in_schnittdef4654);
             	n = decNumber();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return e;
             	if ( (state.backtracking==0) )
             	{
@@ -627,7 +627,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_flaechentyp4687);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        
             	        }
@@ -660,17 +660,17 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_k_SURFACE_in_flaechentyp4693);
             	        	k_SURFACE();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	// Shapes and vertex type are parsed first because every later
             	        	// constructor call needs them.
             	        	PushFollow(FOLLOW_form_in_flaechentyp4697);
             	        	form7 = form();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	PushFollow(FOLLOW_stuetzpunkte_in_flaechentyp4701);
             	        	stuetzpunkte8 = stuetzpunkte();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	int alt120 = 3;
             	        	alt120 = dfa128.Predict(input);
@@ -693,11 +693,11 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        {
             	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4723);
             	        	        	        	ws();
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        	PushFollow(FOLLOW_lineattrdef_in_flaechentyp4725);
             	        	        	        	lineattrdef(c);
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -711,11 +711,11 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        {
             	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4735);
             	        	        	ws();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        	PushFollow(FOLLOW_schnittdef_in_flaechentyp4739);
             	        	        	schnittdef9 = schnittdef();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        	if ( (state.backtracking==0) )
             	        	        	{
@@ -743,7 +743,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	        {
             	        	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4753);
             	        	        	        	        	ws();
-            	        	        	        	        	state.followingStackPointer--;
+            	        	        	        	        	state._fsp--;
             	        	        	        	        	if (state.failed) return e;
             	        	        	        	        
             	        	        	        	        }
@@ -753,7 +753,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	        	        	        	PushFollow(FOLLOW_lineattrdef_in_flaechentyp4756);
             	        	        	        	lineattrdef(c);
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -767,7 +767,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        {
             	        	        	PushFollow(FOLLOW_stuetzpunkte_base_in_flaechentyp4768);
             	        	        	stuetzpunkte_base10 = stuetzpunkte_base();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        	int alt125 = 2;
             	        	        	alt125 = dfa125.Predict(input);
@@ -788,7 +788,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	        {
             	        	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4771);
             	        	        	        	        	ws();
-            	        	        	        	        	state.followingStackPointer--;
+            	        	        	        	        	state._fsp--;
             	        	        	        	        	if (state.failed) return e;
             	        	        	        	        
             	        	        	        	        }
@@ -798,7 +798,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	        	        	        	PushFollow(FOLLOW_schnittdef_in_flaechentyp4776);
             	        	        	        	schnittdef9 = schnittdef();
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -834,7 +834,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	        {
             	        	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4789);
             	        	        	        	        	ws();
-            	        	        	        	        	state.followingStackPointer--;
+            	        	        	        	        	state._fsp--;
             	        	        	        	        	if (state.failed) return e;
             	        	        	        	        
             	        	        	        	        }
@@ -844,7 +844,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	        	        	        	PushFollow(FOLLOW_lineattrdef_in_flaechentyp4792);
             	        	        	        	lineattrdef(c);
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -864,15 +864,15 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_k_AREA_in_flaechentyp4801);
             	        	k_AREA();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	PushFollow(FOLLOW_form_in_flaechentyp4805);
             	        	form7 = form();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	PushFollow(FOLLOW_stuetzpunkte_in_flaechentyp4809);
             	        	stuetzpunkte8 = stuetzpunkte();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return e;
             	        	int alt126 = 2;
             	        	alt126 = dfa130.Predict(input);
@@ -882,11 +882,11 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        {
             	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4816);
             	        	        	ws();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        	PushFollow(FOLLOW_schnittdef_in_flaechentyp4820);
             	        	        	schnittdef9 = schnittdef();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        
             	        	        }
@@ -895,7 +895,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        {
             	        	        	PushFollow(FOLLOW_stuetzpunkte_base_in_flaechentyp4829);
             	        	        	stuetzpunkte_base10 = stuetzpunkte_base();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        	int alt123 = 2;
             	        	        	int LA123_0 = input.LA(1);
@@ -910,7 +910,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        {
             	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4831);
             	        	        	        	ws();
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -920,7 +920,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	        	        	PushFollow(FOLLOW_schnittdef_in_flaechentyp4836);
             	        	        	schnittdef9 = schnittdef();
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        
             	        	        }
@@ -954,7 +954,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        {
             	        	        	        	PushFollow(FOLLOW_ws_in_flaechentyp4846);
             	        	        	        	ws();
-            	        	        	        	state.followingStackPointer--;
+            	        	        	        	state._fsp--;
             	        	        	        	if (state.failed) return e;
             	        	        	        
             	        	        	        }
@@ -964,7 +964,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	        	        	PushFollow(FOLLOW_lineattrdef_in_flaechentyp4849);
             	        	        	lineattrdef(c);
-            	        	        	state.followingStackPointer--;
+            	        	        	state._fsp--;
             	        	        	if (state.failed) return e;
             	        	        
             	        	        }
@@ -1008,7 +1008,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             {
             	PushFollow(FOLLOW_k_LINEATTR_in_lineattrdef4875);
             	k_LINEATTR();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return ;
             	int alt131 = 2;
             	int LA131_0 = input.LA(1);
@@ -1023,7 +1023,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_lineattrdef4877);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return ;
             	        
             	        }
@@ -1034,7 +1034,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	Match(input,EQUALS,FOLLOW_EQUALS_in_lineattrdef4880); if (state.failed) return ;
             	PushFollow(FOLLOW_attribute_in_lineattrdef4882);
             	attribute(container);
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return ;
             	int alt133 = 2;
             	alt133 = dfa135.Predict(input);
@@ -1044,7 +1044,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_identifikationen_lineattr_in_lineattrdef4888);
             	        	identifikationen_lineattr(container);
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return ;
             	        
             	        }
@@ -1076,7 +1076,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_lineattrdef4900);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return ;
             	        
             	        }
@@ -1086,7 +1086,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_END_in_lineattrdef4903);
             	k_END();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return ;
             
             }
@@ -1134,7 +1134,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_auswertungen4917);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return container;
             	        
             	        }
@@ -1144,15 +1144,15 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_DERIVATIVES_in_auswertungen4920);
             	k_DERIVATIVES();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	PushFollow(FOLLOW_ws_in_auswertungen4922);
             	ws();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	PushFollow(FOLLOW_name_in_auswertungen4926);
             	name11 = name();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	if ( (state.backtracking==0) )
             	{
@@ -1169,7 +1169,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_wertebereichdef_in_auswertungen4936);
             	        	domains = wertebereichdef();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return container;
             	        	if ( (state.backtracking==0) )
             	        	{
@@ -1191,7 +1191,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	    {
             	    	PushFollow(FOLLOW_thema_in_auswertungen4950);
             	    	topic = thema();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return container;
             	    	if ( (state.backtracking==0) )
             	    	{
@@ -1224,7 +1224,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_auswertungen4965);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return container;
             	        
             	        }
@@ -1234,7 +1234,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 
             	PushFollow(FOLLOW_k_END_in_auswertungen4968);
             	k_END();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	if ( (state.backtracking==0) )
             	{
@@ -1244,11 +1244,11 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	}
             	PushFollow(FOLLOW_ws_in_auswertungen4978);
             	ws();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	PushFollow(FOLLOW_name_in_auswertungen4982);
             	n = name();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return container;
             	if ( (state.backtracking==0) )
             	{
@@ -1269,7 +1269,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        {
             	        	PushFollow(FOLLOW_ws_in_auswertungen4992);
             	        	ws();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return container;
             	        
             	        }

@@ -51,7 +51,7 @@ public partial class ILIParser : Parser {
 			    	        	// so that the follow stack used for error recovery stays balanced.
 			    	        	// On a failed backtrack the early return skips nothing that needs
 			    	        	// undoing.
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return v;
 
@@ -62,22 +62,22 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_k_VIEW_in_sicht5012);
 			    	k_VIEW();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	PushFollow(FOLLOW_ws_in_sicht5014);
 			    	ws();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	PushFollow(FOLLOW_name_in_sicht5018);
 			    	n1 = name();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	PushFollow(FOLLOW_ws_in_sicht5020);
 			    	ws();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	// Semantic actions run only when backtracking is 0. During a
@@ -105,7 +105,7 @@ public partial class ILIParser : Parser {
 			    	    // ILI\\ILIParser.g:367:5: name ( ws )? POINT ( ws )? name ( ws )? COLON sichtdefinition ( ( ws )? COLON sichtdefinition )* ( ws )? ';' ( ws )?
 			    	    PushFollow(FOLLOW_name_in_sicht5036);
 			    	    n = name();
-			    	    state.followingStackPointer--;
+			    	    state._fsp--;
 			    	    if (state.failed) 
 			    	    	return v;
 			    	    // ILI\\ILIParser.g:368:5: ( ws )?
@@ -123,7 +123,7 @@ public partial class ILIParser : Parser {
 			    	            {
 			    	            	PushFollow(FOLLOW_ws_in_sicht5038);
 			    	            	ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	if (state.failed) 
 			    	            		return v;
 
@@ -148,7 +148,7 @@ public partial class ILIParser : Parser {
 			    	            {
 			    	            	PushFollow(FOLLOW_ws_in_sicht5043);
 			    	            	ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	if (state.failed) 
 			    	            		return v;
 
@@ -159,7 +159,7 @@ public partial class ILIParser : Parser {
 
 			    	    PushFollow(FOLLOW_name_in_sicht5048);
 			    	    n2 = name();
-			    	    state.followingStackPointer--;
+			    	    state._fsp--;
 			    	    if (state.failed) 
 			    	    	return v;
 			    	    // ILI\\ILIParser.g:368:26: ( ws )?
@@ -177,7 +177,7 @@ public partial class ILIParser : Parser {
 			    	            {
 			    	            	PushFollow(FOLLOW_ws_in_sicht5050);
 			    	            	ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	if (state.failed) 
 			    	            		return v;
 
@@ -189,7 +189,7 @@ public partial class ILIParser : Parser {
 			    	    this.Match(input,COLON,FOLLOW_COLON_in_sicht5053); if (state.failed) return v;
 			    	    PushFollow(FOLLOW_sichtdefinition_in_sicht5060);
 			    	    s = sichtdefinition();
-			    	    state.followingStackPointer--;
+			    	    state._fsp--;
 			    	    if (state.failed) 
 			    	    	return v;
 			    	    if ( state.backtracking == 0 )
@@ -226,7 +226,7 @@ public partial class ILIParser : Parser {
 			    	                {
 			    	                	PushFollow(FOLLOW_ws_in_sicht5073);
 			    	                	ws();
-			    	                	state.followingStackPointer--;
+			    	                	state._fsp--;
 			    	                	if (state.failed) 
 			    	                		return v;
 
@@ -238,7 +238,7 @@ public partial class ILIParser : Parser {
 			    	        this.Match(input,COLON,FOLLOW_COLON_in_sicht5076); if (state.failed) return v;
 			    	        PushFollow(FOLLOW_sichtdefinition_in_sicht5080);
 			    	        s = sichtdefinition();
-			    	        state.followingStackPointer--;
+			    	        state._fsp--;
 			    	        if (state.failed) 
 			    	        	return v;
 			    	        if ( state.backtracking == 0 )
@@ -264,7 +264,7 @@ public partial class ILIParser : Parser {
 			    	            {
 			    	            	PushFollow(FOLLOW_ws_in_sicht5096);
 			    	            	ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	if (state.failed) 
 			    	            		return v;
 
@@ -289,7 +289,7 @@ public partial class ILIParser : Parser {
 			    	            {
 			    	            	PushFollow(FOLLOW_ws_in_sicht5101);
 			    	            	ws();
-			    	            	state.followingStackPointer--;
+			    	            	state._fsp--;
 			    	            	if (state.failed) 
 			    	            		return v;
 
@@ -303,7 +303,7 @@ public partial class ILIParser : Parser {
 			    	// ILI\\ILIParser.g:377:28: k_END
 			    	PushFollow(FOLLOW_k_END_in_sicht5109);
 			    	k_END();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	if ( state.backtracking == 0 )
@@ -316,12 +316,12 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_ws_in_sicht5120);
 			    	ws();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	PushFollow(FOLLOW_name_in_sicht5124);
 			    	n3 = name();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return v;
 			    	if ( state.backtracking == 0 )
@@ -345,7 +345,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_sicht5134);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return v;
 
@@ -402,7 +402,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_sichtdefinition5157);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 
@@ -456,27 +456,27 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_k_VERTEXINFO_in_sichtdefinition5165);
 			    	        	k_VERTEXINFO();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_ws_in_sichtdefinition5167);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_name_in_sichtdefinition5171);
 			    	        	n = name();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_wsNoExplanation_in_sichtdefinition5173);
 			    	        	wsNoExplanation();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_explanation_in_sichtdefinition5175);
 			    	        	ex = explanation();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	if ( state.backtracking == 0 )
@@ -491,27 +491,27 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_k_WITH_in_sichtdefinition5182);
 			    	        	k_WITH();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_ws_in_sichtdefinition5184);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_k_PERIPHERY_in_sichtdefinition5186);
 			    	        	k_PERIPHERY();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_ws_in_sichtdefinition5188);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_name_in_sichtdefinition5192);
 			    	        	n = name();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	if ( state.backtracking == 0 )
@@ -526,17 +526,17 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_k_CONTOUR_in_sichtdefinition5201);
 			    	        	k_CONTOUR();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_ws_in_sichtdefinition5203);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	PushFollow(FOLLOW_name_in_sichtdefinition5207);
 			    	        	n = name();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	// ILI\\ILIParser.g:394:5: ( ws k_WITH ws k_PERIPHERY )?
@@ -551,22 +551,22 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_sichtdefinition5211);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 			    	        	        	PushFollow(FOLLOW_k_WITH_in_sichtdefinition5213);
 			    	        	        	k_WITH();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 			    	        	        	PushFollow(FOLLOW_ws_in_sichtdefinition5215);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 			    	        	        	PushFollow(FOLLOW_k_PERIPHERY_in_sichtdefinition5217);
 			    	        	        	k_PERIPHERY();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 			    	        	        	if ( state.backtracking == 0 )
@@ -612,7 +612,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_sichtdefinition5242);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 
@@ -623,7 +623,7 @@ public partial class ILIParser : Parser {
 
 			    	        	PushFollow(FOLLOW_name_in_sichtdefinition5247);
 			    	        	n = name();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	// ILI\\ILIParser.g:398:39: ( ws )?
@@ -641,7 +641,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_sichtdefinition5249);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 
@@ -666,7 +666,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_sichtdefinition5254);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return vc;
 
@@ -677,7 +677,7 @@ public partial class ILIParser : Parser {
 
 			    	        	PushFollow(FOLLOW_name_in_sichtdefinition5259);
 			    	        	n2 = name();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return vc;
 			    	        	if ( state.backtracking == 0 )
@@ -738,7 +738,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_format5287);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 
@@ -749,12 +749,12 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_k_FORMAT_in_format5290);
 			    	k_FORMAT();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return f;
 			    	PushFollow(FOLLOW_ws_in_format5292);
 			    	ws();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return f;
 			    	// ILI\\ILIParser.g:406:5: ( k_FREE |k_FIX ws k_WITH ws k_LINESIZE ( ws )? '=' ( ws )? posNumber ( ws )? ',' ( ws )? k_TIDSIZE ( ws )? '=' ( ws )? l= posNumber )
@@ -800,7 +800,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_k_FREE_in_format5297);
 			    	        	k_FREE();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	if ( state.backtracking == 0 )
@@ -815,27 +815,27 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_k_FIX_in_format5309);
 			    	        	k_FIX();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	PushFollow(FOLLOW_ws_in_format5311);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	PushFollow(FOLLOW_k_WITH_in_format5313);
 			    	        	k_WITH();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	PushFollow(FOLLOW_ws_in_format5315);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	PushFollow(FOLLOW_k_LINESIZE_in_format5317);
 			    	        	k_LINESIZE();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	// ILI\\ILIParser.g:407:42: ( ws )?
@@ -853,7 +853,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5322);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -878,7 +878,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5327);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -891,7 +891,7 @@ public partial class ILIParser : Parser {
 			    	        	// The first number is LINESIZE and the second is TIDSIZE. For
 			    	        	// "LINESIZE = 80, TIDSIZE = 16" the result is Format(80, 16).
 			    	        	n = posNumber();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	// ILI\\ILIParser.g:407:65: ( ws )?
@@ -909,7 +909,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5337);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -934,7 +934,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5342);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -945,7 +945,7 @@ public partial class ILIParser : Parser {
 
 			    	        	PushFollow(FOLLOW_k_TIDSIZE_in_format5345);
 			    	        	k_TIDSIZE();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	// ILI\\ILIParser.g:407:92: ( ws )?
@@ -963,7 +963,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5347);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -988,7 +988,7 @@ public partial class ILIParser : Parser {
 			    	        	        {
 			    	        	        	PushFollow(FOLLOW_ws_in_format5352);
 			    	        	        	ws();
-			    	        	        	state.followingStackPointer--;
+			    	        	        	state._fsp--;
 			    	        	        	if (state.failed) 
 			    	        	        		return f;
 
@@ -999,7 +999,7 @@ public partial class ILIParser : Parser {
 
 			    	        	PushFollow(FOLLOW_posNumber_in_format5357);
 			    	        	l = posNumber();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 			    	        	if ( state.backtracking == 0 )
@@ -1033,7 +1033,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_format5373);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return f;
 
@@ -1087,7 +1087,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_kodierung5392);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return cod;
 
@@ -1098,7 +1098,7 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_k_CODE_in_kodierung5395);
 			    	k_CODE();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return cod;
 			    	// ILI\\ILIParser.g:417:12: ( font )?
@@ -1113,7 +1113,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_font_in_kodierung5400);
 			    	        	fo = font();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return cod;
 
@@ -1124,12 +1124,12 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_spezzeichen_in_kodierung5406);
 			    	speZ = spezzeichen();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return cod;
 			    	PushFollow(FOLLOW_transferId_in_kodierung5411);
 			    	tr = transferId();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return cod;
 			    	if ( state.backtracking == 0 )
@@ -1154,7 +1154,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_kodierung5421);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return cod;
 
@@ -1165,7 +1165,7 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_k_END_in_kodierung5424);
 			    	k_END();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return cod;
 			    	// ILI\\ILIParser.g:420:12: ( ws )?
@@ -1183,7 +1183,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_kodierung5426);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return cod;
 
@@ -1234,7 +1234,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_font5443);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return str;
 
@@ -1245,7 +1245,7 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_k_FONT_in_font5446);
 			    	k_FONT();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return str;
 			    	// ILI\\ILIParser.g:425:12: ( ws )?
@@ -1263,7 +1263,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_font5448);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return str;
 
@@ -1291,7 +1291,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_wsNoExplanation_in_font5453);
 			    	        	wsNoExplanation();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return str;
 
@@ -1302,7 +1302,7 @@ public partial class ILIParser : Parser {
 
 			    	PushFollow(FOLLOW_explanation_in_font5457);
 			    	e = explanation();
-			    	state.followingStackPointer--;
+			    	state._fsp--;
 			    	if (state.failed) 
 			    		return str;
 			    	// ILI\\ILIParser.g:425:36: ( ws )?
@@ -1320,7 +1320,7 @@ public partial class ILIParser : Parser {
 			    	        {
 			    	        	PushFollow(FOLLOW_ws_in_font5459);
 			    	        	ws();
-			    	        	state.followingStackPointer--;
+			    	        	state._fsp--;
 			    	        	if (state.failed) 
 			    	        		return str;
 
