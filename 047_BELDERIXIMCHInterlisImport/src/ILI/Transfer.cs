@@ -2,6 +2,7 @@ using System;
 using System.Text;
 
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using Autodesk.Map.IM.Update.Xml;
 using Autodesk.Map.IM.Data;
 

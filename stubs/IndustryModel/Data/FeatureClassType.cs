@@ -68,5 +68,8 @@ namespace Autodesk.Map.IM.Data
         POINT = Point,
         LINE = Line,
         POLYGON = Polygon,
+        LINESTRING = Line,
+        SURFACE = Surface,
+        COMPOUNDSURFACE = CompoundSurface,
     }
 }

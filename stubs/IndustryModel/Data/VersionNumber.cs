@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Data
 
         public int Build { get; }
 
+        /// <summary>The third number (the same as Build).</summary>
+        public int SubVersion => Build;
+
         internal Version Version => new Version(Major, Minor, Build);
 
         public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Collections.Generic
 {
-    public class AVLTree<TKey, TValue> : SortedDictionary<TKey, TValue>
+    public class AVLTree<TKey, TValue> : SortedDictionary<TKey, TValue>, ITbDictionary<TKey, TValue>
     {
         public AVLTree(IComparer<TKey> comparer) : base(comparer) { }
 

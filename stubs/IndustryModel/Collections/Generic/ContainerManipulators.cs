@@ -38,5 +38,13 @@ namespace Autodesk.Map.IM.Collections.Generic
 
             public BTreeSet<T> Create() => new BTreeSet<T>(comparer);
         }
+
+        /// <summary>The values of a key in a set (each value once).</summary>
+        public sealed class HashSetManipulator<T> : IManipulator<T, HashSet<T>>
+        {
+            public static readonly HashSetManipulator<T> Instance = new HashSetManipulator<T>();
+
+            public HashSet<T> Create() => new HashSet<T>();
+        }
     }
 }

@@ -7,5 +7,22 @@ namespace Autodesk.Map.IM.Update.Xml
     public class UpdateVersionNode
     {
         public List<IntersectionNode> Intersections { get; } = new List<IntersectionNode>();
+
+        public System.Version Version { get; set; }
+
+        public TextNode Description { get; } = new TextNode();
+
+        public List<TopicNode> Topics { get; } = new List<TopicNode>();
+
+        public List<DomainTableNode> DomainTables { get; } = new List<DomainTableNode>();
+
+        /// <summary>The feature classes of every topic, nested topics included.</summary>
+        public List<FeatureClassNode> GetAllFeatureClassNodes()
+        {
+            var result = new List<FeatureClassNode>();
+            foreach (TopicNode topic in Topics)
+                topic.CollectFeatureClasses(result);
+            return result;
+        }
     }
 }
