@@ -5,7 +5,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
     /// <summary>
     /// The name of a table together with its topic ("Topic.Table"); compares by both names.
     /// </summary>
-    public struct FullTableName : IEquatable<FullTableName>
+    public class FullTableName : IEquatable<FullTableName>
     {
         private readonly string topic;
         private readonly string table;
@@ -32,18 +32,20 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
         public bool Equals(FullTableName other)
         {
+            if (ReferenceEquals(other, null))
+                return false;
             return string.Equals(topic, other.topic, StringComparison.InvariantCulture)
                 && string.Equals(table, other.table, StringComparison.InvariantCulture);
         }
 
         public override bool Equals(object obj)
         {
-            return obj is FullTableName && Equals((FullTableName)obj);
+            return Equals(obj as FullTableName);
         }
 
         public override int GetHashCode()
         {
-            return (topic == null ? 0 : topic.GetHashCode()) * 31 + (table == null ? 0 : table.GetHashCode());
+            return topic.GetHashCode() * 31 + table.GetHashCode();
         }
 
         public override string ToString()

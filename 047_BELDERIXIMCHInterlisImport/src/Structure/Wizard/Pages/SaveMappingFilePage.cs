@@ -17,6 +17,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
     using System.Windows.Controls;
     using System.Windows.Threading;
     using Attribute = BELDERIX.IM.CH.InterlisImport.ILI.Attribute;
+    using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
+    using Topic = BELDERIX.IM.CH.InterlisImport.ILI.Topic;
     using Forms = System.Windows.Forms;
 
     public partial class SaveMappingFilePage : BasePage
