@@ -96,7 +96,8 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
         /// <summary>
         /// Makes the feature class of this table in the topic: its geometry type is the one of the first
-        /// geometry attribute (none: an attribute class).
+        /// geometry attribute (none: an attribute class, or a line class for the table of a line or
+        /// surface attribute).
         /// </summary>
         internal FeatureClassNode CreateTable(Mapping mapping, string name, IEnumerable<FeatureClassNode> allFeatureClasses, TopicNode topicNode, FeatureClassNode parent, IDictionary<Enumeration, DomainTableNode> enumerationToNode)
         {
@@ -120,8 +121,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     break;
                 }
             }
-            if (isSurface && featureClass.Type == FeatureClassType.Attribute)
-                featureClass.Type = FeatureClassType.Polygon;
+            // The table of a line or surface attribute holds the lines of its ITF rows.
+            if (parentTable != null && featureClass.Type == FeatureClassType.Attribute)
+                featureClass.Type = FeatureClassType.Line;
             topicNode.FeatureClasses.Add(featureClass);
             return featureClass;
         }
