@@ -63,6 +63,29 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             }
         }
 
+        /// <summary>
+        /// Writes a value read from the transfer into the feature's attribute: a coordinate as a point,
+        /// a date (yyyymmdd) as a date, any other value as it is. An undefined value takes the mapping's
+        /// default value, checked against the type (an unfit default leaves the attribute empty).
+        /// </summary>
+        public void AssignTopobaseValue(TBConnection connection, Autodesk.Map.IM.Data.Attribute topobaseAttribute, object value, string defaultValue)
+        {
+            if (value == null && defaultValue != null)
+            {
+                string checkedValue = defaultValue;
+                if (ResolvedType.ValidateValue(ref checkedValue))
+                    value = checkedValue;
+            }
+
+            double[] coordinates = value as double[];
+            if (coordinates != null && coordinates.Length >= 2)
+                value = new Autodesk.Map.IM.Graphic.Point(coordinates[0], coordinates[1]);
+            else if (value is string && ResolvedType is Date)
+                value = DateTime.ParseExact((string)value, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+
+            topobaseAttribute.Value = value;
+        }
+
         protected internal override void ToILI(StringBuilder sb, string indention, int level, bool withComments)
         {
             Indent(sb, indention, level);

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Text;
+using Antlr.Runtime;
 
 namespace BELDERIX.IM.CH.InterlisImport.ILI
 {
@@ -66,6 +68,24 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
         public string TidExplanation
         {
             get { return idExplanation; }
+        }
+
+        /// <summary>
+        /// The characters of an ITF file of this transfer: its bytes decoded by the code table the FONT
+        /// names (a name .NET knows, such as ASCII or ISO-8859-1; any other: ISO-8859-1).
+        /// </summary>
+        public ICharStream GetTranslatingCharStreamForITF(Stream stream)
+        {
+            System.Text.Encoding codeTable;
+            try
+            {
+                codeTable = System.Text.Encoding.GetEncoding(font ?? "ISO-8859-1");
+            }
+            catch (System.ArgumentException)
+            {
+                codeTable = System.Text.Encoding.GetEncoding(28591);
+            }
+            return new LazyCharStream(new StreamReader(stream, codeTable));
         }
 
         protected internal override void ToILI(StringBuilder sb, string indention, int level, bool withComments)
