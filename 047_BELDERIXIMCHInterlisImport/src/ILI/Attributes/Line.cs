@@ -55,8 +55,12 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI.Attributes
                     sb.Append(", ");
                 shapes[i].ToILI(sb, indention, level, withComments);
             }
-            sb.Append(") VERTEX ");
-            pointType.ToILI(sb, indention, -Math.Abs(level), withComments);
+            sb.Append(")");
+            if (pointType != null)
+            {
+                sb.Append(" VERTEX ");
+                pointType.ToILI(sb, indention, -Math.Abs(level), withComments);
+            }
             if (@base != null)
             {
                 sb.Append(" BASE ");
