@@ -1,4 +1,5 @@
 using ExecutionTarget = Autodesk.Map.IM.Data.Workflow.ExecutionTarget;
+using Workflows = BELDERIX.LM.SG.Kantonskit.Workflows;
 using Autodesk.Map.IM.Update;
 using System;
 
