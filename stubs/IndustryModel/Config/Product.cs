@@ -49,6 +49,7 @@ namespace Autodesk.Map.IM.Config
         SQLServerDbManager,
         NativeMap,
         AddIn,
+        DesktopNet,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,

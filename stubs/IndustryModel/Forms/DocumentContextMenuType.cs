@@ -31,6 +31,7 @@ namespace Autodesk.Map.IM.Forms
         ProjectMapTabMap,
         Grid,
         Tools,
+        ViewMiniMap,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
