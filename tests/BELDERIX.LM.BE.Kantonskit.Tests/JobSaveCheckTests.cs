@@ -15,7 +15,7 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
     /// <summary>
     /// The BE document plug-in's check when a job is saved (started past its licence check, as the
     /// host's Load does), on job 7 (topic LM_OWNERSHIP, Open) with a perimeter on the LM_REAL_ESTATE
-    /// topology: real estate 900 lies inside it, 901 outside; and the 25.0.0 domain step.
+    /// topology: real estate 900 lies inside it, 901 outside; and the kit's data model update.
     /// </summary>
     public class JobSaveCheckTests : IDisposable
     {
@@ -111,13 +111,25 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         }
 
         [Fact]
-        public void DomainStepSetsTheActiveFlagOfTheEntriesThatExist()
+        public void DataModelUpdateWritesTheWorkflowsAndSwitchesTheListedCodeListEntries()
         {
-            Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);");
+            Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);" +
+                "CREATE TABLE TB_WORKFLOW (ID INTEGER PRIMARY KEY, NAME TEXT UNIQUE, CAPTION TEXT, ID_PARENT INTEGER, PICTURE TEXT, PRIORITY INTEGER, SCRIPT TEXT, IS_SYSTEM INTEGER, TARGET TEXT);" +
+                "INSERT INTO TB_WORKFLOW (NAME, PRIORITY) VALUES ('LM CH GENERAL ParentNode', 1);");
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Execute("ORACLESCHEMA U" + Guid.NewGuid().ToString("N"));
+            session.Execute("DATAMODELUPDATE");
+            Assert.Contains("StructureUpdatePlugIn: not compatible: Kantonskit ist nicht aktiviert", output.ToString());
 
-            Version250000.SetVersion(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+            // Past the compatibility check (the LM CH model, 049's, sets no data model code).
+            new StructureUpdatePlugIn().Update(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
 
             Assert.Equal(new[] { "22:0", "29:1", "30:0" }, Rows("SELECT ID || ':' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
+            Assert.Equal(new[] { "11" }, Rows("SELECT PRIORITY FROM TB_WORKFLOW WHERE NAME = 'LM CH GENERAL ParentNode'"));
+            Assert.Equal(22, Rows("SELECT NAME FROM TB_WORKFLOW WHERE SCRIPT LIKE 'BELDERIX.LM.SG.Kantonskit.dll|BELDERIX.LM.SG.Kantonskit.Workflows|wf%'").Length);
+            Assert.Equal(new[] { "LMCH_OWNERSCHIP|Aktion: Fachbereich Liegenschaftenvermessung|1" },
+                Rows("SELECT p.NAME || '|' || p.CAPTION || '|' || w.PRIORITY FROM TB_WORKFLOW w JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT WHERE w.NAME = 'chProperty'"));
+            Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.2'"));
         }
 
         private void Execute(string sql) => new SqliteCommand(sql, Connection.Database).ExecuteNonQuery();
