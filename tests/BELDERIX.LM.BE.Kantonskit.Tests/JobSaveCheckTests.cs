@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using BELDERIX.LM.BE.Kantonskit.DataModel;
 using BELDERIX.LM.BE.Kantonskit.DocumentPlugins;
@@ -42,6 +43,7 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
         private readonly string file = Path.Combine(Path.GetTempPath(), $"be-{Guid.NewGuid():N}.sqlite");
+        private readonly Product product = ProductInfo.CurrentlyRunning;
 
         public JobSaveCheckTests()
         {
@@ -59,6 +61,7 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         public void Dispose()
         {
             Editor.Answers.Clear();
+            ProductInfo.CurrentlyRunning = product;
             session.Stop();
             session.Document.Connection.Dispose();
             File.Delete(file);
@@ -130,6 +133,24 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
             Assert.Equal(new[] { "LMCH_OWNERSCHIP|Aktion: Fachbereich Liegenschaftenvermessung|1" },
                 Rows("SELECT p.NAME || '|' || p.CAPTION || '|' || w.PRIORITY FROM TB_WORKFLOW w JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT WHERE w.NAME = 'chProperty'"));
             Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.2'"));
+        }
+
+        [Fact]
+        public void AllIntersectionsButTheOldNewEstateOneAreCalculatedInRespond()
+        {
+            Execute("CREATE TABLE LM_BU_BUILDING (FID INTEGER PRIMARY KEY, GEOM POLYGON); INSERT INTO LM_BU_BUILDING VALUES (300, 'POLYGON ((12 12, 15 12, 15 15, 12 15, 12 12))'), (301, 'POLYGON ((50 50, 60 50, 60 60, 50 60, 50 50))');" +
+                "CREATE TABLE LM_IS_ESTATE_BUILDING (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER); CREATE TABLE LM_IS_ESTATE_OLDNEW (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER);");
+            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Real Estate/Building") { PrimaryFeatureClassName = "LM_OW_REAL_ESTATE", SecondaryFeatureClassName = "LM_BU_BUILDING", IntersectionFeatureClassName = "LM_IS_ESTATE_BUILDING" });
+            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(2, "Real Estate old/Real Estate new") { PrimaryFeatureClassName = "LM_OW_REAL_ESTATE", SecondaryFeatureClassName = "LM_BU_BUILDING", IntersectionFeatureClassName = "LM_IS_ESTATE_OLDNEW" });
+            session.DocumentPlugIns.Add(new CreateAllIntersections { Document = session.Document });
+
+            session.Execute("PRODUCT Respond");
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU Menu \"Werkzeuge/Alle Verschneidungen berechnen\" OK");
+
+            Assert.Equal(new[] { "900|300" }, Rows("SELECT FID_PRIM || '|' || FID_SEC FROM LM_IS_ESTATE_BUILDING"));
+            Assert.Empty(Rows("SELECT FID FROM LM_IS_ESTATE_OLDNEW"));
+            Assert.Contains("Es wurden 2 Verschneidungen neu berechnet.", output.ToString());
         }
 
         private void Execute(string sql) => new SqliteCommand(sql, Connection.Database).ExecuteNonQuery();

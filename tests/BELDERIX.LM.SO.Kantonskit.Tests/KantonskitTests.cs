@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using BELDERIX.LM.SO.Kantonskit.DataModel;
 using BELDERIX.LM.SO.Kantonskit.DocumentPlugins;
@@ -19,6 +20,7 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
     {
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
+        private readonly Product product = ProductInfo.CurrentlyRunning;
 
         public KantonskitTests()
         {
@@ -34,6 +36,7 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
 
         public void Dispose()
         {
+            ProductInfo.CurrentlyRunning = product;
             session.Stop();
             Connection.Dispose();
         }
@@ -109,6 +112,25 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
 
             Assert.Equal(new[] { "20|1", "22|0", "99|0" }, Rows("SELECT ID || '|' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
             Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.11'"));
+        }
+
+        [Fact]
+        public void AllIntersectionsButTheOldNewEstateOneAreCalculatedInTheDesktop()
+        {
+            Rows("CREATE TABLE LM_BU_BUILDING (FID INTEGER PRIMARY KEY, GEOM POLYGON); INSERT INTO LM_BU_BUILDING VALUES (200, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))');" +
+                "CREATE TABLE LM_BU_HOUSE_ENTRANCE (FID INTEGER PRIMARY KEY, GEOM POINT); INSERT INTO LM_BU_HOUSE_ENTRANCE VALUES (500, 'POINT (5 5)'), (501, 'POINT (50 5)');" +
+                "CREATE TABLE LM_IS_BUILDING_ENTRANCE (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER)");
+            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Gebäude/Eingang") { PrimaryFeatureClassName = "LM_BU_BUILDING", SecondaryFeatureClassName = "LM_BU_HOUSE_ENTRANCE", IntersectionFeatureClassName = "LM_IS_BUILDING_ENTRANCE" });
+            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(2, "Real Estate old/Real Estate new") { PrimaryFeatureClassName = "LM_BU_BUILDING", SecondaryFeatureClassName = "LM_BU_HOUSE_ENTRANCE", IntersectionFeatureClassName = "LM_IS_ESTATE_OLDNEW" });
+            session.DocumentPlugIns.Add(new CreateAllIntersections { Document = session.Document });
+
+            session.Execute("PRODUCT DesktopNet");
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU ViewMiniMap \"LMCH KK Tools/Alle Verschnitte ausführen\" OK");
+
+            Assert.Equal(new[] { "200|500" }, Rows("SELECT FID_PRIM || '|' || FID_SEC FROM LM_IS_BUILDING_ENTRANCE"));
+            Assert.Equal(new[] { "1", "2" }, Rows("SELECT FID FROM LM_IS_ESTATE_OLDNEW ORDER BY FID"));
+            Assert.Contains("Es wurden 2 Verschnitte ausgeführt!", output.ToString());
         }
 
         [Fact]
