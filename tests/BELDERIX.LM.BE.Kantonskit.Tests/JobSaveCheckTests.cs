@@ -140,10 +140,10 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         {
             Execute("CREATE TABLE LM_BU_BUILDING (FID INTEGER PRIMARY KEY, GEOM POLYGON); INSERT INTO LM_BU_BUILDING VALUES (300, 'POLYGON ((12 12, 15 12, 15 15, 12 15, 12 12))'), (301, 'POLYGON ((50 50, 60 50, 60 60, 50 60, 50 50))');" +
                 "CREATE TABLE LM_IS_ESTATE_BUILDING (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER); CREATE TABLE LM_IS_ESTATE_OLDNEW (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER);");
-            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Real Estate/Building") { PrimaryFeatureClassName = "LM_OW_REAL_ESTATE", SecondaryFeatureClassName = "LM_BU_BUILDING", IntersectionFeatureClassName = "LM_IS_ESTATE_BUILDING" });
-            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(2, "Real Estate old/Real Estate new") { PrimaryFeatureClassName = "LM_OW_REAL_ESTATE", SecondaryFeatureClassName = "LM_BU_BUILDING", IntersectionFeatureClassName = "LM_IS_ESTATE_OLDNEW" });
             session.DocumentPlugIns.Add(new CreateAllIntersections { Document = session.Document });
 
+            session.Execute("INTERSECTION \"Real Estate/Building\" LM_OW_REAL_ESTATE LM_BU_BUILDING LM_IS_ESTATE_BUILDING");
+            session.Execute("INTERSECTION \"Real Estate old/Real Estate new\" LM_OW_REAL_ESTATE LM_BU_BUILDING LM_IS_ESTATE_OLDNEW");
             session.Execute("PRODUCT Respond");
             session.Execute("JOB 7");
             session.Execute("DOCMENU Menu \"Werkzeuge/Alle Verschneidungen berechnen\" OK");

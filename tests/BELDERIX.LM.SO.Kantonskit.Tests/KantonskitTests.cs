@@ -120,10 +120,10 @@ namespace BELDERIX.LM.SO.Kantonskit.Tests
             Rows("CREATE TABLE LM_BU_BUILDING (FID INTEGER PRIMARY KEY, GEOM POLYGON); INSERT INTO LM_BU_BUILDING VALUES (200, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))');" +
                 "CREATE TABLE LM_BU_HOUSE_ENTRANCE (FID INTEGER PRIMARY KEY, GEOM POINT); INSERT INTO LM_BU_HOUSE_ENTRANCE VALUES (500, 'POINT (5 5)'), (501, 'POINT (50 5)');" +
                 "CREATE TABLE LM_IS_BUILDING_ENTRANCE (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER)");
-            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Gebäude/Eingang") { PrimaryFeatureClassName = "LM_BU_BUILDING", SecondaryFeatureClassName = "LM_BU_HOUSE_ENTRANCE", IntersectionFeatureClassName = "LM_IS_BUILDING_ENTRANCE" });
-            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(2, "Real Estate old/Real Estate new") { PrimaryFeatureClassName = "LM_BU_BUILDING", SecondaryFeatureClassName = "LM_BU_HOUSE_ENTRANCE", IntersectionFeatureClassName = "LM_IS_ESTATE_OLDNEW" });
             session.DocumentPlugIns.Add(new CreateAllIntersections { Document = session.Document });
 
+            session.Execute("INTERSECTION Gebäude/Eingang LM_BU_BUILDING LM_BU_HOUSE_ENTRANCE LM_IS_BUILDING_ENTRANCE");
+            session.Execute("INTERSECTION \"Real Estate old/Real Estate new\" LM_BU_BUILDING LM_BU_HOUSE_ENTRANCE LM_IS_ESTATE_OLDNEW");
             session.Execute("PRODUCT DesktopNet");
             session.Execute("JOB 7");
             session.Execute("DOCMENU ViewMiniMap \"LMCH KK Tools/Alle Verschnitte ausführen\" OK");
