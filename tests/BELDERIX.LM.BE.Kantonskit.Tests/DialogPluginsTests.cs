@@ -41,6 +41,17 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
         }
 
         [Fact]
+        public void DeletingAPerimeterWarns()
+        {
+            session.LoadAssemblies(new[] { typeof(ObjectRules.LMFeatureRules).Assembly.Location });
+            session.Execute("FEATURERULE LM_AD_MUTPERIMETER LMBE_WarningDeletePerimeter_AD");
+            session.Execute("DELETE LM_AD_MUTPERIMETER 5");
+
+            Assert.Contains("Feature rule: " + Properties.Resources.FRule_WarningDeletePerimeter_Message, output.ToString());
+            Assert.Contains("Deleted LM_AD_MUTPERIMETER 5", output.ToString());
+        }
+
+        [Fact]
         public void ChangeWritesAValidEgridOnlyWhereNoneIsSet()
         {
             ShowForm("LM_OW_PROPERTY", 100, new LmOwPropertyEGRID(), "EGRID einfügen/EGRID ändern", "txtBo_EGRIDinput=CH123456789095", "btn_OK");
