@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using BELDERIX.LM.BE.Kantonskit.DataModel;
 using BELDERIX.LM.BE.Kantonskit.DocumentPlugins;
@@ -15,7 +16,7 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
     /// <summary>
     /// The BE document plug-in's check when a job is saved (started past its licence check, as the
     /// host's Load does), on job 7 (topic LM_OWNERSHIP, Open) with a perimeter on the LM_REAL_ESTATE
-    /// topology: real estate 900 lies inside it, 901 outside; and the 25.0.0 domain step.
+    /// topology: real estate 900 lies inside it, 901 outside; and the kit's data model update.
     /// </summary>
     public class JobSaveCheckTests : IDisposable
     {
@@ -42,6 +43,7 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
         private readonly string file = Path.Combine(Path.GetTempPath(), $"be-{Guid.NewGuid():N}.sqlite");
+        private readonly Product product = ProductInfo.CurrentlyRunning;
 
         public JobSaveCheckTests()
         {
@@ -59,6 +61,7 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         public void Dispose()
         {
             Editor.Answers.Clear();
+            ProductInfo.CurrentlyRunning = product;
             session.Stop();
             session.Document.Connection.Dispose();
             File.Delete(file);
@@ -111,13 +114,43 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         }
 
         [Fact]
-        public void DomainStepSetsTheActiveFlagOfTheEntriesThatExist()
+        public void DataModelUpdateWritesTheWorkflowsAndSwitchesTheListedCodeListEntries()
         {
-            Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);");
+            Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);" +
+                "CREATE TABLE TB_WORKFLOW (ID INTEGER PRIMARY KEY, NAME TEXT UNIQUE, CAPTION TEXT, ID_PARENT INTEGER, PICTURE TEXT, PRIORITY INTEGER, SCRIPT TEXT, IS_SYSTEM INTEGER, TARGET TEXT);" +
+                "INSERT INTO TB_WORKFLOW (NAME, PRIORITY) VALUES ('LM CH GENERAL ParentNode', 1);");
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Execute("ORACLESCHEMA U" + Guid.NewGuid().ToString("N"));
+            session.Execute("DATAMODELUPDATE");
+            Assert.Contains("StructureUpdatePlugIn: not compatible: Kantonskit ist nicht aktiviert", output.ToString());
 
-            Version250000.SetVersion(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
+            // Past the compatibility check (the LM CH model, 049's, sets no data model code).
+            new StructureUpdatePlugIn().Update(new Autodesk.Map.IM.Update.DocumentStructure(Connection));
 
             Assert.Equal(new[] { "22:0", "29:1", "30:0" }, Rows("SELECT ID || ':' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
+            Assert.Equal(new[] { "11" }, Rows("SELECT PRIORITY FROM TB_WORKFLOW WHERE NAME = 'LM CH GENERAL ParentNode'"));
+            Assert.Equal(22, Rows("SELECT NAME FROM TB_WORKFLOW WHERE SCRIPT LIKE 'BELDERIX.LM.SG.Kantonskit.dll|BELDERIX.LM.SG.Kantonskit.Workflows|wf%'").Length);
+            Assert.Equal(new[] { "LMCH_OWNERSCHIP|Aktion: Fachbereich Liegenschaftenvermessung|1" },
+                Rows("SELECT p.NAME || '|' || p.CAPTION || '|' || w.PRIORITY FROM TB_WORKFLOW w JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT WHERE w.NAME = 'chProperty'"));
+            Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.2'"));
+        }
+
+        [Fact]
+        public void AllIntersectionsButTheOldNewEstateOneAreCalculatedInRespond()
+        {
+            Execute("CREATE TABLE LM_BU_BUILDING (FID INTEGER PRIMARY KEY, GEOM POLYGON); INSERT INTO LM_BU_BUILDING VALUES (300, 'POLYGON ((12 12, 15 12, 15 15, 12 15, 12 12))'), (301, 'POLYGON ((50 50, 60 50, 60 60, 50 60, 50 50))');" +
+                "CREATE TABLE LM_IS_ESTATE_BUILDING (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER); CREATE TABLE LM_IS_ESTATE_OLDNEW (FID INTEGER PRIMARY KEY, FID_PRIM INTEGER, FID_SEC INTEGER);");
+            session.DocumentPlugIns.Add(new CreateAllIntersections { Document = session.Document });
+
+            session.Execute("INTERSECTION \"Real Estate/Building\" LM_OW_REAL_ESTATE LM_BU_BUILDING LM_IS_ESTATE_BUILDING");
+            session.Execute("INTERSECTION \"Real Estate old/Real Estate new\" LM_OW_REAL_ESTATE LM_BU_BUILDING LM_IS_ESTATE_OLDNEW");
+            session.Execute("PRODUCT Respond");
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU Menu \"Werkzeuge/Alle Verschneidungen berechnen\" OK");
+
+            Assert.Equal(new[] { "900|300" }, Rows("SELECT FID_PRIM || '|' || FID_SEC FROM LM_IS_ESTATE_BUILDING"));
+            Assert.Empty(Rows("SELECT FID FROM LM_IS_ESTATE_OLDNEW"));
+            Assert.Contains("Es wurden 2 Verschneidungen neu berechnet.", output.ToString());
         }
 
         private void Execute(string sql) => new SqliteCommand(sql, Connection.Database).ExecuteNonQuery();
