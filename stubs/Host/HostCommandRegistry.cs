@@ -14,9 +14,15 @@ namespace Belderix.Host
         /// <summary>The commands of the command map, by name.</summary>
         public Dictionary<string, TBCommandAttribute> CommandMap { get; } = new Dictionary<string, TBCommandAttribute>(StringComparer.OrdinalIgnoreCase);
 
-        public void Register(string commandName, string documentName, CommandExecute commandExecute) => commands[commandName] = commandExecute;
+        public bool Register(string commandName, string documentName, CommandExecute commandExecute)
+        {
+            commands[commandName] = commandExecute;
+            return true;
+        }
 
         public bool Unregister(string commandName) => commands.Remove(commandName);
+
+        public bool Unregister(string commandName, string documentName) => commands.Remove(commandName);
 
         public void AddCommandToMap(IList<TBCommandAttribute> commandAttributes)
         {

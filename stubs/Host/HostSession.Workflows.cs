@@ -130,11 +130,11 @@ namespace Belderix.Host
             }
         }
 
-        private void PrintNodes(IEnumerable<NodeInformation> nodes, string indent)
+        private void PrintNodes(IEnumerable<INodeInformation> nodes, string indent)
         {
             foreach (var node in nodes)
             {
-                output.WriteLine(indent + node.Caption);
+                output.WriteLine(indent + node.Text);
                 PrintNodes(node.GetSubnodes(), indent + "  ");
             }
         }

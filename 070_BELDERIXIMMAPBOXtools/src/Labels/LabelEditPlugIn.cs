@@ -14,6 +14,7 @@ using BELDERIX.IM.API.Licensing;
 using BELDERIX.IM.MAP.BOXtools.Labels.EditBasePoints;
 using BELDERIX.IM.MAP.BOXtools.Labels.EditLabelDef;
 using BELDERIX.IM.MAP.BOXtools.Labels.RotateLabels;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.MAP.BOXtools.Labels
 {
@@ -121,7 +122,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Labels
 
         public override void OnInitComplete(object sender, EventArgs e)
         {
-            if (ProductInfo.CurrentlyRunning)
+            if (ProductInfo.CurrentlyRunning == Product.Acad)
             {
             }
         }
@@ -129,7 +130,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Labels
         public override void OnUnload(object sender, EventArgs e)
         {
             base.OnUnload(sender, e);
-            if (ProductInfo.CurrentlyRunning)
+            if (ProductInfo.CurrentlyRunning == Product.Acad)
             {
 
             }

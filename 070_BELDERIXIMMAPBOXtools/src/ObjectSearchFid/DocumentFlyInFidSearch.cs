@@ -26,6 +26,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BELDERIX.API.Core.ImageResources;
 using System.Reflection;
+using Product = Autodesk.Map.IM.Config.Product;
 
 namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
 {
@@ -427,7 +428,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
             // Images are loaded again on each theme change so that they match the light or dark
             // theme.
             searchButton.Image = AcMapTifImage.LoadFromResourceThemeAware(ImageFactory.GetResourceManager(), ImageNames.Search.ToString(), null, true);
-            chooseInMapButton.Image = TiffFactory.GetImage(TiffNames.BELDERIX_CHOOSE, true, true);
+            chooseInMapButton.Image = TiffFactory.GetImage(TiffNames.MoveTo, true, true);
 
             searchButton.SetThemeColor();
             chooseInMapButton.SetThemeColor();

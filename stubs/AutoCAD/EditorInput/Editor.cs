@@ -58,6 +58,9 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public PromptSelectionResult SelectAll() => Select(entity => true);
 
+        /// <summary>The objects selected before the command started: the host keeps no such selection, so none is implied.</summary>
+        public PromptSelectionResult SelectImplied() => new PromptSelectionResult(PromptStatus.Error, null);
+
         /// <summary>
         /// Asks for objects: the answer ALL, or W (window) or C (crossing) followed by two corner
         /// answers "x,y"; no answer cancels.

@@ -31,6 +31,12 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
         public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
+        /// <summary>Whether the feature is the geometry of a utility, which names its attribute feature in FID_ATTR.</summary>
+        public bool IsUtilityFeature() => Attributes.Contains("FID_ATTR");
+
+        /// <summary>The FID of the utility's attribute feature, or null.</summary>
+        public long? GetUtilityAttributeFID() => IsUtilityFeature() && !Attributes["FID_ATTR"].IsDBNull ? Attributes["FID_ATTR"].ValueLong : (long?)null;
+
         public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>

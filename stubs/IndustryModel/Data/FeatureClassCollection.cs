@@ -75,6 +75,9 @@ namespace Autodesk.Map.IM.Data
         public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes) =>
             new FeatureList(fids.Select(fid => GetFeatureClassWithFID(fid)?.GetFeature(fid)).Where(f => f != null).ToList());
 
+        /// <summary>The features with those FIDs; the stand-in reads their attribute values always.</summary>
+        public FeatureList GetFeatures(IEnumerable<long> fids, bool includeBlobAttributes = false, bool loadAttributeValues = true) => GetFeatures(fids, includeBlobAttributes);
+
         /// <summary>The classes of the document: its tables and views that have an FID column, by name.</summary>
         public IEnumerator<FeatureClass> GetEnumerator() => TableNames().Select(n => this[n]).GetEnumerator();
 

@@ -62,6 +62,7 @@ namespace Autodesk.Map.IM.Data
         Spatial,
         MultiPolygon,
         PolylineFeature = LineString,
+        Linestring = LineString,
         Area = Polygon,
         POINT = Point,
         LINE = Line,

@@ -143,6 +143,10 @@ namespace Autodesk.Map.IM.Graphic
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
+        /// <summary>The line's straight pieces, from each vertex to the next.</summary>
+        public IEnumerable<PlaneGeometry.LineSegment2D> ToLineSegments2D() =>
+            Points.Zip(Points.Skip(1), (a, b) => new PlaneGeometry.LineSegment2D(new PlaneGeometry.Point2D(a.X, a.Y), new PlaneGeometry.Point2D(b.X, b.Y)));
+
         public override string ToWkt() => CurveWkt() ?? $"LINESTRING ({Coordinates(Points)})";
 
         /// <summary>A line holding arcs as COMPOUNDCURVE WKT (its straight parts and CIRCULARSTRINGs); null for a line without arcs.</summary>

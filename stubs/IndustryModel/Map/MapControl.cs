@@ -187,8 +187,8 @@ namespace Autodesk.Map.IM.Map
         /// <summary>The index of the keyword answered, or -1.</summary>
         public int GetKeyword(MapPromptKeywordOptions options)
         {
-            var answer = Editor.NextAnswer($"{options.Message} [{string.Join("/", options.KeyWordList)}]");
-            return options.KeyWordList.FindIndex(k => string.Equals(k, answer, StringComparison.OrdinalIgnoreCase));
+            var answer = Editor.NextAnswer($"{options.Message} [{string.Join("/", options.KeyWordList.Select(k => k.GlobalNameShortCut))}]");
+            return options.KeyWordList.FindIndex(k => string.Equals(k.GlobalNameShortCut, answer, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -255,6 +255,13 @@ namespace Autodesk.Map.IM.Map
             orientation = value;
             return true;
         }
+
+        /// <summary>The orientation answered; false when none is given.</summary>
+        public bool GetOrientation(string prompt, Graphic.Point basePoint, out double orientation) =>
+            double.TryParse(Editor.NextAnswer(prompt), NumberStyles.Float, CultureInfo.InvariantCulture, out orientation);
+
+        /// <summary>Gives the map window the input focus.</summary>
+        public void SetFocus() => Editor.Output.WriteLine("Map focused");
 
         private FeatureList InsertGeometries(FeatureClass featureClass, FeatureClassType type, string prompt, bool single, Feature parentFeature)
         {

@@ -18,5 +18,11 @@ namespace Autodesk.Map.IM.Math
         public static bool SafeModus { get; set; } = true;
 
         public static double FromRadiansToGons(double radians) => radians * 200 / System.Math.PI;
+
+        public static double FromGonsToRadians(double gons) => gons * System.Math.PI / 200;
+
+        public static double FromDegreesToGons(double degrees) => degrees * 400 / 360;
+
+        public static double FromGonsToDegrees(double gons) => gons * 360 / 400;
     }
 }

@@ -8,6 +8,7 @@ using System;
 using BELDERIX.IM.API.Functions;
 using System.Linq;
 using BELDERIX.IM.MAP.BOXtools.Properties;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace BELDERIX.IM.MAP.BOXtools.Labels.RotateLabels;
 

@@ -4,8 +4,10 @@ namespace Autodesk.Map.IM.CommandRegistry.API
 {
     public interface ICommandRegistry
     {
-        void Register(string commandName, string documentName, CommandExecute commandExecute);
+        bool Register(string commandName, string documentName, CommandExecute commandExecute);
 
         bool Unregister(string commandName);
+
+        bool Unregister(string commandName, string documentName);
     }
 }

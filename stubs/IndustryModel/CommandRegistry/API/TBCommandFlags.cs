@@ -14,5 +14,7 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         Map = 8,
         NoUndo = 16,
         COMMAND = 32,
+        ActiveDocumentOnly = 64,
+        Operation = 128,
     }
 }

@@ -27,5 +27,11 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Metre_M = Meter,
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
+        Gons000 = 200,
+        GonsClockWise,
+        Degrees000,
+        DegreesClockWise,
+        Radians000,
+        RadiansClockWise,
     }
 }

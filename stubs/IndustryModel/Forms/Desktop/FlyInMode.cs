@@ -8,5 +8,7 @@ namespace Autodesk.Map.IM.Forms.Desktop
         Pinned,
         Hidden,
         Visible,
+        FlyIn,
+        FlyOut,
     }
 }

@@ -35,5 +35,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         MapSelectFeature, TabLocation, C6, SelectIcon,
         TIFF_KTAT, Analyze,
         MoVec, ODSettingsPath,
+        EditFeatures,
     }
 }

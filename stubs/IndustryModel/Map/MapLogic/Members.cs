@@ -4,5 +4,6 @@ namespace Autodesk.Map.IM.Map.MapLogic
     public enum Members
     {
         WriteMessage,
+        Labels,
     }
 }

@@ -9,11 +9,19 @@ namespace Autodesk.Map.IM.Map.PromptResults
         public MapPromptKeywordOptions(string message, string[] keywords)
         {
             Message = message;
-            KeyWordList = new List<string>(keywords);
+            foreach (var keyword in keywords)
+            {
+                KeyWordList.Add(keyword, keyword);
+            }
+        }
+
+        public MapPromptKeywordOptions(string message)
+            : this(message, new string[0])
+        {
         }
 
         public string Message { get; }
 
-        public List<string> KeyWordList { get; }
+        public MapPromptKeywordList KeyWordList { get; } = new MapPromptKeywordList();
     }
 }

@@ -29,6 +29,9 @@ namespace Autodesk.Gis.Map.Platform.Interop
         public static MgSelectionBase GetSelection(SelectionSet selectionSet) =>
             Selection(selectionSet.GetObjectIds().Where(id => GetEntityType(id) == (int)FeatureEntityType.kAcMapFeatureEntityType_Main));
 
+        /// <summary>The map layer whose feature the entity shows, or null.</summary>
+        public static MgLayerBase GetLayer(ObjectId id) => features.TryGetValue(id, out var feature) ? feature.Layer : null;
+
         /// <summary>The features of the entities.</summary>
         public static MgSelectionBase GetFeatures(ObjectId[] ids) => Selection(ids);
 

@@ -10,5 +10,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer
         public UniversalController Controller { get; set; }
 
         public bool ShowZoomOnClickButton { get; set; }
+
+        /// <summary>Draws the tree anew in the colours of the current theme.</summary>
+        public void OnThemeChanged() => Refresh();
     }
 }

@@ -6,5 +6,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
         string Text { get; }
 
         object Key { get; }
+
+        /// <summary>The nodes below this one.</summary>
+        System.Collections.Generic.IList<INodeInformation> GetSubnodes();
     }
 }

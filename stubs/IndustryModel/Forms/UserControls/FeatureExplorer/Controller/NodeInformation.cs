@@ -5,7 +5,7 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 {
     public abstract class NodeInformation : INodeInformation
     {
-        private readonly List<NodeInformation> subnodes = new List<NodeInformation>();
+        private readonly List<INodeInformation> subnodes = new List<INodeInformation>();
 
         protected NodeInformation(string caption, string imageName)
         {
@@ -24,7 +24,7 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         public bool HasSubnodes => subnodes.Count > 0;
 
-        public IList<NodeInformation> GetSubnodes() => subnodes;
+        public IList<INodeInformation> GetSubnodes() => subnodes;
 
         /// <summary>How many features a node stands for.</summary>
         public enum Amount

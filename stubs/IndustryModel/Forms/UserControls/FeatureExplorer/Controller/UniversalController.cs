@@ -32,7 +32,7 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
         public Document Document { get; }
 
         /// <summary>The top nodes of the tree.</summary>
-        public List<NodeInformation> Nodes { get; } = new List<NodeInformation>();
+        public List<INodeInformation> Nodes { get; } = new List<INodeInformation>();
 
         /// <summary>The actions the control offers; a controller adds its own.</summary>
         public virtual IList<UniversalAction> CreateActions() => new List<UniversalAction>();
