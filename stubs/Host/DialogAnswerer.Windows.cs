@@ -43,6 +43,11 @@ namespace Belderix.Host
                         {
                             typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(Keys.None) });
                         }
+                        // A spin box takes the typed text as its value when the user moves on.
+                        if (control is UpDownBase)
+                        {
+                            typeof(UpDownBase).GetMethod("ValidateEditText", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, null);
+                        }
                     }
                     output.WriteLine($"Window \"{form.Text}\": {control.Name} = {answer[1]}");
                 }

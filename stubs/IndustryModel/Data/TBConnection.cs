@@ -75,7 +75,7 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter, [UnitSupport.MeasuringUnitType.Angle] = UnitSupport.MeasuringUnit.Degrees000 };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 

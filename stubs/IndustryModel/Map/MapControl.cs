@@ -116,16 +116,25 @@ namespace Autodesk.Map.IM.Map
         /// <summary>The map is connected while a drawing is open.</summary>
         public bool IsConnected(bool askToConnect = false) => AcApplication.DocumentManager.MdiActiveDocument != null;
 
-        /// <summary>Lets the user pick a feature; the answer is its FID. False when nothing is picked.</summary>
+        /// <summary>
+        /// Lets the user pick a feature; the answer is its FID, or "FID,N" to pick it at the segment
+        /// from vertex N to N + 1 (the two indices come back). False when nothing is picked.
+        /// </summary>
         public bool ChooseFeature(string prompt, out Feature feature, out FeatureClass featureClass, out int subIndex, out int subLayerIndex)
         {
             feature = null;
             featureClass = null;
             subIndex = 0;
             subLayerIndex = 0;
-            if (!long.TryParse(Editor.NextAnswer(prompt), out var fid))
+            var answer = (Editor.NextAnswer(prompt) ?? string.Empty).Split(',');
+            if (!long.TryParse(answer[0], out var fid))
             {
                 return false;
+            }
+            if (answer.Length > 1 && int.TryParse(answer[1], out var vertex))
+            {
+                subIndex = vertex;
+                subLayerIndex = vertex + 1;
             }
             featureClass = document.Connection.FeatureClasses.GetFeatureClassWithFID(fid);
             feature = featureClass?.GetFeature(fid);
