@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
+using System.Windows.Forms;
+using Autodesk.Map.IM.Forms;
 using BELDERIX.IM.MAP.BOXtools.Labels;
+using BELDERIX.IM.MAP.BOXtools.Labels.EditLabelDef;
 using Belderix.Host;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -24,9 +27,9 @@ namespace BELDERIX.IM.MAP.BOXtools.Tests
             session.Start(null);
             session.LoadAssemblies(new[] { typeof(LabelEditPlugIn).Assembly.Location });
             using (var command = new SqliteCommand(@"CREATE TABLE WA_PIPE (FID INTEGER PRIMARY KEY, GEOM LINESTRING);
-                CREATE TABLE WA_PIPE_TBL (FID INTEGER PRIMARY KEY, GEOM LABEL, FID_PARENT INTEGER, ORIENTATION REAL, HORIZONTAL_ALIGNMENT TEXT, VERTICAL_ALIGNMENT TEXT);
+                CREATE TABLE WA_PIPE_TBL (FID INTEGER PRIMARY KEY, GEOM LABEL, FID_PARENT INTEGER, ORIENTATION REAL, HORIZONTAL_ALIGNMENT TEXT, VERTICAL_ALIGNMENT TEXT, LABEL_DEF_ID INTEGER, LABEL_TEXT TEXT);
                 INSERT INTO WA_PIPE VALUES (20, 'LINESTRING (0 0, 0 10, 10 10)');
-                INSERT INTO WA_PIPE_TBL VALUES (10, 'POINT (1 1)', 20, 0, 'Center', 'Baseline'), (11, 'POINT (2 2)', 20, 0, 'Center', 'Baseline');", session.Document.Connection.Database))
+                INSERT INTO WA_PIPE_TBL VALUES (10, 'POINT (1 1)', 20, 0, 'Center', 'Baseline', NULL, NULL), (11, 'POINT (2 2)', 20, 0, 'Center', 'Baseline', NULL, NULL);", session.Document.Connection.Database))
             {
                 command.ExecuteNonQuery();
             }
@@ -83,6 +86,39 @@ namespace BELDERIX.IM.MAP.BOXtools.Tests
             Assert.Equal(45, Orientation(11));
             session.Execute("GBLABEL NOSUCHTOOL 10 50");
             Assert.Equal(0, Orientation(10));
+        }
+
+        [Fact]
+        public void LabelDefinitionCommandWithoutAChosenDefinitionAsksToCompleteTheSettings()
+        {
+            session.Execute("GB_LABEL_LABELDEF 10 applyButton");
+            Assert.Contains("The check of the settings yielded the following errors.", output.ToString());
+            Assert.True(Label(10).Attributes["LABEL_DEF_ID"].IsDBNull);
+        }
+
+        [Fact]
+        public void LabelDefinitionMenuOfLabelFormsOpensTheEditorOnTheFormsRecords()
+        {
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["WA_PIPE_TBL"]);
+            session.ShowForm(dialog, new DialogPlugIn[] { new LabelEditDefPlugIn() }, new long[] { 10, 11 },
+                new[] { "NORLAVAN Label Definition Editor/Change applied Label Definition", "cancelButton" });
+            Assert.Contains("Window \"Edit Label Definition\" -> Cancel", output.ToString());
+        }
+
+        [Fact]
+        public void ApplyingALabelDefinitionWritesItAndTheTextItSelectsForTheParentIntoEachLabel()
+        {
+            var labels = session.Document.Connection.FeatureClasses["WA_PIPE_TBL"];
+            var definition = new LabelDef(labels, 7, "Durchmesser", true, false) { SelectStatement = "SELECT 'DN ' || FID FROM WA_PIPE WHERE FID = $id" };
+            session.Document.Connection.FeatureClasses["WA_PIPE"].LabelDefinitions.Add(definition);
+            using (var editor = new DialogEditLabelDef(session.Document, new[] { Label(10), Label(11) }))
+            {
+                ((DataGridView)editor.Controls.Find("dataGridOptions", true).Single()).Rows[0].Cells[1].Value = definition;
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(editor.Controls.Find("applyButton", true).Single(), new object[] { EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, editor.DialogResult);
+            }
+            Assert.All(new[] { Label(10), Label(11) }, label => Assert.Equal("7 DN 20", label.Attributes["LABEL_DEF_ID"].ValueString + " " + label.Attributes["LABEL_TEXT"].ValueString));
         }
     }
 }
