@@ -25,7 +25,7 @@ namespace Belderix.Host
         {
             var dialog = Document.Dialogs.Item(FeatureClassNamed(words[0]));
             var plugIns = new List<DialogPlugIn>();
-            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract))
+            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract && BelongsToForm(t, dialog)))
             {
                 var plugIn = (DialogPlugIn)Activator.CreateInstance(type);
                 plugIn.Dialog = dialog;
@@ -34,6 +34,11 @@ namespace Belderix.Host
                 if (licensed)
                 {
                     plugIns.Add(plugIn);
+                }
+                else
+                {
+                    // Not attached: the refused plug-in no longer hears the form (its mode changes).
+                    plugIn.Dialog = null;
                 }
             }
             ShowForm(dialog, plugIns, words[1].Split(',').Select(ParseFid).ToArray(), words.Skip(2).ToList());

@@ -1,14 +1,13 @@
 using Antlr.Runtime;
 using System.Runtime.CompilerServices;
 
-using BELDERIX.IM.CH.InterlisImport.Model;
 namespace BELDERIX.IM.CH.InterlisImport.ILI {
 	public partial class ILIParser : Parser {
 		/// <summary>
 		/// Values the spezzeichen rule passes back in blank, undef and cont. A char field the rule
 		/// never assigns keeps its default '\0', which looks the same as an explicit NUL.
 		/// </summary>
-		public class spezzeichen_return : ParserRuleReturnScope {
+		public class spezzeichen_return : ParserRuleReturnScope<IToken> {
 			public char blank;
 			public char undef;
 			public char cont;
@@ -17,7 +16,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// Values the transferId rule passes back. If the rule stops before assigning them, format
 		/// keeps the enum's zero value and e stays null.
 		/// </summary>
-		public class transferId_return : ParserRuleReturnScope {
+		public class transferId_return : ParserRuleReturnScope<IToken> {
 			public Encoding.IdFormat format;
 			public string e;
 		}
@@ -247,7 +246,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// and the rule calls itself again.
 		/// </summary>
 		protected class DFA57 : DFA {
-			public DFA57(BaseRecognizer recognizer) {
+			public DFA57(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.DIG_1;
 				eot = DFA57_eot;
@@ -305,7 +304,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// rule.
 		/// </summary>
 		protected class DFA65 : DFA {
-			public DFA65( BaseRecognizer recognizer ) {
+			public DFA65(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.DIG_9;
 				eot = DFA65_eot;
@@ -359,7 +358,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		/// changes which inputs become a type.
 		/// </summary>
 		protected class DFA72 : DFA {
-			public DFA72(BaseRecognizer recognizer) {
+			public DFA72(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
 				decisionNumber = ILIParser.LARGER;
 				eot = DFA72_eot;

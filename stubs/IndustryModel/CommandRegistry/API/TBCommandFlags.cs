@@ -14,7 +14,8 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         Map = 8,
         NoUndo = 16,
         COMMAND = 32,
-        ActiveDocumentOnly = 64,
-        Operation = 128,
+        MapDependend = 64,
+        ActiveDocumentOnly = 128,
+        Operation = 256,
     }
 }

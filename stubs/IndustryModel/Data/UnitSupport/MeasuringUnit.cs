@@ -27,6 +27,7 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         Metre_M = Meter,
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
+        Are = Ar,
         Gons000 = 200,
         GonsClockWise,
         Degrees000,

@@ -4,6 +4,8 @@ namespace Autodesk.Map.IM.Map.MapLogic
     public enum Members
     {
         WriteMessage,
+        MapInterface,
+        MapSelection,
         Labels,
     }
 }
