@@ -64,6 +64,7 @@ namespace Autodesk.Map.IM.Data
         MultiLineLabelFC,
         MultiSurfaceLabelFC,
         PolylineFeature = LineString,
+        Linestring = LineString,
         Area = Polygon,
         POINT = Point,
         LINE = Line,

@@ -15,5 +15,7 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         NoUndo = 16,
         COMMAND = 32,
         MapDependend = 64,
+        ActiveDocumentOnly = 128,
+        Operation = 256,
     }
 }

@@ -36,5 +36,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         TIFF_KTAT, Analyze,
         TextDocument, Feature, _1aratr_imagestore5,
         MoVec, ODSettingsPath,
+        EditFeatures,
     }
 }
