@@ -1453,7 +1453,7 @@ namespace BELDERIX.IM.CH.LandCH
         /// Shows the failure, then tries to delete the given child feature. Any delete error is
         /// swallowed so the message path itself never throws.
         /// </summary>
-        internal void FeatureInsertFailedMessage(Feature childFeatureToDelete)
+        internal void FeatureInsertFailedMessage(Feature childFeatureToDelete = null)
         {
             this.ShowMessageCommandlineToUser(Resources.CommandMessageFeatureInsertFailed);
             if (childFeatureToDelete != null)
@@ -1468,7 +1468,7 @@ namespace BELDERIX.IM.CH.LandCH
             }
         }
 
-        internal void FeatureUpdateFailedMessage(Feature childFeatureToDelete)
+        internal void FeatureUpdateFailedMessage(Feature childFeatureToDelete = null)
         {
             this.ShowMessageCommandlineToUser(Resources.CommandMessageFeatureUpdateFailed);
             if (childFeatureToDelete != null)

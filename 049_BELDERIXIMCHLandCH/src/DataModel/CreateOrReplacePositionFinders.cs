@@ -275,11 +275,10 @@ namespace BELDERIX.IM.CH.LandCH.DataModel
       DocumentStructure updateHelper,
       PositionFinderEntry posfinderentry)
     {
-      // The cast picks the list's Contains overload that takes an entry rather than an id. An
-      // entry already in the list is written back with Update(); adding it a second time is
+      // An entry already in the list is written back with Update(); adding it a second time is
       // avoided, so running this setup again on the same model updates entries instead of
       // duplicating them.
-      if (((MetaDataList<PositionFinderEntry>) updateHelper.TBConnection.PositionFinder).Contains(posfinderentry))
+      if (updateHelper.TBConnection.PositionFinder.Contains(posfinderentry))
         posfinderentry.Update();
       else
         updateHelper.TBConnection.PositionFinder.Add(posfinderentry);

@@ -4,7 +4,6 @@ using System.Reflection;
 using Autodesk.Map.IM.Collections;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Util;
-using Autodesk.Map.IM.Data.Workflow;
 using Autodesk.Map.IM.Forms.Events;
 using Autodesk.Map.IM.Forms.Windows.TreeView;
 using Autodesk.Map.IM.Workflows;
@@ -50,7 +49,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         {
             // Every workflow passes itself as the retry delegate, so it can be started again once
             // a new project has been created.
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateProperty)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateProperty)))
             {
                 // The start conditions gate every workflow here; when they fail, nothing is built
                 // and nothing runs.
@@ -66,7 +65,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateLandCover()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateLandCover)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateLandCover)))
             {
                 CreateLandCover createLandCover = new CreateLandCover(WorkflowSupport);
                 createLandCover.Run();
@@ -80,7 +79,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateSingleObject()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateSingleObject)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateSingleObject)))
             {
                 CreateSingleObject createSingleObject = new CreateSingleObject(WorkflowSupport);
                 createSingleObject.Run();
@@ -94,7 +93,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateName()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateName)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateName)))
             {
                 CreateName createName = new CreateName(WorkflowSupport);
                 createName.Run();
@@ -108,7 +107,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateServitude()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateServitude)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateServitude)))
             {
                 CreateServitude createServitude = new CreateServitude(WorkflowSupport);
                 createServitude.Run();
@@ -122,7 +121,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateLocation()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateLocation)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateLocation)))
             {
                 CreateLocation createLocation = new CreateLocation(WorkflowSupport);
                 createLocation.Run();
@@ -138,7 +137,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         {
             // Split and merge hang under the general parent node, not the acquisition node, so
             // they show elsewhere in the tree.
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(SplitRealEstate)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(SplitRealEstate)))
             {
                 // The variable name is reused from the single object workflow, but this instance
                 // splits a real estate.
@@ -154,7 +153,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = "LM CH GENERAL ParentNode", IsSystem = true)]
         public void MergeRealEstates()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(MergeRealEstates)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(MergeRealEstates)))
             {
                 // The variable name is reused from the single object workflow, but this instance
                 // merges real estates.
@@ -170,7 +169,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateBuilding()
         {
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(CreateBuilding)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateBuilding)))
             {
                 CreateBuilding createBuilding = new CreateBuilding(WorkflowSupport);
                 createBuilding.Run();
@@ -185,7 +184,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         public void AddBuildingElement()
         {
             // Like the create workflows, it requires a new project to be created before running.
-            if (CheckWorkflowStartConditions(true, createNewProject: true, retryWorkflow: new GenericDelegate(AddBuildingElement)))
+            if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(AddBuildingElement)))
             {
                 AddBuildingElement addBuildingElement = new AddBuildingElement(WorkflowSupport);
                 addBuildingElement.Run();

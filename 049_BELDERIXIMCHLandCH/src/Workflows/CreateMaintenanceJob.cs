@@ -93,7 +93,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 WorkflowSupport,
                 JobTemplateKey,
                 Properties.Resources.MaintenanceJobWorkflowComboBoxLabel,
-                this.SettingsThema,
+                SettingsThema,
                 JobTemplateSettingsKey);
 
                 // The list is sorted with a numeric-aware comparer, so a template named "Job 2"
@@ -119,7 +119,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 WorkflowSupport, 
                 JobNameKey, 
                 Properties.Resources.MaintenanceJobWorkflowJobNameLabel, 
-                this.SettingsThema,
+                SettingsThema,
                 JobNameSettingsKey);
 
             // The name length is limited to the NAME column of TB_JOB, so any name the user types
@@ -138,7 +138,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 WorkflowSupport, 
                 JobCommentKey, 
                 Properties.Resources.MaintenanceJobWorkflowCommentLabel, 
-                this.SettingsThema,
+                SettingsThema,
                 JobCommentSettingsKey,
                 53);
 

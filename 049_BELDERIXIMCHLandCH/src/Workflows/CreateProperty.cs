@@ -319,7 +319,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             {
                 throw new InvalidDataModelException("LM_OW_REAL_ESTATE");
             }
-            IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeACentroid, realEstateFC.Caption));
+            Autodesk.Map.IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeACentroid, realEstateFC.Caption));
             if (digitizedFeature == null)
             {
                 return false;
@@ -361,7 +361,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             {
                 throw new InvalidDataModelException("LM_OW_REAL_ESTATE_L");
             }
-            IList<IM.Data.Feature> outlines = HelperInstance.DigitizeFeatures(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
+            IList<Autodesk.Map.IM.Data.Feature> outlines = HelperInstance.DigitizeFeatures(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
             // A null list means the user cancelled; no property record is created for outlines in
             // any case.
             if (outlines == null)
@@ -371,7 +371,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             if (showForm)
             {
-                foreach (IM.Data.Feature item in outlines)
+                foreach (Autodesk.Map.IM.Data.Feature item in outlines)
                 {
                     WorkflowSupport.WorkflowExplorerFlyIn.RegisterFeatureForLaterDisplay(item);
                 }
@@ -387,7 +387,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             {
                 throw new InvalidDataModelException("LM_OW_DPR");
             }
-            IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
+            Autodesk.Map.IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
             if (digitizedFeature == null)
             {
                 return false;
@@ -423,7 +423,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             {
                 throw new InvalidDataModelException("LM_OW_MINE");
             }
-            IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
+            Autodesk.Map.IM.Data.Feature digitizedFeature = HelperInstance.DigitizeOneFeature(realEstateFC, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateFC.Caption));
             if (digitizedFeature == null)
             {
                 return false;

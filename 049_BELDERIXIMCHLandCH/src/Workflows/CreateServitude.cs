@@ -561,7 +561,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 throw new ArgumentNullException("comboBoxItems");
 
             this.informationDataObject3 = new Forms.InformationData3(this.WorkflowSupport, dataObjectKey, title,
-                  comboBoxTitle, textBoxTitle, textBoxTitle3, this.SettingsThema, settingsKey);
+                  comboBoxTitle, textBoxTitle, textBoxTitle3, SettingsThema, settingsKey);
 
             this.informationDataObject3.DataChanged += new WorkflowData.DataChangedDelegate(this.InformationDataObject_DataChanged);
             this.informationDataObject3.AvailableComboBoxItems = comboBoxItems;

@@ -103,9 +103,9 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 			this.CmbBxJobs.Items.Clear();
 			// Sorting is off while items are added and switched on once at the end.
 			this.CmbBxJobs.Sorted = false;
-			foreach (Job job in (MetaDataList<Job>)this.workflowsupport.Document.Connection.Jobs)
+			foreach (Job job in this.workflowsupport.Document.Connection.Jobs)
 			{
-				foreach (JobTopic jobTopic in (MetaDataList<JobTopic>)job.JobTopics)
+				foreach (JobTopic jobTopic in job.JobTopics)
 				{
 					// Lists a job if any of its LM_ADMINISTRATIVE topics is in state 1 or 2. The
 					// break adds each job only once, even if several topics match.

@@ -351,7 +351,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             FeatureClass realEstateLineFeatureClass = Document.Connection.FeatureClasses["LM_OW_REAL_ESTATE_L"];
             if (realEstateLineFeatureClass == null) throw new InvalidDataModelException("LM_OW_REAL_ESTATE_L");
 
-            Feature splitLine = HelperInstance.DigitizeFeatures(realEstateLineFeatureClass, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateLineFeatureClass.Caption));
+            Feature splitLine = HelperInstance.DigitizeOneFeature(realEstateLineFeatureClass, string.Format(Resources.DigitizeFeatureDigitizeALine, realEstateLineFeatureClass.Caption));
             // Cancelling the dividing line ends the workflow before any centroid or ownership
             // record is touched.
             if (splitLine == null) return;

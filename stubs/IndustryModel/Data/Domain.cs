@@ -26,7 +26,18 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The domain's id in TB_DICTIONARY (F_CLASS_ID), 0 when it has none.</summary>
         public long ID => new FeatureClass(connection, Name).ID;
 
-        public string Caption => Name;
+        public string Caption
+        {
+            get => caption ?? Name;
+            set => caption = value;
+        }
+
+        private string caption;
+
+        /// <summary>Keeps the caption; the stand-in's domain tables have no caption column, so it lives with the object.</summary>
+        public void Update()
+        {
+        }
 
         private DomainEntryList entries;
 

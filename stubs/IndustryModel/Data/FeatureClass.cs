@@ -240,6 +240,17 @@ namespace Autodesk.Map.IM.Data
 
         public Topic ParentTopic => Connection.Topics.FirstOrDefault(t => t.ID == ParentTopicID);
 
+        /// <summary>The kind given to the class object (e.g. a view), over the kind its table declares.</summary>
+        private FeatureClassType? typeSet;
+
+        /// <summary>Makes the class take part in jobs (TB_DICTIONARY.JOB_ENABLED = 1).</summary>
+        public void JobEnable() => WriteDictionaryValue("JOB_ENABLED", 1);
+
+        /// <summary>Makes the class a compound class; the stand-in keeps a class's geometries in one table either way, so the table stays as it is.</summary>
+        public void ConvertToCompoundFeatureClass()
+        {
+        }
+
         /// <summary>Writes the changed class properties (read-only flag, topic) to its TB_DICTIONARY row.</summary>
         public void Update()
         {
@@ -310,6 +321,12 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The number of rows that the SQL condition selects (all rows when it is empty).</summary>
         public long GetFeatureCount() => GetFeatureCount(string.Empty);
+
+        /// <summary>The number of rows that the condition selects, with its ":name" parameters.</summary>
+        public long GetFeatureCount(string whereClause, IEnumerable<Provider.DataParameter> parameters) => GetFeatures(whereClause, parameters).Count;
+
+        /// <summary>All the features of the class (blob attributes read or not).</summary>
+        public FeatureList GetFeatures(bool includeBlobAttributes) => GetFeatures();
 
         public long GetFeatureCount(string whereClause)
         {
@@ -401,8 +418,13 @@ namespace Autodesk.Map.IM.Data
         /// </summary>
         public FeatureClassType Type
         {
+            set => typeSet = value;
             get
             {
+                if (typeSet.HasValue)
+                {
+                    return typeSet.Value;
+                }
                 using (var command = new SqliteCommand("SELECT type FROM pragma_table_info(@name) WHERE name = 'GEOM' COLLATE NOCASE", Connection.Database))
                 {
                     command.Parameters.AddWithValue("@name", Name);

@@ -9,6 +9,9 @@ namespace Autodesk.Map.IM.Data
     {
         private readonly List<Feature> features = new List<Feature>();
 
+        /// <summary>Whether a feature with that FID is in the list.</summary>
+        public bool ContainsKey(long fid) => features.Exists(f => f.FID == fid);
+
         public FeatureList()
         {
         }

@@ -59,6 +59,11 @@ namespace Autodesk.Map.IM.Data
 
         public void SetSelectedJob(long jobId) => Selected = this[jobId];
 
+        /// <summary>Recompiles the server's job package after TB_JOB changed; a file document has none.</summary>
+        public void ReCompileJobPackage()
+        {
+        }
+
         /// <summary>Adds the attribute as a column of TB_JOB unless it is there; false when it was.</summary>
         public bool TryRegisterAdditionalAttribute(MetaData.FieldAttribute attribute)
         {

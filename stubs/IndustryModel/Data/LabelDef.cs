@@ -18,7 +18,7 @@ namespace Autodesk.Map.IM.Data
 
         public long ID { get; }
 
-        public string Name { get; }
+        public string Name { get; set; }
 
         public bool Active { get; set; }
 

@@ -12,6 +12,24 @@ namespace Autodesk.Map.IM.Data
             Target = target;
         }
 
+        /// <summary>A new rule base of the rule on the class, stored by RuleBases.Add.</summary>
+        public RuleBase(TBConnection connection, RuleDef ruleDef, FeatureClass featureClass)
+            : this(featureClass, ruleDef, new string[0], null)
+        {
+        }
+
+        /// <summary>Sets the parameter of that number (counted from 1).</summary>
+        public void SetParameter(int number, string value)
+        {
+            var parameters = Parameters ?? new string[0];
+            if (parameters.Length < number)
+            {
+                System.Array.Resize(ref parameters, number);
+            }
+            parameters[number - 1] = value;
+            Parameters = parameters;
+        }
+
         public FeatureClass FeatureClass { get; }
 
         public RuleDef RuleDef { get; }

@@ -62,6 +62,13 @@ namespace Autodesk.Map.IM.Data
             return ruleBase;
         }
 
+        /// <summary>Stores a new rule base.</summary>
+        public void Add(RuleBase ruleBase, bool updateTriggers) => ruleBases.Add(ruleBase);
+
+        /// <summary>The rule bases of the feature class.</summary>
+        public RuleBaseCollection this[FeatureClass featureClass] =>
+            new RuleBaseCollection(connection, ruleBases.Where(r => string.Equals(r.FeatureClass.Name, featureClass.Name, StringComparison.OrdinalIgnoreCase)));
+
         /// <summary>Stores the changed rule base (kept in memory: the object is the stored one).</summary>
         public void Update(RuleBase ruleBase) => Update(ruleBase, true);
 

@@ -17,18 +17,39 @@ namespace Autodesk.Map.IM.Data
             TriggerEvent = triggerEvent;
         }
 
-        public long ID { get; }
+        /// <summary>A new rule that is a database trigger (its TriggerText), stored by RuleDefs.Add.</summary>
+        public RuleDef(TBConnection connection, bool isBeforeDelete, bool isAfterDelete)
+            : this(null, null, 0, null, null)
+        {
+            BeforeDelete = isBeforeDelete;
+            AfterDelete = isAfterDelete;
+        }
+
+        public bool BeforeInsert { get; set; }
+
+        public long DefaultPriority { get; set; }
+
+        public string Description { get; set; }
+
+        public bool IsSystemRule { get; set; }
+
+        public bool IsRowTrigger { get; set; }
+
+        /// <summary>The trigger's body (a database trigger rule).</summary>
+        public string TriggerText { get; set; }
+
+        public long ID { get; set; }
 
         /// <summary>The column the rule computes, where the administrator named one.</summary>
         public string ExecuteColumn { get; set; }
 
         /// <summary>The rule's name, e.g. "GB_Insert_DateCreation_BI".</summary>
-        public string Name { get; }
+        public string Name { get; set; }
 
         /// <summary>The plug-in class the rule belongs to.</summary>
-        public string ClassName => PlugInType.FullName;
+        public string ClassName => PlugInType?.FullName;
 
-        public string ModuleName => PlugInType.Module.Name;
+        public string ModuleName => PlugInType?.Module.Name;
 
         /// <summary>The rule's version, as its rule attribute gives it (0.0 without one).</summary>
         public System.Version Version => System.Version.TryParse(Method?.GetCustomAttribute<BeforeInsertUpdateFeatureRuleDefAttribute>()?.Version, out var version) ? version : new System.Version(0, 0);

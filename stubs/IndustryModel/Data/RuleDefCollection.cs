@@ -21,10 +21,19 @@ namespace Autodesk.Map.IM.Data
             }
         }
 
-        /// <summary>The rule methods of the feature rule plug-in classes loaded into the process.</summary>
+        /// <summary>The rules added as database triggers.</summary>
+        private readonly List<RuleDef> triggerRules = new List<RuleDef>();
+
+        /// <summary>Stores a rule that is a database trigger.</summary>
+        public void Add(RuleDef ruleDef) => triggerRules.Add(ruleDef);
+
+        /// <summary>The rule with that ID, or null.</summary>
+        public RuleDef this[long id] => this.FirstOrDefault(r => r.ID == id);
+
+        /// <summary>The rule methods of the feature rule plug-in classes loaded into the process, and the trigger rules added.</summary>
         public IEnumerator<RuleDef> GetEnumerator() =>
             AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes).Where(IsFeatureRulePlugIn)
-                .SelectMany(t => t.GetMethods().Select(m => RuleDef.Of(m, t))).Where(r => r.IsRule).ToList().GetEnumerator();
+                .SelectMany(t => t.GetMethods().Select(m => RuleDef.Of(m, t))).Where(r => r.IsRule).Concat(triggerRules).ToList().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 

@@ -31,7 +31,7 @@ namespace Autodesk.Map.IM.Data
         public Sys.SysConnection TBSysConnection { get; }
 
         /// <summary>The location definitions of the document.</summary>
-        public System.Collections.Generic.List<Doc.LocationDef> LocationDefs { get; } = new System.Collections.Generic.List<Doc.LocationDef>();
+        public Doc.LocationDefCollection LocationDefs { get; } = new Doc.LocationDefCollection();
 
         /// <summary>The SQLite file, or ":memory:".</summary>
         public string DataSource { get; }

@@ -39,7 +39,18 @@ namespace Autodesk.Map.IM.Data
 
         public string Name { get; }
 
-        public string Caption { get; }
+        public string Caption { get; set; }
+
+        /// <summary>Writes the topic's caption to its TB_TOPIC row.</summary>
+        public void Update()
+        {
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("UPDATE TB_TOPIC SET CAPTION = @caption WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@caption", Caption);
+                command.Parameters.AddWithValue("@id", ID);
+                command.ExecuteNonQuery();
+            }
+        }
 
         private readonly TBConnection connection;
 

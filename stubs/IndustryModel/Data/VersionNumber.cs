@@ -31,6 +31,10 @@ namespace Autodesk.Map.IM.Data
 
         public override string ToString() => $"{Major}.{Minor}.{Build}";
 
+        public static bool operator >=(VersionNumber left, VersionNumber right) => left.CompareTo(right) >= 0;
+
+        public static bool operator <=(VersionNumber left, VersionNumber right) => left.CompareTo(right) <= 0;
+
         public static implicit operator Version(VersionNumber version) => new Version(version.Major, version.Minor, version.Build);
     }
 }

@@ -26,6 +26,8 @@ namespace Autodesk.Map.IM.Data
             Both,
             Application,
             StandAlone,
+            Dialog,
+            DesktopAndWeb,
             AtClient = Client,
             AtServer = Server,
         }

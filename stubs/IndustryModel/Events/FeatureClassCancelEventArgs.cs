@@ -8,6 +8,14 @@ namespace Autodesk.Map.IM.Events
             FeatureClassName = featureClassName;
         }
 
+        public FeatureClassCancelEventArgs(Data.FeatureClass featureClass)
+            : this(featureClass.Name)
+        {
+            FeatureClass = featureClass;
+        }
+
         public string FeatureClassName { get; }
+
+        public Data.FeatureClass FeatureClass { get; }
     }
 }

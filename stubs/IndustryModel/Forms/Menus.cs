@@ -43,6 +43,9 @@ namespace Autodesk.Map.IM.Forms
             }
         }
 
+        /// <summary>The context menu of a feature class's node, by the class's name.</summary>
+        public Menu Item(string featureClassName) => this[featureClassName, Data.FeatureClassType.Basic];
+
         /// <summary>The context menu of a feature class's node (as the indexer).</summary>
         public Menu Item(string featureClassName, Data.FeatureClassType type) => this[featureClassName, type];
 

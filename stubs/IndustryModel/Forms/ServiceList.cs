@@ -12,5 +12,9 @@ namespace Autodesk.Map.IM.Forms
 
         /// <summary>The service that is of that type; null when there is none.</summary>
         public object GetService(Type serviceType) => this.FirstOrDefault(serviceType.IsInstanceOfType);
+
+        public void RegisterService(object service) => Add(service);
+
+        public void DeregisterService(object service) => Remove(service);
     }
 }

@@ -87,6 +87,23 @@ namespace Autodesk.Map.IM.PlaneGeometry
             return bestAlong;
         }
 
+        /// <summary>The line's direction at that distance along it (of the segment there).</summary>
+        public VectorOnPlane2D VectorAt(double abscissa)
+        {
+            double along = 0;
+            for (int i = 1; i < Points.Count; i++)
+            {
+                var a = Points[i - 1]; var b = Points[i];
+                double dx = b.X - a.X, dy = b.Y - a.Y, length = System.Math.Sqrt(dx * dx + dy * dy);
+                if (length > 0 && (abscissa <= along + length || i == Points.Count - 1))
+                {
+                    return new VectorOnPlane2D(new Point2D(a.X + dx * (abscissa - along) / length, a.Y + dy * (abscissa - along) / length), System.Math.Atan2(dy, dx));
+                }
+                along += length;
+            }
+            throw new InvalidGeometryException("The line has no length.");
+        }
+
         /// <summary>The line turned round.</summary>
         public Line2D GetReversed() => new Line2D(Enumerable.Reverse(Points));
 

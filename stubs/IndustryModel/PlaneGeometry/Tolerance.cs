@@ -12,5 +12,8 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public double Distance { get; }
 
         public static Tolerance Create(double distance) => new Tolerance(distance);
+
+        /// <summary>The tolerance of an Oracle spatial tolerance (a distance).</summary>
+        public static Tolerance CreateFromSDOTolerance(double sdoTolerance) => Create(sdoTolerance);
     }
 }

@@ -41,7 +41,7 @@ namespace Autodesk.Map.IM.Settings
             long.TryParse(ReadString(theme, key, dependency), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var value) ? value : defaultValue;
 
         /// <summary>The stored list (values separated by ";"); the default when none is stored.</summary>
-        public System.Collections.Generic.IList<T> ReadCollection<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IList<T> defaultValue)
+        public System.Collections.Generic.IList<T> ReadCollection<T>(string theme, string key, Dependency dependency, System.Collections.Generic.IList<T> defaultValue = null)
         {
             var text = ReadString(theme, key, dependency);
             if (text == null)

@@ -46,6 +46,18 @@ namespace Autodesk.Map.IM.Workflows
             Editor.Output.WriteLine($"Workflow fly-in registers {feature.FeatureClass.Name} {feature.FID} for display");
         }
 
+        /// <summary>Forgets the features registered for display.</summary>
+        public void ClearFeatureRegister() => FeaturesForLaterDisplay.Clear();
+
+        /// <summary>Shows the registered features (zoomed to them when asked).</summary>
+        public void ShowRegisteredFeature(bool zoom)
+        {
+            foreach (var feature in FeaturesForLaterDisplay)
+            {
+                Editor.Output.WriteLine($"Workflow fly-in shows {feature.FeatureClass.Name} {feature.FID}{(zoom ? " (zoomed)" : string.Empty)}");
+            }
+        }
+
         public void HideUserControls()
         {
             Control = null;

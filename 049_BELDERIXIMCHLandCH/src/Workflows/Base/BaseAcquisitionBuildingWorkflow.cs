@@ -610,7 +610,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Base
                 throw new ArgumentNullException("items");
             }
 
-            this.buildingTypeDataObject = new ComboBoxGroupBoxData(this.WorkflowSupport, dataObjectKey, titleGroupBox, Properties.Resources.BuildingType, this.SettingsThema, settingsKey, isGroupBoxVisible);
+            this.buildingTypeDataObject = new ComboBoxGroupBoxData(this.WorkflowSupport, dataObjectKey, titleGroupBox, Properties.Resources.BuildingType, SettingsThema, settingsKey, isGroupBoxVisible);
             this.buildingTypeDataObject.AvailableItems = items;
 
             return WorkflowUserControlFactory.Create(this.buildingTypeDataObject);
@@ -643,7 +643,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Base
                 throw new ArgumentNullException("items");
             }
 
-            CheckBoxData checkBoxData = new CheckBoxData(this.WorkflowSupport, dataObjectKey, title, isGroupBoxVisible, this.SettingsThema, settingsKey);
+            CheckBoxData checkBoxData = new CheckBoxData(this.WorkflowSupport, dataObjectKey, title, isGroupBoxVisible, SettingsThema, settingsKey);
             checkBoxData.AvailableItems = items;
             // The caller's handler is attached before the control is created, so it receives every
             // change made through the control.
@@ -680,7 +680,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Base
             inputDefinitions.Add(input);
 
             this.insuranceInformationDataObject = new GenericTextInputData(this.WorkflowSupport, dataObjectKey,
-                Properties.Resources.BuildingInsuranceInformation, this.SettingsThema, settingsKey, inputDefinitions);
+                Properties.Resources.BuildingInsuranceInformation, SettingsThema, settingsKey, inputDefinitions);
             this.insuranceInformationDataObject.DataChanged += this.OnInsuranceInformation_DataChanged;
 
             return WorkflowUserControlFactory.Create(this.insuranceInformationDataObject);
@@ -706,7 +706,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Base
             this.houseEntranceInformationDataObject = new InformationButtonData(this.WorkflowSupport,
                 dataObjectKey, Properties.Resources.HouseEntranceInformation,
                 Properties.Resources.HouseEntranceLocation, Properties.Resources.HouseEntranceNumber, Properties.Resources.HouseEntranceEDIDNumber,
-                this.SettingsThema, settingsKey);
+                SettingsThema, settingsKey);
 
             this.houseEntranceInformationDataObject.DataChanged += this.OnHouseEntranceInformationDataObject_DataChanged;
             this.houseEntranceInformationDataObject.ButtonClick += this.OnHouseEntranceInformationDataObject_ButtonClick;

@@ -90,7 +90,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Base
 		    var itemEntries = new List<ComboBoxData.DataItem>(items);
 		    // Items are sorted by their text with a numeric-aware comparer, so "2" comes before
 		    // "10". The control's own sorting is then turned off, so this order is the one shown.
-		    itemEntries.Sort((item1, item2) => Comparers.StringNumericComparer.CurrentCulture.Compare(item1.Text, item2.Text));
+		    itemEntries.Sort((item1, item2) => Autodesk.Map.IM.Collections.Generic.Comparers.StringNumericComparer.CurrentCulture.Compare(item1.Text, item2.Text));
 		    items = itemEntries.ToArray();
             // This has to stay false. Otherwise the control would sort again and undo the
             // numeric-aware order above.

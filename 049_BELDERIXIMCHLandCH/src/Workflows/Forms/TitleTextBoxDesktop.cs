@@ -112,7 +112,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TitleTextBoxDesktop));
             textBox = new AcMapThemedTextBox();
-            errorProvider.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)errorProvider).BeginInit();
             SuspendLayout();
             // 
             // textBox
@@ -127,7 +127,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
             Name = "TitleTextBoxDesktop";
             Controls.SetChildIndex(labelTextTitle, 0);
             Controls.SetChildIndex(textBox, 0);
-            errorProvider.EndInit();
+            ((System.ComponentModel.ISupportInitialize)errorProvider).EndInit();
             ResumeLayout(false);
             PerformLayout();
 

@@ -40,6 +40,13 @@ namespace Autodesk.Map.IM.AreaTopology.Analysis
             return topology.LineClass.GetFeatures("1 = 1").Where(f => Geometry(f) is var g && g != null && borders.Any(b => b.Covers(g))).Select(f => f.FID).ToList();
         }
 
+        /// <summary>The polygon the centroid lies in (by the centroid mapping), or null.</summary>
+        public Feature PolygonContaining(long centroidFid)
+        {
+            var mapping = topology.CentroidMappingClass.GetFeatures($"FID_CENTROID = {centroidFid}").FirstOrDefault();
+            return mapping == null ? null : topology.PolygonClass.GetFeature(mapping.Attributes["FID_TSUR"].ValueLong);
+        }
+
         public void Dispose()
         {
         }

@@ -31,6 +31,28 @@ namespace Autodesk.Map.IM.Data.Jobs3
 
         public string Commentary { get; set; }
 
+        /// <summary>Writes the job's name and commentary back.</summary>
+        public void Update()
+        {
+            using (var command = new SqliteCommand("UPDATE TB_JOB SET NAME = @name, COMMENTARY = @commentary WHERE ID = @id", connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", Name);
+                command.Parameters.AddWithValue("@commentary", Commentary);
+                command.Parameters.AddWithValue("@id", ID);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Computes the job's perimeter from the features it changed; the stand-in keeps no job versions, so a new job has none to compute.</summary>
+        public void SetJobPerimeter()
+        {
+        }
+
+        /// <summary>Leases the job for that time (server documents); a file document's jobs need no lease.</summary>
+        public void Lease(TimeSpan leaseTime)
+        {
+        }
+
         /// <summary>The job list the job belongs to.</summary>
         public JobList Collection => connection.Jobs;
 

@@ -21,6 +21,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             InputTyping,
             ComboBoxwithTextBox,
             ComboBoxes,
+            DropdownList,
         }
 
         public enum InputType
@@ -32,6 +33,7 @@ namespace Autodesk.Map.IM.Data.MetaData
             Object,
             Id,
             Select,
+            DropdownListInput,
         }
 
         public PositionFinderEntry()
@@ -53,6 +55,7 @@ namespace Autodesk.Map.IM.Data.MetaData
         public string PrimaryKeyColumn { get; set; }
         public string GeometryColumn { get; set; }
         public string InputColumn1 { get; set; }
+        public string InputColumn2 { get; set; }
         public string StatementTitle1 { get; set; }
         public string StatementTitle2 { get; set; }
         public string StatementTitle3 { get; set; }

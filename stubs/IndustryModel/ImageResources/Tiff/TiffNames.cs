@@ -33,5 +33,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         olsymbolma, mapverschieben2, histok2_16, histtorol_16, treerendez_16, itemrendez_16,
         MapSelectFeature, TabLocation, C6, SelectIcon,
         TIFF_KTAT, Analyze,
+        Cursor_Target,
     }
 }

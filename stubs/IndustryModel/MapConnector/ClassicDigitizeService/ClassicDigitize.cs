@@ -33,6 +33,12 @@ namespace Autodesk.Map.IM.MapConnector.ClassicDigitizeService
             }
 
             public Autodesk.Map.IM.Graphic.Point Point { get; }
+
+            /// <summary>The point picked (as Point).</summary>
+            public Autodesk.Map.IM.Graphic.Point GetPoint => Point;
+
+            /// <summary>The message the user sees when a handler refuses the point.</summary>
+            public string Message { get; set; }
         }
     }
 }

@@ -15,5 +15,17 @@ namespace Autodesk.Map.IM.Update.Xml
 
         /// <summary>The text of that key; the key itself when the resources have none.</summary>
         public string GetLocalizedString(string key) => resources?.GetString(key) ?? key;
+
+        /// <summary>The text of the element's key; false (the text untouched) when the resources have none.</summary>
+        public bool TryGetLocalizedString(ResourceElement element, ref string text)
+        {
+            var found = resources?.GetString(element.Key);
+            if (found == null)
+            {
+                return false;
+            }
+            text = found;
+            return true;
+        }
     }
 }

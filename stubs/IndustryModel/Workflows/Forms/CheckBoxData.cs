@@ -9,7 +9,18 @@ namespace Autodesk.Map.IM.Workflows.Forms
         {
         }
 
+        public CheckBoxData(WorkflowSupport workflowSupport, string key, string title, bool isGroupBoxVisible, string settingsThema, string settingsKey)
+            : this(workflowSupport, key, title, settingsThema, settingsKey)
+        {
+            IsGroupBoxVisible = isGroupBoxVisible;
+        }
+
+        public bool IsGroupBoxVisible { get; } = true;
+
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
+
+        /// <summary>The items whose check box is ticked.</summary>
+        public DataItem[] CheckedItems => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(AvailableItems, i => i.Checked));
 
         public class DataItem
         {
@@ -17,6 +28,18 @@ namespace Autodesk.Map.IM.Workflows.Forms
             {
                 Text = text;
             }
+
+            public DataItem(string text, object tag, bool enabled, System.Windows.Forms.CheckState state)
+                : this(text)
+            {
+                Tag = tag;
+                Enabled = enabled;
+                Checked = state == System.Windows.Forms.CheckState.Checked;
+            }
+
+            public object Tag { get; }
+
+            public bool Enabled { get; set; } = true;
 
             public string Text { get; }
 

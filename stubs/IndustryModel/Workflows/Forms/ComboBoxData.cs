@@ -11,6 +11,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
 
+        /// <summary>Whether the control sorts the items by their text.</summary>
+        public bool Sorted { get; set; } = true;
+
         public DataItem SelectedItem { get; set; }
 
         public class DataItem
@@ -30,6 +33,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
             /// <summary>The object the item stands for.</summary>
             public object Tag { get; }
+
+            /// <summary>Whether choosing the item is a valid choice (an item without object is none).</summary>
+            public bool ValidSelection => Tag != null;
 
             public override string ToString() => Text;
         }

@@ -24,11 +24,21 @@ namespace Autodesk.Map.IM.Workflows.Forms
             Controls.Add(toolStrip);
         }
 
+        /// <summary>The texts the OK and Cancel buttons show (they keep their names).</summary>
+        internal void SetButtonTexts(string okText, string cancelText)
+        {
+            var toolStrip = (ToolStrip)Controls[1];
+            toolStrip.Items[DialogResult.OK.ToString()].Text = okText;
+            toolStrip.Items[DialogResult.Cancel.ToString()].Text = cancelText;
+        }
+
         public event EventHandler Closed;
 
         public DialogResult DialogResult { get; private set; } = DialogResult.None;
 
-        public WorkflowDataList DataList { get; } = new WorkflowDataList();
+        public WorkflowDataList DataList => dataList ?? (dataList = new WorkflowDataList(this));
+
+        private WorkflowDataList dataList;
 
         public void AddWorkflowData(WorkflowData data) => DataList.Add(data);
 

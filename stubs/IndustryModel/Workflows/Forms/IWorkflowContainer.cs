@@ -20,5 +20,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         /// <summary>Adds the data of a control the plug-in shows itself.</summary>
         void AddWorkflowData(WorkflowData data);
+
+        /// <summary>Whether the user can work in the container.</summary>
+        bool Enabled { get; set; }
     }
 }

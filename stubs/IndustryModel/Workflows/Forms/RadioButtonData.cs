@@ -45,6 +45,10 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
             public bool IsDefault { get; }
 
+            public bool Enabled { get; set; } = true;
+
+            public bool Checked { get; set; }
+
             public override string ToString() => Text;
         }
     }

@@ -9,5 +9,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
         }
 
         public string ErrorMessage { get; set; }
+
+        public int ContentMaxLength { get; set; }
     }
 }

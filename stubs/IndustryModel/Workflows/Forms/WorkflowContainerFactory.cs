@@ -6,5 +6,13 @@ namespace Autodesk.Map.IM.Workflows.Forms
     {
         public static IWorkflowContainer Create(WorkflowSupport workflowSupport, ContainerButtons buttons, string title, bool autoFocus = true) =>
             new GeneralWorkflowContainerDesktop(title);
+
+        /// <summary>The container of the data, its OK and Cancel buttons showing the data's texts.</summary>
+        public static IWorkflowContainer Create(GeneralWorkflowContainerData data)
+        {
+            var container = new GeneralWorkflowContainerDesktop(data.Title);
+            container.SetButtonTexts(data.OkButtonText, data.CancelButtonText);
+            return container;
+        }
     }
 }

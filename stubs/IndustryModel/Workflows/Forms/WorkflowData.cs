@@ -20,11 +20,16 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public delegate void DataChangedDelegate(WorkflowData sender, System.EventArgs e);
 
+        public delegate void EnabledChangedDelegate(WorkflowData sender, System.EventArgs e);
+
+        /// <summary>The list (of a workflow container) the data is in.</summary>
+        public WorkflowDataList DataList { get; internal set; }
+
         /// <summary>Raised when a value of the data changes.</summary>
         public event DataChangedDelegate DataChanged;
 
         /// <summary>Raised when the control's enabled state changes.</summary>
-        public event DataChangedDelegate EnabledChanged;
+        public event EnabledChangedDelegate EnabledChanged;
 
         protected void OnDataChanged() => DataChanged?.Invoke(this, System.EventArgs.Empty);
 

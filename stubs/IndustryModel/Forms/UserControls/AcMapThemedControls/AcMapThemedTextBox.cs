@@ -8,6 +8,11 @@ namespace Autodesk.Map.IM.Forms.UserControls.AcMapThemedControls
         {
         }
 
+        public AcMapThemedTextBox(bool useThemeColors)
+            : this(useThemeColors, null)
+        {
+        }
+
         /// <summary>A text box that takes the theme's colours when asked; the owner is not used here.</summary>
         public AcMapThemedTextBox(bool useThemeColors, object owner)
         {

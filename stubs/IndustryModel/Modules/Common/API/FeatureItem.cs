@@ -32,6 +32,38 @@ namespace Autodesk.Map.IM.Modules.Common.API
 
         public long FID => Feature.FID;
 
+        /// <summary>Writes the new feature (feature rules run); false when a rule or the database refuses it.</summary>
+        public bool Insert()
+        {
+            var feature = Feature;
+            try
+            {
+                return Feature.FeatureClass.InsertFeature(ref feature);
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Writes the changed feature back (feature rules run); false when refused.</summary>
+        public bool Update()
+        {
+            var feature = Feature;
+            try
+            {
+                Feature.FeatureClass.UpdateFeature(ref feature);
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Deletes the feature.</summary>
+        public void Delete() => Feature.FeatureClass.DeleteFeature(FID);
+
         /// <summary>Whether features of this class can be wrapped by this item type.</summary>
         protected abstract bool IsValidFeatureClass(FeatureClass featureClass);
 

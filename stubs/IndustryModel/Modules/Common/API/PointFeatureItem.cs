@@ -9,5 +9,12 @@ namespace Autodesk.Map.IM.Modules.Common.API
         protected PointFeatureItem(Feature feature) : base(feature)
         {
         }
+
+        /// <summary>The point's orientation (its ORIENTATION attribute).</summary>
+        public double Orientation
+        {
+            get => Feature.Attributes["ORIENTATION"].IsDBNull ? 0 : Feature.Attributes["ORIENTATION"].ValueDouble;
+            set => Feature.Attributes["ORIENTATION"].Value = value;
+        }
     }
 }
