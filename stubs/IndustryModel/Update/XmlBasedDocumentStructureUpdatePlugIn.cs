@@ -37,6 +37,13 @@ namespace Autodesk.Map.IM.Update
             }
         }
 
+        /// <summary>The data model's code: the one the plug-in gives, else the Code of its data model file.</summary>
+        public override DMCodeNumber DataModelCode
+        {
+            get => base.DataModelCode ?? (Version.TryParse((string)LoadDataModel().Root.Attribute("Code"), out var code) ? new DMCodeNumber(code.Major, code.Minor, code.Build) : null);
+            set => base.DataModelCode = value;
+        }
+
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
         /// <summary>The update helper of the running update (for the version event handlers).</summary>
@@ -128,22 +135,22 @@ namespace Autodesk.Map.IM.Update
             // The versions the plug-in names that the file has no element for: their handlers run
             // before the file's top tables are made (before) and after (after).
             var namedOnly = versionEvents.Keys.Except(fileVersions).OrderBy(v => v).ToList();
-            namedOnly.ForEach(v => versionEvents[v].OnBefore(this, v));
+            namedOnly.ForEach(v => versionEvents[v].OnBefore(updateHelper, v));
             CreateTables(updateHelper, dataModel.Root.Elements("Table"));
             var connection = updateHelper.TBConnection;
             CreateViews(updateHelper, dataModel.Root.Elements("View"));
-            namedOnly.ForEach(v => versionEvents[v].OnAfter(this, v));
+            namedOnly.ForEach(v => versionEvents[v].OnAfter(updateHelper, v));
             var setting = connection.TbSettings.GetSetting(VersionTheme, (DataModelCode?.ToString() ?? DataModelCodeText), "ALL", null);
             var installed = Version.TryParse(setting?.Value, out var version) ? version : new Version(0, 0, 0);
             var structureVersions = dataModel.Root.Elements("Version").Select(v => (Version: Version.Parse((string)v.Attribute("Number")), Order: 0, Run: (Action)(() =>
             {
                 var number = Version.Parse((string)v.Attribute("Number"));
                 versionEvents.TryGetValue(number, out var events);
-                events?.OnBefore(this, number);
+                events?.OnBefore(updateHelper, number);
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, $"{DataModelCodeText} {number}: structure");
                 CreateTables(updateHelper, v.Elements("Table"));
                 CreateViews(updateHelper, v.Elements("View"));
-                events?.OnAfter(this, number);
+                events?.OnAfter(updateHelper, number);
             })));
             var steps = GetConventionalStructureVersions().Select(s => (Version: s.Version.Version, Order: 1, Run: (Action)(() =>
             {
