@@ -14,7 +14,21 @@ namespace Autodesk.Map.IM.Workflows.Forms
         /// <summary>Whether the control sorts the items by their text.</summary>
         public bool Sorted { get; set; } = true;
 
-        public DataItem SelectedItem { get; set; }
+        /// <summary>The item chosen; choosing another raises DataChanged.</summary>
+        public DataItem SelectedItem
+        {
+            get => selectedItem;
+            set
+            {
+                if (selectedItem != value)
+                {
+                    selectedItem = value;
+                    OnDataChanged();
+                }
+            }
+        }
+
+        private DataItem selectedItem;
 
         public class DataItem
         {

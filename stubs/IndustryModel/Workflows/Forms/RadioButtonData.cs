@@ -17,7 +17,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
         public bool IsGroupBoxVisible { get; }
 
         /// <summary>The item whose radio button is checked.</summary>
-        public DataItem CheckedItem => SelectedItem;
+        public DataItem CheckedItem => SelectedItem ?? System.Linq.Enumerable.FirstOrDefault(AvailableItems, i => i.Checked);
 
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
 
@@ -34,6 +34,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
                 Text = text;
                 Key = key;
                 IsDefault = isDefault;
+                Checked = isDefault;
             }
 
             public string Text { get; }

@@ -19,6 +19,15 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public static IWorkflowUserControl Create(WorkflowData data)
         {
+            // Data of a plug-in's own kind name their desktop control.
+            var control = (WorkflowUserControlAttribute)System.Attribute.GetCustomAttribute(data.GetType(), typeof(WorkflowUserControlAttribute));
+            if (control != null)
+            {
+                var userControl = (Control)System.Activator.CreateInstance(control.DesktopControlType, data);
+                userControl.Name = data.Key;
+                userControl.Tag = data;
+                return (IWorkflowUserControl)userControl;
+            }
             if (data is FeatureSelectionData featureSelectionData && featureSelectionData.SelectableFeatureClasses == null)
             {
                 return new FeatureSelectionControlDesktop(featureSelectionData);
