@@ -18,6 +18,11 @@ namespace Autodesk.Map.IM.Data
                 job.ID = (long)command.ExecuteScalar();
             }
             jobs[job.ID] = job;
+            foreach (var value in job.PendingExtendedValues)
+            {
+                job.SetExtendedValue(value.Key, value.Value);
+            }
+            job.PendingExtendedValues.Clear();
             return true;
         }
 

@@ -82,6 +82,12 @@ namespace Autodesk.Map.IM.Data.Jobs3
             {
                 throw new ArgumentOutOfRangeException(nameof(name));
             }
+            if (ID == 0)
+            {
+                // A new job keeps the value until JobList.AddJob writes it.
+                PendingExtendedValues[name] = value;
+                return;
+            }
             using (var command = new SqliteCommand($"UPDATE TB_JOB SET \"{name}\" = @value WHERE ID = @id", connection.Database))
             {
                 command.Parameters.AddWithValue("@id", ID);
@@ -89,6 +95,9 @@ namespace Autodesk.Map.IM.Data.Jobs3
                 command.ExecuteNonQuery();
             }
         }
+
+        /// <summary>The additional attribute values given to the job before it was stored.</summary>
+        internal Dictionary<string, object> PendingExtendedValues { get; } = new Dictionary<string, object>();
 
         /// <summary>The topics of the job with their current states.</summary>
         public List<JobTopic> JobTopics
