@@ -52,6 +52,7 @@ namespace Belderix.Host
             }
             featureClass.UpdateFeature(ref feature);
             output.WriteLine($"Form {featureClass.Name}: saved {feature.FID}");
+            plugIns.ForEach(p => p.OnRecordUpdated(dialog, new RecordModifyEventArgs()));
         }
     }
 }

@@ -96,6 +96,11 @@ namespace Autodesk.Map.IM.Forms
 
         public void OnRecordUpdating(object sender, RecordModifyCancelEventArgs e) => RecordUpdating?.Invoke(sender, e);
 
+        /// <summary>Raised after the form wrote its changed record.</summary>
+        public event RecordModifyEventHandler RecordUpdated;
+
+        public void OnRecordUpdated(object sender, RecordModifyEventArgs e) => RecordUpdated?.Invoke(sender, e);
+
         private void OnModeChanging(object sender, EventArgs e) => ModeChanging?.Invoke(sender, e);
     }
 }

@@ -12,6 +12,9 @@ namespace Autodesk.Map.IM.Forms.Dialogs
 
         public int Count => Fids.Length;
 
+        /// <summary>The keys (FIDs) of the shown records.</summary>
+        public System.Collections.Generic.IEnumerable<string> Keys => System.Linq.Enumerable.Select(Fids, fid => fid.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
         /// <summary>The FID of the current record.</summary>
         public long Fid() => Fids[0];
 
