@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using Attribute = Autodesk.Map.IM.Data.Attribute;
 using Autodesk.Map.IM.Settings;
@@ -29,6 +30,15 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             using (var command = Connection.Database.CreateCommand())
             {
                 command.CommandText = sql.ReadToEnd();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private void Sql(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
                 command.ExecuteNonQuery();
             }
         }
@@ -203,6 +213,30 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.False(JobStateChecker.IsJobStateInOpen(job3));
             Assert.False(JobStateChecker.IsJobStateInPending(job4));
             Assert.True(JobStateChecker.IsJobStateInOpen(job4));
+        }
+
+        [Fact]
+        public void TheJobFormsMenuDrawsTheJobsPerimeterAsAClosedPolyline()
+        {
+            Sql(@"CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, GEOM TEXT);
+                  INSERT INTO TB_JOB_PERIMETER VALUES (1, 3, 'POLYGON ((0 0, 10 0, 10 10, 0 0))');
+                  INSERT INTO TB_JOB_PERIMETER VALUES (2, 3, 'LINESTRING (0 0, 5 5)');");
+            var drawing = Path.GetTempFileName();
+            ProductInfo.CurrentlyRunning = Product.Map;
+            try
+            {
+                Assert.True(session.Execute("FORM TB_JOB 3 \"Draw Job Perimeter Menu Title/Draw Job Perimeter Menu Item Name\" allInFilterRadioButton okButton"));
+            }
+            finally
+            {
+                ProductInfo.CurrentlyRunning = Product.CAD;
+            }
+
+            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database.SaveAs(drawing, Autodesk.AutoCAD.DatabaseServices.DwgVersion.Current);
+            var entities = File.ReadAllLines(drawing);
+            File.Delete(drawing);
+            Assert.Single(entities, e => e.EndsWith(" Polyline Draw Job Perimeter Ac Layer Name"));
+            Assert.Contains("Draw Job Perimeter Error Message Function Failure", output.ToString());
         }
     }
 }

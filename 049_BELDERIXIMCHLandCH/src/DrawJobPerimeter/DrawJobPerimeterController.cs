@@ -31,6 +31,8 @@ namespace BELDERIX.IM.CH.LandCH.DrawJobPerimeter
 
         internal void DrawPerimeters(long[] jobIds)
         {
+            // The layer is added when the drawing has none of that name.
+            new AcLayer(Resources.DrawJobPerimeterAcLayerName).Create();
             foreach (long jobId in jobIds)
             {
                 Job job = connection.Jobs[jobId];
@@ -51,7 +53,7 @@ namespace BELDERIX.IM.CH.LandCH.DrawJobPerimeter
                         continue;
                     }
                     conversion.polyline.SetLayer(Resources.DrawJobPerimeterAcLayerName);
-                    conversion.polyline.AppendToDatabase(conversion.polyline.Create());
+                    conversion.polyline.CreateAndAppendToDatabase();
                 }
             }
         }
