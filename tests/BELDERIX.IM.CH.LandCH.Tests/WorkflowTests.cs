@@ -62,5 +62,17 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(new[] { "1 LINESTRING (0 0, 10 0)", "2 LINESTRING (10 0, 10 10)" }, Lines());
             Assert.Contains("Workflow fly-in shows LM_OW_REAL_ESTATE_L 1 (zoomed)", output.ToString());
         }
+
+        [Fact]
+        public void NoAcquisitionWorkflowStartsInAMaintenanceJob()
+        {
+            Sql("INSERT INTO TB_JOB (ID, NAME, IS_MAINTENANCE) VALUES (5, 'Maintenance 5', 1)");
+            Assert.True(session.Execute("JOB 5"));
+
+            Assert.True(session.Execute("DOCMENU LM_OW_PROPERTY \"Workflow Caption Create Property\""));
+
+            Assert.Contains("Workflow Not Executable Selected Job Is AMaintenance Job", output.ToString());
+            Assert.Null(session.WorkflowSupport.WorkflowExplorerFlyIn.Control);
+        }
     }
 }
