@@ -20,6 +20,9 @@ namespace Autodesk.Map.IM.Data
         private readonly TBConnection connection;
         private readonly List<RuleBase> ruleBases = new List<RuleBase>();
 
+        /// <summary>The rules running now, with the feature each runs on: a rule whose own write of that feature would start it again is not started again.</summary>
+        private readonly HashSet<(RuleBase, long)> running = new HashSet<(RuleBase, long)>();
+
         internal RuleBaseCollection(TBConnection connection)
         {
             this.connection = connection;
@@ -136,7 +139,17 @@ namespace Autodesk.Map.IM.Data
             {
                 if ((triggerEvent & (RuleTriggerEvent.AfterInsert | RuleTriggerEvent.AfterUpdate)) != 0)
                 {
-                    Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
+                    if (running.Add((ruleBase, feature.FID)))
+                    {
+                        try
+                        {
+                            Invoke(ruleBase, new[] { new FeatureEventArgs(feature) });
+                        }
+                        finally
+                        {
+                            running.Remove((ruleBase, feature.FID));
+                        }
+                    }
                     continue;
                 }
                 var eventArgs = new[] { new FeatureCancelEventArgs(feature) };
