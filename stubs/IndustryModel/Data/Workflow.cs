@@ -27,6 +27,8 @@ namespace Autodesk.Map.IM.Data
             Application,
             StandAlone,
             All,
+            Dialog,
+            DesktopAndWeb,
             AtClient = Client,
             AtServer = Server,
         }

@@ -37,6 +37,13 @@ namespace Autodesk.Map.IM.Update
             }
         }
 
+        /// <summary>The data model's code: the one the plug-in gives, else the Code of its data model file.</summary>
+        public override DMCodeNumber DataModelCode
+        {
+            get => base.DataModelCode ?? (Version.TryParse((string)LoadDataModel().Root.Attribute("Code"), out var code) ? new DMCodeNumber(code.Major, code.Minor, code.Build) : null);
+            set => base.DataModelCode = value;
+        }
+
         protected Xml.VersionGraph VersionGraph { get; } = new Xml.VersionGraph();
 
         /// <summary>The update helper of the running update (for the version event handlers).</summary>

@@ -37,5 +37,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         TextDocument, Feature, _1aratr_imagestore5,
         MoVec, ODSettingsPath,
         EditFeatures,
+        Cursor_Target,
     }
 }

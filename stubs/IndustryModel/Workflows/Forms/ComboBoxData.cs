@@ -11,7 +11,24 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
 
-        public DataItem SelectedItem { get; set; }
+        /// <summary>Whether the control sorts the items by their text.</summary>
+        public bool Sorted { get; set; } = true;
+
+        /// <summary>The item chosen; choosing another raises DataChanged.</summary>
+        public DataItem SelectedItem
+        {
+            get => selectedItem;
+            set
+            {
+                if (selectedItem != value)
+                {
+                    selectedItem = value;
+                    OnDataChanged();
+                }
+            }
+        }
+
+        private DataItem selectedItem;
 
         public class DataItem
         {
@@ -30,6 +47,9 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
             /// <summary>The object the item stands for.</summary>
             public object Tag { get; }
+
+            /// <summary>Whether choosing the item is a valid choice (an item without object is none).</summary>
+            public bool ValidSelection => Tag != null;
 
             public override string ToString() => Text;
         }
