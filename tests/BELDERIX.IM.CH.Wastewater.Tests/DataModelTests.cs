@@ -50,6 +50,62 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Contains(Connection.LocationDefs, l => l.Name == "GEN WP");
         }
 
+        /// <summary>The document the update makes, with a section (line 21) from manhole 1 to manhole 2 (points 11, 12).</summary>
+        private void Network()
+        {
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            Sql(@"INSERT INTO WW_PO_MA_MANHOLE (FID, DESIGNATION, BOTTOM_ELEVATION) VALUES (1, 'S1', 10.0), (2, 'S2', 9.0);
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR) VALUES (11, 'POINT (0 0)', 1), (12, 'POINT (30 40)', 2);
+                  INSERT INTO WW_PI_SEWER (FID, DESIGNATION, IS_PWS) VALUES (5, 'K5', 1);
+                  INSERT INTO WW_PI_SECTION (FID, DESIGNATION, FID_FEATURE_FROM, FID_FEATURE_TO, FID_PI_SEWER, IS_PWS) VALUES (1, 'H1', 1, 2, 5, 0), (7, 'H7', 1, NULL, NULL, 0);
+                  UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 7;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (21, 'LINESTRING (0 0, 30 40)', 1);");
+        }
+
+        private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
+
+        [Fact]
+        public void NewSectionGetsTheNextInputTextOfItsManholeAndTheFirstOutputText()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetInputOutputTextOnSection_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_LINE", 21)), new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 1)) });
+
+            Assert.Equal("A2", Scalar("SELECT INPUT_TEXT FROM WW_PI_SECTION WHERE FID = 1"));
+            Assert.Equal("E1", Scalar("SELECT OUTPUT_TEXT FROM WW_PI_SECTION WHERE FID = 1"));
+        }
+
+        [Fact]
+        public void DeletedManholePointLeavesItsSectionsWithoutThatManhole()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_ResetRelatedObjectPoint_BD(new[] { new Autodesk.Map.IM.Events.FidCancelEventArgs(Connection.FeatureClasses["WW_POINT"], 11) });
+
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_FEATURE_FROM FROM WW_PI_SECTION WHERE FID = 1"));
+            Assert.Equal(2L, Scalar("SELECT FID_FEATURE_TO FROM WW_PI_SECTION WHERE FID = 1"));
+        }
+
+        [Fact]
+        public void SewerGivesItsSectionsItsPrimaryWastewaterFlag()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetOrUpdateIsPwsOnSection_AU(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SEWER", 5)) });
+
+            Assert.Equal(1L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 1"));
+            Assert.Equal(0L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 7"));
+        }
+
+        private void Sql(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
         private object Scalar(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
