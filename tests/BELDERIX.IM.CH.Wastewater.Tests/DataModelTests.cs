@@ -50,16 +50,16 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Contains(Connection.LocationDefs, l => l.Name == "GEN WP");
         }
 
-        /// <summary>The document the update makes, with a section (line 21) from manhole 1 to manhole 2 (points 11, 12).</summary>
+        /// <summary>The document the update makes, with a section 201 (line 221) from manhole 101 to manhole 102 (points 111, 112); FIDs are unique in the document.</summary>
         private void Network()
         {
             new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
-            Sql(@"INSERT INTO WW_PO_MA_MANHOLE (FID, DESIGNATION, BOTTOM_ELEVATION) VALUES (1, 'S1', 10.0), (2, 'S2', 9.0);
-                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR) VALUES (11, 'POINT (0 0)', 1), (12, 'POINT (30 40)', 2);
-                  INSERT INTO WW_PI_SEWER (FID, DESIGNATION, IS_PWS) VALUES (5, 'K5', 1);
-                  INSERT INTO WW_PI_SECTION (FID, DESIGNATION, FID_FEATURE_FROM, FID_FEATURE_TO, FID_PI_SEWER, IS_PWS) VALUES (1, 'H1', 1, 2, 5, 0), (7, 'H7', 1, NULL, NULL, 0);
-                  UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 7;
-                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (21, 'LINESTRING (0 0, 30 40)', 1);");
+            Sql(@"INSERT INTO WW_PO_MA_MANHOLE (FID, DESIGNATION, BOTTOM_ELEVATION) VALUES (101, 'S1', 10.0), (102, 'S2', 9.0);
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR) VALUES (111, 'POINT (0 0)', 101), (112, 'POINT (30 40)', 102);
+                  INSERT INTO WW_PI_SEWER (FID, DESIGNATION, IS_PWS) VALUES (105, 'K5', 1);
+                  INSERT INTO WW_PI_SECTION (FID, DESIGNATION, FID_FEATURE_FROM, FID_FEATURE_TO, FID_PI_SEWER, IS_PWS) VALUES (201, 'H1', 101, 102, 105, 0), (207, 'H7', 101, NULL, NULL, 0);
+                  UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 207;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (221, 'LINESTRING (0 0, 30 40)', 201);");
         }
 
         private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
@@ -69,10 +69,10 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         {
             Network();
 
-            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetInputOutputTextOnSection_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_LINE", 21)), new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 1)) });
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetInputOutputTextOnSection_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_LINE", 221)), new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 201)) });
 
-            Assert.Equal("A2", Scalar("SELECT INPUT_TEXT FROM WW_PI_SECTION WHERE FID = 1"));
-            Assert.Equal("E1", Scalar("SELECT OUTPUT_TEXT FROM WW_PI_SECTION WHERE FID = 1"));
+            Assert.Equal("A2", Scalar("SELECT INPUT_TEXT FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal("E1", Scalar("SELECT OUTPUT_TEXT FROM WW_PI_SECTION WHERE FID = 201"));
         }
 
         [Fact]
@@ -80,10 +80,10 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         {
             Network();
 
-            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_ResetRelatedObjectPoint_BD(new[] { new Autodesk.Map.IM.Events.FidCancelEventArgs(Connection.FeatureClasses["WW_POINT"], 11) });
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_ResetRelatedObjectPoint_BD(new[] { new Autodesk.Map.IM.Events.FidCancelEventArgs(Connection.FeatureClasses["WW_POINT"], 111) });
 
-            Assert.Equal(DBNull.Value, Scalar("SELECT FID_FEATURE_FROM FROM WW_PI_SECTION WHERE FID = 1"));
-            Assert.Equal(2L, Scalar("SELECT FID_FEATURE_TO FROM WW_PI_SECTION WHERE FID = 1"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_FEATURE_FROM FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal(102L, Scalar("SELECT FID_FEATURE_TO FROM WW_PI_SECTION WHERE FID = 201"));
         }
 
         [Fact]
@@ -91,10 +91,22 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         {
             Network();
 
-            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetOrUpdateIsPwsOnSection_AU(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SEWER", 5)) });
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetOrUpdateIsPwsOnSection_AU(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SEWER", 105)) });
 
-            Assert.Equal(1L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 1"));
-            Assert.Equal(0L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 7"));
+            Assert.Equal(1L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal(0L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 207"));
+        }
+
+        [Fact]
+        public void NewManholeLabelShowsItsCoverTheSectionLeavingItAndItsBottom()
+        {
+            Network();
+            Sql(@"UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101; UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1', INPUT_Z = 10.2 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
+                  INSERT INTO WW_PO_MA_MANHOLE_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (131, 'POINT (1 1)', 101, 2653)");
+
+            new ObjectRules.GBWastewaterFRComplexLabels { Connection = Connection }.GB_WW_ComplexLabel_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_MA_MANHOLE_TBL", 131)) });
+
+            Assert.Equal("S1\\PD/12.50\\PA1/10.20\\PS/10.00", Scalar("SELECT LABEL_TEXT FROM WW_PO_MA_MANHOLE_TBL WHERE FID = 131"));
         }
 
         private void Sql(string sql)

@@ -491,8 +491,12 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The features the SQL condition selects, in the order the ORDER BY text gives.</summary>
-        public FeatureList GetFeatures(string whereClause, string orderBy) =>
-            GetFeatures(string.IsNullOrEmpty(orderBy) ? whereClause : $"{whereClause} ORDER BY {orderBy}");
+        public FeatureList GetFeatures(string whereClause, string orderBy)
+        {
+            var features = new FeatureList();
+            features.AddRange(Select(whereClause, new Dictionary<string, object>(), string.IsNullOrEmpty(orderBy) ? null : orderBy));
+            return features;
+        }
 
         /// <summary>The features of the rows that the SQL condition selects; the table's alias is f.</summary>
         public FeatureList GetFeatures(string whereClause)
@@ -594,10 +598,10 @@ namespace Autodesk.Map.IM.Data
         public override string ToString() => Name;
 
         /// <summary>The features of the rows that the SQL condition selects, its values given as parameters.</summary>
-        internal IEnumerable<Feature> Select(string whereClause, IDictionary<string, object> parameters)
+        internal IEnumerable<Feature> Select(string whereClause, IDictionary<string, object> parameters, string orderBy = null)
         {
             var features = new List<Feature>();
-            using (var command = new SqliteCommand($"SELECT * FROM {Quote(Name)} f WHERE {whereClause} ORDER BY {Quote(Feature.FidColumn)}", Connection.Database))
+            using (var command = new SqliteCommand($"SELECT * FROM {Quote(Name)} f WHERE {whereClause} ORDER BY {orderBy ?? Quote(Feature.FidColumn)}", Connection.Database))
             {
                 foreach (var parameter in parameters)
                 {
