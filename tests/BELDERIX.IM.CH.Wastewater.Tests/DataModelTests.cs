@@ -109,6 +109,19 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal("S1\\PD/12.50\\PA1/10.20\\PS/10.00", Scalar("SELECT LABEL_TEXT FROM WW_PO_MA_MANHOLE_TBL WHERE FID = 131"));
         }
 
+        [Fact]
+        public void ManholeFormCalculatesTheDepthFromCoverAndBottom()
+        {
+            Network();
+            Sql("UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PO_MA_MANHOLE"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.ManholeDialogPlugIn() }, new[] { 101L },
+                new[] { Properties.Resources.DlgMaMenuCalcTitle + "/" + Properties.Resources.wwSetCManholeDepth });
+
+            Assert.Equal(2.5, Convert.ToDouble(Scalar("SELECT DEPTH FROM WW_PO_MA_MANHOLE WHERE FID = 101")));
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
