@@ -122,6 +122,19 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(2.5, Convert.ToDouble(Scalar("SELECT DEPTH FROM WW_PO_MA_MANHOLE WHERE FID = 101")));
         }
 
+        [Fact]
+        public void ManholeFormCreatesAnAccessForEachManholeOfItsFilter()
+        {
+            Network();
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PO_MA_MANHOLE"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.ManholeDialogPlugIn() }, new[] { 101L, 102L },
+                new[] { Properties.Resources.DlgMenuEquipmentTitle + "/" + Properties.Resources.DlgMenuEquipmentAccessTitle, "allInFilterRadioButton", "okButton", "OK" });
+
+            var accesses = Connection.FeatureClasses["WW_SI_ACCESS"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["DESIGNATION"].ValueString);
+            Assert.Equal(new[] { "101 E-S1", "102 E-S2" }, accesses);
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
