@@ -60,6 +60,8 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                   INSERT INTO WW_PI_SECTION (FID, DESIGNATION, FID_FEATURE_FROM, FID_FEATURE_TO, FID_PI_SEWER, IS_PWS) VALUES (201, 'H1', 101, 102, 105, 0), (207, 'H7', 101, NULL, NULL, 0);
                   UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 207;
                   INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (221, 'LINESTRING (0 0, 30 40)', 201);");
+            // The geometries name the class of their attribute feature.
+            Sql($"UPDATE WW_POINT SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID}; UPDATE WW_LINE SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PI_SECTION"].ID}");
         }
 
         private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
@@ -133,6 +135,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             var accesses = Connection.FeatureClasses["WW_SI_ACCESS"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["DESIGNATION"].ValueString);
             Assert.Equal(new[] { "101 E-S1", "102 E-S2" }, accesses);
+        }
+
+        [Fact]
+        public void SectionFormCalculatesTheDepthsAtItsManholes()
+        {
+            Network();
+            Sql("UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101; UPDATE WW_PO_MA_MANHOLE SET REF_Z = 11.0 WHERE FID = 102; UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.5 WHERE FID = 201");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PI_SECTION"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SectionDialogPlugIn() }, new[] { 201L },
+                new[] { Properties.Resources.DlgMaMenuCalcTitle + "/" + Properties.Resources.wwSetCSectionDepth });
+
+            Assert.Equal(2.3, Convert.ToDouble(Scalar("SELECT INPUT_DEPTH FROM WW_PI_SECTION WHERE FID = 201")), 6);
+            Assert.Equal(1.5, Convert.ToDouble(Scalar("SELECT OUTPUT_DEPTH FROM WW_PI_SECTION WHERE FID = 201")), 6);
         }
 
         private void Sql(string sql)
