@@ -104,6 +104,12 @@ namespace BELDERIX.IM.CH.Wastewater
         public void wfManholeCreationWithParts()
         {
             if (!LicenseAvailable() || !CheckWorkflowStartConditions(Document, true)) return;
+            CreateManholesWithParts();
+        }
+
+        /// <summary>The manholes the user digitizes, each with its cover (past the licence check).</summary>
+        internal void CreateManholesWithParts()
+        {
             DigitizeUtilityObjects(LayerConstants.WwPoMaManhole, manhole => CreateCover(new ManholeCreationWithPartsContext { Manhole = manhole }));
         }
 

@@ -151,6 +151,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(1.5, Convert.ToDouble(Scalar("SELECT OUTPUT_DEPTH FROM WW_PI_SECTION WHERE FID = 201")), 6);
         }
 
+        [Fact]
+        public void ManholeWithPartsWorkflowGivesEachDigitizedManholeItsCover()
+        {
+            Network();
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue("50,60");
+
+            new GBWastewaterWorkflows { WorkflowSupport = session.WorkflowSupport }.CreateManholesWithParts();
+
+            var manhole = Scalar("SELECT FID_ATTR FROM WW_POINT WHERE GEOM LIKE 'POINT (50 60%'");
+            Assert.Equal(103L, manhole);
+            Assert.Equal(manhole, Scalar("SELECT FID_FEATURE FROM WW_SI_CO_COVER"));
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
