@@ -165,6 +165,21 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(manhole, Scalar("SELECT FID_FEATURE FROM WW_SI_CO_COVER"));
         }
 
+        [Fact]
+        public void BuildingFormLinksTheNodePickedOnTheMap()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_CN_BUILDING (FID) VALUES (601);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_CN_BUILDING""><Button Name=""$WWMAPSELECTFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_CN_BUILDING"]);
+
+            // The picked map object is the point of manhole 102.
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "$WWMAPSELECTFEATURE", "112" });
+
+            Assert.Equal(102L, Scalar("SELECT FID_FEATURE FROM WW_CN_BUILDING WHERE FID = 601"));
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
