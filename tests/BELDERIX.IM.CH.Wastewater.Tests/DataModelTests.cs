@@ -180,6 +180,19 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(102L, Scalar("SELECT FID_FEATURE FROM WW_CN_BUILDING WHERE FID = 601"));
         }
 
+        [Fact]
+        public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
+        {
+            Network();
+            Sql("INSERT INTO WW_SI_SITE (FID, DESIGNATION) VALUES (801, 'ARA')");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_SITE"]);
+
+            session.ShowFormToolBar(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSiteDialogPlugIn() }, new[] { 801L },
+                new[] { Properties.Resources.DlgSiDigiSiteCaMouseOver, "0,0;4,0;4,4;0,0", "10,10;12,10;12,12;10,10" });
+
+            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE_DETAIL_CA WHERE FID_PARENT = 801"));
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())
