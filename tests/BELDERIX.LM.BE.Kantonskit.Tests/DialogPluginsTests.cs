@@ -82,6 +82,29 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
         }
 
         [Fact]
+        public void PropertyFormWarnsOfAMissingOrUsedNumberAndOfAWrongEgrid()
+        {
+            Execute("ALTER TABLE LM_OW_PROPERTY ADD COLUMN PROPERTY_NUMBER TEXT; ALTER TABLE LM_OW_PROPERTY ADD COLUMN FID_IDENTND INTEGER;" +
+                "UPDATE LM_OW_PROPERTY SET PROPERTY_NUMBER = '17', FID_IDENTND = FID - 97 WHERE FID <> 101; UPDATE LM_OW_PROPERTY SET EGRIS_EGRID = 'CH4711' WHERE FID = 100;" +
+                "UPDATE LM_OW_PROPERTY SET EGRIS_EGRID = 'CH471100004226' WHERE FID = 101; INSERT INTO LM_OW_PROPERTY (FID, PROPERTY_NUMBER, FID_IDENTND) VALUES (103, '17', 3);" +
+                "INSERT INTO TB_FORMS VALUES ('BE checks.xml', '<Forms><Form FeatureClass=\"LM_OW_PROPERTY\"><TextBox Name=\"PROPERTY_NUMBER\" /><TextBox Name=\"FID_IDENTND\" /><TextBox Name=\"EGRIS_EGRID\" /></Form></Forms>');");
+
+            // 100: number 17 in district 3 as 103, E-GRID too short; 101: no number, check digits 26 (25 is right); 102: none.
+            foreach (var fid in new long[] { 100, 101, 102 })
+            {
+                ShowForm("LM_OW_PROPERTY", fid, new LmOwProperty());
+            }
+
+            Assert.Equal(new[]
+            {
+                "PROPERTY_NUMBER: " + Properties.Resources.DlgOwPropertyPropertyNumberIsExisting,
+                "EGRIS_EGRID: " + Properties.Resources.DlgOwPropertyEgridWrongLength,
+                "PROPERTY_NUMBER: " + Properties.Resources.DlgOwPropertyPropertyNumberNotNull,
+                "EGRIS_EGRID: " + Properties.Resources.DlgOwPropertyEgridIsNotValid,
+            }, output.ToString().Split('\n').Where(l => l.StartsWith("Warning ")).Select(l => l.Substring(8).TrimEnd()).ToArray());
+        }
+
+        [Fact]
         public void InsuranceFormLinksOnlyAPickedBuildingAndTellsTheNumberIsUsed()
         {
             ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
@@ -105,6 +128,8 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
             var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses[featureClass]);
             session.ShowForm(dialog, new[] { plugIn }, new[] { fid }, clicks);
         }
+
+        private void Execute(string sql) => new SqliteCommand(sql, session.Document.Connection.Database).ExecuteNonQuery();
 
         private string[] Rows(string sql)
         {

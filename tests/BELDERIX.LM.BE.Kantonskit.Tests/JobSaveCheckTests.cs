@@ -114,6 +114,33 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
         }
 
         [Fact]
+        public void OidPageOfTheKitWritesAPrefixWithoutCheckingIt()
+        {
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Execute("OPTIONS BELDERIX.LM.BE.Kantonskit.OptionPageIli2 oidTypeComboBox=STANDARDOID prefixTextBox=DE1234BE");
+
+            Assert.Contains("Option page " + Properties.Resources.OptionPageOIDSettingsMenuTitle, output.ToString());
+            Assert.Equal("STANDARDOID|DE1234BE", session.Document.Settings.ReadString("BELDERIX.Interlis2.OID", "OidType", Autodesk.Map.IM.Settings.Dependency.ALL)
+                + "|" + session.Document.Settings.ReadString("BELDERIX.Interlis2.OID", "OidPrefix", Autodesk.Map.IM.Settings.Dependency.ALL));
+        }
+
+        [Fact]
+        public void ReportPageOfTheKitSavesTheHeader()
+        {
+            var logo = Path.Combine(Path.GetTempPath(), $"be-{Guid.NewGuid():N}.png");
+            using (var image = new System.Drawing.Bitmap(200, 60))
+            {
+                image.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Execute($"OPTIONS BELDERIX.LM.BE.Kantonskit.Options.OptionPageReport ReOpHeaRow01=Bern LogoPath={logo}");
+            File.Delete(logo);
+
+            Assert.Contains("Option page " + Properties.Resources.DocOptReportTitle, output.ToString());
+            Assert.Equal("Bern", session.Document.Settings.ReadString("BELDERIX.Reports.Options", "ReOpHeaRow01", Autodesk.Map.IM.Settings.Dependency.ALL));
+        }
+
+        [Fact]
         public void DataModelUpdateWritesTheWorkflowsAndSwitchesTheListedCodeListEntries()
         {
             Execute("CREATE TABLE LM_LC_CATEGORY_TBD (ID INTEGER, VALUE TEXT, ACTIVE INTEGER); INSERT INTO LM_LC_CATEGORY_TBD VALUES (22, 'a', 1), (29, 'b', 0), (30, 'c', 0);" +
