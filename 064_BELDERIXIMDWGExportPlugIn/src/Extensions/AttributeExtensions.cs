@@ -1,4 +1,5 @@
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Data.Util;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.API.Core.Logging;

@@ -127,7 +127,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
             {
                 // Any failure while converting the map geometry to an AutoCAD polyline is logged
                 // with all feature ids and yields null.
-                acPolyline = new AcPolyline(tbGeom.ConvertMapToAcad<Polyline>());
+                acPolyline = new AcPolyline(FeatureConverter.ConvertMapToAcad<Polyline>(tbGeom));
             }
             catch
             {

@@ -35,10 +35,10 @@ namespace Autodesk.AutoCAD.Colors
 
         public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
 
-        /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256.</summary>
+        /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256 (257 for the colour None).</summary>
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
         {
-            if (colorIndex < 0 || colorIndex > 256)
+            if (colorIndex < 0 || colorIndex > (colorMethod == ColorMethod.None ? 257 : 256))
             {
                 throw new System.ArgumentOutOfRangeException(nameof(colorIndex), colorIndex, "A colour index runs from 0 to 256.");
             }

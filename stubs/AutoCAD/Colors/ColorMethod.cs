@@ -8,5 +8,6 @@ namespace Autodesk.AutoCAD.Colors
         ByBlock,
         ByLayer,
         ByColor,
+        None,
     }
 }

@@ -50,5 +50,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             entities.Add(id);
             return id;
         }
+
+        /// <summary>Whether the block is a layout's (model space, paper space).</summary>
+        public bool IsLayout => Name.StartsWith(ModelSpace, System.StringComparison.OrdinalIgnoreCase) || Name.StartsWith(PaperSpace, System.StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Whether the block is anonymous: a name beginning with "*" that is no layout's.</summary>
+        public bool IsAnonymous => Name.StartsWith("*") && !IsLayout;
+
+        /// <summary>Whether the block defines attributes (the stand-in's drawing files say so: see Database.ReadDwgFile).</summary>
+        public bool HasAttributeDefinitions { get; internal set; }
     }
 }

@@ -84,6 +84,96 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Modified = false;
         }
 
+        /// <summary>
+        /// Reads a drawing file into this database. The stand-in's drawing files are text, one table record a line:
+        /// "BLOCK name [ATTDEF]" (ATTDEF: the block defines attributes), "LINETYPE name [description]",
+        /// "TEXTSTYLE name [font file]", "LAYER name"; other lines (such as the entity lines SaveAs writes) are passed over.
+        /// </summary>
+        public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password)
+        {
+            if (!System.IO.File.Exists(fileName))
+            {
+                throw new Runtime.Exception(Runtime.ErrorStatus.FileNotFound);
+            }
+            foreach (var line in System.IO.File.ReadAllLines(fileName))
+            {
+                var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length < 2)
+                {
+                    continue;
+                }
+                var rest = words.Length > 2 ? words[2] : string.Empty;
+                switch (words[0].ToUpperInvariant())
+                {
+                    case "BLOCK":
+                        ((BlockTable)Lookup(BlockTableId.Handle)).Add(new BlockTableRecord { Name = words[1], HasAttributeDefinitions = rest.Equals("ATTDEF", StringComparison.OrdinalIgnoreCase) });
+                        break;
+                    case "LINETYPE":
+                        ((LinetypeTable)Lookup(LinetypeTableId.Handle)).Add(new LinetypeTableRecord { Name = words[1], AsciiDescription = rest });
+                        break;
+                    case "TEXTSTYLE":
+                        ((TextStyleTable)Lookup(TextStyleTableId.Handle)).Add(new TextStyleTableRecord { Name = words[1], FileName = rest });
+                        break;
+                    case "LAYER":
+                        ((LayerTable)Lookup(LayerTableId.Handle)).Add(new LayerTableRecord { Name = words[1] });
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Copies these table records into the table of another database (ownerId); a record whose name the table
+        /// already holds is kept there with Ignore (else the copy is refused). The mapping gets each copy's id.
+        /// </summary>
+        public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
+        {
+            var owner = ownerId.Database?.Lookup(ownerId.Handle) as SymbolTable ?? throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput);
+            foreach (var id in identifiers)
+            {
+                var record = (SymbolTableRecord)Lookup(id.Handle);
+                if (owner.Has(record.Name) && cloning == DuplicateRecordCloning.Ignore)
+                {
+                    mapping.Pairs[id] = owner[record.Name];
+                    continue;
+                }
+                var copy = (SymbolTableRecord)Activator.CreateInstance(record.GetType(), true);
+                copy.RestoreState(record.SaveState());
+                mapping.Pairs[id] = owner.Add(copy);
+            }
+        }
+
+        /// <summary>
+        /// Loads the multiline style of that name from a multiline style file (.mln: group code and value lines;
+        /// code 2 names a style, code 3 gives its description) into the multiline style dictionary.
+        /// </summary>
+        public void LoadMlineStyleFile(string name, string fileName)
+        {
+            var lines = System.IO.File.ReadAllLines(fileName).Select(l => l.Trim()).ToList();
+            var dictionary = (DBDictionary)Lookup(MLStyleDictionaryId.Handle);
+            MlineStyle style = null;
+            for (var i = 0; i + 1 < lines.Count && (style == null || lines[i] != "0" && lines[i] != "2"); i += 2)
+            {
+                if (lines[i] == "2" && string.Equals(lines[i + 1], name, StringComparison.OrdinalIgnoreCase))
+                {
+                    style = new MlineStyle { Name = name };
+                }
+                else if (lines[i] == "3" && style != null)
+                {
+                    style.Description = lines[i + 1];
+                }
+            }
+            if (style != null)
+            {
+                if (dictionary.Contains(name))
+                {
+                    throw new Runtime.Exception(Runtime.ErrorStatus.DuplicateRecordName);
+                }
+                dictionary.SetAt(name, style);
+                return;
+            }
+            throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound);
+        }
+
         internal DBObject Lookup(long handle) => objects.TryGetValue(handle, out var dbObject) ? dbObject : null;
 
         internal ObjectId Register(DBObject dbObject)

@@ -12,6 +12,8 @@ namespace Autodesk.AutoCAD.Interop
     {
         private readonly Stack<(object Centre, object Size)> previousViews = new Stack<(object, object)>();
 
+        public AcadPreferences Preferences { get; } = new AcadPreferences();
+
         /// <summary>Fits the model space entities into the view; without entities the view stays.</summary>
         public void ZoomExtents()
         {

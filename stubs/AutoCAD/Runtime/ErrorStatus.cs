@@ -18,5 +18,6 @@ namespace Autodesk.AutoCAD.Runtime
         NoActiveTransactions,
         UnacceptableEntity,
         FilerError,
+        FileNotFound,
     }
 }

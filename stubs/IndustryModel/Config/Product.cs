@@ -75,5 +75,6 @@ namespace Autodesk.Map.IM.Config
         MAP3D = CAD,
         AutodeskMap = CAD,
         DESKTOP = CAD,
+        AutoCAD08 = CAD,
     }
 }

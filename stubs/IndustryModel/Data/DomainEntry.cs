@@ -40,5 +40,7 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>Writes the changed value, short value and active flag to the domain table.</summary>
         public void Update() => domain.Update(this);
+
+        public override string ToString() => Value;
     }
 }

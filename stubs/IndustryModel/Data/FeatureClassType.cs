@@ -66,5 +66,7 @@ namespace Autodesk.Map.IM.Data
         POINT = Point,
         LINE = Line,
         POLYGON = Polygon,
+        NoGeometry = Attribute,
+        Network = 700,
     }
 }

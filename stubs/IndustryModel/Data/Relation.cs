@@ -32,5 +32,11 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The relation's id: child table and column (the stand-in keeps no relation ids).</summary>
         public string ID => $"{ChildFeatureClass.Name}.{ChildColumnName}";
+
+        /// <summary>Whether the parent is a domain table (a table without FIDs).</summary>
+        public bool RelationToDomain => !RelationBetweenFeatureClasses;
+
+        /// <summary>The parent domain of a relation to a domain, else null.</summary>
+        public Domain ParentDomain => RelationToDomain ? new Domain(ParentFeatureClass.Connection, ParentFeatureClass.Name) : null;
     }
 }

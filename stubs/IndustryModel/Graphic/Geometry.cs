@@ -14,6 +14,11 @@ namespace Autodesk.Map.IM.Graphic
         /// <summary>The geometry as WKT text.</summary>
         public abstract string ToWkt();
 
+        /// <summary>Replaces arcs by straight segments; the stand-in's geometries (read from WKT) hold their arcs as vertices already, so nothing changes.</summary>
+        public void LinearizeArcs2D(double tolerance)
+        {
+        }
+
         /// <summary>The smallest box around the geometry's vertices.</summary>
         public Geometries.BoundingBox Bounds
         {

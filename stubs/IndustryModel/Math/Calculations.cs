@@ -18,5 +18,7 @@ namespace Autodesk.Map.IM.Math
         public static bool SafeModus { get; set; } = true;
 
         public static double FromRadiansToGons(double radians) => radians * 200 / System.Math.PI;
+
+        public static double FromGonsToRadians(double gons) => gons * System.Math.PI / 200;
     }
 }

@@ -44,5 +44,24 @@ namespace Autodesk.Map.IM.Data.Provider
         GEOMETRY,
         DbVarChar,
         Decimal,
+        // 064's object data mapping names the kinds Db*: those the stand-in's columns give are aliases
+        // of them; the list, multi-value and geometry kinds have values of their own.
+        DbString = VarChar,
+        DbLong = BigInt,
+        DbShort = Int,
+        DbByte = Bit,
+        DbDouble = Float,
+        DbFloat = Real,
+        DbStringList = 640,
+        DbStringListMult,
+        DbStringMult,
+        DbLongList,
+        DbCircle,
+        DbPolyline,
+        DbSurface,
+        // 064's export range runs from ddt_Bool to ddt_Timestamp: the stand-in's kinds of plain
+        // values lie from text (VarChar) to date (DateTime).
+        ddt_Bool = VarChar,
+        ddt_Timestamp = DateTime,
     }
 }

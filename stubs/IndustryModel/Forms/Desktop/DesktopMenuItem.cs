@@ -5,5 +5,7 @@ namespace Autodesk.Map.IM.Forms.Desktop
     public class DesktopMenuItem
     {
         public string PictureFile { get; set; }
+
+        public System.Drawing.Image Image { get; set; }
     }
 }
