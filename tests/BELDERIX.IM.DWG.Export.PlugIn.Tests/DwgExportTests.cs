@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.Gis.Map;
+using Belderix.Host;
+using BELDERIX.IM.API.ProgressBar;
+using BELDERIX.IM.DWG.Export.Common.Config;
+using BELDERIX.IM.DWG.Export.Common.ConvertRules;
+using BELDERIX.IM.DWG.Export.PlugIn.Controller;
+using BELDERIX.IM.DWG.Export.PlugIn.Helper;
+using BELDERIX.IM.DWG.Export.PlugIn.Logging;
+using BELDERIX.IM.DWG.Export.PlugIn.ViewModel;
+using Mono.Data.Sqlite;
+using Xunit;
+using AcApplication = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
+{
+    /// <summary>
+    /// The export as GB_MAPTODWG and the document's menu item run it: the start window's model reads the
+    /// configuration chosen in the file dialog, then the controller's steps (default layer, styles from the
+    /// template drawing, the classes' features, object data) run with a command-line progress in place of
+    /// the WPF progress window, which Mono cannot show.
+    /// </summary>
+    public class DwgExportTests
+    {
+        private const string Rows =
+            "CREATE TABLE DX_MATERIAL_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT);" +
+            "INSERT INTO DX_MATERIAL_TBD VALUES (1, 'PE'), (2, 'Guss');" +
+            "CREATE TABLE DX_PIPE (FID INTEGER PRIMARY KEY, GEOM LINE, NAME VARCHAR(20), FID_MATERIAL INTEGER REFERENCES DX_MATERIAL_TBD(ID));" +
+            "INSERT INTO DX_PIPE VALUES (1, 'LINESTRING (0 0, 10 0, 10 5)', 'Haupt', 2);" +
+            "CREATE TABLE DX_VALVE (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION NUMBER(10,2));" +
+            "INSERT INTO DX_VALVE VALUES (5, 'POINT (10 0)', 100), (6, 'POINT (20 0)', NULL);" +
+            "CREATE TABLE DX_ZONE (FID INTEGER PRIMARY KEY, GEOM POLYGON);" +
+            "INSERT INTO DX_ZONE VALUES (7, 'POLYGON ((0 0, 30 0, 30 20, 0 20, 0 0))');" +
+            "CREATE TABLE DX_LABEL (FID INTEGER PRIMARY KEY, GEOM TEXT, LABEL_TEXT VARCHAR(20), ORIENTATION NUMBER(10,2), HORIZONTAL_ALIGNMENT VARCHAR(10), VERTICAL_ALIGNMENT VARCHAR(10));" +
+            "INSERT INTO DX_LABEL VALUES (8, 'POINT (2 2)', 'Zone 1', 50, 'Left', 'Bottom');";
+
+        private readonly StringWriter output = new StringWriter();
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h064_" + Path.GetRandomFileName())).FullName;
+        private readonly HostSession session;
+        private readonly string template;
+
+        public DwgExportTests()
+        {
+            var file = Path.Combine(folder, "doc.sqlite");
+            using (var database = new SqliteConnection("Data Source=" + file))
+            using (var command = new SqliteCommand(Rows, database))
+            {
+                database.Open();
+                command.ExecuteNonQuery();
+            }
+            session = new HostSession(output);
+            session.Start(file);
+            session.LoadAssemblies(new[] { typeof(DwgExportPlugIn).Assembly.Location });
+            // The stand-in's drawing files list their table records (see Database.ReadDwgFile).
+            template = Path.Combine(folder, "plan.dwt");
+            File.WriteAllLines(template, new[] { "BLOCK VALVE", "BLOCK TAGGED ATTDEF", "LINETYPE DASHED __ __ __", "TEXTSTYLE Label arial.ttf" });
+            // The default multiline style takes its colour from WPF (015's AcMLineStyle.Create), which Mono
+            // lacks: the drawing holds it already.
+            using (var tr = Db.TransactionManager.StartTransaction())
+            {
+                ((DBDictionary)tr.GetObject(Db.MLStyleDictionaryId, OpenMode.ForWrite)).SetAt("NORLAVANStandardMultiline", new MlineStyle { Name = "NORLAVANStandardMultiline" });
+                tr.Commit();
+            }
+        }
+
+        private static Database Db => AcApplication.DocumentManager.MdiActiveDocument.Database;
+
+        private static FeatureClassRule Rule(string name, string objectStyle = null, string lineStyle = null, string hatchStyle = null, string where = null) =>
+            new FeatureClassRule { FeatureClassName = name, ObjectStyle = objectStyle, LineStyle = lineStyle, HatchStyle = hatchStyle, WhereClause = where };
+
+        private static LayerRule Layer(string name, short? color, bool? locked, params FeatureClassRule[] rules) =>
+            new LayerRule { LayerName = name, LayerColor = color, IsLocked = locked, FeatureClassRules = rules.ToList() };
+
+        /// <summary>Writes the configuration as 063 does and picks it in the start window's file dialog.</summary>
+        private StartExportModel Choose(string templatePath, params LayerRule[] layers)
+        {
+            var name = Path.GetRandomFileName() + ".json";
+            var file = Path.Combine(Path.GetTempPath(), "BelderixHostDialogs", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Assert.True(new ConvertRuleController().WriteConfiguration(file, new ExportConvertRule { Name = "Wasser", ConfigVersion = "2", TemplatePath = templatePath, LayerRules = layers.ToList() }));
+            var model = new StartExportModel(session.Document.Connection);
+            Editor.Answers.Enqueue(name);
+            using (new DialogAnswerer(output))
+            {
+                model.OpenAndReadConfigFile();
+            }
+            File.Delete(file);
+            return model;
+        }
+
+        /// <summary>The export's steps as DwgExportController.RunExport takes them; answers the log's text.</summary>
+        private string Export(StartExportModel model, out bool errors, out bool warnings)
+        {
+            string path;
+            using (var logger = new Logger(session.Document))
+            {
+                var helper = new ExportDataHelper(session.Document.Connection, logger) { IncludeObjectData = model.WriteWithObjectData, ProgressData = new ProgressDataCommandLine(false) };
+                var creator = new DwgObjectCreator(session.Document.Connection);
+                creator.PrepairDrawing(helper);
+                creator.ConvertObjects(model.RuleController, helper);
+                (path, errors, warnings) = (logger.Path, logger.HasErrors(), logger.HasWarnings());
+            }
+            return File.ReadAllText(path);
+        }
+
+        private static List<Entity> ModelSpace()
+        {
+            using (var tr = Db.TransactionManager.StartTransaction())
+            {
+                var blockTable = (BlockTable)tr.GetObject(Db.BlockTableId, OpenMode.ForRead);
+                var modelSpace = (BlockTableRecord)tr.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                return modelSpace.Cast<ObjectId>().Select(id => (Entity)tr.GetObject(id, OpenMode.ForRead)).ToList();
+            }
+        }
+
+        private static T Open<T>(ObjectId id) where T : DBObject
+        {
+            using (var tr = Db.TransactionManager.StartTransaction())
+            {
+                return (T)tr.GetObject(id, OpenMode.ForRead);
+            }
+        }
+
+        [Fact]
+        public void ExportDrawsEachClassOnItsLayerWithTheTemplatesStylesAndWritesObjectData()
+        {
+            var model = Choose(template,
+                Layer("LEITUNGEN", 5, true, Rule("DX_PIPE", lineStyle: "DASHED")),
+                Layer("OBJEKTE", null, false, Rule("DX_VALVE", objectStyle: "VALVE"), Rule("DX_ZONE", hatchStyle: "ANSI31"), Rule("DX_LABEL", objectStyle: "Label")));
+            Assert.True(model.EnabledExecuteButton);
+            Assert.Equal(("Wasser", "Configuration has been loaded"), (model.ConfigName, model.Message));
+
+            var log = Export(model, out var errors, out var warnings);
+
+            Assert.False(errors || warnings, log);
+            Assert.Contains("Layer OBJEKTE, feature class DX_VALVE: 2 of 2 objects exported", log);
+            var entities = ModelSpace();
+            var pipe = entities.OfType<Polyline>().Single(p => p.Layer == "LEITUNGEN");
+            Assert.Equal((3, "DASHED"), (pipe.NumberOfVertices, Open<LinetypeTableRecord>(pipe.LinetypeId).Name));
+            var pipes = Open<LayerTableRecord>(pipe.LayerId);
+            Assert.Equal(((short)5, true), (pipes.Color.ColorIndex, pipes.IsLocked));
+            var valves = entities.OfType<BlockReference>().ToList();
+            Assert.Equal(new[] { "VALVE", "VALVE" }, valves.Select(v => Open<BlockTableRecord>(v.BlockTableRecord).Name));
+            Assert.Equal(new[] { 0.0, 0.0 }, valves.Select(v => System.Math.Round(v.Rotation, 9)));
+            var zone = entities.OfType<Hatch>().Single();
+            Assert.Equal("ANSI31", zone.PatternName);
+            Assert.True(Open<Polyline>(zone.Loops.Single().Boundary.Single()).Closed);
+            var label = entities.OfType<MText>().Single();
+            Assert.Equal(("Zone 1", "Label", "OBJEKTE"), (label.Contents, Open<TextStyleTableRecord>(label.TextStyleId).Name, label.Layer));
+            Assert.Equal(System.Math.PI / 4, label.Rotation, 9);
+
+            var table = HostMapApplicationServices.Application.ActiveProject.ODTables["DX_PIPE"];
+            Assert.Equal(new[] { "FID", "FID_MATERIAL", "FID_MATERIAL_V", "NAME" }, Enumerable.Range(0, table.FieldDefinitions.Count).Select(i => table.FieldDefinitions[i].Name));
+            var record = table.GetObjectTableRecords(0, pipe.Id, Autodesk.Gis.Map.Constants.OpenMode.ForRead, false).Cast<Autodesk.Gis.Map.ObjectData.Record>().Single();
+            Assert.Equal(new[] { "1", "2", "Guss", "Haupt" }, Enumerable.Range(0, record.Count).Select(i => record[i].StrValue));
+        }
+    }
+}
