@@ -32,7 +32,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             "CREATE TABLE DX_PIPE (FID INTEGER PRIMARY KEY, GEOM LINE, NAME VARCHAR(20), FID_MATERIAL INTEGER REFERENCES DX_MATERIAL_TBD(ID));" +
             "INSERT INTO DX_PIPE VALUES (1, 'LINESTRING (0 0, 10 0, 10 5)', 'Haupt', 2);" +
             "CREATE TABLE DX_VALVE (FID INTEGER PRIMARY KEY, GEOM POINT, ORIENTATION NUMBER(10,2));" +
-            "INSERT INTO DX_VALVE VALUES (5, 'POINT (10 0)', 100), (6, 'POINT (20 0)', NULL);" +
+            "INSERT INTO DX_VALVE VALUES (5, 'POINT (10 0)', 0), (6, 'POINT (20 0)', NULL);" +
             "CREATE TABLE DX_ZONE (FID INTEGER PRIMARY KEY, GEOM POLYGON);" +
             "INSERT INTO DX_ZONE VALUES (7, 'POLYGON ((0 0, 30 0, 30 20, 0 20, 0 0))');" +
             "CREATE TABLE DX_LABEL (FID INTEGER PRIMARY KEY, GEOM TEXT, LABEL_TEXT VARCHAR(20), ORIENTATION NUMBER(10,2), HORIZONTAL_ALIGNMENT VARCHAR(10), VERTICAL_ALIGNMENT VARCHAR(10));" +
@@ -145,7 +145,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             Assert.Equal(((short)5, true), (pipes.Color.ColorIndex, pipes.IsLocked));
             var valves = entities.OfType<BlockReference>().ToList();
             Assert.Equal(new[] { "VALVE", "VALVE" }, valves.Select(v => Open<BlockTableRecord>(v.BlockTableRecord).Name));
-            Assert.Equal(new[] { 0.0, 0.0 }, valves.Select(v => System.Math.Round(v.Rotation, 9)));
+            Assert.Equal(new[] { System.Math.Round(System.Math.PI / 2, 9), 0.0 }, valves.Select(v => System.Math.Round(v.Rotation, 9)));
             var zone = entities.OfType<Hatch>().Single();
             Assert.Equal("ANSI31", zone.PatternName);
             Assert.True(Open<Polyline>(zone.Loops.Single().Boundary.Single()).Closed);
@@ -157,6 +157,75 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             Assert.Equal(new[] { "FID", "FID_MATERIAL", "FID_MATERIAL_V", "NAME" }, Enumerable.Range(0, table.FieldDefinitions.Count).Select(i => table.FieldDefinitions[i].Name));
             var record = table.GetObjectTableRecords(0, pipe.Id, Autodesk.Gis.Map.Constants.OpenMode.ForRead, false).Cast<Autodesk.Gis.Map.ObjectData.Record>().Single();
             Assert.Equal(new[] { "1", "2", "Guss", "Haupt" }, Enumerable.Range(0, record.Count).Select(i => record[i].StrValue));
+        }
+        [Fact]
+        public void ATemplateThatIsNoDwtStopsTheExportAfterTheDefaultLayer()
+        {
+            var dwg = Path.ChangeExtension(template, ".dwg");
+            File.Copy(template, dwg);
+            var model = Choose(dwg, Layer("LEITUNGEN", 5, true, Rule("DX_PIPE")));
+            Assert.True(model.EnabledExecuteButton);
+
+            var log = Export(model, out var errors, out _);
+
+            Assert.True(errors);
+            Assert.Contains("Invalid template drawing " + dwg, log);
+            Assert.Contains("Error loading object styles", log);
+            Assert.Empty(ModelSpace());
+            Assert.Contains("Created default layer PFGBX", log);
+            Assert.False(Choose(Path.Combine(folder, "none.dwt")).EnabledExecuteButton);
+        }
+
+        [Fact]
+        public void MissingClassesFailingFiltersAndBlocksWithAttributesAreLoggedAndTheRestIsExported()
+        {
+            var model = Choose(template, Layer("OBJEKTE", null, null,
+                Rule("DX_NOSUCH"), Rule("DX_PIPE", where: "NOSUCHCOLUMN = 1"), Rule("DX_ZONE", where: "FID = 99"), Rule("DX_VALVE", objectStyle: "TAGGED", where: "FID = 6")));
+            model.WriteWithObjectData = false;
+
+            var log = Export(model, out var errors, out var warnings);
+
+            Assert.True(errors && warnings);
+            Assert.Contains("Layer OBJEKTE: feature class DX_NOSUCH not found", log);
+            Assert.Contains("Layer OBJEKTE, feature class DX_PIPE: cannot load objects", log);
+            Assert.Contains("Layer OBJEKTE, feature class DX_ZONE: no features selected", log);
+            Assert.Contains("Block TAGGED: blocks with attributes are not supported", log);
+            var valve = (BlockReference)ModelSpace().Single();
+            Assert.Equal("NORLAVANDummyBlock", Open<BlockTableRecord>(valve.BlockTableRecord).Name);
+        }
+
+        [Fact]
+        public void AMultilineRuleTakesItsStyleFromTheMlnFileOnTheSupportPath()
+        {
+            File.WriteAllLines(Path.Combine(folder, "DOPPEL.mln"), new[] { "0", "MLINESTYLE", "2", "DOPPEL", "70", "0", "3", "Doppelleitung" });
+            var files = ((Autodesk.AutoCAD.Interop.AcadApplication)AcApplication.AcadApplication).Preferences.Files;
+            files.SupportPath = Path.Combine(folder, "none") + ";" + folder;
+            var rule = Rule("DX_PIPE", lineStyle: "DOPPEL.mln");
+            rule.MLineScale = 2;
+            var model = Choose(template, Layer("LEITUNGEN", null, null, rule));
+            model.WriteWithObjectData = false;
+            try
+            {
+                Export(model, out var errors, out _);
+
+                Assert.False(errors);
+                var mline = (Mline)ModelSpace().Single();
+                Assert.Equal((3, 2.0, "Doppelleitung"), (mline.NumberOfVertices, mline.Scale, Open<MlineStyle>(mline.Style).Description));
+            }
+            finally
+            {
+                files.SupportPath = string.Empty;
+            }
+        }
+
+        [Fact]
+        public void TheDocumentPlugInAddsTheExportUnderTheDwgExportMenu()
+        {
+            session.DocumentPlugIns.Add(new DwgExportDocumentPlugIn { Document = session.Document });
+
+            session.Execute("DOCMENU MapContentManager");
+
+            Assert.Contains("DWG Export/Export map to DWG..", output.ToString());
         }
     }
 }
