@@ -27,6 +27,8 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
     public class DwgExportTests
     {
         private const string Rows =
+            "CREATE TABLE TB_JOB (ID INTEGER PRIMARY KEY, NAME TEXT, COMMENTARY TEXT);" +
+            "INSERT INTO TB_JOB VALUES (1, 'Live', NULL), (7, 'Mutation 7', NULL), (8, 'Mutation 8', NULL);" +
             "CREATE TABLE DX_MATERIAL_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT);" +
             "INSERT INTO DX_MATERIAL_TBD VALUES (1, 'PE'), (2, 'Guss');" +
             "CREATE TABLE DX_PIPE (FID INTEGER PRIMARY KEY, GEOM LINE, NAME VARCHAR(20), FID_MATERIAL INTEGER REFERENCES DX_MATERIAL_TBD(ID));" +
@@ -216,6 +218,23 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             {
                 files.SupportPath = string.Empty;
             }
+        }
+
+        [Fact]
+        public void EachRulesJobIsSelectedForItsClassAndTheUsersJobComesBack()
+        {
+            var jobs = session.Document.Connection.Jobs;
+            jobs.SetSelectedJob(8);
+            var pipes = Rule("DX_PIPE");
+            pipes.JobState = 7;
+            var model = Choose(template, Layer("LEITUNGEN", null, null, pipes, Rule("DX_ZONE")));
+            model.WriteWithObjectData = false;
+
+            var log = Export(model, out _, out _);
+
+            Assert.Contains("DX_PIPE: job 7 selected", log);
+            Assert.Single(log.Split('\n'), l => l.Contains("selected"));
+            Assert.Equal(8, jobs.Selected.ID);
         }
 
         [Fact]
