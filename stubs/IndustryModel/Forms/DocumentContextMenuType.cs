@@ -29,6 +29,8 @@ namespace Autodesk.Map.IM.Forms
         TOCContext,
         JobOverviewTask_1000,
         ProjectMapTabMap,
+        Grid,
+        Tools,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
