@@ -85,7 +85,9 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             Assert.True(new ConvertRuleController().WriteConfiguration(file, new ExportConvertRule { Name = "Wasser", ConfigVersion = "2", TemplatePath = templatePath, LayerRules = layers.ToList() }));
             var model = new StartExportModel(session.Document.Connection);
-            Editor.Answers.Enqueue(name);
+            // As the host does before a command: answers left over by earlier runs are dropped.
+            Editor.Answers.Clear();
+            Editor.Answers.Enqueue(file);
             using (new DialogAnswerer(output))
             {
                 model.OpenAndReadConfigFile();
