@@ -52,6 +52,7 @@ namespace Autodesk.Map.IM.Config
         SQLServerDbManager,
         NativeMap,
         AddIn,
+        DesktopNet,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,
@@ -81,5 +82,6 @@ namespace Autodesk.Map.IM.Config
         MAP3D = CAD,
         AutodeskMap = CAD,
         DESKTOP = CAD,
+        AutoCAD08 = CAD,
     }
 }

@@ -31,7 +31,7 @@ namespace Autodesk.Map.IM.Data
         public Sys.SysConnection TBSysConnection { get; }
 
         /// <summary>The location definitions of the document.</summary>
-        public System.Collections.Generic.List<Doc.LocationDef> LocationDefs { get; } = new System.Collections.Generic.List<Doc.LocationDef>();
+        public Doc.LocationDefCollection LocationDefs { get; } = new Doc.LocationDefCollection();
 
         /// <summary>The SQLite file, or ":memory:".</summary>
         public string DataSource { get; }
@@ -75,7 +75,7 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The units the document gives its quantities in.</summary>
         private readonly System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> units =
-            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter };
+            new System.Collections.Generic.Dictionary<UnitSupport.MeasuringUnitType, UnitSupport.MeasuringUnit> { [UnitSupport.MeasuringUnitType.Orientation] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Direction] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Angular] = UnitSupport.MeasuringUnit.Degree, [UnitSupport.MeasuringUnitType.Distance] = UnitSupport.MeasuringUnit.Meter, [UnitSupport.MeasuringUnitType.Angle] = UnitSupport.MeasuringUnit.Degrees000 };
 
         public UnitSupport.MeasuringUnit GetUnit(UnitSupport.MeasuringUnitType type) => units[type];
 

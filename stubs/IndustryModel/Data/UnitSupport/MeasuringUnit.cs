@@ -28,5 +28,11 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         LengthUnitsMeter = Meter,
         AngleUnitsDecimalDegree = DegreeDecimal,
         Are = Ar,
+        Gons000 = 200,
+        GonsClockWise,
+        Degrees000,
+        DegreesClockWise,
+        Radians000,
+        RadiansClockWise,
     }
 }

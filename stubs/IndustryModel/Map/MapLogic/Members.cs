@@ -6,5 +6,6 @@ namespace Autodesk.Map.IM.Map.MapLogic
         WriteMessage,
         MapInterface,
         MapSelection,
+        Labels,
     }
 }

@@ -1,0 +1,214 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Update;
+using BELDERIX.IM.CH.Wastewater.DataModel;
+using Belderix.Host;
+using Xunit;
+
+namespace BELDERIX.IM.CH.Wastewater.Tests
+{
+    /// <summary>
+    /// The data model update of the wastewater module on a new document, as the host's DATAMODELUPDATE
+    /// runs it past the licence check (which the licence server refuses).
+    /// </summary>
+    public class DataModelTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+
+        public DataModelTests()
+        {
+            session = new HostSession(output);
+            session.Start(null);
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Application.Connection = Connection.TBSysConnection;
+        }
+
+        public void Dispose()
+        {
+            Controllers.WasteWaterSettings.ClearInstance();
+            session.Stop();
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        [Fact]
+        public void DataModelUpdateMakesTheModelWithItsRedirectsProfilesViewsWorkflowsAndRules()
+        {
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+
+            Assert.NotNull(Connection.FeatureClasses["WW_PI_SECTION"].Attributes["TOTAL_SLOPE"]);
+            Assert.Equal("25.0.3", Connection.TbSettings.GetSetting("DATAMODEL", "84.10.2", "ALL", null).Value);
+            Assert.Equal("WW_PO_MA_MANHOLE|FID", Scalar("SELECT DIALOG_TABLE_NAME || '|' || DIALOG_COLUMN_NAME FROM TB_GN_INFO_REDIRECT WHERE F_TABLE_NAME = 'WW_PO_MA_MANHOLE_TBL'"));
+            Assert.Contains(Properties.Resources.SectionProfilesCircleProfileName, Connection.FeatureClasses["WW_PI_SECTION_PROFILE"].GetFeatures().Select(f => f.Attributes["NAME_NUMBER"].ValueString));
+            Assert.Contains(Connection.FeatureClasses["WW_V_DSP_GEN_UP_SECTION"].Attributes.Cast<Autodesk.Map.IM.Data.Attribute>(), a => a.Name == "DIMENSION");
+            Assert.Equal("MIMERA_ANALYSIS", Scalar("SELECT P.NAME FROM TB_WORKFLOW W JOIN TB_WORKFLOW P ON P.ID = W.ID_PARENT WHERE W.NAME = 'wwFindNonSplitPointOnPipe'"));
+            Assert.Contains(Connection.RuleBases, r => r.FeatureClass.Name == "WW_PI_SECTION" && r.RuleDef.Name == "GB_WW_CalculateSlopeAndLengthOnSection_BIU");
+            Assert.Contains(Connection.RuleBases, r => r.FeatureClass.Name == "WW_PO_MA_MANHOLE" && r.RuleDef.Name == "GB_Insert_OID_NODE_BI");
+            Assert.Contains(Connection.LocationDefs, l => l.Name == "GEN WP");
+        }
+
+        /// <summary>The document the update makes, with a section 201 (line 221) from manhole 101 to manhole 102 (points 111, 112); FIDs are unique in the document.</summary>
+        private void Network()
+        {
+            new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            Sql(@"INSERT INTO WW_PO_MA_MANHOLE (FID, DESIGNATION, BOTTOM_ELEVATION) VALUES (101, 'S1', 10.0), (102, 'S2', 9.0);
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR) VALUES (111, 'POINT (0 0)', 101), (112, 'POINT (30 40)', 102);
+                  INSERT INTO WW_PI_SEWER (FID, DESIGNATION, IS_PWS) VALUES (105, 'K5', 1);
+                  INSERT INTO WW_PI_SECTION (FID, DESIGNATION, FID_FEATURE_FROM, FID_FEATURE_TO, FID_PI_SEWER, IS_PWS) VALUES (201, 'H1', 101, 102, 105, 0), (207, 'H7', 101, NULL, NULL, 0);
+                  UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 207;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (221, 'LINESTRING (0 0, 30 40)', 201);");
+            // The geometries name the class of their attribute feature.
+            Sql($"UPDATE WW_POINT SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID}; UPDATE WW_LINE SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PI_SECTION"].ID}");
+        }
+
+        private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
+
+        [Fact]
+        public void NewSectionGetsTheNextInputTextOfItsManholeAndTheFirstOutputText()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetInputOutputTextOnSection_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_LINE", 221)), new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 201)) });
+
+            Assert.Equal("A2", Scalar("SELECT INPUT_TEXT FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal("E1", Scalar("SELECT OUTPUT_TEXT FROM WW_PI_SECTION WHERE FID = 201"));
+        }
+
+        [Fact]
+        public void DeletedManholePointLeavesItsSectionsWithoutThatManhole()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_ResetRelatedObjectPoint_BD(new[] { new Autodesk.Map.IM.Events.FidCancelEventArgs(Connection.FeatureClasses["WW_POINT"], 111) });
+
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_FEATURE_FROM FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal(102L, Scalar("SELECT FID_FEATURE_TO FROM WW_PI_SECTION WHERE FID = 201"));
+        }
+
+        [Fact]
+        public void SewerGivesItsSectionsItsPrimaryWastewaterFlag()
+        {
+            Network();
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_SetOrUpdateIsPwsOnSection_AU(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SEWER", 105)) });
+
+            Assert.Equal(1L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 201"));
+            Assert.Equal(0L, Scalar("SELECT IS_PWS FROM WW_PI_SECTION WHERE FID = 207"));
+        }
+
+        [Fact]
+        public void NewManholeLabelShowsItsCoverTheSectionLeavingItAndItsBottom()
+        {
+            Network();
+            Sql(@"UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101; UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1', INPUT_Z = 10.2 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
+                  INSERT INTO WW_PO_MA_MANHOLE_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (131, 'POINT (1 1)', 101, 2653)");
+
+            new ObjectRules.GBWastewaterFRComplexLabels { Connection = Connection }.GB_WW_ComplexLabel_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_MA_MANHOLE_TBL", 131)) });
+
+            Assert.Equal("S1\\PD/12.50\\PA1/10.20\\PS/10.00", Scalar("SELECT LABEL_TEXT FROM WW_PO_MA_MANHOLE_TBL WHERE FID = 131"));
+        }
+
+        [Fact]
+        public void ManholeFormCalculatesTheDepthFromCoverAndBottom()
+        {
+            Network();
+            Sql("UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PO_MA_MANHOLE"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.ManholeDialogPlugIn() }, new[] { 101L },
+                new[] { Properties.Resources.DlgMaMenuCalcTitle + "/" + Properties.Resources.wwSetCManholeDepth });
+
+            Assert.Equal(2.5, Convert.ToDouble(Scalar("SELECT DEPTH FROM WW_PO_MA_MANHOLE WHERE FID = 101")));
+        }
+
+        [Fact]
+        public void ManholeFormCreatesAnAccessForEachManholeOfItsFilter()
+        {
+            Network();
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PO_MA_MANHOLE"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.ManholeDialogPlugIn() }, new[] { 101L, 102L },
+                new[] { Properties.Resources.DlgMenuEquipmentTitle + "/" + Properties.Resources.DlgMenuEquipmentAccessTitle, "allInFilterRadioButton", "okButton", "OK" });
+
+            var accesses = Connection.FeatureClasses["WW_SI_ACCESS"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["DESIGNATION"].ValueString);
+            Assert.Equal(new[] { "101 E-S1", "102 E-S2" }, accesses);
+        }
+
+        [Fact]
+        public void SectionFormCalculatesTheDepthsAtItsManholes()
+        {
+            Network();
+            Sql("UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101; UPDATE WW_PO_MA_MANHOLE SET REF_Z = 11.0 WHERE FID = 102; UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.5 WHERE FID = 201");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PI_SECTION"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SectionDialogPlugIn() }, new[] { 201L },
+                new[] { Properties.Resources.DlgMaMenuCalcTitle + "/" + Properties.Resources.wwSetCSectionDepth });
+
+            Assert.Equal(2.3, Convert.ToDouble(Scalar("SELECT INPUT_DEPTH FROM WW_PI_SECTION WHERE FID = 201")), 6);
+            Assert.Equal(1.5, Convert.ToDouble(Scalar("SELECT OUTPUT_DEPTH FROM WW_PI_SECTION WHERE FID = 201")), 6);
+        }
+
+        [Fact]
+        public void ManholeWithPartsWorkflowGivesEachDigitizedManholeItsCover()
+        {
+            Network();
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue("50,60");
+
+            new GBWastewaterWorkflows { WorkflowSupport = session.WorkflowSupport }.CreateManholesWithParts();
+
+            var manhole = Scalar("SELECT FID_ATTR FROM WW_POINT WHERE GEOM LIKE 'POINT (50 60%'");
+            Assert.Equal(103L, manhole);
+            Assert.Equal(manhole, Scalar("SELECT FID_FEATURE FROM WW_SI_CO_COVER"));
+        }
+
+        [Fact]
+        public void BuildingFormLinksTheNodePickedOnTheMap()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_CN_BUILDING (FID) VALUES (601);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_CN_BUILDING""><Button Name=""$WWMAPSELECTFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_CN_BUILDING"]);
+
+            // The picked map object is the point of manhole 102.
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "$WWMAPSELECTFEATURE", "112" });
+
+            Assert.Equal(102L, Scalar("SELECT FID_FEATURE FROM WW_CN_BUILDING WHERE FID = 601"));
+        }
+
+        [Fact]
+        public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
+        {
+            Network();
+            Sql("INSERT INTO WW_SI_SITE (FID, DESIGNATION) VALUES (801, 'ARA')");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_SITE"]);
+
+            session.ShowFormToolBar(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSiteDialogPlugIn() }, new[] { 801L },
+                new[] { Properties.Resources.DlgSiDigiSiteCaMouseOver, "0,0;4,0;4,4;0,0", "10,10;12,10;12,12;10,10" });
+
+            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE_DETAIL_CA WHERE FID_PARENT = 801"));
+        }
+
+        private void Sql(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private object Scalar(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                return command.ExecuteScalar();
+            }
+        }
+    }
+}
