@@ -1215,6 +1215,54 @@ namespace BELDERIX.IM.CH.LandCH.Properties {
             }
         }
         
+        internal static string FeatureExplorerPointHighlightCaption {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointHighlightCaption", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointHighlightText {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointHighlightText", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointsHighlightCaption {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointsHighlightCaption", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointsHighlightText {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointsHighlightText", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointUnhighlightCaption {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointUnhighlightCaption", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointUnhighlightText {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointUnhighlightText", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointZoomCaption {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointZoomCaption", resourceCulture);
+            }
+        }
+        
+        internal static string FeatureExplorerPointZoomText {
+            get {
+                return ResourceManager.GetString("FeatureExplorerPointZoomText", resourceCulture);
+            }
+        }
+        
         internal static string FeatureRuleDescrCheckIsPointOnLine {
             get {
                 return ResourceManager.GetString("FeatureRuleDescrCheckIsPointOnLine", resourceCulture);

@@ -35,6 +35,8 @@ namespace Autodesk.AutoCAD.Colors
 
         public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
 
+        public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
+
         /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256.</summary>
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
         {

@@ -9,5 +9,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         /// <summary>The nodes below this one.</summary>
         System.Collections.Generic.IList<INodeInformation> GetSubnodes();
+
+        /// <summary>Sets the action's state for this node; false leaves it to the controller.</summary>
+        bool TryAdaptAction(UniversalController controller, UniversalAction action);
     }
 }

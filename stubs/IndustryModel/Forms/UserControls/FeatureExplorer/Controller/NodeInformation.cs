@@ -26,6 +26,8 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         public IList<INodeInformation> GetSubnodes() => subnodes;
 
+        public virtual bool TryAdaptAction(UniversalController controller, UniversalAction action) => false;
+
         /// <summary>How many features a node stands for.</summary>
         public enum Amount
         {

@@ -19,6 +19,14 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         private readonly FeatureExplorerUserControl control;
 
+        public UniversalController(Document document, FeatureExplorerUserControl control)
+            : this(document, control, null)
+        {
+        }
+
+        /// <summary>The node selected in the control's tree.</summary>
+        public INodeInformation Selected { get; set; }
+
         /// <summary>Shows the nodes anew in the control.</summary>
         public void RefreshExplorer() => control?.Refresh();
 
@@ -35,6 +43,9 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
         public List<INodeInformation> Nodes { get; } = new List<INodeInformation>();
 
         /// <summary>The actions the control offers; a controller adds its own.</summary>
-        public virtual IList<UniversalAction> CreateActions() => new List<UniversalAction>();
+        public virtual IList<UniversalAction> CreateActions() => CreateDefaultActions();
+
+        /// <summary>The host's own actions on the features of the tree (not played here: none).</summary>
+        public IList<UniversalAction> CreateDefaultActions() => new List<UniversalAction>();
     }
 }
