@@ -33,9 +33,11 @@ namespace Autodesk.AutoCAD.Colors
         /// <summary>A true colour (ColorMethod ByColor).</summary>
         public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, 0) { Red = red, Green = green, Blue = blue };
 
-        public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
-
+        /// <summary>Stands before the WPF overload: Mono resolves a call by the first overload that matches, and
+        /// the WPF one cannot be read under Mono.</summary>
         public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
+
+        public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
 
         /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256.</summary>
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
