@@ -17,15 +17,12 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             this.control = control;
         }
 
-        private readonly FeatureExplorerUserControl control;
-
         public UniversalController(Document document, FeatureExplorerUserControl control)
             : this(document, control, null)
         {
         }
 
-        /// <summary>The node selected in the control's tree.</summary>
-        public INodeInformation Selected { get; set; }
+        private readonly FeatureExplorerUserControl control;
 
         /// <summary>Shows the nodes anew in the control.</summary>
         public void RefreshExplorer() => control?.Refresh();
@@ -38,6 +35,9 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
         }
 
         public Document Document { get; }
+
+        /// <summary>The node selected in the control's tree.</summary>
+        public INodeInformation Selected { get; set; }
 
         /// <summary>The top nodes of the tree.</summary>
         public List<INodeInformation> Nodes { get; } = new List<INodeInformation>();
