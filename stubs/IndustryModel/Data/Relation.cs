@@ -50,5 +50,11 @@ namespace Autodesk.Map.IM.Data
                 }
             }
         }
+
+        /// <summary>Whether the parent is a domain table (a table without FIDs).</summary>
+        public bool RelationToDomain => !RelationBetweenFeatureClasses;
+
+        /// <summary>The parent domain of a relation to a domain, else null.</summary>
+        public Domain ParentDomain => RelationToDomain ? new Domain(ParentFeatureClass.Connection, ParentFeatureClass.Name) : null;
     }
 }
