@@ -41,7 +41,7 @@ namespace Autodesk.Map.IM.GeometryConverter.AutoCAD
                         bulge = Bulge(points[i], points[i + 1], points[i + 2]);
                     }
                     var last = polyline.NumberOfVertices - 1;
-                    if (last >= 0 && polyline.GetPoint2dAt(last).X == points[i].X && polyline.GetPoint2dAt(last).Y == points[i].Y)
+                    if (bulge != 0 && last >= 0 && polyline.GetPoint2dAt(last).X == points[i].X && polyline.GetPoint2dAt(last).Y == points[i].Y)
                     {
                         polyline.SetBulgeAt(last, bulge);
                     }
