@@ -6,5 +6,6 @@ namespace Autodesk.Map.IM.GeometryConverter.API
     {
         D2,
         D3,
+        _2D = D2,
     }
 }

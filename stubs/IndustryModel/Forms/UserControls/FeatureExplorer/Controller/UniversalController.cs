@@ -17,6 +17,11 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             this.control = control;
         }
 
+        public UniversalController(Document document, FeatureExplorerUserControl control)
+            : this(document, control, null)
+        {
+        }
+
         private readonly FeatureExplorerUserControl control;
 
         /// <summary>Shows the nodes anew in the control.</summary>
@@ -31,10 +36,16 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
 
         public Document Document { get; }
 
+        /// <summary>The node selected in the control's tree.</summary>
+        public INodeInformation Selected { get; set; }
+
         /// <summary>The top nodes of the tree.</summary>
         public List<INodeInformation> Nodes { get; } = new List<INodeInformation>();
 
         /// <summary>The actions the control offers; a controller adds its own.</summary>
-        public virtual IList<UniversalAction> CreateActions() => new List<UniversalAction>();
+        public virtual IList<UniversalAction> CreateActions() => CreateDefaultActions();
+
+        /// <summary>The host's own actions on the features of the tree (not played here: none).</summary>
+        public IList<UniversalAction> CreateDefaultActions() => new List<UniversalAction>();
     }
 }
