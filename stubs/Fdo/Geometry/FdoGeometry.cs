@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using OSGeo.FDO.Common;
 
 namespace OSGeo.FDO.Geometry
 {

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.GeometryConverter.API.Dimensionality: whether a
-// conversion keeps the heights (D3) or drops them (D2).
+// conversion keeps the heights (D3) or drops them (D2, also named _2D and XY).
 namespace Autodesk.Map.IM.GeometryConverter.API
 {
     public enum Dimensionality
@@ -7,5 +7,6 @@ namespace Autodesk.Map.IM.GeometryConverter.API
         D2,
         D3,
         _2D = D2,
+        XY = D2,
     }
 }

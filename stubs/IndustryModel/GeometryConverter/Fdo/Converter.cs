@@ -17,7 +17,7 @@ namespace Autodesk.Map.IM.GeometryConverter.Fdo
 
         public IntPtr ConvertTo(Graphic.Geometry geometry) => GCHandle.ToIntPtr(GCHandle.Alloc(Convert(geometry)));
 
-        public object ConvertTo(Graphic.Geometry geometry, Type type, Dimensionality dimensionality) => Convert(geometry);
+        public object ConvertTo(Graphic.Geometry geometry, Type type, API.Dimensionality dimensionality) => Convert(geometry);
 
         private static FdoGeometry Convert(Graphic.Geometry geometry)
         {

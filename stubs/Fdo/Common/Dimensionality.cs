@@ -1,5 +1,5 @@
 // Stand-in for FDO's dimensionality of coordinates.
-namespace OSGeo.FDO.Geometry
+namespace OSGeo.FDO.Common
 {
     public enum Dimensionality
     {
