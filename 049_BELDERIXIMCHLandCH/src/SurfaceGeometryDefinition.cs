@@ -35,11 +35,11 @@ namespace BELDERIX.IM.CH.LandCH
         /// <summary>
         /// Get surface geometry from cadastral surface
         /// </summary>
-        /// <param name="fidTsur"></param>
+        /// <param name="id"></param>
         /// <returns></returns>
-        public DataTable GetAreaTopoSurfaceVertices(long fidTsur)
+        public DataTable GetAreaTopoSurfaceVertices(long id)
         {
-            long surfaceFID = fidTsur;
+            long surfaceFID = id;
             DataTable vertices = GetEmptyVerticesTable();
             FeatureClass surfaceClass = tbConnection.FeatureClasses.GetFeatureClassWithFID(surfaceFID);
             AreaTopology topology = null;
@@ -73,6 +73,32 @@ namespace BELDERIX.IM.CH.LandCH
                 {
                     AddLine(ref vertices, result.GetInnerRing(i), elementseq++, ElementInterpretation.InnerRing, surfaceFID);
                 }
+            }
+            return vertices;
+        }
+
+        /// <summary>
+        /// Get the vertices of a feature's own geometry: a surface's outer and inner rings, or a line
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public DataTable GetVertices(long id)
+        {
+            DataTable vertices = GetEmptyVerticesTable();
+            FeatureClass featureClass = tbConnection.FeatureClasses.GetFeatureClassWithFID(id);
+            Feature feature = featureClass?.GetFeature(id);
+            int elementseq = 0;
+            if (feature?.Geometry is Polygon polygon)
+            {
+                AddLine(ref vertices, new Line2D(polygon.Points), elementseq++, ElementInterpretation.OuterRing, id);
+                for (int i = 0; i < polygon.HolesCount; i++)
+                {
+                    AddLine(ref vertices, new Line2D(polygon.GetHoleAt(i).Points), elementseq++, ElementInterpretation.InnerRing, id);
+                }
+            }
+            else if (feature?.Geometry is LineString line)
+            {
+                AddLine(ref vertices, line.ToLine2D(), elementseq, ElementInterpretation.Line, id);
             }
             return vertices;
         }

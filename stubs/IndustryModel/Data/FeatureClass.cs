@@ -544,6 +544,8 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The features the SQL condition selects (blob attributes or not, the stand-in reads all).</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause) => GetFeatures(whereClause);
 
+        public FeatureList GetFeatures(bool includeBlobAttributes, string whereClause, string orderBy) => GetFeatures(whereClause, orderBy);
+
         /// <summary>The features whose attribute holds one of the values.</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, Attribute attribute, IEnumerable<long> values)
         {

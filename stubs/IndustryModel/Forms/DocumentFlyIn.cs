@@ -29,6 +29,12 @@ namespace Autodesk.Map.IM.Forms
 
         public virtual bool LicenseAvailable() => true;
 
+        /// <summary>Whether the fly-in registered its panel with the host (Register).</summary>
+        public bool IsRegistered { get; private set; }
+
+        /// <summary>Registers the fly-in's panel with the host, which then shows it in its DesktopFlyIn.</summary>
+        public void Register() => IsRegistered = true;
+
         /// <summary>The file name of the fly-in's icon in the host's image folder.</summary>
         public virtual string PictureFile() => null;
 

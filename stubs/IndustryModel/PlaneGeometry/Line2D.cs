@@ -10,10 +10,50 @@ namespace Autodesk.Map.IM.PlaneGeometry
     {
         public Line2D(IEnumerable<Point> points)
         {
-            Points = points.Select(p => new Point(p.X, p.Y)).ToList();
+            // An arc's vertices keep their interpretation (start, middle).
+            Points = points.Select(p => p is LinePoint arc && (arc.Interpretation == Interpretations.ArcBegin || arc.Interpretation == Interpretations.ArcNext)
+                ? new LinePoint(p.X, p.Y, arc.Interpretation) : new Point(p.X, p.Y)).ToList();
         }
 
         public List<Point> Points { get; }
+
+        /// <summary>The number of segments (an arc's three vertices make one).</summary>
+        public int Count => Segments().Count;
+
+        /// <summary>The segment at that place: an arc from a vertex that begins one, else straight.</summary>
+        public LineSegment2D this[int index] => Segments()[index];
+
+        private List<LineSegment2D> Segments()
+        {
+            var segments = new List<LineSegment2D>();
+            for (var i = 0; i + 1 < Points.Count; i++)
+            {
+                if (IsArcBegin(i) && i + 2 < Points.Count)
+                {
+                    segments.Add(new ArcSegment2D(Points[i].ToPoint2D(), Points[i + 1].ToPoint2D(), Points[i + 2].ToPoint2D()));
+                    i++;
+                }
+                else
+                {
+                    segments.Add(new LineSegment2D(Points[i].ToPoint2D(), Points[i + 1].ToPoint2D()));
+                }
+            }
+            return segments;
+        }
+
+        private bool IsArcBegin(int index) => Points[index] is LinePoint point && point.Interpretation == Interpretations.ArcBegin;
+
+        /// <summary>This line with the other appended: where the other starts within the tolerance of this line's end, the two ends are one vertex (the other's).</summary>
+        public Line2D GetAppended(Line2D other, Tolerance tolerance)
+        {
+            var points = new List<Point>(Points);
+            if (points.Count > 0 && other.Points.Count > 0 && points[points.Count - 1].ToPoint2D().DistanceTo(other.Points[0].ToPoint2D()) <= tolerance.Distance)
+            {
+                points.RemoveAt(points.Count - 1);
+            }
+            points.AddRange(other.Points);
+            return new Line2D(points);
+        }
 
         /// <summary>
         /// This line joined with the others, each appended at the end it meets (turned round where
@@ -105,7 +145,15 @@ namespace Autodesk.Map.IM.PlaneGeometry
         }
 
         /// <summary>The line turned round.</summary>
-        public Line2D GetReversed() => new Line2D(Enumerable.Reverse(Points));
+        public Line2D GetReversed()
+        {
+            // Each arc now begins at its former end vertex.
+            var arcEnds = new HashSet<int>(Enumerable.Range(0, Points.Count).Where(i => IsArcBegin(i) && i + 2 < Points.Count).Select(i => i + 2));
+            return new Line2D(Enumerable.Range(0, Points.Count).Reverse().Select(i =>
+                arcEnds.Contains(i) ? new LinePoint(Points[i].X, Points[i].Y, Interpretations.ArcBegin)
+                : arcEnds.Contains(i + 1) ? new LinePoint(Points[i].X, Points[i].Y, Interpretations.ArcNext)
+                : new Point(Points[i].X, Points[i].Y)));
+        }
 
         /// <summary>
         /// The parallel line at that distance (positive to the left of the direction of the line,

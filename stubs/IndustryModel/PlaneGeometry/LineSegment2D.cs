@@ -1,4 +1,4 @@
-// Stand-in for the Industry Model's LineSegment2D: a straight segment of a plane line.
+// Stand-in for the Industry Model's LineSegment2D: a segment of a plane line (straight unless an arc's).
 namespace Autodesk.Map.IM.PlaneGeometry
 {
     public class LineSegment2D
@@ -12,5 +12,10 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public Point2D Start { get; }
 
         public Point2D End { get; }
+
+        public virtual SegmentType SegmentType => SegmentType.Straight;
+
+        /// <summary>The length along the segment.</summary>
+        public virtual double CalculateLength() => Start.DistanceTo(End);
     }
 }

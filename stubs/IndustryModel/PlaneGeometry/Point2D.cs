@@ -16,6 +16,8 @@ namespace Autodesk.Map.IM.PlaneGeometry
         /// <summary>The point that stands for none.</summary>
         public static Point2D Undefined => new Point2D(double.NaN, double.NaN);
 
+        public double DistanceTo(Point2D other) => System.Math.Sqrt((other.X - X) * (other.X - X) + (other.Y - Y) * (other.Y - Y));
+
         public bool IsUndefined => double.IsNaN(X) || double.IsNaN(Y);
     }
 }

@@ -19,7 +19,22 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public Polygon2D(Line2D outerRing)
             : this(Factory.CreatePolygon(outerRing.Points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray()))
         {
+            outerLine = outerRing;
         }
+
+        /// <summary>The rings as given (with their arcs), for a polygon made of lines.</summary>
+        private Line2D outerLine;
+
+        private readonly List<Line2D> innerLines = new List<Line2D>();
+
+        public void AddInnerRing(Line2D innerRing)
+        {
+            Nts = Factory.CreatePolygon(Nts.Shell, Nts.Holes.Concat(new[] { Factory.CreateLinearRing(innerRing.Points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray()) }).ToArray());
+            innerLines.Add(innerRing);
+        }
+
+        public Line2D GetInnerRing(int index) =>
+            outerLine != null ? innerLines[index] : new Line2D(Nts.Holes[index].Coordinates.Select(c => new Point(c.X, c.Y)));
 
         /// <summary>The polygon of the ring of segments (each segment's start, then the last one's end).</summary>
         public Polygon2D(IList<LineSegment2D> outerRing)
@@ -29,12 +44,18 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         internal Nts.Polygon Nts { get; private set; }
 
-        public Line2D OuterRing => new Line2D(Nts.Shell.Coordinates.Select(c => new Point(c.X, c.Y)));
+        public Line2D OuterRing => outerLine ?? new Line2D(Nts.Shell.Coordinates.Select(c => new Point(c.X, c.Y)));
 
         public int InnerRingCount => Nts.NumInteriorRings;
 
-        public void RemoveInnerRingAt(int index) =>
+        public void RemoveInnerRingAt(int index)
+        {
             Nts = Factory.CreatePolygon(Nts.Shell, Nts.Holes.Where((h, i) => i != index).ToArray());
+            if (index < innerLines.Count)
+            {
+                innerLines.RemoveAt(index);
+            }
+        }
 
         public BoundingBox<Polygon2D> CalculateBoundingBox()
         {

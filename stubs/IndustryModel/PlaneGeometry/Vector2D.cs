@@ -19,6 +19,9 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public double Y { get; private set; }
 
+        /// <summary>The angle of the vector (radians, counter-clockwise from the x axis).</summary>
+        public double Direction => System.Math.Atan2(Y, X);
+
         /// <summary>The unit vector in the direction of the angle (radians).</summary>
         public static Vector2D CreateNormalizedVector(double angle) => new Vector2D(System.Math.Cos(angle), System.Math.Sin(angle));
 

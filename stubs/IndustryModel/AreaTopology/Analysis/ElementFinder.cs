@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's ElementFinder: finds the elements of an area topology, by the tables
 // that link them (centroid mapping TCEN: FID_CENTROID, FID_TSUR; edges: EAREA, SAREA) or by the
-// geometries of its polygons (centroids inside them, lines on their borders).
+// geometries of its polygons (centroids inside them, lines on their borders); an edge row names its line by FID_EDGE.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
@@ -26,7 +26,9 @@ namespace Autodesk.Map.IM.AreaTopology.Analysis
             return result;
         }
 
-        public FeatureList LinesBordering(long surfaceFid) => topology.EdgeClass.GetFeatures($"EAREA = {surfaceFid} or SAREA = {surfaceFid}");
+        /// <summary>The lines of the edges on the surface's border (its islands' too: their edges carry the surface's FID negated).</summary>
+        public FeatureList LinesBordering(long surfaceFid) =>
+            topology.LineClass.GetFeatures($"FID IN (SELECT FID_EDGE FROM {topology.EdgeClass.Name} WHERE abs(EAREA) = {surfaceFid} or abs(SAREA) = {surfaceFid})");
 
         public ICollection<long> CentroidsFidsInside(ICollection<long> polygonFids)
         {

@@ -17,5 +17,7 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         MapDependend = 64,
         ActiveDocumentOnly = 128,
         Operation = 256,
+        AddToKeyboardTab = 512,
+        ExecuteAtStartup = 1024,
     }
 }

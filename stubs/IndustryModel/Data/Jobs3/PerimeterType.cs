@@ -9,6 +9,7 @@ namespace Autodesk.Map.IM.Data.Jobs3
         Exterior = 3,
         AnyInteract = 4,
         SelectArea = 5,
+        InputPerimeter = 6,
         DEFAULT = Calculation,
     }
 }

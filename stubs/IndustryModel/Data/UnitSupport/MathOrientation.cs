@@ -13,6 +13,10 @@ namespace Autodesk.Map.IM.Data.UnitSupport
         public double Value { get; }
 
         /// <summary>The opposite direction.</summary>
+        /// <summary>The orientation as the document gives it: clockwise from north, in its orientation unit.</summary>
+        public OrientationValue ToDocumentOrientation(TBConnection connection) =>
+            new OrientationValue(Conversion.ToAzimuth(Value, connection.GetUnit(MeasuringUnitType.Orientation), System.Math.PI / 2));
+
         public MathOrientation Reverse() => new MathOrientation(Value + System.Math.PI, false);
     }
 }

@@ -10,5 +10,7 @@ namespace Autodesk.Map.IM.Forms.Desktop
         Visible,
         FlyIn,
         FlyOut,
+        Shown,
+        Closed,
     }
 }

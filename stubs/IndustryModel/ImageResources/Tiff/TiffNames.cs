@@ -38,5 +38,6 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         MoVec, ODSettingsPath,
         EditFeatures,
         Cursor_Target,
+        MapSelectObjectMask,
     }
 }

@@ -5,5 +5,11 @@ namespace Autodesk.Map.IM.Forms.Report.PlugIn
     public abstract class Scripting
     {
         public Document Document { get; set; }
+
+        /// <summary>The document's connection.</summary>
+        public Data.TBConnection Connection => Document?.Connection;
+
+        /// <summary>The record the report (its section) is bound to; the report engine sets it.</summary>
+        public ReportRecord ParentRecord { get; set; }
     }
 }

@@ -11,6 +11,13 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             Feature = feature;
         }
 
+        /// <summary>A feature's node shown with the image of that name.</summary>
+        public FeatureNodeInformation(Feature feature, string imageName)
+            : base($"{feature.FeatureClass.Caption} FID: {feature.FID}", imageName)
+        {
+            Feature = feature;
+        }
+
         public Feature Feature { get; }
 
         public override object Key => Feature.FID;

@@ -17,6 +17,11 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller
             this.control = control;
         }
 
+        public UniversalController(Document document, FeatureExplorerUserControl control)
+            : this(document, control, null)
+        {
+        }
+
         private readonly FeatureExplorerUserControl control;
 
         /// <summary>Shows the nodes anew in the control.</summary>
