@@ -40,7 +40,9 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
                     var id = reader.GetInt64(0);
                     var name = reader.GetString(1);
                     var type = reader.IsDBNull(2) ? string.Empty : reader.GetString(2);
+                    // An area topology's classes: centroid, centroid mapping, edge, line, then its surface and island classes where named.
                     list.Add(type == "AREA" ? new AreaTopology(id, name, classes.ElementAtOrDefault(0), classes.ElementAtOrDefault(1), classes.ElementAtOrDefault(2), classes.ElementAtOrDefault(3))
+                        { PolygonClass = classes.ElementAtOrDefault(4), IslandClass = classes.ElementAtOrDefault(5) }
                         : type == "LOGICAL" ? new LogicalTopology(id, name, classes) : new Topology(id, name));
                 }
             }

@@ -1,0 +1,114 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer;
+using BELDERIX.IM.CH.LandCH.AdditionalVertexPoint;
+using Belderix.Host;
+using Xunit;
+
+namespace BELDERIX.IM.CH.LandCH.Tests
+{
+    /// <summary>
+    /// The vertices of area topology surfaces (report plug-in, additional vertex point check as batch
+    /// client and fly-in) on a real estate topology: surface 100 (square, one of its lines has a vertex
+    /// the surface lacks) and surface 110 (an arc and a straight line).
+    /// </summary>
+    public class SurfaceGeometryTests : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+
+        public SurfaceGeometryTests()
+        {
+            session = new HostSession(output);
+            session.Start(null);
+            session.LoadAssemblies(new[] { typeof(DocumentFlyInAdditionalVertexPoint).Assembly.Location });
+            Sql(@"CREATE TABLE TB_JOB (ID INTEGER PRIMARY KEY, NAME TEXT, COMMENTARY TEXT); INSERT INTO TB_JOB VALUES (1, 'Live', NULL);
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER PRIMARY KEY, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  INSERT INTO TB_TOPOLOGY VALUES (1, 'LM_REAL_ESTATE', 'AREA', 'LM_OW_REAL_ESTATE,LM_REAL_ESTATE_TCEN,LM_REAL_ESTATE_TEDG,LM_OW_REAL_ESTATE_L,LM_REAL_ESTATE_TSUR,LM_REAL_ESTATE_TISL');
+                  CREATE TABLE LM_OW_PROP_CATEGORY_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT, SHORT_VALUE TEXT);
+                  INSERT INTO LM_OW_PROP_CATEGORY_TBD VALUES (1, 'Liegenschaft', 'R'), (2, 'Baurecht', 'B');
+                  CREATE TABLE LM_OW_PROPERTY (FID INTEGER PRIMARY KEY, PROPERTY_NUMBER TEXT, ID_PROPERTY_TYPE INTEGER);
+                  INSERT INTO LM_OW_PROPERTY VALUES (10, '1001', 1), (11, '1002', 1);
+                  CREATE TABLE LM_OW_REAL_ESTATE (FID INTEGER PRIMARY KEY, FID_OW_PROPERTY INTEGER, GEOM POINT);
+                  INSERT INTO LM_OW_REAL_ESTATE VALUES (20, 10, 'POINT (5 5)'), (21, 11, 'POINT (25 2)');
+                  CREATE TABLE LM_REAL_ESTATE_TCEN (FID INTEGER PRIMARY KEY, FID_CENTROID INTEGER, FID_TSUR INTEGER);
+                  INSERT INTO LM_REAL_ESTATE_TCEN VALUES (30, 20, 100), (31, 21, 110);
+                  CREATE TABLE LM_REAL_ESTATE_TSUR (FID INTEGER PRIMARY KEY, GEOM POLYGON);
+                  INSERT INTO LM_REAL_ESTATE_TSUR VALUES (100, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))'),
+                      (110, 'CURVEPOLYGON (COMPOUNDCURVE (CIRCULARSTRING (20 0, 25 5, 30 0), (30 0, 20 0)))');
+                  CREATE TABLE LM_REAL_ESTATE_TISL (FID INTEGER PRIMARY KEY);
+                  CREATE TABLE LM_OW_REAL_ESTATE_L (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  INSERT INTO LM_OW_REAL_ESTATE_L VALUES (201, 'LINESTRING (0 0, 5 0, 10 0, 10 10)'), (202, 'LINESTRING (10 10, 0 10, 0 0)'),
+                      (211, 'COMPOUNDCURVE (CIRCULARSTRING (20 0, 25 5, 30 0), (30 0, 20 0))');
+                  CREATE TABLE LM_REAL_ESTATE_TEDG (FID INTEGER PRIMARY KEY, FID_EDGE INTEGER, EAREA INTEGER, SAREA INTEGER, ECONN INTEGER, SCONN INTEGER, FID_TISL INTEGER);
+                  INSERT INTO LM_REAL_ESTATE_TEDG VALUES (301, 201, 100, 0, 202, 0, NULL), (302, 202, 100, 0, 201, 0, NULL), (311, 211, 110, 0, 211, 0, NULL);
+                  CREATE TABLE LM_AD_GEOMETRY_DEF (FID INTEGER PRIMARY KEY, FID_TSUR INTEGER, FID_GEOM INTEGER);
+                  INSERT INTO LM_AD_GEOMETRY_DEF VALUES (40, 110, 100);");
+        }
+
+        public void Dispose() => session.Stop();
+
+        private void Sql(string sql)
+        {
+            using (var command = session.Document.Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void TheReportListsTheArcOfATopologySurfaceAndTheRingOfAGeometry()
+        {
+            var arcSurface = (DataTable)session.CallReportPlugInForRecord(new[] { "LM_AD_GEOMETRY_DEF", "40", "GeometryDefinitionReportPlugIn", "GetAreaTopoSurfaceVertices" });
+            var geometry = (DataTable)session.CallReportPlugInForRecord(new[] { "LM_AD_GEOMETRY_DEF", "40", "GeometryDefinitionReportPlugIn", "GetVertices" });
+
+            // Arc (20 0) over (25 5) to (30 0): clockwise, radius 5, camber 2.5, chord due east (90 degrees).
+            Assert.Equal(3, arcSurface.Rows.Count);
+            var arc = arcSurface.Rows[0];
+            Assert.Equal(new[] { 0.0, 20.0, 90.0, 10.0, 5.0, 2.5 }, arc.ItemArray.Take(6).Select(v => Math.Round((double)v, 6)).ToArray());
+            Assert.Equal(1, arc["VertInt"]);
+            Assert.Equal(270.0, (double)arcSurface.Rows[1]["Azimuth"], 6);
+            Assert.Equal(2, arcSurface.Rows[2]["VertInt"]);
+            Assert.Equal(5, geometry.Rows.Count);
+            Assert.Equal(10.0, geometry.Rows[1]["Easting"]);
+        }
+
+        [Fact]
+        public void TheBatchCheckLogsTheVertexThatOnlyTheTopologyOfASurfaceHas()
+        {
+            var logFile = Path.GetTempFileName();
+
+            Assert.True(session.Execute($"BATCH BatchCheckAdditionalVertexPoint LogFile={logFile} CheckFeatureClassNames=LM_REAL_ESTATE_TSUR"));
+
+            var log = File.ReadAllText(logFile);
+            File.Delete(logFile);
+            // Surface 100 has the additional vertex; 110 none (the check logs that too, as an error).
+            Assert.Single(log.Split('\n').Where(l => l.Contains("Additional Vertice Found Error")));
+            Assert.Single(log.Split('\n').Where(l => l.Contains("No Additional Vertice Found")));
+        }
+
+        [Fact]
+        public void TheFlyInMarksThePropertyWhoseSurfaceHasAnAdditionalVertex()
+        {
+            var flyIn = new DocumentFlyInAdditionalVertexPoint { Document = session.Document };
+            session.AttachFlyIn(flyIn);
+            var controls = flyIn.Controls.Find("SearchTextBox", true);
+            var tree = (FeatureExplorerUserControl)flyIn.Controls.Find("ResultTreeView", true).Single();
+
+            controls[0].Text = "1001";
+            session.ShowFlyIn(new[] { "DocumentFlyInAdditionalVertexPoint", "SearchButton" });
+            var found = tree.Controller.Nodes.Single();
+            controls[0].Text = "1002";
+            session.ShowFlyIn(new[] { "DocumentFlyInAdditionalVertexPoint", "SearchButton" });
+            var clean = tree.Controller.Nodes.Single();
+
+            Assert.Equal("Error", ((Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation)found).ImageName);
+            Assert.Equal("Success", ((Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation)clean).ImageName);
+        }
+    }
+}
