@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms.UserControls.FeatureExplorer;
 using BELDERIX.IM.CH.LandCH.AdditionalVertexPoint;
+using BELDERIX.IM.CH.LandCH.AdjoiningPropertyCheck;
 using Belderix.Host;
 using Xunit;
 
@@ -37,8 +38,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
                   INSERT INTO LM_OW_REAL_ESTATE VALUES (20, 10, 'POINT (5 5)'), (21, 11, 'POINT (25 2)');
                   CREATE TABLE LM_REAL_ESTATE_TCEN (FID INTEGER PRIMARY KEY, FID_CENTROID INTEGER, FID_TSUR INTEGER);
                   INSERT INTO LM_REAL_ESTATE_TCEN VALUES (30, 20, 100), (31, 21, 110);
-                  CREATE TABLE LM_REAL_ESTATE_TSUR (FID INTEGER PRIMARY KEY, GEOM POLYGON);
-                  INSERT INTO LM_REAL_ESTATE_TSUR VALUES (100, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))'),
+                  CREATE TABLE LM_REAL_ESTATE_TSUR (FID INTEGER PRIMARY KEY, GEOM POLYGON, AREA REAL, AREA_NOMINAL INTEGER, JOB_VERSION INTEGER);
+                  INSERT INTO LM_REAL_ESTATE_TSUR (FID, GEOM) VALUES (100, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))'),
                       (110, 'CURVEPOLYGON (COMPOUNDCURVE (CIRCULARSTRING (20 0, 25 5, 30 0), (30 0, 20 0)))');
                   CREATE TABLE LM_REAL_ESTATE_TISL (FID INTEGER PRIMARY KEY);
                   CREATE TABLE LM_OW_REAL_ESTATE_L (FID INTEGER PRIMARY KEY, GEOM LINE);
@@ -90,6 +91,36 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             // Surface 100 has the additional vertex; 110 none (the check logs that too, as an error).
             Assert.Single(log.Split('\n').Where(l => l.Contains("Additional Vertice Found Error")));
             Assert.Single(log.Split('\n').Where(l => l.Contains("No Additional Vertice Found")));
+        }
+
+        [Fact]
+        public void TheAdjoiningPropertyCheckComparesTheSurfacesTheSelectedMutationChangedBesideItsPerimeter()
+        {
+            // Mutation 3 (ownership pending) has the perimeter of surface 100 and wrote surface 120 beside it (version 7, replacing 5).
+            Sql(@"INSERT INTO TB_JOB VALUES (3, 'Mutation 3', NULL);
+                  CREATE TABLE TB_TOPIC (ID INTEGER PRIMARY KEY, NAME TEXT, CAPTION TEXT); INSERT INTO TB_TOPIC VALUES (1, 'LM_OWNERSHIP', 'Ownership');
+                  CREATE TABLE TB_JOB_STATE (ID INTEGER PRIMARY KEY, NAME TEXT, DELETE_STATE INTEGER, FINAL_STATE INTEGER); INSERT INTO TB_JOB_STATE VALUES (2, 'Pending', 0, 0);
+                  CREATE TABLE TB_JOB_TOPIC (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, TOPIC_ID INTEGER); INSERT INTO TB_JOB_TOPIC VALUES (31, 3, 1);
+                  CREATE TABLE TB_JOB_TOPIC_STATE (JOB_TOPIC_ID INTEGER, JOB_STATE_ID INTEGER); INSERT INTO TB_JOB_TOPIC_STATE VALUES (31, 2);
+                  CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, PERIMETER_TYPE INTEGER, GEOM POLYGON);
+                  INSERT INTO TB_JOB_PERIMETER VALUES (1, 3, 6, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))');
+                  INSERT INTO LM_REAL_ESTATE_TSUR VALUES (120, 'POLYGON ((10 0, 20 0, 20 10, 10 10, 10 0))', 100.0, 100, 7);
+                  CREATE TABLE TB_JOB_VERSION (JOB_VERSION INTEGER, JOB_OLD_VERSION INTEGER, JOB_ID INTEGER); INSERT INTO TB_JOB_VERSION VALUES (7, 5, 3);
+                  DELETE FROM LM_REAL_ESTATE_TSUR WHERE FID = 110; -- the stand-in's spatial queries read no curves");
+            var flyIn = new DocumentFlyInAdjoiningPropertyCheck { Document = session.Document };
+            session.AttachFlyIn(flyIn);
+            var tree = (FeatureExplorerUserControl)flyIn.Controls.Find("ResultTreeView", true).Single();
+            var connection = session.Document.Connection;
+
+            session.ShowFlyIn(new[] { "DocumentFlyInAdjoiningPropertyCheck", "SearchButton", "OK" });
+            var live = tree.Controller.Nodes.Single().Text;
+            connection.Jobs.SetSelectedJob(3);
+            session.ShowFlyIn(new[] { "DocumentFlyInAdjoiningPropertyCheck", "SearchButton" });
+
+            Assert.Contains("Job No Valid Job Selected", output.ToString());
+            Assert.Equal("Document Fly In Adjoining Property Check No Search", live);
+            // The stand-in keeps one state of each feature, so the surface before the mutation is the one after it.
+            Assert.Equal("Document Fly In Adjoining Property Check No Surface Diff", tree.Controller.Nodes.Single().Text);
         }
 
         [Fact]
