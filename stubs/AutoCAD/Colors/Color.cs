@@ -33,12 +33,16 @@ namespace Autodesk.AutoCAD.Colors
         /// <summary>A true colour (ColorMethod ByColor).</summary>
         public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, 0) { Red = red, Green = green, Blue = blue };
 
+        /// <summary>Stands before the WPF overload: Mono resolves a call by the first overload that matches, and
+        /// the WPF one cannot be read under Mono.</summary>
+        public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
+
         public static Color FromColor(System.Windows.Media.Color color) => FromRgb(color.R, color.G, color.B);
 
-        /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256.</summary>
+        /// <summary>A colour of that method and index; AutoCAD colour indexes run from 0 to 256 (257 for the colour None).</summary>
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
         {
-            if (colorIndex < 0 || colorIndex > 256)
+            if (colorIndex < 0 || colorIndex > (colorMethod == ColorMethod.None ? 257 : 256))
             {
                 throw new System.ArgumentOutOfRangeException(nameof(colorIndex), colorIndex, "A colour index runs from 0 to 256.");
             }

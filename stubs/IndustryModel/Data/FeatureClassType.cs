@@ -69,5 +69,10 @@ namespace Autodesk.Map.IM.Data
         POINT = Point,
         LINE = Line,
         POLYGON = Polygon,
+        NoGeometry = Attribute,
+        Network = 700,
+        LINESTRING = Line,
+        SURFACE = Surface,
+        COMPOUNDSURFACE = CompoundSurface,
     }
 }
