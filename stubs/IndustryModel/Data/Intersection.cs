@@ -56,5 +56,15 @@ namespace Autodesk.Map.IM.Data
         public string SecondaryFeatureClassName { get; set; }
 
         public string FeatureClassCaption { get; }
+
+        /// <summary>The jobs whose versions of the primary and secondary features are intersected.</summary>
+        public long PrimJobID { get; set; }
+
+        public long SecJobID { get; set; }
+
+        /// <summary>When set, the next calculation intersects only these primary (secondary) features.</summary>
+        public FeatureList PrimFeatures { get; set; }
+
+        public FeatureList SecFeatures { get; set; }
     }
 }

@@ -61,6 +61,8 @@ namespace Autodesk.Map.IM.Forms.Report
             $"<html><head><meta charset=\"utf-8\"><title>{System.Net.WebUtility.HtmlEncode(Name)}</title></head><body>" +
             string.Join(string.Empty, lines.ConvertAll(l => $"<p>{System.Net.WebUtility.HtmlEncode(l)}</p>")) + "</body></html>"));
 
+        public void SavePdf(string fileName) => SavePdf(fileName, false);
+
         /// <summary>A one-page PDF (Helvetica, one line of text per report line).</summary>
         public void SavePdf(string fileName, bool open) => Save(fileName, lines =>
         {

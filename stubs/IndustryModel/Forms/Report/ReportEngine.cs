@@ -27,7 +27,7 @@ namespace Autodesk.Map.IM.Forms.Report
             {
                 while (reader.Read())
                 {
-                    reports.Add(new Report { ID = Convert.ToInt64(reader[0]), Name = reader[1] as string });
+                    reports.Add(new Report { ID = Convert.ToInt64(reader[0]), Name = reader[1] as string, Connection = connection });
                 }
             }
             return reports;

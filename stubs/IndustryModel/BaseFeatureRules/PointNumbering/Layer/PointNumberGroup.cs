@@ -3,6 +3,8 @@ namespace Autodesk.Map.IM.BaseFeatureRules.PointNumbering.Layer
 {
     public class PointNumberGroup
     {
+        public long ID { get; set; }
+
         public string Name { get; set; }
 
         public string GenericField { get; set; }

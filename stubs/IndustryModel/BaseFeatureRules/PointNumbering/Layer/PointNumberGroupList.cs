@@ -6,5 +6,7 @@ namespace Autodesk.Map.IM.BaseFeatureRules.PointNumbering.Layer
 
     public class PointNumberGroupList : List<PointNumberGroup>
     {
+        /// <summary>The feature classes each group numbers.</summary>
+        public PointNumberGroupToFeatureClassList PointNumberGroupToFeatureClassList { get; } = new PointNumberGroupToFeatureClassList();
     }
 }

@@ -40,9 +40,15 @@ namespace Autodesk.Map.IM.Data.DAL.Queries
 
         public static new Condition Equals(Attribute attribute, object other) => new Condition(value => Same(value(attribute), other));
 
+        public static Condition Equals(QField field, object other) => new Condition(value => Same(value(field.Attribute), other));
+
         /// <summary>The field's value is one of the values; Split parts the values into lists the database takes.</summary>
         public static Condition In(QField field, IEnumerable values) =>
             new Condition(value => values.Cast<object>().Any(v => Same(value(field.Attribute), v))) { inField = field, inValues = values.Cast<object>().ToList() };
+
+        /// <summary>The field's geometry lies inside the other's (no point of it outside).</summary>
+        public static Condition Inside(QField geometry, QField other) =>
+            new Condition(value => Read(value(geometry.Attribute)) is NtsGeometry g && Read(value(other.Attribute)) is NtsGeometry o && o.Covers(g));
 
         /// <summary>The two geometries interact (touch, cross or overlap).</summary>
         public static Condition AnyInteract(QField geometry, QField other) =>
