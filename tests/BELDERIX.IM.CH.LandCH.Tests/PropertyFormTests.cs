@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Autodesk.Map.IM.BaseFeatureRules.PointNumbering.Layer;
 using Autodesk.Map.IM.Data;
 using BELDERIX.IM.CH.LandCH.DialogPlugIns;
 using BELDERIX.IM.CH.LandCH.Info;
@@ -95,9 +96,39 @@ INSERT INTO TB_RPT_CONTROL VALUES (1, 1, 'Grundstueck {Parameter.filter}', 0, 0,
             Connection.Intersections[0].PrimJobID = Connection.Intersections[0].SecJobID = 1;
 
             Assert.True(session.Execute("FORM LM_OW_PROPERTY 10 $execInters"));
-            System.Console.WriteLine(output);
 
             Assert.Equal(new[] { "30/60/100", "31/61/1" }, Rows("LM_IS_TSUR_LC"));
+        }
+        [Fact]
+        public void TheReportMenuSavesThePdfOfTheFilteredPropertyUnderItsNumber()
+        {
+            var folder = "pdf049-" + System.Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Assert.True(session.Execute($"FORM LM_OW_PROPERTY 10 \"Property Menu Title Report/Property Menu Title Report Pdf Prop Live\" {folder}"));
+
+                var pdf = File.ReadAllText(Path.Combine(folder, "123.pdf"));
+                Assert.StartsWith("%PDF", pdf);
+                Assert.Contains("(Grundstueck FID=10) Tj", pdf);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void TheBoundaryPointButtonShowsTheHighestPointNumberOfEachPointGroup()
+        {
+            // The button's click handler names WPF's MessageBox, which does not load under Mono: the
+            // test makes the click's call.
+            new BoundaryPointInfoController(session.Document, PointNumberLayer.GetInstance(Connection), Connection.PointNumberGroups).ShowInfoDialog();
+
+            var form = Application.OpenForms.OfType<InfoForm>().Single();
+            var rows = form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => $"{i.Group.Name}: {i.SubItems[0].Text} {i.SubItems[1].Text}").ToArray();
+            form.Close();
+            Assert.Equal(new[] { "Grenzpunkte: LM_OW_BOUNDARYPOINT 120120", "Fixpunkte: LM_CP_PCP 120980" }, rows);
         }
     }
 }
