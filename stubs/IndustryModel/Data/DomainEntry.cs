@@ -38,6 +38,9 @@ namespace Autodesk.Map.IM.Data
 
         public string ShortValue { get; set; }
 
+        /// <summary>The entry as lists show it: its value.</summary>
+        public override string ToString() => Value;
+
         /// <summary>Writes the changed value, short value and active flag to the domain table.</summary>
         public void Update() => domain.Update(this);
     }
