@@ -79,8 +79,10 @@ namespace Belderix.Host
                 {
                     var path = clicks[i].Split('/');
                     var top = menu.MenuItems.OfType<MenuItem>().Any(m => m.Text == path[0]) ? menu : contextMenu;
-                    var item = path.Aggregate((MenuItem)null, (parent, text) =>
-                        (parent?.MenuItems ?? top.MenuItems).OfType<MenuItem>().FirstOrDefault(m => m.Text == text) ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}."));
+                    // Two plug-ins may each add a menu of the same text: the item is the one the path leads to.
+                    var item = path.Aggregate(new[] { (MenuItem)null }.AsEnumerable(), (parents, text) =>
+                        parents.SelectMany(parent => (parent?.MenuItems ?? top.MenuItems).OfType<MenuItem>().Where(m => m.Text == text)).ToList())
+                        .FirstOrDefault() ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}.");
                     RunWithAnswers(answers, item.PerformClick);
                 }
             }

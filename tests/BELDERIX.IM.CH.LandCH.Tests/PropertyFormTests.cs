@@ -147,5 +147,14 @@ INSERT INTO TB_RPT_CONTROL VALUES (1, 1, 'Grundstueck {Parameter.filter}', 0, 0,
             form.Close();
             Assert.Equal(new[] { "Liegenschaft: BE0200000351 - BE (5) 124", "Baurecht: BE0200000351 - BE (5) 125" }, rows);
         }
+        [Fact]
+        public void TheGeometryFilterShowsThePropertiesWhoseRealEstatesLieInTheJobsPerimeter()
+        {
+            session.Execute("JOB 3");
+
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10,11,12 \"Property Menu Title Filter/Property Menu Title Filter With Geometry\""));
+
+            Assert.Equal(new long[] { 10 }, session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]).Record.Fids);
+        }
     }
 }
