@@ -8,8 +8,9 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// INTERSECTION NAME PRIMARY SECONDARY RESULT: defines the document's intersection of that name
-        /// (one of that name is replaced): the primary and secondary classes and the result class.
+        /// INTERSECTION NAME PRIMARY SECONDARY RESULT [PRIMJOB SECJOB]: defines the document's intersection of that name
+        /// (one of that name is replaced): the primary and secondary classes and the result class, and the jobs
+        /// whose data it intersects.
         /// </summary>
         [HostAction("INTERSECTION")]
         public void DefineIntersection(IList<string> words)
@@ -21,6 +22,8 @@ namespace Belderix.Host
                 PrimaryFeatureClassName = words[1],
                 SecondaryFeatureClassName = words[2],
                 IntersectionFeatureClassName = words[3],
+                PrimJobID = words.Count > 5 ? ParseFid(words[4]) : 0,
+                SecJobID = words.Count > 5 ? ParseFid(words[5]) : 0,
             });
             output.WriteLine($"Intersection {words[0]}: {words[1]} / {words[2]} -> {words[3]}");
         }

@@ -99,8 +99,7 @@ INSERT INTO TB_RPT_CONTROL VALUES (1, 1, 'Grundstueck {Parameter.filter}', 0, 0,
         [Fact]
         public void TheIntersectionButtonIntersectsOnlyTheParcelsOfTheProperty()
         {
-            session.Execute("INTERSECTION TSUR_LC LM_REAL_ESTATE_TSUR LM_LC_SURFACE LM_IS_TSUR_LC");
-            Connection.Intersections[0].PrimJobID = Connection.Intersections[0].SecJobID = 1;
+            session.Execute("INTERSECTION TSUR_LC LM_REAL_ESTATE_TSUR LM_LC_SURFACE LM_IS_TSUR_LC 1 1");
 
             Assert.True(session.Execute("FORM LM_OW_PROPERTY 10 $execInters"));
 
