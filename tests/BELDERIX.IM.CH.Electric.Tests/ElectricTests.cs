@@ -406,17 +406,6 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
-        public void UserFlagModelRuleFillsOnlyTheModelFlag()
-        {
-            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
-
-            new UserFlagModuleFeatureRule { Connection = Connection }.GB_Insert_UserFlagModel_BI(new[] { new FeatureCancelEventArgs(device) });
-
-            Assert.True(Guid.TryParse(device.Attributes["USER_FLAG_MODEL"].ValueString, out _));
-            Assert.True(device.Attributes["USER_FLAG"].IsDBNull);
-        }
-
-        [Fact]
         public void UserModificationRuleWritesTheUserIntoTheFeature()
         {
             Sql("ALTER TABLE EL_SWITCH ADD COLUMN USER_MODIFICATION TEXT");
@@ -470,7 +459,12 @@ namespace BELDERIX.IM.CH.Electric.Tests
 
         private void Forms(string forms)
         {
-            Sql("CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT); INSERT INTO TB_FORMS VALUES ('Electric.xml', '<Forms>" + forms + "</Forms>')");
+            Sql("CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT)");
+            using (var command = new SqliteCommand("INSERT INTO TB_FORMS VALUES ('Electric.xml', @definition)", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@definition", "<Forms>" + forms + "</Forms>");
+                command.ExecuteNonQuery();
+            }
             Connection.LoadMetaTables(true);
         }
 

@@ -61,7 +61,8 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                   UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 207;
                   INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (221, 'LINESTRING (0 0, 30 40)', 201);");
             // The geometries name the class of their attribute feature.
-            Sql($"UPDATE WW_POINT SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID}; UPDATE WW_LINE SET F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PI_SECTION"].ID}");
+            Sql("UPDATE WW_POINT SET F_CLASS_ID_ATTR = @id", Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID);
+            Sql("UPDATE WW_LINE SET F_CLASS_ID_ATTR = @id", Connection.FeatureClasses["WW_PI_SECTION"].ID);
         }
 
         private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
@@ -193,11 +194,15 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE_DETAIL_CA WHERE FID_PARENT = 801"));
         }
 
-        private void Sql(string sql)
+        private void Sql(string sql, object id = null)
         {
             using (var command = Connection.Database.CreateCommand())
             {
                 command.CommandText = sql;
+                if (id != null)
+                {
+                    command.Parameters.AddWithValue("@id", id);
+                }
                 command.ExecuteNonQuery();
             }
         }

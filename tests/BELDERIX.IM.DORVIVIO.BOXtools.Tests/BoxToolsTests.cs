@@ -225,13 +225,17 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
               ('11111111-0000-0000-0000-00000000000b', 'DISPLAYMODEL', 'REPOSITORYPATH', '/srv/repo'), ('11111111-0000-0000-0000-00000000000b', 'COGOOPTIONS', 'PRECISION', '0.01');";
 
         /// <summary>The application's system database, made by the SQL and signed in.</summary>
-        private Autodesk.Map.IM.Data.Sys.SysConnection OpenSystemDatabase(string sysFile, string sql)
+        private Autodesk.Map.IM.Data.Sys.SysConnection OpenSystemDatabase(string sysFile, string sql, string projectFile = null)
         {
             using (var sys = new SqliteConnection("Data Source=" + sysFile))
             using (var command = sys.CreateCommand())
             {
                 sys.Open();
                 command.CommandText = sql;
+                if (projectFile != null)
+                {
+                    command.Parameters.AddWithValue("@projectFile", projectFile);
+                }
                 command.ExecuteNonQuery();
             }
             var sysConnection = new Autodesk.Map.IM.Data.Sys.SysConnection(new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = sysFile });
@@ -351,12 +355,12 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                 File.WriteAllText(Path.Combine(folder, "report.xml"), "<Report><TB_RPT_REPORT><NAME>Leitungen</NAME></TB_RPT_REPORT><TB_RPT_CONTROL><CONTENT>Titel</CONTENT><LEFT>0</LEFT><TOP>0</TOP><WIDTH>100</WIDTH><HEIGHT>20</HEIGHT></TB_RPT_CONTROL></Report>");
                 File.WriteAllText(Path.Combine(folder, "forms.xml"), "<Topobase><TB_GN_DIALOG><ID>7</ID><NAME>WA_VALVE</NAME></TB_GN_DIALOG></Topobase>");
                 File.WriteAllText(Path.Combine(folder, "checks.xml"), "<DataChecks><DataCheck ID=\"6\" Name=\"Ohne\" ParentDataCheckID=\"5\" DataCheckSqlStatement=\"SELECT 1\" /><DataCheck ID=\"5\" Name=\"Gruppe\" /></DataChecks>");
-                var sysConnection = OpenSystemDatabase(sysFile, $@"CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                var sysConnection = OpenSystemDatabase(sysFile, @"CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
                     CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
                     CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);
                     INSERT INTO TB_WORKSPACE VALUES ('33333333-0000-0000-0000-000000000001', 'Gemeinde');
-                    INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', '{projectFile}');
-                    INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');");
+                    INSERT INTO TB_DOCUMENTS VALUES ('44444444-0000-0000-0000-000000000001', 'WA_DOC', @projectFile);
+                    INSERT INTO TB_WORKSPACE_DOCUMENT VALUES ('33333333-0000-0000-0000-000000000001', '44444444-0000-0000-0000-000000000001');", projectFile);
                 using (var page = new MultiConfigImportAdminPage { Application = session.Application })
                 {
                     session.UseApplicationOptionPage(page, new[] { "ButtonSelectAll" });

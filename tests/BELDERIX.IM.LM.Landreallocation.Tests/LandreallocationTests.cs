@@ -144,7 +144,7 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         public void ImportPageLoadsNothingWithoutChoicesOrFromADocumentWithoutTheAvTables()
         {
             GiveTheAvDocument();
-            Rows($"INSERT INTO TB_DOCUMENTS VALUES ('GM2', '{file}')");
+            AddDocument("GM2", file);
 
             session.Execute(ImportPage + "LoadDataButton");
             session.Execute(ImportPage + "SelectDocumentComboBox=GM2 SelectNbIdentComboBox=TG0001 LoadDataButton");
@@ -170,8 +170,18 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         private void GiveTheAvDocument()
         {
             RunScript(avFile, "Av.sql");
-            Rows(new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Import.sql")).ReadToEnd()
-                + $"INSERT INTO TB_DOCUMENTS VALUES ('AV', '{avFile}');");
+            Rows(new StreamReader(typeof(LandreallocationTests).Assembly.GetManifestResourceStream("Import.sql")).ReadToEnd());
+            AddDocument("AV", avFile);
+        }
+
+        private void AddDocument(string name, string fileName)
+        {
+            using (var command = new SqliteCommand("INSERT INTO TB_DOCUMENTS VALUES (@name, @file)", session.Document.Connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", name);
+                command.Parameters.AddWithValue("@file", fileName);
+                command.ExecuteNonQuery();
+            }
         }
 
         private static void RunScript(string database, string script)

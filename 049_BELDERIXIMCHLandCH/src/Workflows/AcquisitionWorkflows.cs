@@ -47,8 +47,8 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void CreateProperty()
         {
-            // Every workflow passes itself as the retry delegate, so it can be started again once
-            // a new project has been created.
+            // Every workflow passes itself, so the location check reads its own attribute; none
+            // starts in a maintenance job.
             if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(CreateProperty)))
             {
                 // The start conditions gate every workflow here; when they fail, nothing is built
@@ -183,7 +183,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             1L, ParentWorkflowName = WorkflowNameParentNode, IsSystem = true)]
         public void AddBuildingElement()
         {
-            // Like the create workflows, it requires a new project to be created before running.
+            // Like the create workflows, it does not start in a maintenance job.
             if (CheckWorkflowStartConditions(true, maintenanceJobForbidden: true, workflowMethod: new GenericDelegate(AddBuildingElement)))
             {
                 AddBuildingElement addBuildingElement = new AddBuildingElement(WorkflowSupport);

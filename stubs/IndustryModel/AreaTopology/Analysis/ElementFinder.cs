@@ -43,7 +43,7 @@ namespace Autodesk.Map.IM.AreaTopology.Analysis
         /// <summary>The polygon the centroid lies in (by the centroid mapping), or null.</summary>
         public Feature PolygonContaining(long centroidFid)
         {
-            var mapping = topology.CentroidMappingClass.GetFeatures($"FID_CENTROID = {centroidFid}").FirstOrDefault();
+            var mapping = topology.CentroidMappingClass.Select("FID_CENTROID = @fid", new Dictionary<string, object> { ["@fid"] = centroidFid }).FirstOrDefault();
             return mapping == null ? null : topology.PolygonClass.GetFeature(mapping.Attributes["FID_TSUR"].ValueLong);
         }
 
