@@ -428,7 +428,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
             // Images are loaded again on each theme change so that they match the light or dark
             // theme.
             searchButton.Image = AcMapTifImage.LoadFromResourceThemeAware(ImageFactory.GetResourceManager(), ImageNames.Search.ToString(), null, true);
-            chooseInMapButton.Image = TiffFactory.GetImage(TiffNames.MoveTo, true, true);
+            chooseInMapButton.Image = TiffFactory.GetImage(TiffNames.BELDERIX_CHOOSE, true, true);
 
             searchButton.SetThemeColor();
             chooseInMapButton.SetThemeColor();

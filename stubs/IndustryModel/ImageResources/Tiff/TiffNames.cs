@@ -38,6 +38,7 @@ namespace Autodesk.Map.IM.ImageResources.Tiff
         MoVec, ODSettingsPath,
         EditFeatures,
         Cursor_Target,
+        BELDERIX_CHOOSE,
         MapSelectObjectMask,
     }
 }
