@@ -82,8 +82,8 @@ namespace Autodesk.Map.IM.Data.Sys
         /// <summary>Whether the signed-in user is the installation's system user (TBSYS), or the signed-in user (else the machine's) is an administrator of it.</summary>
         public bool IsTopobaseSystemUser => string.Equals(selectedUser, "TBSYS", StringComparison.OrdinalIgnoreCase) || Users[selectedUser ?? Environment.UserName]?.IsAdmin == true;
 
-        /// <summary>The signed-in user; null until one is selected.</summary>
-        public User SelectedUser => selectedUser == null ? null : new User(Guid.Empty, selectedUser);
+        /// <summary>The signed-in user (with the user groups the document lists for that user); null until one is selected.</summary>
+        public User SelectedUser => selectedUser == null ? null : new User(selectedUser, documentsDatabase);
 
         public void LoadMetaTables()
         {

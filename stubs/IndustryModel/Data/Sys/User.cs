@@ -35,6 +35,34 @@ namespace Autodesk.Map.IM.Data.Sys
             }
         }
 
+        /// <summary>The signed-in user of a system connection, with the groups the document's database lists for that user.</summary>
+        internal User(string name, SqliteConnection database)
+            : this(Guid.Empty, name)
+        {
+            if (database == null)
+            {
+                return;
+            }
+            using (var tables = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE name IN ('TB_USER_GROUP', 'TB_USER_GROUP_USER')", database))
+            {
+                if ((long)tables.ExecuteScalar() < 2)
+                {
+                    return;
+                }
+            }
+            using (var command = new SqliteCommand("SELECT g.ID, g.NAME FROM TB_USER_GROUP g JOIN TB_USER_GROUP_USER u ON u.USER_GROUP_ID = g.ID WHERE u.USER_NAME = @user ORDER BY g.NAME", database))
+            {
+                command.Parameters.AddWithValue("@user", Name);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        UserGroups.Add(new UserGroup(new Guid(reader.GetString(0)), reader.GetString(1)));
+                    }
+                }
+            }
+        }
+
         public Guid ID { get; }
 
         public string Name { get; }
