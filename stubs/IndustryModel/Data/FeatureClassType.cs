@@ -37,7 +37,7 @@ namespace Autodesk.Map.IM.Data
         Surface,
         SurfaceSimple,
         Symbol,
-        LineOrBoundary,
+        LineOrBoundary = LineString,
         Basic,
         View,
         Help,

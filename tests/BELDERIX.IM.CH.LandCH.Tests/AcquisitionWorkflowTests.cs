@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Update;
+using BELDERIX.IM.CH.LandCH.DataModel;
+using Belderix.Host;
+using Xunit;
+
+namespace BELDERIX.IM.CH.LandCH.Tests
+{
+    /// <summary>
+    /// The other LM CH workflows, started as the user picks them in the workflow explorer, on the
+    /// Oracle document with the LM CH data model (the update run past its check for the host's plot
+    /// extension) and the code list rows the workflows offer.
+    /// </summary>
+    public class AcquisitionWorkflowTests : IDisposable
+    {
+        private const string Square = "0,0;10,0;10,10;0,10;0,0";
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
+
+        public AcquisitionWorkflowTests()
+        {
+            session = new HostSession(output);
+            session.Start(null);
+            session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
+            session.Execute("ORACLESCHEMA LM");
+            Sql(@"CREATE TABLE TB_JOB (ID INTEGER PRIMARY KEY, NAME TEXT, COMMENTARY TEXT, JOB_TEMPLATE_ID INTEGER); INSERT INTO TB_JOB VALUES (1, 'Live', NULL, NULL);
+                  CREATE TABLE TB_GN_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_TABLE_NAME TEXT, DIALOG_TABLE_NAME TEXT, INFO_FILTER TEXT);
+                  CREATE TABLE TB_REGENERATE_LABEL (ID INTEGER PRIMARY KEY, F_CLASS_ID INTEGER, LABEL_DEF_ID INTEGER, SQL_STATEMENT TEXT, ATTRIBUTE_NAME TEXT, ACTIVE INTEGER);");
+            using (new DialogAnswerer(output))
+            {
+                new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            }
+            // The short values of the categories name the geometries their objects take (L line, O area).
+            Sql(@"INSERT INTO LM_ND_CANTON_TBD VALUES (17, 'SG', 'SG');
+                  INSERT INTO LM_QUALITY_TBD VALUES (1, 'AV93', 'AV93');
+                  INSERT INTO LM_LC_CATEGORY_TBD VALUES (3, 'Strasse', 'S');
+                  INSERT INTO LM_SO_OBJECT_CATEGORY_TBD VALUES (4, 'Mauer', 'L');
+                  INSERT INTO LM_SE_CATEGORY_TBD VALUES (5, 'Wegrecht', 'L');
+                  INSERT INTO LM_LO_STREET_CATEGORY_TBD VALUES (6, 'Strasse', 'L');
+                  INSERT INTO LM_LO_NUMBERING_PRINCIP_TBD VALUES (8, 'ungerade', 'U');
+                  INSERT INTO LM_ND_NUMBER_DOMAIN (FID, ID_CANTON, ID_NDCATEGORY, NUMBERND) VALUES (900, 17, 1, 'SG0300000001');");
+        }
+
+        public void Dispose() => session.Stop();
+
+        private TBConnection Connection => session.Document.Connection;
+
+        private void Sql(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Each feature of the class as the values of those attributes.</summary>
+        private string[] Features(string table, params string[] attributes) =>
+            Connection.FeatureClasses[table].GetFeatures().Select(f => string.Join(" ", attributes.Select(a => f.Attributes[a].Value))).ToArray();
+
+        private void Run(params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                Assert.True(session.Execute(command), output.ToString());
+            }
+        }
+
+        [Fact]
+        public void LandCoverBoundariesAreDigitizedAsSurfaceLines()
+        {
+            Run("WORKFLOW CreateLandCover", "WFCONTROL LandCoverTypeKeyComboBox=Strasse", $"WFBUTTON OK \"{Square}\" \"\"");
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0)", "LINESTRING (10 0, 10 10)", "LINESTRING (10 10, 0 10)", "LINESTRING (0 10, 0 0)" }, Features("LM_LC_SURFACE_L", "GEOM"));
+            Assert.Contains("Workflow fly-in shows LM_LC_SURFACE_L 1 (zoomed)", output.ToString());
+        }
+
+        [Fact]
+        public void ASingleObjectOfALineCategoryGetsItsLineElement()
+        {
+            Run("WORKFLOW CreateSingleObject", "WFCONTROL SingleObjectTypeKeyComboBox=Mauer informationTextBox=Mauer1", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Assert.Equal(new[] { "1 4" }, Features("LM_SO_SINGLE_OBJECT", "FID", "ID_TYPE"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 1" }, Features("LM_SO_LINE_ELEMENT", "GEOM", "FID_SO_SINGLE_OBJECT"));
+        }
+
+        [Fact]
+        public void ALocalNameIsDigitizedAsItsBoundary()
+        {
+            Run("WORKFLOW CreateName", "WFCONTROL \"NameTypeKeyComboBox=Enum Key Local Name\" informationTextBox=Oberfeld", $"WFBUTTON OK \"{Square}\" \"\"");
+            Assert.Equal(4, Features("LM_NA_LOCAL_NAME_L", "GEOM").Length);
+            Assert.Contains("Workflow fly-in shows LM_NA_LOCAL_NAME_L 1 (zoomed)", output.ToString());
+        }
+
+        [Fact]
+        public void AServitudeOfALineCategoryIsDigitizedAsALine()
+        {
+            Run("WORKFLOW CreateServitude", "WFCONTROL ServitudeTypeKeyComboBox=Wegrecht informationTextBox3=Fussweg", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Assert.Equal(new[] { "1 5 Fussweg" }, Features("LM_SE_SERVITUDE", "FID", "ID_TYPE", "DESCRIPTION"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 1" }, Features("LM_SE_LINE_ELEMENT", "GEOM", "FID_SE_SERVITUDE"));
+        }
+
+        [Fact]
+        public void AStreetGetsItsAxisAndItsName()
+        {
+            Run("WORKFLOW CreateLocation", "WFCONTROL LocationTypeKeyComboBox=Strasse informationTextBox=Bahnhofstrasse", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Assert.Equal(new[] { "1 6" }, Features("LM_LO_LOCATION", "FID", "ID_TYPE"));
+            Assert.Equal(new[] { "1 Bahnhofstrasse" }, Features("LM_LO_LOCATION_NAME", "FID_LO_LOCATION", "LOCATION_NAME"));
+        }
+
+        [Fact]
+        public void AMaintenanceJobIsMadeFromATemplateOfTheUsersGroupsAndSelected()
+        {
+            Sql($@"CREATE TABLE TB_USER_GROUP (ID TEXT, NAME TEXT); INSERT INTO TB_USER_GROUP VALUES ('11111111-1111-1111-1111-111111111111', 'Geometer');
+                  CREATE TABLE TB_USER_GROUP_USER (USER_GROUP_ID TEXT, USER_NAME TEXT);
+                  INSERT INTO TB_USER_GROUP_USER VALUES ('11111111-1111-1111-1111-111111111111', '{Environment.UserName}');
+                  CREATE TABLE TB_JOB_TEMPLATE (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_JOB_TEMPLATE VALUES (7, 'Nachfuehrung');");
+
+            Run("WORKFLOW CreateMaintenanceJob", "WFCONTROL JobTemplateKeyComboBox=Nachfuehrung", "WFBUTTON OK");
+            Assert.Equal(new[] { "1 Live 0", "2 Default Name New Maintenance Job 1" }, Features("TB_JOB", "ID", "NAME", "IS_MAINTENANCE"));
+            Assert.Equal(2, Connection.Jobs.Selected.ID);
+        }
+    }
+}
