@@ -38,6 +38,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Sql(@"INSERT INTO LM_ND_CANTON_TBD VALUES (17, 'SG', 'SG');
                   INSERT INTO LM_QUALITY_TBD VALUES (1, 'AV93', 'AV93');
                   INSERT INTO LM_LC_CATEGORY_TBD VALUES (3, 'Strasse', 'S');
+                  INSERT INTO LM_LC_CATEGORY_TBD VALUES (1, 'Gebaeude', 'B');
+                  INSERT INTO LM_LO_STATE_TBD VALUES (7, 'real', 'R');
                   INSERT INTO LM_SO_OBJECT_CATEGORY_TBD VALUES (4, 'Mauer', 'L');
                   INSERT INTO LM_SE_CATEGORY_TBD VALUES (5, 'Wegrecht', 'L');
                   INSERT INTO LM_LO_STREET_CATEGORY_TBD VALUES (6, 'Strasse', 'L');
@@ -121,6 +123,19 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Run("WORKFLOW CreateMaintenanceJob", "WFCONTROL JobTemplateKeyComboBox=Nachfuehrung", "WFBUTTON OK");
             Assert.Equal(new[] { "1 Live 0", "2 Default Name New Maintenance Job 1" }, Features("TB_JOB", "ID", "NAME", "IS_MAINTENANCE"));
             Assert.Equal(2, Connection.Jobs.Selected.ID);
+        }
+    
+        [Fact]
+        public void ABuildingGetsItsNumberLabelAndItsLandCoverSurface()
+        {
+            // The building's point, its number label, the land cover boundary and its centroid.
+            Run("WORKFLOW CreateBuilding", "WFFIELD \"Building Type\" Gebaeude", "WFCONTROL comboBox=real textBox=12 \"Building Create Insurance=False\" \"Create House Entrance=False\"",
+                "WFFIELD \"Numbering Domain\" SGSG0300000001", $"WFBUTTON OK \"{Square}\" \"5,5\" \"{Square}\" \"\" \"5,5\"");
+
+            Assert.Equal(new[] { "1 7 900" }, Features("LM_BU_BUILDING", "FID", "ID_STATE", "FID_IDENTND"));
+            Assert.Equal(new[] { "1 POINT (5 5)" }, Features("LM_BU_BUILDING_TBL", "FID_PARENT", "GEOM"));
+            Assert.Equal(4, Features("LM_LC_SURFACE_L", "GEOM").Length);
+            Assert.Equal(new[] { "1 1" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
         }
     }
 }

@@ -603,17 +603,19 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The label row refers to its feature by FID_PARENT; the GEOM and ORIENTATION columns take the placement when the table has them.</summary>
         private Feature InsertLabel(long parentFid, LabelDef labelDef, string geometry, double orientation)
         {
-            var label = labelDef.LabelClass.CreateFeature();
+            // Without a definition (the map placing a label the user positions) this is the label class.
+            var labelClass = labelDef?.LabelClass ?? this;
+            var label = labelClass.CreateFeature();
             label.Attributes["FID_PARENT"].Value = parentFid;
-            if (geometry != null && labelDef.LabelClass.Columns.Any(c => string.Equals(c, "GEOM", StringComparison.OrdinalIgnoreCase)))
+            if (geometry != null && labelClass.Columns.Any(c => string.Equals(c, "GEOM", StringComparison.OrdinalIgnoreCase)))
             {
                 label.Attributes["GEOM"].Value = geometry;
             }
-            if (geometry != null && labelDef.LabelClass.Columns.Any(c => string.Equals(c, "ORIENTATION", StringComparison.OrdinalIgnoreCase)))
+            if (geometry != null && labelClass.Columns.Any(c => string.Equals(c, "ORIENTATION", StringComparison.OrdinalIgnoreCase)))
             {
                 label.Attributes["ORIENTATION"].Value = orientation;
             }
-            labelDef.LabelClass.InsertFeature(ref label);
+            labelClass.InsertFeature(ref label);
             return label;
         }
 
