@@ -137,5 +137,19 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(4, Features("LM_LC_SURFACE_L", "GEOM").Length);
             Assert.Equal(new[] { "1 1" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
         }
+    
+        [Fact]
+        public void AnotherLandCoverSurfaceIsAddedToTheBuildingPicked()
+        {
+            Sql(@"INSERT INTO LM_BU_BUILDING (FID, GEOM, BUILDING_NUMBER, ID_STATE) VALUES (50, 'POINT (5 5)', '12', 7);
+                  CREATE TABLE TB_TOPOLOGY (ID INTEGER PRIMARY KEY, NAME TEXT, TYPE TEXT, F_CLASSES TEXT);
+                  INSERT INTO TB_TOPOLOGY VALUES (1, 'LM_LAND_COVER', 'AREA', 'LM_LC_SURFACE,LM_LC_SURFACE,LM_LC_SURFACE_L,LM_LC_SURFACE_L,LM_LAND_COVER_TSUR');");
+
+            Run("WORKFLOW AddBuildingElement", "WFFIELD \"Building Type\" Gebaeude", "WFCONTROL \"Building Add Insurance=False\" \"Add House Entrance=False\"",
+                $"WFBUTTON OK 50 \"{Square}\" \"\" \"5,5\"");
+
+            Assert.Equal(4, Features("LM_LC_SURFACE_L", "GEOM").Length);
+            Assert.Equal(new[] { "1 50" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's topologies of a document (TBConnection.Topologies), kept in
 // memory; read from the document's table TB_TOPOLOGY (ID, NAME, TYPE 'AREA' or 'LOGICAL', F_CLASSES:
-// the comma-separated feature classes, for an area topology centroid, centroid mapping, edge, line).
+// the comma-separated feature classes, for an area topology centroid, centroid mapping, edge, line and its surfaces (TSUR)).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +40,7 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
                     var id = reader.GetInt64(0);
                     var name = reader.GetString(1);
                     var type = reader.IsDBNull(2) ? string.Empty : reader.GetString(2);
-                    list.Add(type == "AREA" ? new AreaTopology(id, name, classes.ElementAtOrDefault(0), classes.ElementAtOrDefault(1), classes.ElementAtOrDefault(2), classes.ElementAtOrDefault(3))
+                    list.Add(type == "AREA" ? new AreaTopology(id, name, classes.ElementAtOrDefault(0), classes.ElementAtOrDefault(1), classes.ElementAtOrDefault(2), classes.ElementAtOrDefault(3)) { PolygonClass = classes.ElementAtOrDefault(4) }
                         : type == "LOGICAL" ? new LogicalTopology(id, name, classes) : new Topology(id, name));
                 }
             }
