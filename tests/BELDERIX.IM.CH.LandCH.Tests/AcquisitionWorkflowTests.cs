@@ -20,11 +20,13 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         private const string Square = "0,0;10,0;10,10;0,10;0,0";
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
+        // A document file: the job dates form writes through a connection of its own to the document.
+        private readonly string file = Path.Combine(Path.GetTempPath(), "lm049w-" + Guid.NewGuid() + ".sqlite");
 
         public AcquisitionWorkflowTests()
         {
             session = new HostSession(output);
-            session.Start(null);
+            session.Start(file);
             session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Execute("ORACLESCHEMA LM");
             Sql(@"CREATE TABLE TB_JOB (ID INTEGER PRIMARY KEY, NAME TEXT, COMMENTARY TEXT, JOB_TEMPLATE_ID INTEGER); INSERT INTO TB_JOB VALUES (1, 'Live', NULL, NULL);
@@ -47,7 +49,11 @@ namespace BELDERIX.IM.CH.LandCH.Tests
                   INSERT INTO LM_ND_NUMBER_DOMAIN (FID, ID_CANTON, ID_NDCATEGORY, NUMBERND) VALUES (900, 17, 1, 'SG0300000001');");
         }
 
-        public void Dispose() => session.Stop();
+        public void Dispose()
+        {
+            session.Stop();
+            File.Delete(file);
+        }
 
         private TBConnection Connection => session.Document.Connection;
 
@@ -150,6 +156,24 @@ namespace BELDERIX.IM.CH.LandCH.Tests
 
             Assert.Equal(4, Features("LM_LC_SURFACE_L", "GEOM").Length);
             Assert.Equal(new[] { "1 50" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
+        }
+    
+        [Fact]
+        public void TheJobDatesFormWritesTheDatesOfTheMutationPerimeterOfAPendingJob()
+        {
+            // Job 3's LM_ADMINISTRATIVE topic is pending (state 2): the form lists the job.
+            Sql(@"CREATE TABLE TB_JOB_STATE (ID INTEGER PRIMARY KEY, NAME TEXT, DELETE_STATE INTEGER, FINAL_STATE INTEGER); INSERT INTO TB_JOB_STATE VALUES (2, 'Pending', 0, 0);
+                  CREATE TABLE IF NOT EXISTS TB_TOPIC (ID INTEGER PRIMARY KEY, NAME TEXT, CAPTION TEXT); INSERT INTO TB_TOPIC (ID, NAME) VALUES (40, 'LM_ADMINISTRATIVE');
+                  CREATE TABLE TB_JOB_TOPIC (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, TOPIC_ID INTEGER); INSERT INTO TB_JOB_TOPIC VALUES (1, 3, 40);
+                  CREATE TABLE TB_JOB_TOPIC_STATE (JOB_TOPIC_ID INTEGER, JOB_STATE_ID INTEGER); INSERT INTO TB_JOB_TOPIC_STATE VALUES (1, 2);
+                  INSERT INTO TB_JOB (ID, NAME) VALUES (3, 'Mutation 3');
+                  INSERT INTO LM_AD_MUTPERIMETER (FID, ID_JOB, JOB_VERSION) VALUES (50, 3, 31);");
+
+            Run("WORKFLOW SetJobDates", "WFCONTROL \"CmbBxJobs=Mutation 3\"", "WFFIELD DtpDateLegalized 2026-12-13", "WFCONTROL BtnUpdate");
+
+            var perimeter = Connection.FeatureClasses["LM_AD_MUTPERIMETER"].GetFeature(50);
+            Assert.Equal(new DateTime(2026, 12, 13), perimeter.Attributes["DATE_LEGALIZED"].ValueDateTime);
+            Assert.True(perimeter.Attributes["DATE1"].IsDBNull);
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Autodesk.Map.IM.Data
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.SdoCentroid));
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Chr));
             Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.Decode));
+            Mono.Data.Sqlite.SqliteFunction.RegisterFunction(typeof(OracleFunctions.ToDate));
         }
 
         /// <summary>From now on the connection names the Oracle schema of that user, played by its own database.</summary>
