@@ -1,6 +1,6 @@
 // Stand-in for the Industry Model's topologies of a document (TBConnection.Topologies), kept in
 // memory; read from the document's table TB_TOPOLOGY (ID, NAME, TYPE 'AREA' or 'LOGICAL', F_CLASSES:
-// the comma-separated feature classes, for an area topology centroid, centroid mapping, edge, line).
+// the comma-separated feature classes, for an area topology centroid, centroid mapping, edge, line and its surfaces (TSUR)).
 using System;
 using System.Collections.Generic;
 using System.Linq;
