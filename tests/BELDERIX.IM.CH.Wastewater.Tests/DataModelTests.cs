@@ -193,6 +193,79 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE_DETAIL_CA WHERE FID_PARENT = 801"));
         }
 
+        [Fact]
+        public void FittingOnASplitSectionGetsTheBottomInterpolatedFromTheSection()
+        {
+            Network();
+            // The section is split at fitting 301 (10 m from manhole 101 along its 50 m).
+            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201;
+                  INSERT INTO WW_PO_FI_FITTING (FID, DESIGNATION) VALUES (301, 'F1');
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (311, 'POINT (6 8)', 301, {Connection.FeatureClasses["WW_PO_FI_FITTING"].ID});
+                  UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 6 8)' WHERE FID = 221;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (222, 'LINESTRING (6 8, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID});");
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateFittingPointHeight_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_FI_FITTING", 301)) });
+
+            Assert.Equal(10.1, Convert.ToDouble(Scalar("SELECT BOTTOM_ELEVATION FROM WW_PO_FI_FITTING WHERE FID = 301")), 6);
+        }
+
+        [Fact]
+        public void NewSectionGetsASectionPointNearEachManhole()
+        {
+            Network();
+            session.Document.Settings.Write(Properties.Resources.genSettingsThema, Controllers.WasteWaterSettings.Instance.ItemKeyCreSecPointAutoCreate, Autodesk.Map.IM.Settings.Dependency.Document, 1L);
+            session.Document.Settings.Write(Properties.Resources.genSettingsThema, Controllers.WasteWaterSettings.Instance.ItemKeyCreSecPointDefDist, Autodesk.Map.IM.Settings.Dependency.Document, "5");
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CreateSectionPoint_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 201)) });
+
+            var points = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["FID_SECTION"].ValueLong).ToList();
+            Assert.Equal(new[] { "101 201", "102 201" }, points);
+            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList("SELECT GEOM FROM WW_POINT WHERE FID_ATTR IN (SELECT FID FROM WW_PO_SE_SECTION_P) ORDER BY FID"));
+        }
+
+        [Fact]
+        public void DamageFormButtonPlacesTheDamageAtItsDistanceAlongTheSewer()
+        {
+            Network();
+            // Section 201 runs through its section points 401 (3 4) and 402 (27 36), virtual from the manholes to them.
+            var sectionPoint = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID;
+            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
+                  INSERT INTO WW_PO_SE_SECTION_P (FID, FID_FEATURE, FID_SECTION) VALUES (401, 101, 201), (402, 102, 201);
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (411, 'POINT (3 4)', 401, {sectionPoint}), (412, 'POINT (27 36)', 402, {sectionPoint});
+                  UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 3 4)', ISVIRTUAL = 1 WHERE FID = 221;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, ISVIRTUAL) VALUES (222, 'LINESTRING (3 4, 27 36)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 0),
+                      (223, 'LINESTRING (27 36, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 1);
+                  INSERT INTO WW_MA_MAINTENANCE (FID, FID_SECTION_P, FID_FROM_POINT, FID_TO_POINT) VALUES (501, 401, 101, 102);
+                  INSERT INTO WW_MA_IN_DA_SECTION (FID, FID_MAINTENANCE, DISTANCE) VALUES (511, 501, 10);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_MA_IN_DA_SECTION""><Button Name=""$APIBTNCREATEGEOM"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_MA_IN_DA_SECTION"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "$APIBTNCREATEGEOM" });
+
+            // 10 m along the sloped pipe (40 m in plan, 0.5 m drop) from section point 401.
+            var damage = (Autodesk.Map.IM.Graphic.Point)Feature("WW_MA_IN_DA_SECTION", 511).Geometry;
+            Assert.Equal(3 + 0.6 * 10 * 40 / Math.Sqrt(1600.25), damage.X, 6);
+            Assert.Equal(4 + 0.8 * 10 * 40 / Math.Sqrt(1600.25), damage.Y, 6);
+        }
+
+        private string[] ScalarList(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                using (var reader = command.ExecuteReader())
+                {
+                    var values = new System.Collections.Generic.List<string>();
+                    while (reader.Read())
+                    {
+                        values.Add(Convert.ToString(reader.GetValue(0)));
+                    }
+                    return values.ToArray();
+                }
+            }
+        }
+
         private void Sql(string sql)
         {
             using (var command = Connection.Database.CreateCommand())

@@ -2,6 +2,7 @@
 // utility class a feature class belongs to: a geometry class whose FID_ATTR column refers (foreign
 // key) to the attribute class, or the attribute class such a geometry class refers to.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 
@@ -22,11 +23,29 @@ namespace Autodesk.Map.IM.Utilities
             return geomFeatureClass == null ? null : new UtilityFeatureClass(featureClass, geomFeatureClass);
         }
 
-        /// <summary>The geometry class shared by several attribute classes that holds geometries of this one (F_CLASS_ID_ATTR = its id).</summary>
-        private static FeatureClass SharedGeometryClass(FeatureClass attrFeatureClass) =>
-            attrFeatureClass.ID == 0 ? null : attrFeatureClass.Connection.FeatureClasses.FirstOrDefault(c =>
-                c.Columns.Contains("FID_ATTR", StringComparer.OrdinalIgnoreCase) && c.Columns.Contains("F_CLASS_ID_ATTR", StringComparer.OrdinalIgnoreCase)
-                && c.GetFeatureCount($"F_CLASS_ID_ATTR = {attrFeatureClass.ID}") > 0);
+        /// <summary>The geometry class shared by several attribute classes that holds geometries of this one (F_CLASS_ID_ATTR = its id);
+        /// while none does, the shared class of the geometry kind its TB_DICTIONARY row names (F_CLASS_TYPE), if only one is.</summary>
+        private static FeatureClass SharedGeometryClass(FeatureClass attrFeatureClass)
+        {
+            if (attrFeatureClass.ID == 0)
+            {
+                return null;
+            }
+            var shared = attrFeatureClass.Connection.FeatureClasses.Where(c =>
+                c.Columns.Contains("FID_ATTR", StringComparer.OrdinalIgnoreCase) && c.Columns.Contains("F_CLASS_ID_ATTR", StringComparer.OrdinalIgnoreCase)).ToList();
+            var holding = shared.FirstOrDefault(c => c.GetFeatureCount($"F_CLASS_ID_ATTR = {attrFeatureClass.ID}") > 0);
+            if (holding != null || !attrFeatureClass.IsAttributeTable)
+            {
+                return holding;
+            }
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT F_CLASS_TYPE FROM TB_DICTIONARY WHERE F_CLASS_ID = @id", attrFeatureClass.Connection.Database))
+            {
+                command.Parameters.AddWithValue("@id", attrFeatureClass.ID);
+                var kind = attrFeatureClass.Connection.ExistsTable("TB_DICTIONARY") ? command.ExecuteScalar() as string : null;
+                var ofKind = kind == null ? new List<FeatureClass>() : shared.Where(c => string.Equals(c.Type.ToString(), kind, StringComparison.OrdinalIgnoreCase)).ToList();
+                return ofKind.Count == 1 ? ofKind[0] : null;
+            }
+        }
 
         /// <summary>
         /// The utility class of the feature; a geometry class shared by several attribute classes

@@ -11,11 +11,14 @@ namespace Autodesk.Map.IM.Utilities
         internal static bool Near(Graphic.Point a, Graphic.Point b, Feature geomFeature) =>
             a != null && b != null && System.Math.Abs(a.X - b.X) <= geomFeature.FeatureClass.Tolerance && System.Math.Abs(a.Y - b.Y) <= geomFeature.FeatureClass.Tolerance;
 
+        /// <summary>The utility features of every geometry class; a class shared by several attribute classes
+        /// (F_CLASS_ID_ATTR) pairs each geometry with the attribute class it names.</summary>
         private static IEnumerable<UtilityFeature> All(TBConnection connection) =>
-            connection.FeatureClasses.ToList()
-                .Select(c => new { Class = c, Utility = UtilityFeatureClassFactory.GetInstance(c) })
-                .Where(p => p.Utility != null && p.Utility.GeomFeatureClass == p.Class)
-                .SelectMany(p => p.Utility.GetUtilityFeaturesFromGeomFeatures(p.Class.GetFeatures()));
+            connection.FeatureClasses.ToList().Select(c => new { Class = c, Utility = UtilityFeatureClassFactory.GetInstance(c) }).SelectMany(p =>
+                p.Class.Columns.Contains("F_CLASS_ID_ATTR", System.StringComparer.OrdinalIgnoreCase)
+                ? p.Class.GetFeatures().SelectMany(g => (g.Attributes["F_CLASS_ID_ATTR"].IsDBNull ? p.Utility : UtilityFeatureClassFactory.GetInstance(g)) is UtilityFeatureClass u
+                    && u.GeomFeatureClass == p.Class ? u.GetUtilityFeaturesFromGeomFeatures(new FeatureList(g)) : new UtilityFeature[0])
+                : p.Utility != null && p.Utility.GeomFeatureClass == p.Class ? p.Utility.GetUtilityFeaturesFromGeomFeatures(p.Class.GetFeatures()) : new UtilityFeature[0]);
 
         internal static IEnumerable<UtilityLine> Lines(TBConnection connection) => All(connection).OfType<UtilityLine>();
 
