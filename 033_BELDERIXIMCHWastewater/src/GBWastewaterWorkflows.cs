@@ -137,6 +137,12 @@ namespace BELDERIX.IM.CH.Wastewater
         public void wfCreateGeneralization()
         {
             if (!LicenseAvailable() || !CheckWorkflowStartConditions(Document, true)) return;
+            CreateGeneralization();
+        }
+
+        /// <summary>The generalization wizard and, when confirmed, the generalizations (past the licence check).</summary>
+        internal void CreateGeneralization()
+        {
             IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Properties.Resources.wfCreateGeneralization, false);
             new WorkflowGeneralisationHelper().AddControlsToWorkflowContainer(wizard, WorkflowSupport, Properties.Resources.genSettingsThema);
             wizard.Closed += (sender, e) =>
@@ -195,6 +201,12 @@ namespace BELDERIX.IM.CH.Wastewater
         public void wfGenerateReport()
         {
             if (!LicenseAvailable() || !CheckWorkflowStartConditions(Document, false)) return;
+            GenerateReport();
+        }
+
+        /// <summary>The report choice and the preview of the chosen report (past the licence check).</summary>
+        internal void GenerateReport()
+        {
             IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Properties.Resources.genModulName, false);
             Reports reports = Document.ReportEngine.Reports();
             IChooseReportControl reportControl = WorkflowUserControlFactory.Create((WorkflowData)new ChooseReportData(WorkflowSupport, "reportData", reports, "BELDERIX.IM.CH.Wastewater", "GenerateReportData")) as IChooseReportControl;
@@ -227,7 +239,7 @@ namespace BELDERIX.IM.CH.Wastewater
         /// Digitizes utility objects of the class until the user cancels; each new one is shown
         /// later and handed to the action. Answers how many were made.
         /// </summary>
-        private int DigitizeUtilityObjects(string featureClassName, Action<UtilityFeature> afterEach)
+        internal int DigitizeUtilityObjects(string featureClassName, Action<UtilityFeature> afterEach)
         {
             var featureClass = Document.Connection.FeatureClasses[featureClassName];
             var utilityClass = featureClass == null ? null : UtilityFeatureClassFactory.GetInstance(featureClass);

@@ -220,7 +220,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             var points = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["FID_SECTION"].ValueLong).ToList();
             Assert.Equal(new[] { "101 201", "102 201" }, points);
-            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList("SELECT GEOM FROM WW_POINT WHERE FID_ATTR IN (SELECT FID FROM WW_PO_SE_SECTION_P) ORDER BY FID"));
+            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList($"SELECT GEOM || '' FROM WW_POINT WHERE F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID} ORDER BY FID"));
         }
 
         [Fact]
@@ -247,6 +247,50 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             var damage = (Autodesk.Map.IM.Graphic.Point)Feature("WW_MA_IN_DA_SECTION", 511).Geometry;
             Assert.Equal(3 + 0.6 * 10 * 40 / Math.Sqrt(1600.25), damage.X, 6);
             Assert.Equal(4 + 0.8 * 10 * 40 / Math.Sqrt(1600.25), damage.Y, 6);
+        }
+
+        private GBWastewaterWorkflows Workflows() => new GBWastewaterWorkflows { WorkflowSupport = session.WorkflowSupport };
+
+        private static void Answers(params string[] answers)
+        {
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            answers.ToList().ForEach(Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue);
+        }
+
+        [Fact]
+        public void SectionWorkflowMakesASectionOfEachDigitizedLine()
+        {
+            Network();
+            Answers("0,0;10,0", "10,0;20,5");
+
+            Assert.Equal(2, Workflows().DigitizeUtilityObjects(Functions.LayerConstants.WwPiSection, null));
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0)|WW_PI_SECTION", "LINESTRING (10 0, 20 5)|WW_PI_SECTION" },
+                ScalarList("SELECT L.GEOM || '|' || D.F_CLASS_NAME FROM WW_LINE L JOIN WW_PI_SECTION S ON S.FID = L.FID_ATTR JOIN TB_DICTIONARY D ON D.F_CLASS_ID = L.F_CLASS_ID_ATTR WHERE L.FID <> 221 ORDER BY L.FID"));
+        }
+
+        [Fact]
+        public void GeneralizationWorkflowPutsTheSelectedManholeOntoTheChosenPlanWhereItIsDigitized()
+        {
+            Network();
+            Workflows().CreateGeneralization();
+            session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" selectedFeatures=WW_POINT=111");
+            session.Execute("WFBUTTON OK 7,7");
+
+            Assert.True("POINT (7 7)|111".Equals(Scalar("SELECT GEOM || '|' || FID_ATTR FROM WW_GEN_WP_P")), output.ToString());
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WW_GEN_UP_P"));
+        }
+
+        [Fact]
+        public void ReportWorkflowPreviewsTheChosenReport()
+        {
+            Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Haltungen'), (2, 'Schaechte')");
+            Workflows().GenerateReport();
+            session.Execute("WFCONTROL reportDataListBox=Schaechte");
+            session.Execute("WFBUTTON OK");
+
+            Assert.Contains("Report preview: Schaechte", output.ToString());
+            Assert.DoesNotContain("Report preview: Haltungen", output.ToString());
         }
 
         private string[] ScalarList(string sql)

@@ -93,6 +93,10 @@ namespace Autodesk.Map.IM.Utilities
             var attr = AttrFeatureClass.CreateFeature();
             AttrFeatureClass.InsertFeature(ref attr);
             geom.Attributes["FID_ATTR"].Value = attr.FID;
+            if (geom.Attributes["F_CLASS_ID_ATTR"] is Data.Attribute classId && classId.IsDBNull)
+            {
+                classId.Value = AttrFeatureClass.ID;
+            }
             GeomFeatureClass.UpdateFeature(ref geom);
             return UtilityFeature.Of(attr, geom);
         }).ToArray();

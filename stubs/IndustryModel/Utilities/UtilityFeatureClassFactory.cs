@@ -24,7 +24,8 @@ namespace Autodesk.Map.IM.Utilities
         }
 
         /// <summary>The geometry class shared by several attribute classes that holds geometries of this one (F_CLASS_ID_ATTR = its id);
-        /// while none does, the shared class of the geometry kind its TB_DICTIONARY row names (F_CLASS_TYPE), if only one is.</summary>
+        /// while none does, the shared class of the geometry kind its TB_DICTIONARY row names (F_CLASS_TYPE), if only one is
+        /// (of several, the one in a logical topology).</summary>
         private static FeatureClass SharedGeometryClass(FeatureClass attrFeatureClass)
         {
             if (attrFeatureClass.ID == 0)
@@ -43,7 +44,9 @@ namespace Autodesk.Map.IM.Utilities
                 command.Parameters.AddWithValue("@id", attrFeatureClass.ID);
                 var kind = attrFeatureClass.Connection.ExistsTable("TB_DICTIONARY") ? command.ExecuteScalar() as string : null;
                 var ofKind = kind == null ? new List<FeatureClass>() : shared.Where(c => string.Equals(c.Type.ToString(), kind, StringComparison.OrdinalIgnoreCase)).ToList();
-                return ofKind.Count == 1 ? ofKind[0] : null;
+                // Of several, the one of a network (a logical topology's class).
+                var network = ofKind.Where(c => attrFeatureClass.Connection.Topologies.OfType<Data.Doc.Topologies.LogicalTopology>().Any(t => t.FeatureClasses.Any(f => f?.Name == c.Name))).ToList();
+                return ofKind.Count == 1 ? ofKind[0] : network.Count == 1 ? network[0] : null;
             }
         }
 
