@@ -277,7 +277,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" selectedFeatures=WW_POINT=111");
             session.Execute("WFBUTTON OK 7,7");
 
-            Assert.True("POINT (7 7)|111".Equals(Scalar("SELECT GEOM || '|' || FID_ATTR FROM WW_GEN_WP_P")), output.ToString());
+            Assert.Equal(new[] { "POINT (7 7)|111" }, ScalarList("SELECT IFNULL(GEOM, 'null') || '|' || IFNULL(FID_ATTR, 'null') FROM WW_GEN_WP_P"));
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WW_GEN_UP_P"));
         }
 
