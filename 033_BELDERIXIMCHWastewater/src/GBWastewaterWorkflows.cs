@@ -45,6 +45,12 @@ namespace BELDERIX.IM.CH.Wastewater
         public void wfCreateNetworkPoints()
         {
             if (!LicenseAvailable() || !CheckWorkflowStartConditions(Document, true)) return;
+            CreateNetworkPoints();
+        }
+
+        /// <summary>The choice of the structure and, when confirmed, its digitizing (past the licence check).</summary>
+        internal void CreateNetworkPoints()
+        {
             IWorkflowContainer wizard = WorkflowContainerFactory.Create(WorkflowSupport, ContainerButtons.None, Properties.Resources.genModulName, false);
             ComboBoxData classData = new ComboBoxData(WorkflowSupport, "pointClass", Properties.Resources.wfCreateNetworkPoints, Properties.Resources.genSettingsThema, "wfCreateNetworkPoints");
             classData.AvailableItems = NetworkPointClasses.Where(name => Document.Connection.FeatureClasses[name] != null)
@@ -71,10 +77,10 @@ namespace BELDERIX.IM.CH.Wastewater
         public void wfCreateSite()
         {
             if (!LicenseAvailable() || !CheckWorkflowStartConditions(Document, true)) return;
-            DigitizeUtilityObjects(LayerConstants.WwSiSite, null);
+            DigitizeSites(null);
         }
 
-        /// <summary>Digitizes sites; after each, the ticked detail geometries (area, line) linked to it by FID_FEATURE.</summary>
+        /// <summary>Digitizes sites; after each, the ticked detail geometries (area, line) linked to it by FID_PARENT.</summary>
         [WorkflowMethodDescription("wwCreateSiteExtended", "wfCreateSiteExtended", "WorkflowNORLAVANGeneral_16.png", 4, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfCreateSiteExtended()
         {
@@ -90,10 +96,10 @@ namespace BELDERIX.IM.CH.Wastewater
                     return;
                 }
                 var additionalGeom = (wfSiteAdditionalGeomForm)container.DataList["additionalGeomData"];
-                DigitizeUtilityObjects(LayerConstants.WwSiSite, site =>
+                DigitizeSites(site =>
                 {
-                    if (additionalGeom.SurfaceItem.Checked) DigitizeLinked("WW_SI_SITE_DETAIL_CA", site.AttrFeature.FID);
-                    if (additionalGeom.LineItem.Checked) DigitizeLinked("WW_SI_SITE_L", site.AttrFeature.FID);
+                    if (additionalGeom.SurfaceItem.Checked) DigitizeLinked("WW_SI_SITE_DETAIL_CA", site.FID);
+                    if (additionalGeom.LineItem.Checked) DigitizeLinked("WW_SI_SITE_L", site.FID);
                 });
             };
             WorkflowSupport.WorkflowExplorerFlyIn.ShowWorkflowContainer(wizard);
@@ -267,7 +273,41 @@ namespace BELDERIX.IM.CH.Wastewater
             }
         }
 
-        /// <summary>Digitizes one feature of the class and links it to the owner by FID_FEATURE.</summary>
+        /// <summary>
+        /// Digitizes sites (a class with its own geometry) until the user cancels; each new one is
+        /// shown later and handed to the action. Answers how many were made.
+        /// </summary>
+        internal int DigitizeSites(Action<Feature> afterEach)
+        {
+            var featureClass = Document.Connection.FeatureClasses[LayerConstants.WwSiSite];
+            if (featureClass == null)
+            {
+                WorkflowSupport.WorkflowExplorerFlyIn.ShowMessage(Properties.Resources.wfMsgErrorDataModelInvalid);
+                return 0;
+            }
+            int count = 0;
+            try
+            {
+                while (true)
+                {
+                    WorkflowSupport.WorkflowExplorerFlyIn.ShowMessage(string.Format(Properties.Resources.wfMsgDigitizeESC, featureClass.Caption));
+                    var created = Document.Map.DigitizeFeatures(featureClass, featureClass.Type, string.Format(Properties.Resources.wfMsgDigitize, featureClass.Caption), null, true);
+                    if (created == null || created.Count == 0) return count;
+                    foreach (Feature site in created)
+                    {
+                        count++;
+                        WorkflowSupport.WorkflowExplorerFlyIn.RegisterFeatureForLaterDisplay(site);
+                        afterEach?.Invoke(site);
+                    }
+                }
+            }
+            finally
+            {
+                WorkflowSupport.WorkflowExplorerFlyIn.HideUserControls();
+            }
+        }
+
+        /// <summary>Digitizes one feature of the class and links it to the owner by FID_PARENT (as the site form's tool bar).</summary>
         private void DigitizeLinked(string featureClassName, long ownerFid)
         {
             var featureClass = Document.Connection.FeatureClasses[featureClassName];
@@ -276,7 +316,7 @@ namespace BELDERIX.IM.CH.Wastewater
             foreach (Feature feature in Document.Map.DigitizeFeatures(featureClass, featureClass.Type, string.Format(Properties.Resources.wfMsgDigitize, featureClass.Caption), null, true))
             {
                 var linked = feature;
-                linked.Attributes["FID_FEATURE"].Value = ownerFid;
+                linked.Attributes["FID_PARENT"].Value = ownerFid;
                 featureClass.UpdateFeature(ref linked);
             }
         }

@@ -270,6 +270,28 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void NetworkPointsWorkflowDigitizesTheChosenStructure()
+        {
+            Network();
+            Workflows().CreateNetworkPoints();
+            session.Execute("WFCONTROL pointClassComboBox=WW_PO_SC_SPEC_CONSTR");
+            session.Execute("WFBUTTON OK 70,80");
+
+            Assert.Equal(new[] { $"POINT (70 80)|{Connection.FeatureClasses["WW_PO_SC_SPEC_CONSTR"].ID}" }, ScalarList("SELECT P.GEOM || '|' || P.F_CLASS_ID_ATTR FROM WW_POINT P JOIN WW_PO_SC_SPEC_CONSTR S ON S.FID = P.FID_ATTR"));
+        }
+
+        [Fact]
+        public void SiteWorkflowMakesASiteOfEachDigitizedArea()
+        {
+            Network();
+            Answers("0,0;4,0;4,4;0,0");
+
+            Assert.Equal(1, Workflows().DigitizeSites(null));
+
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE WHERE GEOM IS NOT NULL"));
+        }
+
+        [Fact]
         public void GeneralizationWorkflowPutsTheSelectedManholeOntoTheChosenPlanWhereItIsDigitized()
         {
             Network();
