@@ -194,6 +194,145 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE_DETAIL_CA WHERE FID_PARENT = 801"));
         }
 
+        [Fact]
+        public void FittingOnASplitSectionGetsTheBottomInterpolatedFromTheSection()
+        {
+            Network();
+            // The section is split at fitting 301 (10 m from manhole 101 along its 50 m).
+            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201;
+                  INSERT INTO WW_PO_FI_FITTING (FID, DESIGNATION) VALUES (301, 'F1');
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (311, 'POINT (6 8)', 301, {Connection.FeatureClasses["WW_PO_FI_FITTING"].ID});
+                  UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 6 8)' WHERE FID = 221;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (222, 'LINESTRING (6 8, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID});");
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateFittingPointHeight_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_FI_FITTING", 301)) });
+
+            Assert.Equal(10.1, Convert.ToDouble(Scalar("SELECT BOTTOM_ELEVATION FROM WW_PO_FI_FITTING WHERE FID = 301")), 6);
+        }
+
+        [Fact]
+        public void NewSectionGetsASectionPointNearEachManhole()
+        {
+            Network();
+            session.Document.Settings.Write(Properties.Resources.genSettingsThema, Controllers.WasteWaterSettings.Instance.ItemKeyCreSecPointAutoCreate, Autodesk.Map.IM.Settings.Dependency.Document, 1L);
+            session.Document.Settings.Write(Properties.Resources.genSettingsThema, Controllers.WasteWaterSettings.Instance.ItemKeyCreSecPointDefDist, Autodesk.Map.IM.Settings.Dependency.Document, "5");
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CreateSectionPoint_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PI_SECTION", 201)) });
+
+            var points = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["FID_SECTION"].ValueLong).ToList();
+            Assert.Equal(new[] { "101 201", "102 201" }, points);
+            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList($"SELECT GEOM || '' FROM WW_POINT WHERE F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID} ORDER BY FID"));
+        }
+
+        [Fact]
+        public void DamageFormButtonPlacesTheDamageAtItsDistanceAlongTheSewer()
+        {
+            Network();
+            // Section 201 runs through its section points 401 (3 4) and 402 (27 36), virtual from the manholes to them.
+            var sectionPoint = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID;
+            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
+                  INSERT INTO WW_PO_SE_SECTION_P (FID, FID_FEATURE, FID_SECTION) VALUES (401, 101, 201), (402, 102, 201);
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (411, 'POINT (3 4)', 401, {sectionPoint}), (412, 'POINT (27 36)', 402, {sectionPoint});
+                  UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 3 4)', ISVIRTUAL = 1 WHERE FID = 221;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, ISVIRTUAL) VALUES (222, 'LINESTRING (3 4, 27 36)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 0),
+                      (223, 'LINESTRING (27 36, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 1);
+                  INSERT INTO WW_MA_MAINTENANCE (FID, FID_SECTION_P, FID_FROM_POINT, FID_TO_POINT) VALUES (501, 401, 101, 102);
+                  INSERT INTO WW_MA_IN_DA_SECTION (FID, FID_MAINTENANCE, DISTANCE) VALUES (511, 501, 10);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_MA_IN_DA_SECTION""><Button Name=""$APIBTNCREATEGEOM"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_MA_IN_DA_SECTION"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "$APIBTNCREATEGEOM" });
+
+            // 10 m along the sloped pipe (40 m in plan, 0.5 m drop) from section point 401.
+            var damage = (Autodesk.Map.IM.Graphic.Point)Feature("WW_MA_IN_DA_SECTION", 511).Geometry;
+            Assert.Equal(3 + 0.6 * 10 * 40 / Math.Sqrt(1600.25), damage.X, 6);
+            Assert.Equal(4 + 0.8 * 10 * 40 / Math.Sqrt(1600.25), damage.Y, 6);
+        }
+
+        private GBWastewaterWorkflows Workflows() => new GBWastewaterWorkflows { WorkflowSupport = session.WorkflowSupport };
+
+        private static void Answers(params string[] answers)
+        {
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Clear();
+            answers.ToList().ForEach(Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue);
+        }
+
+        [Fact]
+        public void SectionWorkflowMakesASectionOfEachDigitizedLine()
+        {
+            Network();
+            Answers("0,0;10,0", "10,0;20,5");
+
+            Assert.Equal(2, Workflows().DigitizeUtilityObjects(Functions.LayerConstants.WwPiSection, null));
+
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0)|WW_PI_SECTION", "LINESTRING (10 0, 20 5)|WW_PI_SECTION" },
+                ScalarList("SELECT L.GEOM || '|' || D.F_CLASS_NAME FROM WW_LINE L JOIN WW_PI_SECTION S ON S.FID = L.FID_ATTR JOIN TB_DICTIONARY D ON D.F_CLASS_ID = L.F_CLASS_ID_ATTR WHERE L.FID <> 221 ORDER BY L.FID"));
+        }
+
+        [Fact]
+        public void NetworkPointsWorkflowDigitizesTheChosenStructure()
+        {
+            Network();
+            Workflows().CreateNetworkPoints();
+            session.Execute("WFCONTROL pointClassComboBox=WW_PO_SC_SPEC_CONSTR");
+            session.Execute("WFBUTTON OK 70,80");
+
+            Assert.Equal(new[] { $"POINT (70 80)|{Connection.FeatureClasses["WW_PO_SC_SPEC_CONSTR"].ID}" }, ScalarList("SELECT P.GEOM || '|' || P.F_CLASS_ID_ATTR FROM WW_POINT P JOIN WW_PO_SC_SPEC_CONSTR S ON S.FID = P.FID_ATTR"));
+        }
+
+        [Fact]
+        public void SiteWorkflowMakesASiteOfEachDigitizedArea()
+        {
+            Network();
+            Answers("0,0;4,0;4,4;0,0");
+
+            Assert.Equal(1, Workflows().DigitizeSites(null));
+
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM WW_SI_SITE WHERE GEOM IS NOT NULL"));
+        }
+
+        [Fact]
+        public void GeneralizationWorkflowPutsTheSelectedManholeOntoTheChosenPlanWhereItIsDigitized()
+        {
+            Network();
+            Workflows().CreateGeneralization();
+            session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" selectedFeatures=WW_POINT=111");
+            session.Execute("WFBUTTON OK 7,7");
+
+            Assert.Equal(new[] { "POINT (7 7)|111" }, ScalarList("SELECT IFNULL(GEOM, 'null') || '|' || IFNULL(FID_ATTR, 'null') FROM WW_GEN_WP_P"));
+            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM WW_GEN_UP_P"));
+        }
+
+        [Fact]
+        public void ReportWorkflowPreviewsTheChosenReport()
+        {
+            Sql("CREATE TABLE TB_REPORT (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_REPORT VALUES (1, 'Haltungen'), (2, 'Schaechte')");
+            Workflows().GenerateReport();
+            session.Execute("WFCONTROL reportDataListBox=Schaechte");
+            session.Execute("WFBUTTON OK");
+
+            Assert.Contains("Report preview: Schaechte", output.ToString());
+            Assert.DoesNotContain("Report preview: Haltungen", output.ToString());
+        }
+
+        private string[] ScalarList(string sql)
+        {
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql;
+                using (var reader = command.ExecuteReader())
+                {
+                    var values = new System.Collections.Generic.List<string>();
+                    while (reader.Read())
+                    {
+                        values.Add(Convert.ToString(reader.GetValue(0)));
+                    }
+                    return values.ToArray();
+                }
+            }
+        }
+
         private void Sql(string sql, object id = null)
         {
             using (var command = Connection.Database.CreateCommand())
