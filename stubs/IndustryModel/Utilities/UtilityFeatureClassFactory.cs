@@ -39,10 +39,11 @@ namespace Autodesk.Map.IM.Utilities
             {
                 return holding;
             }
+            using (var named = new Mono.Data.Sqlite.SqliteCommand("SELECT COUNT(*) FROM pragma_table_info('TB_DICTIONARY') WHERE name = 'F_CLASS_TYPE' COLLATE NOCASE", attrFeatureClass.Connection.Database))
             using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT F_CLASS_TYPE FROM TB_DICTIONARY WHERE F_CLASS_ID = @id", attrFeatureClass.Connection.Database))
             {
                 command.Parameters.AddWithValue("@id", attrFeatureClass.ID);
-                var kind = attrFeatureClass.Connection.ExistsTable("TB_DICTIONARY") ? command.ExecuteScalar() as string : null;
+                var kind = Convert.ToInt64(named.ExecuteScalar()) > 0 ? command.ExecuteScalar() as string : null;
                 var ofKind = kind == null ? new List<FeatureClass>() : shared.Where(c => string.Equals(c.Type.ToString(), kind, StringComparison.OrdinalIgnoreCase)).ToList();
                 // Of several, the one of a network (a logical topology's class).
                 var network = ofKind.Where(c => attrFeatureClass.Connection.Topologies.OfType<Data.Doc.Topologies.LogicalTopology>().Any(t => t.FeatureClasses.Any(f => f?.Name == c.Name))).ToList();
