@@ -181,6 +181,17 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void UserFlagModelRuleFillsOnlyTheModelFlag()
+        {
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+
+            new UserFlagModuleFeatureRule { Connection = Connection }.GB_Insert_UserFlagModel_BI(new[] { new FeatureCancelEventArgs(device) });
+
+            Assert.True(Guid.TryParse(device.Attributes["USER_FLAG_MODEL"].ValueString, out _));
+            Assert.True(device.Attributes["USER_FLAG"].IsDBNull);
+        }
+
+        [Fact]
         public void UserFlagRuleGivesANewFeatureAGuidAndKeepsAGivenOne()
         {
             var rule = new UserFlagFeatureRule { Connection = Connection };
