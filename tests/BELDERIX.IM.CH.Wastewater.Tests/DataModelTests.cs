@@ -61,8 +61,8 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                   UPDATE WW_PI_SECTION SET INPUT_TEXT = 'A1' WHERE FID = 207;
                   INSERT INTO WW_LINE (FID, GEOM, FID_ATTR) VALUES (221, 'LINESTRING (0 0, 30 40)', 201);");
             // The geometries name the class of their attribute feature.
-            Sql("UPDATE WW_POINT SET F_CLASS_ID_ATTR = @id", Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID);
-            Sql("UPDATE WW_LINE SET F_CLASS_ID_ATTR = @id", Connection.FeatureClasses["WW_PI_SECTION"].ID);
+            Sql("UPDATE WW_POINT SET F_CLASS_ID_ATTR = @p0", Connection.FeatureClasses["WW_PO_MA_MANHOLE"].ID);
+            Sql("UPDATE WW_LINE SET F_CLASS_ID_ATTR = @p0", Connection.FeatureClasses["WW_PI_SECTION"].ID);
         }
 
         private Feature Feature(string featureClass, long fid) => Connection.FeatureClasses[featureClass].GetFeature(fid);
@@ -199,11 +199,12 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         {
             Network();
             // The section is split at fitting 301 (10 m from manhole 101 along its 50 m).
-            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201;
+            Sql(@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201;
                   INSERT INTO WW_PO_FI_FITTING (FID, DESIGNATION) VALUES (301, 'F1');
-                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (311, 'POINT (6 8)', 301, {Connection.FeatureClasses["WW_PO_FI_FITTING"].ID});
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (311, 'POINT (6 8)', 301, @p0);
                   UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 6 8)' WHERE FID = 221;
-                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (222, 'LINESTRING (6 8, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID});");
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (222, 'LINESTRING (6 8, 30 40)', 201, @p1);",
+                Connection.FeatureClasses["WW_PO_FI_FITTING"].ID, Connection.FeatureClasses["WW_PI_SECTION"].ID);
 
             new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateFittingPointHeight_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_FI_FITTING", 301)) });
 
@@ -221,7 +222,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             var points = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].GetFeatures().Select(f => f.Attributes["FID_FEATURE"].ValueLong + " " + f.Attributes["FID_SECTION"].ValueLong).ToList();
             Assert.Equal(new[] { "101 201", "102 201" }, points);
-            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList($"SELECT GEOM || '' FROM WW_POINT WHERE F_CLASS_ID_ATTR = {Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID} ORDER BY FID"));
+            Assert.Equal(new[] { "POINT (3 4)", "POINT (27 36)" }, ScalarList("SELECT GEOM || '' FROM WW_POINT WHERE F_CLASS_ID_ATTR = @p0 ORDER BY FID", Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID));
         }
 
         [Fact]
@@ -229,17 +230,17 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         {
             Network();
             // Section 201 runs through its section points 401 (3 4) and 402 (27 36), virtual from the manholes to them.
-            var sectionPoint = Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID;
-            Sql($@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
+            Sql(@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201; DELETE FROM WW_PI_SECTION WHERE FID = 207;
                   INSERT INTO WW_PO_SE_SECTION_P (FID, FID_FEATURE, FID_SECTION) VALUES (401, 101, 201), (402, 102, 201);
-                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (411, 'POINT (3 4)', 401, {sectionPoint}), (412, 'POINT (27 36)', 402, {sectionPoint});
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (411, 'POINT (3 4)', 401, @p0), (412, 'POINT (27 36)', 402, @p0);
                   UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 3 4)', ISVIRTUAL = 1 WHERE FID = 221;
-                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, ISVIRTUAL) VALUES (222, 'LINESTRING (3 4, 27 36)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 0),
-                      (223, 'LINESTRING (27 36, 30 40)', 201, {Connection.FeatureClasses["WW_PI_SECTION"].ID}, 1);
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, ISVIRTUAL) VALUES (222, 'LINESTRING (3 4, 27 36)', 201, @p1, 0),
+                      (223, 'LINESTRING (27 36, 30 40)', 201, @p1, 1);
                   INSERT INTO WW_MA_MAINTENANCE (FID, FID_SECTION_P, FID_FROM_POINT, FID_TO_POINT) VALUES (501, 401, 101, 102);
                   INSERT INTO WW_MA_IN_DA_SECTION (FID, FID_MAINTENANCE, DISTANCE) VALUES (511, 501, 10);
                   CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
-                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_MA_IN_DA_SECTION""><Button Name=""$APIBTNCREATEGEOM"" /></Form></Forms>');");
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_MA_IN_DA_SECTION""><Button Name=""$APIBTNCREATEGEOM"" /></Form></Forms>');",
+                Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID, Connection.FeatureClasses["WW_PI_SECTION"].ID);
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_MA_IN_DA_SECTION"]);
 
             session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "$APIBTNCREATEGEOM" });
@@ -316,11 +317,10 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.DoesNotContain("Report preview: Haltungen", output.ToString());
         }
 
-        private string[] ScalarList(string sql)
+        private string[] ScalarList(string sql, params object[] parameters)
         {
-            using (var command = Connection.Database.CreateCommand())
+            using (var command = Command(sql, parameters))
             {
-                command.CommandText = sql;
                 using (var reader = command.ExecuteReader())
                 {
                     var values = new System.Collections.Generic.List<string>();
@@ -333,17 +333,27 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             }
         }
 
-        private void Sql(string sql, object id = null)
+        private void Sql(string sql, params object[] values)
         {
-            using (var command = Connection.Database.CreateCommand())
+            using (var command = Command(sql, values))
             {
-                command.CommandText = sql;
-                if (id != null)
-                {
-                    command.Parameters.AddWithValue("@id", id);
-                }
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>A command of the SQL with its values as the parameters @p0, @p1, ...</summary>
+        private System.Data.Common.DbCommand Command(string sql, object[] values)
+        {
+            var command = Connection.Database.CreateCommand();
+            command.CommandText = sql;
+            for (var i = 0; i < values.Length; i++)
+            {
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "@p" + i;
+                parameter.Value = values[i];
+                command.Parameters.Add(parameter);
+            }
+            return command;
         }
 
         private object Scalar(string sql)
