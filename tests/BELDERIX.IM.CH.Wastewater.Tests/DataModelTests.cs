@@ -182,6 +182,21 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void CoverFormButtonCopiesTheCoverHeightOfItsManhole()
+        {
+            Network();
+            Sql(@"UPDATE WW_PO_MA_MANHOLE SET REF_Z = 12.5 WHERE FID = 101;
+                  INSERT INTO WW_SI_CO_COVER (FID, FID_FEATURE) VALUES (701, 101);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_CO_COVER""><Button Name=""$APICOPYREFZFROMFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_CO_COVER"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CoverDialogPlugIn() }, new[] { 701L }, new[] { "$APICOPYREFZFROMFEATURE" });
+
+            Assert.Equal(12.5, Convert.ToDouble(Scalar("SELECT Z FROM WW_SI_CO_COVER WHERE FID = 701")));
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();
