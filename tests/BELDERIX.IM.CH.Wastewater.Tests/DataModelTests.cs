@@ -197,6 +197,24 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void ConveyingFormWarnsOfADesignationAnotherConveyingHas()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_PO_OU_CONVEYING (FID, DESIGNATION) VALUES (901, 'P1'), (902, 'P1');
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_PO_OU_CONVEYING""><TextBox Name=""DESIGNATION"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_PO_OU_CONVEYING"]);
+            var plugIn = new DialogPlugIns.OuConveyingDialogPlugIn();
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 901L }, new string[0]);
+
+            var check = new Autodesk.Map.IM.Forms.Events.RecordCheckingEventArgs();
+            plugIn.OnRecordChecking(dialog, check);
+
+            var warning = Assert.Single(check.Warnings);
+            Assert.Equal(("DESIGNATION", Properties.Resources.genDesignationAlreadyExistsWarning), (warning.Key, warning.Value));
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();
