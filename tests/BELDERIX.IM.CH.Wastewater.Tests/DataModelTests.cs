@@ -215,6 +215,21 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void AccessFormLinksTheSewerOfTheSectionPickedOnTheMap()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_SI_ACCESS (FID) VALUES (621);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_ACCESS""><Button Name=""$WWMAPSELECTFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_ACCESS"]);
+
+            // The picked map object is the line of section 201 (sewer 105).
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiAccessDialogPlugIn() }, new[] { 621L }, new[] { "$WWMAPSELECTFEATURE", "221" });
+
+            Assert.Equal(105L, Scalar("SELECT FID_FEATURE FROM WW_SI_ACCESS WHERE FID = 621"));
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();
