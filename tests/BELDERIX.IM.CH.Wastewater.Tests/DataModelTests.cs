@@ -230,6 +230,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void BuildingFormOpensTheFormOfItsLinkedNode()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_CN_BUILDING (FID, FID_FEATURE) VALUES (601, 102);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_CN_BUILDING""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_CN_BUILDING"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "$WWSHOWFORMFEATURE" });
+
+            Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 102", output.ToString());
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();
