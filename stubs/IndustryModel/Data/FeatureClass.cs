@@ -343,6 +343,7 @@ namespace Autodesk.Map.IM.Data
             var names = feature.Attributes.Names.Where(Columns.Contains).ToList();
             Execute($"INSERT INTO {Quote(Name)} ({string.Join(", ", names.Select(Quote))}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})", feature, names);
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterInsert);
+            Doc.Topologies.AreaTopologySurfaces.Update(this);
             return true;
         }
 
@@ -365,6 +366,7 @@ namespace Autodesk.Map.IM.Data
             var fid = names.Count;
             Execute($"UPDATE {Quote(Name)} SET {string.Join(", ", names.Select((n, i) => Quote(n) + " = @p" + i))} WHERE {Quote(Feature.FidColumn)} = @p{fid}", feature, names.Concat(new[] { Feature.FidColumn }).ToList());
             Connection.RuleBases.Fire(feature, RuleTriggerEvent.AfterUpdate);
+            Doc.Topologies.AreaTopologySurfaces.Update(this);
         }
 
         /// <summary>How a feature of the class is named in lists, e.g. "{TB_DICTIONARY.Caption}: {FID}".</summary>
@@ -593,6 +595,7 @@ namespace Autodesk.Map.IM.Data
                 }
                 Connection.RuleBases.FireAfterDelete(this, fid);
             }
+            Doc.Topologies.AreaTopologySurfaces.Update(this);
         }
 
         /// <summary>Places a label of the definition for the feature of this class, where the label class puts it.</summary>
