@@ -86,5 +86,20 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(new[] { "10 1001 2", "11 1002 2", "12  2" }, Features("LM_OW_PROPERTY", "FID", "PROPERTY_NUMBER", "ID_PROPERTY_TYPE"));
             Assert.Equal(2, Features("LM_REAL_ESTATE_TCEN", "FID_TSUR").Distinct().Count());
         }
+
+        [Fact]
+        public void TwoNeighbouringRealEstatesAreMergedIntoTheFirstProperty()
+        {
+            Parcels(@"INSERT INTO LM_OW_REAL_ESTATE_L (FID, GEOM) VALUES (201, 'LINESTRING (10 0, 0 0, 0 10, 10 10)'), (202, 'LINESTRING (10 0, 10 10)'),
+                      (203, 'LINESTRING (10 0, 20 0, 20 10, 10 10)');",
+                "INSERT INTO LM_OW_REAL_ESTATE (FID, GEOM, FID_OW_PROPERTY) VALUES (20, 'POINT (5 5)', 10), (21, 'POINT (15 5)', 11);");
+            Assert.Equal(2, Features("LM_REAL_ESTATE_TSUR", "FID").Length);
+
+            Run("WORKFLOW MergeRealEstates", "WFBUTTON OK \"5,5\" \"15,5\"");
+            // The shared line goes, and with it the second surface; the first property is kept.
+            Assert.DoesNotContain("LINESTRING (10 0, 10 10)", Features("LM_OW_REAL_ESTATE_L", "GEOM"));
+            Assert.Equal(new[] { "POLYGON ((10 0, 0 0, 0 10, 10 10, 20 10, 20 0, 10 0))" }, Features("LM_REAL_ESTATE_TSUR", "GEOM"));
+            Assert.Equal(new[] { "10 1001" }, Features("LM_OW_PROPERTY", "FID", "PROPERTY_NUMBER"));
+        }
     }
 }
