@@ -21,7 +21,7 @@ namespace Belderix.Host
         {
             var featureClass = FeatureClassNamed(words[0]);
             var dialog = Document.Dialogs.Item(featureClass);
-            var plugIns = assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract && BelongsToForm(t, dialog))
+            var plugIns = DialogPlugInTypes(dialog)
                 .Select(t => (DialogPlugIn)Activator.CreateInstance(t)).Where(p => p.LicenseAvailable()).ToList();
             var feature = featureClass.GetFeature(ParseFid(words[1])) ?? throw new ArgumentException($"{featureClass.Name} has no feature {words[1]}.");
             foreach (var attribute in featureClass.Attributes)

@@ -20,7 +20,7 @@ namespace Belderix.Host
         {
             var dialog = Document.Dialogs.Item(FeatureClassNamed(words[0]));
             var plugIns = new List<DialogPlugIn>();
-            foreach (var type in assemblies.SelectMany(Types).Where(t => typeof(DialogPlugIn).IsAssignableFrom(t) && !t.IsAbstract && BelongsToForm(t, dialog)))
+            foreach (var type in DialogPlugInTypes(dialog))
             {
                 var plugIn = (DialogPlugIn)Activator.CreateInstance(type);
                 plugIn.Dialog = dialog;
