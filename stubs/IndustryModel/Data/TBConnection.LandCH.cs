@@ -16,6 +16,9 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The spatial tolerance of the document (1 mm).</summary>
         public double DefaultSpatialTolerance { get; set; } = 0.001;
 
+        /// <summary>The document's default settings (its spatial settings hold the spatial tolerance).</summary>
+        public Doc.DocumentSettings DefaultDocumentSettings => new Doc.DocumentSettings(this);
+
         /// <summary>Whether the document works with jobs (it has the job table).</summary>
         public bool IsJobEnabled => ExistsTable("TB_JOB");
 

@@ -33,6 +33,7 @@ namespace Autodesk.Map.IM.Forms
         Grid,
         Tools,
         ViewMiniMap,
+        Navigation,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,

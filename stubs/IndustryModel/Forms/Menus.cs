@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
 // per DocumentContextMenuType; the host has each of them (the feature, toolbox and database manager
 // menus with their Export and Import items, the document tree root menu with its data export and
-// import items), to which plug-ins add their items.
+// import items, the navigation menu with its Redo item), to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -67,6 +67,10 @@ namespace Autodesk.Map.IM.Forms
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
+                if (menuType == DocumentContextMenuType.Navigation)
+                {
+                    menu.MenuItems.AddNamed(NamedMenuItemType.Redo, "Redo");
                 }
                 if (menuType == DocumentContextMenuType.ContextMenuDocumentTreeRoot)
                 {

@@ -30,6 +30,25 @@ namespace Autodesk.Map.IM.Graphic
             }
         }
 
+        /// <summary>A test whether another geometry is this one in 2D: the same kind, the same vertices in the same order, each within the tolerance.</summary>
+        public Predicate<Geometry> Equals2DPredicate(double tolerance)
+        {
+            var wkt = ToWkt();
+            var kind = Regex.Match(wkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant();
+            var points = PointsOf(wkt);
+            return other =>
+            {
+                var otherWkt = other?.ToWkt();
+                if (otherWkt == null || Regex.Match(otherWkt, @"^\s*([A-Za-z]+)").Groups[1].Value.ToUpperInvariant() != kind)
+                {
+                    return false;
+                }
+                var otherPoints = PointsOf(otherWkt);
+                return otherPoints.Count == points.Count
+                    && points.Zip(otherPoints, (p, q) => System.Math.Abs(p.X - q.X) <= tolerance && System.Math.Abs(p.Y - q.Y) <= tolerance).All(b => b);
+            };
+        }
+
         /// <summary>The column's name where the geometry stands for a class's geometry column (Attributes.Geometry), else null.</summary>
         public virtual string Name => null;
 

@@ -6,7 +6,7 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality.Helpers
 {
     internal static class FeatureHelper
     {
-        internal static (string attributName, string attributValue)[] GetFeatureAttributValues(Feature feature, string[] attributNames)
+        internal static (string attributName, string attributValue)[] GetFeatureAttributValues(this Feature feature, string[] attributNames)
         {
             List<(string attributName, string attributValue)> featureAttributValues = new List<(string attributName, string attributValue)>();
 
@@ -24,7 +24,7 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality.Helpers
         /// <summary>
         /// Returns true for null or empty values; an empty array returns false.
         /// </summary>
-        internal static bool IsAnyAttributeEmpty((string attributName, string attributValue)[] attributes)
+        internal static bool IsAnyAttributeEmpty(this (string attributName, string attributValue)[] attributes)
         {
             foreach (var attribut in attributes)
             {
