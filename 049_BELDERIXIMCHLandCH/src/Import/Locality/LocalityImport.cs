@@ -44,7 +44,16 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality
                 Application.MessageBox(message, Properties.Resources.genModulName, MessageBoxIcon.Error);
                 return;
             }
-            
+
+            ShowImportForm();
+        }
+
+        /// <summary>
+        /// Opens the WPF window; in a method of its own, so that the check above runs where WPF
+        /// cannot be loaded.
+        /// </summary>
+        private void ShowImportForm()
+        {
             ImportFormView form;
             form = new ImportFormView(Connection);
             form.Show();           
