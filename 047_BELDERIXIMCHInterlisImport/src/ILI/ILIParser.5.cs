@@ -7,7 +7,6 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
     using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
     using Autodesk.Map.IM.Data;
     using Autodesk.Map.IM.PlaneGeometry;
-    using Autodesk.Map.IM.SpaceGeometry;
     using Autodesk.Map.IM.AreaTopology;
     using Autodesk.Map.IM.LogicalTopology;
     using Autodesk.Map.IM.Data.UnitSupport;
