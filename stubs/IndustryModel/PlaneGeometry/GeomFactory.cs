@@ -11,5 +11,13 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public Geometry BuildGeometry(Line2D line) => line.BuildGeometry();
 
         public Geometry BuildGeometry(Point2D point) => new Point(point.X, point.Y);
+
+        public Geometry BuildGeometry(Polygon2D polygon) => polygon.ToPolygon();
+
+        /// <summary>The line of the vertices in space (with their heights).</summary>
+        public LineString BuildGeometry(SpaceGeometry.Line3D line) => new LineString(System.Linq.Enumerable.Select(line.Points, p => (Point)new LinePoint(p.X, p.Y, p.Z, Interpretations.Linear)));
+
+        /// <summary>The surface of the ring in space (with its heights).</summary>
+        public Polygon BuildGeometry(SpaceGeometry.Polygon3D polygon) => new Polygon(BuildGeometry(polygon.OuterRing).Points);
     }
 }

@@ -17,6 +17,52 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public List<Point> Points { get; }
 
+        /// <summary>The line of joined segments (an arc's start begins an arc through its middle).</summary>
+        public Line2D(IEnumerable<LineSegment2D> segments)
+        {
+            Points = new List<Point>();
+            foreach (var segment in segments)
+            {
+                if (Points.Count == 0)
+                {
+                    Points.Add(new Point(segment.Start.X, segment.Start.Y));
+                }
+                if (segment is ArcSegment2D arc)
+                {
+                    Points[Points.Count - 1] = new LinePoint(arc.Start.X, arc.Start.Y, Interpretations.ArcBegin);
+                    Points.Add(new LinePoint(arc.Middle.X, arc.Middle.Y, Interpretations.ArcNext));
+                }
+                Points.Add(new Point(segment.End.X, segment.End.Y));
+            }
+        }
+
+        /// <summary>
+        /// The line without its vertices closer than the tolerance to the vertex kept before them (an
+        /// arc stays whole, the last vertex stays); null when no segment remains.
+        /// </summary>
+        public Line2D GetCleanedUp(Tolerance tolerance)
+        {
+            var kept = new List<LineSegment2D>();
+            foreach (var segment in Segments())
+            {
+                var start = kept.Count == 0 ? segment.Start : kept[kept.Count - 1].End;
+                if (segment is ArcSegment2D arc)
+                {
+                    kept.Add(new ArcSegment2D(start, arc.Middle, arc.End));
+                }
+                else if (start.DistanceTo(segment.End) > tolerance.Distance)
+                {
+                    kept.Add(new LineSegment2D(start, segment.End));
+                }
+                else if (kept.Count > 0 && !(kept[kept.Count - 1] is ArcSegment2D))
+                {
+                    var last = kept[kept.Count - 1];
+                    kept[kept.Count - 1] = new LineSegment2D(last.Start, segment.End);
+                }
+            }
+            return kept.Count == 0 ? null : new Line2D(kept);
+        }
+
         /// <summary>The number of segments (an arc's three vertices make one).</summary>
         public int Count => Segments().Count;
 

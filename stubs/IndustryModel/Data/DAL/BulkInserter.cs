@@ -1,14 +1,18 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.BulkInserter: writes many new features
 // into their tables (here one by one, as each is handed in).
+using System;
+
 namespace Autodesk.Map.IM.Data.DAL
 {
-    public class BulkInserter
+    public class BulkInserter : IFeatureHandler
     {
         public enum InsertMethod
         {
             Insert,
             Copy,
-            AlwaysNewTransaction
+            AlwaysNewTransaction,
+            DirectLoading,
+            Api
         }
 
         private BulkInserter()
@@ -26,6 +30,19 @@ namespace Autodesk.Map.IM.Data.DAL
 
         /// <summary>Returns when every feature handed in is written.</summary>
         public void WaitForCompletion()
+        {
+        }
+
+        public event EventHandler<FeatureErrorEventArgs> ErrorOccurred;
+
+        public event EventHandler<FeatureWarningEventArgs> WarningOccurred;
+
+        /// <summary>Returns when every feature of that class handed in is written (each is written as it comes).</summary>
+        public void WaitForCompletion(FeatureClass featureClass)
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

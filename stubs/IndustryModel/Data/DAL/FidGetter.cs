@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.DAL
 {
-    public class FidGetter
+    public class FidGetter : IDisposable
     {
         private long last;
 
@@ -32,10 +32,31 @@ namespace Autodesk.Map.IM.Data.DAL
         public static FidGetter Create(TBConnection connection) => new FidGetter(connection);
 
         /// <summary>Takes that many FIDs ahead; they are handed out by <see cref="NextFid"/>.</summary>
-        public void ReserveFids(int count)
+        public virtual void ReserveFids(int count)
         {
         }
 
-        public long NextFid => ++last;
+        public virtual long NextFid => ++last;
+
+        /// <summary>For a derived FID getter of its own.</summary>
+        protected FidGetter()
+        {
+        }
+
+        /// <summary>How many FIDs are taken ahead when those reserved run out (the stand-in takes them one by one).</summary>
+        public virtual int AutoReserveAmount { get; set; }
+
+        /// <summary>Whether the FIDs handed out exist only in memory (not in the document).</summary>
+        public virtual bool FidsInMemory => false;
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
     }
 }

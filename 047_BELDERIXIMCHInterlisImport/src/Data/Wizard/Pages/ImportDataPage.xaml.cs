@@ -28,9 +28,6 @@ using Autodesk.Map.IM.Tools.Localization;
 
 using BELDERIX.IM.CH.InterlisImport.ITF;
 using BELDERIX.IM.CH.InterlisImport.FeatureCreator;
-using BELDERIX.IM.CH.InterlisImport.Mapping;
-using BELDERIX.IM.CH.InterlisImport.Filtering;
-using BELDERIX.IM.CH.InterlisImport.Data.Wizard.Shared;
 using System.Windows.Threading;
 using BELDERIX.IM.CH.InterlisImport.Properties;
 using Autodesk.Map.IM.Services.Transactions;
@@ -1659,7 +1656,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             }
         }
 
-        private void NotifyTableParsingForeground(Table table)
+        private void NotifyTableParsingForeground(ITF.Table table)
         {
             // Clamped because the table count from the model can be lower than the number of
             // tables found in the file.

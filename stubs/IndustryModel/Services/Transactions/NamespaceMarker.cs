@@ -1,0 +1,8 @@
+// Stand-in for the Industry Model's Autodesk.Map.IM.Services.Transactions namespace: the project
+// imports it without naming any of its types, so this internal marker only makes the namespace exist.
+namespace Autodesk.Map.IM.Services.Transactions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
