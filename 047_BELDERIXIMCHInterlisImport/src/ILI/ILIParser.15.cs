@@ -47,6 +47,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			/// that follow: letter, digit or underscore, zero or more times.
 			/// </summary>
 			public override string Description { get { return "()* loopback of 339:4: (c= letter | digit | UNDERSCORE )*"; } }
+
+			public override int Predict(IIntStream input) {
+				int t = input.LA(1); return IsLetter(t) ? 1 : IsDigit(t) ? 2 : t == UNDERSCORE ? 3 : 4;
+			}
 		}
 
 		protected class DFA16 : DFA {
@@ -66,6 +70,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "376:2: ( wertebereichdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "DOMAIN" ? 1 : 2;
+			}
 		}
 
 		protected class DFA20 : DFA {
@@ -82,6 +90,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "388:2: ( wertebereichdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "DOMAIN" ? 1 : 2;
+			}
 		}
 
 		protected class DFA21 : DFA {
@@ -98,6 +110,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "391:2: ( auswertungen )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "DERIVATIVES" ? 1 : 2;
+			}
 		}
 
 		protected class DFA22 : DFA {
@@ -114,6 +130,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 393:2: ( sicht )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "VIEW" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -134,6 +154,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "403:2: ( ( ws )? k_OPTIONAL )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "OPTIONAL" ? 1 : 2;
+			}
 		}
 
 		protected class DFA34 : DFA {
@@ -150,6 +174,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 406:2: ( ( ws )? n= name ( ws )? EQUALS ( ( ws )? k_OPTIONAL )? a= attributtyp ( ws )? SEMICOLON )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NameThen(input, 1, EQUALS) ? 1 : 2;
+			}
 		}
 
 		protected class DFA32 : DFA {
@@ -166,6 +194,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "407:4: ( ( ws )? k_OPTIONAL )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "OPTIONAL" ? 1 : 2;
+			}
 		}
 
 		protected class DFA36 : DFA {
@@ -182,6 +214,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "415:2: ( wertebereichdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "DOMAIN" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -201,6 +237,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 417:2: ( thema )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "TOPIC" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -221,6 +261,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()+ loopback of 426:2: ( tabelle[$n.s] | wertebereichdef )+"; } }
+
+			public override int Predict(IIntStream input) {
+				switch (NextWord(input)) { case "TABLE": case "OPTIONAL": return 1; case "DOMAIN": return 2; default: return 3; }
+			}
 		}
 
 		protected class DFA52 : DFA {
@@ -237,6 +281,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 448:2: ( ( ws )? identdef[$container] )*"; } }
+
+			public override int Predict(IIntStream input) {
+				string word = NextWord(input); return word.Length > 0 && word != "END" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -259,6 +307,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "461:1: more_identdefs[IAttributeContainer container] : ( ( ( ws )? k_END ( ws )? SEMICOLON )=> | ( ws )? identdef[$container] more_identdefs[$container] );"; } }
+
+			public override int Predict(IIntStream input) {
+				return EndSemicolon(input) ? 1 : 2;
+			}
 		}
 
 		protected class DFA60 : DFA {
@@ -275,6 +327,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 470:2: ( ( ws )? COMMA ( ws )? n= name )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextToken(input) == COMMA ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -296,6 +352,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()+ loopback of 476:2: ( ( ws )? name ( ws )? COLON ( ( ( ws )? k_OPTIONAL )=> ( ws )? k_OPTIONAL | ) ( lokalAttribut | bezAttribut ) (k= konsistenzbedingung )? ( wsNoExplanation )? SEMICOLON )+"; } }
+
+			public override int Predict(IIntStream input) {
+				return NameThen(input, 1, COLON) ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -317,6 +377,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "478:2: ( ( ( ws )? k_OPTIONAL )=> ( ws )? k_OPTIONAL | )"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "OPTIONAL" ? 1 : 2;
+			}
 		}
 
 		protected class DFA66 : DFA {
@@ -333,6 +397,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "480:2: ( lokalAttribut | bezAttribut )"; } }
+
+			public override int Predict(IIntStream input) {
+				int i = SkipWs(input, 1, true); return input.LA(i) == MINUS && input.LA(i + 1) == LARGER ? 2 : 1;
+			}
 		}
 
 		protected class DFA67 : DFA {
@@ -349,6 +417,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "483:3: (k= konsistenzbedingung )?"; } }
+
+			public override int Predict(IIntStream input) {
+				int i = SkipWs(input, 1, false); return input.LA(i) == SLASH && input.LA(i + 1) == SLASH ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -371,6 +443,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "498:1: wertebereich returns [AttributeType attr] : ( ( attributtyp )=> attributtyp | ( ws )? name );"; } }
+
+			public override int Predict(IIntStream input) {
+				return AttributtypAlt(input) != 0 ? 1 : 2;
+			}
 		}
 
 		protected class DFA73 : DFA {
@@ -387,6 +463,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "504:2: ( basistyp | linientyp | flaechentyp )"; } }
+
+			public override int Predict(IIntStream input) {
+				int alt = AttributtypAlt(input); return alt == 0 ? 1 : alt;
+			}
 		}
 
 		protected class DFA76 : DFA {
@@ -403,6 +483,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "514:2: ( koord2 | koord3 | laenge | flaechenmass | winkel | bereich | text | datum | aufzaehlung[(Enumeration)$attr] | horizAlignment | vertAlignment )"; } }
+
+			public override int Predict(IIntStream input) {
+				int alt = BasistypAlt(input); if (alt == 0) { NoViableAlt(0, input); } return alt;
+			}
 		}
 
 		protected class DFA94 : DFA {
@@ -419,6 +503,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 575:2: ( ( ws )? COMMA element[$e] )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextToken(input) == COMMA ? 1 : 2;
+			}
 		}
 
 		protected class DFA97 : DFA {
@@ -435,6 +523,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "581:2: ( aufzaehlung[$e] )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextToken(input) == OPEN_BRACK ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -455,6 +547,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "596:2: ( ( ws s= schnittdef )? | b= stuetzpunkte_base ( ( ws )? s= schnittdef )? )"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "BASE" ? 2 : 1;
+			}
 		}
 
 		protected class DFA101 : DFA {
@@ -471,6 +567,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "596:3: ( ws s= schnittdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return WsFirst(input) && NextWord(input) == "WITHOUT" ? 1 : 2;
+			}
 		}
 
 		protected class DFA103 : DFA {
@@ -487,6 +587,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "597:24: ( ( ws )? s= schnittdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "WITHOUT" ? 1 : 2;
+			}
 		}
 
 		protected class DFA108 : DFA {
@@ -503,6 +607,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 604:2: ( ( ws )? COMMA f= formtyp )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextToken(input) == COMMA ? 1 : 2;
+			}
 		}
 
 		protected class DFA113 : DFA {
@@ -519,6 +627,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "610:2: ( ( ws )? k_STRAIGHTS | ( ws )? k_ARCS | ( wsNoExplanation )? explanation )"; } }
+
+			public override int Predict(IIntStream input) {
+				int i = SkipWs(input, 1, false);
+				bool explanation = input.LA(i) == SLASH && input.LA(i + 1) == SLASH;
+				switch (NextWord(input)) {
+					case "STRAIGHTS": return 1;
+					case "ARCS": return 2;
+				}
+				if (!explanation) { NoViableAlt(0, input); }
+				return 3;
+			}
 		}
 
 		/// <summary>
@@ -539,6 +658,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "618:2: ( koord2 | koord3 | ws name )"; } }
+
+			public override int Predict(IIntStream input) {
+				switch (NextWord(input)) { case "COORD2": return 1; case "COORD3": return 2; default: return 3; }
+			}
 		}
 
 		/// <summary>
@@ -561,6 +684,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "639:4: ( ( ws lineattrdef[container] )? | ws s= schnittdef ( ( ws )? lineattrdef[container] )? | b= stuetzpunkte_base ( ( ws )? s= schnittdef )? ( ( ws )? lineattrdef[container] )? )"; } }
+
+			public override int Predict(IIntStream input) {
+				switch (NextWord(input)) { case "WITHOUT": return 2; case "BASE": return 3; default: return 1; }
+			}
 		}
 
 		protected class DFA121 : DFA {
@@ -577,6 +704,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "640:6: ( ws lineattrdef[container] )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return WsFirst(input) && NextWord(input) == "LINEATTR" ? 1 : 2;
+			}
 		}
 
 		protected class DFA123 : DFA {
@@ -593,6 +724,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "642:6: ( ( ws )? lineattrdef[container] )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "LINEATTR" ? 1 : 2;
+			}
 		}
 
 		protected class DFA125 : DFA {
@@ -609,6 +744,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "643:26: ( ( ws )? s= schnittdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "WITHOUT" ? 1 : 2;
+			}
 		}
 
 		protected class DFA127 : DFA {
@@ -625,6 +764,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "644:6: ( ( ws )? lineattrdef[container] )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "LINEATTR" ? 1 : 2;
+			}
 		}
 
 		protected class DFA130 : DFA {
@@ -641,6 +784,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "646:4: ( ws s= schnittdef | b= stuetzpunkte_base ( ws )? s= schnittdef )"; } }
+
+			public override int Predict(IIntStream input) {
+				switch (NextWord(input)) { case "WITHOUT": return 1; case "BASE": return 2; } NoViableAlt(0, input); return 0;
+			}
 		}
 
 		protected class DFA132 : DFA {
@@ -657,6 +804,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "648:4: ( ( ws )? lineattrdef[container] )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "LINEATTR" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -677,6 +828,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "655:2: ( identifikationen_lineattr[container] | )"; } }
+
+			public override int Predict(IIntStream input) {
+				switch (NextWord(input)) { case "NO": case "IDENT": return 1; default: return 2; }
+			}
 		}
 
 		/// <summary>
@@ -696,6 +851,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "662:2: ( wertebereichdef )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "DOMAIN" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -715,6 +874,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()+ loopback of 664:2: ( thema )+"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "TOPIC" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -736,6 +899,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 673:2: (topic= name ( ws )? POINT ( ws )? table= name ( ws )? COLON s= sichtdefinition ( ( ws )? COLON s= sichtdefinition )* ( ws )? SEMICOLON ( ws )? )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return IsLetter(input.LA(1)) && NameThen(input, 1, POINT) ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -756,6 +923,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "()* loopback of 676:4: ( ( ws )? COLON s= sichtdefinition )*"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextToken(input) == COLON ? 1 : 2;
+			}
 		}
 
 		protected class DFA153 : DFA {
@@ -772,6 +943,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "689:24: ( ws k_WITH ws k_PERIPHERY )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return WsFirst(input) && NextWord(input) == "WITH" ? 1 : 2;
+			}
 		}
 
 		/// <summary>
@@ -791,5 +966,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 			}
 
 			public override string Description { get { return "707:3: (f= font )?"; } }
+
+			public override int Predict(IIntStream input) {
+				return NextWord(input) == "FONT" ? 1 : 2;
+			}
 		}
 	 }}

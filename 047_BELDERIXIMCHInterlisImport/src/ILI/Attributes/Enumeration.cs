@@ -48,6 +48,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI.Attributes
 
         private readonly List<Element> elements = new List<Element>();
         private readonly Stack<List<Element>> levels = new Stack<List<Element>>();
+        private bool opened;
 
         public Enumeration()
         {
@@ -69,6 +70,12 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI.Attributes
         public void IncreaseLevel()
         {
             List<Element> current = levels.Peek();
+            // The parser raises the level at every bracket: the outermost one opens the top level.
+            if (!opened)
+            {
+                opened = true;
+                return;
+            }
             if (current.Count == 0)
                 throw new InvalidOperationException();
             levels.Push((List<Element>)current[current.Count - 1].Elements);
@@ -77,7 +84,12 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI.Attributes
         public void DecreaseLevel()
         {
             if (levels.Count == 1)
-                throw new InvalidOperationException();
+            {
+                if (!opened)
+                    throw new InvalidOperationException();
+                opened = false;
+                return;
+            }
             levels.Pop();
         }
 
