@@ -42,7 +42,9 @@ namespace Belderix.Host
                     continue;
                 }
                 output.WriteLine($"Data model update {plugIn.DataModelCodeText} ({plugIn.DataModelCode}, {plugIn.Category()})");
-                RunWithAnswers(words.Skip(1), () => Try(plugIn.GetType(), () => plugIn.Update(new DocumentStructure(Document.Connection))));
+                // The update wizard's entry: a plug-in may refuse there before its base update runs.
+                plugIn.TBConnection = Document.Connection;
+                RunWithAnswers(words.Skip(1), () => Try(plugIn.GetType(), () => plugIn.UpdateDocumentStructure(null)));
             }
         }
     }

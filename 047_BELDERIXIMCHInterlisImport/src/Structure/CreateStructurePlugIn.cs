@@ -157,7 +157,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure
                 {
                     if (!dataObject.ImportFinished.HasValue && string.Equals(args.StateName, "ImportStructurePage", StringComparison.Ordinal))
                     {
-                        if (TaskDialogs.GetTaskDialog(TaskDialogs.Structure_ConfirmImport).Show() != Autodesk.Map.IM.Forms.DialogResult.Yes)
+                        if (TaskDialogs.GetTaskDialog(TaskDialogs.Structure_ConfirmImport).Show() != Autodesk.Map.IM.Forms.WpfControls.DialogButton.Yes)
                         {
                             args.Handled = true;
                         }
@@ -171,7 +171,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure
                         // user whether to cancel it.
                         if (dataObject.ImportFinished == null) // Cancel while import is running
                         {
-                            if (TaskDialogs.GetTaskDialog(TaskDialogs.Structure_CancelTask).Show() != Autodesk.Map.IM.Forms.DialogResult.Yes)
+                            if (TaskDialogs.GetTaskDialog(TaskDialogs.Structure_CancelTask).Show() != Autodesk.Map.IM.Forms.WpfControls.DialogButton.Yes)
                             {
                                 args.Cancel = true;
                             }

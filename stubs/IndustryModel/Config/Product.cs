@@ -53,6 +53,7 @@ namespace Autodesk.Map.IM.Config
         NativeMap,
         AddIn,
         DesktopNet,
+        Map3DOEM,
         ProductDevelopmentKit = CAD,
         Acad = CAD,
         AcMap = CAD,
@@ -83,5 +84,6 @@ namespace Autodesk.Map.IM.Config
         AutodeskMap = CAD,
         DESKTOP = CAD,
         AutoCAD08 = CAD,
+        BRIDGE = 900,
     }
 }

@@ -9,6 +9,11 @@ namespace Autodesk.Map.IM.Data
             DataModelCode = dataModelCode;
         }
 
+        public DMCode(DMCodeNumber dataModelCode)
+            : this(dataModelCode.ToString())
+        {
+        }
+
         /// <summary>The code as text, e.g. "84.17.40".</summary>
         public string DataModelCode { get; }
 

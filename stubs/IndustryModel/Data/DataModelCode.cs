@@ -13,5 +13,8 @@ namespace Autodesk.Map.IM.Data
         public DMCodeNumber Code { get; }
 
         public VersionNumber VersionNumber { get; }
+
+        /// <summary>The document the entry was read from.</summary>
+        internal TBConnection Connection { get; set; }
     }
 }

@@ -74,5 +74,12 @@ namespace Autodesk.Map.IM.Data
         LINESTRING = Line,
         SURFACE = Surface,
         COMPOUNDSURFACE = CompoundSurface,
+        CompoundLineString = CompoundLineFeature,
+        CompoundPolygon = CompoundAreaFeature,
+        Dimension = Network + 1,
+        ArcChain,
+        TextPolygon,
+        CompPolygon = CompoundPolygon,
+        ImImportControl = Network + 20,
     }
 }

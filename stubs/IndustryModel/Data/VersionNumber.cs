@@ -28,7 +28,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The third number (the same as Build).</summary>
         public int SubVersion => Build;
 
-        internal Version Version => new Version(Major, Minor, Build);
+        internal System.Version Version => new System.Version(Major, Minor, Build);
 
         public int CompareTo(VersionNumber other) => (Major, Minor, Build).CompareTo((other.Major, other.Minor, other.Build));
 
@@ -38,6 +38,6 @@ namespace Autodesk.Map.IM.Data
 
         public static bool operator <=(VersionNumber left, VersionNumber right) => left.CompareTo(right) <= 0;
 
-        public static implicit operator Version(VersionNumber version) => new Version(version.Major, version.Minor, version.Build);
+        public static implicit operator System.Version(VersionNumber version) => new System.Version(version.Major, version.Minor, version.Build);
     }
 }

@@ -2,6 +2,7 @@
 // GetRules): id, name, description, when it runs, the rule method and its version.
 using System;
 using Autodesk.Map.IM.Data;
+using Version = System.Version;
 
 namespace Autodesk.Map.IM.FeatureRules
 {

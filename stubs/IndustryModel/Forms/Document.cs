@@ -25,6 +25,9 @@ namespace Autodesk.Map.IM.Forms
 
         public Application ApplicationObject => Application;
 
+        /// <summary>Raised when the document closes.</summary>
+        public event EventHandler Unload;
+
         /// <summary>The report engine of the document (its report templates).</summary>
         public Report.ReportEngine ReportEngine => new Report.ReportEngine(Connection);
         /// <summary>The settings stored in the document's database.</summary>

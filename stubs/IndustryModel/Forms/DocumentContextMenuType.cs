@@ -33,11 +33,13 @@ namespace Autodesk.Map.IM.Forms
         Grid,
         Tools,
         ViewMiniMap,
+        DataManagement,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
         DefaultContextMenu = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
         Menu = DocumentContextMenu,
+        Document = DocumentContextMenu,
     }
 }

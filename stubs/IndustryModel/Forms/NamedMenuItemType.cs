@@ -15,5 +15,6 @@ namespace Autodesk.Map.IM.Forms
         ImportMenu,
         EXPORT_TO_FILE,
         Tools,
+        MdManagement,
     }
 }

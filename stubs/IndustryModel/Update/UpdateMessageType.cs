@@ -14,5 +14,6 @@ namespace Autodesk.Map.IM.Update
         Attention = Warning,
         LOG_INFO_MSG = Information,
         LOG_ERROR_MSG = Error,
+        Report,
     }
 }

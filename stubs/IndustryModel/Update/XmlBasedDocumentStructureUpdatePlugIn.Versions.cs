@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Autodesk.Map.IM.Data;
+using Version = System.Version;
 
 namespace Autodesk.Map.IM.Update
 {

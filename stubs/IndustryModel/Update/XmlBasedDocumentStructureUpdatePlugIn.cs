@@ -12,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Autodesk.Map.IM.Data;
+using Version = System.Version;
 using Autodesk.Map.IM.Data.Provider;
 
 namespace Autodesk.Map.IM.Update
@@ -61,8 +62,6 @@ namespace Autodesk.Map.IM.Update
         public virtual CategoryType Category() => CategoryType.Custom;
 
         protected abstract void GetXmlStructurePath(out FileInfo xmlStructureUpdateFile, out string fullQualifiedXmlStructureUpdateResourceName);
-
-        protected abstract override ICollection<DocumentStructureUpdateVersionBase> GetConventionalStructureVersions();
 
         /// <summary>The update steps that are classes of their own in the plug-in's assembly.</summary>
         protected List<DocumentStructureUpdateVersionBase> CollectAllStructureUpdateClasses()

@@ -44,13 +44,60 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard
             return window;
         }
 
-        public void RenameButton(string buttonName, string text)
+        /// <summary>Gives the button of that name the text; the text it had (null for a button the stand-in window lacks).</summary>
+        public object RenameButton(string buttonName, object text)
         {
             if (cancelButton != null && cancelButton.Name == buttonName)
             {
+                var old = cancelButton.Content;
                 cancelButton.Content = text;
+                return old;
+            }
+            return null;
+        }
+
+        /// <summary>Raised before the wizard shows another page; a handler that sets Handled keeps the current page.</summary>
+        public event System.EventHandler<NavigationLink.NavigatedEventArgs> PreviewNavigated;
+
+        /// <summary>The page shown now.</summary>
+        public BasePage CurrentPage { get; private set; }
+
+        /// <summary>Enables the link of the page of that (type) name.</summary>
+        public void EnableLink(string stateName)
+        {
+            var link = FindLink(stateName);
+            if (link != null)
+            {
+                link.IsEnabled = true;
             }
         }
+
+        /// <summary>
+        /// Shows the page of that (type) name, unless a PreviewNavigated handler stops it: the page
+        /// left is cleaned up, the page shown initialised.
+        /// </summary>
+        public bool NavigateToLink(string stateName)
+        {
+            var link = FindLink(stateName);
+            if (link == null)
+            {
+                return false;
+            }
+            var args = new NavigationLink.NavigatedEventArgs(stateName);
+            PreviewNavigated?.Invoke(this, args);
+            if (args.Handled)
+            {
+                return false;
+            }
+            CurrentPage?.CleanUpUI();
+            link.IsEnabled = true;
+            CurrentPage = link.Content as BasePage;
+            CurrentPage?.InitUI();
+            return true;
+        }
+
+        private NavigationLink FindLink(string stateName) =>
+            panel?.Links.FirstOrDefault(l => l.Content?.GetType().Name == stateName || l.Name == stateName);
 
         /// <summary>Hides the window's button of that name (the stand-in window has only its CancelButton).</summary>
         public void HideButton(string buttonName)

@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
                 if (newMappedName == value)
                     return;
                 newMappedName = value;
-                OnPropertyChanged("NewMappedName");
+                Notify("NewMappedName");
             }
         }
 
@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
                 if (defaultValue == value)
                     return;
                 defaultValue = value;
-                OnPropertyChanged("DefaultValue");
+                Notify("DefaultValue");
             }
         }
 
@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
         /// <summary>The mapping item the row stands for (DomainInfo, TopicInfo, TableInfo or table and attribute).</summary>
         public object Payload { get; set; }
 
-        protected void OnPropertyChanged(string propertyName)
+        protected void Notify(string propertyName)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)

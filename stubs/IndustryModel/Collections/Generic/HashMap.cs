@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Collections.Generic
 {
-    public class HashMap<TKey, TValue> : Dictionary<TKey, TValue>
+    public class HashMap<TKey, TValue> : Dictionary<TKey, TValue>, ITbDictionary<TKey, TValue>
     {
         public HashMap()
         {
@@ -18,6 +18,20 @@ namespace Autodesk.Map.IM.Collections.Generic
         public bool GetAndRemove(TKey key, out TValue value) => TryGetValue(key, out value) && Remove(key);
 
         /// <summary>Sets the key's value (in place of one it has).</summary>
-        public void Put(TKey key, TValue value) => this[key] = value;
+        /// <summary>Adds the value under the key; false (and the value already there stays) when the key is there.</summary>
+        public bool Put(TKey key, TValue value)
+        {
+            if (ContainsKey(key))
+            {
+                return false;
+            }
+            Add(key, value);
+            return true;
+        }
+
+        public HashMap(int capacity, IEqualityComparer<TKey> comparer)
+            : base(capacity, comparer)
+        {
+        }
     }
 }

@@ -24,6 +24,14 @@ namespace Autodesk.Map.IM.Collections.Generic
             this.valueComparer = valueComparer;
         }
 
+        public MultiHashMap(IEqualityComparer<TKey> keyComparer, ContainerManipulators.IManipulator<TValue, TContainer> manipulator)
+            : this(keyComparer, manipulator, EqualityComparer<TValue>.Default)
+        {
+        }
+
+        /// <summary>How the keys are compared.</summary>
+        public IEqualityComparer<TKey> KeysComparer => map.Comparer;
+
         /// <summary>The number of keys.</summary>
         public int Count => map.Count;
 
@@ -90,6 +98,48 @@ namespace Autodesk.Map.IM.Collections.Generic
         public IEnumerator<KeyValuePair<TKey, ICollection<TValue>>> GetEnumerator() => map.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>Adds the key with no values (an empty container).</summary>
+        public void Add(TKey key) => Container(key);
+
+        /// <summary>Removes the key with its values; false when it was not there.</summary>
+        public bool Remove(TKey key) => map.Remove(key);
+
+        /// <summary>The number of values of the key; -1 when the key is not there.</summary>
+        public int ValueCountOf(TKey key) => map.TryGetValue(key, out var values) ? values.Count : -1;
+
+        /// <summary>Removes the value from the key's values (the key stays); false when it was not there.</summary>
+        public bool RemoveValue(TKey key, TValue value)
+        {
+            if (!map.TryGetValue(key, out var values))
+            {
+                return false;
+            }
+            var found = values.FirstOrDefault(v => valueComparer.Equals(v, value));
+            return values.Any(v => valueComparer.Equals(v, value)) && values.Remove(found);
+        }
+
+        /// <summary>Removes the value, which must be among the key's values.</summary>
+        public void DeleteValue(TKey key, TValue value)
+        {
+            if (!RemoveValue(key, value))
+            {
+                throw new KeyNotFoundException();
+            }
+        }
+
+        /// <summary>The key's values, the key removed; false when it was not there.</summary>
+        public bool GetAndRemove(TKey key, out TContainer values)
+        {
+            values = default(TContainer);
+            if (!map.TryGetValue(key, out var container))
+            {
+                return false;
+            }
+            map.Remove(key);
+            values = (TContainer)container;
+            return true;
+        }
 
         private ICollection<TValue> Container(TKey key)
         {

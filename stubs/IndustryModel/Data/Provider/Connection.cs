@@ -17,6 +17,9 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public ConnectionIdentifier Identifier { get; protected set; }
 
+        /// <summary>Whether the database is a server database (Oracle) rather than a file.</summary>
+        public bool EnterpriseMode => Identifier?.EnterpriseMode ?? false;
+
         /// <summary>The open SQLite database; null until the connection is opened.</summary>
         public SqliteConnection Database { get; protected set; }
 

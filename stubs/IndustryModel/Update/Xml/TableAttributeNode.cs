@@ -22,5 +22,8 @@ namespace Autodesk.Map.IM.Update.Xml
 
         /// <summary>The domain table whose ID the column holds (null for none).</summary>
         public DomainTableNode Domain { get; set; }
+
+        /// <summary>The relations of the column to parent tables.</summary>
+        public System.Collections.Generic.List<RelationNode> Relations { get; } = new System.Collections.Generic.List<RelationNode>();
     }
 }

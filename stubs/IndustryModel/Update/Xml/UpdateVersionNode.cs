@@ -16,6 +16,21 @@ namespace Autodesk.Map.IM.Update.Xml
 
         public List<DomainTableNode> DomainTables { get; } = new List<DomainTableNode>();
 
+        /// <summary>The plain tables (no feature classes).</summary>
+        public List<TableNode> Tables { get; } = new List<TableNode>();
+
+        /// <summary>A copy with its own lists (holding the same nodes).</summary>
+        public object Clone()
+        {
+            var copy = new UpdateVersionNode { Version = Version };
+            copy.Description.Text = Description.Text;
+            copy.Intersections.AddRange(Intersections);
+            copy.Topics.AddRange(Topics);
+            copy.DomainTables.AddRange(DomainTables);
+            copy.Tables.AddRange(Tables);
+            return copy;
+        }
+
         /// <summary>The feature classes of every topic, nested topics included.</summary>
         public List<FeatureClassNode> GetAllFeatureClassNodes()
         {

@@ -9,5 +9,9 @@ namespace Autodesk.Map.IM.ImageResources.Desktop
     {
         public static ImageSource GetIcon(IconNames name) =>
             BitmapSource.Create(16, 16, 96, 96, PixelFormats.Bgra32, null, new byte[16 * 16 * 4], 16 * 4);
+
+        /// <summary>The icon of that name in that size (square).</summary>
+        public static BitmapSource GetIcon(string name, int size) =>
+            BitmapSource.Create(size, size, 96, 96, PixelFormats.Bgra32, null, new byte[size * size * 4], size * 4);
     }
 }

@@ -12,6 +12,12 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
 
         public bool IsCancelSupported { get; set; }
 
+        /// <summary>The display of the page's progress while its task runs.</summary>
+        public WizardStatusDisplay StatusDisplay { get; } = new WizardStatusDisplay();
+
+        /// <summary>When the page's task started (when the page was made, until a run sets it).</summary>
+        public System.DateTime StartTime { get; protected set; } = System.DateTime.Now;
+
         /// <summary>The name of the file the task's log is saved to (none by default).</summary>
         public virtual string LogFileName => null;
 
@@ -29,6 +35,17 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         public List<KeyValuePair<LogMessageType, string>> LogMessages { get; } = new List<KeyValuePair<LogMessageType, string>>();
 
         public abstract TaskResult PerformAutomaticTask(object dataContext, IStatusDisplay status);
+
+        /// <summary>Raised when the page's task has ended.</summary>
+        public event System.EventHandler<AutomaticTaskFinishedEventArgs> AutomaticTaskFinished;
+
+        /// <summary>Runs the page's task on the data object with the status display, as the wizard does when it shows the page; its result.</summary>
+        public TaskResult RunAutomaticTask(IStatusDisplay status)
+        {
+            var result = PerformAutomaticTask(DataContext, status);
+            AutomaticTaskFinished?.Invoke(this, new AutomaticTaskFinishedEventArgs(result));
+            return result;
+        }
 
         protected void AddLogMessage(string message, LogMessageType messageType) =>
             LogMessages.Add(new KeyValuePair<LogMessageType, string>(messageType, message));

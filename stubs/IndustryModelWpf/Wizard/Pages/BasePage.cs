@@ -11,6 +11,12 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
 
         public DefaultWizardController Controller { get; set; }
 
+        /// <summary>How the page's frame scrolls it vertically.</summary>
+        public ScrollBarVisibility VerticalScrollBarVisibility { get; set; } = ScrollBarVisibility.Auto;
+
+        /// <summary>Whether the page's input lets the wizard move on (no validation errors).</summary>
+        public bool IsPageComplete() => Validate(new List<string>(), new List<string>());
+
         public virtual void InitUI()
         {
         }

@@ -253,7 +253,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
             {
                 // Any answer other than Yes cancels the navigation, so the user stays on this page
                 // with the mismatching mapping.
-                if (Properties.TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Structure_DifferentDataModel).Show() != (int)System.Windows.Forms.DialogResult.Yes)
+                if (Properties.TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Structure_DifferentDataModel).Show() != Autodesk.Map.IM.Forms.WpfControls.DialogButton.Yes)
                 {
                     e.Handled = true; // Cancel navigation.
                 }

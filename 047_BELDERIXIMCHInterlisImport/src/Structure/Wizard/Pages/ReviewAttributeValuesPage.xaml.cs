@@ -19,7 +19,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
     {
         private Mapping oldMapping;
         private ObservableCollection<WpfTreeTag> tags = new ObservableCollection<WpfTreeTag>();
-        private ObservableCollection<Details> details = new ObservableCollection<BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages.Details>();
+        private ObservableCollection<Details> details = new ObservableCollection<BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Details>();
 
         public ReviewAttributeValuesPage()
         {

@@ -13,6 +13,8 @@ using Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages;
 using Autodesk.Map.IM.Forms.WpfControls;
 using Autodesk.Map.IM.Update.Xml;
 using Autodesk.Map.IM.Data;
+using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
+using Topic = BELDERIX.IM.CH.InterlisImport.ILI.Topic;
 
 namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 {

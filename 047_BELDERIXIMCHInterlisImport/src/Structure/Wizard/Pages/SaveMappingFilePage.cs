@@ -20,6 +20,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
     using Table = BELDERIX.IM.CH.InterlisImport.ILI.Table;
     using Topic = BELDERIX.IM.CH.InterlisImport.ILI.Topic;
     using Forms = System.Windows.Forms;
+    using Domain = BELDERIX.IM.CH.InterlisImport.ILI.Domain;
+    using Encoding = System.Text.Encoding;
 
     public partial class SaveMappingFilePage : BasePage
     {

@@ -12,6 +12,8 @@ using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Forms;
+using Encoding = System.Text.Encoding;
+using Topic = BELDERIX.IM.CH.InterlisImport.ILI.Topic;
 
 namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 {
@@ -42,7 +44,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 			Controller.HideButton("FinishButton");
 
 			var connection = DataObject.Document.Connection;
-			var dmVersion = connection.Versions[CreateStructurePlugIn.DataModelCode];
+			Autodesk.Map.IM.Data.Version dmVersion = connection.Versions[CreateStructurePlugIn.DataModelCode];
 			if (dmVersion != null && dmVersion.VersionNumber.CompareTo(CreateStructurePlugIn.BaseStructureVersion) >= 0)
 			{
 				var storedInterlisFiles = TableFileStorageStream.FindFiles(connection, FileType.InterlisStructure);
@@ -121,7 +123,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 				var taskParameters = TaskDialogs.GetTaskDialog(TaskDialogs.Structure_AngularUnitNotGon);
 				var result = taskParameters.Show();
 
-				if (result != (int)DialogResult.Yes)
+				if (result != Autodesk.Map.IM.Forms.WpfControls.DialogButton.Yes)
 				{
 					DataObject.ConfirmClose = false;
 					DataObject.CloseWizard();
@@ -171,7 +173,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 			{
 				if (DataObject.InterlisFileFullName == null)
 				{
-					validationErrors.Add(Resources.NoInterlisStructureSelected);
+					validationErrors.Add(Properties.Resources.NoInterlisStructureSelected);
 					return;
 				}
 				else
@@ -202,12 +204,12 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 							if (tempEx is IOException || tempEx is System.Security.SecurityException || tempEx is UnauthorizedAccessException
 								|| tempEx is ArgumentException)
 							{
-								validationErrors.Add(string.Format(Resources.UnableToLoadFile, ex.Message));
+								validationErrors.Add(string.Format(Properties.Resources.UnableToLoadFile, ex.Message));
 								return;
 							}
 							if (tempEx is ParsingException)
 							{
-								validationErrors.Add(string.Format(Resources.UnableToParseFile, ex.Message));
+								validationErrors.Add(string.Format(Properties.Resources.UnableToParseFile, ex.Message));
 								return;
 							}
 
@@ -237,7 +239,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 						}
 						if (numOfCompPolygon > 1)
 						{
-							validationErrors.Add(string.Format(Resources.MoreThanOneCompoundPolygon, table.Name));
+							validationErrors.Add(string.Format(Properties.Resources.MoreThanOneCompoundPolygon, table.Name));
 							return;
 						}
 					}
@@ -252,13 +254,13 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 			FileInfo selectedFile;
 			using (var openFileDialog = new OpenFileDialog())
 			{
-				openFileDialog.Title = Resources.TitleOpenIliFile;
+				openFileDialog.Title = Properties.Resources.TitleOpenIliFile;
 				// ReadOnlyChecked only presets the dialog's checkbox; the file is opened read-only
 				// later regardless.
 				openFileDialog.ReadOnlyChecked = true;
 				openFileDialog.CheckFileExists = true;
 				openFileDialog.CheckPathExists = true;
-				openFileDialog.Filter = string.Format("{0}|*.ili|{1}|*.*", Resources.ILIFilesDescription, Resources.AllFilesDescription);
+				openFileDialog.Filter = string.Format("{0}|*.ili|{1}|*.*", Properties.Resources.ILIFilesDescription, Properties.Resources.AllFilesDescription);
 
 				if (openFileDialog.ShowDialog() != DialogResult.OK)
 				{

@@ -46,9 +46,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
             // it.
             this.oldMapping = this.DataObject.Mapping.Clone();
 
-            this.versionGraph = VersionGraph.Load(new MemoryStream(Resources.ImportBaseStructure));
+            this.versionGraph = VersionGraph.Load(new MemoryStream(Properties.Resources.ImportBaseStructure));
             this.haliValues = new List<KeyValuePair<string, string>>();
-            Domain hali = this.DataObject.Document.Connection.Domains["TB_HOR_ALIGNMENT_TBD"];
+            Autodesk.Map.IM.Data.Domain hali = this.DataObject.Document.Connection.Domains["TB_HOR_ALIGNMENT_TBD"];
             // The first entry is blank with a null value, so that "no default" can be chosen. The
             // update and default handlers rely on index 0 being this entry.
             this.haliValues.Add(new KeyValuePair<string, string>(string.Empty, null));
@@ -70,7 +70,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
             }
 
             this.valiValues = new List<KeyValuePair<string, string>>();
-            Domain vali = this.DataObject.Document.Connection.Domains["TB_VER_ALIGNMENT_TBD"];
+            Autodesk.Map.IM.Data.Domain vali = this.DataObject.Document.Connection.Domains["TB_VER_ALIGNMENT_TBD"];
             this.valiValues.Add(new KeyValuePair<string, string>(string.Empty, null));
             if (vali == null)
             {
