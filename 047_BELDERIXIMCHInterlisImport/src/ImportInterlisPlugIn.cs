@@ -13,6 +13,7 @@ using Autodesk.Map.IM.OracleDataImport;
 using BELDERIX.IM.CH.InterlisImport.Structure;
 using Autodesk.Map.IM.Data.UnitSupport;
 using Autodesk.Map.IM.Data;
+using TaskDialogsResult = Autodesk.Map.IM.Forms.WpfControls.DialogButton;
 
 namespace BELDERIX.IM.CH.InterlisImport
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Graphic;
 using ILIAttributes = BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
@@ -349,7 +350,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 					string labelDefName;
 					labelDefName = record.Table.Name;
 
-					for (Int32 i = 0; i < feat.FeatureClass.LabelDefinitions.Length; ++i)
+					for (Int32 i = 0; i < feat.FeatureClass.LabelDefinitions.Count; ++i)
 					{
 						if (string.Equals(feat.FeatureClass.LabelDefinitions[i].Name, labelDefName, StringComparison.OrdinalIgnoreCase))
 						{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using FeatureClassSet = Autodesk.Map.IM.Collections.Generic.HashSet<Autodesk.Map.IM.Data.FeatureClass>;
 
 namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator {

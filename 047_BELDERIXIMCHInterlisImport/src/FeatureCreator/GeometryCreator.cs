@@ -4,6 +4,7 @@ using Autodesk.Map.IM.PlaneGeometry;
 using Autodesk.Map.IM.SpaceGeometry;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using Autodesk.Map.IM.Graphic.Exceptions;
 
 namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
@@ -73,7 +74,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                         polygonMaxArea = polygon;
                     }
                 }
-                catch (InvalidGeometryException)
+                catch (Autodesk.Map.IM.PlaneGeometry.InvalidGeometryException)
                 {
                 }
             }

@@ -4,6 +4,7 @@ using System.Threading;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.DAL;
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using BELDERIX.IM.CH.InterlisImport.ILI;
 using ITF = BELDERIX.IM.CH.InterlisImport.ITF;
 using ILI = BELDERIX.IM.CH.InterlisImport.ILI;

@@ -38,7 +38,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 		{
 			IRecordHandler handler = (IRecordHandler) state;
 			Request request = null;
-			while (callback.Consume(ref request))
+			while (callback.Consume(out request))
 			{
 				request.Perform(handler);
 			}

@@ -68,6 +68,16 @@ namespace Autodesk.Map.IM.AreaTopology
             }
         }
 
+        /// <summary>Empties the topology's surfaces and centroid mappings; it is no longer initialized.</summary>
+        public void ClearTopology(Data.Doc.Topologies.AreaTopology topology, IStatusDisplay statusDisplay)
+        {
+            foreach (var featureClass in new[] { topology.PolygonClass, topology.CentroidMappingClass })
+            {
+                featureClass?.DeleteFeatures(featureClass.GetFeatures().Select(f => f.FID));
+            }
+            topology.IsInitialized = false;
+        }
+
         public void Dispose()
         {
         }

@@ -27,7 +27,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>Whether the value was changed since the feature was read.</summary>
-        public bool Modified { get; private set; }
+        public bool Modified { get; set; }
 
         public string Name { get; }
 

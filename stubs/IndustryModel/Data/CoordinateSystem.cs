@@ -2,7 +2,7 @@
 // known here by its SRID.
 namespace Autodesk.Map.IM.Data
 {
-    public class CoordinateSystem
+    public class CoordinateSystem : Graphic.ICsDescription
     {
         public CoordinateSystem(long id)
         {
@@ -16,5 +16,10 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>The coordinate system as WKT (SDO: WKTEXT).</summary>
         public string Wkt { get; set; } = string.Empty;
+
+        /// <summary>Two are the same coordinate system when their SRIDs are.</summary>
+        public override bool Equals(object obj) => obj is CoordinateSystem other && other.Id == Id;
+
+        public override int GetHashCode() => Id.GetHashCode();
     }
 }

@@ -69,6 +69,20 @@ namespace Autodesk.Map.IM.Data
             return message == null;
         }
 
+        /// <summary>Whether every one of the operations is allowed (see the single one); else why not.</summary>
+        public bool IsDatabaseOperationAllowed(Provider.PrivilegeType[] privileges, out string message)
+        {
+            message = null;
+            foreach (var privilege in privileges)
+            {
+                if (!IsDatabaseOperationAllowed((PrivilegeType)(int)privilege, out message))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public long GetRowCount(string whereClause)
         {
             using (var command = Command($"SELECT COUNT(*) FROM {Quote(TableName)}", whereClause, null))

@@ -191,7 +191,7 @@ namespace Autodesk.Map.IM.Data
         public FeatureList ToFeatureList() => GetFeatures();
 
         /// <summary>The relations in which this class is the parent.</summary>
-        public IEnumerable<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
+        public List<Relation> ChildRelations => Connection.Relations.Where(r => string.Equals(r.ParentTableName, Name, StringComparison.OrdinalIgnoreCase)).ToList();
 
         /// <summary>The features with those FIDs; FIDs not found are left out.</summary>
         public FeatureList GetFeatures(bool includeBlobAttributes, IEnumerable<long> fids) =>
@@ -622,6 +622,32 @@ namespace Autodesk.Map.IM.Data
             }
             labelClass.InsertFeature(ref label);
             return label;
+        }
+
+        /// <summary>Drops the spatial index of the class's geometry (SQLite keeps none: nothing to drop).</summary>
+        public void DropSpatialIndex()
+        {
+        }
+
+        /// <summary>Builds the spatial index of the class's geometry: every geometry must be valid WKT.</summary>
+        public void CreateSpatialIndex()
+        {
+            if (!Attributes.Contains("GEOM"))
+            {
+                return;
+            }
+            var reader = new NetTopologySuite.IO.WKTReader();
+            foreach (var feature in GetFeatures().Where(f => !f.Attributes["GEOM"].IsDBNull))
+            {
+                try
+                {
+                    reader.Read(feature.Attributes["GEOM"].ValueString);
+                }
+                catch (System.Exception e)
+                {
+                    throw new Exception.DbException.FeatureIsInvalidException($"Feature {feature.FID} of {Name}: invalid geometry ({e.Message}).");
+                }
+            }
         }
 
         public override string ToString() => Name;

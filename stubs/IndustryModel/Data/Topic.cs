@@ -60,6 +60,32 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The topics below this one.</summary>
         public List<Topic> ChildTopics => connection.Topics.Where(t => t.ParentTopicID == ID && ID > 0).ToList();
 
+        /// <summary>Each label of the topic's feature classes gets the text its definition selects (an empty one only where the definition says so).</summary>
+        public void UpdateLabelTexts()
+        {
+            foreach (var featureClass in FeatureClasses)
+            {
+                var labelClass = featureClass.LabelFeatureClass;
+                if (labelClass == null || !labelClass.Attributes.Contains("FID_PARENT") || !labelClass.Attributes.Contains("LABEL_DEF_ID") || !labelClass.Attributes.Contains("LABEL_TEXT"))
+                {
+                    continue;
+                }
+                foreach (var label in labelClass.GetFeatures())
+                {
+                    var definitionId = label.Attributes["LABEL_DEF_ID"];
+                    var definition = definitionId.IsDBNull ? null : labelClass.LabelDefinitions.Find(d => d.ID == definitionId.ValueLong);
+                    var text = definition?.GetLabelText(label.Attributes["FID_PARENT"].ValueLong);
+                    if (definition == null || text == null && !definition.OverwriteLabelTextWithNull)
+                    {
+                        continue;
+                    }
+                    var changed = label;
+                    changed.Attributes["LABEL_TEXT"].Value = text;
+                    labelClass.UpdateFeature(ref changed);
+                }
+            }
+        }
+
         /// <summary>The feature classes of the topic (TB_DICTIONARY.TOPIC_ID).</summary>
         public List<FeatureClass> FeatureClasses => connection.FeatureClasses.Where(c => c.ParentTopicID == ID).ToList();
     }

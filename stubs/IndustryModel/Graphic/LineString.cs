@@ -143,6 +143,13 @@ namespace Autodesk.Map.IM.Graphic
 
         public PlaneGeometry.Line2D ToLine2D() => new PlaneGeometry.Line2D(Points);
 
+        /// <summary>The line in space (its vertices with their heights).</summary>
+        public SpaceGeometry.Line3D ToLine3D() => new SpaceGeometry.Line3D(Points.Zip(Points.Skip(1), (a, b) =>
+            (SpaceGeometry.LineSegment3D)new SpaceGeometry.StraightSegment3D(new SpaceGeometry.Point3D(a.X, a.Y, a.Z), new SpaceGeometry.Point3D(b.X, b.Y, b.Z))));
+
+        /// <summary>Turns the line round.</summary>
+        public void Reverse() => Points.Reverse();
+
         /// <summary>The line's straight pieces, from each vertex to the next.</summary>
         public IEnumerable<PlaneGeometry.LineSegment2D> ToLineSegments2D() =>
             Points.Zip(Points.Skip(1), (a, b) => new PlaneGeometry.LineSegment2D(new PlaneGeometry.Point2D(a.X, a.Y), new PlaneGeometry.Point2D(b.X, b.Y)));

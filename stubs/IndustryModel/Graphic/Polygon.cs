@@ -70,6 +70,9 @@ namespace Autodesk.Map.IM.Graphic
             ?? throw new Exceptions.InvalidGeometryException("The polygon's ring is not closed."));
 
         /// <summary>Whether the point lies inside the ring (even-odd rule).</summary>
+        /// <summary>The surface in space (its ring with the heights).</summary>
+        public SpaceGeometry.Polygon3D ToPolygon3D() => new SpaceGeometry.Polygon3D(ToLine3D());
+
         public bool Contains(Point point)
         {
             var inside = false;

@@ -28,6 +28,9 @@ namespace Autodesk.Map.IM.LogicalTopology
             topology.IsInitialized = true;
         }
 
+        /// <summary>The topology is no longer initialized.</summary>
+        public void ClearTopology(Data.Doc.Topologies.LogicalTopology topology, IStatusDisplay statusDisplay) => topology.IsInitialized = false;
+
         public void Dispose()
         {
         }

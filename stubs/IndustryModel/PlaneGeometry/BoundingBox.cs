@@ -15,5 +15,8 @@ namespace Autodesk.Map.IM.PlaneGeometry
         public double MinY { get; }
         public double MaxX { get; }
         public double MaxY { get; }
+
+        /// <summary>Whether the other box lies within this one.</summary>
+        public bool Includes(BoundingBox<T> other) => other.MinX >= MinX && other.MinY >= MinY && other.MaxX <= MaxX && other.MaxY <= MaxY;
     }
 }

@@ -8,11 +8,11 @@ namespace Autodesk.Map.IM.PlaneGeometry
     {
         public static GeomFactory Default { get; } = new GeomFactory();
 
-        public Geometry BuildGeometry(Line2D line) => line.BuildGeometry();
+        public LineString BuildGeometry(Line2D line) => (LineString)line.BuildGeometry();
 
         public Geometry BuildGeometry(Point2D point) => new Point(point.X, point.Y);
 
-        public Geometry BuildGeometry(Polygon2D polygon) => polygon.ToPolygon();
+        public Polygon BuildGeometry(Polygon2D polygon) => polygon.ToPolygon();
 
         /// <summary>The line of the vertices in space (with their heights).</summary>
         public LineString BuildGeometry(SpaceGeometry.Line3D line) => new LineString(System.Linq.Enumerable.Select(line.Points, p => (Point)new LinePoint(p.X, p.Y, p.Z, Interpretations.Linear)));

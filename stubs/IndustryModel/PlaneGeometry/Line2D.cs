@@ -122,6 +122,22 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public Geometry BuildGeometry() => new LineString(Points);
 
+        public double CalculateLength() => Segments().Sum(s => s.CalculateLength());
+
+        /// <summary>The area the line encloses, closed from its end to its start (its vertices; an arc by its chords).</summary>
+        public double CalculateLoopArea()
+        {
+            if (Points.Count < 3)
+            {
+                throw new InvalidGeometryException("The line encloses no area.");
+            }
+            return System.Math.Abs(SignedArea(Points));
+        }
+
+        /// <summary>The shoelace area of the ring: positive counter-clockwise.</summary>
+        internal static double SignedArea(IList<Point> ring) =>
+            Enumerable.Range(0, ring.Count).Sum(i => ring[i].X * ring[(i + 1) % ring.Count].Y - ring[(i + 1) % ring.Count].X * ring[i].Y) / 2;
+
         /// <summary>The points where this line crosses or touches the other (each once).</summary>
         public IEnumerable<LineSegmentInteraction> FindInteractions(Line2D other, Tolerance tolerance)
         {

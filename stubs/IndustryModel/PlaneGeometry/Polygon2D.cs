@@ -57,6 +57,17 @@ namespace Autodesk.Map.IM.PlaneGeometry
             }
         }
 
+        /// <summary>The area: positive when the outer ring runs counter-clockwise, negative when clockwise.</summary>
+        public double CalculateArea()
+        {
+            var area = System.Math.Abs(Nts.Area);
+            return NetTopologySuite.Algorithm.Orientation.IsCCW(Nts.Shell.CoordinateSequence) ? area : -area;
+        }
+
+        /// <summary>Whether this polygon lies within the ring (within the tolerance).</summary>
+        public bool IsInPolygon(Line2D ring, Tolerance tolerance) =>
+            new Polygon2D(ring).Nts.Buffer(tolerance.Distance).Covers(Nts);
+
         public BoundingBox<Polygon2D> CalculateBoundingBox()
         {
             var envelope = Nts.EnvelopeInternal;

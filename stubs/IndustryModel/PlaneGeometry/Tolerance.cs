@@ -11,6 +11,8 @@ namespace Autodesk.Map.IM.PlaneGeometry
 
         public double Distance { get; }
 
+        public double ValueSquared => Distance * Distance;
+
         public static Tolerance Create(double distance) => new Tolerance(distance);
 
         /// <summary>The tolerance of an Oracle spatial tolerance (a distance).</summary>

@@ -33,5 +33,14 @@ namespace Autodesk.Map.IM.Collections.Generic
 
         /// <summary>Puts the value into the set (a value already there stays once); true when it was added.</summary>
         public bool Put(T item) => Add(item);
+
+        /// <summary>Removes the item, which must be in the set.</summary>
+        public void Delete(T item)
+        {
+            if (!Remove(item))
+            {
+                throw new KeyNotFoundException();
+            }
+        }
     }
 }

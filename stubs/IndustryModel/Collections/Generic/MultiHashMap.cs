@@ -129,17 +129,7 @@ namespace Autodesk.Map.IM.Collections.Generic
         }
 
         /// <summary>The key's values, the key removed; false when it was not there.</summary>
-        public bool GetAndRemove(TKey key, out TContainer values)
-        {
-            values = default(TContainer);
-            if (!map.TryGetValue(key, out var container))
-            {
-                return false;
-            }
-            map.Remove(key);
-            values = (TContainer)container;
-            return true;
-        }
+        public bool GetAndRemove(TKey key, out ICollection<TValue> values) => map.TryGetValue(key, out values) && map.Remove(key);
 
         private ICollection<TValue> Container(TKey key)
         {

@@ -19,5 +19,6 @@ namespace Autodesk.Map.IM.CommandRegistry.API
         Operation = 256,
         AddToKeyboardTab = 512,
         ExecuteAtStartup = 1024,
+        AllowWhileMoverRunning = 2048,
     }
 }

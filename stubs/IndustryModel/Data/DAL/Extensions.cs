@@ -11,6 +11,10 @@ namespace Autodesk.Map.IM.Data.DAL
         /// <summary>The most ids one IN condition holds.</summary>
         private const int ChunkSize = 1000;
 
+        /// <summary>As for the document's connection (the provider connection of a document).</summary>
+        public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this Provider.Connection connection, IEnumerable<long> ids, Attribute keyAttribute) =>
+            BuildMultipleInConditionsEnumerable((TBConnection)connection, ids, keyAttribute);
+
         public static Schema.ISchemaInfo GetSchemaInfo(this Provider.Connection connection) => new Schema.SchemaInfo((TBConnection)connection);
 
         public static IEnumerable<KeyValuePair<string, IList<DataParameter>>> BuildMultipleInConditionsEnumerable(this TBConnection connection, IEnumerable<long> ids, Attribute keyAttribute) =>

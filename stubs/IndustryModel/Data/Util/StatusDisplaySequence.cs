@@ -7,7 +7,7 @@ namespace Autodesk.Map.IM.Data.Util
     public class StatusDisplaySequence : IStatusDisplay
     {
         private readonly IStatusDisplay outer;
-        private readonly double[] weights;
+        private double[] weights;
         private int task = -1;
         private int value;
 
@@ -55,6 +55,18 @@ namespace Autodesk.Map.IM.Data.Util
         public void RequestCancel() => cancelRequested = true;
 
         public void PerformStep() => Value = value + 1;
+
+        /// <summary>Adds a task of that weight to the end of the sequence.</summary>
+        public void AddTask(double weight) => weights = weights.Concat(new[] { weight }).ToArray();
+
+        /// <summary>Adds that many tasks of the same weight.</summary>
+        public void AddEqualWeighedTasks(int count, double weight)
+        {
+            for (var i = 0; i < count; i++)
+            {
+                AddTask(weight);
+            }
+        }
 
         /// <summary>Begins the next task of the sequence.</summary>
         public void NextTask()

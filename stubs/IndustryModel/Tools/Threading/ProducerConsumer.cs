@@ -45,6 +45,9 @@ namespace Autodesk.Map.IM.Tools.Threading
 
         public void WaitForConsumers() => consumer?.Join();
 
+        /// <summary>Waits at most the time given for the consumer to take and finish everything queued.</summary>
+        public bool WaitForAll(TimeSpan timeout) => consumer == null || consumer.Join(timeout);
+
         public void Dispose() => queue.Dispose();
     }
 }

@@ -19,5 +19,7 @@ namespace Autodesk.Map.IM.Forms.WpfControls.Wizard.Pages
         Failed = Error,
         UserCancelled = Cancel,
         Passed = Ok,
+        Succeeded = Ok,
+        Warning = Next + 1,
     }
 }

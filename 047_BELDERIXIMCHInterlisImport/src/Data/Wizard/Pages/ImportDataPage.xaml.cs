@@ -24,6 +24,7 @@ using Autodesk.Map.IM.Exception;
 using Autodesk.Map.IM.Data.Doc.Topologies;
 using Autodesk.Map.IM.Data.Util;
 using Autodesk.Map.IM.Collections.Generic;
+using EqualityComparers = Autodesk.Map.IM.Collections.Generic.EqualityComparers;
 using Autodesk.Map.IM.Tools.Localization;
 
 using BELDERIX.IM.CH.InterlisImport.ITF;
@@ -175,7 +176,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             // caught here; PerformValidation catches its own exceptions.
             subTaskResult = taskResult = PerformValidation(statusDisplaySequence, dataObject);
             taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                Resources.ValidationFailedMessage, Resources.ValidationCancelledMessage);
+                Properties.Resources.ValidationFailedMessage, Properties.Resources.ValidationCancelledMessage);
             switch (taskResult)
             {
                 case TaskResult.Cancelled:
@@ -186,7 +187,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     {
                         subTaskResult = PerformBatchfileBeforeImport(statusDisplaySequence, dataObject);
                         taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                        Resources.BatchfileBeforeImportFailedMessage, Resources.BatchfileBeforeImportCancelledMessage);
+                        Properties.Resources.BatchfileBeforeImportFailedMessage, Properties.Resources.BatchfileBeforeImportCancelledMessage);
                         if (taskResult == TaskResult.Cancelled || taskResult == TaskResult.Failed)
                         {
                             // This break leaves the outer switch, so none of the following steps
@@ -197,14 +198,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     catch (System.Exception e)
                     {
                         AddLogMessage(e);
-                        AddLogMessage(Resources.BatchfileBeforeImportFailedMessage, LogMessageType.Info);
+                        AddLogMessage(Properties.Resources.BatchfileBeforeImportFailedMessage, LogMessageType.Info);
                         taskResult = TaskResult.Failed;
                         break;
                     }
 
                     subTaskResult = PerformEmptyProjectBeforeImport(statusDisplaySequence, dataObject);
                     taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                        Resources.EmptyProjectBeforeImportFailedMessage, Resources.EmptyProjectBeforeImportCancelledMessage);
+                        Properties.Resources.EmptyProjectBeforeImportFailedMessage, Properties.Resources.EmptyProjectBeforeImportCancelledMessage);
                     switch (taskResult)
                     {
                         case TaskResult.Cancelled:
@@ -219,8 +220,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         FileProfiler.WriteEndImport();
                         nbOfFeaturesAfterImport = CountFeaturesInIntDocument(dataObject);
                         taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                            Resources.ImportIntoIntermediateDocumentFailedMessage,
-                            Resources.ImportIntoIntermediateDocumentCancelledMessage);
+                            Properties.Resources.ImportIntoIntermediateDocumentFailedMessage,
+                            Properties.Resources.ImportIntoIntermediateDocumentCancelledMessage);
 
                         // A Failed import still reaches the feature listing and the label update,
                         // because only Cancelled is excluded here.
@@ -241,7 +242,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         AddLogMessage(Environment.NewLine, LogMessageType.Details);
                             subTaskResult = UpdateLabelsIntermediateDocument(statusDisplaySequence, dataObject);
                             taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                                "Update Labels - " + Resources.Failed,
+                                "Update Labels - " + Properties.Resources.Failed,
                                 "Update Labels - cancelled");
                             switch (taskResult)
                             {
@@ -251,8 +252,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                                 default:
                                     subTaskResult = PerformBatchfileAfterImport(statusDisplaySequence, dataObject);
                                     taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                                        Resources.BatchfileAfterImportFailedMessage,
-                                        Resources.BatchfileBeforeImportCancelledMessage);
+                                        Properties.Resources.BatchfileAfterImportFailedMessage,
+                                        Properties.Resources.BatchfileBeforeImportCancelledMessage);
                                     switch (taskResult)
                                     {
                                         case TaskResult.Cancelled:
@@ -263,8 +264,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                                             // The same message serves for both failure and
                                             // cancellation of the migration.
                                             taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                                                Resources.Tb2TbFailedMessage,
-                                                Resources.Tb2TbFailedMessage);
+                                                Properties.Resources.Tb2TbFailedMessage,
+                                                Properties.Resources.Tb2TbFailedMessage);
                                             switch (taskResult)
                                             {
                                                 case TaskResult.Cancelled:
@@ -273,8 +274,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                                                 default:
                                                     subTaskResult = PerformTaskAfterImport(statusDisplaySequence, dataObject);
                                                     taskResult = InterpretTaskResult(subTaskResult, dataObject,
-                                                        Resources.TasksAfterImportFailed,
-                                                        Resources.TasksAfterImportCancelled);
+                                                        Properties.Resources.TasksAfterImportFailed,
+                                                        Properties.Resources.TasksAfterImportCancelled);
                                                     switch (taskResult)
                                                     {
                                                         case TaskResult.Cancelled:
@@ -286,11 +287,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                                                             // most recent step's result.
                                                             if (taskResult == TaskResult.Warning)
                                                             {
-                                                                statusDisplaySequence.Status = Resources.ImportCompletedWithWarnings;
+                                                                statusDisplaySequence.Status = Properties.Resources.ImportCompletedWithWarnings;
                                                             }
                                                             else
                                                             {
-                                                                statusDisplaySequence.Status = Resources.SuccessfullyImportedMessage;
+                                                                statusDisplaySequence.Status = Properties.Resources.SuccessfullyImportedMessage;
                                                             }
 
                                                             AddLogMessage(statusDisplaySequence.Status, LogMessageType.Info);
@@ -350,14 +351,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             // table found.
             status.Maximum = DetermineNbrOfTables(dataObject);
             status.Value = 0;
-            status.Status = Resources.ProgressValidating;
+            status.Status = Properties.Resources.ProgressValidating;
 
             // The flags are reset per step because the event handlers set them and several steps
             // share them.
             this.errorOccurred = false;
             this.warningOccurred = false;
 
-            AddLogMessage(Resources.ProgressValidating, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.ProgressValidating, LogMessageType.Info);
 
             try
             {
@@ -371,7 +372,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     return TaskResult.Cancelled;
                 }
 
-                status.Status = Resources.WaitForCompletionMessage;
+                status.Status = Properties.Resources.WaitForCompletionMessage;
                 // Records may still be processing on another thread (see
                 // ThreadSwitchRecordHandler), so errors are only final after waiting.
                 this.recordHandler.WaitForCompletion();
@@ -451,8 +452,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             status.Minimum = 0;
             status.Maximum = 1;
             status.Value = 0;
-            status.Status = Resources.ProgressExecuteBatchfileBeforeImport;
-            AddLogMessage(Resources.ProgressExecuteBatchfileBeforeImport, LogMessageType.Info);
+            status.Status = Properties.Resources.ProgressExecuteBatchfileBeforeImport;
+            AddLogMessage(Properties.Resources.ProgressExecuteBatchfileBeforeImport, LogMessageType.Info);
 
             // A null batch file counts as success (see ExecuteBatchFile).
             TaskResult taskResult = this.ExecuteBatchFile(dataObject.BatchfileBeforeImport);
@@ -544,9 +545,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             status.Minimum = 0;
             status.Maximum = childFeatureClasses.Count;
             status.Value = 0;
-            status.Status = Resources.ProgressEmptyImportProject;
+            status.Status = Properties.Resources.ProgressEmptyImportProject;
 
-            AddLogMessage(Resources.ProgressEmptyImportProject, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.ProgressEmptyImportProject, LogMessageType.Info);
 
             // Topology's of a feature class
             MultiHashMap<FeatureClass, Topology, List<Topology>> featureClassTopologies =
@@ -568,7 +569,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
                 foreach (Relation childFeatureClassRelation in childFeatureClasses)
                 {
-                    status.Status = string.Format(Resources.ProgressEmptyFeatureClass, childFeatureClassRelation.ChildFeatureClass.Caption);
+                    status.Status = string.Format(Properties.Resources.ProgressEmptyFeatureClass, childFeatureClassRelation.ChildFeatureClass.Caption);
                     // The filter is built by formatting the FID directly into the text, e.g.
                     // "IMPORT_ID=42" for column IMPORT_ID and FID 42.
                     filter = string.Format("{0}={1}",
@@ -614,7 +615,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         /// </summary>
         private void ClearTopology(Topology topology)
         {
-            AddLogMessage(string.Format(Resources.ClearingTopology, topology.Name), LogMessageType.Details);
+            AddLogMessage(string.Format(Properties.Resources.ClearingTopology, topology.Name), LogMessageType.Details);
 
             switch (topology.Type)
             {
@@ -664,12 +665,12 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             status.Minimum = 0;
             status.Maximum = DetermineNbrOfTables(dataObject);
             status.Value = 0;
-            status.Status = Resources.ProgressImporting;
+            status.Status = Properties.Resources.ProgressImporting;
 
             this.errorOccurred = false;
             this.warningOccurred = false;
 
-            AddLogMessage(Resources.ProgressImporting, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.ProgressImporting, LogMessageType.Info);
 
             try
             {
@@ -684,7 +685,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     return TaskResult.Cancelled;
                 }
 
-                status.Status = Resources.WaitForCompletionMessage;
+                status.Status = Properties.Resources.WaitForCompletionMessage;
                 FileProfiler.WriteWaitForCompletionStart();
                 this.recordHandler.WaitForCompletion();
                 FileProfiler.WriteWaitForCompletionEnd();
@@ -771,14 +772,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             status.Maximum = 100;
             status.Value = 0;
 
-            status.Status = Resources.ProgressUpdateLabels;
+            status.Status = Properties.Resources.ProgressUpdateLabels;
 
             this.errorOccurred = false;
             this.warningOccurred = false;
 
-            AddLogMessage(Resources.ProgressUpdateLabels, LogMessageType.Info);
+            AddLogMessage(Properties.Resources.ProgressUpdateLabels, LogMessageType.Info);
 
-            status.Status = Resources.ProgressUpdateLabels;
+            status.Status = Properties.Resources.ProgressUpdateLabels;
 
             // One topic failing logs an error message but only counts as a warning, and the loop
             // continues with the next topic. Both catch blocks do the same thing.
@@ -798,7 +799,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         string.Format("{0} <{1}> - {2}",
                         "Topic",
                         topic.Caption,
-                        Resources.ProgressUpdateLabels + " " + Resources.Failed),
+                        Properties.Resources.ProgressUpdateLabels + " " + Properties.Resources.Failed),
                         LogMessageType.Error);
 
                     AddLogMessage(e.Message, LogMessageType.Error);
@@ -811,7 +812,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         string.Format("{0} <{1}> - {2}",
                         "Topic",
                         topic.Caption,
-                        Resources.ProgressUpdateLabels + " " + Resources.Failed),
+                        Properties.Resources.ProgressUpdateLabels + " " + Properties.Resources.Failed),
                         LogMessageType.Error);
 
                     AddLogMessage(e.Message, LogMessageType.Error);
@@ -859,8 +860,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             status.Minimum = 0;
             status.Maximum = 1;
             status.Value = 0;
-            status.Status = Resources.ProgressExecuteBatchfileAfterImport;
-            AddLogMessage(Resources.ProgressExecuteBatchfileAfterImport, LogMessageType.Info);
+            status.Status = Properties.Resources.ProgressExecuteBatchfileAfterImport;
+            AddLogMessage(Properties.Resources.ProgressExecuteBatchfileAfterImport, LogMessageType.Info);
 
             TaskResult taskResult = ExecuteBatchFile(dataObject.BatchfileAfterImport);
             if (taskResult == TaskResult.Succeeded)
@@ -914,8 +915,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             this.errorOccurred = false;
             this.warningOccurred = false;
 
-            status.Status = Resources.ProgressTB2TB;
-            AddLogMessage(Resources.ProgressTB2TB, LogMessageType.Info);
+            status.Status = Properties.Resources.ProgressTB2TB;
+            AddLogMessage(Properties.Resources.ProgressTB2TB, LogMessageType.Info);
 
             MigrationManager mgr = new MigrationManager(dataObject.Document, dataObject.IntermediateDocumentConnection);
 
@@ -1120,7 +1121,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     }
                 }
                 AddLogMessage(Environment.NewLine, LogMessageType.Details);
-                AddLogMessage(Resources.Topologies, LogMessageType.Details);
+                AddLogMessage(Properties.Resources.Topologies, LogMessageType.Details);
                 if (areaTopologies.Count > 0)
                 {
                     if (dataObject.InitializeTopologies)
@@ -1131,7 +1132,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         subStatus.AddEqualWeighedTasks(areaTopologies.Count, 1);
                         foreach (AreaTopology areaTopology in areaTopologies)
                         {
-                            this.AddLogMessage(string.Format(Resources.ProgressInitializingTopology, areaTopology.Name), LogMessageType.Info);
+                            this.AddLogMessage(string.Format(Properties.Resources.ProgressInitializingTopology, areaTopology.Name), LogMessageType.Info);
                             subStatus.NextTask();
 
                             Autodesk.Map.IM.AreaTopology.Maintainance maintainance = new Autodesk.Map.IM.AreaTopology.Maintainance(dataObject.Document.Connection);
@@ -1144,13 +1145,13 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         {
                             AddLogMessage(string.Format("<{0}>", areaTopology.Name), LogMessageType.Details);
                         }
-                        this.AddLogMessage(Resources.Topologies_will_not_be_initialized, LogMessageType.Details);
+                        this.AddLogMessage(Properties.Resources.Topologies_will_not_be_initialized, LogMessageType.Details);
                         AddLogMessage(Environment.NewLine, LogMessageType.Details);
                     }
                 }
                 else
                 {
-                    AddLogMessage(Resources.TopologiesNotFound, LogMessageType.Details);
+                    AddLogMessage(Properties.Resources.TopologiesNotFound, LogMessageType.Details);
                     AddLogMessage(Environment.NewLine, LogMessageType.Details);
                 }
             }
@@ -1171,7 +1172,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         {
             get
             {
-                return Resources.InterlisImportLogFileName;
+                return Properties.Resources.InterlisImportLogFileName;
             }
         }
 
@@ -1179,7 +1180,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         {
             get
             {
-                return Resources.InterlisDataImportLogTemplate;
+                return Properties.Resources.InterlisDataImportLogTemplate;
             }
         }
 
@@ -1457,7 +1458,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private bool ConfirmCancel()
         {
-            if (TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Data_CancelImport).Show() == 6)
+            if (TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Data_CancelImport).Show() == DialogButton.Yes)
             {
                 return true;
             }
@@ -1469,7 +1470,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         {
             ((InterlisDataImportDataObject)DataContext).CanCloseSilently = true;
 
-            this.Controller.RenameButton("CancelButton", Resources.ButtonClose);
+            this.Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
 
             this.Controller.DisablePreviousNavigationLinks();
         }
@@ -1478,7 +1479,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         {
             ((InterlisDataImportDataObject)DataContext).CanCloseSilently = true;
 
-            this.Controller.RenameButton("CancelButton", Resources.ButtonClose);
+            this.Controller.RenameButton("CancelButton", Properties.Resources.ButtonClose);
 
             this.Controller.DisablePreviousNavigationLinks();
         }
@@ -1664,7 +1665,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             {
                 statusDisplaySequence.Value++;
             }
-            statusDisplaySequence.Status = string.Format(Resources.ProgressParsingTable, table.TableName);
+            statusDisplaySequence.Status = string.Format(Properties.Resources.ProgressParsingTable, table.TableName);
         }
 
         private void itfParser_RecordFound(object sender, RecordFoundEventArgs e)
@@ -1684,7 +1685,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private void itfParser_AttributeParsingFailed(object sender, AttributeParsingFailedEventArgs e)
         {
-            string message = string.Format(Resources.LineColumnMessage, e.Line, e.Column, e.Message);
+            string message = string.Format(Properties.Resources.LineColumnMessage, e.Line, e.Column, e.Message);
             // A skipped record is an error that fails the step; an attribute kept with a problem
             // only warns.
             AddLogMessage(message, e.RecordSkipped ? LogMessageType.Error : LogMessageType.Warning);
@@ -1705,7 +1706,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         /// </summary>
         private void itfParser_AttributeParsingFailed_Throw(object sender, AttributeParsingFailedEventArgs e)
         {
-            string message = string.Format(Resources.LineColumnMessage, e.Line, e.Column, e.Message);
+            string message = string.Format(Properties.Resources.LineColumnMessage, e.Line, e.Column, e.Message);
             AddLogMessage(message, e.RecordSkipped ? LogMessageType.Error : LogMessageType.Warning);
 
             if (e.RecordSkipped)
@@ -1716,7 +1717,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private void itfParser_LineSequenceParsingFailed(object sender, LineSequenceParsingFailedEventArgs e)
         {
-            string message = string.Format(Resources.InvalidLineSequenceOccurred, e.Line, e.Column);
+            string message = string.Format(Properties.Resources.InvalidLineSequenceOccurred, e.Line, e.Column);
             AddLogMessage(message, LogMessageType.Warning);
 
             this.warningOccurred = true;
@@ -1724,7 +1725,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private void recordHandler_ErrorOccurred(object sender, RecordErrorEventArgs e)
         {
-            string message = string.Format(Resources.ErrorWhileProcessingRecord, e.Record.TID, e.Record.Table.Name, e.Message);
+            string message = string.Format(Properties.Resources.ErrorWhileProcessingRecord, e.Record.TID, e.Record.Table.Name, e.Message);
             AddLogMessage(message, LogMessageType.Error);
 
             this.errorOccurred = true;
@@ -1735,7 +1736,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private void recordHandler_WarningOccurred(object sender, RecordWarningEventArgs e)
         {
-            string message = string.Format(Resources.WarningWhileProcessingRecord, e.Record.TID, e.Record.Table.Name, e.Message);
+            string message = string.Format(Properties.Resources.WarningWhileProcessingRecord, e.Record.TID, e.Record.Table.Name, e.Message);
             AddLogMessage(message, LogMessageType.Warning);
 
             this.warningOccurred = true;
@@ -1751,7 +1752,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                 // array element went wrong, refid went wrong, ...
                 string message = e.Feature == null ?
                     e.Message :
-                    string.Format(Resources.ErrorWhileProcessingFeature, e.Feature.FID, e.Feature.FeatureClass.Caption, e.Message);
+                    string.Format(Properties.Resources.ErrorWhileProcessingFeature, e.Feature.FID, e.Feature.FeatureClass.Caption, e.Message);
 
                 AddLogMessage(message, LogMessageType.Error);
             }
@@ -1768,7 +1769,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
         {
             string message = e.Feature == null ?
                 e.Message :
-                string.Format(Resources.WarningWhileProcessingFeature, e.Feature.FID, e.Feature.FeatureClass.Caption, e.Message);
+                string.Format(Properties.Resources.WarningWhileProcessingFeature, e.Feature.FID, e.Feature.FeatureClass.Caption, e.Message);
 
             AddLogMessage(message, LogMessageType.Warning);
 
@@ -1779,7 +1780,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
         private void StatusDisplay_ConfirmCancel(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // The dialog result 6 is treated as confirmation; any other result leaves the task
+            // The dialog result Yes is treated as confirmation; any other result leaves the task
             // running.
             e.Cancel = ConfirmCancel();
 

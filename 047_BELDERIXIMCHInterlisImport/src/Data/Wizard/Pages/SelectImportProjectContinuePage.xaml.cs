@@ -34,14 +34,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             {
                 if (string.IsNullOrEmpty(DataObject.NewImportProjectName))
                 {
-                    validationErrors.Add(Resources.NoNewImportProjectNameEntered);
+                    validationErrors.Add(Properties.Resources.NoNewImportProjectNameEntered);
                 }
             }
             else
             {
                 if (DataObject.ImportProject == null)
                 {
-                    validationErrors.Add(Resources.NoImportProjectSelected);
+                    validationErrors.Add(Properties.Resources.NoImportProjectSelected);
                 }
                 else
                 {

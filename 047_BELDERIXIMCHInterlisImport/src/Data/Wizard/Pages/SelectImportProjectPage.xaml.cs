@@ -34,14 +34,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             {
                 if (string.IsNullOrEmpty(DataObject.NewImportProjectName))
                 {
-                    validationErrors.Add(Resources.NoNewImportProjectNameEntered);
+                    validationErrors.Add(Properties.Resources.NoNewImportProjectNameEntered);
                 }
                 else
                 {
                     // Names over 255 characters are rejected before the database lookup.
                     if (DataObject.ImportProjectName.Length > 255)
                     {
-                        validationErrors.Add(Resources.NewImportProjectNameTooLong);
+                        validationErrors.Add(Properties.Resources.NewImportProjectNameTooLong);
                     }
                     else
                     {
@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         // names unique.
                         if (fids.Length != 0)
                         {
-                            validationErrors.Add(Resources.NewImportProjectNameAlreadyUsed);
+                            validationErrors.Add(Properties.Resources.NewImportProjectNameAlreadyUsed);
                         }
                     }
                 }
@@ -63,7 +63,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             {
                 if (DataObject.ImportProject == null)
                 {
-                    validationErrors.Add(Resources.NoImportProjectSelected);
+                    validationErrors.Add(Properties.Resources.NoImportProjectSelected);
                 }
                 else
                 {

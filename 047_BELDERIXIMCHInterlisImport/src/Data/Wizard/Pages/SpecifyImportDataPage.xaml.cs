@@ -106,7 +106,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
           getTopics: this.GetTopics,
           getMapping: this.GetMapping,
           details: this.details,
-          onlyShowModelsContainingMappedClasses: false);
+          includeDomains: false);
 
       // A structure with no topics leaves the tree empty, and the select and clear buttons then do
       // nothing.

@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             // error.
             if (DataObject.InterlisFile == null)
             {
-                validationErrors.Add(Resources.NoInterlisDataFileSelected);
+                validationErrors.Add(Properties.Resources.NoInterlisDataFileSelected);
                 return;
             }
 
@@ -67,7 +67,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     var modelName = parser.detectModelName();
                     if (modelName == null)
                     {
-                        validationErrors.Add(Resources.CouldNotParseInterlisDataFile);
+                        validationErrors.Add(Properties.Resources.CouldNotParseInterlisDataFile);
                         return;
                     }
 
@@ -80,7 +80,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         var newStructure = BrowseForIliFile();
                         if (newStructure == null)
                         {
-                            validationErrors.Add(Resources.NoInterlisStructureSelected);
+                            validationErrors.Add(Properties.Resources.NoInterlisStructureSelected);
                             return;
                         }
 
@@ -103,7 +103,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     // change clears it.
                     if (DataObject.InterlisStructure == null)
                     {
-                        validationErrors.Add(string.Format(Resources.NoMatchingIliFileFound, modelName));
+                        validationErrors.Add(string.Format(Properties.Resources.NoMatchingIliFileFound, modelName));
                         return;
                     }
 
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                         var newMapping = BrowseForTbmFile();
                         if (newMapping == null)
                         {
-                            validationErrors.Add(Resources.NoMappingFileSelected);
+                            validationErrors.Add(Properties.Resources.NoMappingFileSelected);
                             return;
                         }
 
@@ -135,7 +135,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
                     if (DataObject.Mapping == null)
                     {
-                        validationErrors.Add(string.Format(Resources.NoMatchingTbmFileFound, modelName));
+                        validationErrors.Add(string.Format(Properties.Resources.NoMatchingTbmFileFound, modelName));
                     }
                 }
             }
@@ -153,12 +153,12 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                     {
                         // The message shown is from the outermost exception, not the matched inner
                         // one.
-                        validationErrors.Add(string.Format(Resources.UnableToLoadFile, ex.Message));
+                        validationErrors.Add(string.Format(Properties.Resources.UnableToLoadFile, ex.Message));
                         break;
                     }
                     else if (currentWalkingException is ParsingException)
                     {
-                        validationErrors.Add(string.Format(Resources.UnableToParseFile, ex.Message));
+                        validationErrors.Add(string.Format(Properties.Resources.UnableToParseFile, ex.Message));
                         break;
                     }
 
@@ -179,14 +179,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
             using (var dialog = new System.Windows.Forms.OpenFileDialog
                    {
-                       Title = Resources.TitleOpenIliFile,
+                       Title = Properties.Resources.TitleOpenIliFile,
                        ReadOnlyChecked = true,
                        CheckFileExists = true,
                        CheckPathExists = true,
                        Filter = string.Format(
                            "{0}|*.tbm|{1}|*.*",
-                           Resources.TBMFilesDescription,
-                           Resources.AllFilesDescription)
+                           Properties.Resources.TBMFilesDescription,
+                           Properties.Resources.AllFilesDescription)
                    })
             {
                 if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -217,14 +217,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
 
             using (var dialog = new System.Windows.Forms.OpenFileDialog
                    {
-                       Title = Resources.TitleOpenIliFile,
+                       Title = Properties.Resources.TitleOpenIliFile,
                        ReadOnlyChecked = true,
                        CheckFileExists = true,
                        CheckPathExists = true,
                        Filter = string.Format(
                            "{0}|*.ili|{1}|*.*",
-                           Resources.ILIFilesDescription,
-                           Resources.AllFilesDescription)
+                           Properties.Resources.ILIFilesDescription,
+                           Properties.Resources.AllFilesDescription)
                    })
             {
                 if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)

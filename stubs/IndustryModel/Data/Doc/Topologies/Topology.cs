@@ -1,4 +1,7 @@
 // Stand-in for the Industry Model's topology of a document: its name and id, and whether it is initialized.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Map.IM.Data.Doc.Topologies
 {
     public class Topology
@@ -33,5 +36,13 @@ namespace Autodesk.Map.IM.Data.Doc.Topologies
 
         /// <summary>Whether a maintenance run has initialized the topology.</summary>
         public bool IsInitialized { get; set; }
+
+        /// <summary>The feature classes of the topology.</summary>
+        public virtual IEnumerable<FeatureClass> FeatureClasses =>
+            this is AreaTopology area ? new[] { area.CentroidClass, area.CentroidMappingClass, area.EdgeClass, area.LineClass, area.PolygonClass, area.IslandClass }.Where(c => c != null)
+            : this is LogicalTopology logical ? logical.FeatureClasses : Enumerable.Empty<FeatureClass>();
+
+        /// <summary>The document's connection (of its feature classes).</summary>
+        public TBConnection Connection => FeatureClasses.FirstOrDefault()?.Connection;
     }
 }

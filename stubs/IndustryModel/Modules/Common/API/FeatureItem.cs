@@ -30,6 +30,8 @@ namespace Autodesk.Map.IM.Modules.Common.API
 
         public TBConnection Connection => Feature.FeatureClass.Connection;
 
+        public FeatureClass FeatureClass => Feature.FeatureClass;
+
         public long FID => Feature.FID;
 
         /// <summary>Writes the new feature (feature rules run); false when a rule or the database refuses it.</summary>
@@ -66,6 +68,17 @@ namespace Autodesk.Map.IM.Modules.Common.API
 
         /// <summary>Whether features of this class can be wrapped by this item type.</summary>
         protected abstract bool IsValidFeatureClass(FeatureClass featureClass);
+
+        private static readonly List<KeyValuePair<TBConnection, System.Reflection.Assembly>> providerAssemblies = new List<KeyValuePair<TBConnection, System.Reflection.Assembly>>();
+
+        /// <summary>The assembly's feature item classes serve the connection's feature classes.</summary>
+        public static void RegisterFeatureItemProviderAssembly(TBConnection connection, System.Reflection.Assembly assembly)
+        {
+            lock (providerAssemblies)
+            {
+                providerAssemblies.Add(new KeyValuePair<TBConnection, System.Reflection.Assembly>(connection, assembly));
+            }
+        }
 
         /// <summary>The wrapped feature of that class with that FID, or null when there is none.</summary>
         public static T Get<T>(TBConnection connection, string featureClassName, long fid) where T : FeatureItem
