@@ -10,7 +10,6 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
     using Autodesk.Map.IM.AreaTopology;
     using Autodesk.Map.IM.LogicalTopology;
     using Autodesk.Map.IM.Data.UnitSupport;
-    using System.Collections.Generic;
 public partial class ILIParser : Parser {
 
     /// <summary>
