@@ -40,6 +40,6 @@ namespace Autodesk.Map.IM.Forms
         DefaultContextMenu = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
         Menu = DocumentContextMenu,
-        Document = DocumentContextMenu,
+        Document = 1000,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
 // per DocumentContextMenuType; the host has each of them (the feature, toolbox and database manager
 // menus with their Export and Import items, the document tree root menu with its data export and
-// import items), to which plug-ins add their items.
+// import items, the document menu with its Import item), to which plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -67,6 +67,11 @@ namespace Autodesk.Map.IM.Forms
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Export, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.Import, "Import");
+                }
+                if (menuType == DocumentContextMenuType.Document)
+                {
+                    // The document's menu begins with its Import item, under which plug-ins add theirs.
+                    menu.MenuItems.AddNamed(NamedMenuItemType.DATAIMPORT, "Import");
                 }
                 if (menuType == DocumentContextMenuType.ContextMenuDocumentTreeRoot)
                 {

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Antlr.Runtime;
+using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.DAL;
+using Autodesk.Map.IM.Data.Util;
+using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Update.Xml;
+using BELDERIX.IM.CH.InterlisImport.Data.Wizard;
+using BELDERIX.IM.CH.InterlisImport.FeatureCreator;
+using BELDERIX.IM.CH.InterlisImport.ILI;
+using BELDERIX.IM.CH.InterlisImport.ITF;
+using BELDERIX.IM.CH.InterlisImport.Mapper;
+using BELDERIX.IM.CH.InterlisImport.Structure;
+using Belderix.Host;
+using Xunit;
+
+namespace BELDERIX.IM.CH.InterlisImport.Tests
+{
+    /// <summary>
+    /// The data import wizard (WPF, which does not run here) followed through the code beneath its
+    /// pages, on an intermediate document made as the structure import makes it.
+    /// </summary>
+    public class DataImportTests : IDisposable
+    {
+        private const string Ili =
+@"TRANSFER Test;
+MODEL Punkte
+  DOMAIN
+    LKoord = COORD2 480000.000 70000.000 840000.000 300000.000;
+  TOPIC Festpunkte =
+    TABLE Punkt =
+      Nummer: TEXT*12;
+      Art: (Grenzpunkt, Hoehenfix);
+      Lage: LKoord;
+    NO IDENT
+    END Punkt;
+  END Festpunkte.
+END Punkte.
+FORMAT FREE;
+CODE
+  BLANK = DEFAULT, UNDEFINED = DEFAULT, CONTINUE = DEFAULT;
+  TID = ANY;
+END.
+";
+
+        private const string Tbm =
+@"SOURCE 'Punkte'
+TARGET UNKNOWN
+
+TOPIC 'Festpunkte' -> 'FP'
+  TABLE 'Punkt' -> 'FP_PUNKT'
+    ATTRIBUTE 'Nummer' -> 'NUMMER'
+    ATTRIBUTE 'Art' -> 'ART'
+    ATTRIBUTE 'Lage' -> 'GEOM'
+  END TABLE
+END TOPIC
+";
+
+        private const string Itf =
+@"SCNT
+Festpunkte der Gemeinde
+////
+MTID Test
+MODL Punkte
+TOPI Festpunkte
+TABL Punkt
+OBJE 1 P1 0 600000.000 200000.000
+OBJE 2 P2 1 600010.000 200020.000
+OBJE 3 P3 Hoehenfix 600020.000 200040.000
+ETAB
+ETOP
+EMOD
+ENDE
+";
+
+        private readonly HostSession session = new HostSession(new StringWriter());
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "047-" + Path.GetRandomFileName());
+
+        public DataImportTests()
+        {
+            // Started first: the part's plug-ins are not started (their licence checks stay untouched).
+            session.Start(null);
+            session.LoadAssemblies(new[] { typeof(ImportInterlisPlugIn).Assembly.Location });
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            session.Stop();
+            Directory.Delete(folder, true);
+        }
+
+        private TBConnection Connection => session.Document.Connection;
+
+        /// <summary>The intermediate document as the structure import leaves it: the ILI tables, the model's classes (with IMPORT_ID), the .ili/.tbm stored.</summary>
+        private void MakeIntermediateDocument()
+        {
+            using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = sql.ReadToEnd();
+                command.ExecuteNonQuery();
+            }
+            var structure = ParseIli(Ili).CreateTopobaseStructure(Mapping.Load(new StringReader(Tbm)));
+            foreach (FeatureClassNode featureClass in structure.GetAllFeatureClassNodes())
+            {
+                var importId = new TableAttributeNode { Name = "IMPORT_ID", Nullable = true, Type = DataType.Integer, Precision = 10, Scale = 0 };
+                importId.Caption.Text = importId.Name;
+                featureClass.Attributes.Add(importId);
+            }
+            var graph = new VersionGraph { DataModelCode = CreateStructurePlugIn.DataModelCode };
+            graph.UpdateVersions.Add(structure);
+            new UpdatePlugInHandler(Connection, null).RunUpdates(graph, null, new DummyStatusDisplay(), (text, type) => { });
+            TableFileStorageStream.WriteFile(Connection, "Punkte.ili", FileType.InterlisStructure, Ili, true);
+            TableFileStorageStream.WriteFile(Connection, "Punkte.tbm", FileType.TopobaseMapping, Tbm, true);
+        }
+
+        private static ILI.Transfer ParseIli(string ili) =>
+            new ILIParser(new LazyTokenStream(new ILILexer(new ANTLRStringStream(ili)), 1)).transfer();
+
+        [Fact]
+        public void TheItfFileIsImportedIntoTheIntermediateDocument()
+        {
+            MakeIntermediateDocument();
+            var file = new FileInfo(Path.Combine(folder, "punkte.itf"));
+            File.WriteAllText(file.FullName, Itf);
+
+            // The wizard's pages: ITF2Intermediate sets the flags, this document is the intermediate one,
+            // SpecifyImportFilePage takes the stored .ili and .tbm of the ITF's model.
+            var dataObject = new InterlisDataImportDataObject(session.Document)
+            {
+                PerformImportIntoIntermediateDocument = true,
+                PerformTB2TB = false,
+                IntermediateDocument = session.Document,
+                InterlisFile = file,
+                NewImportProjectName = "Gemeinde C",
+            };
+            dataObject.InterlisStructure = ParseIli(TableFileStorageStream.ReadFile(TableFileStorageStream.FindFiles(Connection, FileType.InterlisStructure).Single()));
+            dataObject.Mapping = Mapping.Load(new StringReader(TableFileStorageStream.ReadFile(TableFileStorageStream.FindFiles(Connection, FileType.TopobaseMapping).Single())));
+
+            // ImportDataPage.PerformAutomaticTask: the project's settings stored, then the ITF parsed into
+            // the import chain (BuildImportProcessingChain, CreateItfParser).
+            dataObject.StoreImportProjectSettings();
+            var fidGetter = FidGetter.Create(Connection);
+            fidGetter.AutoReserveAmount = 50;
+            var tidFidResolver = new TidFidResolver();
+            IFeatureHandler featureHandler = new ImportIdSetter(dataObject.ImportProject.FID, new IndexDisabler(BulkInserter.Create(Connection, BulkInserter.InsertMethod.DirectLoading)));
+            var featureCreator = new FeatureCreator.FeatureCreator(Connection, dataObject.InterlisStructure, dataObject.Mapping, tidFidResolver,
+                new FeatureOrderEnforcer(new AreaAndLengthCalculator(Connection, featureHandler)));
+            var errors = new List<string>();
+            featureCreator.ErrorOccurred += (s, e) => errors.Add(e.Message);
+            IRecordHandler recordHandler = new FilterRecordHandler(dataObject.Filter, new GeometryResolver(new TableReferenceResolver(fidGetter, tidFidResolver, featureCreator)));
+            using (var itf = new BufferedStream(file.OpenRead(), 4096))
+            {
+                var parser = new ITFParser(new LazyTokenStream(new ITFLexer(dataObject.InterlisStructure.Encoding.GetTranslatingCharStreamForITF(itf)), 1))
+                {
+                    ILITransfer = dataObject.InterlisStructure
+                };
+                parser.RecordFound += (s, e) => recordHandler.HandleRecord(e.Record);
+                parser.TableFinished += (s, e) => recordHandler.TableFinished(e.Table);
+                parser.AttributeParsingFailed += (s, e) => errors.Add(e.Line + ": " + e.Message);
+                parser.parseTransferDescription();
+                Assert.False(parser.parseDaten());
+            }
+            recordHandler.WaitForCompletion();
+            recordHandler.Dispose();
+
+            var project = API.IliImport.Get(Connection).Single(p => p.Name == "Gemeinde C");
+            var points = Connection.FeatureClasses["FP_PUNKT"].GetFeatures().OrderBy(f => f.Attributes["NUMMER"].ValueString).ToList();
+            Assert.Equal(new[] { "P1", "P2" }, points.Select(p => p.Attributes["NUMMER"].ValueString));
+            Assert.Equal(new long[] { 0, 1 }, points.Select(p => p.Attributes["ART"].ValueLong));
+            Assert.All(points, p => Assert.Equal(project.FID, p.Attributes["IMPORT_ID"].ValueLong));
+            var location = (Autodesk.Map.IM.Graphic.Point)points[1].Geometry;
+            Assert.Equal(600010.0, location.X);
+            Assert.Equal(200020.0, location.Y);
+            // The point whose enumeration value is no code is skipped and reported.
+            Assert.Single(errors);
+        }
+    }
+}
