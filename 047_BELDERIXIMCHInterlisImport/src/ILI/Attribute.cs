@@ -107,9 +107,10 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
         #region IAttribute Members
 
+        /// <summary>The geometry of the attribute for the mapping; None for a plain value (as the mapping pages read it).</summary>
         FeatureClassType IAttribute.Type
         {
-            get { return ResolvedType.GeometryType; }
+            get { return ResolvedType.GeometryType == FeatureClassType.Attribute ? FeatureClassType.None : ResolvedType.GeometryType; }
         }
 
         /// <summary>Geometry attributes take no default value.</summary>

@@ -50,9 +50,10 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure
 
         /// <summary>
         /// The wizard has only one instance per application. If structure import window is not <b>null</b>,
-        /// it means that the wizard is running currently.
+        /// it means that the wizard is running currently. Held as object, so that the class (whose version
+        /// numbers the import classes read) loads where the WPF window type does not (Mono).
         /// </summary>
-        private WizardWindow structureImportWindow;
+        private object structureImportWindow;
 
         /// <summary>
         /// Indicates to the Host application if this plugin will be available
@@ -148,7 +149,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure
                 // running one and drops the window it just built.
                 if (Interlocked.CompareExchange(ref structureImportWindow, window, null) != null)
                 {
-                    structureImportWindow.Focus();
+                    ((WizardWindow)structureImportWindow).Focus();
                     return;
                 }
                 // A navigation to the import page, while no import outcome exists yet, needs a

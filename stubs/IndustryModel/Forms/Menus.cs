@@ -78,6 +78,11 @@ namespace Autodesk.Map.IM.Forms
                     menu.MenuItems.AddNamed(NamedMenuItemType.DATAEXPORT, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.DATAIMPORT, "Import");
                 }
+                if (menuType == DocumentContextMenuType.DataManagement)
+                {
+                    // The data management menu holds the host's item of the same name, under which plug-ins add theirs.
+                    menu.MenuItems.AddNamed(NamedMenuItemType.MdManagement, "Data management");
+                }
                 menus[menuType] = menu;
             }
             return menu;
