@@ -76,11 +76,13 @@ EMOD
 ENDE
 ";
 
-        private readonly HostSession session = new HostSession(new StringWriter());
+        private readonly StringWriter output = new StringWriter();
+        private readonly HostSession session;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "047-" + Path.GetRandomFileName());
 
         public DataImportTests()
         {
+            session = new HostSession(output);
             // Started first: the part's plug-ins are not started (their licence checks stay untouched).
             session.Start(null);
             session.LoadAssemblies(new[] { typeof(ImportInterlisPlugIn).Assembly.Location });
@@ -178,6 +180,25 @@ ENDE
             Assert.Equal(200020.0, location.Y);
             // The point whose enumeration value is no code is skipped and reported.
             Assert.Single(errors);
+        }
+    
+        [Fact]
+        public void TheFinalDocumentGetsTheMenuItemsAndCommandsOfBothImportWizards()
+        {
+            // The plug-in as the host attaches it to a (final) document, past its licence check.
+            _ = session.CommandRegistry;
+            var plugIn = new ImportInterlisPlugIn { Document = session.Document };
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+            session.DocumentPlugIns.Add(plugIn);
+
+            session.Execute("DOCMENU Document");
+
+            // The wizards themselves are WPF windows, which do not run here.
+            Assert.Contains("Menu Document: Import, Import/Itf2 Final Wizard Menu Text, Import/Intermediate2 Final Wizard Menu Text", output.ToString());
+            Assert.All(new[] { "TBIMPORTINTERLISDATA", "TBCOMPLETEIMPORTINTERLISDATA", "AC_IMPORTINTERLISDATA", "AC_IMPORTINTERLISDATA_COMPLETE" },
+                command => Assert.True(session.CommandRegistry.Contains(command)));
+            session.Stop();
+            Assert.False(session.CommandRegistry.Contains("AC_IMPORTINTERLISDATA"));
         }
     }
 }

@@ -40,6 +40,10 @@ namespace Autodesk.Map.IM.Forms
         [System.Runtime.CompilerServices.IndexerName("Items")]
         public MenuItem this[NamedMenuItemType namedItem] => Item(namedItem);
 
+        /// <summary>The item at that place of the menu.</summary>
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public MenuItem this[int index] => items[index];
+
         /// <summary>The item with that caption, or null.</summary>
         [System.Runtime.CompilerServices.IndexerName("Items")]
         public MenuItem this[string text] => items.Find(i => i.Text == text);
