@@ -200,5 +200,52 @@ ENDE
             session.Stop();
             Assert.False(session.CommandRegistry.Contains("AC_IMPORTINTERLISDATA"));
         }
+    
+        [Fact]
+        public void Tb2TbMovesTheImportProjectsFeaturesIntoTheFinalDocument()
+        {
+            var intermediate = new TBConnection(Path.Combine(folder, "intermediate.sqlite"));
+            using (var command = intermediate.Database.CreateCommand())
+            {
+                command.CommandText = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")).ReadToEnd() +
+                    "CREATE TABLE FP_PUNKT (FID INTEGER PRIMARY KEY, NUMMER TEXT, GEOM TEXT, IMPORT_ID INTEGER);" +
+                    "INSERT INTO FP_PUNKT VALUES (5, 'P1', 'POINT (600000 200000)', 1), (6, 'P2', 'POINT (600010 200020)', 1), (7, 'Q1', 'POINT (1 2)', 2);";
+                command.ExecuteNonQuery();
+            }
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "CREATE TABLE PUNKT (FID INTEGER PRIMARY KEY, NUMMER TEXT, GEOM TEXT);" +
+                    "CREATE TABLE TB_MIGRATION (CONFIG_NAME TEXT, SOURCE_CLASS TEXT, TARGET_CLASS TEXT, WHERE_CLAUSE TEXT);" +
+                    "INSERT INTO TB_MIGRATION VALUES ('Festpunkte', 'FP_PUNKT', 'PUNKT', 'IMPORT_ID = {IMPORT_ID}');";
+                command.ExecuteNonQuery();
+            }
+            // Intermediate2Final: the intermediate document and its project chosen, then SelectJobPage's configuration.
+            var dataObject = new InterlisDataImportDataObject(session.Document)
+            {
+                PerformImportIntoIntermediateDocument = false,
+                PerformTB2TB = true,
+                IntermediateDocument = new Autodesk.Map.IM.Forms.Document(null, intermediate),
+            };
+            dataObject.ImportProject = API.IliImport.Get(intermediate, 1);
+            dataObject.SelectedTb2TbConfiguration = dataObject.Tb2TbConfigurations.Single();
+            Assert.False(new Autodesk.Map.IM.OracleDataImport.MigrationManager(dataObject.Document, intermediate).IsConfigEmpty(dataObject.SelectedTb2TbConfiguration));
+
+            // ImportDataPage.PerformTB2TB into a final document that holds data: through an API inserter.
+            var manager = new Autodesk.Map.IM.OracleDataImport.MigrationManager(dataObject.Document, dataObject.IntermediateDocumentConnection);
+            var list = new List<string>();
+            manager.UpdateList += (s, e) => list.Add(e.Value);
+            manager.SetParameter("{IMPORT_ID}", dataObject.ImportProject.FID.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            using (var featureHandler = BulkInserter.Create(Connection, BulkInserter.InsertMethod.Api))
+            {
+                manager.SetFeatureHandler(featureHandler, Connection.FeatureClasses);
+                Assert.False(manager.Run(manager.ConfigItems.GetItemByName(dataObject.SelectedTb2TbConfiguration.Name), false));
+            }
+
+            var moved = Connection.FeatureClasses["PUNKT"].GetFeatures().OrderBy(f => f.FID).ToList();
+            Assert.Equal(new[] { "P1", "P2" }, moved.Select(f => f.Attributes["NUMMER"].ValueString));
+            Assert.Equal("POINT (600010 200020)", moved[1].Attributes["GEOM"].ValueString);
+            Assert.Equal(new[] { "2 <PUNKT>" }, list);
+            intermediate.Dispose();
+        }
     }
 }
