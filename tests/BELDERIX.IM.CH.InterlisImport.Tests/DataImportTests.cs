@@ -37,6 +37,11 @@ MODEL Punkte
       Lage: LKoord;
     NO IDENT
     END Punkt;
+    TABLE Flaeche =
+      Typ: (Wald, Wiese);
+      Form: SURFACE WITH (STRAIGHTS) VERTEX LKoord WITHOUT OVERLAPS > 0.05;
+    NO IDENT
+    END Flaeche;
   END Festpunkte.
 END Punkte.
 FORMAT FREE;
@@ -56,6 +61,10 @@ TOPIC 'Festpunkte' -> 'FP'
     ATTRIBUTE 'Art' -> 'ART'
     ATTRIBUTE 'Lage' -> 'GEOM'
   END TABLE
+  TABLE 'Flaeche' -> 'FP_FLAECHE'
+    ATTRIBUTE 'Typ' -> 'TYP'
+    ATTRIBUTE 'Form' -> 'GEOM'
+  END TABLE
 END TOPIC
 ";
 
@@ -70,6 +79,26 @@ TABL Punkt
 OBJE 1 P1 0 600000.000 200000.000
 OBJE 2 P2 1 600010.000 200020.000
 OBJE 3 P3 Hoehenfix 600020.000 200040.000
+ETAB
+TABL Flaeche
+OBJE 10 0
+OBJE 11 1
+ETAB
+TABL Flaeche_Form
+OBJE 20 10
+STPT 600000.000 200000.000
+LIPT 600100.000 200000.000
+LIPT 600100.000 200100.000
+LIPT 600000.000 200100.000
+LIPT 600000.000 200000.000
+ELIN
+OBJE 21 11
+STPT 601000.000 200000.000
+LIPT 601100.000 200100.000
+LIPT 601100.000 200000.000
+LIPT 601000.000 200100.000
+LIPT 601000.000 200000.000
+ELIN
 ETAB
 ETOP
 EMOD
@@ -103,7 +132,8 @@ ENDE
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
             using (var command = Connection.Database.CreateCommand())
             {
-                command.CommandText = sql.ReadToEnd();
+                // The rows IndexDisabler writes keep the invalid geometry.
+                command.CommandText = sql.ReadToEnd() + "ALTER TABLE ILI_IMPORT_ERRORS ADD COLUMN GEOM TEXT;";
                 command.ExecuteNonQuery();
             }
             var structure = ParseIli(Ili).CreateTopobaseStructure(Mapping.Load(new StringReader(Tbm)));
@@ -180,6 +210,14 @@ ENDE
             Assert.Equal(200020.0, location.Y);
             // The point whose enumeration value is no code is skipped and reported.
             Assert.Single(errors);
+            // The surfaces get their rings from the line table; the self-intersecting one is moved to
+            // ILI_IMPORT_ERRORS when the spatial index is built again.
+            var surfaces = Connection.FeatureClasses["FP_FLAECHE"].GetFeatures().OrderBy(f => f.Attributes["TYP"].ValueLong).ToList();
+            Assert.Equal("POLYGON ((600000 200000, 600100 200000, 600100 200100, 600000 200100, 600000 200000))", surfaces[0].Attributes["GEOM"].ValueString);
+            Assert.True(surfaces[1].Attributes["GEOM"].IsDBNull);
+            var error = project.GetIliImportErrorss().Single();
+            Assert.Equal(surfaces[1].FID, error.AttrFID);
+            Assert.Equal("Self-intersection", error.InvalidGeometryError);
         }
     
         [Fact]

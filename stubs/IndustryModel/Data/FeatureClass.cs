@@ -629,7 +629,11 @@ namespace Autodesk.Map.IM.Data
         {
         }
 
-        /// <summary>Builds the spatial index of the class's geometry: every geometry must be valid WKT.</summary>
+        /// <summary>
+        /// Builds the spatial index of the class's geometry, which validates every geometry: the invalid
+        /// ones are listed in TB_VAL_RESULTS (F_CLASS_NAME, FID, RESULT), as the database's validation
+        /// lists them, and the index is refused.
+        /// </summary>
         public void CreateSpatialIndex()
         {
             if (!Attributes.Contains("GEOM"))
@@ -637,17 +641,42 @@ namespace Autodesk.Map.IM.Data
                 return;
             }
             var reader = new NetTopologySuite.IO.WKTReader();
+            var invalid = new List<KeyValuePair<long, string>>();
             foreach (var feature in GetFeatures().Where(f => !f.Attributes["GEOM"].IsDBNull))
             {
+                string error;
                 try
                 {
-                    reader.Read(feature.Attributes["GEOM"].ValueString);
+                    error = new NetTopologySuite.Operation.Valid.IsValidOp(reader.Read(feature.Attributes["GEOM"].ValueString)).ValidationError?.Message;
                 }
                 catch (System.Exception e)
                 {
-                    throw new Exception.DbException.FeatureIsInvalidException($"Feature {feature.FID} of {Name}: invalid geometry ({e.Message}).");
+                    error = e.Message;
+                }
+                if (error != null)
+                {
+                    invalid.Add(new KeyValuePair<long, string>(feature.FID, error));
                 }
             }
+            if (invalid.Count == 0)
+            {
+                return;
+            }
+            using (var command = new SqliteCommand("CREATE TABLE IF NOT EXISTS TB_VAL_RESULTS (F_CLASS_NAME TEXT, FID INTEGER, RESULT TEXT); DELETE FROM TB_VAL_RESULTS WHERE F_CLASS_NAME = @name", Connection.Database))
+            {
+                command.Parameters.AddWithValue("@name", Name);
+                command.ExecuteNonQuery();
+                command.CommandText = "INSERT INTO TB_VAL_RESULTS (F_CLASS_NAME, FID, RESULT) VALUES (@name, @fid, @result)";
+                foreach (var pair in invalid)
+                {
+                    command.Parameters.Clear();
+                    command.Parameters.AddWithValue("@name", Name);
+                    command.Parameters.AddWithValue("@fid", pair.Key);
+                    command.Parameters.AddWithValue("@result", pair.Value);
+                    command.ExecuteNonQuery();
+                }
+            }
+            throw new Exception.DbException.FeatureIsInvalidException($"{invalid.Count} invalid geometries in {Name} (see TB_VAL_RESULTS).");
         }
 
         public override string ToString() => Name;
