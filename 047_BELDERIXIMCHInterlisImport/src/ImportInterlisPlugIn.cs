@@ -408,24 +408,24 @@ namespace BELDERIX.IM.CH.InterlisImport
             if (connection == null)
                 throw new ArgumentNullException("connection");
             var iliImportTable = new DBTable(connection, "ILI_IMPORT");
-            if (!iliImportTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.Provider.PrivilegeType[] { 
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Insert,
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Update,
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Delete}, out errorMessage))
+            if (!iliImportTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.PrivilegeType[] { 
+                Autodesk.Map.IM.Data.PrivilegeType.Insert,
+                Autodesk.Map.IM.Data.PrivilegeType.Update,
+                Autodesk.Map.IM.Data.PrivilegeType.Delete}, out errorMessage))
             {
                 return false;
             }
             var iliErrorTable = new DBTable(connection, "ILI_IMPORT_ERRORS");
-            if (!iliErrorTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.Provider.PrivilegeType[] { 
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Insert,
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Update,
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Delete}, out errorMessage))
+            if (!iliErrorTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.PrivilegeType[] { 
+                Autodesk.Map.IM.Data.PrivilegeType.Insert,
+                Autodesk.Map.IM.Data.PrivilegeType.Update,
+                Autodesk.Map.IM.Data.PrivilegeType.Delete}, out errorMessage))
             {
                 return false;
             }
             var iliFilesTable = new DBTable(connection, "ILI_Files");
-            if (!iliFilesTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.Provider.PrivilegeType[] { 
-                Autodesk.Map.IM.Data.Provider.PrivilegeType.Insert 
+            if (!iliFilesTable.IsDatabaseOperationAllowed(new Autodesk.Map.IM.Data.PrivilegeType[] { 
+                Autodesk.Map.IM.Data.PrivilegeType.Insert 
                }, 
                 out errorMessage))
             {

@@ -70,12 +70,12 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>Whether every one of the operations is allowed (see the single one); else why not.</summary>
-        public bool IsDatabaseOperationAllowed(Provider.PrivilegeType[] privileges, out string message)
+        public bool IsDatabaseOperationAllowed(PrivilegeType[] privileges, out string message)
         {
             message = null;
             foreach (var privilege in privileges)
             {
-                if (!IsDatabaseOperationAllowed((PrivilegeType)(int)privilege, out message))
+                if (!IsDatabaseOperationAllowed(privilege, out message))
                 {
                     return false;
                 }

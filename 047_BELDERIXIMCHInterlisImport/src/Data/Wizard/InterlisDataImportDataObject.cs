@@ -31,8 +31,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard
 
         #region Page "Select import Project"
 
-        private Autodesk.Map.IM.Data.Sys.Document intermediateDocument;
-        public Autodesk.Map.IM.Data.Sys.Document IntermediateDocument
+        private Document intermediateDocument;
+        public Document IntermediateDocument
         {
             get => intermediateDocument;
             set
@@ -430,16 +430,16 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard
 
         private Filter.Filter filter;
 
-        public IEnumerable<Autodesk.Map.IM.Data.Sys.Document> IntermediateDocuments
+        public IEnumerable<Document> IntermediateDocuments
         {
             get
             {
-                var list = new List<Autodesk.Map.IM.Data.Sys.Document>();
+                var list = new List<Document>();
                 // A document reachable from several workspaces is listed only once, in first-seen
                 // order.
                 foreach (Workspace workspace in Document.ApplicationObject.Connection.Workspaces)
                 {
-                    foreach (Autodesk.Map.IM.Data.Sys.Document doc in workspace.Documents)
+                    foreach (Document doc in workspace.Documents)
                     {
                         if (!list.Contains(doc))
                         {
