@@ -34,11 +34,13 @@ namespace Autodesk.Map.IM.Forms
         Tools,
         ViewMiniMap,
         Navigation,
+        DataManagement,
         DocumentCMLayerContextMenu = FeatureClassNodeMenu,
         DocumentCMTopicContextMenu = TopicNodeMenu,
         Default = DocumentContextMenu,
         DefaultContextMenu = DocumentContextMenu,
         BELDERIX_EXPORT_MAPINFO_OBJECTS = MapContentManager,
         Menu = DocumentContextMenu,
+        Document = 1000,
     }
 }

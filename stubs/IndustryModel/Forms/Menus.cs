@@ -1,7 +1,8 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Forms.Menus: the context menus of a document, one
 // per DocumentContextMenuType; the host has each of them (the feature, toolbox and database manager
 // menus with their Export and Import items, the document tree root menu with its data export and
-// import items, the navigation menu with its Redo item), to which plug-ins add their items.
+// import items, the navigation menu with its Redo item, the document menu with its Import item), to which
+// plug-ins add their items.
 using System.Collections.Generic;
 
 namespace Autodesk.Map.IM.Forms
@@ -72,10 +73,20 @@ namespace Autodesk.Map.IM.Forms
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.Redo, "Redo");
                 }
+                if (menuType == DocumentContextMenuType.Document)
+                {
+                    // The document's menu begins with its Import item, under which plug-ins add theirs.
+                    menu.MenuItems.AddNamed(NamedMenuItemType.DATAIMPORT, "Import");
+                }
                 if (menuType == DocumentContextMenuType.ContextMenuDocumentTreeRoot)
                 {
                     menu.MenuItems.AddNamed(NamedMenuItemType.DATAEXPORT, "Export");
                     menu.MenuItems.AddNamed(NamedMenuItemType.DATAIMPORT, "Import");
+                }
+                if (menuType == DocumentContextMenuType.DataManagement)
+                {
+                    // The data management menu holds the host's item of the same name, under which plug-ins add theirs.
+                    menu.MenuItems.AddNamed(NamedMenuItemType.MdManagement, "Data management");
                 }
                 menus[menuType] = menu;
             }

@@ -16,5 +16,6 @@ namespace Autodesk.Map.IM.Forms
         EXPORT_TO_FILE,
         Tools,
         Redo,
+        MdManagement,
     }
 }
