@@ -133,13 +133,6 @@ namespace Autodesk.Map.IM.Data.Jobs3
         public bool CanBeSelectedByCurrentUser => connection != null;
 
         /// <summary>Whether every topic of the job is in a final state.</summary>
-        /// <summary>Whether the job may be edited (not in a final state); else why not.</summary>
-        public bool IsInEditableState(out string errorMessage)
-        {
-            errorMessage = IsInFinalState ? $"The job '{Name}' is in a final state." : null;
-            return errorMessage == null;
-        }
-
         public bool IsInFinalState
         {
             get
