@@ -69,10 +69,10 @@ namespace Autodesk.Map.IM.Graphic
         public PlaneGeometry.Polygon2D ToPolygon2D() => new PlaneGeometry.Polygon2D(PlaneGeometry.Polygon2D.ToNts(this)
             ?? throw new Exceptions.InvalidGeometryException("The polygon's ring is not closed."));
 
-        /// <summary>Whether the point lies inside the ring (even-odd rule).</summary>
         /// <summary>The surface in space (its ring with the heights).</summary>
         public SpaceGeometry.Polygon3D ToPolygon3D() => new SpaceGeometry.Polygon3D(ToLine3D());
 
+        /// <summary>Whether the point lies inside the ring (even-odd rule).</summary>
         public bool Contains(Point point)
         {
             var inside = false;

@@ -44,7 +44,7 @@ namespace Autodesk.Map.IM.Utilities
             {
                 command.Parameters.AddWithValue("@id", attrFeatureClass.ID);
                 var kind = Convert.ToInt64(named.ExecuteScalar()) > 0 ? command.ExecuteScalar() as string : null;
-                var ofKind = kind == null ? new List<FeatureClass>() : shared.Where(c => string.Equals(c.Type.ToString(), kind, StringComparison.OrdinalIgnoreCase)).ToList();
+                var ofKind = kind == null || !Enum.TryParse(kind, true, out FeatureClassType kindType) ? new List<FeatureClass>() : shared.Where(c => c.Type == kindType).ToList();
                 // Of several, the one of a network (a logical topology's class).
                 var network = ofKind.Where(c => attrFeatureClass.Connection.Topologies.OfType<Data.Doc.Topologies.LogicalTopology>().Any(t => t.FeatureClasses.Any(f => f?.Name == c.Name))).ToList();
                 return ofKind.Count == 1 ? ofKind[0] : network.Count == 1 ? network[0] : null;
