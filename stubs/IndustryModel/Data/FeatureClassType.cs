@@ -80,6 +80,5 @@ namespace Autodesk.Map.IM.Data
         ArcChain,
         TextPolygon,
         CompPolygon = CompoundPolygon,
-        ImImportControl = Network + 20,
     }
 }
