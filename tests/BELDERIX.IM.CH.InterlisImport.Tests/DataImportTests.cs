@@ -240,6 +240,27 @@ ENDE
         }
     
         [Fact]
+        public void AnIntermediateDocumentGetsOnlyTheImportIntoItself()
+        {
+            // An intermediate document: the import structure's data model code at the version the structure wizard leaves.
+            using (var command = Connection.Database.CreateCommand())
+            {
+                command.CommandText = "CREATE TABLE TB_DATAMODEL (COMPANY INTEGER, CODE INTEGER, SUBCODE INTEGER, VERSION TEXT); INSERT INTO TB_DATAMODEL VALUES (2, 17, 1, '1.0.2');";
+                command.ExecuteNonQuery();
+            }
+            _ = session.CommandRegistry;
+            var plugIn = new ImportInterlisPlugIn { Document = session.Document };
+            plugIn.OnLoad(session.Document, EventArgs.Empty);
+            session.DocumentPlugIns.Add(plugIn);
+
+            session.Execute("DOCMENU Document");
+
+            Assert.Contains("Menu Document: Import, Import/Itf2 Intermediate Wizard Menu Text" + Environment.NewLine, output.ToString());
+            Assert.True(session.CommandRegistry.Contains("AC_IMPORTINTERLISDATA"));
+            Assert.False(session.CommandRegistry.Contains("TBIMPORTINTERLISDATA"));
+        }
+
+        [Fact]
         public void Tb2TbMovesTheImportProjectsFeaturesIntoTheFinalDocument()
         {
             var intermediate = new TBConnection(Path.Combine(folder, "intermediate.sqlite"));
