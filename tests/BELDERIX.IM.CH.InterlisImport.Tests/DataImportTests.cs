@@ -150,6 +150,25 @@ ENDE
             TableFileStorageStream.WriteFile(Connection, "Punkte.tbm", FileType.TopobaseMapping, Tbm, true);
         }
 
+        /// <summary>As CreateItfParser and the page's handlers: the ITF's records into the chain, which is then completed and disposed.</summary>
+        private static void ParseInto(InterlisDataImportDataObject dataObject, IRecordHandler recordHandler, List<string> errors)
+        {
+            using (var itf = new BufferedStream(dataObject.InterlisFile.OpenRead(), 4096))
+            {
+                var parser = new ITFParser(new LazyTokenStream(new ITFLexer(dataObject.InterlisStructure.Encoding.GetTranslatingCharStreamForITF(itf)), 1))
+                {
+                    ILITransfer = dataObject.InterlisStructure
+                };
+                parser.RecordFound += (s, e) => recordHandler.HandleRecord(e.Record);
+                parser.TableFinished += (s, e) => recordHandler.TableFinished(e.Table);
+                parser.AttributeParsingFailed += (s, e) => errors.Add(e.Line + ": " + e.Message);
+                parser.parseTransferDescription();
+                Assert.False(parser.parseDaten());
+            }
+            recordHandler.WaitForCompletion();
+            recordHandler.Dispose();
+        }
+
         private static ILI.Transfer ParseIli(string ili) =>
             new ILIParser(new LazyTokenStream(new ILILexer(new ANTLRStringStream(ili)), 1)).transfer();
 
@@ -173,32 +192,30 @@ ENDE
             dataObject.InterlisStructure = ParseIli(TableFileStorageStream.ReadFile(TableFileStorageStream.FindFiles(Connection, FileType.InterlisStructure).Single()));
             dataObject.Mapping = Mapping.Load(new StringReader(TableFileStorageStream.ReadFile(TableFileStorageStream.FindFiles(Connection, FileType.TopobaseMapping).Single())));
 
-            // ImportDataPage.PerformAutomaticTask: the project's settings stored, then the ITF parsed into
-            // the import chain (BuildImportProcessingChain, CreateItfParser).
+            // ImportDataPage.PerformAutomaticTask: the project's settings stored, then the ITF validated and
+            // imported (CreateItfParser).
             dataObject.StoreImportProjectSettings();
+            var errors = new List<string>();
+
+            // PerformValidation (ValidateImportFile is on): BuildValidationChain writes nothing, on another thread.
+            var validationCreator = new FeatureCreator.FeatureCreator(Connection, dataObject.InterlisStructure, dataObject.Mapping, new TidFidResolver(),
+                new FeatureOrderEnforcer(new AreaAndLengthCalculator(Connection, new NullFeatureHandler())));
+            validationCreator.ErrorOccurred += (s, e) => errors.Add(e.Message);
+            ParseInto(dataObject, new ThreadSwitchRecordHandler(new FilterRecordHandler(dataObject.Filter,
+                new GeometryResolver(new TableReferenceResolver(new DummyFidGetter(true) { AutoReserveAmount = 50 }, new TidFidResolver(), validationCreator)))), errors);
+            Assert.Single(errors);
+            Assert.Equal(0, Connection.FeatureClasses["FP_PUNKT"].GetFeatureCount());
+
+            // PerformImportIntoIntermediateDocument: BuildImportProcessingChain.
+            errors.Clear();
             var fidGetter = FidGetter.Create(Connection);
             fidGetter.AutoReserveAmount = 50;
             var tidFidResolver = new TidFidResolver();
             IFeatureHandler featureHandler = new ImportIdSetter(dataObject.ImportProject.FID, new IndexDisabler(BulkInserter.Create(Connection, BulkInserter.InsertMethod.DirectLoading)));
             var featureCreator = new FeatureCreator.FeatureCreator(Connection, dataObject.InterlisStructure, dataObject.Mapping, tidFidResolver,
                 new FeatureOrderEnforcer(new AreaAndLengthCalculator(Connection, featureHandler)));
-            var errors = new List<string>();
             featureCreator.ErrorOccurred += (s, e) => errors.Add(e.Message);
-            IRecordHandler recordHandler = new FilterRecordHandler(dataObject.Filter, new GeometryResolver(new TableReferenceResolver(fidGetter, tidFidResolver, featureCreator)));
-            using (var itf = new BufferedStream(file.OpenRead(), 4096))
-            {
-                var parser = new ITFParser(new LazyTokenStream(new ITFLexer(dataObject.InterlisStructure.Encoding.GetTranslatingCharStreamForITF(itf)), 1))
-                {
-                    ILITransfer = dataObject.InterlisStructure
-                };
-                parser.RecordFound += (s, e) => recordHandler.HandleRecord(e.Record);
-                parser.TableFinished += (s, e) => recordHandler.TableFinished(e.Table);
-                parser.AttributeParsingFailed += (s, e) => errors.Add(e.Line + ": " + e.Message);
-                parser.parseTransferDescription();
-                Assert.False(parser.parseDaten());
-            }
-            recordHandler.WaitForCompletion();
-            recordHandler.Dispose();
+            ParseInto(dataObject, new FilterRecordHandler(dataObject.Filter, new GeometryResolver(new TableReferenceResolver(fidGetter, tidFidResolver, featureCreator))), errors);
 
             var project = API.IliImport.Get(Connection).Single(p => p.Name == "Gemeinde C");
             var points = Connection.FeatureClasses["FP_PUNKT"].GetFeatures().OrderBy(f => f.Attributes["NUMMER"].ValueString).ToList();
@@ -219,7 +236,7 @@ ENDE
             Assert.Equal(surfaces[1].FID, error.AttrFID);
             Assert.Equal("Self-intersection", error.InvalidGeometryError);
         }
-    
+
         [Fact]
         public void TheFinalDocumentGetsTheMenuItemsAndCommandsOfBothImportWizards()
         {
@@ -238,7 +255,7 @@ ENDE
             session.Stop();
             Assert.False(session.CommandRegistry.Contains("AC_IMPORTINTERLISDATA"));
         }
-    
+
         [Fact]
         public void AnIntermediateDocumentGetsOnlyTheImportIntoItself()
         {
