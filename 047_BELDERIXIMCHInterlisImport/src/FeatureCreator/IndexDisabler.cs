@@ -82,7 +82,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 		private void DisableIndicesIfNecessary(FeatureClass fc)
 		{
 			// Primary and foreign key indices are created by schema script, dropping them leads to an exception
-			if (!string.Equals(fc.Type.ToString(), "ImImportControl", StringComparison.Ordinal))
+			if (fc.Type != FeatureClassType.ImImportControl)
 			{
 				lock (disabledSpatialIndices)
 				{

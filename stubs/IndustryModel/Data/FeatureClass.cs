@@ -104,7 +104,10 @@ namespace Autodesk.Map.IM.Data
             }
             if (createTable && tableDoesNotExist && !(pending.TryGetValue("TABLE_DOES_NOT_EXIST", out var none) && (bool)none))
             {
-                var geometry = newType == null || newType == FeatureClassType.Attribute ? string.Empty : $", GEOM {newType.ToString().ToUpperInvariant()}";
+                // The column's type is the kind's geometry name (a kind has several names; which one ToString prints is not fixed).
+                var typeName = newType == null ? null : Enum.GetNames(typeof(FeatureClassType)).Where(n => Equals(Enum.Parse(typeof(FeatureClassType), n), newType.Value))
+                    .Select(n => n.ToUpperInvariant()).OrderBy(n => Array.IndexOf(Provider.DataReader.GeometryTypes, n) is var i && i >= 0 ? i : int.MaxValue).First();
+                var geometry = newType == null || newType == FeatureClassType.Attribute ? string.Empty : $", GEOM {typeName}";
                 using (var command = new SqliteCommand($"CREATE TABLE {Quote(Name)} (FID INTEGER PRIMARY KEY{geometry})", Connection.Database))
                 {
                     command.ExecuteNonQuery();

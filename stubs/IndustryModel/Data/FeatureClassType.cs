@@ -80,5 +80,6 @@ namespace Autodesk.Map.IM.Data
         ArcChain,
         TextPolygon,
         CompPolygon = CompoundPolygon,
+        ImImportControl = Network + 20,
     }
 }

@@ -11,7 +11,7 @@ namespace Autodesk.Map.IM.Data.Provider
 {
     public class DataReader : IDisposable, IDataRecord
     {
-        private static readonly string[] GeometryTypes = { "POINT", "LINE", "LINESTRING", "POLYGON", "MULTIPOLYGON", "COLLECTION", "LABEL", "GEOMETRY" };
+        internal static readonly string[] GeometryTypes = { "POINT", "LINE", "LINESTRING", "POLYGON", "MULTIPOLYGON", "COLLECTION", "LABEL", "GEOMETRY" };
 
         private readonly SqliteDataReader reader;
 
