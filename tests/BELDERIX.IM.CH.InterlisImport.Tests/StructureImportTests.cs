@@ -152,7 +152,7 @@ END.
                 TableFileStorageStream.FindFiles(Connection, FileType.InterlisStructure).Concat(TableFileStorageStream.FindFiles(Connection, FileType.TopobaseMapping))
                     .Select(f => f.FileName + "|" + TableFileStorageStream.ReadFile(f)));
             Assert.Equal("FID, NAME, FILEPATH_BEFORE, FILEPATH_AFTER, RUN_BATCH_BEFORE, RUN_BATCH_AFTER, VALIDATE_DATAFILE", Columns("ILI_IMPORT"));
-            Assert.Equal("FID, IMPORT_ID, F_CLASS_ID_ATTR, FID_ATTR, INVALID_GEOMETRY_ERROR", Columns("ILI_IMPORT_ERRORS"));
+            Assert.Equal("FID, IMPORT_ID, F_CLASS_ID_ATTR, FID_ATTR, INVALID_GEOMETRY_ERROR, GEOM", Columns("ILI_IMPORT_ERRORS"));
             // The area table gets its columns (the enumeration's refers to its domain table), its boundary lines a class of their own.
             Assert.Equal(new[] { "BoFlaeche|Bodenbedeckung", "BoFlaeche_Geometrie|Bodenbedeckung" }, Rows("SELECT F_CLASS_NAME || '|' || NAME FROM TB_DICTIONARY JOIN TB_TOPIC ON TOPIC_ID = ID ORDER BY F_CLASS_ID"));
             Assert.Equal(FeatureClassType.Polygon, Connection.FeatureClasses["BoFlaeche"].Type);
