@@ -79,6 +79,7 @@ TABL Punkt
 OBJE 1 P1 0 600000.000 200000.000
 OBJE 2 P2 1 600010.000 200020.000
 OBJE 3 P3 Hoehenfix 600020.000 200040.000
+OBJE 4 P4 7 600030.000 200060.000
 ETAB
 TABL Flaeche
 OBJE 10 0
@@ -203,7 +204,7 @@ ENDE
             validationCreator.ErrorOccurred += (s, e) => errors.Add(e.Message);
             ParseInto(dataObject, new ThreadSwitchRecordHandler(new FilterRecordHandler(dataObject.Filter,
                 new GeometryResolver(new TableReferenceResolver(new DummyFidGetter(true) { AutoReserveAmount = 50 }, new TidFidResolver(), validationCreator)))), errors);
-            Assert.Single(errors);
+            Assert.Equal(2, errors.Count);
             Assert.Equal(0, Connection.FeatureClasses["FP_PUNKT"].GetFeatureCount());
 
             // PerformImportIntoIntermediateDocument: BuildImportProcessingChain.
@@ -225,8 +226,8 @@ ENDE
             var location = (Autodesk.Map.IM.Graphic.Point)points[1].Geometry;
             Assert.Equal(600010.0, location.X);
             Assert.Equal(200020.0, location.Y);
-            // The point whose enumeration value is no code is skipped and reported.
-            Assert.Single(errors);
+            // The points whose enumeration value is no code (a word, a code the enumeration lacks) are skipped and reported.
+            Assert.Equal(2, errors.Count);
             // The surfaces get their rings from the line table; the self-intersecting one is moved to
             // ILI_IMPORT_ERRORS when the spatial index is built again.
             var surfaces = Connection.FeatureClasses["FP_FLAECHE"].GetFeatures().OrderBy(f => f.Attributes["TYP"].ValueLong).ToList();

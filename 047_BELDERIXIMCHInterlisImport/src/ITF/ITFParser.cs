@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Antlr.Runtime;
 using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
 using Attribute = BELDERIX.IM.CH.InterlisImport.ILI.Attribute;
@@ -225,7 +226,8 @@ namespace BELDERIX.IM.CH.InterlisImport.ITF
                 else if (type is Enumeration || type is Length || type is Area || type is Interval || type is Angle)
                 {
                     double number;
-                    if (!double.TryParse(values[index++], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                    if (!double.TryParse(values[index++], NumberStyles.Float, CultureInfo.InvariantCulture, out number)
+                        || type is Enumeration enumeration && !enumeration.Values.Any(v => v.Key == (long)number))
                         error = attribute.Name;
                     value = type is Enumeration ? (object)(long)number : number;
                 }
