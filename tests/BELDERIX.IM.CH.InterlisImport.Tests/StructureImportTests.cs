@@ -74,12 +74,13 @@ END.
 
         private TBConnection Connection => session.Document.Connection;
 
-        private List<string> Rows(string sql)
+        private List<string> Rows(string sql, string table = null)
         {
             var rows = new List<string>();
             using (var command = Connection.Database.CreateCommand())
             {
                 command.CommandText = sql;
+                command.Parameters.AddWithValue("@table", table);
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -140,7 +141,7 @@ END.
             return data;
         }
 
-        private string Columns(string table) => string.Join(", ", Rows($"SELECT name FROM pragma_table_info('{table}')"));
+        private string Columns(string table) => string.Join(", ", Rows("SELECT name FROM pragma_table_info(@table)", table));
 
         [Fact]
         public void TheWizardsStepsCreateTheModelsFeatureClassesAndStoreItsFiles()

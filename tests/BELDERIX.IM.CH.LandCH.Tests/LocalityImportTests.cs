@@ -29,8 +29,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             "CREATE TABLE LM_LO_LOCALITY_NAME_TBL (FID INTEGER PRIMARY KEY, GEOM LABEL, FID_PARENT INTEGER, ORIENTATION INTEGER, HORIZONTAL_ALIGNMENT INTEGER, VERTICAL_ALIGNMENT INTEGER, " +
             "ID_FONTSIZE INTEGER, ID_TEXTSTYLE INTEGER, LABEL_DEF_ID INTEGER, LABEL_TEXT TEXT, PRE TEXT, SUF TEXT{4});";
 
-        private const string Area = "'POLYGON ((0 0, 10 0, 10 10, 0 0))'";
-        private const string MovedArea = "'POLYGON ((0 0, 12 0, 12 10, 0 0))'";
+        private const string Area = "POLYGON ((0 0, 10 0, 10 10, 0 0))";
+        private const string MovedArea = "POLYGON ((0 0, 12 0, 12 10, 0 0))";
 
         private readonly StringWriter output = new StringWriter();
         private readonly HostSession session;
@@ -48,10 +48,10 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             }
             Sql(session.Document.Connection.Database, string.Format(Columns, "", "", "", "", "") +
                 "INSERT INTO LM_LO_LOCALITY_GROUP VALUES (1, 'Bern', 1, 0), (2, 'Thun', 1, 0);" +
-                $"INSERT INTO LM_LO_LOCALITY VALUES (1, {Area}, 1, 0, 1);" +
+                "INSERT INTO LM_LO_LOCALITY VALUES (1, @area, 1, 0, 1);" +
                 "INSERT INTO LM_LO_LOCALITY_NAME VALUES (1, 1, 'Bern', 1, 'BE', 'Bern');" +
-                $"INSERT INTO LM_LO_NPA6 VALUES (1, {Area}, 1, 0, 1, 3000, 0);" +
-                "INSERT INTO LM_LO_LOCALITY_NAME_TBL VALUES (1, 'POINT (5 5)', 1, 0, 1, 1, 10, 1, 1300, 'Bern', NULL, NULL);");
+                "INSERT INTO LM_LO_NPA6 VALUES (1, @area, 1, 0, 1, 3000, 0);" +
+                "INSERT INTO LM_LO_LOCALITY_NAME_TBL VALUES (1, 'POINT (5 5)', 1, 0, 1, 1, 10, 1, 1300, 'Bern', NULL, NULL);", Area);
         }
 
         public void Dispose()
@@ -60,11 +60,13 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             File.Delete(importFile);
         }
 
-        private static void Sql(SqliteConnection database, string sql)
+        private static void Sql(SqliteConnection database, string sql, string area = null, string movedArea = null)
         {
             using (var command = database.CreateCommand())
             {
                 command.CommandText = sql;
+                command.Parameters.AddWithValue("@area", (object)area ?? System.DBNull.Value);
+                command.Parameters.AddWithValue("@moved", (object)movedArea ?? System.DBNull.Value);
                 command.ExecuteNonQuery();
             }
         }
@@ -78,12 +80,12 @@ namespace BELDERIX.IM.CH.LandCH.Tests
                 Sql(database, string.Format(Columns, ", ILI1_ID TEXT", ", ILI1_ID TEXT, ILI1_ID_REF_LOCALITY_GROUP TEXT", ", ILI1_ID TEXT, ILI1_ID_REF_LO_LOCALITY TEXT",
                         npa6Columns, ", ILI1_ID TEXT, ILI1_ID_LO_LOCALITY_NAME TEXT") +
                     "INSERT INTO LM_LO_LOCALITY_GROUP VALUES (7, 'Bern', 1, 1, 'g1');" +
-                    $"INSERT INTO LM_LO_LOCALITY VALUES (8, {MovedArea}, 2, 0, 7, 'l1', 'g1');" +
+                    "INSERT INTO LM_LO_LOCALITY VALUES (8, @moved, 2, 0, 7, 'l1', 'g1');" +
                     "INSERT INTO LM_LO_LOCALITY_NAME VALUES (9, 8, 'Bern', 1, 'BE', 'Bern', 'n1', 'l1');" +
-                    "INSERT INTO LM_LO_LOCALITY_NAME_TBL VALUES (10, 'POINT (5 5)', 9, 0, 1, 1, 10, 1, 1300, 'Bern', NULL, NULL, 't1', 'n1');");
+                    "INSERT INTO LM_LO_LOCALITY_NAME_TBL VALUES (10, 'POINT (5 5)', 9, 0, 1, 1, 10, 1, 1300, 'Bern', NULL, NULL, 't1', 'n1');", Area, MovedArea);
                 if (npa6Columns.Contains("ILI1_ID_REF_LO_LOCALITY"))
                 {
-                    Sql(database, $"INSERT INTO LM_LO_NPA6 VALUES (11, {MovedArea}, 1, 0, 8, 3000, 0, 'p1', 'l1'), (12, {Area}, 1, 0, 8, 3001, 0, 'p2', 'l1');");
+                    Sql(database, "INSERT INTO LM_LO_NPA6 VALUES (11, @moved, 1, 0, 8, 3000, 0, 'p1', 'l1'), (12, @area, 1, 0, 8, 3001, 0, 'p2', 'l1');", Area, MovedArea);
                 }
             }
             return SQLiteConnectionHelper.OpenSQLiteConnection(importFile);
@@ -122,8 +124,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(1, Target("LM_LO_LOCALITY_GROUP").GetFeature(1).Attributes["IS_EMPTY"].ValueLong);
             Assert.Equal(0, Target("LM_LO_LOCALITY_GROUP").GetFeature(2).Attributes["IS_EMPTY"].ValueLong);
             Assert.Equal(2, Target("LM_LO_LOCALITY").GetFeature(1).Attributes["ID_STATE"].ValueLong);
-            Assert.Equal(MovedArea.Trim('\''), Target("LM_LO_LOCALITY").GetFeature(1).Attributes["GEOM"].ValueString);
-            Assert.Equal(MovedArea.Trim('\''), Target("LM_LO_NPA6").GetFeature(1).Attributes["GEOM"].ValueString);
+            Assert.Equal(MovedArea, Target("LM_LO_LOCALITY").GetFeature(1).Attributes["GEOM"].ValueString);
+            Assert.Equal(MovedArea, Target("LM_LO_NPA6").GetFeature(1).Attributes["GEOM"].ValueString);
             Assert.Empty(log.WarningsAndErrors);
         }
 

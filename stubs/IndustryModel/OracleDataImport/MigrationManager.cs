@@ -77,9 +77,16 @@ namespace Autodesk.Map.IM.OracleDataImport
                     continue;
                 }
                 UpdateInfo?.Invoke(this, new DisplayInfoEventArgs($"{sourceClass.Name} -> {targetClass.Name}"));
-                var where = string.IsNullOrEmpty(rows[i][3]) ? "1 = 1" : parameters.Aggregate(rows[i][3], (w, p) => w.Replace(p.Key, p.Value));
+                // The condition's {PARAMETER}s are given to the query as SQL parameters.
+                var values = new Dictionary<string, object>();
+                var where = string.IsNullOrEmpty(rows[i][3]) ? "1 = 1" : rows[i][3];
+                foreach (var parameter in parameters.Where(p => where.Contains(p.Key)))
+                {
+                    values["@p" + values.Count] = parameter.Value;
+                    where = where.Replace(parameter.Key, "@p" + (values.Count - 1));
+                }
                 var count = 0;
-                foreach (var feature in sourceClass.GetFeatures(where))
+                foreach (var feature in sourceClass.Select(where, values))
                 {
                     var moved = targetClass.CreateFeature(feature);
                     if (featureHandler != null)

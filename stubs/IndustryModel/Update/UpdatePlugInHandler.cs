@@ -108,12 +108,15 @@ namespace Autodesk.Map.IM.Update
         private static void AddColumn(DocumentStructure structure, string table, string column, string definition)
         {
             var columns = new List<string>();
-            using (var command = new Mono.Data.Sqlite.SqliteCommand($"SELECT name FROM pragma_table_info('{table.Replace("'", "''")}')", structure.TBConnection.Database))
-            using (var reader = command.ExecuteReader())
+            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT name FROM pragma_table_info(@table)", structure.TBConnection.Database))
             {
-                while (reader.Read())
+                command.Parameters.AddWithValue("@table", table);
+                using (var reader = command.ExecuteReader())
                 {
-                    columns.Add(reader.GetString(0));
+                    while (reader.Read())
+                    {
+                        columns.Add(reader.GetString(0));
+                    }
                 }
             }
             if (!columns.Contains(column, StringComparer.OrdinalIgnoreCase))
