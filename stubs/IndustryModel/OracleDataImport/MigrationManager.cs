@@ -2,7 +2,7 @@
 // features of a source document into a document as a configuration says. The stand-in keeps the
 // configurations in the document's table TB_MIGRATION (CONFIG_NAME, SOURCE_CLASS, TARGET_CLASS,
 // WHERE_CLAUSE): each row moves the features of the source document's class that the condition
-// selects (its parameters replaced by their values) into the target class, a new FID each, the
+// selects (its {PARAMETER}s bound to their values) into the target class, a new FID each, the
 // attributes of the same name copied.
 using System;
 using System.Collections.Generic;

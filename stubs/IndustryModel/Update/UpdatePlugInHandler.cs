@@ -107,19 +107,7 @@ namespace Autodesk.Map.IM.Update
 
         private static void AddColumn(DocumentStructure structure, string table, string column, string definition)
         {
-            var columns = new List<string>();
-            using (var command = new Mono.Data.Sqlite.SqliteCommand("SELECT name FROM pragma_table_info(@table)", structure.TBConnection.Database))
-            {
-                command.Parameters.AddWithValue("@table", table);
-                using (var reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        columns.Add(reader.GetString(0));
-                    }
-                }
-            }
-            if (!columns.Contains(column, StringComparer.OrdinalIgnoreCase))
+            if (!structure.TBConnection.FeatureClasses[table].Attributes.Contains(column))
             {
                 structure.ExecuteSql($"ALTER TABLE {Quote(table)} ADD COLUMN {Quote(column)} {definition}");
             }
