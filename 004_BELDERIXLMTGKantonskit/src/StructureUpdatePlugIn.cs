@@ -11,6 +11,8 @@ using BELDERIX.LM.TG.Kantonskit.Properties;
 using BELDERIX.IM.API;
 using BELDERIX.IM.API.DataModel;
 using BELDERIX.LM.TG.Kantonskit.DataModel;
+using CreateOrReplaceWorkflows = BELDERIX.LM.SG.Kantonskit.CreateOrReplaceWorkflows;
+using CreateOrUpdateJobTemplates = BELDERIX.LM.SG.Kantonskit.DataModel.CreateOrUpdateJobTemplates;
 
 
 namespace BELDERIX.LM.TG.Kantonskit

@@ -329,7 +329,7 @@ namespace BELDERIX.LM.AG.AVGBS
                         while (rd.Read())
                         {
                             comments.Add(
-                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.Lagefixpunkt, rd.GetString(1)));
+                                CreateComment(rd.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.andere, rd.GetString(1)));
                         }
                     }
                 }

@@ -299,7 +299,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 number = reader.GetString(2);
                             }
 
-                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, number));
+                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.andere, number));
                         }
                     }
                 }
@@ -332,7 +332,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 number = reader.GetString(2);
                             }
 
-                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, number));
+                            comments.Add(this.CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.andere, number));
                         }
                     }
                 }

@@ -332,7 +332,7 @@ namespace BELDERIX.LM.SO.AVGBS
 
                             // The same object may be reported by both queries, and the surface
                             // query has no distinct, so duplicates are possible in the result.
-                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, key));
+                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.andere, key));
                         }
                     }
                 }
@@ -361,7 +361,7 @@ namespace BELDERIX.LM.SO.AVGBS
                                 key = reader.GetString(2);
                             }
 
-                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.eingedoltesGewaesser, key));
+                            result.Add(CreateComment(reader.GetInt64(0), GB2AVGrundstuecksbeschriebAVBemerkungArt.andere, key));
                         }
                     }
                 }

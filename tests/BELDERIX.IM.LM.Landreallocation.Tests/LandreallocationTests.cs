@@ -118,7 +118,8 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
 
             Assert.Equal(new[] { "GM_RE_FOOTNODE:", "GM_RE_V:{TB_DICTIONARY.Caption}: {FID}" },
                 Rows("SELECT F_CLASS_NAME || ':' || COALESCE(FEATURE_REPRESENTATION, '') FROM TB_DICTIONARY WHERE F_CLASS_ID IN (1, 4) ORDER BY F_CLASS_ID"));
-            Assert.Contains("Landumlegung 22.0.0", output.ToString());
+            Assert.Contains("Landumlegung 24.0.0: Update 2024.", output.ToString());
+            Assert.Equal(new[] { "24.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.50'"));
         }
 
         [Fact]

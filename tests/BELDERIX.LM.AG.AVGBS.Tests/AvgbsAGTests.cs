@@ -55,6 +55,20 @@ namespace BELDERIX.LM.AG.AVGBS.Tests
         }
 
         [Fact]
+        public void BatchExportsASketchControlPointOfTheRealEstateAsAnOtherRemark()
+        {
+            using (var command = session.Document.Connection.Database.CreateCommand())
+            {
+                command.CommandText = "INSERT INTO LM_CP_PCP VALUES (950, 2, '4711'); INSERT INTO LM_IS_ESTATE_PCP VALUES (300, 950, 0)";
+                command.ExecuteNonQuery();
+            }
+
+            var xml = Export("OperationMode=2", "ZH0200000042_teil_GSBA_*.xml");
+
+            Assert.Contains("<Art>andere</Art>\n        <Bemerkung>4711</Bemerkung>", xml);
+        }
+
+        [Fact]
         public void BatchExportsThePendingJobWithItsLegalizationDateAndRoundedSegments()
         {
             var xml = Export("OperationMode=5 JobId=7", "ZH0200000042_M1234_AVMUT_*.xml");

@@ -156,7 +156,8 @@ INSERT INTO TB_JOB_PERIMETER VALUES (800, 7, 1, 'POLYGON ((0 0, 100 0, 100 100, 
 
             Assert.Equal(new[] { "22:0", "29:1", "30:0" }, Rows("SELECT ID || ':' || ACTIVE FROM LM_LC_CATEGORY_TBD ORDER BY ID"));
             Assert.Equal(new[] { "11" }, Rows("SELECT PRIORITY FROM TB_WORKFLOW WHERE NAME = 'LM CH GENERAL ParentNode'"));
-            Assert.Equal(22, Rows("SELECT NAME FROM TB_WORKFLOW WHERE SCRIPT LIKE 'BELDERIX.LM.SG.Kantonskit.dll|BELDERIX.LM.SG.Kantonskit.Workflows|wf%'").Length);
+            // Each workflow's caption is its name.
+            Assert.Equal(22, Rows("SELECT NAME FROM TB_WORKFLOW WHERE SCRIPT LIKE 'BELDERIX.LM.SG.Kantonskit.dll|BELDERIX.LM.SG.Kantonskit.Workflows|wf%' AND CAPTION = NAME").Length);
             Assert.Equal(new[] { "LMCH_OWNERSCHIP|Aktion: Fachbereich Liegenschaftenvermessung|1" },
                 Rows("SELECT p.NAME || '|' || p.CAPTION || '|' || w.PRIORITY FROM TB_WORKFLOW w JOIN TB_WORKFLOW p ON p.ID = w.ID_PARENT WHERE w.NAME = 'chProperty'"));
             Assert.Equal(new[] { "25.0.0" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.2'"));

@@ -16,9 +16,9 @@ namespace BELDERIX.LM.TG.Kantonskit.Tests
     /// The TG cantonal kit's data model update, started from the host on an Oracle document
     /// (Document.sql) with the LM CH tables the kit works on: building insurances with one label
     /// regeneration entry (1309), job states Live/In Bearbeitung/In Kontrolle, topologies LM_CANTON
-    /// (21), LM_REAL_ESTATE (22) and LM_LAND_COVER (23), one info redirect (7) and perimeter 5. The
-    /// LM CH data model (049) the kit requires is not built, so the update tests begin past the
-    /// compatibility check.
+    /// (21), LM_REAL_ESTATE (22) and LM_LAND_COVER (23), one info redirect (7), perimeter 5 and the
+    /// LM CH workflow nodes GENERAL and ACQUISITION. The LM CH data model (049) the kit requires is
+    /// not built, so the update tests begin past the compatibility check.
     /// </summary>
     public class KantonskitTests : IDisposable
     {
@@ -63,6 +63,46 @@ namespace BELDERIX.LM.TG.Kantonskit.Tests
             Assert.Contains("FID in\r\n (select FID_PARENT", Rows("SELECT INFO_FILTER FROM TB_GN_INFO_REDIRECT WHERE ID = 7")[0]);
             Assert.Equal(new[] { "22.0.3" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.20'"));
             Assert.DoesNotContain(update.Messages, m => m.Key == UpdateMessageType.Error);
+        }
+
+        [Fact]
+        public void DataModelUpdateWritesTheLmChJobTemplatesAndWorkflowsOfTheSgKit()
+        {
+            var update = new DocumentStructure(Connection);
+
+            new StructureUpdatePlugIn().Update(update);
+
+            Assert.Equal(new[] { "Job Template Name AD", "Job Template Name CP", "Job Template Name HE", "Job Template Name LC", "Job Template Name MJ", "Job Template Name MO", "Job Template Name OW", "Job Template Name PA", "Job Template Name SE", "Job Template Name TB" },
+                Rows("SELECT NAME FROM TB_JOB_TEMPLATE ORDER BY NAME"));
+            Assert.Equal(new[] { "LM CH GENERAL ParentNode|11", "LM CH ACQUISITION ParentNode|12", "LMCH_OWNERSCHIP|1", "LMCH_BUILDING|2", "LMCH_LANDCOVER|3", "LMCH_SINGELOBJECT|4", "LMCH_ADMINISTRATIV|5", "LMCH_PIPE|6" },
+                Rows("SELECT NAME || '|' || PRIORITY FROM TB_WORKFLOW WHERE ID_PARENT IS NULL ORDER BY ID"));
+            Assert.Equal(22, Rows("SELECT NAME FROM TB_WORKFLOW WHERE SCRIPT LIKE 'BELDERIX.LM.SG.Kantonskit.dll|BELDERIX.LM.SG.Kantonskit.Workflows|wf%'").Length);
+        }
+
+        [Fact]
+        public void AnExplorerFileThatCannotBeReadIsReportedAndTheUpdateGoesOn()
+        {
+            var template = Path.Combine(Path.GetTempPath(), "h004-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(template, "ExplorerManager"));
+            File.WriteAllText(Path.Combine(template, "ExplorerManager", "broken.emc"), "<broken");
+            var update = new DocumentStructure(Connection);
+            try
+            {
+                using (var key = Registry.LocalMachine.CreateSubKey(TemplateKey))
+                {
+                    key.SetValue("Template", template);
+                }
+
+                new StructureUpdatePlugIn().Update(update);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(TemplateKey, false);
+                Directory.Delete(template, true);
+            }
+
+            Assert.Contains(update.Messages, m => m.Key == UpdateMessageType.Error && m.Value == "Explorer-Manager-Konfiguration broken.emc konnte nicht importiert werden");
+            Assert.Equal(new[] { "22.0.3" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.9.20'"));
         }
 
         [Fact]

@@ -36,7 +36,14 @@ namespace BELDERIX.LM.TG.Kantonskit.DataModel
       foreach (string file in Directory.GetFiles(regHelper.GetExplorerManagerPath(), "*.emc"))
       {
         EmcController emcController = new EmcController(updateHelper.TBConnection);
-        emcController.ReadEmc(file);
+        try
+        {
+          emcController.ReadEmc(file);
+        }
+        catch (Exception)
+        {
+          // a file that cannot be read stays uninitialised: it is reported below and the next file follows
+        }
         if (emcController.IsInit && emcController.ImportEmc(EmcEnum.ImportType.OverrideExists))
         {
           updateHelper.SendUpdateInfoMessage(UpdateMessageType.Information, string.Format(Resources.ImportsExplorerManagerInfoMessageSuccess, Path.GetFileName(file)));

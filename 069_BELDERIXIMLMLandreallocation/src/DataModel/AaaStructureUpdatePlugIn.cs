@@ -104,7 +104,15 @@ namespace BELDERIX.IM.LM.Landreallocation.DataModel
                            new DocumentStructureUpdateVersion(
                                new VersionNumber(22, 0, 0),
                                Resources.Version220000Description,
-                               Version220000.SetVersion)
+                               Version220000.SetVersion),
+                           new DocumentStructureUpdateVersion(
+                               new VersionNumber(23, 0, 0),
+                               "Update 2023.",
+                               Version230000.SetVersion),
+                           new DocumentStructureUpdateVersion(
+                               new VersionNumber(24, 0, 0),
+                               "Update 2024.",
+                               Version240000.SetVersion)
                        };
 
 
@@ -112,7 +120,7 @@ namespace BELDERIX.IM.LM.Landreallocation.DataModel
             //Don't remove this method call!
             //Needed for the conventional data model at deliver of aaa or AED
             List<DocumentStructureUpdateVersionBase> listFromStructureChange = CollectAllStructureUpdateClasses();
-            // Version steps found by CollectAllStructureUpdateClasses are appended after the two
+            // Version steps found by CollectAllStructureUpdateClasses are appended after those
             // listed explicitly.
             list.AddRange(listFromStructureChange);
 

@@ -49,24 +49,20 @@ namespace BELDERIX.LM.BE.Kantonskit
             // own attribute gives its priority and parent.
             var currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfProperty);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfRealEstate);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfDPR);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfBoundaryPoint);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             #endregion
 
@@ -79,28 +75,23 @@ namespace BELDERIX.LM.BE.Kantonskit
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfPlanningPermission);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfProjBuilding);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfBuilding);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfLCBuilding);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSOBuilding);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             #endregion
 
@@ -113,13 +104,11 @@ namespace BELDERIX.LM.BE.Kantonskit
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfLandCover);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfLCSinglePoint);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             #endregion
 
@@ -133,28 +122,23 @@ namespace BELDERIX.LM.BE.Kantonskit
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSingleObject);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSOSurface);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSOLineElement);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSOPointElement);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfSOSinglePoint);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
             #endregion
 
             #region Administrative Gebiete-Workflows
@@ -167,28 +151,23 @@ namespace BELDERIX.LM.BE.Kantonskit
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfPlan);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfLocation);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfLocalName);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfPlaceName);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfNamedLocality);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
 
             #endregion
 
@@ -201,8 +180,7 @@ namespace BELDERIX.LM.BE.Kantonskit
 
             currentWorkflowMethod = new DocumentStructure.WorkflowMethod(guiWorkflows.wfPipeObject);
             AddOrUpdateWorkflow(currentWorkflowMethod
-                                , updateHelper
-                                , Properties.Resources.ResourceManager);
+                                , updateHelper);
             #endregion
 
         }
@@ -212,8 +190,7 @@ namespace BELDERIX.LM.BE.Kantonskit
         /// if the method has no such attribute.
         /// </summary>
         private static void AddOrUpdateWorkflow(DocumentStructure.WorkflowMethod workflowmethod
-                                                , DocumentStructure updateHelper
-                                                , System.Resources.ResourceManager resourceManager)
+                                                , DocumentStructure updateHelper)
         {
             // Only attributes declared directly on the method are found, because inherit is false.
             var attributes = (workflowmethod.Method.GetCustomAttributes(typeof(WorkflowMethodDescriptionAttribute), false) as WorkflowMethodDescriptionAttribute[]);
@@ -225,13 +202,9 @@ namespace BELDERIX.LM.BE.Kantonskit
             // If several attributes are present, only the first one is used.
             var currentDescription = attributes[0];
 
-            // If the caption resource is missing or empty in the current resource culture, the
-            // attribute's Name is used as the display name.
-            var displayName = resourceManager.GetString(currentDescription.CaptionResourceString,
-                                                        Properties.Resources.Culture);
-            if (String.IsNullOrEmpty(displayName)) {
-                displayName = currentDescription.Name;
-            }
+            // The workflow's name is its caption: BE's resources hold check messages under SG's
+            // caption keys (wfProperty, ...), no captions.
+            var displayName = currentDescription.Name;
 
             //Unabhängig von der Blattstruktur vom ersten Attribut nehmen
             updateHelper.AddOrUpdateWorkflow(currentDescription.Name
