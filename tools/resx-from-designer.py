@@ -39,8 +39,8 @@ def main(path, force):
         key = km.group(1)
         typ = typ.replace('global::', '')
         if typ in ('string', 'System.String'):
-            dm = (re.search(r'similar to (.*?)\s*(?:///\s*)?</summary>', doc, re.S)
-                  or re.search(r'Zeichenfolge, die (.*?) ähnelt\.\s*(?:///\s*)?</summary>', doc, re.S))
+            dm = (re.search(r'localized string similar to (.*?)\s*(?:///\s*)?</summary>', doc, re.S)
+                  or re.search(r'Zeichenfolge, die (.*?) ?ähnelt\.\s*(?:///\s*)?</summary>', doc, re.S))
             if dm:
                 val = re.sub(r'\n\s*///\s?', '\n', dm.group(1)).strip()
                 val = re.sub(r'\s*\[rest of string was truncated\]";?\.?$', '', val)

@@ -128,7 +128,7 @@ ENDE
         private TBConnection Connection => session.Document.Connection;
 
         /// <summary>The intermediate document as the structure import leaves it: the ILI tables, the model's classes (with IMPORT_ID), the .ili/.tbm stored.</summary>
-        private void MakeIntermediateDocument()
+        private void MakeIntermediateDocument(string tbm = Tbm)
         {
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Document.sql")))
             using (var command = Connection.Database.CreateCommand())
@@ -137,7 +137,7 @@ ENDE
                 command.CommandText = sql.ReadToEnd() + "ALTER TABLE ILI_IMPORT_ERRORS ADD COLUMN GEOM TEXT;";
                 command.ExecuteNonQuery();
             }
-            var structure = ParseIli(Ili).CreateTopobaseStructure(Mapping.Load(new StringReader(Tbm)));
+            var structure = ParseIli(Ili).CreateTopobaseStructure(Mapping.Load(new StringReader(tbm)));
             foreach (FeatureClassNode featureClass in structure.GetAllFeatureClassNodes())
             {
                 var importId = new TableAttributeNode { Name = "IMPORT_ID", Nullable = true, Type = DataType.Integer, Precision = 10, Scale = 0 };
@@ -148,7 +148,7 @@ ENDE
             graph.UpdateVersions.Add(structure);
             new UpdatePlugInHandler(Connection, null).RunUpdates(graph, null, new DummyStatusDisplay(), (text, type) => { });
             TableFileStorageStream.WriteFile(Connection, "Punkte.ili", FileType.InterlisStructure, Ili, true);
-            TableFileStorageStream.WriteFile(Connection, "Punkte.tbm", FileType.TopobaseMapping, Tbm, true);
+            TableFileStorageStream.WriteFile(Connection, "Punkte.tbm", FileType.TopobaseMapping, tbm, true);
         }
 
         /// <summary>As CreateItfParser and the page's handlers: the ITF's records into the chain, which is then completed and disposed.</summary>
@@ -236,6 +236,31 @@ ENDE
             var error = project.GetIliImportErrorss().Single();
             Assert.Equal(surfaces[1].FID, error.AttrFID);
             Assert.Equal("Self-intersection", error.InvalidGeometryError);
+        }
+
+        [Fact]
+        public void WithTheStructureWizardsDefaultMappingThePointsGetTheirGeometry()
+        {
+            // CreateMappingFilePage's default mapping; the structure step creates the classes from it.
+            var transfer = ParseIli(Ili);
+            var baseStructure = VersionGraph.Load(new MemoryStream(Properties.Resources.ImportBaseStructure));
+            MakeIntermediateDocument(new MappingCreator(transfer, new IliStructureMappingHints(session.Document, transfer, baseStructure.UpdateVersions[0])).CreateDefaultMapping().ToTBM().ToString());
+            var file = new FileInfo(Path.Combine(folder, "punkte.itf"));
+            File.WriteAllText(file.FullName, Itf);
+            var dataObject = new InterlisDataImportDataObject(session.Document) { InterlisFile = file, InterlisStructure = transfer };
+            dataObject.Mapping = Mapping.Load(new StringReader(TableFileStorageStream.ReadFile(TableFileStorageStream.FindFiles(Connection, FileType.TopobaseMapping).Single())));
+
+            var warnings = new List<string>();
+            var tidFidResolver = new TidFidResolver();
+            var featureCreator = new FeatureCreator.FeatureCreator(Connection, transfer, dataObject.Mapping, tidFidResolver,
+                new FeatureOrderEnforcer(new AreaAndLengthCalculator(Connection, BulkInserter.Create(Connection, BulkInserter.InsertMethod.DirectLoading))));
+            featureCreator.WarningOccurred += (s, e) => warnings.Add(e.Message);
+            ParseInto(dataObject, new GeometryResolver(new TableReferenceResolver(FidGetter.Create(Connection), tidFidResolver, featureCreator)), new List<string>());
+
+            Assert.Empty(warnings);
+            var location = (Autodesk.Map.IM.Graphic.Point)Connection.FeatureClasses["Punkt"].GetFeatures().Single(f => f.Attributes["Nummer"].ValueString == "P2").Geometry;
+            Assert.Equal(600010.0, location.X);
+            Assert.Equal(200020.0, location.Y);
         }
 
         [Fact]

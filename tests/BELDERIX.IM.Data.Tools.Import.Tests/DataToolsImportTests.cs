@@ -128,6 +128,22 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
         }
 
         [Fact]
+        public void TheImportLogNamesEachClassWithTheCountOfItsFeatures()
+        {
+            var target = OpenTarget(Schema);
+            var source = new TBConnection(NewSqliteFile(Schema, "INSERT INTO WA_PIPE VALUES (1, 'P1', 'PE'), (2, 'P2', 'PVC')"));
+
+            string log;
+            using (var logger = new Logger(WorkflowType.Export, "Import", true))
+            {
+                Assert.Equal(ResultStatus.Success, new ImportController(source, target, false).Run(logger, new ProgressDataCommandLine(false)).GetAwaiter().GetResult());
+                log = logger.GetLogFilePath();
+            }
+
+            Assert.Contains("INFO   <ul><li>(WA_PIPE) Load 2 features</li></ul>", File.ReadAllText(log));
+        }
+
+        [Fact]
         public void FeatureRulesAreSuspendedWhileImportingAndActiveAfterwards()
         {
             var target = OpenTarget(Schema);

@@ -40,13 +40,13 @@ namespace BELDERIX.IM.InterlisCH.Tests
             session.Application.Documents.Add(document);
             session.Application.ActiveDocument = document;
             // The document's own tables and those of the Interlis import (047) it has.
-            Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER, F_CLASS_NAME TEXT, F_CLASS_TYPE TEXT);
+            Sql(@"CREATE TABLE TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER);
                   CREATE TABLE TB_DATAMODELCODE (ID INTEGER, DATA_MODEL_CODE TEXT);
                   CREATE TABLE TB_VERSION (ID INTEGER, DATA_MODEL_CODE TEXT, VERSION_NUMBER TEXT, VERSION_DATE TEXT);
                   CREATE TABLE TB_GN_CONTROL (ID INTEGER PRIMARY KEY, ISLOCKED INTEGER);
                   CREATE TABLE ILI_Files (ID INTEGER PRIMARY KEY, FILENAME TEXT, FILETYPE INTEGER, CONTENT TEXT);
                   CREATE TABLE ILI_IMPORT (FID INTEGER PRIMARY KEY, NAME TEXT);
-                  INSERT INTO TB_DICTIONARY VALUES (1, 'V_DAM_GRUNDSTUECK_TBL', 'V'), (2, 'V_DAM_HFP_TBL', 'V'), (3, 'V_DAM_BOFLAECHE_TSUR', 'V');
+                  INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, F_CLASS_TYPE) VALUES (1, 'V_DAM_GRUNDSTUECK_TBL', 'V'), (2, 'V_DAM_HFP_TBL', 'V'), (3, 'V_DAM_BOFLAECHE_TSUR', 'V');
                   INSERT INTO TB_DATAMODELCODE VALUES (4, '84.20.5');
                   INSERT INTO TB_GN_CONTROL VALUES (1, 0), (2, 0);
                   INSERT INTO ILI_IMPORT VALUES (1, 'Gemeinde A'), (2, 'Gemeinde B');");
@@ -87,7 +87,7 @@ namespace BELDERIX.IM.InterlisCH.Tests
                 "INSERT INTO IS_BOFLA_GEBEINGANG VALUES (1, 7, 5); INSERT INTO GEBAEUDEEINGANG VALUES (5, 'POINT (0.5 0.1)', NULL, '12a', 100, 0, 1);");
             Assert.Equal("7|1||12a", Scalar("SELECT FID || '|' || ART || '|' || COALESCE(TEXT, '') || '|' || HAUSNUMMER FROM V_FIS_GEBAEUDE"));
             Assert.Equal(new[] { "IS_BoFla_Gebeingang", "IS_PLZ_Gebeingang" }, connection.Intersections.Select(i => i.Name));
-            Assert.Equal("A|A|V", Scalar("SELECT group_concat(F_CLASS_TYPE, '|') FROM (SELECT F_CLASS_TYPE FROM TB_DICTIONARY ORDER BY F_CLASS_ID)"));
+            Assert.Equal("A|A|V", Scalar("SELECT group_concat(F_CLASS_TYPE, '|') FROM (SELECT F_CLASS_TYPE FROM TB_DICTIONARY WHERE F_CLASS_ID <= 3 ORDER BY F_CLASS_ID)"));
             Assert.Equal("V_PF_GRUNDSTUECKE", connection.PositionFinder[6000].TableName);
             Assert.Equal(4, new[] { 6000L, 6001, 6002, 6003 }.Count(connection.PositionFinder.Contains));
             Assert.Equal("1|2|4|31|", Scalar("SELECT NODETYPES FROM TB_EXPLORER_ITEM WHERE KEY = 3 AND NAME = 'BOFLAECHE'"));
@@ -98,6 +98,17 @@ namespace BELDERIX.IM.InterlisCH.Tests
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM TB_FORMS WHERE NAME = 'FormsAVCHILI.xml'"));
             Assert.Equal(2L, Scalar("SELECT SUM(ISLOCKED) FROM TB_GN_CONTROL"));
             Assert.DoesNotContain(updateHelper.Messages, m => m.Key == UpdateMessageType.Error);
+        }
+
+        [Fact]
+        public void ThePositionFinderFindsAParcelThroughTheViewsTheUpdateCreates()
+        {
+            UpdateDataModel();
+            Sql("INSERT INTO GRUNDSTUECK (FID, NUMMER, NBIDENT) VALUES (3, '1234', 'ZH0200000261'); INSERT INTO LIEGENSCHAFT VALUES (8, 'POINT (5 5)', 3, 1);");
+
+            var finder = connection.PositionFinder[6001];
+            Assert.Equal("3|1234", Scalar("SELECT FID || '|' || NUMMER FROM (" + string.Format(finder.SelectStatement2, "ZH0200000261") + ")"));
+            Assert.Equal("POINT (5 5)", Scalar("SELECT GEOM || '' FROM (" + string.Format(finder.GeometryStatement2, null, 3) + ")"));
         }
 
         [Fact]

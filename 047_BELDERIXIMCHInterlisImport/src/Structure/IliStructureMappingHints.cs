@@ -298,9 +298,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure
                 }
             }
 
-            // Every geometry other than Point gets the fixed geometry name. Line gets priority 10, Area
-            // gets 5 and any other type gets 0; Point and a plain value keep the default rule.
-            if (attribute.Type != Autodesk.Map.IM.Data.FeatureClassType.Point && attribute.Type != Autodesk.Map.IM.Data.FeatureClassType.None)     // override ili geometry attribute using fixed geometry name
+            // Every geometry gets the fixed geometry name. Line gets priority 10, Area gets 5 and any
+            // other geometry gets 0; a plain value keeps the default rule.
+            if (attribute.Type != Autodesk.Map.IM.Data.FeatureClassType.None)     // override ili geometry attribute using fixed geometry name
             {
                 if (attribute.Type == Autodesk.Map.IM.Data.FeatureClassType.Line)
                 {

@@ -52,6 +52,8 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                 throw new ArgumentNullException("updateHelper");
             }
 
+            // The views that the entries below read.
+            Views.UpdateViews.Update(updateHelper);
 
             // Add or get existing PositionFinderEntry
             var sPositionFinderEntry = GetPositionFinderEntry(updateHelper, 6000, Resources.PO_RealEstateNr_Name);

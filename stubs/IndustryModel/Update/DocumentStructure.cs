@@ -166,12 +166,22 @@ namespace Autodesk.Map.IM.Update
             TBConnection.LoadMetaTables(false);
         }
 
-        /// <summary>Creates the view, or replaces it, from the SQL.</summary>
+        /// <summary>Creates the view, or replaces it, from the SQL; a new view is listed in TB_DICTIONARY under the topic (made when the document lacks it).</summary>
         public void AddOrUpdateView(string topicName, string viewName, string viewCaption, string sql, FeatureClassType type)
         {
             Execute($"DROP VIEW IF EXISTS {Quote(viewName)}");
             Execute($"CREATE VIEW {Quote(viewName)} AS {(TBConnection.EnterpriseMode ? Data.Provider.OracleDialect.ToSqlite(sql) : sql)}");
             TBConnection.LoadMetaTables(false);
+            if (TBConnection.FeatureClasses[viewName].ID == 0)
+            {
+                var topic = TBConnection.Topics[topicName];
+                if (topic == null)
+                {
+                    topic = new Topic(TBConnection, topicName, topicName);
+                    TBConnection.Topics.Add(topic);
+                }
+                new FeatureClass(TBConnection, viewName, viewCaption, type, topic).Create(false);
+            }
             TBConnection.FeatureClasses[viewName].Caption = viewCaption;
             SendUpdateInfoMessage(UpdateMessageType.Detail, $"View {viewName} ({topicName})");
         }
