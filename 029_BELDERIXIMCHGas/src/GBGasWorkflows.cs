@@ -1,8 +1,10 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Graphic;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
@@ -186,11 +188,13 @@ namespace BELDERIX.IM.CH.Gas
             {
                 try
                 {
-                    zone.FeatureClass.LabelFeatureClass?.DeleteFeatures($"FID_PARENT = {zone.FID}");
+                    var parameters = new[] { new DataParameter("fid", DbDataType.Int64, zone.FID, ParameterDirection.Input) };
+                    var labelClass = zone.FeatureClass.LabelFeatureClass;
+                    labelClass?.DeleteFeatures(labelClass.GetFeatures("FID_PARENT = :fid", parameters).Select(f => f.FID));
                     foreach (FeatureClass featureClass in Document.Connection.FeatureClasses)
                     {
                         if (featureClass.Name == zone.FeatureClass.Name || !featureClass.Attributes.Contains("FID_PRESSUREZONE")) continue;
-                        foreach (Feature linked in featureClass.GetFeatures($"FID_PRESSUREZONE = {zone.FID}"))
+                        foreach (Feature linked in featureClass.GetFeatures("FID_PRESSUREZONE = :fid", parameters))
                         {
                             var feature = linked;
                             feature.Attributes["FID_PRESSUREZONE"].Value = DBNull.Value;
@@ -231,7 +235,12 @@ namespace BELDERIX.IM.CH.Gas
             {
                 var attrFid = point.Attributes["FID_ATTR"].ValueLong;
                 var attrClassId = point.Attributes["F_CLASS_ID_ATTR"].ValueLong;
-                if (point.Geometry == null || genClass.GetFeatureCount($"FID_ATTR = {attrFid} and F_CLASS_ID_ATTR = {attrClassId}") > 0) continue;
+                var parameters = new[]
+                {
+                    new DataParameter("attrFid", DbDataType.Int64, attrFid, ParameterDirection.Input),
+                    new DataParameter("attrClassId", DbDataType.Int64, attrClassId, ParameterDirection.Input),
+                };
+                if (point.Geometry == null || genClass.GetFeatureCount("FID_ATTR = :attrFid and F_CLASS_ID_ATTR = :attrClassId", parameters) > 0) continue;
                 var gen = genClass.CreateFeature();
                 gen.Geometry = point.Geometry;
                 gen.Attributes["FID_ATTR"].Value = attrFid;

@@ -179,8 +179,10 @@ namespace BELDERIX.IM.CH.Gas.Tests
                   CREATE TABLE GA_GEN_WP_P (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER, F_CLASS_ID_ATTR INTEGER, FID_GEOM INTEGER, F_CLASS_ID_GEOM INTEGER, ORIENTATION REAL);
                   INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (10, 'GA_PO_AR_ARMATURE'), (11, 'GA_GEN_WP_P')");
             Connection.LoadMetaTables(true);
-            session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Distance", Dependency.User, "2");
-            session.Document.Settings.Write(Resources.genSettingsThema, "Spread.Snap.Radius", Dependency.User, "1.5");
+            using (var page = new BELLARIOSettingsOptionPage { Document = session.Document })
+            {
+                session.UseOptionPage(page, new[] { "SpreadDistance=2", "SnapRadius=1.5" });
+            }
             var spread = Resources.DialogPlugin_AR_mnuSpread + "/" + Resources.DialogPlugin_AR_mnuSpreadWP;
 
             ShowForm("GA_PO_AR_ARMATURE", 800, new ArmatureDialogPlugIn(), spread);

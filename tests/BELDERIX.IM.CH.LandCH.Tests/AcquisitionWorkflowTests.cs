@@ -136,7 +136,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         {
             // The building's point, its number label, the land cover boundary and its centroid.
             Run("WORKFLOW CreateBuilding", "WFFIELD \"Building Type\" Gebaeude", "WFCONTROL comboBox=real textBox=12 \"Building Create Insurance=False\" \"Create House Entrance=False\"",
-                "WFFIELD \"Numbering Domain\" SGSG0300000001", $"WFBUTTON OK \"{Square}\" \"5,5\" \"{Square}\" \"\" \"5,5\"");
+                "WFFIELD \"Numbering Domain\" SGSG0300000001", $"WFBUTTON OK \"5,5\" \"5,5\" \"{Square}\" \"\" \"5,5\"");
 
             Assert.Equal(new[] { "1 7 900" }, Features("LM_BU_BUILDING", "FID", "ID_STATE", "FID_IDENTND"));
             Assert.Equal(new[] { "1 POINT (5 5)" }, Features("LM_BU_BUILDING_TBL", "FID_PARENT", "GEOM"));

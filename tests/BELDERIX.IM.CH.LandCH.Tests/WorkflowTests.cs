@@ -64,6 +64,22 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
+        public void ThePropertyMenuCreatesARealEstateWithItsBoundaryAndItsCentroid()
+        {
+            Assert.True(session.Execute("DOCMENU LM_OW_PROPERTY \"Workflow Caption Create Property\""));
+            Assert.True(session.Execute("WFCONTROL PropertyTypeKeyComboBox=Liegenschaft DigitizeBoundariesCentroidKey=True informationTextBox=123"));
+            // The mode with a centroid asks for the property's number.
+            Assert.Contains("informationTextBox = 123\n", output.ToString().Replace("\r", string.Empty));
+            Assert.True(session.Execute("WFBUTTON OK \"0,0;10,0\" \"\" \"5,5\""));
+
+            var property = Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeatures().Single();
+            var realEstate = Connection.FeatureClasses["LM_OW_REAL_ESTATE"].GetFeatures().Single();
+            Assert.Equal("123 2", $"{property.Attributes["PROPERTY_NUMBER"].Value} {property.Attributes["ID_PROPERTY_TYPE"].Value}");
+            Assert.Equal($"POINT (5 5) {property.FID}", $"{realEstate.Attributes["GEOM"].Value} {realEstate.Attributes["FID_OW_PROPERTY"].Value}");
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0)" }, Connection.FeatureClasses["LM_OW_REAL_ESTATE_L"].GetFeatures().Select(f => f.Attributes["GEOM"].Value.ToString()));
+        }
+
+        [Fact]
         public void NoAcquisitionWorkflowStartsInAMaintenanceJob()
         {
             Sql("INSERT INTO TB_JOB (ID, NAME, IS_MAINTENANCE) VALUES (5, 'Maintenance 5', 1)");

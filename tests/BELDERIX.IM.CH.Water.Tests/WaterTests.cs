@@ -328,6 +328,18 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
+        public void NetworkWorkflowsGiveEachGeometryANewAttributeFeatureSoADamageOnANewPipeGetsIt()
+        {
+            Answers("20,0;30,0", "", "WA_PO_VA_VALVE", "40,40", "41,41;52,40", "25,0");
+            Workflows().CreateNetworkPipe();
+            Workflows().CreateNetworkPoints();
+            Workflows().CreateDamages();
+
+            Assert.Equal("LINESTRING (20 0, 30 0)|101", Scalar("SELECT L.GEOM || '|' || L.F_CLASS_ID_ATTR FROM WA_LINE L JOIN WA_PI_PIPE P ON P.FID = L.FID_ATTR JOIN WA_PI_DAMAGE D ON D.FID_PIPE = P.FID"));
+            Assert.Equal("POINT (40 40)|102", Scalar("SELECT group_concat(G.GEOM || '|' || G.F_CLASS_ID_ATTR) FROM WA_POINT G JOIN WA_PO_VA_VALVE V ON V.FID = G.FID_ATTR WHERE V.FID > 21"));
+        }
+
+        [Fact]
         public void HelpLineWorkflowDrawsAHandMadeLineForThePickedLabelAndThenMovesIt()
         {
             Sql("INSERT INTO WA_PO_HY_HYDRANT_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (300, 'POINT (12 12)', 30, 5233)");

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Graphic;
 
 namespace BELDERIX.IM.CH.Electric.Functions
@@ -37,7 +39,8 @@ namespace BELDERIX.IM.CH.Electric.Functions
             }
             foreach (var csOrigin in csOrigins)
             {
-                foreach (Feature label in labelFeatureClass.GetFeatures($"FID_PARENT = {csOrigin.FID}"))
+                var parameters = new[] { new DataParameter("fid", DbDataType.Int64, csOrigin.FID, ParameterDirection.Input) };
+                foreach (Feature label in labelFeatureClass.GetFeatures("FID_PARENT = :fid", parameters))
                 {
                     AlignLabelGeometry(label, csOrigin, onlyApplyForLabelAtAutoGeomLocation);
                 }

@@ -1,4 +1,6 @@
+using System.Data;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 
 namespace BELDERIX.IM.CH.Gas.Forms
 {
@@ -11,7 +13,8 @@ namespace BELDERIX.IM.CH.Gas.Forms
         internal static void SetSite(TBConnection connection, long fidPoint, long fidSite)
         {
             var gaPoint = connection.FeatureClasses["GA_POINT"];
-            foreach (var feature in gaPoint.GetFeatures($"FID_ATTR = {fidPoint}"))
+            var parameters = new[] { new DataParameter("fidPoint", DbDataType.Int64, fidPoint, ParameterDirection.Input) };
+            foreach (var feature in gaPoint.GetFeatures("FID_ATTR = :fidPoint", parameters))
             {
                 var point = feature;
                 point.Attributes["FID_SITE"].Value = fidSite;

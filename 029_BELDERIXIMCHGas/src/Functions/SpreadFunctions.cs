@@ -35,8 +35,8 @@ namespace BELDERIX.IM.CH.Gas.Functions
             {
                 // A missing or non-numeric setting throws here, and the empty catch leaves both
                 // values at 0. checkSettingsOK then reports the settings as not OK.
-                _spreadDistance = Convert.ToDouble(doc.Settings.ReadString(BELDERIX.IM.CH.Gas.Properties.Resources.genSettingsThema, ItemKeySpreadDist, Autodesk.Map.IM.Settings.Dependency.User));
-                _snapRadius = Convert.ToDouble(doc.Settings.ReadString(BELDERIX.IM.CH.Gas.Properties.Resources.genSettingsThema, ItemKeySnapRadius, Autodesk.Map.IM.Settings.Dependency.User));
+                _spreadDistance = Convert.ToDouble(doc.Settings.ReadString(BELDERIX.IM.CH.Gas.Properties.Resources.genSettingsThema, ItemKeySpreadDist, Autodesk.Map.IM.Settings.Dependency.MapSettings));
+                _snapRadius = Convert.ToDouble(doc.Settings.ReadString(BELDERIX.IM.CH.Gas.Properties.Resources.genSettingsThema, ItemKeySnapRadius, Autodesk.Map.IM.Settings.Dependency.MapSettings));
             }
             catch
             { }

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using Autodesk.Map.IM.Map.MapLogic;
 using Autodesk.Map.IM.Update;
 using Autodesk.Map.IM.Workflows;
@@ -46,14 +48,28 @@ namespace BELDERIX.IM.CH.Water.DataModel
         public void wfCreateNetworkPipe()
         {
             if (!LicenseAvailable()) return;
-            DigitizeUntilEscape("WA_LINE", Resources.wfMsgDigitizeESC);
+            CreateNetworkPipe();
         }
 
+        internal void CreateNetworkPipe() => DigitizeUntilEscape("WA_LINE", Resources.wfMsgDigitizeESC, "WA_PI_PIPE");
+
+        /// <summary>The attribute class of the points (WA_PO_*) is asked first.</summary>
         [WorkflowMethodDescription("waCreateNetworkPoints", nameof(Resources.wfCreateNetworkPoints), Picture, 2, ParentWorkflowName = WorkflowNameParentNodeAC, IsSystem = true, Target = ExecutionTarget.Client)]
         public void wfCreateNetworkPoints()
         {
             if (!LicenseAvailable()) return;
-            DigitizeUntilEscape("WA_POINT", Resources.wfMsgDigitizeESC);
+            CreateNetworkPoints();
+        }
+
+        internal void CreateNetworkPoints()
+        {
+            string[] pointClasses = Document.Connection.FeatureClasses.Cast<FeatureClass>()
+                .Where(c => c.Name.StartsWith("WA_PO_") && c.IsAttributeTable).Select(c => c.Name).OrderBy(n => n).ToArray();
+            int index = Document.Map.GetKeyword(string.Format(Resources.wfMsgChooseReferenceOf, "WA_POINT"), pointClasses);
+            if (index >= 0)
+            {
+                DigitizeUntilEscape("WA_POINT", Resources.wfMsgDigitizeESC, pointClasses[index]);
+            }
         }
 
         /// <summary>Creates a site and digitizes its area, which refers to it (FID_SITE).</summary>
@@ -155,7 +171,8 @@ namespace BELDERIX.IM.CH.Water.DataModel
                 {
                     continue;
                 }
-                foreach (Feature child in childClass.GetFeatures("FID_PRESSUREZONE = " + zone.FID).ToList())
+                var parameters = new[] { new DataParameter("fid", DbDataType.Int64, zone.FID, ParameterDirection.Input) };
+                foreach (Feature child in childClass.GetFeatures("FID_PRESSUREZONE = :fid", parameters).ToList())
                 {
                     Feature feature = child;
                     feature.Attributes["FID_PRESSUREZONE"].Value = null;
@@ -282,16 +299,29 @@ namespace BELDERIX.IM.CH.Water.DataModel
             return reader.Read(first.ToWkt()).Distance(reader.Read(second.ToWkt()));
         }
 
-        internal void DigitizeUntilEscape(string featureClassName, string message)
+        /// <summary>
+        /// Digitizes features of the class until the user stops; with an attribute class each is the
+        /// geometry of a new attribute feature (FID_ATTR, F_CLASS_ID_ATTR).
+        /// </summary>
+        internal void DigitizeUntilEscape(string featureClassName, string message, string attributeClassName = null)
         {
             FeatureClass featureClass = Document.Connection.FeatureClasses[featureClassName];
-            if (featureClass == null)
+            FeatureClass attributeClass = attributeClassName == null ? null : Document.Connection.FeatureClasses[attributeClassName];
+            if (featureClass == null || attributeClassName != null && attributeClass == null)
             {
                 Document.Map.WriteMessage(Resources.wfMsgErrorDataModelInvalid);
                 return;
             }
-            while (Document.Map.DigitizeFeatures(featureClass, featureClass.Type, message, null, true).Count > 0)
+            FeatureList digitized;
+            while ((digitized = Document.Map.DigitizeFeatures(featureClass, featureClass.Type, message, null, true)).Count > 0)
             {
+                if (attributeClass == null) continue;
+                Feature geometry = digitized[0];
+                Feature attribute = attributeClass.CreateFeature();
+                attributeClass.InsertFeature(ref attribute);
+                geometry.Attributes["FID_ATTR"].Value = attribute.FID;
+                geometry.Attributes["F_CLASS_ID_ATTR"].Value = attributeClass.ID;
+                featureClass.UpdateFeature(ref geometry);
             }
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Data;
+using Autodesk.Map.IM.Data.Provider;
 using BELDERIX.IM.API.Data;
 
 namespace BELDERIX.IM.CH.Water.Forms
@@ -52,7 +54,8 @@ namespace BELDERIX.IM.CH.Water.Forms
         public static void SetSite(TBConnection connection, long fidPoint, long fidSite)
         {
             FeatureClass pointClass = connection.FeatureClasses["WA_POINT"];
-            foreach (Feature point in pointClass.GetFeatures("FID_ATTR = " + fidPoint).ToList())
+            var parameters = new[] { new DataParameter("fidPoint", DbDataType.Int64, fidPoint, ParameterDirection.Input) };
+            foreach (Feature point in pointClass.GetFeatures("FID_ATTR = :fidPoint", parameters).ToList())
             {
                 Feature feature = point;
                 feature.Attributes["FID_SITE"].Value = fidSite;

@@ -202,7 +202,7 @@ namespace Autodesk.Map.IM.Map
 
         /// <summary>
         /// Digitizes features of the class: each answer is the "x,y;x,y..." vertices of one
-        /// geometry; the features are inserted, below the parent feature (FID_PARENT) when one is
+        /// geometry (of a point: one "x,y"); the features are inserted, below the parent feature (FID_PARENT) when one is
         /// given. Stops at the first missing answer, or after one feature for a single digitize.
         /// </summary>
         public FeatureList DigitizeFeatures(FeatureClass featureClass, FeatureClassType type, string prompt)
@@ -293,7 +293,7 @@ namespace Autodesk.Map.IM.Map
         {
             var features = new FeatureList();
             List<Graphic.Point> points;
-            while ((points = ParsePoints(Editor.NextAnswer(prompt))).Count > 0)
+            while ((points = Vertices(type, Editor.NextAnswer(prompt))).Count > 0)
             {
                 var feature = featureClass.CreateFeature();
                 if (featureClass.Columns.Any(c => string.Equals(c, "GEOM", StringComparison.OrdinalIgnoreCase)))
@@ -329,6 +329,13 @@ namespace Autodesk.Map.IM.Map
             }
         }
 
+        /// <summary>The vertices of a digitized geometry: a point takes one, so an answer of several gives none.</summary>
+        private static List<Graphic.Point> Vertices(FeatureClassType type, string answer)
+        {
+            var points = ParsePoints(answer);
+            return type == FeatureClassType.Point && points.Count > 1 ? new List<Graphic.Point>() : points;
+        }
+
         private static List<Graphic.Point> ParsePoints(string answer)
         {
             var points = new List<Graphic.Point>();
@@ -352,7 +359,7 @@ namespace Autodesk.Map.IM.Map
         {
             var features = new FeatureList();
             List<Graphic.Point> points;
-            while ((points = ParsePoints(Editor.NextAnswer(prompt))).Count > 0)
+            while ((points = Vertices(type, Editor.NextAnswer(prompt))).Count > 0)
             {
                 var feature = featureClass.CreateFeature();
                 feature.Attributes["GEOM"].Value = Wkt(type, points);

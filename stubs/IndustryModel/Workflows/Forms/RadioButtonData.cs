@@ -21,7 +21,21 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         public DataItem[] AvailableItems { get; set; } = new DataItem[0];
 
-        public DataItem SelectedItem { get; set; }
+        /// <summary>The item chosen; choosing another raises DataChanged.</summary>
+        public DataItem SelectedItem
+        {
+            get => selectedItem;
+            set
+            {
+                if (selectedItem != value)
+                {
+                    selectedItem = value;
+                    OnDataChanged();
+                }
+            }
+        }
+
+        private DataItem selectedItem;
 
         public class DataItem
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.WorkflowUserControlFactory: makes
-// the user control of a workflow's data (a combo box, check boxes, or the selection's caption);
+// the user control of a workflow's data (a combo box, check boxes, radio buttons, or the selection's caption);
 // the control's Tag is the data, which the control keeps up to date. A report choice lists the reports;
 // a double-click on one raises the control's DoubleClick.
 using System.Linq;
@@ -31,6 +31,10 @@ namespace Autodesk.Map.IM.Workflows.Forms
             if (data is FeatureSelectionData featureSelectionData && featureSelectionData.SelectableFeatureClasses == null)
             {
                 return new FeatureSelectionControlDesktop(featureSelectionData);
+            }
+            if (data is RadioButtonData radioButtonData)
+            {
+                return new RadioButtonControlDesktop(radioButtonData);
             }
             var panel = new UserControlPanel { Name = data.Key, Tag = data, AutoSize = true, FlowDirection = FlowDirection.TopDown };
             panel.Controls.Add(new Label { Text = data.Title, AutoSize = true });
