@@ -1,20 +1,22 @@
-using System.Linq;
+using Autodesk.Map.IM.Modules.Electric.Common.Forms;
 
 namespace BELDERIX.IM.CH.Electric.ExternalCrossSection
 {
     public partial class ExternalCrossSection
     {
         /// <summary>
-        /// Selects all segments of the document: they are shown in the segment form.
+        /// Selects all segments of the document in the segment list of the electric explorer (the
+        /// data-layer tree view).
         /// </summary>
         private void SelectAllSegments()
         {
             var segments = Document.Connection.FeatureClasses["EL_SEGMENT"];
-            if (segments == null)
+            var explorer = electricHelper.ElectricExplorer as ElectricExplorerDocumentFlyIn;
+            if (segments == null || explorer == null || !explorer.Containers.TryGetValue("Segment", out var container))
             {
                 return;
             }
-            Document.OpenDialog(segments.Name, "1 = 1");
+            container.SelectFeatures(segments.GetFeatures());
         }
     }
 }

@@ -11,13 +11,19 @@ namespace Belderix.Host
     public partial class HostSession
     {
         /// <summary>
-        /// Words of DOCADMIN: COMBO=text chooses the item of a combo box of the page; BUTTON
-        /// answers... clicks a button of the page and fills the windows it shows without waiting.
-        /// False when the word is neither.
+        /// Words of DOCADMIN: COMBO=text chooses the item of a combo box of the page, TEXTBOX=text
+        /// types the text into a text box; BUTTON answers... clicks a button of the page and fills
+        /// the windows it shows without waiting. False when the word is none of these.
         /// </summary>
         private bool UseAdminPageControl(Control page, IList<string> words, ref int i)
         {
             var choice = words[i].Split(new[] { '=' }, 2);
+            if (choice.Length == 2 && Descendants<TextBox>(page).FirstOrDefault(c => c.Name == choice[0]) is TextBox box)
+            {
+                box.Text = choice[1];
+                output.WriteLine($"{box.Name} = {choice[1]}");
+                return true;
+            }
             if (choice.Length == 2 && Descendants<ComboBox>(page).FirstOrDefault(c => c.Name == choice[0]) is ComboBox combo)
             {
                 combo.SelectedItem = combo.Items.Cast<object>().FirstOrDefault(o => o.ToString() == choice[1]) ?? throw new ArgumentException($"{combo.Name} has no item {choice[1]}.");

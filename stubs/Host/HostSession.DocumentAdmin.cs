@@ -16,7 +16,7 @@ namespace Belderix.Host
         /// <summary>
         /// DOCADMIN PAGE [RESET] [TICK "NODE/NODE/..."]... [BUTTON answers...]...: opens the document
         /// administration page of that class, ticks (or unticks) the tree nodes at those paths of
-        /// node texts, clicks the named buttons and prints the page's trees and messages.
+        /// node texts, clicks the named buttons, closes the page and prints its trees and messages.
         /// </summary>
         [HostAction("DOCADMIN")]
         public void ShowDocumentAdminPage(IList<string> words)
@@ -34,12 +34,15 @@ namespace Belderix.Host
             }
         }
 
-        /// <summary>Opens the page for the first time, ticks its nodes, clicks its buttons and prints its trees.</summary>
+        /// <summary>
+        /// Opens the page for the first time (printing its menu entry, else its title), ticks its
+        /// nodes, clicks its buttons, closes it (Unload) and prints its trees.
+        /// </summary>
         public void UseDocumentAdminPage(DocumentAdminPage page, IList<string> words)
         {
             page.CreateControl();
             page.RaiseActivatedFirstTime();
-            output.WriteLine($"Administration page {page.MenuItemText}");
+            output.WriteLine($"Administration page {(string.IsNullOrEmpty(page.MenuItemText) ? page.Text : page.MenuItemText)}");
             for (var i = 0; i < words.Count; i++)
             {
                 if (ResetAdminPage(page, words, i) || UseAdminPageTool(page, words, ref i) || SelectListRow(page, words, ref i) || UseAdminPageControl(page, words, ref i))
@@ -64,6 +67,7 @@ namespace Belderix.Host
                     RunWithAnswers(answers, button.PerformClick);
                 }
             }
+            page.RaiseUnload();
             foreach (var tree in Descendants<TreeView>(page))
             {
                 PrintCheckedNodes(tree.Nodes, "  ");

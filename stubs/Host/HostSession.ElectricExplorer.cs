@@ -18,7 +18,8 @@ namespace Belderix.Host
         /// <summary>
         /// EXPLORER CONTAINER [ITEM FID[,FID...] answers...]: prints the context menu items of the
         /// electric explorer's container and clicks the one of that name with those features of the
-        /// container's class selected. The explorer is built (FlyInInitComplete) the first time.
+        /// container's class selected, then prints the container's selection. The explorer is built
+        /// (FlyInInitComplete) the first time.
         /// </summary>
         [HostAction("EXPLORER")]
         public void ClickExplorerMenuItem(IList<string> words)
@@ -43,6 +44,7 @@ namespace Belderix.Host
             var featureClass = FeatureClassNamed("EL_" + container.Name.ToUpperInvariant());
             var features = words[2].Split(',').Select(fid => featureClass.GetFeature(ParseFid(fid))).Where(f => f != null).ToList();
             output.WriteLine($"Clicked {item.Item.Name} ({features.Count} selected)");
+            container.SelectFeatures(features);
             RunWithAnswers(words.Skip(3), () =>
             {
                 try
@@ -54,6 +56,7 @@ namespace Belderix.Host
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 }
             });
+            output.WriteLine($"Explorer {container.Name} selected: {string.Join(",", container.SelectedFeatures.Select(f => f.FID))}");
         }
     }
 }

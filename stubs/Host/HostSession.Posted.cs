@@ -15,9 +15,10 @@ namespace Belderix.Host
 
         /// <summary>
         /// Types the strings queued on the active drawing, as AutoCAD does after a command: blanks
-        /// and line breaks end words, the first word is a command (a leading "_" or "." is the
-        /// prefix for the global or built-in name) and the words its prompts leave over are typed
-        /// after it; an unknown word is reported and skipped, Escape is dropped.
+        /// and line breaks end words (a quoted text is one word), the first word is a command (a
+        /// leading "_" or "." is the prefix for the global or built-in name) and the words its
+        /// prompts leave over are typed after it; AutoLISP's (command "..." ...) types its texts; an
+        /// unknown word is reported and skipped, Escape is dropped.
         /// </summary>
         public void RunPostedStrings()
         {
@@ -42,10 +43,11 @@ namespace Belderix.Host
                         }
                         AcApplication.DocumentManager.MdiActiveDocument = document;
                     }
-                    var words = Regex.Split(document.PostedStrings.Dequeue(), "[\\s\\x1B]+").Where(w => w.Length > 0).ToList();
+                    var typed = Regex.Replace(document.PostedStrings.Dequeue(), "\\(command((?:\\s+\"[^\"]*\")*)\\s*\\)", "$1");
+                    var words = Regex.Matches(typed, "\"[^\"]*\"|[^\\s\\x1B]+").Cast<Match>().Select(m => m.Value).ToList();
                     while (words.Count > 0)
                     {
-                        words[0] = words[0].TrimStart('_', '.');
+                        words[0] = words[0].Trim('"').TrimStart('_', '.');
                         var isCommand = Commands.ContainsKey(words[0]);
                         var isHostAction = !isCommand && HostAction(words[0]) != null;
                         Execute(string.Join(" ", words));

@@ -113,7 +113,7 @@ namespace BELDERIX.AC.API.Tests
 
             session.RunPostedStrings();
             Assert.DoesNotContain("Unknown command", output.ToString());
-            Assert.Equal(new[] { $"{kept} Polyline 0" }, File.ReadAllLines(drawing));
+            Assert.Equal(new[] { $"{kept} Polyline 1.5,3,0 3,3,0 0" }, File.ReadAllLines(drawing));
             Assert.NotEqual(drawing, AcHelper.Doc()?.Name);
             Assert.Equal((short)1, Application.GetSystemVariable("CMDDIA"));
         }

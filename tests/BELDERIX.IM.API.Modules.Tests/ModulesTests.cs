@@ -123,7 +123,7 @@ namespace BELDERIX.IM.API.Modules.Tests
             var lines = File.ReadAllLines(drawing);
             Assert.Equal(2, lines.Length);
             Assert.Equal("template", lines[0]);
-            Assert.Matches("^\\S+ Polyline WA_PIPE$", lines[1]);
+            Assert.Matches("^\\S+ Polyline 0,0,0 3,4,0 WA_PIPE$", lines[1]);
             Assert.Contains("Command: Ac_MapToAcad_ProcessDrawing", output.ToString());
             Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
         }

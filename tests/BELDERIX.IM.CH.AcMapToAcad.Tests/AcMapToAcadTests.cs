@@ -41,7 +41,7 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
 
             var lines = File.ReadAllLines(drawing);
             Assert.Equal("template", lines[0]);
-            Assert.Matches("^\\S+ Polyline ROADS$", Assert.Single(lines.Skip(1)));
+            Assert.Matches("^\\S+ Polyline 0,0,0 3,4,0 ROADS$", Assert.Single(lines.Skip(1)));
             Assert.Contains("Command: Ac_MapToAcad_SetViewScaleWithZoom", output.ToString());
             Assert.Equal(scale, AcMapMap.GetCurrentMap().GetViewScale(), 6);
             // The dialog's settings are kept for the next time.
@@ -56,6 +56,7 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
         public void MapToAcadWithAWindowOpensTheDrawingDrawsTheWindowOnItsLayerAndTrimsToIt()
         {
             var drawing = Path.Combine(folder, "window.dwg");
+            session.Execute("MAPFEATURE ROADS \"LINESTRING (20 15, 30 20)\" \"LINESTRING (0 20, 40 20)\" \"LINESTRING (100 100, 120 120)\"");
 
             session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseScaleActual radioButton_UseSelectedWindow 10,10 60,40 checkBox_openAfterCreated=True checkBox_DrawExtents=True checkBox_Clip=True button_Export");
 
@@ -64,11 +65,29 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
             {
                 var blockTable = (BlockTable)tr.GetObject(opened.Database.BlockTableId, OpenMode.ForRead);
                 var modelSpace = (BlockTableRecord)tr.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead);
-                var window = Assert.Single(modelSpace.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<Polyline>());
-                Assert.Equal(("Ac_MapToAcad_Extents", 4), (window.Layer, window.NumberOfVertices));
+                var polylines = modelSpace.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<Polyline>().ToList();
+                var window = Assert.Single(polylines, p => p.Layer == "Ac_MapToAcad_Extents");
+                Assert.Equal(4, window.NumberOfVertices);
+                // The feature inside stays, the crossing one is cut at the window, the one outside is gone.
+                Assert.Equal(new[] { "(20,15) (30,20)", "(10,20) (40,20)" }, polylines.Where(p => p.Layer == "ROADS")
+                    .Select(p => string.Join(" ", Enumerable.Range(0, p.NumberOfVertices).Select(p.GetPoint2dAt))));
             }
             Assert.Contains("_maptrim _define 10,10 10,40 60,40 60,10 10,10", output.ToString());
             Assert.DoesNotContain("_close", output.ToString());
+            Assert.Equal(3, File.ReadAllLines(drawing).Length);
+        }
+
+        [Fact]
+        public void MapToAcadAtAScaleSavesTheOpenedDrawingAsTheExportedFile()
+        {
+            var drawing = Path.Combine(folder, "scaled.dwg");
+            session.Execute("MAPFEATURE ROADS \"LINESTRING (0 0, 3 4)\"");
+
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= checkBox_openAfterCreated=True radioButton_UseScale textBox_Scale=250 button_Export");
+
+            Assert.DoesNotContain("Unknown command", output.ToString());
+            Assert.Contains($"Saved {drawing}", output.ToString());
+            Assert.Matches("^\\S+ Polyline 0,0,0 3,4,0 ROADS$", Assert.Single(File.ReadAllLines(drawing)));
         }
 
         [Fact]

@@ -142,6 +142,45 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.Tests
             Assert.Equal("30000,30001", session.Document.Settings.ReadString(Theme, "ECSLabelDefs", Dependency.UserOnly));
         }
 
+        [Fact]
+        public void SettingsPageOpenedInTheAdministrationSavesTheTypedSettingsWhenClosed()
+        {
+            SettingsController.Instance.InsertDefaultSettings(session.Document);
+            session.LoadAssemblies(new[] { typeof(ECSSettings).Assembly.Location });
+
+            session.Execute("DOCADMIN ECSSettings LabelDefsTextBox=30000,30002");
+
+            Assert.Contains("Administration page Externe Querprofile", output.ToString());
+            Assert.Equal("30000,30002", session.Document.Settings.ReadString(Theme, "ECSLabelDefs", Dependency.UserOnly));
+        }
+
+        [Fact]
+        public void DataModelUpdateOnAGasDocumentRunsItsStepsUnderACodeOfItsOwn()
+        {
+            Connection.TbSettings.Insert(new Autodesk.Map.IM.Data.Doc.TbSetting("DATAMODEL", "84.10.8", "ALL", null, "25.0.1"));
+            var update = new StructureUpdatePlugIn();
+
+            update.Update(new DocumentStructure(Connection));
+
+            Assert.Equal(6, Rows("SELECT NAME FROM EL_ECS_DISPLAY").Count);
+            Assert.Equal("25.0.1", Connection.TbSettings.GetSetting("DATAMODEL", "84.10.8", "ALL", null).Value);
+            Assert.DoesNotContain(update.DataModelCode.ToString(), new BELDERIX.API.Core.Products.IMModuleManager().GetAllModules().Select(m => m.DMCode));
+        }
+
+        [Fact]
+        public void SelectAllSegmentsSelectsEverySegmentInTheExplorer()
+        {
+            Sql(@"CREATE TABLE EL_SEGMENT (FID INTEGER PRIMARY KEY, GEOM LINE);
+                  INSERT INTO EL_SEGMENT VALUES (5, 'LINESTRING (0 0, 100 0)'), (6, 'LINESTRING (100 0, 200 0)'), (7, 'LINESTRING (0 0, 0 100)');");
+            Connection.LoadMetaTables(true);
+            new ECSDocumentPlugIn { Document = session.Document }.OnLoad(session.Document, EventArgs.Empty);
+
+            Assert.True(session.Execute("EXPLORER Segment SelectAllSegments 5"));
+
+            Assert.Contains("Explorer Segment selected: 5,6,7", output.ToString());
+            Assert.DoesNotContain("Form EL_SEGMENT", output.ToString());
+        }
+
         private List<string> Rows(string sql)
         {
             var rows = new List<string>();

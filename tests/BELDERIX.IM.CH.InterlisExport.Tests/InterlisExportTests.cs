@@ -169,8 +169,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
                 Assert.Equal("Wasser", ((IliModel)Field<ComboBox>(form, "comboBoxExportModel").SelectedItem).ModelName);
                 Assert.True(Field<RadioButton>(form, "radioButtonJob").Checked);
                 Assert.Equal("Live", ((Autodesk.Map.IM.Data.Jobs3.Job)Field<ComboBox>(form, "comboBoxFilterJob").SelectedItem).Name);
-                // Perimeters and topologies are for the native map only.
-                Assert.False(Field<RadioButton>(form, "radioButtonPerimeter").Enabled);
+                // Perimeters and topologies are for the native map only: the host runs as AutoCAD Map 3D.
+                Assert.True(Field<RadioButton>(form, "radioButtonPerimeter").Enabled);
             }
             finally
             {

@@ -235,7 +235,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database.SaveAs(drawing, Autodesk.AutoCAD.DatabaseServices.DwgVersion.Current);
             var entities = File.ReadAllLines(drawing);
             File.Delete(drawing);
-            Assert.Single(entities, e => e.EndsWith(" Polyline Draw Job Perimeter Ac Layer Name"));
+            Assert.Single(entities, e => e.Contains(" Polyline ") && e.EndsWith(" Draw Job Perimeter Ac Layer Name"));
             Assert.Contains("Draw Job Perimeter Error Message Function Failure", output.ToString());
         }
     }

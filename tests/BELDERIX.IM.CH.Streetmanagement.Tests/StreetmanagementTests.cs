@@ -457,6 +457,22 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void InspectionFormCopiesTheGroupValuesIntoTheRecordAndCalculatesTheConditionValueFromThem()
+        {
+            Sql("INSERT INTO SM_CO_DAM_EXTEND_TBD (ID, VALUE) VALUES (1, 'E1'), (2, 'E2'), (3, 'E3'); INSERT INTO SM_CO_DAM_SEVERITY_TBD (ID, VALUE) VALUES (1, 'S1'), (2, 'S2'), (3, 'S3');" +
+                "INSERT INTO SM_CO_INSPECTION (FID, ID_POLISHING_EXT, ID_POLISHING_SEV) VALUES (1, 2, 3)");
+            var dialog = Form("SM_CO_INSPECTION", "<Button Name=\"$APIBITBEROBERFCOPY\" /><Button Name=\"$APICALCCONDITIONVALUE\" />");
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoInspectionDialogPlugIn() }, new[] { 1L }, new string[0]);
+            dialog.ChangeMode(DialogMode.Edit);
+
+            ((Button)dialog.Controls.ApiItem("$APIBITBEROBERFCOPY")).PerformClick();
+            RunWithAnswers(((Button)dialog.Controls.ApiItem("$APICALCCONDITIONVALUE")).PerformClick, "OK");
+
+            // The copied extent 2 and severity 3 of the surface smoothness give (2 * 3 * 2) / 10.
+            Assert.Equal(new[] { "2|3|1.2" }, Rows("SELECT ID_DAM_EXT_SURFACE_SMOOTHNESS || '|' || ID_DAM_SEV_SURFACE_SMOOTHNESS || '|' || CONDITION_VALUE FROM SM_CO_INSPECTION"));
+        }
+
+        [Fact]
         public void RouteLineAndSignFormsOpenTheFormOfTheirStreetOrPosition()
         {
             Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (100, 'Bahnhofstrasse'); INSERT INTO SM_WS_DRIVING_ROUTE_L (FID, FID_STREET) VALUES (300, 100);" +
@@ -469,8 +485,19 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
 
             Assert.Contains("Form SM_ST_STREET shows FIDs: 100", output.ToString());
             Assert.Contains("Form SM_RS_POSITION shows FIDs: 400", output.ToString());
-            // The host is no Product.Map: picking in the map stays off.
-            Assert.Contains("$APIBTNSELECTINMAP =  (disabled)", output.ToString());
+        }
+
+        [Fact]
+        public void RouteLineFormPicksItsStreetInTheMap()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (100, 'Bahnhofstrasse'); INSERT INTO SM_WS_DRIVING_ROUTE_L (FID) VALUES (300)");
+            var dialog = Form("SM_WS_DRIVING_ROUTE_L", "<Button Name=\"$APIBTNSELECTINMAP\" />");
+
+            session.ShowForm(dialog, new[] { new SmWsDrivingRouteLDialogPlugIn() }, new[] { 300L }, new[] { "$APIBTNSELECTINMAP", "100" });
+
+            // The host runs as AutoCAD Map 3D (Product.Map): the pick button is enabled.
+            Assert.DoesNotContain("(disabled)", output.ToString());
+            Assert.Equal(new[] { "100" }, Rows("SELECT FID_STREET FROM SM_WS_DRIVING_ROUTE_L WHERE FID = 300"));
         }
 
         [Fact]

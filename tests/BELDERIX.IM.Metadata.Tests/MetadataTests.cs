@@ -126,7 +126,16 @@ namespace BELDERIX.IM.Metadata.Tests
         public void SettingsWizardsAreOfferedUnderTheExportAndImportItemsOfTheFeatureMenu()
         {
             var plugIn = new MetadataSettingDocPlugIn { Document = session.Document };
-            plugIn.OnInitMenus(session.Document, new MenusEventArgs(session.Document.ContextMenus));
+            // The wizards are offered outside Map 3D (here the stand-alone desktop), not in the map.
+            Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.ENV;
+            try
+            {
+                plugIn.OnInitMenus(session.Document, new MenusEventArgs(session.Document.ContextMenus));
+            }
+            finally
+            {
+                Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning = Autodesk.Map.IM.Config.Product.Map;
+            }
 
             var menu = session.Document.ContextMenus.Item(DocumentContextMenuType.Feature).MenuItems;
             Assert.Same(plugIn.menuWizExporter, menu.Item(NamedMenuItemType.Export).MenuItems.OfType<Autodesk.Map.IM.Forms.MenuItem>().Single());

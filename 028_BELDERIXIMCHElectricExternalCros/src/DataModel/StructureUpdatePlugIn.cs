@@ -22,7 +22,7 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection.DataModel
     {
         private const string DataModelFileName = "GB.DataModelECS.genx";
 
-        public override DMCodeNumber DataModelCode => new DMCodeNumber(84, 10, 8);
+        public override DMCodeNumber DataModelCode => new DMCodeNumber(84, 10, 14);
 
         public override string DataModelCodeText => Resources.genModulName;
 

@@ -123,8 +123,8 @@ internal sealed class SmCoInspectionHelper
 
 
     /// <summary>
-    /// Pairs whose attributes are missing or not Double are skipped. For example, the sums 2*3*1 +
-    /// 1*2*2 = 10 give 10 / 10 = 1.
+    /// Pairs whose attributes are missing or not numbers (Double, or Integer as the group values are
+    /// written) are skipped. For example, the sums 2*3*1 + 1*2*2 = 10 give 10 / 10 = 1.
     /// </summary>
     private double CalculateConditionValue(Feature feature, List<(string, string, int)> attributPairs, int divisor)
     {
@@ -136,8 +136,8 @@ internal sealed class SmCoInspectionHelper
         double condValue = 0;
         foreach (var attributPair in attributPairs)
         {
-            if (feature.Attributes.Contains(attributPair.Item1) && feature.Attributes[attributPair.Item1].Type == DataType.Double
-                && feature.Attributes.Contains(attributPair.Item2) && feature.Attributes[attributPair.Item2].Type == DataType.Double)
+            if (feature.Attributes.Contains(attributPair.Item1) && feature.Attributes[attributPair.Item1].Type is DataType.Double or DataType.Integer
+                && feature.Attributes.Contains(attributPair.Item2) && feature.Attributes[attributPair.Item2].Type is DataType.Double or DataType.Integer)
             {
                 condValue += feature.Attributes[attributPair.Item1].ValueDouble * feature.Attributes[attributPair.Item2].ValueDouble * attributPair.Item3;
             }

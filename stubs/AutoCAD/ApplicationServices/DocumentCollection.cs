@@ -24,8 +24,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
 
         /// <summary>
-        /// Opens a drawing file and makes it the active one. The stand-in host has no drawing file
-        /// format, so the drawing opens empty; a missing file fails as in AutoCAD.
+        /// Opens a drawing file (as Database.ReadDwgFile reads the stand-in's drawing files) and makes
+        /// it the active one; a missing file fails as in AutoCAD.
         /// </summary>
         public Document Open(string fileName, bool forReadOnly)
         {
@@ -33,7 +33,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
             {
                 throw new Runtime.Exception(Runtime.ErrorStatus.FilerError);
             }
-            return Add(fileName);
+            var document = Add(fileName);
+            document.Database.ReadDwgFile(fileName, DatabaseServices.FileOpenMode.OpenForReadAndAllShare, true, string.Empty);
+            return document;
         }
 
         /// <summary>Walks the drawings open when the walk began, so that a walk may close them.</summary>

@@ -1,4 +1,7 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.DatabaseServices.DBPoint: a point entity.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
@@ -13,5 +16,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Position { get; set; }
 
         public override Extents3d? Bounds => new Extents3d(Position, Position);
+
+        /// <summary>"x,y,z".</summary>
+        internal override IEnumerable<string> GeometryWords() => new[] { string.Join(",", new[] { Position.X, Position.Y, Position.Z }.Select(v => v.ToString("R", CultureInfo.InvariantCulture))) };
     }
 }

@@ -8,6 +8,9 @@ using System.Linq;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Geometry;
 
+// The map stand-in's export writes its entities as this stand-in's drawing files hold them (Entity.FileLine).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Stubs.Map")]
+
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public class Database : IDisposable
@@ -77,17 +80,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
         }
 
-        /// <summary>The stand-in saves a drawing as a text listing of its model space entities (id, type, layer), one a line.</summary>
+        /// <summary>The stand-in saves a drawing as a text listing of its model space entities (id, type, geometry, layer), one a line.</summary>
         public void SaveAs(string fileName, DwgVersion version)
         {
-            System.IO.File.WriteAllLines(fileName, ModelSpaceEntities().Select(entity => $"{entity.Id} {entity.GetType().Name} {entity.Layer}"));
+            System.IO.File.WriteAllLines(fileName, ModelSpaceEntities().Select(entity => entity.FileLine(entity.Layer)));
             Modified = false;
         }
 
         /// <summary>
         /// Reads a drawing file into this database. The stand-in's drawing files are text, one table record a line:
         /// "BLOCK name [ATTDEF]" (ATTDEF: the block defines attributes), "LINETYPE name [description]",
-        /// "TEXTSTYLE name [font file]", "LAYER name"; other lines (such as the entity lines SaveAs writes) are passed over.
+        /// "TEXTSTYLE name [font file]", "LAYER name" (a name the table holds already is kept), and the entity lines SaveAs
+        /// writes, "(id) type geometry layer": points ("x,y,z") and polylines ("x,y,bulge" a vertex, "Closed") join model
+        /// space on their layer (added when missing); other lines are passed over.
         /// </summary>
         public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password)
         {
@@ -106,19 +111,53 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 switch (words[0].ToUpperInvariant())
                 {
                     case "BLOCK":
-                        ((BlockTable)Lookup(BlockTableId.Handle)).Add(new BlockTableRecord { Name = words[1], HasAttributeDefinitions = rest.Equals("ATTDEF", StringComparison.OrdinalIgnoreCase) });
+                        Add(BlockTableId, new BlockTableRecord { Name = words[1], HasAttributeDefinitions = rest.Equals("ATTDEF", StringComparison.OrdinalIgnoreCase) });
                         break;
                     case "LINETYPE":
-                        ((LinetypeTable)Lookup(LinetypeTableId.Handle)).Add(new LinetypeTableRecord { Name = words[1], AsciiDescription = rest });
+                        Add(LinetypeTableId, new LinetypeTableRecord { Name = words[1], AsciiDescription = rest });
                         break;
                     case "TEXTSTYLE":
-                        ((TextStyleTable)Lookup(TextStyleTableId.Handle)).Add(new TextStyleTableRecord { Name = words[1], FileName = rest });
+                        Add(TextStyleTableId, new TextStyleTableRecord { Name = words[1], FileName = rest });
                         break;
                     case "LAYER":
-                        ((LayerTable)Lookup(LayerTableId.Handle)).Add(new LayerTableRecord { Name = words[1] });
+                        Add(LayerTableId, new LayerTableRecord { Name = words[1] });
+                        break;
+                    default:
+                        ReadEntity(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
                         break;
                 }
             }
+        }
+
+        /// <summary>The record's id in the table: the one of that name that the table holds, else the record added.</summary>
+        private ObjectId Add(ObjectId tableId, SymbolTableRecord record)
+        {
+            var table = (SymbolTable)Lookup(tableId.Handle);
+            return table.Has(record.Name) ? table[record.Name] : table.Add(record);
+        }
+
+        /// <summary>Puts the point or polyline of an entity line ("(id) type geometry layer") into model space.</summary>
+        private void ReadEntity(string[] words)
+        {
+            var blockTable = (BlockTable)Lookup(BlockTableId.Handle);
+            var geometry = words.Skip(2).TakeWhile(w => w == "Closed" || w.Split(',').Length == 3).ToList();
+            var numbers = geometry.Where(w => w != "Closed").Select(w => w.Split(',').Select(n => double.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToList();
+            Entity entity;
+            switch (words[0].StartsWith("(") && words.Length > geometry.Count + 2 && numbers.Count > 0 && blockTable.Has(BlockTableRecord.ModelSpace) ? words[1] : null)
+            {
+                case nameof(DBPoint):
+                    entity = new DBPoint(new Point3d(numbers[0][0], numbers[0][1], numbers[0][2]));
+                    break;
+                case nameof(Polyline):
+                    var polyline = new Polyline { Closed = geometry.Contains("Closed") };
+                    numbers.ForEach(n => polyline.AddVertexAt(polyline.NumberOfVertices, new Point2d(n[0], n[1]), n[2], 0, 0));
+                    entity = polyline;
+                    break;
+                default:
+                    return;
+            }
+            entity.LayerId = Add(LayerTableId, new LayerTableRecord { Name = string.Join(" ", words.Skip(geometry.Count + 2)) });
+            ((BlockTableRecord)Lookup(blockTable[BlockTableRecord.ModelSpace].Handle)).AppendEntity(entity);
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.DatabaseServices.Entity: an object with geometry in a
 // block, with layer, colour, linetype and line weight. Layer and linetype names are looked up in
 // the entity's database (or the working one while the entity is in none).
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Runtime;
 
@@ -50,6 +52,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 LayerId = database.Clayer;
             }
         }
+
+        /// <summary>The entity as a line of the stand-in's drawing files (see Database.ReadDwgFile): id, type, geometry, layer.</summary>
+        internal string FileLine(string layer) => string.Join(" ", new[] { Id.ToString(), GetType().Name }.Concat(GeometryWords()).Concat(new[] { layer }));
+
+        /// <summary>The words that give the entity's geometry in a drawing file (none for types that a drawing file does not rebuild).</summary>
+        internal virtual IEnumerable<string> GeometryWords() => Enumerable.Empty<string>();
 
         private Database OwnDatabase => database ?? HostApplicationServices.WorkingDatabase;
 

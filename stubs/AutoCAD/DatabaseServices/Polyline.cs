@@ -3,6 +3,7 @@
 // (tangent of a quarter of its angle) and start and end widths.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
@@ -103,6 +104,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public LineSegment2d GetLineSegment2dAt(int index) => new LineSegment2d(vertices[Checked(index)].Point, vertices[(index + 1) % vertices.Count].Point);
 
         public CircularArc2d GetArcSegment2dAt(int index) => new CircularArc2d(vertices[Checked(index)].Point, vertices[(index + 1) % vertices.Count].Point, vertices[index].Bulge);
+
+        /// <summary>"x,y,bulge" a vertex, then "Closed" for a closed polyline.</summary>
+        internal override IEnumerable<string> GeometryWords() =>
+            vertices.Select(v => string.Join(",", new[] { v.Point.X, v.Point.Y, v.Bulge }.Select(n => n.ToString("R", CultureInfo.InvariantCulture))))
+                .Concat(Closed ? new[] { "Closed" } : new string[0]);
 
         private int Checked(int index) => index >= 0 && index < vertices.Count ? index : throw new Runtime.Exception(ErrorStatus.InvalidIndex);
     }

@@ -5,10 +5,10 @@ namespace Autodesk.Map.IM.Config
     public static class ProductInfo
     {
         /// <summary>The product the plug-ins run in: the desktop, or the batch engine while the host runs a batch client.</summary>
-        public static Product CurrentlyRunning { get; set; } = Product.CAD;
+        public static Product CurrentlyRunning { get; set; } = Product.Map;
 
         /// <summary>The Industry Model application (the product the stand-in host runs as).</summary>
-        public const Product Application = Product.CAD;
+        public const Product Application = Product.Map;
 
         /// <summary>The Industry Model desktop.</summary>
         public const Product Desktop = Product.ENV;

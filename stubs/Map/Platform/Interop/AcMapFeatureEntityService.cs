@@ -38,14 +38,14 @@ namespace Autodesk.Gis.Map.Platform.Interop
         private static MgSelectionBase Selection(IEnumerable<ObjectId> ids) =>
             new MgSelectionBase(ids.Where(id => id.IsValid && features.ContainsKey(id)).Select(id => features[id]));
 
-        /// <summary>The entities of the layers' features that are not erased, a line each as the AutoCAD stand-in saves a drawing (id, type, map layer).</summary>
+        /// <summary>The entities of the layers' features that are not erased, a line each as the AutoCAD stand-in saves a drawing (id, type, geometry, map layer).</summary>
         internal static IEnumerable<string> Listing(IEnumerable<MgLayerBase> layers)
         {
             var shown = layers.ToList();
             using (var transaction = AcApplication.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
                 return features.Where(f => shown.Contains(f.Value.Layer) && f.Key.IsValid)
-                    .Select(f => $"{f.Key} {transaction.GetObject(f.Key, OpenMode.ForRead).GetType().Name} {f.Value.Layer.Name}").ToList();
+                    .Select(f => ((Entity)transaction.GetObject(f.Key, OpenMode.ForRead)).FileLine(f.Value.Layer.Name)).ToList();
             }
         }
 

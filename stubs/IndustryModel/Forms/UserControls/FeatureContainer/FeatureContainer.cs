@@ -1,8 +1,10 @@
-// Stand-in for the Industry Model's FeatureContainer: a list of features of the explorer; its context menu
-// holds the methods ([FeatureContainerContextMenuItem]) of the objects that extend it.
+// Stand-in for the Industry Model's FeatureContainer: a list of features of the explorer, some of them
+// selected; its context menu holds the methods ([FeatureContainerContextMenuItem]) of the objects that
+// extend it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Forms.UserControls.MenuAttributes;
 
 namespace Autodesk.Map.IM.Forms.UserControls.FeatureContainer
@@ -15,6 +17,16 @@ namespace Autodesk.Map.IM.Forms.UserControls.FeatureContainer
         }
 
         public string Name { get; }
+
+        /// <summary>The features selected in the list.</summary>
+        public List<Feature> SelectedFeatures { get; } = new List<Feature>();
+
+        /// <summary>Selects these features in the list, and no others.</summary>
+        public void SelectFeatures(IEnumerable<Feature> features)
+        {
+            SelectedFeatures.Clear();
+            SelectedFeatures.AddRange(features);
+        }
 
         /// <summary>The context menu items: the attribute, the method and the object it is called on.</summary>
         public List<(FeatureContainerContextMenuItemAttribute Item, MethodInfo Method, object Target)> MenuItems { get; } = new List<(FeatureContainerContextMenuItemAttribute, MethodInfo, object)>();
