@@ -95,7 +95,8 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Tests
             session.Execute("WFMENU \"LM_BU_BUILDING/FID: 2/LM_BU_ENTRANCE\" digitize 5,5 6.5,6");
 
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM LM_BU_ENTRANCE WHERE FID_BUILDING = 2 AND GEOM IN ('POINT (5 5)', 'POINT (6.5 6)')"));
-            Assert.Equal(new[] { "      FID: 104", "      FID: 105" }, Tree().Where(l => l.StartsWith("      FID: 10")));
+            // The new entrances take the next FIDs of the document's one sequence (insurance 201 is the highest).
+            Assert.Equal(new[] { "      FID: 202", "      FID: 203" }, Tree().SkipWhile(l => l != "    LM_BU_ENTRANCE").Skip(1).TakeWhile(l => l.StartsWith("      ")));
         }
 
         [Fact]
@@ -158,7 +159,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Tests
             session.Execute("WFMENU \"LM_BU_BUILDING/FID: 1/LM_BU_BUILDING_TX\" lbldef7 10,20 30");
 
             Assert.Equal("1|POINT (10 20)|60.0", Scalar("SELECT FID_PARENT || '|' || GEOM || '|' || ORIENTATION FROM LM_BU_BUILDING_TX"));
-            Assert.Contains("      FID: 1", Tree().SkipWhile(l => l != "    LM_BU_BUILDING_TX"));
+            Assert.Contains("      FID: 202", Tree().SkipWhile(l => l != "    LM_BU_BUILDING_TX"));
         }
 
         [Fact]

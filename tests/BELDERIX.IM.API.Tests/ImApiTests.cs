@@ -134,7 +134,8 @@ namespace BELDERIX.IM.API.Tests
 
             Assert.Contains("Options saved", output.ToString());
             Assert.Equal("True", Scalar("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMKEY = 'DateSet.DateCreationAutoSetEnabled.Default'"));
-            var inserted = Valve(3);
+            // The new valve takes the next FID of the document's one sequence (pipe 5 is the highest).
+            var inserted = Valve(6);
             Assert.InRange(DateTime.Now - inserted.Attributes["DATE_CREATION"].ValueDateTime, TimeSpan.Zero, TimeSpan.FromMinutes(1));
             Assert.Equal(Environment.UserName, inserted.Attributes["USER_CREATION"].ValueString);
             Assert.Equal(Environment.UserName, inserted.Attributes["USER_MODIFICATION"].ValueString);
@@ -166,9 +167,10 @@ namespace BELDERIX.IM.API.Tests
             Run("INSERT WA_PIPE MATERIAL=2");
             Run("UPDATE WA_VALVE 1 DESIGNATION=renamed");
 
-            Assert.Equal("CHWA0001_3", Valve(3).Attributes["DESIGNATION"].ValueString);
+            // FIDs 6 and 7 follow pipe 5 in the document's one sequence.
+            Assert.Equal("CHWA0001_6", Valve(6).Attributes["DESIGNATION"].ValueString);
             Assert.Equal("renamed", Valve(1).Attributes["DESIGNATION"].ValueString);
-            Assert.Equal(2L, Scalar("SELECT MATERIAL FROM WA_PIPE WHERE FID = 6"));
+            Assert.Equal(2L, Scalar("SELECT MATERIAL FROM WA_PIPE WHERE FID = 7"));
         }
 
         [Fact]

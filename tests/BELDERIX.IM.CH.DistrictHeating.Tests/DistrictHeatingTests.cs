@@ -77,7 +77,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
 
             Assert.Equal(new[] { "1|4711|120|85.5|55.0|", "2|4712.2|80|||1.0" },
                 Rows("SELECT FID || '|' || OBJECT_ID || '|' || IFNULL(PERFORMANCE, '') || '|' || IFNULL(FORERUN_TEMPERATURE, '') || '|' || IFNULL(RUNBACK_TEMPERATURE, '') || '|' || IFNULL(RUNBACK_TEMP_CONST, '') FROM DH_FEEDER ORDER BY FID"));
-            Assert.Equal(new[] { "10|4712.2|Old street|Thun||1|1", "11|4711|Bahnhofstrasse 1|Bern|2024-02-01 00:00:00|1|1" },
+            // The new contact takes the next FID of the document's one sequence.
+            Assert.Equal(new[] { "10|4712.2|Old street|Thun||1|1", "321|4711|Bahnhofstrasse 1|Bern|2024-02-01 00:00:00|1|1" },
                 Rows("SELECT FID || '|' || OBJECT_ID || '|' || STREET || '|' || CITY || '|' || IFNULL(DATE_CONTRACT, '') || '|' || IS_CUSTOMER || '|' || ACTIVE FROM DH_CONTACT ORDER BY FID"));
             var lines = File.ReadAllText(log);
             Assert.Contains("WARNING xml import: no ObjId!", lines);
@@ -336,9 +337,10 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             // The main surface, two points, the end of the points, and no second site.
             session.Execute("WFBUTTON OK \"4,4;8,4;8,8;4,8;4,4\" 5,5 6,6 \"\" \"\"");
 
-            Assert.Equal(new[] { "301" }, Rows("SELECT FID FROM DH_SITE WHERE FID > 300"));
-            Assert.Equal(new[] { "POLYGON ((4 4, 8 4, 8 8, 4 8, 4 4))|301|1" }, Rows("SELECT GEOM || '|' || FID_SITE || '|' || IS_MAIN_SURFACE FROM DH_SITE_POLYGON WHERE FID > 310"));
-            Assert.Equal(new[] { "POINT (5 5)|301", "POINT (6 6)|301" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT ORDER BY FID"));
+            // The new site takes the next FID of the document's one sequence.
+            Assert.Equal(new[] { "706" }, Rows("SELECT FID FROM DH_SITE WHERE FID > 300"));
+            Assert.Equal(new[] { "POLYGON ((4 4, 8 4, 8 8, 4 8, 4 4))|706|1" }, Rows("SELECT GEOM || '|' || FID_SITE || '|' || IS_MAIN_SURFACE FROM DH_SITE_POLYGON WHERE FID > 310"));
+            Assert.Equal(new[] { "POINT (5 5)|706", "POINT (6 6)|706" }, Rows("SELECT GEOM || '|' || FID_SITE FROM DH_SITE_POINT ORDER BY FID"));
             Assert.Empty(Rows("SELECT FID FROM DH_SITE_LINE"));
         }
 

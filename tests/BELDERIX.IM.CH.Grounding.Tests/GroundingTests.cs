@@ -83,6 +83,8 @@ namespace BELDERIX.IM.CH.Grounding.Tests
 
             Assert.DoesNotContain(update.Messages, m => m.Key == UpdateMessageType.Error);
             Assert.Equal(new[] { "25.0.1" }, Rows("SELECT ITEMVALUE FROM TB_SETTINGS WHERE ITEMTHEMA = 'DATAMODEL' AND ITEMKEY = '84.10.13'"));
+            // The selected reference row stays when the data model is read again.
+            Connection.LoadMetaTables();
             var conductor = Connection.FeatureClasses["GD_GD_CONDUCTOR"];
             var referenceRow = Connection.ReferenceRows.GetSelectedRow(conductor);
             Assert.Equal("Reference Record Default", referenceRow.Name);
@@ -169,7 +171,8 @@ namespace BELDERIX.IM.CH.Grounding.Tests
             session.Execute("WFCONTROL Fläche=True");
             session.Execute("WFBUTTON OK 10,10 0,0;4,0;4,4 20,20");
 
-            Assert.Equal(new[] { "1", "2" }, Rows("SELECT FID FROM GD_GD_POINT ORDER BY FID"));
+            // The document numbers its features from one sequence: the area took FID 2.
+            Assert.Equal(new[] { "1", "3" }, Rows("SELECT FID FROM GD_GD_POINT ORDER BY FID"));
             Assert.Equal(new[] { "1" }, Rows("SELECT FID_FEATURE FROM GD_GD_POINT_CA"));
             Assert.Empty(Rows("SELECT FID FROM GD_GD_POINT_L"));
             // The area of the second point was not given: the workflow ends there.

@@ -51,12 +51,13 @@ namespace BELDERIX.IM.CH.LandCH.API.Tests
         {
             Assert.True(session.Execute("INSERT LM_BU_BUILDING FID_OW_PROPERTY=11 REGBL_EGID=190000004 BUILDING_NUMBER=7"));
 
-            Assert.Contains("Inserted LM_BU_BUILDING 23", output.ToString());
+            // The next FID of the document's one sequence: label 30 is the highest.
+            Assert.Contains("Inserted LM_BU_BUILDING 31", output.ToString());
             var parcel = OwProperty.Get(Connection, 11);
             Assert.Equal(2, parcel.GetBuBuildingsCount());
             Assert.Equal(new long?[] { 190000003, 190000004 }, parcel.GetBuBuildings().Select(b => b.RegblEgid));
-            Assert.Equal(7d, BuBuilding.Get(Connection, 23).BuildingNumber);
-            Assert.Equal(11, BuBuilding.Get(Connection, 23).GetOwProperty().FID);
+            Assert.Equal(7d, BuBuilding.Get(Connection, 31).BuildingNumber);
+            Assert.Equal(11, BuBuilding.Get(Connection, 31).GetOwProperty().FID);
         }
 
         [Fact]

@@ -36,7 +36,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             {
                 new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
             }
-            // The short values of the categories name the geometries their objects take (L line, O area).
+            // The short values of the categories name the geometries their objects take (L line, O area). New features
+            // take the next FIDs of the document's one sequence, after the numbering domain 900.
             Sql(@"INSERT INTO LM_ND_CANTON_TBD VALUES (17, 'SG', 'SG');
                   INSERT INTO LM_QUALITY_TBD VALUES (1, 'AV93', 'AV93');
                   INSERT INTO LM_LC_CATEGORY_TBD VALUES (3, 'Strasse', 'S');
@@ -83,15 +84,15 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         {
             Run("WORKFLOW CreateLandCover", "WFCONTROL LandCoverTypeKeyComboBox=Strasse", $"WFBUTTON OK \"{Square}\" \"\"");
             Assert.Equal(new[] { "LINESTRING (0 0, 10 0)", "LINESTRING (10 0, 10 10)", "LINESTRING (10 10, 0 10)", "LINESTRING (0 10, 0 0)" }, Features("LM_LC_SURFACE_L", "GEOM"));
-            Assert.Contains("Workflow fly-in shows LM_LC_SURFACE_L 1 (zoomed)", output.ToString());
+            Assert.Contains("Workflow fly-in shows LM_LC_SURFACE_L 901 (zoomed)", output.ToString());
         }
 
         [Fact]
         public void ASingleObjectOfALineCategoryGetsItsLineElement()
         {
             Run("WORKFLOW CreateSingleObject", "WFCONTROL SingleObjectTypeKeyComboBox=Mauer informationTextBox=Mauer1", "WFBUTTON OK \"0,0;10,0\" \"\"");
-            Assert.Equal(new[] { "1 4" }, Features("LM_SO_SINGLE_OBJECT", "FID", "ID_TYPE"));
-            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 1" }, Features("LM_SO_LINE_ELEMENT", "GEOM", "FID_SO_SINGLE_OBJECT"));
+            Assert.Equal(new[] { "902 4" }, Features("LM_SO_SINGLE_OBJECT", "FID", "ID_TYPE"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 902" }, Features("LM_SO_LINE_ELEMENT", "GEOM", "FID_SO_SINGLE_OBJECT"));
         }
 
         [Fact]
@@ -99,23 +100,23 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         {
             Run("WORKFLOW CreateName", "WFCONTROL \"NameTypeKeyComboBox=Enum Key Local Name\" informationTextBox=Oberfeld", $"WFBUTTON OK \"{Square}\" \"\"");
             Assert.Equal(4, Features("LM_NA_LOCAL_NAME_L", "GEOM").Length);
-            Assert.Contains("Workflow fly-in shows LM_NA_LOCAL_NAME_L 1 (zoomed)", output.ToString());
+            Assert.Contains("Workflow fly-in shows LM_NA_LOCAL_NAME_L 901 (zoomed)", output.ToString());
         }
 
         [Fact]
         public void AServitudeOfALineCategoryIsDigitizedAsALine()
         {
             Run("WORKFLOW CreateServitude", "WFCONTROL ServitudeTypeKeyComboBox=Wegrecht informationTextBox3=Fussweg", "WFBUTTON OK \"0,0;10,0\" \"\"");
-            Assert.Equal(new[] { "1 5 Fussweg" }, Features("LM_SE_SERVITUDE", "FID", "ID_TYPE", "DESCRIPTION"));
-            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 1" }, Features("LM_SE_LINE_ELEMENT", "GEOM", "FID_SE_SERVITUDE"));
+            Assert.Equal(new[] { "902 5 Fussweg" }, Features("LM_SE_SERVITUDE", "FID", "ID_TYPE", "DESCRIPTION"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 902" }, Features("LM_SE_LINE_ELEMENT", "GEOM", "FID_SE_SERVITUDE"));
         }
 
         [Fact]
         public void AStreetGetsItsAxisAndItsName()
         {
             Run("WORKFLOW CreateLocation", "WFCONTROL LocationTypeKeyComboBox=Strasse informationTextBox=Bahnhofstrasse", "WFBUTTON OK \"0,0;10,0\" \"\"");
-            Assert.Equal(new[] { "1 6" }, Features("LM_LO_LOCATION", "FID", "ID_TYPE"));
-            Assert.Equal(new[] { "1 Bahnhofstrasse" }, Features("LM_LO_LOCATION_NAME", "FID_LO_LOCATION", "LOCATION_NAME"));
+            Assert.Equal(new[] { "902 6" }, Features("LM_LO_LOCATION", "FID", "ID_TYPE"));
+            Assert.Equal(new[] { "902 Bahnhofstrasse" }, Features("LM_LO_LOCATION_NAME", "FID_LO_LOCATION", "LOCATION_NAME"));
         }
 
         [Fact]
@@ -138,10 +139,10 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Run("WORKFLOW CreateBuilding", "WFFIELD \"Building Type\" Gebaeude", "WFCONTROL comboBox=real textBox=12 \"Building Create Insurance=False\" \"Create House Entrance=False\"",
                 "WFFIELD \"Numbering Domain\" SGSG0300000001", $"WFBUTTON OK \"{Square}\" \"5,5\" \"{Square}\" \"\" \"5,5\"");
 
-            Assert.Equal(new[] { "1 7 900" }, Features("LM_BU_BUILDING", "FID", "ID_STATE", "FID_IDENTND"));
-            Assert.Equal(new[] { "1 POINT (5 5)" }, Features("LM_BU_BUILDING_TBL", "FID_PARENT", "GEOM"));
+            Assert.Equal(new[] { "901 7 900" }, Features("LM_BU_BUILDING", "FID", "ID_STATE", "FID_IDENTND"));
+            Assert.Equal(new[] { "901 POINT (5 5)" }, Features("LM_BU_BUILDING_TBL", "FID_PARENT", "GEOM"));
             Assert.Equal(4, Features("LM_LC_SURFACE_L", "GEOM").Length);
-            Assert.Equal(new[] { "1 1" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
+            Assert.Equal(new[] { "1 901" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
         }
     
         [Fact]

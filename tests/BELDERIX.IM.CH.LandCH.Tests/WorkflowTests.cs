@@ -59,8 +59,9 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.True(session.Execute("WFCONTROL PropertyTypeKeyComboBox=Liegenschaft"));
             Assert.True(session.Execute("WFBUTTON OK \"0,0;10,0;10,10\" \"\""));
 
-            Assert.Equal(new[] { "1 LINESTRING (0 0, 10 0)", "2 LINESTRING (10 0, 10 10)" }, Lines());
-            Assert.Contains("Workflow fly-in shows LM_OW_REAL_ESTATE_L 1 (zoomed)", output.ToString());
+            // The lines take the next FIDs of the document's one sequence, after the numbering domain 900.
+            Assert.Equal(new[] { "901 LINESTRING (0 0, 10 0)", "902 LINESTRING (10 0, 10 10)" }, Lines());
+            Assert.Contains("Workflow fly-in shows LM_OW_REAL_ESTATE_L 901 (zoomed)", output.ToString());
         }
 
         [Fact]

@@ -222,8 +222,8 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
                 new[] { "Hilfslinie erstellen", "Hilfslinie erstellen", "Post neue Signalposition erstellen", "10,10" });
 
             Assert.Equal(new[] { "LINESTRING (0 0, 3 4)" }, Rows("SELECT GEOM FROM SM_RS_ANCHOR_LINE"));
-            Assert.Equal(new[] { "2|POINT (10 10)|GeneratedSignPosition" },
-                Rows("SELECT p.FID || '|' || p.GEOM || '|' || p.NAME_NUMBER FROM SM_RS_POSITION p JOIN SM_RS_SIGN s ON s.FID_RS_POSITION = p.FID"));
+            Assert.Equal(new[] { "POINT (10 10)|GeneratedSignPosition" },
+                Rows("SELECT p.GEOM || '|' || p.NAME_NUMBER FROM SM_RS_POSITION p JOIN SM_RS_SIGN s ON s.FID_RS_POSITION = p.FID"));
         }
 
         [Fact]
@@ -297,9 +297,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         {
             RunChoiceWorkflow("wfSecCrCont_Closed", "CreateGeomType", new[] { new[] { "Abschnittfläche", "area" }, new[] { "Abschnittlinie", "line" } }, "line", "0,0;20,0");
 
-            Assert.Equal(new[] { "1" }, Rows("SELECT FID FROM SM_CO_SECTION"));
-            Assert.Equal(new[] { "LINESTRING (0 0, 20 0)|1" }, Rows("SELECT GEOM || '|' || FID_SECTION FROM SM_CO_SECTION_L"));
-            Assert.Contains("Workflow fly-in registers SM_CO_SECTION 1 for display", output.ToString());
+            var section = Assert.Single(Rows("SELECT FID FROM SM_CO_SECTION"));
+            Assert.Equal(new[] { "LINESTRING (0 0, 20 0)|" + section }, Rows("SELECT GEOM || '|' || FID_SECTION FROM SM_CO_SECTION_L"));
+            Assert.Contains($"Workflow fly-in registers SM_CO_SECTION {section} for display", output.ToString());
         }
 
         [Fact]
@@ -307,7 +307,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         {
             RunChoiceWorkflow("wfStrCrCont_Closed", "CreateStreetType", new[] { new[] { "Strasse MIT Geometrie", "geom" }, new[] { "Strasse OHNE Geometrie", "without" } }, "without", "");
 
-            Assert.Equal(new[] { "1" }, Rows("SELECT FID FROM SM_ST_STREET"));
+            Assert.Single(Rows("SELECT FID FROM SM_ST_STREET"));
             Assert.Empty(Rows("SELECT FID FROM SM_ST_STREET_L"));
             Assert.EndsWith("Workflow fly-in hidden", output.ToString().TrimEnd());
         }
@@ -374,7 +374,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
             Assert.Equal(1, Signs().Nodes.Count);
             RunWithAnswers(Signs().ContextMenu.MenuItems.OfType<MenuItem>().Single(m => m.Text == "Geometrie").PerformClick, "5,5");
 
-            Assert.Equal(new[] { "2|1", "3|1" }, Rows("SELECT FID || '|' || FID_RS_POSITION FROM SM_RS_SIGN ORDER BY FID"));
+            Assert.Equal(new[] { "1", "1" }, Rows("SELECT FID_RS_POSITION FROM SM_RS_SIGN"));
             Assert.Equal(2, Signs().Nodes.Count);
         }
 

@@ -162,7 +162,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             new GBWastewaterWorkflows { WorkflowSupport = session.WorkflowSupport }.CreateManholesWithParts();
 
             var manhole = Scalar("SELECT FID_ATTR FROM WW_POINT WHERE GEOM LIKE 'POINT (50 60%'");
-            Assert.Equal(103L, manhole);
+            Assert.Equal(Scalar("SELECT MAX(FID) FROM WW_PO_MA_MANHOLE"), manhole);
             Assert.Equal(manhole, Scalar("SELECT FID_FEATURE FROM WW_SI_CO_COVER"));
         }
 

@@ -65,11 +65,11 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             new GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateSlopeAndLengthOnSection_BIU(new[] { new FeatureCancelEventArgs(section) });
 
-            // Plan length 50 m; bottoms of the manholes 10.0 and 9.0, pipe heights 10.0 and 9.5.
+            // Plan length 50 m; bottoms of the manholes 10.0 and 9.0, pipe heights 10.0 and 9.1 (read as stored, not in single precision).
             Assert.Equal(Math.Sqrt(2500 + 1), section.Attributes["TOTAL_LENGTH"].ValueDouble, 6);
             Assert.Equal(1 / Math.Sqrt(2501) * 1000, section.Attributes["TOTAL_SLOPE"].ValueDouble, 6);
-            Assert.Equal(Math.Sqrt(2500 + 0.25), section.Attributes["PIPE_LENGTH"].ValueDouble, 6);
-            Assert.Equal(10.0, section.Attributes["PIPE_SLOPE"].ValueDouble, 6);
+            Assert.Equal(Math.Sqrt(2500 + 0.81), section.Attributes["PIPE_LENGTH"].ValueDouble, 6);
+            Assert.Equal(18.0, section.Attributes["PIPE_SLOPE"].ValueDouble, 6);
         }
 
         [Fact]

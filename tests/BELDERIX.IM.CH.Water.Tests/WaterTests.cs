@@ -32,9 +32,10 @@ namespace BELDERIX.IM.CH.Water.Tests
             session.LoadAssemblies(new[] { typeof(StructureUpdatePlugIn).Assembly.Location });
             session.Application.Connection = Connection.TBSysConnection;
             new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
-            Sql(@"CREATE TABLE IF NOT EXISTS TB_DICTIONARY (F_CLASS_ID INTEGER PRIMARY KEY, F_CLASS_NAME TEXT, CAPTION TEXT, F_CLASS_TYPE TEXT, TOPIC_ID INTEGER, READ_ONLY INTEGER, ACTIVE INTEGER, DIMENSION INTEGER, TOLERANCE REAL, SPATIAL_RELATE TEXT);
-                  INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, CAPTION) VALUES (101, 'WA_PI_PIPE', 'Leitung'), (102, 'WA_PO_VA_VALVE', 'Schieber'),
-                    (103, 'WA_PO_HY_HYDRANT', 'Hydrant'), (110, 'WA_LINE', 'Linie'), (111, 'WA_POINT', 'Punkt'), (120, 'WA_SI_SITE', 'Anlage'), (130, 'WA_AD_PRESSUREZONE', 'Druckzone');
+            // The classes that the rows below name get the numbers and captions of the test.
+            Sql(@"WITH t (ID, NAME, CAPTION) AS (VALUES (101, 'WA_PI_PIPE', 'Leitung'), (102, 'WA_PO_VA_VALVE', 'Schieber'), (103, 'WA_PO_HY_HYDRANT', 'Hydrant'),
+                    (110, 'WA_LINE', 'Linie'), (111, 'WA_POINT', 'Punkt'), (120, 'WA_SI_SITE', 'Anlage'), (130, 'WA_AD_PRESSUREZONE', 'Druckzone'))
+                  UPDATE TB_DICTIONARY SET F_CLASS_ID = (SELECT ID FROM t WHERE NAME = F_CLASS_NAME), CAPTION = (SELECT CAPTION FROM t WHERE NAME = F_CLASS_NAME) WHERE F_CLASS_NAME IN (SELECT NAME FROM t);
                   INSERT INTO WA_AD_PRESSUREZONE (FID, GEOM, NAME_NUMBER) VALUES (501, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 'Zone Nord'), (502, 'POLYGON ((8 0, 20 0, 20 10, 8 10, 8 0))', 'Zone Ost');
                   INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (10, 'L-10');
                   INSERT INTO WA_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR, LENGTH) VALUES (1000, 'LINESTRING (1 1, 5 1)', 10, 101, 4.0), (1001, 'LINESTRING (5 1, 5 3.5)', 10, 101, 2.5);
@@ -289,7 +290,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         [Fact]
         public void ArmatureSpreadPutsTheNearbyValveOntoTheOverviewPlanAtTheSpreadDistance()
         {
-            Sql(@"INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (104, 'WA_PO_AR_ARMATURE');
+            Sql(@"UPDATE TB_DICTIONARY SET F_CLASS_ID = 104 WHERE F_CLASS_NAME = 'WA_PO_AR_ARMATURE';
                   CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
                   INSERT INTO TB_UTILITY VALUES ('WASSER', 'WA_LINE', 'WA_POINT');
                   INSERT INTO WA_PO_AR_ARMATURE (FID, NAME_NUMBER, ID_TYPE) VALUES (25, 'A-25', 15);
@@ -341,10 +342,8 @@ namespace BELDERIX.IM.CH.Water.Tests
         [Fact]
         public void GeneralizationWorkflowPutsTheSelectedPointOntoTheChosenPlanWhereItIsDigitized()
         {
-            // The plans' point classes get their numbers (the update's definitions took the unnumbered ones).
-            Sql("UPDATE WA_POINT SET ORIENTATION = 45 WHERE FID = 2000; INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (140, 'WA_GEN_UP_P'), (141, 'WA_GEN_WP_P')");
-            Connection.LocationDefs.Single(l => l.Name == "GEN UeP").PointFeatureClassID = 140;
-            Connection.LocationDefs.Single(l => l.Name == "GEN WP").PointFeatureClassID = 141;
+            // The plans' point classes are numbered by the update that made them.
+            Sql("UPDATE WA_POINT SET ORIENTATION = 45 WHERE FID = 2000");
             Workflows().CreateGeneralization();
             session.Execute("WFCONTROL \"selectGenComboBox=GEN WP\" selectedFeatures=WA_POINT=2000");
             session.Execute("WFBUTTON OK 7,7");
@@ -356,7 +355,7 @@ namespace BELDERIX.IM.CH.Water.Tests
         [Fact]
         public void SpreadWorkflowOpensTheFormOfTheArmatureWhosePointIsPicked()
         {
-            Sql(@"INSERT OR REPLACE INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME) VALUES (104, 'WA_PO_AR_ARMATURE');
+            Sql(@"UPDATE TB_DICTIONARY SET F_CLASS_ID = 104 WHERE F_CLASS_NAME = 'WA_PO_AR_ARMATURE';
                   CREATE TABLE TB_UTILITY (NAME TEXT, LINE_FEATURE_CLASS TEXT, POINT_FEATURE_CLASS TEXT);
                   INSERT INTO TB_UTILITY VALUES ('WASSER', 'WA_LINE', 'WA_POINT');
                   INSERT INTO WA_PO_AR_ARMATURE (FID, NAME_NUMBER, ID_TYPE) VALUES (25, 'A-25', 15);

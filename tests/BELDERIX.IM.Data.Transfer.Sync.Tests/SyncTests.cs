@@ -199,6 +199,42 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Tests
         }
 
         [Fact]
+        public void BatchMergeTakesBackAnEditOfTheDrawingThatTheTransferMade()
+        {
+            var master = NewSqliteFile(Master);
+            var drawing = NewDrawing(NewSqliteFile(Slave + SyncTables));
+            var host = OpenHost(master);
+            host.RunBatchClient(new[] { "BatchStart", "Action=Transfer", "ConnectionSQLite=" + drawing });
+            var slave = DrawingDatabase(drawing);
+            UpdatePipe(slave, Convert.ToInt64(Scalar(slave, "SELECT FID FROM WA_PIPE WHERE ILI2_OID = 'CH000000000PIPE1'")), "Pipe A edited");
+
+            host.RunBatchClient(new[] { "BatchStart", "Action=Merge", "ConnectionSQLite=" + NewDrawing(slave) });
+
+            // The drawing's valve and pipes have FIDs of their own (one sequence), which the merge keys its relations by.
+            Assert.Contains("merge success", output.ToString());
+            Assert.Equal("Pipe A edited,Pipe B", Scalar(master, "SELECT GROUP_CONCAT(NAME) FROM WA_PIPE"));
+        }
+
+        [Fact]
+        public void BatchMergeDeletesInTheMasterAPipeDeletedInTheDrawing()
+        {
+            var slave = NewSqliteFile(SlaveCopy);
+            using (var connection = new TBConnection(slave))
+            {
+                new SyncFeatureRules().GB_OI_DataSync_BD(new[] { new FidCancelEventArgs(connection.FeatureClasses["WA_PIPE"], 3) });
+            }
+            Execute(slave, "DELETE FROM WA_PIPE WHERE FID = 3");
+            var master = NewSqliteFile(Master);
+            var drawing = NewDrawing(slave);
+
+            OpenHost(master).RunBatchClient(new[] { "BatchStart", "Action=Merge", "ConnectionSQLite=" + drawing });
+
+            Assert.Contains("merge success", output.ToString());
+            Assert.Equal("Pipe A", Scalar(master, "SELECT GROUP_CONCAT(NAME) FROM WA_PIPE"));
+            Assert.Equal(0L, Scalar(DrawingDatabase(drawing), "SELECT COUNT(*) FROM OI_SYNCHRO"));
+        }
+
+        [Fact]
         public void FeatureRulesRecordTheEditsOfTheSlave()
         {
             var slave = NewSqliteFile(SlaveCopy);

@@ -83,8 +83,9 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         {
             session.Execute("FORMTREE GM_REAL_ESTATE 5 $APIFOOTNOTESTREEVIEW Fussnoten \"Neue Fussnote\"");
 
-            Assert.Equal(new[] { "14:5" }, Rows("SELECT FID || ':' || FID_REAL_ESTATE FROM GM_RE_FOOTNODE WHERE FID > 13"));
-            Assert.Contains("shows FIDs: 14", output.ToString());
+            // The new footnote takes the next FID of the document's one sequence.
+            Assert.Equal(new[] { "33:5" }, Rows("SELECT FID || ':' || FID_REAL_ESTATE FROM GM_RE_FOOTNODE WHERE FID > 13"));
+            Assert.Contains("shows FIDs: 33", output.ToString());
         }
 
         [Fact]
@@ -129,12 +130,13 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
             session.Execute(ImportPage + "SelectDocumentComboBox=AV SelectNbIdentComboBox=TG0001 LoadDataButton RunImportButton");
 
             Assert.Contains("Import beendet, bitte Daten prüfen.", output.ToString());
+            // The new real estate takes the next FID of the document's one sequence.
             Assert.Equal(new[]
             {
                 "131|100|POLYGON ((0 0, 60 0, 60 50, 0 50, 0 0))|Import aktualisiert DATE",
                 "132|101|POLYGON ((50 0, 100 0, 100 50, 50 50, 50 0))|DATE - Import: keine Veränderung!",
                 "133|900|POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))|",
-                "134|102|POLYGON ((0 50, 50 50, 50 100, 0 100, 0 50))|Import neu DATE",
+                "144|102|POLYGON ((0 50, 50 50, 50 100, 0 100, 0 50))|Import neu DATE",
             }, Rows("SELECT FID || '|' || LM_PROPERTY_NUMBER || '|' || GEOM || '|' || COALESCE(LM_IMPORT_HINT, '') FROM GM_REAL_ESTATE_OLD ORDER BY FID")
                 .Select(r => Regex.Replace(r, @"\d\d\.\d\d\.\d{4}-\d\d:\d\d:\d\d", "DATE")));
             Assert.Equal(new[] { "LINESTRING (200 0, 250 0)", "LINESTRING (0 0, 60 0)", "LINESTRING (60 0, 60 50)" }, Rows("SELECT GEOM FROM GM_REAL_ESTATE_OLD_L ORDER BY FID"));

@@ -90,9 +90,9 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
 
                 Feature slaveFeature = featureClass.GetFeature(synchroModel.FID);
 
-                // A missing feature is expected only for New entries. Any other type with no
-                // feature is logged and dropped.
-                if (slaveFeature == null && synchroModel.TYPE != (long)TransferObjectType.New)
+                // A Deleted entry's feature is gone, and the merge logs a New one with no feature.
+                // Any other type with no feature is logged and dropped.
+                if (slaveFeature == null && synchroModel.TYPE != (long)TransferObjectType.New && synchroModel.TYPE != (long)TransferObjectType.Deleted)
                 {
                     log.Warn(string.Format(Resources.SyncTableWritter_MissingInDeleted, synchroModel.FID, synchroModel.FEATURE_OID));
                     continue;

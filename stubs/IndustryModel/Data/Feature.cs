@@ -29,7 +29,7 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>The labels of the feature: the rows of its class's label class whose FID_PARENT is this feature.</summary>
-        public FeatureList GetLabelFeatures(LabelDef labelDef) => labelDef.LabelClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+        public FeatureList GetLabelFeatures(LabelDef labelDef) => Referencing(labelDef.LabelClass, "FID_PARENT");
 
         /// <summary>Whether the feature is the geometry of a utility, which names its attribute feature in FID_ATTR.</summary>
         public bool IsUtilityFeature() => Attributes.Contains("FID_ATTR");
@@ -37,7 +37,7 @@ namespace Autodesk.Map.IM.Data
         /// <summary>The FID of the utility's attribute feature, or null.</summary>
         public long? GetUtilityAttributeFID() => IsUtilityFeature() && !Attributes["FID_ATTR"].IsDBNull ? Attributes["FID_ATTR"].ValueLong : (long?)null;
 
-        public FeatureList LabelChildFeatures => FeatureClass.LabelFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+        public FeatureList LabelChildFeatures => Referencing(FeatureClass.LabelFeatureClass, "FID_PARENT");
 
         /// <summary>The geometry of the GEOM column (WKT text); setting it writes the column, and the feature's update stores it.</summary>
         public Graphic.Geometry Geometry
@@ -104,7 +104,7 @@ namespace Autodesk.Map.IM.Data
         /// </summary>
         /// <summary>The parts of a compound feature (the rows of its child class whose FID_PARENT is this feature).</summary>
         public FeatureList CompoundChildFeatures =>
-            FeatureClass.CompoundChildFeatureClass?.GetFeatures($"FID_PARENT = {FID}") ?? new FeatureList();
+            Referencing(FeatureClass.CompoundChildFeatureClass, "FID_PARENT");
 
         /// <summary>
         /// The parts of a compound feature (the rows of its child class whose FID_PARENT is this
@@ -114,15 +114,18 @@ namespace Autodesk.Map.IM.Data
         {
             get
             {
-                var child = FeatureClass.CompoundChildFeatureClass;
-                var children = child == null ? new FeatureList() : child.GetFeatures($"FID_PARENT = {FID}");
+                var children = Referencing(FeatureClass.CompoundChildFeatureClass, "FID_PARENT");
                 foreach (var relation in RelationsOfThisClass(asChild: false))
                 {
-                    children.AddRange(relation.ChildFeatureClass.GetFeatures($"{relation.ChildColumnName} = {FID}"));
+                    children.AddRange(Referencing(relation.ChildFeatureClass, relation.ChildColumnName));
                 }
                 return children;
             }
         }
+
+        /// <summary>The features of the class (none without a class) whose column holds this feature's FID.</summary>
+        private FeatureList Referencing(FeatureClass featureClass, string column) =>
+            featureClass == null ? new FeatureList() : new FeatureList(featureClass.Select($"{FeatureClass.Quote(column)} = @fid", new Dictionary<string, object> { ["@fid"] = FID }));
 
         /// <summary>The relations (foreign keys other than FID_ATTR and FID_PARENT) in which this feature's class is the child or the parent.</summary>
         private System.Collections.Generic.IEnumerable<Relation> RelationsOfThisClass(bool asChild) =>

@@ -9,8 +9,6 @@ namespace Autodesk.Map.IM.Data
 {
     public partial class FeatureClass
     {
-        private long lastFid;
-
         public FeatureClass(TBConnection connection, string name)
         {
             Connection = connection;
@@ -280,18 +278,13 @@ namespace Autodesk.Map.IM.Data
         }
 
         /// <summary>
-        /// A new feature of this class with all attributes NULL and the next free FID, as a
-        /// sequence hands it out; it reaches the table with <see cref="InsertFeature"/>.
+        /// A new feature of this class with all attributes NULL and the next FID of the document's
+        /// one sequence; it reaches the table with <see cref="InsertFeature"/>.
         /// </summary>
         public Feature CreateFeature()
         {
-            using (var command = new SqliteCommand($"SELECT MAX(FID) FROM {Quote(Name)}", Connection.Database))
-            {
-                var max = command.ExecuteScalar();
-                lastFid = System.Math.Max(lastFid, max is DBNull || max == null ? 0 : Convert.ToInt64(max)) + 1;
-            }
             var feature = new Feature(this, Columns.ToDictionary(c => c, c => (object)DBNull.Value));
-            feature.Attributes[Feature.FidColumn].Value = lastFid;
+            feature.Attributes[Feature.FidColumn].Value = Connection.NextFid();
             return feature;
         }
 
@@ -703,8 +696,10 @@ namespace Autodesk.Map.IM.Data
                         {
                             // Mono.Data.Sqlite reads a value by its column's declared type, and takes
                             // POINT (which holds "INT") for a whole number: geometries are read as the text stored,
-                            // and given as geometries where the stand-in writes that text back unchanged.
-                            values[reader.GetName(i)] = !reader.IsDBNull(i) && Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? GeometryOrText(reader.GetString(i)) : reader.GetValue(i);
+                            // and given as geometries where the stand-in writes that text back unchanged. It takes
+                            // REAL for single precision: such a value is read as the double stored.
+                            values[reader.GetName(i)] = reader.IsDBNull(i) ? reader.GetValue(i) : Enum.TryParse(reader.GetDataTypeName(i), true, out FeatureClassType _) ? GeometryOrText(reader.GetString(i))
+                                : reader.GetFieldType(i) == typeof(float) ? reader.GetDouble(i) : reader.GetValue(i);
                         }
                         features.Add(new Feature(this, values));
                     }

@@ -56,10 +56,38 @@ namespace Autodesk.Map.IM.Data
 
         /// <summary>
         /// Sets the FID sequence behind the highest FID in use. The stand-in hands out each new FID
-        /// after the highest one in the feature's table, so the sequence already follows the rows.
+        /// after the highest one of the document's tables, so the sequence already follows the rows.
         /// </summary>
         public void ResetFIDSequence()
         {
+        }
+
+        private long lastFid;
+
+        /// <summary>
+        /// The next FID of the document's one sequence: past the highest FID of every table that has
+        /// an FID column, and past the last one handed out (its feature may not be written yet).
+        /// </summary>
+        internal long NextFid()
+        {
+            var tables = new System.Collections.Generic.List<string>();
+            using (var command = new SqliteCommand("SELECT m.name FROM sqlite_master m, pragma_table_info(m.name) c WHERE m.type = 'table' AND c.name = 'FID' COLLATE NOCASE", Database))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    tables.Add(reader.GetString(0));
+                }
+            }
+            if (tables.Count > 0)
+            {
+                using (var command = new SqliteCommand("SELECT MAX(m) FROM (" + string.Join(" UNION ALL ", tables.ConvertAll(t => $"SELECT MAX(FID) AS m FROM {FeatureClass.Quote(t)}")) + ")", Database))
+                {
+                    var max = command.ExecuteScalar();
+                    lastFid = System.Math.Max(lastFid, max is DBNull || max == null ? 0 : Convert.ToInt64(max));
+                }
+            }
+            return ++lastFid;
         }
 
         private Relations relations;

@@ -2,7 +2,8 @@
 // data model update. The host asks IsModuleAvailable and LicenseAvailable(), then Update creates
 // the tables of the data model file (a file, else an embedded resource of the plug-in's assembly:
 // <DataModel><Table Name="..."><Column Name="..." Type="SQL type" /><Row COLUMN="value" ... /></Table></DataModel>) where the
-// document lacks them (a table that is there gets the columns it lacks) and runs, in order, the version steps above the version the document has of
+// document lacks them (a table that is there gets the columns it lacks; one keyed by FID, a feature class, gets its
+// TB_DICTIONARY row) and runs, in order, the version steps above the version the document has of
 // the data model (kept in TB_SETTINGS, theme DATAMODEL, key the data model's code). The file's
 // <Version Number="1.0.0"><Table .../></Version> elements are structure versions: their tables are
 // created in version order among the steps, with the version's Before/AfterStructureUpdate events.
@@ -119,6 +120,11 @@ namespace Autodesk.Map.IM.Update
                 updateHelper.ExecuteSql($"CREATE TABLE IF NOT EXISTS \"{(string)table.Attribute("Name")}\" ({string.Join(", ", columns)})");
                 InsertRows(updateHelper, table);
                 updateHelper.SendUpdateInfoMessage(UpdateMessageType.Detail, $"Table {(string)table.Attribute("Name")}");
+            }
+            // A table keyed by FID is a feature class: it gets its TB_DICTIONARY row (its class id) unless it has one, from the file's rows or before.
+            foreach (var featureClass in tables.Select(t => new FeatureClass(updateHelper.TBConnection, (string)t.Attribute("Name"))).Where(c => c.Attributes[Feature.FidColumn]?.IsPrimaryKey == true && c.ID == 0))
+            {
+                featureClass.Create(false);
             }
             updateHelper.TBConnection.LoadMetaTables(true);
         }

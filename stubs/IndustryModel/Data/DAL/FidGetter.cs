@@ -1,32 +1,16 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Data.DAL.FidGetter: hands out FIDs that no
-// feature of the document has yet (the next past the highest FID of every class).
+// feature of the document has yet, from the document's one sequence (TBConnection.NextFid).
 using System;
-using System.Linq;
-using Mono.Data.Sqlite;
 
 namespace Autodesk.Map.IM.Data.DAL
 {
     public class FidGetter : IDisposable
     {
-        private long last;
+        private readonly TBConnection connection;
 
         private FidGetter(TBConnection connection)
         {
-            foreach (var featureClass in connection.FeatureClasses)
-            {
-                if (!featureClass.Attributes.Names.Contains(Feature.FidColumn))
-                {
-                    continue;
-                }
-                using (var command = new SqliteCommand($"SELECT MAX({FeatureClass.Quote(Feature.FidColumn)}) FROM {FeatureClass.Quote(featureClass.Name)}", connection.Database))
-                {
-                    var max = command.ExecuteScalar();
-                    if (max != null && !(max is DBNull))
-                    {
-                        last = System.Math.Max(last, Convert.ToInt64(max));
-                    }
-                }
-            }
+            this.connection = connection;
         }
 
         public static FidGetter Create(TBConnection connection) => new FidGetter(connection);
@@ -36,7 +20,7 @@ namespace Autodesk.Map.IM.Data.DAL
         {
         }
 
-        public virtual long NextFid => ++last;
+        public virtual long NextFid => connection.NextFid();
 
         /// <summary>For a derived FID getter of its own.</summary>
         protected FidGetter()

@@ -51,12 +51,13 @@ namespace Autodesk.Map.IM.Data.Provider
 
         /// <summary>
         /// The value; a geometry column's as DatabaseValues (Mono.Data.Sqlite would read POINT,
-        /// which holds "INT", as a number: the text stored is read instead).
+        /// which holds "INT", as a number: the text stored is read instead), a REAL column's as the
+        /// double stored (Mono.Data.Sqlite would give it in single precision).
         /// </summary>
         public object GetValue(int index) =>
             !reader.IsDBNull(index) && Array.IndexOf(GeometryTypes, (reader.GetDataTypeName(index) ?? string.Empty).ToUpperInvariant()) >= 0
                 ? new Graphic.DatabaseValues(reader.GetString(index))
-                : reader.GetValue(index);
+                : !reader.IsDBNull(index) && reader.GetFieldType(index) == typeof(float) ? reader.GetDouble(index) : reader.GetValue(index);
 
         public int GetValues(object[] values)
         {
@@ -112,7 +113,7 @@ namespace Autodesk.Map.IM.Data.Provider
 
         public IDataReader GetData(int i) => reader.GetData(i);
 
-        public double GetDouble(int index) => Convert.ToDouble(reader.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+        public double GetDouble(int index) => Convert.ToDouble(GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>A geometry column (kept as WKT text).</summary>
         public Graphic.Geometry GetGeometry(int index) => reader.IsDBNull(index) ? null : Graphic.Geometry.FromWkt(reader.GetString(index));
