@@ -9,7 +9,7 @@ namespace LateBindingApi.Excel
         public Workbook Add(object template)
         {
             var workbook = new Workbook();
-            Add(workbook);
+            base.Add(workbook);
             return workbook;
         }
     }

@@ -22,6 +22,7 @@ namespace Belderix.Host
                 PrimaryFeatureClassName = words[1],
                 SecondaryFeatureClassName = words[2],
                 IntersectionFeatureClassName = words[3],
+                IntersectionFeatureClass = Document.Connection.FeatureClasses[words[3]],
                 PrimJobID = words.Count > 5 ? ParseFid(words[4]) : 0,
                 SecJobID = words.Count > 5 ? ParseFid(words[5]) : 0,
             });

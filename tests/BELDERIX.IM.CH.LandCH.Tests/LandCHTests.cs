@@ -110,6 +110,35 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.False(form.Controls.ApiItem("$APICREATEEGRID").Enabled);
         }
 
+        [Fact]
+        public void OnAnOracleSchemaAPropertyWithoutCounterGetsTheSequencesNextCounter()
+        {
+            SetEgridSettings();
+            Sql("INSERT INTO LM_OW_PROPERTY (FID, PROPERTY_NUMBER) VALUES (12, '125')");
+            Assert.True(session.Execute("ORACLESCHEMA LM"));
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 12 $APICREATEEGRID"));
+
+            // 1234 000001: the sequence's first value.
+            Assert.Equal("CH787701897777", Egrid(12));
+        }
+
+        [Fact]
+        public void TheEgridAdminPageAndThePropertyFilterOpenWithTheirLayout()
+        {
+            SetEgridSettings();
+            Sql(@"ALTER TABLE LM_OW_PROPERTY ADD COLUMN FID_IDENTND INTEGER; ALTER TABLE LM_OW_PROPERTY ADD COLUMN ID_PROPERTY_TYPE INTEGER;
+                  CREATE TABLE LM_ND_NUMBER_DOMAIN (FID INTEGER PRIMARY KEY, NUMBERND TEXT, ID_CANTON INTEGER);
+                  CREATE TABLE LM_ND_CANTON_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT); CREATE TABLE LM_OW_PROP_CATEGORY_TBD (ID INTEGER PRIMARY KEY, VALUE TEXT);");
+            Assert.True(session.Execute("DOCADMIN EgrisAdminPage BtnSave"));
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]);
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new OwPropertyDialogPlugIn() }, new[] { 10L },
+                new[] { "Property Menu Title Filter/Property Menu Title Filter From To", "fromTextBox=124", "toTextBox=130", "filterButton" });
+
+            // The page showed the stored settings and saved them; the filter form filtered the numbers 124 to 130.
+            Assert.Contains("Egrid Settings Saved", output.ToString());
+            Assert.Equal("FID in (11)", dialog.Filter);
+        }
+
         private void InstallLandCHDataModel()
         {
             using (var command = Connection.Database.CreateCommand())
@@ -127,6 +156,52 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.True(session.Execute("AC_MUTTABLE"));
 
             Assert.Contains("Error \"Generate Job Table\": Exception Job Table No Intersections", output.ToString());
+        }
+
+        [Fact]
+        public void TheJobTableOfAPendingJobHoldsTheAreasItsPropertiesPassOn()
+        {
+            InstallLandCHDataModel();
+            Sql(@"CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, PERIMETER_TYPE INTEGER, GEOM TEXT);
+                  INSERT INTO TB_JOB_PERIMETER VALUES (1, 3, 3, 'POLYGON ((0 0, 100 0, 100 100, 0 100, 0 0))');
+                  CREATE TABLE LM_OW_REAL_ESTATE (FID INTEGER PRIMARY KEY, GEOM TEXT);
+                  INSERT INTO LM_OW_REAL_ESTATE VALUES (20, 'POINT (30 30)'), (21, 'POINT (70 70)');
+                  CREATE TABLE LM_REAL_ESTATE_TCEN (FID INTEGER PRIMARY KEY, FID_TSUR INTEGER, FID_CENTROID INTEGER);
+                  INSERT INTO LM_REAL_ESTATE_TCEN VALUES (1, 61, 20), (2, 62, 21);
+                  CREATE TABLE LM_IS_ESTATE_OLDNEW (FID INTEGER PRIMARY KEY, JOB_ID INTEGER, AREA REAL,
+                    FID_PRIM INTEGER, PRIM_1 TEXT, PRIM_2 TEXT, PRIM_3 REAL, PRIM_4 INTEGER, PRIM_5 REAL, PRIM_6 REAL, PRIM_7 INTEGER,
+                    FID_SEC INTEGER, SEC_1 TEXT, SEC_2 TEXT, SEC_3 REAL, SEC_4 INTEGER, SEC_5 REAL, SEC_6 REAL, SEC_7 INTEGER);
+                  -- Parcel 100 (1000 m2) keeps 600.2 m2 and passes 399.8 m2 to the new parcel 101.
+                  INSERT INTO LM_IS_ESTATE_OLDNEW VALUES (80, 3, 600.2, 60, 'ND1', '100', 1000, 1000, 30, 30, 10, 61, 'ND1', '100', 600.2, 600, 30, 30, 10),
+                    (81, 3, 399.8, 60, 'ND1', '100', 1000, 1000, 30, 30, 10, 62, 'ND1', '101', 399.8, 400, 70, 70, 11);
+                  ALTER TABLE LM_OW_PROPERTY ADD COLUMN FID_IDENTND INTEGER;
+                  ALTER TABLE LM_REAL_ESTATE_TSUR ADD COLUMN GEOM TEXT;
+                  CREATE TABLE LM_ND_NUMBER_DOMAIN (FID INTEGER PRIMARY KEY, NUMBERND TEXT);
+                  CREATE TABLE TB_JOB_VERSION (JOB_VERSION INTEGER, JOB_ID INTEGER, JOB_OPERATION_ID INTEGER);
+                  CREATE TABLE USER_SDO_GEOM_METADATA (TABLE_NAME TEXT, DIMINFO TEXT);
+                  CREATE TABLE LM_OW_DPR (FID INTEGER PRIMARY KEY, FID_OW_PROPERTY INTEGER, PROPERTY_INDEX TEXT, AREA REAL, AREA_REGISTER INTEGER, JOB_VERSION INTEGER, GEOM TEXT);
+                  CREATE TABLE LM_OW_MINE AS SELECT * FROM LM_OW_DPR;
+                  CREATE TABLE LM_MUNICIPALITY_TSUR (FID INTEGER PRIMARY KEY, GEOM TEXT);
+                  CREATE TABLE LM_MUNICIPALITY_TCEN (FID INTEGER PRIMARY KEY, FID_TSUR INTEGER, FID_CENTROID INTEGER);
+                  CREATE TABLE LM_AD_MUNICIP_BOUNDARY (FID INTEGER PRIMARY KEY, FID_AD_MUNICIPALITY INTEGER);
+                  CREATE TABLE LM_AD_MUNICIPALITY (FID INTEGER PRIMARY KEY, NAME TEXT);");
+            var excel = new StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(excel);
+            try
+            {
+                Assert.True(session.Execute("JOB 3"));
+                Assert.True(session.Execute("AC_MUTTABLE"));
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+
+            // Excel shows the sheet: the old parcel in the columns, the new ones in the rows with the area each got and its new area.
+            Assert.Contains("100\t600\t\t600", excel.ToString());
+            Assert.Contains("101\t400\t\t400", excel.ToString());
+            Assert.Contains("Job Table Total Old Numbers\t1000\t\t1000", excel.ToString());
         }
 
         [Theory]
@@ -187,12 +262,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         public void TheIntersectionBatchCheckLogsTheSurfacesWhoseIntersectionAreasDoNotAddUp()
         {
             // The document's intersection of the real estate surfaces, as its data model defines it.
-            Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "TSUR_IFLS")
-            {
-                PrimaryFeatureClassName = "LM_REAL_ESTATE_TSUR",
-                IntersectionFeatureClassName = "LM_IS_TSUR_IFLS",
-                IntersectionFeatureClass = Connection.FeatureClasses["LM_IS_TSUR_IFLS"],
-            });
+            Assert.True(session.Execute("INTERSECTION TSUR_IFLS LM_REAL_ESTATE_TSUR LM_LC_SURFACE LM_IS_TSUR_IFLS"));
             var logFile = Path.GetTempFileName();
 
             Assert.True(session.Execute($"BATCH BatchCheckRealEstateIntersections LogFile={logFile}"));

@@ -119,7 +119,11 @@ namespace BELDERIX.IM.CH.LandCH.Egrid
 				command.CommandText = string.Format("select {0}.nextval from dual", EgrisSettings.EgrisSequenceName);
 				do
 					{
-					result.Counter = command.ExecuteReader().GetInt32(0);
+					using (DataReader reader = command.ExecuteReader())
+					{
+						reader.Read();
+						result.Counter = reader.GetInt32(0);
+					}
 					result.Egrid = this.EGRIDalgorithm(result.Prefix, result.Counter);
 				} while (string.IsNullOrEmpty(result.Egrid));
 			}

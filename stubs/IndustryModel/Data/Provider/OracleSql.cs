@@ -3,8 +3,9 @@
 // as in Oracle), since SQLite functions take at most 127 arguments; an outer join condition
 // "a.X = b.Y (+)" becomes a LEFT JOIN of b's table on it; SDO_GEOM.F is the registered function F;
 // "from dual" is dropped (SQLite selects without a table); the view USER_TRIGGERS is read from
-// sqlite_master (TRIGGER_NAME, TABLE_NAME); a trigger that fills a null column from a sequence before
-// insert becomes a trigger that fills it after insert with the table's highest value plus one.
+// sqlite_master (TRIGGER_NAME, TABLE_NAME), USER_OBJECTS too (OBJECT_NAME); a trigger that fills a null column
+// from a sequence before insert becomes a trigger that fills it after insert with the table's highest value plus
+// one; a sequence (CREATE/DROP SEQUENCE, NEXTVAL) is a table of its last number.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -23,7 +24,15 @@ namespace Autodesk.Map.IM.Data.Provider
             sql = Regex.Replace(sql, @"^\s*call\s+job3\.setjob\s*\((.*)\)\s*$", "SELECT $1", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*create\s+or\s+replace\s+trigger\s+(\w+)\s+before\s+insert\s+on\s+(\w+)\s+for\s+each\s+row\s+begin\s+if\s*\(\s*:new\.(\w+)\s+is\s+null\s*\)\s*then\s+select\s+\w+\.nextval\s+into\s+:new\.\3\s+from\s+dual\s*;\s*end\s+if\s*;\s*end\s*;?\s*$",
                 "DROP TRIGGER IF EXISTS $1; CREATE TRIGGER $1 AFTER INSERT ON $2 FOR EACH ROW WHEN NEW.$3 IS NULL BEGIN UPDATE $2 SET $3 = (SELECT IFNULL(MAX($3), 0) + 1 FROM $2) WHERE rowid = NEW.rowid; END", RegexOptions.IgnoreCase);
+            // A sequence is a table of its last number (as DocumentStructure.AddSequence makes it), made by its first NEXTVAL
+            // unless created before: one counter per sequence.
+            sql = Regex.Replace(sql, @"^\s*create\s+sequence\s+(\w+)(?:.*?\bminvalue\s+(\d+))?.*$",
+                m => $"CREATE TABLE {m.Groups[1].Value} (LAST_NUMBER INTEGER); INSERT INTO {m.Groups[1].Value} VALUES ({(m.Groups[2].Success ? long.Parse(m.Groups[2].Value) : 1) - 1})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            sql = Regex.Replace(sql, @"^\s*drop\s+sequence\s+(\w+)\s*$", "DROP TABLE $1", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^\s*select\s+(\w+)\.nextval\s+from\s+dual\s*$",
+                "CREATE TABLE IF NOT EXISTS $1 (LAST_NUMBER INTEGER); INSERT INTO $1 SELECT 0 WHERE NOT EXISTS (SELECT 1 FROM $1); UPDATE $1 SET LAST_NUMBER = LAST_NUMBER + 1 RETURNING LAST_NUMBER", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s+from\s+dual\b", string.Empty, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bUSER_OBJECTS\b", "(SELECT UPPER(name) AS OBJECT_NAME FROM sqlite_master)", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bUSER_TRIGGERS\b", "(SELECT UPPER(name) AS TRIGGER_NAME, UPPER(tbl_name) AS TABLE_NAME FROM sqlite_master WHERE type = 'trigger')", RegexOptions.IgnoreCase);
             var start = IndexOfDecode(sql, 0);
             while (start >= 0)
