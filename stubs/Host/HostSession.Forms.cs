@@ -73,6 +73,10 @@ namespace Belderix.Host
                 if (clicks[i].StartsWith("$"))
                 {
                     var button = dialog.Controls.ApiItem(clicks[i]) as Button ?? throw new ArgumentException($"The form has no button {clicks[i]}.");
+                    if (!button.Enabled)
+                    {
+                        output.WriteLine($"{clicks[i]} is disabled");
+                    }
                     RunWithAnswers(answers, button.PerformClick);
                 }
                 else
@@ -94,8 +98,10 @@ namespace Belderix.Host
             output.WriteLine($"Form {dialog.FeatureClass.Caption} ({dialog.Mode})");
             foreach (var control in dialog.Controls.All)
             {
-                var text = control is Button button ? button.Text : control is Label label ? label.Text : Convert.ToString(control.ColumnValue);
-                output.WriteLine($"  {control.Name} = {text}{(control.Enabled ? string.Empty : " (disabled)")}");
+                // An API control shows the button (or label) a plug-in put there.
+                var shown = dialog.Controls.ApiItem(control.Name);
+                var text = shown is Button button ? button.Text : shown is Label label ? label.Text : Convert.ToString(shown.ColumnValue);
+                output.WriteLine($"  {control.Name} = {text}{(shown.Enabled ? string.Empty : " (disabled)")}");
             }
             foreach (var item in menu.MenuItems.OfType<MenuItem>())
             {

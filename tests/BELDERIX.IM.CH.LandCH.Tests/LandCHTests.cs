@@ -102,12 +102,12 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
-        public void WithoutValidEgridSettingsTheButtonIsDisabled()
+        public void WithoutValidEgridSettingsTheButtonIsDisabledAndCreatesNothing()
         {
-            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10"));
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10 $APICREATEEGRID"));
 
-            var form = session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]);
-            Assert.False(form.Controls.ApiItem("$APICREATEEGRID").Enabled);
+            Assert.Null(Egrid(10));
+            Assert.Contains("$APICREATEEGRID = Egrid Create Button Name (disabled)", output.ToString());
         }
 
         [Fact]

@@ -20,7 +20,13 @@ namespace Autodesk.Map.IM.Forms
 
         public event System.EventHandler Click;
 
-        /// <summary>Clicks the button as the user does.</summary>
-        public void PerformClick() => Click?.Invoke(this, System.EventArgs.Empty);
+        /// <summary>Clicks the button as the user does: a disabled button does nothing.</summary>
+        public void PerformClick()
+        {
+            if (Enabled)
+            {
+                Click?.Invoke(this, System.EventArgs.Empty);
+            }
+        }
     }
 }
