@@ -16,7 +16,7 @@ namespace Belderix.Host
 
         /// <summary>
         /// FORM CLASS FID[,FID...] [CLICK answers...]...: opens the form of the class on the features,
-        /// with the dialog plug-ins, and clicks: $NAME a button of the form, "MENU/ITEM" an item of
+        /// with the dialog plug-ins, and clicks: $NAME a button of the form, %MODE a mode button, "MENU/ITEM" an item of
         /// its menu; the answers after a click go to the windows it opens. Prints the form's
         /// controls and menu afterwards.
         /// </summary>
@@ -61,7 +61,7 @@ namespace Belderix.Host
             dialog.Show(fids);
             plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
             plugIns.ToList().ForEach(p => p.OnRecordMoved(dialog, new RecordMovedEventArgs()));
-            var isClick = new Func<string, bool>(w => w.StartsWith("$") || w.Contains('/'));
+            var isClick = new Func<string, bool>(w => w.StartsWith("$") || w.StartsWith("%") || w.Contains('/'));
             for (var i = 0; i < clicks.Count; i++)
             {
                 if (!isClick(clicks[i]))
@@ -70,7 +70,12 @@ namespace Belderix.Host
                 }
                 var answers = clicks.Skip(i + 1).TakeWhile(w => !isClick(w));
                 output.WriteLine($"Clicked {clicks[i]}");
-                if (clicks[i].StartsWith("$"))
+                if (clicks[i].StartsWith("%"))
+                {
+                    // The form's mode buttons (%Edit, %View, ...): the plug-ins hear the mode change.
+                    dialog.ChangeMode((DialogMode)Enum.Parse(typeof(DialogMode), clicks[i].Substring(1), true));
+                }
+                else if (clicks[i].StartsWith("$"))
                 {
                     var button = dialog.Controls.ApiItem(clicks[i]) as Button ?? throw new ArgumentException($"The form has no button {clicks[i]}.");
                     if (!button.Enabled)
