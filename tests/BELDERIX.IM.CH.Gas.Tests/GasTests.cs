@@ -108,7 +108,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void PipeFormCopiesTheSumOfItsLineLengthsAndAsksBeforeOverwriting()
         {
-            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "$GACOPYLENGTH");
+            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "%View", "$GACOPYLENGTH");
             Assert.Equal(new[] { "20" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
             Sql("UPDATE GA_LINE SET LENGTH = 1 WHERE FID = 201");
             var button = (Autodesk.Map.IM.Forms.Button)session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_PIPE"]).Controls.ApiItem("$GACOPYLENGTH");
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void ValveFormShowsTheSiteAndLinksThePointToTheSitePickedInTheMap()
         {
-            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "$APIBTNSITEMAP", "500");
+            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "%Edit", "%View", "$APIBTNSITEMAP", "500");
 
             Assert.Equal(new[] { "400:500" }, Rows("SELECT FID || ':' || FID_SITE FROM GA_POINT"));
             Assert.Contains("Anlage 7", output.ToString());
@@ -162,7 +162,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
                 "UPDATE TB_FORMS SET DEFINITION = '<Forms><Form FeatureClass=\"GA_MI_LOGGER\"><Button Name=\"$GAMAPSELECTLINE\" /><Button Name=\"$GAMAPSELECTPOINT\" /></Form></Forms>'");
             Connection.LoadMetaTables(true);
 
-            ShowForm("GA_MI_LOGGER", 700, new LoggerDialogPlugIn(), "$GAMAPSELECTLINE", "201", "$GAMAPSELECTPOINT", "400", "$GAMAPSELECTLINE", "400");
+            ShowForm("GA_MI_LOGGER", 700, new LoggerDialogPlugIn(), "%View", "$GAMAPSELECTLINE", "201", "$GAMAPSELECTPOINT", "400", "$GAMAPSELECTLINE", "400");
 
             Assert.Equal(new[] { "201:400" }, Rows("SELECT FID_LINE || ':' || FID_POINT FROM GA_MI_LOGGER"));
             Assert.Contains(Resources.ErrMsgWrongObjects, output.ToString());

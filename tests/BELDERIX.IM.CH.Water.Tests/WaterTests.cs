@@ -255,7 +255,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_MI_LOGGER"]);
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTLINE"));
 
-            session.ShowForm(dialog, new[] { new LoggerDialogPlugIn() }, new[] { 60L }, new[] { "$WAMAPSELECTLINE", "2000", "$WAMAPSELECTLINE", "1000" });
+            session.ShowForm(dialog, new[] { new LoggerDialogPlugIn() }, new[] { 60L }, new[] { "%View", "$WAMAPSELECTLINE", "2000", "$WAMAPSELECTLINE", "1000" });
 
             Assert.Equal(1000L, Scalar("SELECT FID_LINE FROM WA_MI_LOGGER WHERE FID = 60"));
             Assert.Contains("Gen Wrong Objects Error", output.ToString());
@@ -268,7 +268,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PI_DAMAGE"]);
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTPIPE"));
 
-            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "$WAMAPSELECTPIPE", "1001" });
+            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "%Edit", "%View", "$WAMAPSELECTPIPE", "1001" });
 
             Assert.Equal(10L, Scalar("SELECT FID_PIPE FROM WA_PI_DAMAGE WHERE FID = 70"));
         }
@@ -281,7 +281,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Label("$APILABELSITE"));
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$APIBTNSITEFORM"));
 
-            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "$APIBTNSITEFORM" });
+            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "%Insert", "%View", "$APIBTNSITEFORM" });
 
             Assert.Equal("Reservoir Berg", ((Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$APILABELSITE")).Text);
             Assert.Contains("Form WA_SI_SITE shows FIDs: 40", output.ToString());
