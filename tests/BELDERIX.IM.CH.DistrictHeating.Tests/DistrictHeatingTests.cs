@@ -150,8 +150,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSITE" });
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTHYDRAULICNODE" });
 
+            // The map buttons are set when the mode changes, from the mode being left (View): the user switches to Edit first.
             session.ShowForm(dialog, new DialogPlugIn[] { new DhFeederDialogPlugin() }, new[] { 1L },
-                new[] { "$DHMAPSELECTSITE", "310", "$DHMAPSELECTHYDRAULICNODE", "320", "$DHMAPSELECTSITE", "100" });
+                new[] { "%Edit", "$DHMAPSELECTSITE", "310", "$DHMAPSELECTHYDRAULICNODE", "320", "$DHMAPSELECTSITE", "100" });
 
             Assert.Equal("300|330", Scalar("SELECT FID_SITE || '|' || FID_HYDRAULIC_NODE FROM DH_FEEDER WHERE FID = 1"));
             Assert.Contains("Not found a DH-Host-Feature.", output.ToString());
@@ -242,7 +243,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
 
             using (new DialogAnswerer(output))
             {
-                session.ShowForm(dialog, new DialogPlugIn[] { new DhHydraulicNodeDialogPlugin() }, new[] { 330L }, new[] { "$APISELECTNETWORKAREA", "5,5", "$APISELECTNETWORKAREA", "15,5" });
+                session.ShowForm(dialog, new DialogPlugIn[] { new DhHydraulicNodeDialogPlugin() }, new[] { 330L }, new[] { "%Edit", "$APISELECTNETWORKAREA", "5,5", "$APISELECTNETWORKAREA", "15,5" });
             }
 
             Assert.Equal("100", Scalar("SELECT FID_NETWORK_AREA FROM DH_HYDRAULIC_NODE WHERE FID = 330"));
@@ -258,8 +259,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNOPENFORM" });
 
-            // The line of pipe 501, then a point of an armature (no pipe).
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDamageDialogPlugin() }, new[] { 850L }, new[] { "$APIBTNSELECTINMAP", "510", "$APIBTNSELECTINMAP", "701", "$APIBTNOPENFORM" });
+            // In Edit (entered from View, which enables the buttons) the line of pipe 501, then a point of an armature (no pipe);
+            // the open-form button follows the new link at the next mode changes.
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDamageDialogPlugin() }, new[] { 850L }, new[] { "%Edit", "$APIBTNSELECTINMAP", "510", "$APIBTNSELECTINMAP", "701", "%View", "%Edit", "$APIBTNOPENFORM" });
 
             Assert.Equal("501", Scalar("SELECT FID_PIPE FROM DH_PIPE_DAMAGE WHERE FID = 850"));
             Assert.Equal(501, session.Document.Dialogs.Item(Connection.FeatureClasses["DH_PIPE"]).Record.Fid());
@@ -274,7 +276,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
 
             // The main surface 310 of site 300, then feeder 1 (no site surface, though it names site 301).
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhSiteDamageDialogPlugin() }, new[] { 860L }, new[] { "$APIBTNSELECTINMAP", "310", "$APIBTNSELECTINMAP", "1" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSiteDamageDialogPlugin() }, new[] { 860L }, new[] { "%Edit", "$APIBTNSELECTINMAP", "310", "$APIBTNSELECTINMAP", "1" });
 
             Assert.Equal("300", Scalar("SELECT FID_SITE FROM DH_SITE_DAMAGE WHERE FID = 860"));
         }
@@ -292,7 +294,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SEGMENT_SURFACE"]);
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSEGMENT" });
 
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhSegmentSurfaceDialogPlugin() }, new[] { 870L }, new[] { "$DHMAPSELECTSEGMENT", "410" });
+            // The button is set on leaving Edit.
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSegmentSurfaceDialogPlugin() }, new[] { 870L }, new[] { "%Edit", "%View", "$DHMAPSELECTSEGMENT", "410" });
 
             Assert.Equal("401", Scalar("SELECT FID_SEGMENT FROM DH_SEGMENT_SURFACE WHERE FID = 870"));
         }
