@@ -64,9 +64,9 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void PropertyFormLinksThePerimeterOfTheSelectedJobAndWarnsOfAUsedNumber()
         {
-            session.Execute("FORM LM_OW_PROPERTY 103 $APISETACTUALJOB");
+            session.Execute("FORM LM_OW_PROPERTY 103 %Edit %View $APISETACTUALJOB");
             session.Execute("JOB 7");
-            session.Execute("FORM LM_OW_PROPERTY 100 $APISETACTUALJOB");
+            session.Execute("FORM LM_OW_PROPERTY 100 %Edit %View $APISETACTUALJOB");
 
             Assert.Equal(new[] { "100:5", "103:" }, Rows("SELECT FID || ':' || COALESCE(FID_AD_MUTPERIMETER, '') FROM LM_OW_PROPERTY WHERE FID IN (100, 103) ORDER BY FID"));
             Assert.Contains("Vorsicht: die Grundstücksnummer wurde schon vergeben", output.ToString());
@@ -75,7 +75,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void InsuranceFormsLinkAPickedBuildingAndShowTheUsedIndicesAndTheHighestNumber()
         {
-            session.Execute("FORM LM_BU_BUILD_BUILD_INSUR 400 $GBINSUSELECTBUILDING 200 $GBINSUSELECTBUILDING 500");
+            session.Execute("FORM LM_BU_BUILD_BUILD_INSUR 400 %Edit %View $GBINSUSELECTBUILDING 200 $GBINSUSELECTBUILDING 500");
             session.Execute("FORM LM_BU_BUILDING_INSURANCE 300");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
@@ -87,10 +87,10 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
-            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 $GBHOUSEENTERSELECTLOCAL 600");
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit %View $GBHOUSEENTERSELECTLOCAL 600");
             Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
 
-            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 $GBHOUSEENTERSELECTLOCAL 710");
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit %View $GBHOUSEENTERSELECTLOCAL 710");
             Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
         }
 
@@ -101,7 +101,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             var name = $"ag-{Guid.NewGuid():N}.csv";
             var csv = Path.Combine(Path.GetTempPath(), "BelderixHostDialogs", name);
 
-            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 $LMAGEXPORTAREA {name}");
+            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 %Edit %View $LMAGEXPORTAREA {name}");
 
             Assert.Equal(new[] { "Grundstücksnummer,1001,1003,Summe", "Rodungfläche,70,50,120", "Realersatz,0,80,80", "temp. Rodung mit Realersatz vor Ort,0,0,0", "Massnahmen Natur-/Landschaftschutz,0,0,0" }, File.ReadAllLines(csv));
             File.Delete(csv);
@@ -110,7 +110,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void DeforestationAreaCopiesItsRoundedAreaIntoTheNominalArea()
         {
-            session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 $LMAGCOPYAREA");
+            session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 %Edit %View $LMAGCOPYAREA");
 
             Assert.Equal(new[] { "81" }, Rows("SELECT AREA_NOMINAL FROM LMAG_FL_DEFOREST_AREA WHERE FID = 911"));
         }

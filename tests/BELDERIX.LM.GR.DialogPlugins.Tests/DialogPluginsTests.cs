@@ -81,7 +81,7 @@ namespace BELDERIX.LM.GR.DialogPlugins.Tests
         [Fact]
         public void InsuranceFormLinksThePickedBuildingAndListsTheUsedIndices()
         {
-            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
+            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "%View", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
             Assert.Contains("Es konnte kein passendes Objekt bestimmt werden!", output.ToString());
@@ -91,10 +91,10 @@ namespace BELDERIX.LM.GR.DialogPlugins.Tests
         [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "$GBHOUSEENTERSELECTLOCAL", "600");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "%View", "$GBHOUSEENTERSELECTLOCAL", "600");
             Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
 
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "$GBHOUSEENTERSELECTLOCAL", "710");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "%View", "$GBHOUSEENTERSELECTLOCAL", "710");
             Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
         }
 

@@ -63,7 +63,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         [Fact]
         public void InsuranceFormLinksOnlyAPickedBuildingAndShowsTheUsedIndices()
         {
-            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
+            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
             Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());
@@ -72,10 +72,10 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "$GBHOUSEENTERSELECTLOCAL", "600");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "$GBHOUSEENTERSELECTLOCAL", "600");
             Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
 
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "$GBHOUSEENTERSELECTLOCAL", "710");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "$GBHOUSEENTERSELECTLOCAL", "710");
             Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
         }
 
