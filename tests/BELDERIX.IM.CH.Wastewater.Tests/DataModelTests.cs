@@ -176,7 +176,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_CN_BUILDING"]);
 
             // The picked map object is the point of manhole 102.
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "$WWMAPSELECTFEATURE", "112" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "%View", "$WWMAPSELECTFEATURE", "112" });
 
             Assert.Equal(102L, Scalar("SELECT FID_FEATURE FROM WW_CN_BUILDING WHERE FID = 601"));
         }
@@ -191,7 +191,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                   INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_CO_COVER""><Button Name=""$APICOPYREFZFROMFEATURE"" /></Form></Forms>');");
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_CO_COVER"]);
 
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CoverDialogPlugIn() }, new[] { 701L }, new[] { "$APICOPYREFZFROMFEATURE" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CoverDialogPlugIn() }, new[] { 701L }, new[] { "%View", "$APICOPYREFZFROMFEATURE" });
 
             Assert.Equal(12.5, Convert.ToDouble(Scalar("SELECT Z FROM WW_SI_CO_COVER WHERE FID = 701")));
         }
@@ -224,7 +224,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_ACCESS"]);
 
             // The picked map object is the line of section 201 (sewer 105).
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiAccessDialogPlugIn() }, new[] { 621L }, new[] { "$WWMAPSELECTFEATURE", "221" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiAccessDialogPlugIn() }, new[] { 621L }, new[] { "%View", "$WWMAPSELECTFEATURE", "221" });
 
             Assert.Equal(105L, Scalar("SELECT FID_FEATURE FROM WW_SI_ACCESS WHERE FID = 621"));
         }
@@ -238,7 +238,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                   INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_CN_BUILDING""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_CN_BUILDING"]);
 
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "$WWSHOWFORMFEATURE" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.CnBuildingDialogPlugIn() }, new[] { 601L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
 
             Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 102", output.ToString());
         }
@@ -305,7 +305,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                 Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID, Connection.FeatureClasses["WW_PI_SECTION"].ID);
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_MA_IN_DA_SECTION"]);
 
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "$APIBTNCREATEGEOM" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "%Edit", "%View", "$APIBTNCREATEGEOM" });
 
             // 10 m along the sloped pipe (40 m in plan, 0.5 m drop) from section point 401.
             var damage = (Autodesk.Map.IM.Graphic.Point)Feature("WW_MA_IN_DA_SECTION", 511).Geometry;

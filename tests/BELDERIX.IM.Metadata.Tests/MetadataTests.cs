@@ -170,7 +170,7 @@ namespace BELDERIX.IM.Metadata.Tests
         public void InfoFormActivatesAndDeactivatesItsRecordAndOpensTheLinkedFeatures()
         {
             ActiveFid = 2;
-            ShowForm("GB_MD_INFO", 1, new MdInfoDialogPlugIn(), "$APIACTIVATERECORD");
+            ShowForm("GB_MD_INFO", 1, new MdInfoDialogPlugIn(), "%View", "$APIACTIVATERECORD");
             Assert.Equal(1, ActiveFid);
             Assert.Contains("$APIRECORDSTATUS = Aktiv", output.ToString());
 
@@ -208,7 +208,7 @@ namespace BELDERIX.IM.Metadata.Tests
         [Fact]
         public void LinkFormOpensTheLinkedFeature()
         {
-            ShowForm("GB_MD_OBJECT", 501, new MdObjectDialogPlugIn(), "$APIOPENFIDFEATURE");
+            ShowForm("GB_MD_OBJECT", 501, new MdObjectDialogPlugIn(), "%View", "$APIOPENFIDFEATURE");
             Assert.Contains("Form WA_PIPE shows FIDs: 11", output.ToString());
         }
 
