@@ -53,8 +53,10 @@ namespace Belderix.Host
             {
                 // Entities on locked layers are left alone.
                 bool Unlocked(ObjectId id) => !((LayerTableRecord)transaction.GetObject(((Entity)transaction.GetObject(id, OpenMode.ForRead)).LayerId, OpenMode.ForRead)).IsLocked;
-                var trimmed = (inside ? Ids(editor.SelectWindow(min, max)) : Ids(editor.SelectAll()).Except(Ids(editor.SelectCrossingWindow(min, max)))).Where(Unlocked).ToList();
-                var crossing = Ids(editor.SelectCrossingWindow(min, max)).Except(Ids(editor.SelectWindow(min, max))).Where(Unlocked).ToList();
+                var within = Ids(editor.SelectWindow(min, max)).Where(Unlocked).ToList();
+                var touching = Ids(editor.SelectCrossingWindow(min, max)).Where(Unlocked).ToList();
+                var trimmed = (inside ? within : Ids(editor.SelectAll()).Where(Unlocked).Except(touching)).ToList();
+                var crossing = touching.Except(within).ToList();
                 trimmed.ForEach(id => transaction.GetObject(id, OpenMode.ForWrite).Erase());
                 var box = new Nts.GeometryFactory().ToGeometry(new Nts.Envelope(min.X, max.X, min.Y, max.Y));
                 var cut = crossing.Select(id => transaction.GetObject(id, OpenMode.ForWrite)).OfType<Polyline>().Count(polyline => Cut(polyline, box, inside, transaction));
