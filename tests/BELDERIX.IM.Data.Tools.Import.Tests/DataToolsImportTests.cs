@@ -95,7 +95,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Tests
 
             Assert.True(session.Execute("DOCMENU GISModelLayers"), output.ToString());
 
-            Assert.Contains("Menu GISModelLayers: Doc Context Menu Import Title, Doc Context Menu Import Title/Doc Context Menu Data Import Title", output.ToString());
+            Assert.Contains("Menu GISModelLayers: Import industry model, Import industry model/Import data from model", output.ToString());
         }
 
         [Fact]
