@@ -112,6 +112,23 @@ namespace BELDERIX.IM.InterlisCH.Tests
         }
 
         [Fact]
+        public void ThePositionFinderFindsAnAddressByZipThroughTheViewTheUpdateCreates()
+        {
+            UpdateDataModel();
+            Sql(@"INSERT INTO LOKALISATIONSNAME (FID, BENANNTE, TEXT) VALUES (2, 1, 'Hauptstrasse');
+                  INSERT INTO GEBAEUDEEINGANG (FID, GEOM, GEBAEUDEEINGANG_VON, HAUSNUMMER) VALUES (5, 'POINT (5 5)', 1, '12a');
+                  INSERT INTO PLZ6 (FID, GEOM, PLZ, PLZ6_VON) VALUES (7, 'POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))', 8500, 3);
+                  INSERT INTO ORTSCHAFTSNAME (FID, ORTSCHAFTSNAME_VON, TEXT) VALUES (4, 3, 'Frauenfeld');
+                  INSERT INTO IS_PLZ_GEBEINGANG VALUES (1, 7, 5);");
+
+            var finder = connection.PositionFinder[6003];
+            Assert.Equal("8500|Frauenfeld", Scalar("SELECT plz || '|' || ortschaft FROM (" + finder.SelectStatement1 + ")"));
+            Assert.Equal("8500-Hauptstrasse", Scalar(string.Format(finder.SelectStatement2, 8500)));
+            Assert.Equal("5|12a", Scalar("SELECT FID || '|' || Hausnummer FROM (" + string.Format(finder.SelectStatement3, 8500, "8500-Hauptstrasse") + ")"));
+            Assert.Equal("POINT (5 5)", Scalar("SELECT GEOM || '' FROM (" + string.Format(finder.GeometryStatement3, null, null, 5) + ")"));
+        }
+
+        [Fact]
         public void DataModelUpdateWithTheOptionsWindowClosedStoresNeitherFilesNorForms()
         {
             var updateHelper = UpdateDataModel();

@@ -23,7 +23,8 @@ internal static class UpdateViews
 
         new V_PF_GRUNDSTUECKE().UpdateView(updateHelper);
         new V_PF_HELP_GEMEINDE().UpdateView(updateHelper);
-        // Runs after both views are created so that the read-only flag also covers them, and
+        new V_PF_GEBAEUDEADRESSEN().UpdateView(updateHelper);
+        // Runs after the three views are created so that the read-only flag also covers them, and
         // before the caption step.
         new BELDERIX.IM.API.DataModel.ViewsReadOnlySetter(updateHelper).SetAllViewsReadOnly();
         SetAllViewsRepresentation(updateHelper, "{TB_DICTIONARY.Caption}: {FID}");
@@ -34,7 +35,7 @@ internal static class UpdateViews
         string representation
     )
     {
-        // This covers every non-table feature class on the connection, not only the two views
+        // This covers every non-table feature class on the connection, not only the three views
         // created here.
         var fcs = updateHelper.TBConnection.FeatureClasses.Where(item => !item.IsTable);
         foreach (var fc in fcs)
@@ -184,6 +185,83 @@ internal class V_PF_HELP_GEMEINDE : BELDERIX.IM.API.DataModel.ViewSQLBase
             where
              NB.NBNUMMER = cast(GMD.BFSNR as TEXT)
              and NB.KT = KTK.ID
+            """;
+    }
+}
+
+/// <summary>
+/// FC: V_PF_GEBAEUDEADRESSEN
+/// </summary>
+internal class V_PF_GEBAEUDEADRESSEN : BELDERIX.IM.API.DataModel.ViewSQLBase
+{
+    internal V_PF_GEBAEUDEADRESSEN()
+    {
+        ViewName = "V_PF_GEBAEUDEADRESSEN";
+        ViewCaption = DBResources.fcV_PF_GEBAEUDEADRESSEN;
+        Type = Autodesk.Map.IM.Data.FeatureClassType.Background;
+    }
+
+    protected override string GetOracleSQL()
+    {
+        // The entrance's ZIP area comes from the intersection IS_PLZ_Gebeingang (version 1.0.1).
+        // An entrance appears once per street name, ZIP area and place name.
+        return """
+            select
+             GE.FID FID,
+             P6.PLZ PLZ,
+             OSN.TEXT ORTSCHAFT,
+             LN.TEXT STRASSENNAME,
+             GE.HAUSNUMMER HAUSNUMMER,
+             GE.GEOM GEOM
+            from
+             GEBAEUDEEINGANG GE,
+             LOKALISATIONSNAME LN,
+             IS_PLZ_GEBEINGANG ISP,
+             PLZ6 P6,
+             ORTSCHAFTSNAME OSN
+            where
+             GE.GEBAEUDEEINGANG_VON = LN.BENANNTE
+             and ISP.FID_SEC = GE.FID
+             and ISP.FID_PRIM = P6.FID
+             and OSN.ORTSCHAFTSNAME_VON = P6.PLZ6_VON
+            """;
+    }
+
+    protected override string GetSQLiteSQL()
+    {
+        return """
+            select
+             GE.FID,
+             P6.PLZ,
+             OSN.TEXT as ORTSCHAFT,
+             LN.TEXT as STRASSENNAME,
+             GE.HAUSNUMMER,
+             GE.GEOM
+            from
+             GEBAEUDEEINGANG GE
+            join LOKALISATIONSNAME LN on GE.GEBAEUDEEINGANG_VON = LN.BENANNTE
+            join IS_PLZ_GEBEINGANG ISP on ISP.FID_SEC = GE.FID
+            join PLZ6 P6 on ISP.FID_PRIM = P6.FID
+            join ORTSCHAFTSNAME OSN on OSN.ORTSCHAFTSNAME_VON = P6.PLZ6_VON
+            """;
+    }
+
+    protected override string GetPostgreSQL()
+    {
+        return """
+            select
+             GE.FID,
+             P6.PLZ,
+             OSN.TEXT as ORTSCHAFT,
+             LN.TEXT as STRASSENNAME,
+             GE.HAUSNUMMER,
+             GE.GEOM
+            from
+             GEBAEUDEEINGANG GE
+            join LOKALISATIONSNAME LN on GE.GEBAEUDEEINGANG_VON = LN.BENANNTE
+            join IS_PLZ_GEBEINGANG ISP on ISP.FID_SEC = GE.FID
+            join PLZ6 P6 on ISP.FID_PRIM = P6.FID
+            join ORTSCHAFTSNAME OSN on OSN.ORTSCHAFTSNAME_VON = P6.PLZ6_VON
             """;
     }
 }
