@@ -16,9 +16,9 @@ namespace Belderix.Host
 
         /// <summary>
         /// FORM CLASS FID[,FID...] [CLICK answers...]...: opens the form of the class on the features,
-        /// with the dialog plug-ins, and clicks: $NAME a button of the form, %MODE a mode button, "MENU/ITEM" an item of
-        /// its menu; the answers after a click go to the windows it opens. Prints the form's
-        /// controls and menu afterwards.
+        /// with the dialog plug-ins, and clicks: $NAME a button of the form, %MODE a mode button, "[PLUGIN.]MENU/ITEM" an item of
+        /// its menu (PLUGIN names the dialog plug-in class whose menu it is where several add one of that text); the answers
+        /// after a click go to the windows it opens. Prints the form's controls and menu afterwards.
         /// </summary>
         [HostAction("FORM")]
         public void OpenForm(IList<string> words)
@@ -50,13 +50,17 @@ namespace Belderix.Host
             var menu = new Menu();
             var contextMenu = new Menu();
             formMenus[dialog] = menu;
+            // The plug-in class that added each top menu item ("PLUGIN.MENU/ITEM" clicks that plug-in's item).
+            var menuPlugIns = new Dictionary<MenuItem, Type>();
             foreach (var plugIn in plugIns)
             {
                 plugIn.Dialog = dialog;
                 plugIn.OnLoad(dialog, EventArgs.Empty);
                 plugIn.OnInitComplete(dialog, EventArgs.Empty);
+                var added = menu.MenuItems.OfType<MenuItem>().Concat(contextMenu.MenuItems.OfType<MenuItem>()).ToList();
                 plugIn.OnInitMenu(dialog, new MenuEventArgs(menu));
                 plugIn.OnInitContextMenu(dialog, new MenuEventArgs(contextMenu));
+                menu.MenuItems.OfType<MenuItem>().Concat(contextMenu.MenuItems.OfType<MenuItem>()).Except(added).ToList().ForEach(m => menuPlugIns[m] = plugIn.GetType());
             }
             dialog.Show(fids);
             plugIns.ToList().ForEach(p => p.OnRecordChecking(dialog, new RecordCheckingEventArgs()));
@@ -86,11 +90,14 @@ namespace Belderix.Host
                 }
                 else
                 {
-                    var path = clicks[i].Split('/');
+                    var plugInName = plugIns.Select(p => p.GetType()).SelectMany(t => new[] { t.FullName, t.Name }).FirstOrDefault(n => clicks[i].StartsWith(n + "."));
+                    var path = clicks[i].Substring(plugInName == null ? 0 : plugInName.Length + 1).Split('/');
                     var top = menu.MenuItems.OfType<MenuItem>().Any(m => m.Text == path[0]) ? menu : contextMenu;
-                    // Two plug-ins may each add a menu of the same text: the item is the one the path leads to.
+                    // Two plug-ins may each add a menu of the same text: the item is the first one the path leads to,
+                    // in the menu of the plug-in class named first.
                     var item = path.Aggregate(new[] { (MenuItem)null }.AsEnumerable(), (parents, text) =>
-                        parents.SelectMany(parent => (parent?.MenuItems ?? top.MenuItems).OfType<MenuItem>().Where(m => m.Text == text)).ToList())
+                        parents.SelectMany(parent => (parent?.MenuItems ?? top.MenuItems).OfType<MenuItem>().Where(m => m.Text == text
+                            && (parent != null || plugInName == null || menuPlugIns.TryGetValue(m, out var owner) && (owner.Name == plugInName || owner.FullName == plugInName)))).ToList())
                         .FirstOrDefault() ?? throw new ArgumentException($"The form's menu has no item {clicks[i]}.");
                     RunWithAnswers(answers, item.PerformClick);
                 }

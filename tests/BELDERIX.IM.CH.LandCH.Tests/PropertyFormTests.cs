@@ -155,5 +155,13 @@ INSERT INTO TB_RPT_CONTROL VALUES (1, 1, 'Grundstueck {Parameter.filter}', 0, 0,
 
             Assert.Equal(new long[] { 10 }, session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]).Record.Fids);
         }
+        [Fact]
+        public void ThePropertyFromToFilterLeavesTheFormOnThePropertiesOfTheNumberRange()
+        {
+            // The boundary point plug-in adds a filter item of the same text: the property plug-in's is named.
+            Assert.True(session.Execute("FORM LM_OW_PROPERTY 10,11,12 \"OwPropertyDialogPlugIn.Property Menu Title Filter/Property Menu Title Filter From To\" fromTextBox=123 toTextBox=124 filterButton"));
+
+            Assert.Equal(new long[] { 10, 11 }, Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeatureIDs(session.Document.Dialogs.Item(Connection.FeatureClasses["LM_OW_PROPERTY"]).Filter));
+        }
     }
 }
