@@ -4,6 +4,8 @@ using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Data;
 using Attribute = Autodesk.Map.IM.Data.Attribute;
 using Autodesk.Map.IM.Settings;
+using Autodesk.Map.IM.Update;
+using BELDERIX.IM.CH.LandCH.DataModel;
 using BELDERIX.IM.CH.LandCH.DialogPlugIns;
 using BELDERIX.IM.CH.LandCH.Egrid;
 using BELDERIX.IM.CH.LandCH.PropertiesInJob;
@@ -159,32 +161,34 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
-        public void TheJobTableOfAPendingJobHoldsTheAreasItsPropertiesPassOn()
+        public void TheJobTableOfAPendingJobHoldsTheAreasItsPropertiesPassOnAndTheirMunicipality()
         {
             InstallLandCHDataModel();
+            // The LM CH tables come from 049's data model update; the test gives their rows.
+            Sql(@"CREATE TABLE TB_GN_INFO_REDIRECT (ID INTEGER PRIMARY KEY, F_TABLE_NAME TEXT, DIALOG_TABLE_NAME TEXT, INFO_FILTER TEXT);
+                  CREATE TABLE TB_REGENERATE_LABEL (ID INTEGER PRIMARY KEY, F_CLASS_ID INTEGER, LABEL_DEF_ID INTEGER, SQL_STATEMENT TEXT, ATTRIBUTE_NAME TEXT, ACTIVE INTEGER);");
+            using (new DialogAnswerer(output))
+            {
+                new StructureUpdatePlugIn().Update(new DocumentStructure(Connection));
+            }
             Sql(@"CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, PERIMETER_TYPE INTEGER, GEOM TEXT);
                   INSERT INTO TB_JOB_PERIMETER VALUES (1, 3, 3, 'POLYGON ((0 0, 100 0, 100 100, 0 100, 0 0))');
-                  CREATE TABLE LM_OW_REAL_ESTATE (FID INTEGER PRIMARY KEY, GEOM TEXT);
-                  INSERT INTO LM_OW_REAL_ESTATE VALUES (20, 'POINT (30 30)'), (21, 'POINT (70 70)');
-                  CREATE TABLE LM_REAL_ESTATE_TCEN (FID INTEGER PRIMARY KEY, FID_TSUR INTEGER, FID_CENTROID INTEGER);
-                  INSERT INTO LM_REAL_ESTATE_TCEN VALUES (1, 61, 20), (2, 62, 21);
-                  CREATE TABLE LM_IS_ESTATE_OLDNEW (FID INTEGER PRIMARY KEY, JOB_ID INTEGER, AREA REAL,
-                    FID_PRIM INTEGER, PRIM_1 TEXT, PRIM_2 TEXT, PRIM_3 REAL, PRIM_4 INTEGER, PRIM_5 REAL, PRIM_6 REAL, PRIM_7 INTEGER,
-                    FID_SEC INTEGER, SEC_1 TEXT, SEC_2 TEXT, SEC_3 REAL, SEC_4 INTEGER, SEC_5 REAL, SEC_6 REAL, SEC_7 INTEGER);
+                  INSERT INTO LM_OW_REAL_ESTATE (FID, GEOM) VALUES (20, 'POINT (30 30)'), (21, 'POINT (70 70)');
+                  INSERT INTO LM_REAL_ESTATE_TCEN (FID, FID_TSUR, FID_CENTROID) VALUES (1, 61, 20), (2, 62, 21);
+                  UPDATE LM_REAL_ESTATE_TSUR SET GEOM = 'POLYGON ((0 0, 60 0, 60 100, 0 100, 0 0))' WHERE FID = 61;
+                  INSERT INTO LM_REAL_ESTATE_TSUR (FID, GEOM) VALUES (62, 'POLYGON ((60 0, 100 0, 100 100, 60 100, 60 0))');
                   -- Parcel 100 (1000 m2) keeps 600.2 m2 and passes 399.8 m2 to the new parcel 101.
-                  INSERT INTO LM_IS_ESTATE_OLDNEW VALUES (80, 3, 600.2, 60, 'ND1', '100', 1000, 1000, 30, 30, 10, 61, 'ND1', '100', 600.2, 600, 30, 30, 10),
+                  INSERT INTO LM_IS_ESTATE_OLDNEW (FID, JOB_ID, AREA, FID_PRIM, PRIM_1, PRIM_2, PRIM_3, PRIM_4, PRIM_5, PRIM_6, PRIM_7,
+                    FID_SEC, SEC_1, SEC_2, SEC_3, SEC_4, SEC_5, SEC_6, SEC_7)
+                    VALUES (80, 3, 600.2, 60, 'ND1', '100', 1000, 1000, 30, 30, 10, 61, 'ND1', '100', 600.2, 600, 30, 30, 10),
                     (81, 3, 399.8, 60, 'ND1', '100', 1000, 1000, 30, 30, 10, 62, 'ND1', '101', 399.8, 400, 70, 70, 11);
-                  ALTER TABLE LM_OW_PROPERTY ADD COLUMN FID_IDENTND INTEGER;
-                  ALTER TABLE LM_REAL_ESTATE_TSUR ADD COLUMN GEOM TEXT;
-                  CREATE TABLE LM_ND_NUMBER_DOMAIN (FID INTEGER PRIMARY KEY, NUMBERND TEXT);
                   CREATE TABLE TB_JOB_VERSION (JOB_VERSION INTEGER, JOB_ID INTEGER, JOB_OPERATION_ID INTEGER);
                   CREATE TABLE USER_SDO_GEOM_METADATA (TABLE_NAME TEXT, DIMINFO TEXT);
-                  CREATE TABLE LM_OW_DPR (FID INTEGER PRIMARY KEY, FID_OW_PROPERTY INTEGER, PROPERTY_INDEX TEXT, AREA REAL, AREA_REGISTER INTEGER, JOB_VERSION INTEGER, GEOM TEXT);
-                  CREATE TABLE LM_OW_MINE AS SELECT * FROM LM_OW_DPR;
-                  CREATE TABLE LM_MUNICIPALITY_TSUR (FID INTEGER PRIMARY KEY, GEOM TEXT);
-                  CREATE TABLE LM_MUNICIPALITY_TCEN (FID INTEGER PRIMARY KEY, FID_TSUR INTEGER, FID_CENTROID INTEGER);
-                  CREATE TABLE LM_AD_MUNICIP_BOUNDARY (FID INTEGER PRIMARY KEY, FID_AD_MUNICIPALITY INTEGER);
-                  CREATE TABLE LM_AD_MUNICIPALITY (FID INTEGER PRIMARY KEY, NAME TEXT);");
+                  -- Both real estates lie in the municipality Oberdorf.
+                  INSERT INTO LM_AD_MUNICIPALITY (FID, NAME) VALUES (90, 'Oberdorf');
+                  INSERT INTO LM_AD_MUNICIP_BOUNDARY (FID, FID_AD_MUNICIPALITY) VALUES (91, 90);
+                  INSERT INTO LM_MUNICIPALITY_TCEN (FID, FID_TSUR, FID_CENTROID) VALUES (92, 93, 91);
+                  INSERT INTO LM_MUNICIPALITY_TSUR (FID, GEOM) VALUES (93, 'POLYGON ((-10 -10, 200 -10, 200 200, -10 200, -10 -10))');");
             var excel = new StringWriter();
             var console = System.Console.Out;
             System.Console.SetOut(excel);
@@ -198,7 +202,8 @@ namespace BELDERIX.IM.CH.LandCH.Tests
                 System.Console.SetOut(console);
             }
 
-            // Excel shows the sheet: the old parcel in the columns, the new ones in the rows with the area each got and its new area.
+            // Excel shows the sheet: the municipality, the old parcel in the columns, the new ones in the rows with the area each got and its new area.
+            Assert.Contains("Job Table Municipality Name Oberdorf", excel.ToString());
             Assert.Contains("100\t600\t\t600", excel.ToString());
             Assert.Contains("101\t400\t\t400", excel.ToString());
             Assert.Contains("Job Table Total Old Numbers\t1000\t\t1000", excel.ToString());
