@@ -53,7 +53,8 @@ namespace Belderix.Host
             var control = WorkflowControl;
             control.CreateControl();
             output.WriteLine($"Workflow {WorkflowSupport.WorkflowExplorerFlyIn.WorkflowTitle}");
-            Control Named(string word) => Descendants<Control>(control).FirstOrDefault(c => c.Name == word.Split('=')[0]);
+            // "OUTER/NAME": the control of that name inside the control named OUTER (two data's controls may name their boxes alike).
+            Control Named(string word) => word.Split('=')[0].Split('/').Aggregate(control, (outer, name) => outer == null ? null : Descendants<Control>(outer).FirstOrDefault(c => c.Name == name));
             for (var i = 0; i < words.Count; i++)
             {
                 if (string.Equals(words[i], "TICK", StringComparison.OrdinalIgnoreCase) && i + 1 < words.Count)

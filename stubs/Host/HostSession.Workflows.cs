@@ -50,12 +50,17 @@ namespace Belderix.Host
             return WorkflowSupport.WorkflowExplorerFlyIn.Control;
         }
 
-        /// <summary>WFBUTTON NAME answers...: clicks the tool strip button of that name of the workflow control.</summary>
+        /// <summary>WFBUTTON NAME answers...: clicks the tool strip button of that name of the workflow control (a disabled one is not clicked).</summary>
         [HostAction("WFBUTTON")]
         public void ClickWorkflowButton(IList<string> words)
         {
             var button = Descendants<ToolStrip>(WorkflowControl).SelectMany(s => s.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == words[0])
                 ?? throw new ArgumentException($"The workflow has no button {words[0]}.");
+            if (!button.Enabled)
+            {
+                output.WriteLine($"{words[0]} is disabled");
+                return;
+            }
             RunInWorkflow(words.Skip(1), button.PerformClick);
         }
 

@@ -90,7 +90,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void ASingleObjectOfALineCategoryGetsItsLineElement()
         {
-            Run("WORKFLOW CreateSingleObject", "WFCONTROL SingleObjectTypeKeyComboBox=Mauer informationTextBox=Mauer1", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Run("WORKFLOW CreateSingleObject", "WFCONTROL SingleObjectTypeKeyComboBox=Mauer informationTextBox=Mauer1", "WFFIELD informationComboBox AV93", "WFBUTTON OK \"0,0;10,0\" \"\"");
             Assert.Equal(new[] { "902 4" }, Features("LM_SO_SINGLE_OBJECT", "FID", "ID_TYPE"));
             Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 902" }, Features("LM_SO_LINE_ELEMENT", "GEOM", "FID_SO_SINGLE_OBJECT"));
         }
@@ -106,7 +106,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void AServitudeOfALineCategoryIsDigitizedAsALine()
         {
-            Run("WORKFLOW CreateServitude", "WFCONTROL ServitudeTypeKeyComboBox=Wegrecht informationTextBox3=Fussweg", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Run("WORKFLOW CreateServitude", "WFCONTROL ServitudeTypeKeyComboBox=Wegrecht informationTextBox3=Fussweg", "WFFIELD informationComboBox SGSG0300000001", "WFBUTTON OK \"0,0;10,0\" \"\"");
             Assert.Equal(new[] { "902 5 Fussweg" }, Features("LM_SE_SERVITUDE", "FID", "ID_TYPE", "DESCRIPTION"));
             Assert.Equal(new[] { "LINESTRING (0 0, 10 0) 902" }, Features("LM_SE_LINE_ELEMENT", "GEOM", "FID_SE_SERVITUDE"));
         }
@@ -114,7 +114,7 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         [Fact]
         public void AStreetGetsItsAxisAndItsName()
         {
-            Run("WORKFLOW CreateLocation", "WFCONTROL LocationTypeKeyComboBox=Strasse informationTextBox=Bahnhofstrasse", "WFBUTTON OK \"0,0;10,0\" \"\"");
+            Run("WORKFLOW CreateLocation", "WFCONTROL LocationTypeKeyComboBox=Strasse informationTextBox=Bahnhofstrasse", "WFFIELD informationComboBox ungerade", "WFBUTTON OK \"0,0;10,0\" \"\"");
             Assert.Equal(new[] { "902 6" }, Features("LM_LO_LOCATION", "FID", "ID_TYPE"));
             Assert.Equal(new[] { "902 Bahnhofstrasse" }, Features("LM_LO_LOCATION_NAME", "FID_LO_LOCATION", "LOCATION_NAME"));
         }

@@ -80,11 +80,11 @@ namespace BELDERIX.IM.CH.LandCH.Tests
                 "INSERT INTO LM_OW_REAL_ESTATE (FID, GEOM, FID_OW_PROPERTY) VALUES (20, 'POINT (5 5)', 10);");
             Assert.Single(Features("LM_REAL_ESTATE_TSUR", "FID"));
 
-            Run("WORKFLOW SplitRealEstate \"5,5\"", "WFBUTTON OK \"5,0;5,10\" \"2,5\" \"\" \"8,5\" \"\"");
+            Run("WORKFLOW SplitRealEstate \"5,5\"", "WFCONTROL NewProperty2Key/informationTextBox=1003", "WFBUTTON OK \"5,0;5,10\" \"2,5\" \"\" \"8,5\" \"\"");
             // The old number stays on the first part (its new centroid); the second part's centroid gets a new property
             // (FID 907, the next of the document's one sequence).
             Assert.Equal(new[] { "POINT (2 5) 10", "POINT (8 5) 907" }, Features("LM_OW_REAL_ESTATE", "GEOM", "FID_OW_PROPERTY"));
-            Assert.Equal(new[] { "10 1001 2", "11 1002 2", "907  2" }, Features("LM_OW_PROPERTY", "FID", "PROPERTY_NUMBER", "ID_PROPERTY_TYPE"));
+            Assert.Equal(new[] { "10 1001 2", "11 1002 2", "907 1003 2" }, Features("LM_OW_PROPERTY", "FID", "PROPERTY_NUMBER", "ID_PROPERTY_TYPE"));
             Assert.Equal(2, Features("LM_REAL_ESTATE_TCEN", "FID_TSUR").Distinct().Count());
         }
 

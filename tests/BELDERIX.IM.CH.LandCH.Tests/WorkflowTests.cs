@@ -71,13 +71,25 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.True(session.Execute("WFCONTROL PropertyTypeKeyComboBox=Liegenschaft DigitizeBoundariesCentroidKey=True informationTextBox=123"));
             // The mode with a centroid asks for the property's number.
             Assert.Contains("informationTextBox = 123\n", output.ToString().Replace("\r", string.Empty));
+            Assert.True(session.Execute("WFFIELD informationComboBox SGSG0300000001"));
             Assert.True(session.Execute("WFBUTTON OK \"0,0;10,0\" \"\" \"5,5\""));
 
             var property = Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeatures().Single();
             var realEstate = Connection.FeatureClasses["LM_OW_REAL_ESTATE"].GetFeatures().Single();
-            Assert.Equal("123 2", $"{property.Attributes["PROPERTY_NUMBER"].Value} {property.Attributes["ID_PROPERTY_TYPE"].Value}");
+            Assert.Equal("123 2 900", $"{property.Attributes["PROPERTY_NUMBER"].Value} {property.Attributes["ID_PROPERTY_TYPE"].Value} {property.Attributes["FID_IDENTND"].Value}");
             Assert.Equal($"POINT (5 5) {property.FID}", $"{realEstate.Attributes["GEOM"].Value} {realEstate.Attributes["FID_OW_PROPERTY"].Value}");
             Assert.Equal(new[] { "LINESTRING (0 0, 10 0)" }, Connection.FeatureClasses["LM_OW_REAL_ESTATE_L"].GetFeatures().Select(f => f.Attributes["GEOM"].Value.ToString()));
+        }
+
+        [Fact]
+        public void ThePropertyWorkflowMakesNoPropertyWithoutANumberingDomain()
+        {
+            Assert.True(session.Execute("WORKFLOW CreateProperty"));
+            Assert.True(session.Execute("WFCONTROL DigitizeBoundariesCentroidKey=True informationTextBox=4711"));
+            Assert.True(session.Execute("WFBUTTON OK \"25,0;40,0;40,18;25,18\" \"\" \"32,9\" \"\""));
+
+            Assert.Contains("OK is disabled", output.ToString());
+            Assert.Empty(Connection.FeatureClasses["LM_OW_PROPERTY"].GetFeatures());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the Industry Model's workflow container (what WorkflowContainerFactory.Create makes): a
 // page with the user controls one above the other and the fly-in's OK and Cancel buttons (tool strip
-// buttons "OK" and "Cancel"), which close it.
+// buttons "OK" and "Cancel"), which close it. OK is enabled while every data of an enabled control is
+// complete (checked again when a data changes and when OK is clicked).
 using System;
 using System.Windows.Forms;
 
@@ -17,7 +18,13 @@ namespace Autodesk.Map.IM.Workflows.Forms
             foreach (var result in new[] { DialogResult.OK, DialogResult.Cancel })
             {
                 var button = new ToolStripButton(result.ToString()) { Name = result.ToString() };
-                button.Click += (sender, e) => Close(result);
+                button.Click += (sender, e) =>
+                {
+                    if (result == DialogResult.Cancel || CheckDataComplete())
+                    {
+                        Close(result);
+                    }
+                };
                 toolStrip.Items.Add(button);
             }
             Controls.Add(controls);
@@ -40,7 +47,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         private WorkflowDataList dataList;
 
-        public void AddWorkflowData(WorkflowData data) => DataList.Add(data);
+        public void AddWorkflowData(WorkflowData data) => AddData(data);
 
         public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
@@ -48,8 +55,23 @@ namespace Autodesk.Map.IM.Workflows.Forms
             controls.Controls.Add(userControl);
             if (userControl.Tag is WorkflowData data)
             {
-                DataList.Add(data);
+                AddData(data);
             }
+        }
+
+        private void AddData(WorkflowData data)
+        {
+            DataList.Add(data);
+            data.DataChanged += (sender, e) => CheckDataComplete();
+            data.EnabledChanged += (sender, e) => CheckDataComplete();
+            CheckDataComplete();
+        }
+
+        /// <summary>Enables OK while every data of an enabled control is complete; tells whether it is.</summary>
+        private bool CheckDataComplete()
+        {
+            var toolStrip = (ToolStrip)Controls[1];
+            return toolStrip.Items[DialogResult.OK.ToString()].Enabled = DataList.TrueForAll(d => !d.ControlEnabled || d.DataComplete);
         }
 
         private void Close(DialogResult result)

@@ -31,7 +31,7 @@ namespace Autodesk.Map.IM.Workflows.Forms
         /// <summary>Raised when the control's enabled state changes.</summary>
         public event EnabledChangedDelegate EnabledChanged;
 
-        protected void OnDataChanged() => DataChanged?.Invoke(this, System.EventArgs.Empty);
+        protected internal void OnDataChanged() => DataChanged?.Invoke(this, System.EventArgs.Empty);
 
         private bool controlEnabled = true;
 

@@ -1,7 +1,7 @@
 // Stand-in for the Industry Model's Autodesk.Map.IM.Workflows.Forms.WorkflowUserControlFactory: makes
 // the user control of a workflow's data (a combo box, check boxes, radio buttons, or the selection's caption);
-// the control's Tag is the data, which the control keeps up to date. A report choice lists the reports;
-// a double-click on one raises the control's DoubleClick.
+// the control's Tag is the data, which the control keeps up to date (a tick raises the data's
+// DataChanged). A report choice lists the reports; a double-click on one raises the control's DoubleClick.
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Map.IM.Forms.Report;
@@ -50,7 +50,11 @@ namespace Autodesk.Map.IM.Workflows.Forms
                     panel.Controls.AddRange(checkBoxData.AvailableItems.Select(item =>
                     {
                         var checkBox = new CheckBox { Name = item.Text, Text = item.Text, Checked = item.Checked, AutoSize = true };
-                        checkBox.CheckedChanged += (sender, e) => item.Checked = checkBox.Checked;
+                        checkBox.CheckedChanged += (sender, e) =>
+                        {
+                            item.Checked = checkBox.Checked;
+                            checkBoxData.OnDataChanged();
+                        };
                         return (Control)checkBox;
                     }).ToArray());
                     break;
