@@ -246,22 +246,6 @@ internal class V_PF_GEBAEUDEADRESSEN : BELDERIX.IM.API.DataModel.ViewSQLBase
             """;
     }
 
-    protected override string GetPostgreSQL()
-    {
-        return """
-            select
-             GE.FID,
-             P6.PLZ,
-             OSN.TEXT as ORTSCHAFT,
-             LN.TEXT as STRASSENNAME,
-             GE.HAUSNUMMER,
-             GE.GEOM
-            from
-             GEBAEUDEEINGANG GE
-            join LOKALISATIONSNAME LN on GE.GEBAEUDEEINGANG_VON = LN.BENANNTE
-            join IS_PLZ_GEBEINGANG ISP on ISP.FID_SEC = GE.FID
-            join PLZ6 P6 on ISP.FID_PRIM = P6.FID
-            join ORTSCHAFTSNAME OSN on OSN.ORTSCHAFTSNAME_VON = P6.PLZ6_VON
-            """;
-    }
+    // PostgreSQL takes the same statement.
+    protected override string GetPostgreSQL() => GetSQLiteSQL();
 }
