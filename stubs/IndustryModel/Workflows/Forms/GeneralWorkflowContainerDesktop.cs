@@ -47,7 +47,13 @@ namespace Autodesk.Map.IM.Workflows.Forms
 
         private WorkflowDataList dataList;
 
-        public void AddWorkflowData(WorkflowData data) => AddData(data);
+        public void AddWorkflowData(WorkflowData data)
+        {
+            DataList.Add(data);
+            data.DataChanged += (sender, e) => CheckDataComplete();
+            data.EnabledChanged += (sender, e) => CheckDataComplete();
+            CheckDataComplete();
+        }
 
         public void AddUserControl(IWorkflowUserControl workflowUserControl)
         {
@@ -55,16 +61,8 @@ namespace Autodesk.Map.IM.Workflows.Forms
             controls.Controls.Add(userControl);
             if (userControl.Tag is WorkflowData data)
             {
-                AddData(data);
+                AddWorkflowData(data);
             }
-        }
-
-        private void AddData(WorkflowData data)
-        {
-            DataList.Add(data);
-            data.DataChanged += (sender, e) => CheckDataComplete();
-            data.EnabledChanged += (sender, e) => CheckDataComplete();
-            CheckDataComplete();
         }
 
         /// <summary>Enables OK while every data of an enabled control is complete; tells whether it is.</summary>
