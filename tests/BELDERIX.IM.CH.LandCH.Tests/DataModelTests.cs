@@ -93,6 +93,32 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
+        public void TheDropDownPositionFindersOfTheUpdateReadTheirViewsRows()
+        {
+            using (new DialogAnswerer(output))
+            {
+                new StructureUpdatePlugIn().Update(new DocumentStructure(connection));
+            }
+            // House 12a of the Hauptstrasse, a road section of that street, and property 100 with its real estate.
+            Sql(@"INSERT INTO LM_LO_LOCATION_NAME (FID, FID_LO_LOCATION, LOCATION_NAME) VALUES (1, 10, 'Hauptstrasse');
+                  INSERT INTO LM_BU_HOUSE_ENTRANCE (FID, GEOM, FID_LO_LOCATION, HOUSE_NUMBER) VALUES (2, 'POINT (5 5)', 10, '12a');
+                  INSERT INTO LM_LO_ROAD_SECTION (FID, GEOM, FID_LO_LOCATION) VALUES (3, 'LINESTRING (0 0, 10 0)', 10);
+                  INSERT INTO LM_OW_PROPERTY (FID, PROPERTY_NUMBER) VALUES (4, '100');
+                  INSERT INTO LM_OW_REAL_ESTATE (FID, GEOM, FID_OW_PROPERTY) VALUES (5, 'POINT (1 1)', 4);");
+
+            string Found(long id)
+            {
+                var entry = connection.PositionFinder[id];
+                var columns = new[] { entry.PrimaryKeyColumn, entry.GeometryColumn, entry.InputColumn1, entry.InputColumn2 }.Where(c => c != null);
+                return string.Join(";", Rows($"SELECT {string.Join(" || '|' || ", columns)} FROM {entry.TableName}"));
+            }
+
+            Assert.Equal("2|POINT (5 5)|Hauptstrasse|12a", Found(6010));
+            Assert.Equal("5|POINT (1 1)|100", Found(6013));
+            Assert.Equal("3|LINESTRING (0 0, 10 0)|Hauptstrasse", Found(6014));
+        }
+
+        [Fact]
         public void TheUpdateGoesOnlyWithThePlotExtension()
         {
             var plugIn = new StructureUpdatePlugIn();
