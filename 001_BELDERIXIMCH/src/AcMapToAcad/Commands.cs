@@ -278,6 +278,12 @@ namespace BELDERIX.IM.CH.AcMapToAcad
                         }
 
                         AcUtilsUnmanaged.Invoke_ZoomExtents();
+
+                        if (!m_dataObject.Clip && !m_dataObject.OpenAfterCreated)
+                        {
+                            SaveDocument();
+                            Ac.SendStringToExecuteD("(command \"_close\" \"_no\")");
+                        }
                     }
                     else
                     {
