@@ -170,7 +170,7 @@ namespace BELDERIX.IM.CH.FDOLayerManager.Controller
       };
 
       // With no map loaded the setting is returned but never added to the definition.
-      if (!tbdmmap?.GetItems()?.Any() ?? false)
+      if (!(tbdmmap?.GetItems()?.Any() ?? false))
         return _newSetting;
 
       var _tbdmapLayersAsIListForm = tbdmmap.GetItems()?.FirstOrDefault()?.GetMapLayers();
