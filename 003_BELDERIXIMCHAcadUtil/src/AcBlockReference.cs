@@ -21,15 +21,15 @@ namespace BELDERIX.IM.CH.AcadUtil
         {
             m_position = Point3d.Origin;
             m_rotation = 0.0;
-            // A default Scale3d is kept until a setScaleFactors overload is called.
-            m_scaleFactors = new Scale3d();
+            // A unit Scale3d is kept until a setScaleFactors overload is called.
+            m_scaleFactors = new Scale3d(1.0);
             m_blockTableRecord = ObjectId.Null;
         }
 
         public AcBlockReference(Point2d position)
         {
             m_rotation = 0.0;
-            m_scaleFactors = new Scale3d();
+            m_scaleFactors = new Scale3d(1.0);
             m_blockTableRecord = ObjectId.Null;
             setPosition(position);
         }
@@ -37,7 +37,7 @@ namespace BELDERIX.IM.CH.AcadUtil
         public AcBlockReference(Point3d position)
         {
             m_rotation = 0.0;
-            m_scaleFactors = new Scale3d();
+            m_scaleFactors = new Scale3d(1.0);
             m_blockTableRecord = ObjectId.Null;
             setPosition(position);
         }
@@ -170,12 +170,14 @@ namespace BELDERIX.IM.CH.AcadUtil
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
                 Ac.WriteMessage(string.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}", MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace));
-                return oBlockRef;
+                if (oBlockRef != null) oBlockRef.Dispose();
+                return null;
             }
             catch (System.Exception ex)
             {
                 Ac.WriteMessage(string.Format("Method failed:{0} \r\n{1} \r\n{2}", MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace));
-                return oBlockRef;
+                if (oBlockRef != null) oBlockRef.Dispose();
+                return null;
             }
         }
 
