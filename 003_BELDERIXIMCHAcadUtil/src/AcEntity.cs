@@ -56,9 +56,9 @@ namespace BELDERIX.IM.CH.AcadUtil
             {
                 m_color = new Color();
             }
-            // The colour built above is always replaced here, so only the ByColor index result is
+            // The colour built above is always replaced here, so only the ByAci index result is
             // kept.
-            m_color = Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByColor, colorIndex);
+            m_color = Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, colorIndex);
         }
 
         /// <summary>
