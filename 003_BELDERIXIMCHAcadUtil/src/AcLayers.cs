@@ -218,6 +218,7 @@ namespace BELDERIX.IM.CH.AcadUtil
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
+                es = ex.ErrorStatus;
                 Ac.WriteMessage(
                    String.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}",
                    MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace));
@@ -227,7 +228,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                 docLoc.Dispose();
                 tr.Dispose();
             }
-            // The return value is always OK. Only the Editor message shows that an error happened.
+            // On an AutoCAD error the return value carries its ErrorStatus instead of OK.
             return es;
         }
 
