@@ -147,9 +147,14 @@ namespace BELDERIX.IM.CH.AcadUtil
 			{
 				m_bulges = new DoubleCollection();
 			}
-			// One bulge is added for each call, while two points are added, so the bulge list
-			// falls out of step with the point list.
+			// One bulge is added for the start point and zero for the end point, so the bulge
+			// list stays in step with the point list.
+			while (m_bulges.Count < m_points.Count - 2)
+			{
+				m_bulges.Add(0.0);
+			}
 			m_bulges.Add(bulge);
+			m_bulges.Add(0.0);
 		}
 
         /// <summary>
@@ -266,6 +271,10 @@ namespace BELDERIX.IM.CH.AcadUtil
                 if (m_constantWidth > 0.0)
                 {
                     pline.ConstantWidth = m_constantWidth;
+                }
+                if (!string.IsNullOrEmpty(m_lineType))
+                {
+                    pline.Linetype = m_lineType;
                 }
                 return pline;
             }
