@@ -16,6 +16,9 @@ namespace BELDERIX.IM.CH.AcadUtil
         [DllImport("acad.exe", EntryPoint = "?AcadGetCurrentDwgView@@YAPAUHWND__@@XZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr AcadGetCurrentDwgView();
 
+        [DllImport("acad.exe", EntryPoint = "?AcadGetCurrentDwgView@@YAPEAUHWND__@@XZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        private static extern IntPtr AcadGetCurrentDwgView_64();
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern IntPtr SetFocus(IntPtr hWnd);
 
@@ -33,7 +36,7 @@ namespace BELDERIX.IM.CH.AcadUtil
         [SuppressUnmanagedCodeSecurity]
         public static void SetFocusToDwgView()
         {
-            IntPtr curDwgViewHwnd = AcadGetCurrentDwgView();
+            IntPtr curDwgViewHwnd = IntPtr.Size == 8 ? AcadGetCurrentDwgView_64() : AcadGetCurrentDwgView();
             // When no drawing view window is found, focus is left unchanged.
             if (curDwgViewHwnd != IntPtr.Zero)
                 SetFocus(curDwgViewHwnd);
