@@ -122,7 +122,7 @@ namespace BELDERIX.IM.CH.AcadUtil
             Editor ed = Ac.Editor();
             // Writing to the database needs a document lock. It is released only after the
             // transaction has closed.
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 // Window selection takes only objects lying entirely inside the rectangle.
@@ -140,7 +140,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void EraseEntitiesOutside(WExtents extents)
@@ -159,7 +158,7 @@ namespace BELDERIX.IM.CH.AcadUtil
         private static void EraseEntitiesOutside(WExtents extents, bool eraseOverlapedExtents)
         {
             Editor ed = Ac.Editor();
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 PromptSelectionResult acSSPrompt = ed.SelectWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
@@ -195,6 +194,10 @@ namespace BELDERIX.IM.CH.AcadUtil
 
                             DBObject dbObj = tx.GetObject(acObjId, OpenMode.ForRead);
                             Extents3d? dbObjExtent = dbObj.Bounds;
+                            if (!dbObjExtent.HasValue)
+                            {
+                                continue;
+                            }
 
                             //Tests if the minMax are Overlaped
                             if (!extents.overlapExtents(new WExtents(new Point2d(dbObjExtent.Value.MinPoint.X, dbObjExtent.Value.MinPoint.Y), new Point2d(dbObjExtent.Value.MaxPoint.X, dbObjExtent.Value.MaxPoint.Y))))
@@ -220,7 +223,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void EraseEntitiesNotCrossed(WExtents extents)
@@ -398,6 +400,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                                 continue;
                                             }
                                             int tempI = i;
+                                            Point2d segStart = pl.GetPoint2dAt(i);
                                             Point2d[] pts = null;
 
                                             pts = InterSections(lineSegm, arcSegment, b1l1);
@@ -405,28 +408,35 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 1;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l2);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 2;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l3);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 3;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l4);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 4;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
+                                            }
+                                            if (tempI == i + 2 && segStart.GetDistanceTo(pl.GetPoint2dAt((i + 1) % pl.NumberOfVertices)) < segStart.GetDistanceTo(pl.GetPoint2dAt(i)))
+                                            {
+                                                Point2d exitPoint = pl.GetPoint2dAt(i);
+                                                pl.SetPointAt(i, pl.GetPoint2dAt((i + 1) % pl.NumberOfVertices));
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, exitPoint);
+                                                lastIntersectedLine = b1l1.IsOn(exitPoint) ? 1 : b1l2.IsOn(exitPoint) ? 2 : b1l3.IsOn(exitPoint) ? 3 : 4;
                                             }
                                             // No edge was crossed, so the segment lies wholly
                                             // outside. Vertex i is removed, and i steps back so
@@ -480,8 +490,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             {
                                                 // The bulge at i+1 is reset so the part beyond the
                                                 // exit point does not keep an arc.
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 1;
                                                 continue;
@@ -489,8 +499,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l2);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 2;
                                                 continue;
@@ -498,8 +508,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l3);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 3;
                                                 continue;
@@ -507,8 +517,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l4);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 4;
                                                 continue;
