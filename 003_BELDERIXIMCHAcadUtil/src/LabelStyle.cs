@@ -560,7 +560,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 							break;
 						default:
 							// Unlisted scales fall into bands: below 250 gives 20, 250 to 499
-							// gives 10, 500 to 999 gives 5, 1001 to 1999 gives 20, and above 2000
+							// gives 10, 500 to 999 gives 5, 1001 to 1999 gives 2.5, and above 2000
 							// keeps the initial 10.
 							if (iscale < 250)
 								elevSpanFactor = 20.0;
@@ -569,7 +569,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 							else if (iscale < 1000)
 								elevSpanFactor = 5.0;
 							else if (iscale < 2000)
-								elevSpanFactor = 20.0;
+								elevSpanFactor = 2.5;
 							break;
 					}
 
