@@ -64,6 +64,7 @@ namespace BELDERIX.IM.CH.AcFdoUtil
             catch ( MG.MgException ex )
             {
                 Type ext = ex.GetType();
+                throw;
             }
 
             return geometries.Count;
@@ -122,6 +123,7 @@ namespace BELDERIX.IM.CH.AcFdoUtil
                 catch (MG.MgException ex)
                 {
                     Type ext = ex.GetType();
+                    throw;
                 }
             }
 
