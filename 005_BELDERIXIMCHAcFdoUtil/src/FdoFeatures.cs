@@ -579,10 +579,8 @@ namespace BELDERIX.IM.CH.AcFdoUtil
 
                 if (FeatureEntityTypeSimple == entID)
                 {
-                    // The selection is built from the whole set on each simple feature, so the
-                    // same features can be added more than once when several simple features are
-                    // selected.
-                    MgSelectionBase selection1 = AcMapFeatureEntityService.GetSelection(ss);
+                    // The selection is built from this simple feature alone.
+                    MgSelectionBase selection1 = AcMapFeatureEntityService.GetFeatures(new ObjectId[] { selObj.ObjectId });
                     selectionCol.Add(selection1);
 
                 }
