@@ -70,8 +70,9 @@ namespace BELDERIX.IM.CH.TbDisplayTools
       e.Menu.MenuItems.Add(mnuTempLayers, Resources.TemporaryLayers_CreateTemporaryLayers);
 
       mnuTempLayers.MenuItems.Add(mnuFileSelection, Resources.Create_Layer_from_Selection);
-      // The handler is attached to a field-level item each time the menu is built, so rebuilding
-      // the menu adds another subscription to that same item.
+      // The handler is attached to a field-level item each time the menu is built, so the earlier
+      // subscription on that same item is removed first.
+      mnuFileSelection.Click -= DefaultStandard_Click;
       mnuFileSelection.Click += DefaultStandard_Click;
 
       var mnuCustomStandard = new MenuItem();
