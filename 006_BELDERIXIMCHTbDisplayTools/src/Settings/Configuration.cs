@@ -179,13 +179,16 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Settings
                             // user entries; other users' rows are ignored.
                             if (source.Equals("ALL"))
                             {
-                                // Dictionary.Add throws on a duplicate key, e.g. the same key
-                                // existing for ALL and for the current user.
-                                keyDependency.Add(rdr.GetString(itemKey), Dependency.System);
+                                // A key existing for ALL and for the current user is kept once,
+                                // as a user entry.
+                                if (!keyDependency.ContainsKey(rdr.GetString(itemKey)))
+                                {
+                                    keyDependency[rdr.GetString(itemKey)] = Dependency.System;
+                                }
                             }
                             else if (source.Equals(document.Application.UserId))
                             {
-                                keyDependency.Add(rdr.GetString(itemKey), Dependency.User);
+                                keyDependency[rdr.GetString(itemKey)] = Dependency.User;
                             }
                         }
                     }
