@@ -59,8 +59,9 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Settings.Transfer
 
                 MessageBox.Show(Properties.Resources.SettingExporter_ExportSettings_ExportSuccess);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
