@@ -236,7 +236,7 @@ namespace BELDERIX.IM.CH.JobCreator
         /// </summary>
         private bool IsDocumentValid(Document doc)
         {
-            if (doc.Connection.Jobs.Selected.Name != this.TxtJobname.Text)
+            if (doc.Connection.Jobs.Selected == null || doc.Connection.Jobs.Selected.Name != this.TxtJobname.Text)
                 return false;
             else
             {
