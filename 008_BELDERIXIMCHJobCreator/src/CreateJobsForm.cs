@@ -124,12 +124,21 @@ namespace BELDERIX.IM.CH.JobCreator
                 if (!doc.UseDocument)
                     doc.UseDocument = true;
 
-                if (doc.UsedJobTemplate == null && CmBJobTemplates.Items.Count > 0)
+                if (doc.UsedJobTemplate == null)
                 {
 
-                    // This raises CmBJobTemplates_SelectedIndexChanged, which assigns the template
-                    // to the highlighted document rather than to the item being checked.
-                    this.CmBJobTemplates.SelectedIndex = 0;
+                    // The first template visible to the document's user goes to the item being
+                    // checked; the template list is updated only when that item is highlighted.
+                    foreach (JobTemplate jt in (MetaDataList<JobTemplate>)doc.Document.Connection.JobTemplates)
+                    {
+                        if (JobCreatorDocument.IsJobTemplateVisibleToUser(jt, doc.Document.Application.User))
+                        {
+                            doc.UsedJobTemplate = jt;
+                            break;
+                        }
+                    }
+                    if (doc.UsedJobTemplate != null && doc == this.ChkLstDocuments.SelectedItem)
+                        this.CmBJobTemplates.SelectedItem = doc.UsedJobTemplate;
                 }
 
 
