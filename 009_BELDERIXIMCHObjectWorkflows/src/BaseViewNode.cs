@@ -66,6 +66,28 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
         }
 
         /// <summary>
+        /// Whether every class below this node that a recursive delete reaches is modifiable in the
+        /// selected job; else the first one that is not is shown and false returned. Area topology
+        /// lines and compound children are not deleted with their parent, so they are passed over.
+        /// </summary>
+        internal bool ChildClassesModifiable()
+        {
+            foreach (BaseViewNode node in Nodes)
+            {
+                if (node is AreaTopoLineFClassViewNode || node is CompoundChildFClassViewNode)
+                    continue;
+                if (!node.StructureNode.FeatureClass.ModifiableInSelectedJob)
+                {
+                    MessageBox.Show(string.Format(Properties.Resources.FeatureClassNotModifiable, node.StructureNode.FeatureClass.Caption), Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return false;
+                }
+                if (!node.ChildClassesModifiable())
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Clears the children depth first, then disposes this node's menu and empties its nodes.
         /// </summary>
         public void Clear()

@@ -68,6 +68,10 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                 return false;
             }
 
+            // Every class below this one is checked too, before anything is deleted.
+            if (!this.ChildClassesModifiable())
+                return false;
+
             // For a ParentIsChild relation the parent feature holds a key that points at this
             // feature. If the count of parent-class features holding that key is above one, this
             // feature is shared and deleting it would leave the others pointing at nothing, so the
