@@ -101,6 +101,11 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
             // Start building from the root
             if(HasParent==false)
             {
+                if(feature.FeatureClass!=this.FeatureClass)
+                {
+                    throw new ArgumentException(Properties.Resources.InvalidFeature);
+                }
+
                 // First - clear tree
                 foreach(BaseViewNode node in TreeView.Nodes)
                 {
