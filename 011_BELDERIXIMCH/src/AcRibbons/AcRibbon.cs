@@ -31,11 +31,20 @@ namespace BELDERIX.IM.CH.AcRibbons
             // Each run of this command adds another subscription to both events.
             Autodesk.AutoCAD.ApplicationServices.Core.Application.SystemVariableChanged += new Autodesk.AutoCAD.ApplicationServices.SystemVariableChangedEventHandler(Application_SystemVariableChanged);
 
-            // CommandEnded is attached only to the document that is active now, so CUI runs in
-            // other documents are not seen.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.CommandEnded += new Autodesk.AutoCAD.ApplicationServices.CommandEventHandler(MdiActiveDocument_CommandEnded);
+            // CommandEnded is attached to every open document and to documents opened later, so
+            // CUI runs in any document are seen.
+            foreach (Autodesk.AutoCAD.ApplicationServices.Document doc in Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager)
+            {
+                doc.CommandEnded += new Autodesk.AutoCAD.ApplicationServices.CommandEventHandler(MdiActiveDocument_CommandEnded);
+            }
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.DocumentCreated += new Autodesk.AutoCAD.ApplicationServices.DocumentCollectionEventHandler(DocumentManager_DocumentCreated);
 
             CreateRibbonButtons();
+        }
+
+        private void DocumentManager_DocumentCreated(object sender, Autodesk.AutoCAD.ApplicationServices.DocumentCollectionEventArgs e)
+        {
+            e.Document.CommandEnded += new Autodesk.AutoCAD.ApplicationServices.CommandEventHandler(MdiActiveDocument_CommandEnded);
         }
 
         public void MdiActiveDocument_CommandEnded(object sender, Autodesk.AutoCAD.ApplicationServices.CommandEventArgs e)

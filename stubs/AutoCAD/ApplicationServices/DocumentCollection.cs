@@ -14,12 +14,16 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         public int Count => documents.Count;
 
+        /// <summary>Raised when a drawing is opened or made new, after it became the active one.</summary>
+        public event DocumentCollectionEventHandler DocumentCreated;
+
         /// <summary>Opens a new drawing and makes it the active one.</summary>
         public Document Add(string name)
         {
             var document = new Document(name);
             documents.Add(document);
             MdiActiveDocument = document;
+            DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(document));
             return document;
         }
 

@@ -1,10 +1,16 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.ApplicationServices.DocumentCollectionEventArgs: what a
-// drawing-collection event tells its handlers (the handlers that name it read nothing of it).
+// drawing-collection event tells its handlers: the drawing it is about.
 using System;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
     public class DocumentCollectionEventArgs : EventArgs
     {
+        public DocumentCollectionEventArgs(Document document)
+        {
+            Document = document;
+        }
+
+        public Document Document { get; }
     }
 }
