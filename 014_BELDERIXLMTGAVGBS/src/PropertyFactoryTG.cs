@@ -132,7 +132,7 @@ namespace BELDERIX.LM.TG.AVGBS
                     // decode treats DPR_LEVEL 0 or null as level 1, so a parent of level 2 matches
                     // rows stored with level 0, 1 or null; the inner DPR must contain or cover the
                     // outer one.
-                    com.CommandText = @"select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
+                    com.CommandText = @"select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
                     // Looks one level down: a DPR of level 3 is matched against DPRs of level 2.
                     com.Parameters.Add(new DataParameter("dprlevel", DbDataType.Int64, dpr.DprLevel - 1, System.Data.ParameterDirection.Input));
                 }
