@@ -10,6 +10,9 @@ public static class AcUtilsUnmanaged
     [DllImport("acad.exe", EntryPoint = "?AcadGetCurrentDwgView@@YAPAUHWND__@@XZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
     private static extern IntPtr AcadGetCurrentDwgView();
 
+    [DllImport("acad.exe", EntryPoint = "?AcadGetCurrentDwgView@@YAPEAUHWND__@@XZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+    private static extern IntPtr AcadGetCurrentDwgView_64();
+
     [DllImport("user32.dll", EntryPoint = "SetFocus", CharSet = CharSet.Auto)]
     private static extern IntPtr SetFocus(IntPtr hWnd);
 
@@ -27,7 +30,7 @@ public static class AcUtilsUnmanaged
     public static void SetFocusToDwgView()
     {
         // Zero means there is no current drawing view, and focus is then left unchanged.
-        var hw = AcadGetCurrentDwgView();
+        var hw = IntPtr.Size == 8 ? AcadGetCurrentDwgView_64() : AcadGetCurrentDwgView();
         if (hw != IntPtr.Zero) SetFocus(hw);
     }
 
