@@ -3,6 +3,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using BELDERIX.AC.API.AcUtils;
@@ -23,19 +24,19 @@ namespace BELDERIX.AC.API.Edit
         
         public static void ZoomScale(double scale)
         {
-            AcHelper.SendStringToExecuteD(string.Format("_zoom _scale {0}x",scale));
+            AcHelper.SendStringToExecuteD(string.Format(CultureInfo.InvariantCulture, "_zoom _scale {0}x",scale));
         }
 
         public static void MapTrim(WExtents extents,bool openDocument)
         {
             var command = "_cmddia 0 ";
             // Min coordinates use ToEven and max coordinates use AwayFromZero; both round to 3
-            // decimals. ToString follows the current culture, so a comma decimal separator would
-            // break the comma-separated point text.
-            var o1 = Math.Round(extents.MinPoint.X, 3, MidpointRounding.ToEven).ToString() + "," + Math.Round(extents.MinPoint.Y, 3, MidpointRounding.ToEven).ToString();
-            var o2 = Math.Round(extents.MinPoint.X, 3, MidpointRounding.ToEven).ToString() + "," + Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero).ToString();
-            var o3 = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero).ToString() + "," + Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero).ToString();
-            var o4 = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero).ToString() + "," + Math.Round(extents.MinPoint.Y, 3, MidpointRounding.ToEven).ToString();
+            // decimals. ToString uses the invariant culture, so the decimal separator is always a
+            // point and does not clash with the comma-separated point text.
+            var o1 = Math.Round(extents.MinPoint.X, 3, MidpointRounding.ToEven).ToString(CultureInfo.InvariantCulture) + "," + Math.Round(extents.MinPoint.Y, 3, MidpointRounding.ToEven).ToString(CultureInfo.InvariantCulture);
+            var o2 = Math.Round(extents.MinPoint.X, 3, MidpointRounding.ToEven).ToString(CultureInfo.InvariantCulture) + "," + Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture);
+            var o3 = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture) + "," + Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture);
+            var o4 = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture) + "," + Math.Round(extents.MinPoint.Y, 3, MidpointRounding.ToEven).ToString(CultureInfo.InvariantCulture);
 
             // The boundary is closed by repeating o1, giving five points: min/min, min/max,
             // max/max, max/min, min/min.
@@ -101,7 +102,7 @@ namespace BELDERIX.AC.API.Edit
         {
 
             var editor = AcHelper.Editor();
-            var docLock = AcHelper.Doc().LockDocument();
+            using (var docLock = AcHelper.Doc().LockDocument())
 			using (var docTransaction = AcHelper.TM().StartTransaction())
 			{
 				PromptSelectionResult psr;
@@ -126,11 +127,6 @@ namespace BELDERIX.AC.API.Edit
 				docTransaction.Commit();
 
 			}
-
-			// The lock is not in a using block, so an exception before this line leaves it
-			// undisposed.
-			docLock.Dispose();
-
         }
 
         /// <summary>
@@ -162,11 +158,11 @@ namespace BELDERIX.AC.API.Edit
 				// select entities in extents.
 				psr = editor.SelectWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
 
-				// If nothing lies fully inside the window, nothing is erased at all, even objects
-				// that are outside.
-				if (psr.Status == PromptStatus.OK)
+				// If nothing lies fully inside the window, the inside list is left empty and the
+				// objects outside are still checked.
+				if (psr.Status == PromptStatus.OK || psr.Status == PromptStatus.Error)
 				{
-					var idColIn = new ObjectIdCollection(psr.Value.GetObjectIds());
+					var idColIn = psr.Status == PromptStatus.OK ? new ObjectIdCollection(psr.Value.GetObjectIds()) : new ObjectIdCollection();
 
 					// select all of entities.
 					psr = editor.SelectAll();
@@ -199,8 +195,10 @@ namespace BELDERIX.AC.API.Edit
 							}
 
 							var obj1 = (DBObject)docTransaction.GetObject(id, OpenMode.ForRead);
-							// Bounds can be null for some objects, and .Value would then throw.
+							// Bounds can be null for some objects; those are skipped.
 							Extents3d? extents3d = obj1.Bounds;
+							if (extents3d == null)
+								continue;
 
 							// Objects whose bounding box misses the rectangle are erased whatever
 							// the flag says.
@@ -250,9 +248,9 @@ namespace BELDERIX.AC.API.Edit
 				// Crossing selection keeps objects that touch the border as well as those fully
 				// inside.
 				psr = editor.SelectCrossingWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
-				if (psr.Status == PromptStatus.OK)
+				if (psr.Status == PromptStatus.OK || psr.Status == PromptStatus.Error)
 				{
-					var idColIn = new ObjectIdCollection(psr.Value.GetObjectIds());
+					var idColIn = psr.Status == PromptStatus.OK ? new ObjectIdCollection(psr.Value.GetObjectIds()) : new ObjectIdCollection();
 					psr = editor.SelectAll();
 
 					if (psr.Status == PromptStatus.OK)
@@ -327,7 +325,7 @@ namespace BELDERIX.AC.API.Edit
         /// </summary>
         public static void ClipFenceEntities(ObjectIdCollection acObjIds, WExtents extents)
         {
-			var docLock = AcHelper.Doc().LockDocument();
+			using (var docLock = AcHelper.Doc().LockDocument())
 			using (var tr = AcHelper.TM().StartTransaction())
 			{
 
@@ -473,6 +471,21 @@ namespace BELDERIX.AC.API.Edit
 											pline.SetPointAt(indexCurrentIteration++, intPts2d[0]);
 										}
 
+										// Two crossings are put into travel order, so the start
+										// vertex holds the entry point and the exit side is kept.
+										if (indexCurrentIteration == i + 2)
+										{
+											var segmentStart = lineSegment != null ? lineSegment.StartPoint : arcSegment.StartPoint;
+											var firstHit = pline.GetPoint2dAt(i);
+											var secondHit = pline.GetPoint2dAt(i + 1);
+											if (firstHit.GetDistanceTo(segmentStart) > secondHit.GetDistanceTo(segmentStart))
+											{
+												pline.SetPointAt(i, secondHit);
+												pline.SetPointAt(i + 1, firstHit);
+												intersectionPointSegment = l0.IsOn(firstHit) ? 1 : l1.IsOn(firstHit) ? 2 : l2.IsOn(firstHit) ? 3 : 4;
+											}
+										}
+
 										// Only the result for l3 is checked here, so an earlier
 										// hit with no l3 hit still leaves indexCurrentIteration
 										// above i and the vertex is kept.
@@ -599,7 +612,6 @@ namespace BELDERIX.AC.API.Edit
 				}
 				tr.Commit();
 			}
-			docLock.Dispose();
         }
 
         /// <summary>
