@@ -251,6 +251,10 @@ namespace BELDERIX.AC.API.Entities
             if (string.IsNullOrEmpty(blockName))
                 blockName = "AcErasedMarkerPoints";
 
+            AcBlock ac = new AcBlock(blockName);
+            if (ac.Has())
+                return ac.GetObjectId();
+
             var newBlockTableId = ObjectId.Null;
 
             var mapMarkerColor = new Autodesk.AutoCAD.Colors.Color();
@@ -311,6 +315,10 @@ namespace BELDERIX.AC.API.Entities
         {
             if (string.IsNullOrEmpty(blockName))
                 blockName = "AcErasedMarkerLines";
+
+            AcBlock ac = new AcBlock(blockName);
+            if (ac.Has())
+                return ac.GetObjectId();
 
             var newBlockTableId = ObjectId.Null;
 
@@ -382,6 +390,10 @@ namespace BELDERIX.AC.API.Entities
         /// <returns>Block table record ID of the newly created block, if succeeds, and null otherwise.</returns>
         public static ObjectId CreateAcEmptyBlock(string blockName)
         {
+            AcBlock ac = new AcBlock(blockName);
+            if (ac.Has())
+                return ac.GetObjectId();
+
             var newBlockTableId = ObjectId.Null;
 
             var transaction = AcHelper.TM().StartTransaction();
