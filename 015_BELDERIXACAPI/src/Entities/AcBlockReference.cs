@@ -28,7 +28,7 @@ namespace BELDERIX.AC.API.Entities
         {
             position = Point3d.Origin;
             rotation = 0.0;
-            scaleFactors = new Scale3d();
+            scaleFactors = new Scale3d(1.0);
             blockTableRecord = ObjectId.Null;
         }
 
@@ -39,7 +39,7 @@ namespace BELDERIX.AC.API.Entities
         public AcBlockReference(Point2d position)
         {
             rotation = 0.0;
-            scaleFactors = new Scale3d();
+            scaleFactors = new Scale3d(1.0);
             blockTableRecord = ObjectId.Null;
             SetPosition(position);
         }
@@ -47,7 +47,7 @@ namespace BELDERIX.AC.API.Entities
         public AcBlockReference(Point3d position)
         {
             rotation = 0.0;
-            scaleFactors = new Scale3d();
+            scaleFactors = new Scale3d(1.0);
             blockTableRecord = ObjectId.Null;
             SetPosition(position);
         }
