@@ -98,11 +98,12 @@ namespace BELDERIX.AC.API.Entities
         public static void HandOverSlot(ObjectId oldObjectID, DBObject newObject)
         {
             Transaction myT = null;
+            DocumentLock docLock2 = null;
             var docLock = AcHelper.Doc().LockDocument();
             try
             {
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-                doc.LockDocument();
+                docLock2 = doc.LockDocument();
                 myT = AcHelper.DB().TransactionManager.StartTransaction();
                 DBObject deleteObject = null;
                 try
@@ -149,6 +150,10 @@ namespace BELDERIX.AC.API.Entities
                 if (myT != null)
                 {
                     myT.Dispose();
+                }
+                if (docLock2 != null)
+                {
+                    docLock2.Dispose();
                 }
             }
         }
