@@ -237,6 +237,7 @@ namespace BELDERIX.AC.API.Entities
         /// </summary>
         public void SetVisibility(bool visible)
         {
+            using (DocumentLock loc = AcHelper.Doc().LockDocument())
             using (Transaction tr = AcHelper.TM().StartTransaction())
             {
                 try
@@ -281,6 +282,7 @@ namespace BELDERIX.AC.API.Entities
         /// </summary>
         public void ChangeVisibility()
         {
+            using (DocumentLock loc = AcHelper.Doc().LockDocument())
             using (Transaction tr = AcHelper.TM().StartTransaction())
             {
                 try
