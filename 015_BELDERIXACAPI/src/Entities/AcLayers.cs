@@ -184,11 +184,13 @@ namespace BELDERIX.AC.API.Entities
                 }
 
                 // A caught exception skips the commit, so disposing the transaction rolls back
-                // every erase, but erasedEntities keeps counting what was done before the error.
+                // every erase, and erasedEntities is set back to 0.
                 tr.Commit();
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
+                Status = ex.ErrorStatus;
+                erasedEntities = 0;
                 AcHelper.WriteMessage(
                     string.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}",
                     MethodBase.GetCurrentMethod().ToString(),
@@ -202,7 +204,7 @@ namespace BELDERIX.AC.API.Entities
                 tr.Dispose();
             }
 
-            // Always OK; failures only show up in the logged message.
+            // OK, or the error status of a caught exception, which is also logged.
             return Status;
         }
 
