@@ -133,13 +133,15 @@ namespace BELDERIX.AC.API.Entities
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
                 AcHelper.WriteMessage(String.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}", MethodBase.GetCurrentMethod()?.ToString(), ex.Message, ex.StackTrace));
-                return mline;
+                mline?.Dispose();
+                return null;
             }
             catch (System.Exception ex)
             {
                 string msg = String.Format("Method failed:{0} \r\n{1} \r\n{2}", MethodBase.GetCurrentMethod()?.ToString(), ex.Message, ex.StackTrace);
                 AcHelper.Editor()?.WriteMessage(msg);
-                return mline;
+                mline?.Dispose();
+                return null;
             }
         }
         private void SetProperties(Mline mline)
