@@ -147,11 +147,11 @@ namespace BELDERIX.AC.API.Entities
                             }
                         }
                     }
-                    // Once both ends have candidates the scan stops. Any B segments after that
-                    // index are not collected as interior pieces.
-                    if (indexOfStartCandidat >=0 && indexOfEndCandidat >=0)
+                    // A B segment that has just become an end candidate is not also collected as
+                    // an interior piece.
+                    if (indexOfStartCandidat == i || indexOfEndCandidat == i)
                     {
-                        break;
+                        continue;
                     }
                     // A B segment lying wholly on A is collected as an interior piece. It is
                     // skipped when it touches an end that has no candidate yet, because it could
@@ -735,7 +735,10 @@ namespace BELDERIX.AC.API.Entities
                 // add the two linesegments that content these points to a list of
                 // linesegments that are sureley overlaped in the original list
                 linesInSegment.Add(lineSegments_B[indexOfStartCandidat]);
-                linesInSegment.Add(lineSegments_B[indexOfEndCandidat]);
+                if (indexOfEndCandidat != indexOfStartCandidat)
+                {
+                    linesInSegment.Add(lineSegments_B[indexOfEndCandidat]);
+                }
                 if (bDrawTheAnalysis)
                 {
                     candidat_01.Empty();
@@ -767,6 +770,13 @@ namespace BELDERIX.AC.API.Entities
                     if (indexOfEndCandidat < lineSegments_B.Count)
                     {
                         lineSegments_B.RemoveAt(indexOfEndCandidat);
+                    }
+                }
+                else
+                {
+                    if (indexOfStartCandidat < lineSegments_B.Count)
+                    {
+                        lineSegments_B.RemoveAt(indexOfStartCandidat);
                     }
                 }
             }
