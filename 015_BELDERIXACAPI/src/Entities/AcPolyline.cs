@@ -205,7 +205,7 @@ namespace BELDERIX.AC.API.Entities
                                            ex.Message, ex.StackTrace);
                 AcHelper.Editor().WriteMessage(mess);
             }
-            return acPoly;
+            return null;
         }       
 
         private void SetProperties(Polyline polyline)
