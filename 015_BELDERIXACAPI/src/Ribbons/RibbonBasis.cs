@@ -289,7 +289,7 @@ public abstract class RibbonBasis
       {
          // The +1 skips the underscore. For "12_Tools" this is 2 + 1 = 3, which gives "Tools". An
          // id made only of digits has no underscore and is returned unchanged.
-         var panelIdWithoutPosition = panelIdWithPosition.Substring(splitPanelId[0].Length + 1);
+         var panelIdWithoutPosition = splitPanelId.Length > 1 ? panelIdWithPosition.Substring(splitPanelId[0].Length + 1) : panelIdWithPosition;
          return panelIdWithoutPosition;
       }
       else
