@@ -94,9 +94,10 @@ public abstract class RibbonPanelBasis : RibbonBasis
    protected void RegisterDefaultEvents()
    {
       Application.SystemVariableChanged += new SystemVariableChangedEventHandler(Application_SystemVariableChanged);
-      // This is attached only to the document that is active at registration; documents opened
-      // later do not raise it here.
-      Application.DocumentManager.MdiActiveDocument.CommandEnded += MdiActiveDocument_CommandEnded;
+      // This is attached to every open document and to each document that is opened later.
+      foreach (Document doc in Application.DocumentManager)
+         doc.CommandEnded += MdiActiveDocument_CommandEnded;
+      Application.DocumentManager.DocumentCreated += (s, e) => e.Document.CommandEnded += MdiActiveDocument_CommandEnded;
    }
 
    /// <summary>
