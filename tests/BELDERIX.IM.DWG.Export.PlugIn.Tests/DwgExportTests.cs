@@ -60,8 +60,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Tests
             // The stand-in's drawing files list their table records (see Database.ReadDwgFile).
             template = Path.Combine(folder, "plan.dwt");
             File.WriteAllLines(template, new[] { "BLOCK VALVE", "BLOCK TAGGED ATTDEF", "LINETYPE DASHED __ __ __", "TEXTSTYLE Label arial.ttf" });
-            // The default multiline style takes its colour from WPF (015's AcMLineStyle.Create), which Mono
-            // lacks: the drawing holds it already.
+            // The drawing holds the default multiline style already.
             using (var tr = Db.TransactionManager.StartTransaction())
             {
                 ((DBDictionary)tr.GetObject(Db.MLStyleDictionaryId, OpenMode.ForWrite)).SetAt("NORLAVANStandardMultiline", new MlineStyle { Name = "NORLAVANStandardMultiline" });

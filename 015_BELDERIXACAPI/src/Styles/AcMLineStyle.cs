@@ -84,7 +84,7 @@ namespace BELDERIX.AC.API.Styles
                         acMlStyle.EndAngle = 3.14159 * EndAngle;
                         acMlStyle.StartAngle = 3.14159 * StartAngle;
 
-                        Color color = Color.FromColor(System.Windows.Media.Colors.Black);
+                        Color color = Color.FromRgb(0, 0, 0);
                         double offset = this.Offset;
 
                         // Two mirrored elements at +Offset and -Offset give a line centered on the
