@@ -39,6 +39,7 @@ namespace BELDERIX.AC.API.Styles
         private Color layerColor;
         private string textStyleName;
         private string lastTextStyleName;
+        private string lastBaseTextStyleName;
         private string fontName;
         private bool bold;
         private bool italic;
@@ -450,9 +451,12 @@ namespace BELDERIX.AC.API.Styles
         /// </summary>
         private void SetTextStyle()
         {
-            // The suffixes are appended to the field itself. Calling SetTextStyle() again without
-            // resetting the name keeps adding suffixes, for example "Standard_Bold_Bold".
+            // The suffixes are appended to the field itself. When the name is still the one stored
+            // by the previous call, the base name of that call is restored first, so the suffixes
+            // are not added twice.
             // SetLayerAndTextStyle(string, string) and SetTextStyle(string) reset the name first.
+            if (this.lastBaseTextStyleName != null && this.textStyleName == this.lastTextStyleName) { this.textStyleName = this.lastBaseTextStyleName; }
+            this.lastBaseTextStyleName = this.textStyleName;
             if (this.Bold) { this.textStyleName += "_Bold"; }
             if (this.Italic) { this.textStyleName += "_Italic"; }
 
