@@ -115,6 +115,11 @@ namespace BELDERIX.API.Core.Comparison
 				return null;
 			}
 			
+			if (objectToCheck.IsGenericType && objectToCheck.GetGenericTypeDefinition() == genericInterfaceType)
+			{
+				return objectToCheck;
+			}
+
 			// Lookup is by the open generic's full name, so it matches any closed form of the
 			// interface; it throws if the type implements it with more than one argument set.
 			return objectToCheck.GetInterface(genericInterfaceType.FullName);
