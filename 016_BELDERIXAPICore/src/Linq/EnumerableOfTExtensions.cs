@@ -110,8 +110,8 @@ namespace BELDERIX.API.Core.Linq
             // Copied once because each recursion level filters the whole source again.
             source = (source ?? Enumerable.Empty<T>()).ToArray();
 
-            // The parent selector's result must not be null, since Equals is called on it.
-            var entities = source.Where(x => parentSelector(x)!.Equals(root)).ToArray();
+            // A null parent matches a null root.
+            var entities = source.Where(x => object.Equals(parentSelector(x), root)).ToArray();
 
             // Children are assigned only when childrenSelector is a direct property access such as
             // x => x.Children. Parent links must form a tree, because each level recurses eagerly.
@@ -145,10 +145,10 @@ namespace BELDERIX.API.Core.Linq
                 return null!;
             }
 
-            // The captured counter maps position p to group p / chunkSize. Example: 7 items with
+            // The element index maps position p to group p / chunkSize. Example: 7 items with
             // chunkSize 3 give chunks of 3, 3 and 1.
-            var groupIndex = 0;
-            return list.GroupBy(name => groupIndex++ / chunkSize).Select(part => part.AsEnumerable());
+            return list.Select((item, index) => (item, index))
+                .GroupBy(x => x.index / chunkSize, x => x.item).Select(part => part.AsEnumerable());
         }
 
         /// <summary>
@@ -179,7 +179,14 @@ namespace BELDERIX.API.Core.Linq
             source.ThrowIfIsNull(nameof(source));
             predicate.ThrowIfIsNull(nameof(predicate));
             // Relies on an implicit conversion from T to Option<T>.
-            return source.FirstOrDefault(predicate);
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                {
+                    return item;
+                }
+            }
+            return Fx.None;
         }
 
         public static T FirstOr<T>(this IEnumerable<T> source, T defaultValue)
