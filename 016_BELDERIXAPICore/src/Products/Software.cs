@@ -72,7 +72,7 @@ namespace BELDERIX.API.Core.Products {
 
 		public override int GetHashCode()
 		{
-			return Name.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
 		}
 	}
 
