@@ -129,6 +129,11 @@ namespace BELDERIX.API.Licensing.Authentication.Storage
 					// unchanged token.
 					belderixId.AccessToken.IsChanged = false;
 				}
+				else
+				{
+					// An unchanged token is written as the same reference, never as its value.
+					belderixIdDAL.AccessToken.Value = "WindowsCredentialManager->" + GetResourceName(TokenType.AccessToken);
+				}
 
 				// Save the RefreshToken
 				if(belderixIdDAL.RefreshToken == null || TokenIsExpired(belderixIdDAL.RefreshToken) || string.IsNullOrEmpty(belderixIdDAL.RefreshToken.Value))
@@ -141,6 +146,10 @@ namespace BELDERIX.API.Licensing.Authentication.Storage
 					SaveToken(belderixIdDAL, TokenType.RefreshToken);
 					belderixIdDAL.RefreshToken.Value = "WindowsCredentialManager->" + GetResourceName(TokenType.RefreshToken);
 					belderixId.RefreshToken.IsChanged = false;
+				}
+				else
+				{
+					belderixIdDAL.RefreshToken.Value = "WindowsCredentialManager->" + GetResourceName(TokenType.RefreshToken);
 				}
 
 				var result = Save(belderixIdDAL, filePath);
