@@ -98,10 +98,10 @@ namespace BELDERIX.API.Licensing.Authentication
         {
             RegistryKey registryKey = CreateOrGetSubKey(tokenRegSubKey);
 
-            // RegistryKey.SetValue throws ArgumentNullException for a null value, so UserId, Scope
-            // and both tokens must be non-null before saving.
-            registryKey.SetValue(USERIDREGVALUENAME, UserId);
-            registryKey.SetValue(SCOPEREGVALUENAME, Scope);
+            // RegistryKey.SetValue throws ArgumentNullException for a null value, so both tokens
+            // must be non-null before saving. A null UserId or Scope is saved as an empty string.
+            registryKey.SetValue(USERIDREGVALUENAME, UserId ?? string.Empty);
+            registryKey.SetValue(SCOPEREGVALUENAME, Scope ?? string.Empty);
 
             registryKey.SetValue(ACCESSTOKENREGVALUENAME, AccessToken);
             WriteDateTimeToReg(registryKey, ACCESSTOKENEXPIRATIONREGVALUENAME, AccessTokenExpiration);
