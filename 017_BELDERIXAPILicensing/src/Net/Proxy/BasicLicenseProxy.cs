@@ -29,7 +29,7 @@ public sealed class BasicLicenseProxy : ILicenseWebProxy
     public Uri GetProxy(Uri destination)
     {
         // A blank or malformed uri yields null, meaning no proxy address is offered.
-        if (!string.IsNullOrEmpty(proxyUri) && Uri.IsWellFormedUriString(proxyUri, UriKind.RelativeOrAbsolute))
+        if (!string.IsNullOrEmpty(proxyUri) && Uri.IsWellFormedUriString(proxyUri, UriKind.Absolute))
         {
             return new Uri(proxyUri);
         }
