@@ -141,13 +141,15 @@ public sealed class ProxySettingsStorageSingleton : FileStorageBase
         try
         {
             // Settings equal to the defaults are stored by deleting the file, so an absent file
-            // means defaults; the cache is not updated on this path.
+            // means defaults; the cache is updated on this path as well.
             if (IsDefault(proxySettings))
             {
                 if (File.Exists(filePath))
                 {
                     File.Delete(filePath);
                 }
+                this.proxySettings = proxySettings.DeepCopy();
+                this.proxySettingsLoaded = true;
                 return true;
             }
 
