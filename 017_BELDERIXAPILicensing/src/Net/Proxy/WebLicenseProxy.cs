@@ -14,7 +14,7 @@ public sealed class WebLicenseProxy : WebProxy, ILicenseWebProxy
         webRequest.UseDefaultCredentials = false;
         webRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
         IWebProxy currentProxy = webRequest.Proxy;
-        if (currentProxy != null)
+        if (currentProxy != null && !currentProxy.IsBypassed(webRequest.RequestUri!))
         {
             // Resolves the address the existing proxy would use for this request, then replaces it
             // with a fixed proxy carrying default credentials.
