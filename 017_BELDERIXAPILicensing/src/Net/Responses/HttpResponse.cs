@@ -83,12 +83,12 @@ namespace BELDERIX.API.Licensing.Net.Responses
         /// </summary>
         public T GetContent<T>() where T : class
         {
-            // The type must equal the media type exactly, so "application/json; charset=utf-8"
-            // returns null without parsing.
+            // The media type must equal "application/json"; parameters such as a charset are
+            // ignored.
             if
             (
                 ContentType is null ||
-                !ContentType.Equals("application/json", StringComparison.CurrentCultureIgnoreCase) ||
+                !ContentType.Split(';')[0].Trim().Equals("application/json", StringComparison.CurrentCultureIgnoreCase) ||
                 string.IsNullOrEmpty(Content)
             )
             {
