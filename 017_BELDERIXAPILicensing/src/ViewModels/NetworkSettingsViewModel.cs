@@ -90,6 +90,15 @@ namespace BELDERIX.API.Licensing.ViewModels
                 User = readSettings.ProxyUserName;
                 Password = readSettings.ProxyPassword; 
             }
+            else
+            {
+                ProxyEnabled = false;
+                ProxyName = string.Empty;
+                Port = "8888";
+                Domain = string.Empty;
+                User = string.Empty;
+                Password = string.Empty;
+            }
                 Title = Resources.NetworkSettingsWindow_Title;
                 WindowTitle = Resources.NetworkSettingsWindow_WindowTitle;
             
@@ -118,7 +127,7 @@ namespace BELDERIX.API.Licensing.ViewModels
         public void Save()
         {
             ProxySettingsStorageSingleton proxySettingsStorage = ProxySettingsStorageSingleton.GetInstance();
-            ProxySettings settings = proxySettingsStorage.ReadProxySettings();
+            ProxySettings settings = proxySettingsStorage.ReadProxySettings() ?? new ProxySettings();
 
             settings.ProxyEnabled = ProxyEnabled;
 
