@@ -38,9 +38,10 @@ namespace BELDERIX.API.Licensing.Views
 
         private void DeleteSettings_Click(object sender, RoutedEventArgs e)
         {
-            // The password box is not cleared here, so a later Save writes whatever it still
-            // shows.
+            // The password box takes the view model's password again (empty once the settings are
+            // deleted), so a later Save does not write the old password back.
             this.networkSettingsViewModel.ClearSettings();
+            PasswordBox.Password = networkSettingsViewModel.Password;
         }
 
         private void Save_Click(object sender, RoutedEventArgs e)
