@@ -310,6 +310,15 @@ namespace BELDERIX.IM.API.Tests
         }
 
         [Fact]
+        public void TheSQLiteTypeChangeAcceptsAColumnThatHasTheTypeAlready()
+        {
+            var updateHelper = new DocumentStructure(Connection);
+
+            Assert.True(new DataModelChangeDataType(updateHelper, "WA_VALVE", "USER_MODIFICATION", "Test").ChangeSQLiteDataTypeOnColumn("varchar(30)", "E1", false));
+            Assert.Empty(updateHelper.Messages.Where(m => m.Key == UpdateMessageType.Error));
+        }
+
+        [Fact]
         public void ViewsAreCreatedFromTheirSqlAndSetReadOnly()
         {
             Execute("INSERT INTO TB_DICTIONARY VALUES (20, 'V_VALVE', 0, 1)");

@@ -151,7 +151,6 @@ namespace BELDERIX.IM.API.DataModel
 				new Command(
 					$"select P.TYPE from SQLITE_MASTER as M inner join pragma_table_info(M.NAME) as P where M.NAME = '{FeatureClassName?.Replace("'", "''")
 					}' and P.NAME = '{ColumnName?.Replace("'", "''")}'", UpdateHelper.TBConnection);
-			command.ExecuteReader();
 			try
 			{
 				using (var dataReader = command.ExecuteReader())
