@@ -148,9 +148,8 @@ namespace BELDERIX.IM.API.ExplorerManager
 
                 foreach (XmlNode tinNode in xmlTreeItems.ChildNodes)
                 {
-                    // Contains is a substring match. An old ID of "1" also matches the GroupDefID
-                    // values "10" and "21".
-                    if(tinNode["GroupDefID"].InnerText.Contains(oldExpGrpDedID))
+                    // The GroupDefID must match the old ID exactly.
+                    if(tinNode["GroupDefID"].InnerText.Equals(oldExpGrpDedID))
                     {
                         string itemName = string.Empty;
                         string itemCpation = string.Empty;
