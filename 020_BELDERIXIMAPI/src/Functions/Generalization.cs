@@ -167,8 +167,9 @@ namespace BELDERIX.IM.API.Functions
                 // remaining classes and is not rethrown.
                 doc.Map.UnhighlightFeatures();
             }
-            catch
+            catch (Exception ex)
             {
+                logger.Error("Fehler bei der Generalisierung.", ex);
                 doc.Map.UnhighlightFeatures();
             }
         }
@@ -210,8 +211,10 @@ namespace BELDERIX.IM.API.Functions
 
                 doc.Map.UnhighlightFeatures();
             }
-            catch
+            catch (Exception ex)
             {
+                logger.Error("Fehler bei der Generalisierung.", ex);
+                executionHandler.AddError(ex.Message);
                 doc.Map.UnhighlightFeatures();
             }
         }
