@@ -216,7 +216,11 @@ namespace BELDERIX.IM.API.Modules.AcMapToAcad
             }
 
             // get the current scale value from the dialog
-            dataObject.IScale = Convert.ToInt32(this.textBox_Scale.Text);
+            int scale;
+            if (Int32.TryParse(this.textBox_Scale.Text, out scale))
+            {
+                dataObject.IScale = scale;
+            }
 
             // other parameters
             this.dataObject.OpenAfterCreated = this.checkBox_openAfterCreated.Checked;
