@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using OSGeo.MapGuide;
 using Autodesk.AutoCAD.Geometry;
 using OSGeo.FDO;
@@ -89,7 +90,7 @@ namespace BELDERIX.IM.API.Modules.DynamicLabels
                     // check what operation 
                     if (binaryExpression.Operation == BinaryOperations.BinaryOperations_Multiply)
                     {
-                        retVal = Convert.ToDouble(binaryExpression.LeftExpression.ToString()) * Convert.ToDouble(binaryExpression.RightExpression.ToString());
+                        retVal = Convert.ToDouble(binaryExpression.LeftExpression.ToString(), CultureInfo.InvariantCulture) * Convert.ToDouble(binaryExpression.RightExpression.ToString(), CultureInfo.InvariantCulture);
                         return retVal;
                     }
                 }
