@@ -742,6 +742,10 @@ namespace BELDERIX.IM.API.Modules.DynamicLabels
                 dmParams.HORIZONTALALIGNMENT = dmParams.HORIZONTALALIGNMENT.Trim('\'');
                 dmParams.VERTICALALIGNMENT = dmParams.VERTICALALIGNMENT.Trim('\'');
 
+                if (!hasTextArray)
+                {
+                    continue;
+                }
                 if (symbolInstance.SizeContext == SizeContextType.DeviceUnits)
                 {
                     dmParams.sizeContext = SizeContextType.DeviceUnits;
