@@ -221,10 +221,10 @@ public class StructureUpdatePlugIn : XmlBasedDocumentStructureUpdatePlugIn
         // applies.
         List<Relation> relations = TBConnection.FeatureClasses[parentfc].ChildRelations.Where(r => r.ParentColumnName.ToUpper().Equals(parentcolumn) && r.ChildFeatureClass.Name.ToUpper().Equals(childfc) && r.ChildColumnName.ToUpper().Equals(childcolumn)).ToList();
         // Nothing is done when there is at most one matching relation. With two or more, every
-        // match is deleted, including the first.
+        // match except the first is deleted.
         if (relations != null && relations.Count > 1)
         {
-            foreach (var relation in relations)
+            foreach (var relation in relations.Skip(1))
             {
                 TBConnection.Relations.Delete(relation);
             }
