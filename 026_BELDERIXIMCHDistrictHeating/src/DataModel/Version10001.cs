@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DataModel
                     {
                         // Values are first copied to a temporary column because TASK has to be
                         // dropped before it can be created again with the new type.
-                        command.CommandText = "alter table DH_SEGMENT add (TEMP_TASK number(10))";
+                        command.CommandText = "alter table DH_SEGMENT add (TEMP_TASK date)";
                         command.ExecuteNonQuery();
                         command.CommandText = "update DH_SEGMENT set TEMP_TASK = TASK";
                         command.ExecuteNonQuery();
