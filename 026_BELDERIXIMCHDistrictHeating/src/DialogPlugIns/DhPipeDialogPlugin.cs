@@ -516,6 +516,10 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
         private void CalculatePipeLengthButton_Click(object sender, EventArgs e)
         {
             var feature = Dialog.FeatureClass.GetFeature(Dialog.Record.Fid());
+            if (feature is null)
+            {
+                return;
+            }
             void ErrorHandler(long fid, string msg) =>
                 MessageBox.Show(msg,
                     PipeDialogPlugInCalculatePipeLengthMessageTitle,
