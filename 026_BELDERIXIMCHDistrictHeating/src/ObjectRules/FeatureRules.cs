@@ -42,6 +42,11 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		private Dictionary<long, string> GeomFeatureList = new Dictionary<long, string>();
 
 		/// <summary>
+		/// Collected geometry FIDs mapped to the attribute feature FID in their FID_ATTR.
+		/// </summary>
+		private Dictionary<long, long> GeomAttrList = new Dictionary<long, long>();
+
+		/// <summary>
 		/// The rules run only when a licence for this assembly's product can be activated.
 		/// </summary>
 		public sealed override bool LicenseAvailable()
@@ -60,12 +65,17 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		public void GB_DH_SetNetworkArea_G_BI(FeatureCancelEventArgs[] eventArgs, params string[] parameters)
 		{
 			GeomFeatureList.Clear();
+			GeomAttrList.Clear();
 			foreach (FeatureCancelEventArgs obj in eventArgs)
 			{
 				Feature feature = obj.Feature;
 				if (feature.GeometryRead)
 				{
 					GeomFeatureList.Add(feature.FID, feature.FeatureClass.Name);
+					if (feature.Attributes.TryGet("FID_ATTR", out Attribute attribute) && !attribute.IsDBNull)
+					{
+						GeomAttrList[feature.FID] = attribute.ValueLong;
+					}
 					continue;
 				}
 				// The first feature without read geometry stops collection, so later features in
@@ -75,20 +85,28 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		}
 
 		/// <summary>
-		/// Every feature in the batch gets the area found for all collected FIDs together. The
-		/// class name used is the one from the last collected entry, so all collected FIDs are
-		/// queried as if they belonged to that class.
+		/// Every feature in the batch gets the area found for the collected geometries that belong
+		/// to it: its own FID, or the geometries whose FID_ATTR names it. Where none belongs to it,
+		/// all collected FIDs are queried together, against the class of the last collected entry.
 		/// </summary>
 		[BeforeInsertUpdateFeatureRuleDef(75, "GB_DH_SetNetworkArea_A_BI", "FCDescriptionSetNetworkAreaABI", RuleTriggerEvent.BeforeInsert, "1.00.01")]
 		public void GB_DH_SetNetworkArea_A_BI(FeatureCancelEventArgs[] eventArgs, params string[] parameters)
 		{
 			foreach (Feature feature in eventArgs.Select((FeatureCancelEventArgs c) => c.Feature))
 			{
-				long[] array = new long[GeomFeatureList.Count];
-				GeomFeatureList.Keys.CopyTo(array, 0);
+				long[] array = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out long attrFid) && attrFid == feature.FID).ToArray();
+				if (array.Length == 0)
+				{
+					array = new long[GeomFeatureList.Count];
+					GeomFeatureList.Keys.CopyTo(array, 0);
+				}
 				string empty = string.Empty;
 				foreach (KeyValuePair<long, string> geomFeature in GeomFeatureList)
 				{
+					if (!array.Contains(geomFeature.Key))
+					{
+						continue;
+					}
 					string value = geomFeature.Value;
 					empty = value;
 				}
