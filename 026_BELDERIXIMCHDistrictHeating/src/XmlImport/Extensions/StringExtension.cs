@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace BELDERIX.IM.CH.DistrictHeating.XmlImport.Extensions
 {
@@ -43,9 +44,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.XmlImport.Extensions
 
         public static double GetDoubleValue(this string stringValue)
         {
-            // This parses with the current culture, so "1.5" and "1,5" can read differently per
+            // This parses with the invariant culture, so the dot is the decimal separator on every
             // machine. Invalid text throws FormatException.
-            return double.Parse(stringValue);
+            return double.Parse(stringValue, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
