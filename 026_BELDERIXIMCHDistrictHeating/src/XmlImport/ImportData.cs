@@ -88,7 +88,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.XmlImport
             this.progressbar.TaskName = "XML Import";
             this.progressbar.TaskStepName = Resources.XmlImportReadXml;
             var counter = 0;
-            using (var fileStream = new FileStream(this.xmlFilePath, FileMode.Open))
+            using (var fileStream = new FileStream(this.xmlFilePath, FileMode.Open, FileAccess.Read))
             {
                 var xml = XDocument.Load(fileStream);
 
