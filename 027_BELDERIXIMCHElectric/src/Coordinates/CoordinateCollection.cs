@@ -58,8 +58,8 @@ namespace BELDERIX.IM.CH.Electric.Coordinates
             foreach(Coordinate coordinate in coordinateList)
             {
                 // One line per point in the order longitude,latitude,height. Numbers are formatted
-                // with the current culture, which may use a comma decimal separator.
-                sb.Append($"{coordinate.East},{coordinate.North},{coordinate.Heigth}{System.Environment.NewLine }");
+                // with the invariant culture, so the decimal separator is always a period.
+                sb.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}{3}", coordinate.East, coordinate.North, coordinate.Heigth, System.Environment.NewLine));
             }
             return sb.ToString();
         }
