@@ -93,7 +93,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
 
             // A missing attribute and an empty value both end the lookup with null.
             var segmentDuctFidAttribute = csDuctFeature.Attributes["FID_SEGMENT_DUCT"]?.Value; // EL_CS_DUCT
-            if (segmentDuctFidAttribute == null)
+            if (segmentDuctFidAttribute == null || segmentDuctFidAttribute is System.DBNull)
                 return null;
 
             // The fid is narrowed to int here, so a value above Int32.MaxValue throws an
