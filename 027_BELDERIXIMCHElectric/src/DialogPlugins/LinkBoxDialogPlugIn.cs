@@ -35,8 +35,8 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 
         private readonly ModelAttributesChecker modelAttributesChecker = new ModelAttributesChecker();
         /// <summary>
-        /// One button instance per plug-in; each toolbar initialisation adds another Click handler
-        /// to it.
+        /// One button instance per plug-in; each toolbar initialisation replaces its Click handler
+        /// rather than adding another.
         /// </summary>
         private ToolBarButton digitizeStructureDecorationLineBtn = new ToolBarButton();
         private ToolBarButton digitizeStructureDecorationPolygonBtn = new ToolBarButton();
@@ -74,9 +74,11 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             if (ProductInfo.CurrentlyRunning == Product.AutodeskMap)
             {
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationLineBtn, "LineString", Resources.DialogPlugin_StructureDecorationLine_MouseOver);
+                digitizeStructureDecorationLineBtn.Click -= new System.EventHandler(DigitizeStuctureDecorationLine_Click);
                 digitizeStructureDecorationLineBtn.Click += new System.EventHandler(DigitizeStuctureDecorationLine_Click);
 
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationPolygonBtn, "Polygon", Resources.DialogPlugin_StructureDecorationPolygon_MouseOver);
+                digitizeStructureDecorationPolygonBtn.Click -= new System.EventHandler(DigitizeStuctureDecorationPolygon_Click);
                 digitizeStructureDecorationPolygonBtn.Click += new System.EventHandler(DigitizeStuctureDecorationPolygon_Click);
             }
         }
