@@ -83,10 +83,12 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             if (ProductInfo.CurrentlyRunning == Product.AutodeskMap)
             {
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationLineBtn, "LineString", Resources.DialogPlugin_StructureDecorationLine_MouseOver);
-                // Each toolbar initialisation adds another handler to the same button instance.
+                // Each toolbar initialisation keeps a single handler on the same button instance.
+                digitizeStructureDecorationLineBtn.Click -= new EventHandler(digitizeStuctureDecorationLine_Click);
                 digitizeStructureDecorationLineBtn.Click += new EventHandler(digitizeStuctureDecorationLine_Click);
 
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationPolygonBtn, "Polygon", Resources.DialogPlugin_StructureDecorationPolygon_MouseOver);
+                digitizeStructureDecorationPolygonBtn.Click -= new EventHandler(digitizeStuctureDecorationPolygon_Click);
                 digitizeStructureDecorationPolygonBtn.Click += new EventHandler(digitizeStuctureDecorationPolygon_Click);
             }
         }
