@@ -22,6 +22,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
         public VoltageTbdDialogPlugIn()
         {
             RecordUpdating += new RecordModifyCancelEventHandler(VoltageTbdDialogPlugIn_RecordUpdating);
+            RecordInserting += new RecordModifyCancelEventHandler(VoltageTbdDialogPlugIn_RecordUpdating);
         }
 
         #region Overrides
