@@ -237,9 +237,9 @@ namespace BELDERIX.IM.CH.Electric.Exports.Adaptricity.UI
                 string exportUnsuccessfulObjectNames = exporter.Run(progressData);
                 e.Result = exportUnsuccessfulObjectNames;
             }
-            catch
+            catch (Exception ex)
             {
-                e.Result = string.Empty;
+                e.Result = ex.Message;
             }
         }
 
