@@ -111,6 +111,26 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void SupplyAreaRulesGiveEachDeviceOfOneInsertTheAreaOfItsOwnPoint()
+        {
+            Sql(@"INSERT INTO EL_SUPPLY_AREA VALUES (8, 'POLYGON ((2600200 1200000, 2600300 1200000, 2600300 1200100, 2600200 1200100, 2600200 1200000))', 'Area 8', NULL, NULL);
+                  UPDATE EL_POINT SET GEOM = 'POINT (2600250 1200010)' WHERE FID = 12");
+            var rule = new SupplyAreaFeatureRule { Connection = Connection };
+            var points = Connection.FeatureClasses["EL_POINT"];
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+            var breaker = Connection.FeatureClasses["EL_BREAKER"].GetFeature(2);
+
+            using (new DialogAnswerer(output))
+            {
+                rule.GB_EL_SetSupplyArea_G_BI(new[] { new FeatureCancelEventArgs(points.GetFeature(11)), new FeatureCancelEventArgs(points.GetFeature(12)) });
+                rule.GB_EL_SetSupplyArea_A_BI(new[] { new FeatureCancelEventArgs(device) });
+                rule.GB_EL_SetSupplyArea_A_BI(new[] { new FeatureCancelEventArgs(breaker) });
+            }
+
+            Assert.Equal((7L, 8L), (device.Attributes["FID_SUPPLY_AREA"].ValueLong, breaker.Attributes["FID_SUPPLY_AREA"].ValueLong));
+        }
+
+        [Fact]
         public void SupplyAreaRuleLeavesADeviceOutsideEveryAreaWithout()
         {
             Sql("UPDATE EL_POINT SET GEOM = 'POINT (2600500 1200500)' WHERE FID = 11");

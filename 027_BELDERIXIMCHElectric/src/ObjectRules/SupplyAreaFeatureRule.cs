@@ -30,6 +30,11 @@ namespace BELDERIX.IM.CH.Electric.ObjectRules
         /// </summary>
         private Dictionary<long, string> GeomFeatureList = new Dictionary<long, string>();
 
+        /// <summary>
+        /// Collected geometry fids mapped to the attribute feature fid in their FID_ATTR.
+        /// </summary>
+        private Dictionary<long, long> GeomAttrList = new Dictionary<long, long>();
+
         #endregion
 
         public sealed override bool LicenseAvailable()
@@ -50,6 +55,7 @@ namespace BELDERIX.IM.CH.Electric.ObjectRules
         {
             // Cleared on every geometry insert so fids from an earlier batch are not reused.
             GeomFeatureList.Clear();
+            GeomAttrList.Clear();
             foreach (var feature in eventArgs)
             {
                 var f = feature.Feature;
@@ -61,6 +67,10 @@ namespace BELDERIX.IM.CH.Electric.ObjectRules
                 }
                 // Dictionary.Add throws if the same FID appears twice in one batch.
                 GeomFeatureList.Add(f.FID, f.FeatureClass.Name);
+                if (f.Attributes.TryGet("FID_ATTR", out var attribute) && !attribute.IsDBNull)
+                {
+                    GeomAttrList[f.FID] = attribute.ValueLong;
+                }
             }
         }
 
@@ -82,10 +92,17 @@ namespace BELDERIX.IM.CH.Electric.ObjectRules
                 // assumed to belong to that one class.
                 var firstElem = GeomFeatureList.First();
                 geomTableName = firstElem.Value;
+                var ownFids = GeomFeatureList.Keys.Where(fid => fid == c.Feature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == c.Feature.FID).ToArray();
+                if (ownFids.Length != 0)
+                {
+                    geomFids = ownFids;
+                    geomTableName = GeomFeatureList[ownFids[0]];
+                }
                 if (!string.IsNullOrEmpty(geomTableName))
                 {
-                    // All collected geometry fids are used for each container, so every container
-                    // in the batch gets the same area.
+                    // A container uses only the collected geometries that belong to it (its own
+                    // fid, or those whose FID_ATTR names it); otherwise all collected geometry fids
+                    // are used.
                     var success = GetJoinGeomWithArea(c, "EL_SUPPLY_AREA", geomTableName, geomFids, true, out var areaFid);
                     if (success)
                     {
