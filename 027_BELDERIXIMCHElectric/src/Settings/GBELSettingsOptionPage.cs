@@ -138,6 +138,8 @@ namespace BELDERIX.IM.CH.Electric.Settings
          Controls.Add(lbl_dialog_title);
          Controls.Add(piBo_Banner);
          Name = "GBELSettingsOptionPage";
+         Load += MIMERASettingsOptionPage_Load;
+         Unload += MIMERASettingsOptionPage_Unload;
          resources.ApplyResources(this, "$this");
          ((System.ComponentModel.ISupportInitialize)(piBo_Banner)).EndInit();
          groBo_CalcPoints.ResumeLayout(false);
