@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.Gas.DataModel
 
             string gaId = updateHelper.TBConnection.FeatureClasses["GA_LINE"].ID.ToString();
             string gaPId = updateHelper.TBConnection.FeatureClasses["GA_PI_PIPE"].ID.ToString();
-            string gaAId = updateHelper.TBConnection.FeatureClasses["GA_LINE"].ID.ToString();
+            string gaAId = updateHelper.TBConnection.FeatureClasses["GA_POINT"].ID.ToString();
             string gaPVId = updateHelper.TBConnection.FeatureClasses["GA_PO_VA_VALVE"].ID.ToString();
 
             #region Conditions
@@ -231,7 +231,7 @@ end", gaAId, gaPVId);
                     // If we have conditions in this template we remove the previous ones
                     if (nst.Conditions.Count > 0)
                     {
-                        foreach (var cond in nst.Conditions)
+                        foreach (var cond in new List<NetworkSearchTemplateCondition>(nst.Conditions))
                             nst.Conditions.Remove(cond);
                     }
                     foreach (NetworkSearchCondition cond in _conditions)
