@@ -323,6 +323,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 FeatureClass sectionCls = Dialog.FeatureClass;
                 try
                 {
+                    this.sectionHandler = null;
                     TBConnection con = Document.Connection;
 
                     // The handler is rebuilt for every checked record; the copy buttons, label
@@ -457,7 +458,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void btnCopyLength_Click(object sender, EventArgs e)
         {
-            if (this.sectionHandler.CheckLength())
+            if (this.sectionHandler != null && this.sectionHandler.CheckLength())
             {
                 SaveNewValueToFeature("LENGTH", this.sectionHandler.GetLength());
             }
@@ -465,7 +466,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void btnCopyArea_Click(object sender, EventArgs e)
         {
-            if (this.sectionHandler.CheckArea())
+            if (this.sectionHandler != null && this.sectionHandler.CheckArea())
             {
                 SaveNewValueToFeature("AREA", this.sectionHandler.GetArea());
             }
@@ -976,7 +977,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 var recordToEdit = fc.GetFeature(fid);
                 // A name is written only when SECTION_NAME is empty or overwriting was chosen; the
                 // non-short-circuit | evaluates both sides, which has no side effects here.
-                if ( recordToEdit.Attributes["SECTION_NAME"].IsDBNull | overrideValue)
+                if (!string.IsNullOrEmpty(generatedName) && (recordToEdit.Attributes["SECTION_NAME"].IsDBNull | overrideValue))
                 {
                     recordToEdit.Attributes["SECTION_NAME"].Value = generatedName;
                     fc.UpdateFeature(ref recordToEdit, false, false, false);
