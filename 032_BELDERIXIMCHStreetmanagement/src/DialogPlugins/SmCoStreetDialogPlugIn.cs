@@ -65,7 +65,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             // written back through the dialog's own feature class.
             Feature ft = dbConnection.FeatureClasses["SM_ST_STREET"].GetFeature(fc.GetFeature(this.Dialog.Record.Fid()).FID);
 
-            double length = Convert.ToDouble(strLength);
+            double length;
+            if (!double.TryParse(strLength, out length))
+                return;
 
             ft.TrySetAttributeValue<double>("LENGTH", length);
 
