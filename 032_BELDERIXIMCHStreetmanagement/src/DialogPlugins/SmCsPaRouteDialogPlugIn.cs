@@ -338,10 +338,10 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void EnableButtons(bool enable)
         {
-            btnHighlightLines.Enabled = enable;
-            btnSelectLinesFromMap.Enabled = enable;
-            btnSelectSignsFromMap.Enabled = enable;
-            btnUnhighlightLines.Enabled = enable;
+            if (btnHighlightLines != null) { btnHighlightLines.Enabled = enable; }
+            if (btnSelectLinesFromMap != null) { btnSelectLinesFromMap.Enabled = enable; }
+            if (btnSelectSignsFromMap != null) { btnSelectSignsFromMap.Enabled = enable; }
+            if (btnUnhighlightLines != null) { btnUnhighlightLines.Enabled = enable; }
         }
 
         private void CalculateColorDecimal()
