@@ -173,8 +173,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void SmCsPtRouteDialogPlugIn_RecordChecking(object sender, RecordCheckingEventArgs e)
         {
-            // Any button that was never created makes this throw. The catch in EnableButtons then
-            // skips the buttons after it, so the order of the assignments there matters.
+            // Buttons that were never created are skipped by EnableButtons.
             this.EnableButtons(this.isMapConnected);
             // Refills both lists so they always show the links of the record now in the dialog.
             this.FillTreeViews();
@@ -320,7 +319,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 .Select(feature => fcLine.GetFeature(feature.Attributes["FID_CS_PT_SIGNPOST"].ValueLong))
                 .IgnoreNullItems();
 
-            TreeViewExtensions.FillTreeView(tvSigns, fcRouteLine, signPostItems, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, this.Document, this.contextMenuSigns);
+            TreeViewExtensions.FillTreeView(tvSigns, fcLine, signPostItems, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, this.Document, this.contextMenuSigns);
         }
 
         /// <summary>
@@ -373,10 +372,10 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
         {
             try
             {
-                btnHighlightLines.Enabled = enable;
-                btnSelectLinesFromMap.Enabled = enable;
-                btnSelectSignsFromMap.Enabled = enable;
-                btnUnhighlightLines.Enabled = enable;
+                if (btnHighlightLines != null) btnHighlightLines.Enabled = enable;
+                if (btnSelectLinesFromMap != null) btnSelectLinesFromMap.Enabled = enable;
+                if (btnSelectSignsFromMap != null) btnSelectSignsFromMap.Enabled = enable;
+                if (btnUnhighlightLines != null) btnUnhighlightLines.Enabled = enable;
             }
             catch
             {
