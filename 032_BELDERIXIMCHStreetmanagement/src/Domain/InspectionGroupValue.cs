@@ -232,7 +232,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Domain
         /// <param name="feature">The target feature.</param>
         internal void SetGroupValue(Feature feature)
         {
-            if (string.IsNullOrEmpty(destinationAttributeName))
+            if (!isReady || string.IsNullOrEmpty(destinationAttributeName))
             {
                 return;
             }
