@@ -80,7 +80,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         /// </summary>
         private void Timer_Tick(object sender, EventArgs e)
         {
-            this.milliseconds += 50;
+            this.milliseconds += this.timer.Interval;
             if(this.milliseconds >= SystemInformation.DoubleClickTime)
             {
                 this.timer.Stop();
