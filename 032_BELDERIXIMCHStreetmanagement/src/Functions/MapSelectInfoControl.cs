@@ -24,7 +24,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
             //Base event Handlers so far not Universal
             plugin.Load += Plugin_Load;
             plugin.RecordChecking += Plugin_RecordChecking;
-            plugin.ModeChanging += Plugin_ModeChanging;
+            plugin.ModeChanged += Plugin_ModeChanging;
 
             //Check if Plugin is connected
             if (ProductInfo.CurrentlyRunning == Product.Map)
