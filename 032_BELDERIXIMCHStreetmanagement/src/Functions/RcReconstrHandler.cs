@@ -18,8 +18,8 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         private FeatureList allStreets;
         private FeatureList allSections;
         /// <summary>
-        /// Never reset, so each call to GetCost after the first adds the same null-cost details
-        /// again; it only grows and GetCostString only tests it for being above zero.
+        /// Reset at the start of each GetCost call, so it holds the null-cost details of the last
+        /// sum; GetCostString only tests it for being above zero.
         /// </summary>
         private int countDetailsWithoutCost = 0;
         private long reconstrFID;
@@ -123,6 +123,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         internal double GetCost()
         {
             double sum = 0.0;
+            countDetailsWithoutCost = 0;
             foreach (Feature detail in this.allDetails)
             {
                 if (detail.Attributes["COST_DETAIL"].IsDBNull)
@@ -256,9 +257,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         internal void AddReconstrStreet(long fidStreet)
         {
             IEnumerable<Feature> features = this.connection.FeatureClasses["SM_RC_STREET_RECONSTR"].GetFeatures();
-            // Duplicates are checked across all projects' link rows, so a street linked to any
-            // project counts as already present. A null FID_STREET is read as a value here.
-            if (!features.Any(featureItem => featureItem.Attributes["FID_STREET"].ValueLong == fidStreet))
+            // Duplicates are checked among the current project's link rows only. A null FID_STREET
+            // is read as a value here.
+            if (!features.Any(featureItem => featureItem.Attributes["FID_RECONSTRUCTION"].ValueLong == this.reconstrFID && featureItem.Attributes["FID_STREET"].ValueLong == fidStreet))
             {
                 Feature feature = this.connection.FeatureClasses["SM_RC_STREET_RECONSTR"].CreateFeature();
                 feature.Attributes["FID_RECONSTRUCTION"].Value = this.reconstrFID;
@@ -278,15 +279,14 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         }
 
         /// <summary>
-        /// Deletes every link row for this street whatever its project, not just rows of the
-        /// current one.
+        /// Deletes the current project's link rows for this street.
         /// </summary>
         internal void RemoveReconstrStreet(long fidStreet)
         {
             IEnumerable<Feature> features = this.connection.FeatureClasses["SM_RC_STREET_RECONSTR"].GetFeatures();
             foreach (Feature feature in features)
             {
-                if (feature.Attributes["FID_STREET"].ValueLong == fidStreet)
+                if (feature.Attributes["FID_RECONSTRUCTION"].ValueLong == this.reconstrFID && feature.Attributes["FID_STREET"].ValueLong == fidStreet)
                 {
                     long fidFeature = feature.Attributes["FID"].ValueLong;
                     this.connection.FeatureClasses["SM_RC_STREET_RECONSTR"].DeleteFeature(fidFeature);
@@ -344,8 +344,8 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         internal void AddReconstrSection(long fidSection)
         {
             IEnumerable<Feature> features = this.connection.FeatureClasses["SM_RC_CONDITION_RECONSTR"].GetFeatures();
-            // As with streets, the check spans every project's link rows.
-            if (!features.Any(featureItem => featureItem.Attributes["FID_SECTION"].ValueLong == fidSection))
+            // As with streets, the check spans only the current project's link rows.
+            if (!features.Any(featureItem => featureItem.Attributes["FID_RECONSTRUCTION"].ValueLong == this.reconstrFID && featureItem.Attributes["FID_SECTION"].ValueLong == fidSection))
             {
                 Feature feature = this.connection.FeatureClasses["SM_RC_CONDITION_RECONSTR"].CreateFeature();
                 feature.Attributes["FID_RECONSTRUCTION"].Value = this.reconstrFID;
@@ -359,14 +359,14 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
         }
 
         /// <summary>
-        /// Removes the section's link rows across all projects.
+        /// Removes the current project's link rows for this section.
         /// </summary>
         internal void RemoveReconstrSection(long fidSection)
         {
             IEnumerable<Feature> features = this.connection.FeatureClasses["SM_RC_CONDITION_RECONSTR"].GetFeatures();
             foreach (Feature feature in features)
             {
-                if (feature.Attributes["FID_SECTION"].ValueLong == fidSection)
+                if (feature.Attributes["FID_RECONSTRUCTION"].ValueLong == this.reconstrFID && feature.Attributes["FID_SECTION"].ValueLong == fidSection)
                 {
                     long fidFeature = feature.Attributes["FID"].ValueLong;
                     this.connection.FeatureClasses["SM_RC_CONDITION_RECONSTR"].DeleteFeature(fidFeature);
