@@ -106,6 +106,9 @@ public static class SmRsPositionHelper
         {
             if (!overwriteSignGeom && signFeature.Geometry != null)
             {
+                verticalIndicesHorizontalIndices.AddOrUpdate(
+                    (signFeature.Attributes["MOUNTING_ORDER"].ValueNullableInt ?? 0) - 1, 1,
+                    (rowIndex, horizontalIndex) => horizontalIndex + 1);
                 continue;
             }
 
