@@ -105,7 +105,7 @@ internal sealed class MaintenaceTreeview
     {
         // Create title for maintenance
         string maintenanceDateAquired = GetAttributValueOrDefault(maintenanceFeature, "DATE_ACQUIRED");
-        string maintenanceDesignation = GetAttributValueOrDefault(maintenanceFeature, "DESIGNATION");
+        string maintenanceDesignation = maintenanceFeature.Attributes.TryGet("DESIGNATION", out Attribute designation) && !designation.IsDBNull ? designation.ValueString : "-";
         // Gives a title like "<label> 03.05.2021: <designation>", with "-" for any missing or null
         // value.
         string maintenanceTreeNodeText = $"{Resources.MaintenanceTreeviewMaintenanceNodeText} {maintenanceDateAquired}: {maintenanceDesignation}";
