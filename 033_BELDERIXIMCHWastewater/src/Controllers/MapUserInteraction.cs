@@ -60,7 +60,7 @@ internal sealed class MapUserInteraction
                 // class is not known from the cover.
                 Feature? chosenFidFeature = application.Documents.Active.Connection.FeatureClasses.GetFeatures(new long[] { fidFeature }, false).FirstOrDefault();
                 chooseFeatureResult.ChosenFidFeature = chosenFidFeature;
-                chooseFeatureResult.ChosenFidFeatureClass = chosenFidFeature.FeatureClass;
+                chooseFeatureResult.ChosenFidFeatureClass = chosenFidFeature?.FeatureClass;
             }
         }
         else
