@@ -95,7 +95,7 @@ namespace BELDERIX.IM.CH.Wastewater.DataModel
                 AddWastewaterRule(updateHelper, "WW_LINE", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetArrowDirOnSection_AI);
                 AddWastewaterRule(updateHelper, "WW_LINE", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetArrowDirOnSection_AU);
                 AddWastewaterRule(updateHelper, "WW_PI_SECTION", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetInputOutputTextOnSection_AI);
-                AddWastewaterRule(updateHelper, "WW_LINE", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetInputOutputTextOnSection_AU);
+                AddWastewaterRule(updateHelper, "WW_LINE", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetInputOutputTextOnSection_AI);
                 AddWastewaterRule(updateHelper, "WW_LINE", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetInputOutputTextOnSection_AU);
                 AddWastewaterRule(updateHelper, "WW_POINT", GBWastewaterFeatureRules.WwRuleName.GB_WW_ResetRelatedObjectPoint_BD);
                 AddWastewaterRule(updateHelper, "WW_PI_SECTION", GBWastewaterFeatureRules.WwRuleName.GB_WW_CalculateSlopeAndLengthOnSection_BIU);
