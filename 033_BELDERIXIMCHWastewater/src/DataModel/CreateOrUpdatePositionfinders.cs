@@ -13,7 +13,7 @@ namespace BELDERIX.IM.CH.Wastewater.DataModel
 				throw new ArgumentNullException(nameof(updateHelper));
 
 			// Position finder manhole
-			var entry = GetPositionFinderEntry(updateHelper, 6000, Properties.Resources.PositionFinderManholeName);
+			var entry = GetPositionFinderEntry(updateHelper, 2000, Properties.Resources.PositionFinderManholeName);
 			entry.Name = Properties.Resources.PositionFinderManholeName;
 			entry.TableName = "WW_V_POS_MANHOLE";
 			entry.PrimaryKeyColumn = "FID";
