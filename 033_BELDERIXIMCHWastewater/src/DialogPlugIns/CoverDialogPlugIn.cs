@@ -144,16 +144,18 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                             // so the site is stored with the cover's geometry, height and
                             // designation already set.
                             CopyCoverAttributesToNewSite(newSite, feature);
-                            // The cover gets the new site's FID before InsertFeature runs; this
-                            // relies on the FID being assigned when the site is created.
-                            result = AssignFeatureToCover(feature, featureAfterSave, result);
-                            // A failed insert only raises an assertion, and the site is still
-                            // added to the list that is opened afterward.
+                            // The cover gets the new site's FID only after InsertFeature succeeds;
+                            // a failed insert is reported for the cover and the site is not listed.
                             if (!utilityFeatureClass.InsertFeature(newSite))
                             {
                                 Trace.Assert(false, "save in MenuCreateSiteClick failed.");
+                                multiExecutionHandler.AddError(feature.FID, Resources.norlavan00003msg);
                             }
-                            utilityFeatures.Add(newSite);
+                            else
+                            {
+                                result = AssignFeatureToCover(feature, featureAfterSave, result);
+                                utilityFeatures.Add(newSite);
+                            }
                         }
 
                         // The returned pair holds the original cover together with the feature
