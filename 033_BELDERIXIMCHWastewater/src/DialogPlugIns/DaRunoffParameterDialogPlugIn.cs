@@ -48,7 +48,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 			// Registering the plugins events
 			Load += DaRunoffParameterDialogPlugIn_Load;
             // Button states follow the dialog mode: the buttons are usable only in view mode.
-            ModeChanging += DaRunoffParameterDialogPlugIn_ModeChanging;
+            ModeChanged += DaRunoffParameterDialogPlugIn_ModeChanging;
 
             if (ProductInfo.CurrentlyRunning == Product.IM_MAP)
             {
