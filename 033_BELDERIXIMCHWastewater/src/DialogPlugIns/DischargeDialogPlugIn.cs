@@ -56,7 +56,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
 			// Registering the plugins events
 			Load += DischargeDialogPlugIn_Load;
-			ModeChanging += DischargeDialogPlugIn_ModeChanging;
+			ModeChanged += DischargeDialogPlugIn_ModeChanging;
             InitMenu += DischargeDialogPlugIn_InitMenu;
             RecordChecking += DischargeDialogPlugIn_RecordChecking;
 
