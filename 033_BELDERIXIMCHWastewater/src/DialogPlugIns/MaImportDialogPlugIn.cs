@@ -52,7 +52,7 @@ public class MaImportDialogPlugIn : DialogPlugIn
         InitMenu += DialogPlugIn_InitMenu;
         // Unlike the other data dialogs, mode changes are wired here, so the clean-up menu is
         // enabled only in Update mode.
-        ModeChanging += DialogPlugIn_ModeChanging;
+        ModeChanged += DialogPlugIn_ModeChanging;
     }
 
     #endregion
