@@ -168,7 +168,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                 btnMapSelectFeatureTo.ChangeButtonVisibility(isMapConnected);
                 btnShowFormFeature.ChangeButtonVisibility(true);
                 btnShowFormFeatureTo.ChangeButtonVisibility(true);
-                btnSelectDischarge.ChangeButtonVisibility(true);
+                btnSelectDischarge.ChangeButtonVisibility(isMapConnected);
                 btnShowFormDischarge.ChangeButtonVisibility(true);
             }
             else
