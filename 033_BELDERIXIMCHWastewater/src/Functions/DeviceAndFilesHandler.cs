@@ -161,15 +161,15 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
             if (feature.Attributes["FID_DATA_DEVICE"].IsDBNull)
                 return false;
 
-            if (connection.FeatureClasses[FEATURECLASSNAMEDEVICE].GetFeature(feature.Attributes["FID_DATA_DEVICE"].ValueLong) == null)
+            Feature deviceFeature = connection.FeatureClasses[FEATURECLASSNAMEDEVICE].GetFeature(feature.Attributes["FID_DATA_DEVICE"].ValueLong);
+            if (deviceFeature == null)
                 return false;
 
-            // The path is read from the file feature's own DEVICE_PATH attribute, not from the
-            // carrier looked up above.
-            if (feature.Attributes[ATTRIBUTNAMEDEVICEPATH].IsDBNull)
+            // The path is read from the DEVICE_PATH attribute of the carrier looked up above.
+            if (deviceFeature.Attributes[ATTRIBUTNAMEDEVICEPATH].IsDBNull)
                 return false;
 
-            return SetAndSaveFilePath(feature, feature.Attributes[ATTRIBUTNAMEDEVICEPATH].ValueString);
+            return SetAndSaveFilePath(feature, deviceFeature.Attributes[ATTRIBUTNAMEDEVICEPATH].ValueString);
         }
 
         /// <summary>
