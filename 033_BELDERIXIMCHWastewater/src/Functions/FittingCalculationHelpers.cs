@@ -164,21 +164,42 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
         }
 
         /// <summary>
-        /// Returns the length of the one segment that ends at the fitting (isEndpoint) or starts at
-        /// it. If no segment matches, it returns 0.
+        /// Returns the summed length of the segments from the section start up to the fitting
+        /// (isEndpoint) or from the fitting to the section end. If no segment matches, it returns 0.
         /// </summary>
         static double GetLengthFromConcatedLine(long fittingFid, bool isEndpoint, UtilityFeature[] lines)
         {
 
-            foreach (UtilityLine ufline in lines)
+            double length = 0;
+            long currentFid = fittingFid;
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (isEndpoint && ufline.GetEndPoint().AttrFeature.FID == fittingFid)
-                    return ufline.Line.Length;
-                else if (!isEndpoint && ufline.GetStartPoint().AttrFeature.FID == fittingFid)
-                    return ufline.Line.Length;
+                UtilityLine next = null;
+                foreach (UtilityLine ufline in lines)
+                {
+                    if (isEndpoint && ufline.GetEndPoint().AttrFeature.FID == currentFid)
+                    {
+                        next = ufline;
+                        break;
+                    }
+                    else if (!isEndpoint && ufline.GetStartPoint().AttrFeature.FID == currentFid)
+                    {
+                        next = ufline;
+                        break;
+                    }
+                }
+
+                if (next == null)
+                    break;
+
+                length += next.Line.Length;
+                var nextPoint = isEndpoint ? next.GetStartPoint() : next.GetEndPoint();
+                if (nextPoint.AttrFeature.FeatureClass.Name != "WW_PO_FI_FITTING")
+                    break;
+                currentFid = nextPoint.AttrFeature.FID;
             }
 
-            return 0;
+            return length;
         }
         /// <summary>
         /// Sums segment lengths in soft split order. With isEndpoint, it adds every qualifying
