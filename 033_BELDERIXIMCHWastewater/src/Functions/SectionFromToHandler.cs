@@ -95,6 +95,7 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
             // Both exterior points stay null when the first utility feature is not a UtilityLine
             // or has no end point; the Is*Point properties report this.
             if (fUtilLine != null) { fUtilLine.GetExteriorPointsOfLine(ref sUtilPoint, ref eUtilPoint); }
+            if (fUtilLine == null) { return; }
 
             /* 3D */
             if (fUtilLine.AttrFeature.Attributes["FID_FEATURE_FROM"].ValueLong > 0)
