@@ -213,9 +213,9 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
         }
       }
 
-      // Always returns false, so an intersection that is not found still counts as success and
-      // leaves returnPoint null.
-      return false;
+      // Returns true when no intersection is found, leaving returnPoint null, so the caller
+      // reports an error.
+      return returnPoint == null;
     }
 
     private void CalculateSectionPointOnLineAndPolygon(Autodesk.Map.IM.PlaneGeometry.Line2D line, Autodesk.Map.IM.PlaneGeometry.Line2D polygonLine, Tolerance tolerance, out Point2D intersectionPoint, out double abscissa)
