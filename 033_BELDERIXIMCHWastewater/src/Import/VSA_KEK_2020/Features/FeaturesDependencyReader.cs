@@ -53,9 +53,10 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Features
 
         protected virtual Dictionary<string, long> GetAllDependencies(ImportData importData)
         {
-            // ToDictionary throws if two features share an oid.
+            // When several features share an oid, the first one returned is used.
             return importData.Connection.FeatureClasses[FeatureClassName].GetFeatures(Constants.FilterOidNotNullOrEmpty)
-                .ToDictionary(f => f.Attributes[Constants.OidAttributeName].ValueString, f => f.FID);
+                .GroupBy(f => f.Attributes[Constants.OidAttributeName].ValueString)
+                .ToDictionary(g => g.Key, g => g.First().FID);
         }
 
         public bool CheckObjectClass(TBConnection connection, ILogger logger)
