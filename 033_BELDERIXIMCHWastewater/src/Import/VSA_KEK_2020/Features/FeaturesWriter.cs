@@ -127,7 +127,7 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Features
             }
 
             // alle Objekte mit oid > Dictionary
-            return featureClass.GetFeatures(Constants.FilterOidNotNullOrEmpty)?.ToDictionary(f => f.Attributes[Constants.OidAttributeName].ValueString, f => f.FID) ?? new Dictionary<string, long>();
+            return featureClass.GetFeatures(Constants.FilterOidNotNullOrEmpty)?.GroupBy(f => f.Attributes[Constants.OidAttributeName].ValueString).ToDictionary(g => g.Key, g => g.First().FID) ?? new Dictionary<string, long>();
         }
 
         private void AddFeaturesToDictionary(Dictionary<string, long> dicitonary, List<Feature> features)
