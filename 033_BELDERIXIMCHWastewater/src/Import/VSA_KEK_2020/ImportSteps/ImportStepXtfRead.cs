@@ -36,7 +36,7 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.ImportSteps
             };
             try
             {
-                using (FileStream fileStream = new FileStream(importData.ImportDataFilePath, FileMode.Open))
+                using (FileStream fileStream = new FileStream(importData.ImportDataFilePath, FileMode.Open, FileAccess.Read))
                 using (XmlReader xmlReader = XmlReader.Create(fileStream))
                 {
                     // Keeps only the first VSA_KEK_2020_LV95KEK basket and only items that
