@@ -31,7 +31,7 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.ImportSteps
             {
                 // Opens the file separately from the read step, so the file is parsed once for
                 // validation and again for deserialization.
-                using (FileStream fileStream = new FileStream(importData.ImportDataFilePath, FileMode.Open))
+                using (FileStream fileStream = new FileStream(importData.ImportDataFilePath, FileMode.Open, FileAccess.Read))
                 {
                     ResultStatus result = ValidateXml(importData.Logger, fileStream);
                     if (result == ResultStatus.Success)
