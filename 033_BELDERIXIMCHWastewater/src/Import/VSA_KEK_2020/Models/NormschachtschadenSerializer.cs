@@ -427,13 +427,13 @@ public class VSA_KEK_2020_LV95KEKNormschachtschaden : IObjectToFeature
         var feature = connection.FeatureClasses[ObjectClassName].CreateFeature();
         feature.Attributes[FAttribute.ILI2_OID.ToString()].Value = TID;
         feature.Attributes[FAttribute.NARRATIVE.ToString()].Value = Anmerkung;
-        feature.Attributes[FAttribute.ID_SINGLE_CODE.ToString()].Value = Einzelschadenklasse.ToDomainValue(nameof(Einzelschadenklasse), Features.FeaturesDomainReader.FDomain.WW_MA_IN_SINGLE_CODE_TBD, OBJECTCLASSNAME, TID, connection, logger);
+        feature.Attributes[FAttribute.ID_SINGLE_CODE.ToString()].Value = EinzelschadenklasseSpecified ? (object)Einzelschadenklasse.ToDomainValue(nameof(Einzelschadenklasse), Features.FeaturesDomainReader.FDomain.WW_MA_IN_SINGLE_CODE_TBD, OBJECTCLASSNAME, TID, connection, logger) : null;
         feature.Attributes[FAttribute.DATE_MODIFICATION.ToString()].Value = Letzte_Aenderung.ToDateTime(nameof(Letzte_Aenderung), OBJECTCLASSNAME, TID, logger);
         feature.Attributes[FAttribute.VIEW_PARAMETER.ToString()].Value = Ansichtsparameter;
-        feature.Attributes[FAttribute.DISTANCE.ToString()].Value = Distanz;
+        feature.Attributes[FAttribute.DISTANCE.ToString()].Value = DistanzSpecified ? Distanz : (double?)null;
         feature.Attributes[FAttribute.QUANTIFICATION_1.ToString()].Value = Quantifizierung1.ToNullableInt(nameof(Quantifizierung1), OBJECTCLASSNAME, TID, logger);
         feature.Attributes[FAttribute.QUANTIFICATION_2.ToString()].Value = Quantifizierung2.ToNullableInt(nameof(Quantifizierung2), OBJECTCLASSNAME, TID, logger);
-        feature.Attributes[FAttribute.ID_MANHOLE_AREA.ToString()].Value = Schachtbereich.ToDomainValue(nameof(Schachtbereich), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_MAN_AREA_TBD, OBJECTCLASSNAME, TID, connection, logger);
+        feature.Attributes[FAttribute.ID_MANHOLE_AREA.ToString()].Value = SchachtbereichSpecified ? (object)Schachtbereich.ToDomainValue(nameof(Schachtbereich), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_MAN_AREA_TBD, OBJECTCLASSNAME, TID, connection, logger) : null;
         feature.Attributes[FAttribute.ID_DAMAGE_CODE.ToString()].Value = SchachtSchadencode.ToDomainValue(nameof(SchachtSchadencode), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_MAN_CODE_TBD, OBJECTCLASSNAME, TID, connection, logger);
         feature.Attributes[FAttribute.ID_DAMAGE_POS_START.ToString()].Value = SchadenlageAnfang.ToDomainValue(nameof(SchadenlageAnfang), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
         feature.Attributes[FAttribute.ID_DAMAGE_POS_END.ToString()].Value = SchadenlageEnde.ToDomainValue(nameof(SchadenlageEnde), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
