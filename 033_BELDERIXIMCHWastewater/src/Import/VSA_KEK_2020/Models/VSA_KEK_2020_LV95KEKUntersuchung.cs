@@ -512,7 +512,7 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Models
             feature.Attributes[FAttribute.EVENT_DURATION.ToString()].Value = this.Dauer.ToNullableInt(nameof(this.Dauer), OBJECTCLASSNAME, TID, logger);
             feature.Attributes[FAttribute.RESULT.ToString()].Value = this.Ergebnis;
             feature.Attributes[FAttribute.REASON.ToString()].Value = this.Grund;
-            feature.Attributes[FAttribute.GROSS_COSTS.ToString()].Value = this.Kosten;
+            feature.Attributes[FAttribute.GROSS_COSTS.ToString()].Value = this.KostenSpecified ? (object)this.Kosten : null;
             feature.Attributes[FAttribute.ID_STATE.ToString()].Value = this.Status.ToDomainValue("Status", FeaturesDomainReader.FDomain.WW_MA_STATE_TBD, OBJECTCLASSNAME, TID, connection, logger);
             feature.Attributes[FAttribute.DATE_ACQUIRED.ToString()].Value = this.Zeitpunkt.ToDateTime(nameof(this.Zeitpunkt), OBJECTCLASSNAME, TID, logger);
             feature.Attributes[FAttribute.ID_SURV_TYPE.ToString()].Value = this.Erfassungsart.ToDomainValue("Erfassungsart", FeaturesDomainReader.FDomain.WW_MA_IN_SURV_TYPE_TBD, OBJECTCLASSNAME, TID, connection, logger);
@@ -520,7 +520,7 @@ namespace BELDERIX.IM.CH.Wastewater.Import.VSA_KEK_2020.Models
             feature.Attributes[FAttribute.INSPECTION_DEVICE.ToString()].Value = this.Geraet;
             feature.Attributes[FAttribute.INSPECTION_LENGTH.ToString()].Value = this.Inspizierte_Laenge;
             feature.Attributes[FAttribute.VIDEO_NUMBER.ToString()].Value = this.Videonummer;
-            feature.Attributes[FAttribute.ID_WEATHER.ToString()].Value = this.Witterung.ToDomainValue("Witterung", FeaturesDomainReader.FDomain.WW_MA_IN_WEATER_TYPE_TBD, OBJECTCLASSNAME, TID, connection, logger);
+            feature.Attributes[FAttribute.ID_WEATHER.ToString()].Value = this.WitterungSpecified ? (object)this.Witterung.ToDomainValue("Witterung", FeaturesDomainReader.FDomain.WW_MA_IN_WEATER_TYPE_TBD, OBJECTCLASSNAME, TID, connection, logger) : null;
             feature.Attributes[FAttribute.DATE_MODIFICATION.ToString()].Value = this.Letzte_Aenderung.ToDateTime(nameof(this.Letzte_Aenderung), OBJECTCLASSNAME, TID, logger);
             feature.Attributes[FAttribute.DATA_DETAIL.ToString()].Value = this.Detaildaten;
             feature.Attributes[FAttribute.IMP_TO_POINT.ToString()].Value = this.bisPunktBezeichnung;
