@@ -183,13 +183,16 @@ namespace BELDERIX.IM.CH.Wastewater.ImportCleanUp.Logging
 
 			// LogDateTime is not set here. It comes from the field initializer, so the timestamp
 			// is the moment the item is created.
-			LoggerItems.Add(new UILoggerItem()
+			lock (loggerItemsBindingContext)
 			{
-				DetailData = detailData,
-				Message = message,
-				LoggerItemType = outputItemType,
-				Exception = exception
-			});
+				LoggerItems.Add(new UILoggerItem()
+				{
+					DetailData = detailData,
+					Message = message,
+					LoggerItemType = outputItemType,
+					Exception = exception
+				});
+			}
 		}
 
 		private bool isDisposed;
