@@ -191,9 +191,8 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
                     fcSectionP.UpdateFeatures(fl, false);
                 }
             }
-            // This clears the from/to list, not fidAttrListSecP. The section point list is left
-            // filled for the next call.
-            fidAttrListSetFidFromTo.Clear();
+            // The section point list is cleared so the next call starts empty.
+            fidAttrListSecP.Clear();
         }
         #endregion
 
