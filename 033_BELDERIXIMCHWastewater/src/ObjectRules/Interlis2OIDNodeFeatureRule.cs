@@ -77,9 +77,9 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
                         continue;
                     }
 
-                    // A new OID is always written, overwriting any value already set. If creation
+                    // A new OID is only written when the attribute is empty. If creation
                     // fails, the attribute is left untouched.
-                    if (oidController.CreateOID(OIDType, OIDPrefix, out string oid))
+                    if (string.IsNullOrEmpty(fid.Attributes["ILI2_OID_NODE"].Value?.ToString()) && oidController.CreateOID(OIDType, OIDPrefix, out string oid))
                     {
                         fid.Attributes["ILI2_OID_NODE"].Value = oid;
                     }
