@@ -38,6 +38,11 @@ namespace BELDERIX.IM.CH.Wastewater
 
             // get all UtilityFeatures
             UtilityFeature[] utilityFeatures = UtilityFeatureClassFactory.GetInstance(attrFeature).GetUtilityFeatures(attrFeature);
+            if (utilityFeatures.Length == 0)
+            {
+                return;
+            }
+
             // get excpterior points from UtilityLine
             UtilityPoint utilityPointFrom = null;
             UtilityPoint utilityPointTo = null;
