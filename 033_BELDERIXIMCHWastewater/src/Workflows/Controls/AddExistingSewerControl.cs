@@ -133,6 +133,11 @@ namespace BELDERIX.IM.CH.Wastewater.Workflows.Controls
             }
         }
 
+        private void SewersListView_SelectedIndexChanged(object? sender, EventArgs e)
+        {
+            _data.SelectedFeature = SewersListView.SelectedItems.Count > 0 ? SewersListView.SelectedItems[0].Tag as Feature : null;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components is { }))
@@ -185,6 +190,7 @@ namespace BELDERIX.IM.CH.Wastewater.Workflows.Controls
             SewersListView.Size = new Size(322, 140);
             SewersListView.TabIndex = 11;
             SewersListView.UseCompatibleStateImageBehavior = false;
+            SewersListView.SelectedIndexChanged += new EventHandler(SewersListView_SelectedIndexChanged);
             SewersListView.View = View.Details;
             // 
             // SearchSewersButton
