@@ -228,17 +228,16 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 					FeatureClass featureClass4 = base.Document.Connection.FeatureClasses["WA_POINT"];
 					_ = featureClass3.ID;
 					_ = featureClass4.ID;
-					// These returns leave the whole method, so remaining fittings are skipped and
-					// no summary message is shown.
+					// These skip the current fitting and continue with the remaining ones.
 					if (!GetUtilityFeaturePoint(feature, out var uFeat))
 					{
-						return;
+						continue;
 					}
 					Autodesk.Map.IM.Graphic.Point point2 = ((Row)uFeat.GeomFeature).Geometry as Autodesk.Map.IM.Graphic.Point;
 					CoordinatePair orgPosition = new CoordinatePair(1L, point2.X, point2.Y);
 					if (!GetSnapRadiusPoints(point2, uFeat.GeomFeature, spreadFunctions.SnapRadius, out var list2))
 					{
-						return;
+						continue;
 					}
 					foreach (Feature item2 in list2)
 					{
