@@ -328,6 +328,15 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             SiteTreeview siteTreview = new SiteTreeview();
 
             siteTreview.InitializeTreeview(this.Dialog.Record.Fid(), tvLinkedPoints, this.Document);
+            // The tree holds its menus on the nodes: each point node under its class group gets the
+            // unlink menu.
+            foreach (AF.TreeNode groupNode in tvLinkedPoints.Nodes)
+            {
+                foreach (AF.TreeNode pointNode in groupNode.Nodes)
+                {
+                    pointNode.ContextMenu = ContextMenu;
+                }
+            }
             Refresh();
         }
 
@@ -361,8 +370,8 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
         private void ContextMenuRemoveItem(object sender, EventArgs e)
         {
 
-            // Node tags hold the FID_ATTR value of the linked WA_POINT.
-            long selectedID = (long)tvLinkedPoints.SelectedNode.Tag;
+            // A point node's tag holds the FID of the shown feature, the FID_ATTR of the linked WA_POINT.
+            long selectedID = ((long[])tvLinkedPoints.SelectedNode.Tag)[0];
 
             // Loads every WA_POINT and takes the first match; no match throws here.
             AD.Feature feature = Document.Connection.FeatureClasses.Get("WA_POINT").GetFeatures().Where(item => item.Attributes.Get("FID_ATTR").ValueLong == selectedID).ToList()[0];
