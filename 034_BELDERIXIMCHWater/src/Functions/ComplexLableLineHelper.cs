@@ -26,6 +26,11 @@ namespace BELDERIX.IM.CH.Water.Functions
         {
             FeatureClass fcLine = GetLineFeatureClassFromFeature(doc, fLabel);
 
+            if (fcLine == null)
+            {
+                return;
+            }
+
             // Counts the anchor lines whose FID_PARENT points at this label by scanning the whole
             // line class.
             Int32 result = fcLine.GetFeatures().Count(item => item.Attributes.Get("FID_PARENT").ValueLong == fLabel.FID);
@@ -50,9 +55,10 @@ namespace BELDERIX.IM.CH.Water.Functions
 
                 if (flist.Count > 0)
                 {
-                    // Only the geometry of the existing line is replaced; its GB_SYSTEM_CREATED
-                    // flag is kept.
+                    // The geometry of the existing line is replaced and it is marked as hand-drawn
+                    // (GB_SYSTEM_CREATED = 0).
                     fLine.Geometry = flist.First().Geometry;
+                    fLine.TrySetAttributeValue<int>("GB_SYSTEM_CREATED", 0);
                     fcLine.UpdateFeature(ref fLine);
                     return;
                 }
