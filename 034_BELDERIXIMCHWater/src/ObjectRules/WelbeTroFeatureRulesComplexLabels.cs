@@ -94,9 +94,8 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
 
                 if (!attrFeature.FeatureClass.Name.Equals("WA_SI_SITE_TBL") && !attrFeature.FeatureClass.Name.Equals("WA_PO_HY_HYDRANT_TBL"))
                 {
-                    // The first feature that is not a site or hydrant label row ends the rule.
-                    // Labels collected earlier in the batch are then not inserted either.
-                    return;
+                    // Features that are not site or hydrant label rows are skipped.
+                    continue;
                 }
 
                 // Only rows whose label definition is the site or hydrant complex label are
