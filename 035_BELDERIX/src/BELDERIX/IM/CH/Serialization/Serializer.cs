@@ -112,9 +112,10 @@ namespace BELDERIX.IM.CH.Serialization
             }
 
             // The reader is handed to the overload below, which closes it.
-            StreamReader _xmlfilestream = new StreamReader(filename);
-
-            return Deserialize(_xmlfilestream);
+            using (StreamReader _xmlfilestream = new StreamReader(filename))
+            {
+                return Deserialize(_xmlfilestream);
+            }
         }
 
         /// <summary>
