@@ -48,8 +48,9 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller
             // May be null after a failed read; the null-conditional calls below rely on that.
             context.FdoLayerManagerDefinition = fileController.ReadFile(filePath);
             context.FilePath = filePath;
-            // With no map path, Load returns early and the previous map definition stays loaded,
-            // so the checks below compare against that map.
+            // With no map path, Load returns early, so the map controller is renewed first and the
+            // checks below never compare against a previously loaded map.
+            tbdmmap = new TbdmmapController();
             tbdmmap.Load(context?.FdoLayerManagerDefinition?.TbdmmapPath);
             CheckLayersWithTbdmMap();
         }
@@ -180,7 +181,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Controller
                 newSetting.AddMapLayer(layer);
             }
 
-            context.FdoLayerManagerDefinition.AddSetting(newSetting);
+            context.FdoLayerManagerDefinition?.AddSetting(newSetting);
             return newSetting;
         }
 
