@@ -294,7 +294,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator
             var dialog = new SaveFileDialog();
             string fdoLayerManagerConfigurationFileExtension = "FDO Layer Manager files (*.flmc)|*.flmc";
 
-            dialog.DefaultExt = fdoLayerManagerConfigurationFileExtension;
+            dialog.DefaultExt = "flmc";
             dialog.Filter = fdoLayerManagerConfigurationFileExtension;
 
             if (dialog.ShowDialog().GetValueOrDefault())
