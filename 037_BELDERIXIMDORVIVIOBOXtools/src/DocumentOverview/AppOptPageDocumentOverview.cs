@@ -53,6 +53,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
             this.Load += new EventHandler(this.ApplicationOptionPage_Load);
             this.ActivatedFirstTime += new EventHandler(this.ApplicationOptionPage_ActivatedFirstTime);
             this.Reset += new EventHandler(this.ApplicationOptionPage_Reset);
+            this.trVie_Overview.NodeMouseClick += (s, args) => { if (args.Button == MouseButtons.Right) this.trVie_Overview.SelectedNode = args.Node; };
 
             //Menue der rechten Maus in der Übersicht
             treeUserMenu.Items.Add(Properties.Resources.DocOverviewMenuItemAddAdminTitle, null, treeUserSetAdmin_Click);
@@ -194,6 +195,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
         // Methode die einen TreeView mit den Daten der Übersichten befüllen kann. Je nachdem, welche Ansicht aufgerufen ist
         internal void TreeViewFill(DocumentOverviewType docOverviewType)
         {
+            if (docOverviewController == null)
+            {
+                return;
+            }
+
             // Checkboxes are turned off each fill, so no view shows them.
             this.trVie_Overview.CheckBoxes = false;
             this.trVie_Overview.Nodes.Clear();
