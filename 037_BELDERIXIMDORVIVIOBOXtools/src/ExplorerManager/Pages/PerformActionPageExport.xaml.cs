@@ -127,20 +127,16 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                         xmlTextWriter.WriteElementString("Caption", treeItem.Caption ?? string.Empty);
                         xmlTextWriter.WriteStartElement("NodeTypes");
                         string[] nodeTypesAsStringArray = treeItem.NodeTypesAsStringArray;
-                        // For non-feature-class items the loop stops at the first recognised node
-                        // type, so the node types after it are not written. If none is recognised,
+                        // For non-feature-class items the first recognised node type sets ItemType;
+                        // all node types are still written. If none is recognised,
                         // ItemType ends up "unknow".
                         for (int i = 0; i < nodeTypesAsStringArray.Length; i++)
                         {
                             string text = nodeTypesAsStringArray[i];
                             xmlTextWriter.WriteElementString("NodeType", text);
-                            if (!treeItem.IsFeatureClass)
+                            if (!treeItem.IsFeatureClass && (itemType.Equals("FeatureClass") || itemType.Equals("unknow")))
                             {
                                 itemType = this.GetItemType(itemType, text);
-                                if (!itemType.Equals("unknow"))
-                                {
-                                    break;
-                                }
                             }
                         }
                         xmlTextWriter.WriteEndElement();
@@ -265,13 +261,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                             {
                                 string text = nodeTypesAsStringArray[i];
                                 xmlTextWriter.WriteElementString("NodeType", text);
-                                if (!treeItem.IsFeatureClass)
+                                if (!treeItem.IsFeatureClass && (itemType.Equals("FeatureClass") || itemType.Equals("unknow")))
                                 {
                                     itemType = this.GetItemType(itemType, text);
-                                    if (!itemType.Equals("unknow"))
-                                    {
-                                        break;
-                                    }
                                 }
                             }
                             xmlTextWriter.WriteEndElement();
