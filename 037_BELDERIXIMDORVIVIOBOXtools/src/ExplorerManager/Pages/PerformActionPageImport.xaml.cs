@@ -72,6 +72,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             catch
             {
                 this.AddLogMessage(BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.ErrorImportMessage, LogMessageType.Error);
+                return TaskResult.FailureAllowRetry;
             }
             status.Value++;
             // Cancellation is checked only after the import attempt has completed.
