@@ -60,19 +60,24 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.JobTemplateManager.Pages
                 // DTDs in the file are ignored, not processed.
                 tr.DtdProcessing = DtdProcessing.Ignore;
 
-                //create xml-document from the xmlfile
-                XmlDocument xmldoc = new XmlDocument();
-                // A malformed file throws here, outside the try block below, so the log handlers
-                // do not catch it.
-                xmldoc.Load(tr);
-                tr.Close();
-
-                //get all templates in the xmlfile
-                XmlNodeList xlsvariablenodes = xmldoc.GetElementsByTagName("Template");
-                status.Value += 1;
-
                 try
                 {
+                    //create xml-document from the xmlfile
+                    XmlDocument xmldoc = new XmlDocument();
+                    // A malformed file throws here and is logged by the handlers below.
+                    try
+                    {
+                        xmldoc.Load(tr);
+                    }
+                    finally
+                    {
+                        tr.Close();
+                    }
+
+                    //get all templates in the xmlfile
+                    XmlNodeList xlsvariablenodes = xmldoc.GetElementsByTagName("Template");
+                    status.Value += 1;
+
                     //check if XML-Version is correct
                     if (xmldoc.GetElementsByTagName("JobTemplateConfigFile")[0].Attributes["Version"].Value != BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.jtmXMLFielVersion)
                     {
