@@ -17,6 +17,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
         private TBConnection connection;
         private ILog logger;
         private string documentName;
+        private HashSet<long> dataChecksInProgress = new HashSet<long>();
 
         internal DataCheckHelper(TBConnection connection, ILog logger)
         {
@@ -39,6 +40,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
 
             Dictionary<long, DataCheck> importedDataChecks = DeserializeDataChecks(filePath);
             IDictionary<long, DataCheck> alreadyAddedDataChecks = new Dictionary<long, DataCheck>();
+            dataChecksInProgress.Clear();
 
             foreach (var idDataCheck in importedDataChecks)
             {
@@ -170,9 +172,14 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
                 return alreadyAddedDataChecks[dataCheck.ID];
             }
 
-            // Recursion follows ParentDataCheckID through the file; a cycle in those IDs never
-            // terminates.
+            // Recursion follows ParentDataCheckID through the file; a cycle in those IDs is
+            // rejected with null.
+            if (!dataChecksInProgress.Add(dataCheck.ID))
+            {
+                return null;
+            }
             var finalParentDataCheckId = GetFinalParentDataCheckId(absoluteParentDataCheckID, dataCheck.ParentDataCheckID, idToDataCheck, alreadyAddedDataChecks);
+            dataChecksInProgress.Remove(dataCheck.ID);
             if (!finalParentDataCheckId.HasValue)
             {
                 logger.Error(string.Format(Resources.MultiConfigImport_DataCheckImportSingleError
