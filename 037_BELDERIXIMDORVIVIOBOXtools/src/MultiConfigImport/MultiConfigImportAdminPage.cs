@@ -483,7 +483,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
             {
                 node.ContextMenuStrip = new ContextMenuStrip();
             }
-            node.ContextMenuStrip.Items.Add(contextName, null, eventHandler);
+            // A menu item is made explicitly: Items.Add would turn the remove entry's text "-" into a
+            // separator, which cannot be clicked.
+            node.ContextMenuStrip.Items.Add(new ToolStripMenuItem(contextName, null, eventHandler) { Tag = node });
         }
 
         private TreeNode AddTVRootNode(string nodeName, string nodeTag, IconNames iconName = IconNames.File)
