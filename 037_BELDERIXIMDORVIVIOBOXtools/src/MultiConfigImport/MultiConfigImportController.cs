@@ -81,6 +81,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.MultiConfigImport
         {
             // Replaces the list, so any Checked state from an earlier load is lost.
             MapProjects = new List<MapProject>();
+            this.dmCodesLoaded = false;
             // used to check if each project has a corresponding workspace
             bool useWorkspaces = true;
 
