@@ -157,8 +157,8 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Domain
       {
         var subClassAttribute = new ReferenceRowsConfigFileReferenceRowAttribute();
         subClassAttribute.Name = referenceAttribute.Name;
-        // Values are stored as text; a null attribute value would throw here.
-        subClassAttribute.Value = referenceAttribute.Value.ToString();
+        // Values are stored as text; a null attribute value is kept as null.
+        subClassAttribute.Value = referenceAttribute.Value?.ToString();
         // The attribute ID is left empty, and REFID ties each attribute to the row ID it came
         // from.
         subClassAttribute.ID = string.Empty;
@@ -255,13 +255,14 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Domain
     }
 
     /// <summary>
-    /// Both checks only warn; the attribute is added anyway.
+    /// An attribute missing from the feature class is skipped with a warning; an existing one only warns.
     /// </summary>
     private void AddAttribute(FeatureClass featureClass, ReferenceRow referenceRow, string name, string value)
     {
       if (!featureClass.Attributes.Contains(name))
       {
         logger?.Warn(string.Format(Resources.ReferenceRowsMessageAttributeNotInFc, name, featureClass.Name));
+        return;
       }
 
       if (referenceRow.ReferenceAttributes.Contains(name))
