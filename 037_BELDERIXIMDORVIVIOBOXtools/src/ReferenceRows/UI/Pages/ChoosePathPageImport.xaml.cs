@@ -39,7 +39,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.UI.Pages
 			{
 				validationErrors.Add(Properties.Resources.ErrorDirectoryDoesNotExist);
 			}
-			else if (fileInfo.Exists && ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline || (fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly || (fileInfo.Attributes & FileAttributes.System) == FileAttributes.System))
+			else if (fileInfo.Exists && ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline || (fileInfo.Attributes & FileAttributes.System) == FileAttributes.System))
 			{
 				validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
 			}
