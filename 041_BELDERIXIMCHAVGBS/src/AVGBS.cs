@@ -510,9 +510,9 @@ namespace BELDERIX.IM.CH.AVGBS {
         /// </summary>
         public int GetCurrentLanguageId()
         {
-            // This uses the UI culture and not the language setting, so "ignore" or a configured
-            // language has no effect on the id; anything unlisted maps to 1.
-            switch (CultureInfo.CurrentCulture.ThreeLetterISOLanguageName)
+            // This uses the language setting, which falls back to the current culture; "ignore"
+            // or anything unlisted maps to 1.
+            switch (this.language)
             {
                 case ("deu"): {return 2;}
                 case ("fra"): {return 3;}
