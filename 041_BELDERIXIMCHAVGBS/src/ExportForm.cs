@@ -483,6 +483,7 @@ namespace BELDERIX.IM.CH.AVGBS
                     Cursor = Cursors.WaitCursor;
                     RbtnPropFilter.Checked = false;
                     RbtnPropLst.Checked = false;
+                    GetProperties("");
                     GetPendingJobs();
                     TxtBxFilename.Text = "";
                     EnableDisableControls();
