@@ -147,7 +147,8 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations.CH {
                     if (rdr.Read() && !rdr.IsDBNull(0)) {
                         // Written as ISO date text, for example 2013-05-07.
                         result.EndeTechnBereit = rdr.GetDateTime(0).ToString("yyyy-MM-dd");
-						result.istProjektMutation = GetMutationType(rdr.GetInt32(1));
+						// Without a mutation perimeter row the type is null: a normal mutation, as for an unknown type.
+						result.istProjektMutation = rdr.IsDBNull(1) ? GB2AVMutationstabelleAVMutationIstProjektMutation.Normal : GetMutationType(rdr.GetInt32(1));
                     }
                 }
             }
