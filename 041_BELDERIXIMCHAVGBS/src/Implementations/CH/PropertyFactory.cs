@@ -364,7 +364,7 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations.CH
           // The decode treats a DPR_LEVEL of 0 or null as level 1. For example, a level 3 Dpr
           // looks for level 2 Dprs, and a level 2 Dpr looks for Dprs at level 0, 1 or null.
           cmd.CommandText =
-            "select d.FID_OW_PROPERTY, nvl(sum(round(d.AREA,1)),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE'" +
+            "select d.FID_OW_PROPERTY, nvl(sum(round(din.AREA,1)),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE'" +
             "group by d.FID_OW_PROPERTY";
 
           // The bind value is the level the parent must have, one less than this Dpr's level.
