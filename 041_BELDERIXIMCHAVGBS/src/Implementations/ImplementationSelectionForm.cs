@@ -12,6 +12,7 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations
             InitializeComponent();
             // The list is read-only and its order follows discovery order.
             CmbBxImplementations.DataSource = Implementations.GetSupportedImplementations();
+            BtnOk.Enabled = !string.IsNullOrEmpty(TxtBxSenderName.Text);
         }
 
         public Implementation SelectedImplementation
