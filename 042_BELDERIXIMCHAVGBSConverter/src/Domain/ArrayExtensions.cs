@@ -12,10 +12,10 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
     {
         public static T[] AddItem<T>(this T[] originalArray, T toAddItem)
         {
-            // A null array stays null, so a single add to a null items list leaves it null.
+            // A null array yields a new array holding only the added item.
             if (object.Equals(originalArray, null))
             {
-                return null;
+                return new T[] { toAddItem };
             }
 
             var result = originalArray;
@@ -28,10 +28,15 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 
         public static T[] AddItem<T>(this T[] originalArray, IEnumerable<T> toAddItemRange)
         {
-            if (object.Equals(originalArray, null) || toAddItemRange == null)
+            if (toAddItemRange == null)
             {
                 // A null range returns the same array instance, not a copy.
                 return originalArray;
+            }
+
+            if (object.Equals(originalArray, null))
+            {
+                return toAddItemRange.ToArray();
             }
 
 
