@@ -476,7 +476,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
             {
                 if (landcoverArea.Art != GB2AVBBArt.Gebaeude)
                 {
-                    var factor = landcoverArea.Flaechenmass / anteilFactor;
+                    var factor = anteilFactor != 0 ? landcoverArea.Flaechenmass / anteilFactor : 0;
 
                     var newArea = System.Math.Round(landcoverArea.Flaechenmass + (diffLandcoverareasAndPropertyArea / 100 * factor), 0);
                     landcoverArea.Flaechenmass = newArea;
