@@ -61,12 +61,17 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 
             GB2AVGrundstuecksbeschriebBodbdAnteil landCoverWithMostChanges = null;
             var percent = totalLandAreas / 100.0;
+            var difference = landParcelArea - bodbdAnteilArea;
 
             double tmpNewTotalLandAreas = 0;
 
             foreach (var bodbdAnteil in this.BodbdAnteil) {
+                if (bodbdAnteil.Art == GB2AVBBArt.Gebaeude) {
+                    continue;
+                }
+
                 var factor = bodbdAnteil.Flaechenmass / percent;
-                var newArea = bodbdAnteil.Flaechenmass + (bodbdAnteil.Flaechenmass / 100.0) * factor;
+                var newArea = bodbdAnteil.Flaechenmass + (difference / 100.0) * factor;
                 bodbdAnteil.Flaechenmass = newArea;
                 tmpNewTotalLandAreas += newArea;
 
@@ -77,7 +82,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
                 }
             }
 
-            var missingArea = totalLandAreas - tmpNewTotalLandAreas;
+            var missingArea = (landParcelArea - totalBuildingAreas) - tmpNewTotalLandAreas;
             if (landCoverWithMostChanges != null) {
                 landCoverWithMostChanges.Flaechenmass += missingArea;
             }
