@@ -20,7 +20,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.IO
         {
             // FileMode.Open requires the file to exist. The stream is closed after reading, even
             // when deserialization throws.
-            using (System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
                 return this.Deserialize(fs);
         }
 
