@@ -381,7 +381,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Model
 		private void ValidateSectionInAndOutArea()
 		{
 			this.ValidateAreaDifferenceImage = ValidateStateIcon.GetIconName(true);
-			this.TotalAreaDifference = this.TotalAreaIn - this.TotalAreaOut;
+			this.TotalAreaDifference = (double)((decimal)this.TotalAreaIn - (decimal)this.TotalAreaOut);
 			if (this.TotalAreaDifference != 0)
 			{
 				this.ValidateAreaDifferenceImage = ValidateStateIcon.GetIconName(false);
