@@ -386,7 +386,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Model
             set
             {
                 validateOverallState = value;
-
+                OnPropertyChanged(nameof(ValidateOverallState));
             }
         }
         /// <summary>
