@@ -285,12 +285,13 @@ namespace BELDERIX.IM.CH.ConstructionTools.AcUtils
 
                 if (firstPointIndex != -1 && secondPointIndex != -1) break;
 
+                if (holeIndex + 1 >= poly.HolesCount) break;
+
                 trgSubPoly = poly.GetHoleAt(++holeIndex);
             } while (holeIndex < poly.HolesCount);
 
-            // Returns null only when both points are missing. If exactly one was found, the index
-            // of the other stays at -1 when passed on.
-            if (firstPointIndex == -1 && secondPointIndex == -1) return null;
+            // Returns null when no ring holds both points.
+            if (firstPointIndex == -1 || secondPointIndex == -1) return null;
 
             return GetSelectSegment(trgSubPoly, firstPointIndex, secondPointIndex);
         }
