@@ -287,6 +287,9 @@ namespace BELDERIX.IM.CH.ConstructionTools
 
         private bool UpdateSelectSegInfo()
         {
+            if (_selSeg == null)
+                return false;
+
             SelectedSegment newSeg = null;
             LineString newLineString = null;
             Polygon newPolygon = null;
@@ -389,6 +392,9 @@ namespace BELDERIX.IM.CH.ConstructionTools
                 newSeg.StartIndex = _selSeg.StartIndex;
                 newSeg.EndIndex = _selSeg.EndIndex;
             }
+
+            if (newSeg == null)
+                return false;
 
             // New arccenter is not considered!
             if (System.Math.Round(newSeg.Radius, 3) != System.Math.Round(_selSeg.Radius, 3)
@@ -696,6 +702,13 @@ namespace BELDERIX.IM.CH.ConstructionTools
                 {
                     return false;
                 }
+
+                _newLineString = null;
+                _newPoly = null;
+                _originalPoly = null;
+                _originalLineString = null;
+                _validModifiedGeom = false;
+                _allowSaveChanges = false;
 
                 FeatureClassType ct = _feat.FeatureClass.Type;
 
