@@ -154,9 +154,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         /// ------------------------------------------------------------
         protected void ClearLogMessages()
         {
-            // Only the details list is emptied here; error and warning entries stay in their
-            // lists.
+            // The details, error and warning lists are all emptied here.
             logDetails.Clear();
+            logErrors.Clear();
+            logWarnings.Clear();
             base.ClearLogMessages();
         }
 
@@ -348,7 +349,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
 
             try
             {
-                // Empties the details so a rerun does not repeat them in the log file.
+                // Empties the lists so a rerun does not repeat them in the log file.
                 ClearLogMessages();
 
                 // Progress runs on a 0 to 100 scale; on success it jumps to the maximum.
