@@ -26,8 +26,8 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         /// ------------------------------------------------------------
         public ConfigExportDataPage()
         {
-            // After one successful pass, validation is skipped, so the file dialog and the delete
-            // prompt appear only once for each page instance.
+            // After one successful pass, validation is skipped until the page is shown again or
+            // the data object changes.
             taskValidated = false;
         }
 
@@ -54,6 +54,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         {
             Controller.HideButton("HelpButton");
             Controller.HideButton("NextButton");
+            taskValidated = false;
 
             // Subscribed here and removed in CleanUpUI, so that the data object keeps no reference
             // to a closed page.
@@ -202,6 +203,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
         /// ------------------------------------------------------------
         private void DataObject_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            taskValidated = false;
             if (String.Equals("IEConfigFile", e.PropertyName, StringComparison.Ordinal))
             {
                 // A new file invalidates the pages further on, and Next is enabled again.
