@@ -353,9 +353,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 		/// <returns>ITable view definition or null</returns>
 		private ITable GetView (IliTable table, ISchemaInfo iSchemaInfo)
 		{
-			// Throws NullReferenceException when the schema has no table of this name, because
-			// tableView is dereferenced without a null check.
+			// Returns null when the schema has no table of this name.
 			ITable tableView = iSchemaInfo.GetTable (table.FClassName);
+			if (tableView == null)
+				return null;
 			if (tableView.IsView == false &&
 				document.Connection.FeatureClasses.Contains (table.FClassName) &&
 				document.Connection.FeatureClasses[table.FClassName].Type == (FeatureClassType)1)
@@ -1253,12 +1254,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					return false;
 				}
 				IStatusDisplay status = null;
-				// The result of Serialize is ignored, so Export returns true even when writing
-				// fails. A false result from CreateFromModel is also returned as true, with only
-				// errorText set.
-				if (CreateFromModel (iliModel, ref errorText, status))
+				// Export returns false when building the model data or writing the file fails.
+				if (!CreateFromModel (iliModel, ref errorText, status) || !Serialize (ffi.FullName, ref errorText))
 				{
-					Serialize (ffi.FullName, ref errorText);
+					return false;
 				}
 			}
 			catch (Exception exc)
