@@ -263,6 +263,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Import
         if (String.Equals(IliModelNameIecFile, mdl.ModelName, StringComparison.InvariantCultureIgnoreCase))
         {
           iliModel1 = mdl;
+          bFound = true;
           break;
         }
       }
