@@ -114,8 +114,8 @@ namespace BELDERIX.IM.CH.Interlis2.DocumentPlugIns
             
             //create export menu
             CreateInterlis2ExportMenuItem();
-            // The same menu item is reused, so its Click handler is attached again each time
-            // InitMenus runs.
+            // The same menu item is reused, and its Click handler stays attached only once each
+            // time InitMenus runs.
             exportSubMenu.MenuItems.Add(interlis2ExportMenuItem);
         }
 
@@ -137,6 +137,7 @@ namespace BELDERIX.IM.CH.Interlis2.DocumentPlugIns
         private void CreateInterlis2ExportMenuItem()
         {
             interlis2ExportMenuItem.Text = Resources.DocContextMenuExportItemTitle;
+            interlis2ExportMenuItem.Click -= Interlis2ExportMenuItem_Click;
             interlis2ExportMenuItem.Click += Interlis2ExportMenuItem_Click;
         }
 
