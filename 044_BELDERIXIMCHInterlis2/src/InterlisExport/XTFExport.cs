@@ -342,7 +342,7 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 									string currentInterlisTid = string.Empty;
 									// An empty TID in the database gets a generated one built from
 									// the FID.
-									if (string.IsNullOrEmpty(reader.GetString(1)))
+									if (reader.IsDBNull(1) || string.IsNullOrEmpty(reader.GetString(1)))
 									{
 										currentInterlisTid = this.methodData.GetGeneratedObjectTID(currentFid);
 									}
@@ -371,8 +371,10 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 								}
 							}
 						}
-						catch
+						catch (Exception ex)
 						{
+							this.logger.Error(string.Format(Resources.ExportLogErrorWriteClassSelectTableProblem, table.FClassName));
+							this.logger.Info(ex.Message);
 							continue;
 						}
 					}
@@ -714,7 +716,7 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 			foreach (IliAttribute structureField in structureFields)
 			{
 				IliTable iliTable = this.xtfExportData.GetIliTableById(structureField.IliStructureId);
-				if (iliTable == null) return;
+				if (iliTable == null) continue;
 
 				var statementTemplate = iliTable.SelectStatement + " WHERE {0}";
 
@@ -873,7 +875,7 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 				// The value is parsed from its string form against several patterns in the
 				// invariant culture; the first matching pattern wins. Example for a DATE:
 				// "31.12.2020" parses and is written as "2020-12-31".
-				dateTimeValue = DateTime.ParseExact(value.ToString(), this.GetDateTimeInputPattern(inputType), CultureInfo.InvariantCulture, DateTimeStyles.None);
+				dateTimeValue = value is DateTime directValue ? directValue : DateTime.ParseExact(value.ToString(), this.GetDateTimeInputPattern(inputType), CultureInfo.InvariantCulture, DateTimeStyles.None);
 			}
 			catch (FormatException)
 			{
@@ -913,7 +915,7 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 			DateTime dateTimeValue;
 			try
 			{
-				dateTimeValue = DateTime.ParseExact(value.ToString(), this.GetDateTimeInputPattern(inputType), CultureInfo.InvariantCulture, DateTimeStyles.None);
+				dateTimeValue = value is DateTime directValue ? directValue : DateTime.ParseExact(value.ToString(), this.GetDateTimeInputPattern(inputType), CultureInfo.InvariantCulture, DateTimeStyles.None);
 			}
 			catch (FormatException)
 			{
@@ -1494,11 +1496,11 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 				return;
 			}
 
-			this.WriteCoordC1(point.X.ToString(attr.IliPattern));
-			this.WriteCoordC2(point.Y.ToString(attr.IliPattern));
+			this.WriteCoordC1(point.X.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
+			this.WriteCoordC2(point.Y.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 			if (is3D)
 			{
-				this.WriteCoordC3(point.Z.ToString(attr.IliPattern));
+				this.WriteCoordC3(point.Z.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -1510,10 +1512,10 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 				return;
 			}
 
-			this.WriteCoordA1(point.X.ToString(attr.IliPattern));
-			this.WriteCoordA2(point.Y.ToString(attr.IliPattern));
+			this.WriteCoordA1(point.X.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
+			this.WriteCoordA2(point.Y.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 
-			if (!radius.Equals(0.0)) this.WriteArcRadius(radius.ToString(attr.IliPattern));
+			if (!radius.Equals(0.0)) this.WriteArcRadius(radius.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
@@ -1558,11 +1560,11 @@ namespace BELDERIX.IM.CH.Interlis2.InterlisExport
 			}
 
 			this.methodData.interlisWriter.WriteStartElement("COORD");
-			  this.WriteCoordC1(point.X.ToString(attr.IliPattern));
-			  this.WriteCoordC2(point.Y.ToString(attr.IliPattern));
+			  this.WriteCoordC1(point.X.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
+			  this.WriteCoordC2(point.Y.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 			  if (is3D)
 			  {
-				this.WriteCoordC3(point.Z.ToString(attr.IliPattern));
+				this.WriteCoordC3(point.Z.ToString(attr.IliPattern, CultureInfo.InvariantCulture));
 			  }
 			
 			this.methodData.interlisWriter.WriteEndElement();
