@@ -190,8 +190,8 @@ namespace BELDERIX.IM.CH.Interlis2.UI
         private void SetOutputFile()
         {
             // On any validation failure the error is shown next to the box and both the settings
-            // and exportData keep their previous file, so a later export uses the last valid path,
-            // not the text now in the box.
+            // and exportData keep their previous file, but an export is refused while the error is
+            // shown.
             string interlisFilePath = xtfExportPathTextBox.Text;
             // no path, only file name
             if (string.IsNullOrEmpty(interlisFilePath) || string.IsNullOrWhiteSpace(interlisFilePath))
@@ -545,6 +545,12 @@ namespace BELDERIX.IM.CH.Interlis2.UI
         {
             SaveSelectionToXtfExportData();
             string errorResult;
+            string xtfPathError = InputErrorProvider.GetError(xtfExportPathTextBox);
+            if (!string.IsNullOrEmpty(xtfPathError))
+            {
+                MessageBox.Show(xtfPathError, Properties.Resources.genModulName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             // SaveSelectionToXtfExportData runs first so the check sees the current tree and
             // paths, not the state from the last text change.
             if (!exportData.IsValidData(out errorResult))
@@ -576,7 +582,7 @@ namespace BELDERIX.IM.CH.Interlis2.UI
         /// <summary>
         /// Runs on a worker thread and must not touch the WinForms controls; exportData was filled
         /// on the UI thread before the start. An empty result means success, so an exception is
-        /// reported as an empty string and thus shown to the user as success.
+        /// reported with its message and thus shown to the user as a warning.
         /// </summary>
         private void ExportWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -588,9 +594,9 @@ namespace BELDERIX.IM.CH.Interlis2.UI
                 result = xTFExport.Run(progress);
                 e.Result = result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                e.Result = string.Empty;
+                e.Result = string.IsNullOrEmpty(ex.Message) ? ex.GetType().Name : ex.Message;
             }
         }
 
