@@ -551,8 +551,8 @@ namespace BELDERIX.IM.CH.Interlis2Export.UI
 			// Refresh model, tables and paths from the UI first, so validation sees exactly what
 			// is currently shown.
 			SaveSelectionToXtfExportData();
-			string errorMessage;
-			if (!exportData.IsValidData(out errorMessage))
+			string errorMessage = InputErrorProvider.GetError(xtfExportPathTextBox);
+			if (!string.IsNullOrEmpty(errorMessage) || !exportData.IsValidData(out errorMessage))
 			{
 				MessageBox.Show(errorMessage, Resources.genModulName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -589,9 +589,10 @@ namespace BELDERIX.IM.CH.Interlis2Export.UI
 				var result = export.Run(progressDisplay);
 				e.Result = result;
 			}
-			catch
+			catch (Exception ex)
 			{
-				e.Result = string.Empty;
+				mapLogger.Error(ex.Message, ex);
+				e.Result = ex.Message;
 			}
 		}
 
