@@ -48,10 +48,11 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
         /// Inserts an attribute of a table.
         /// </summary>
         /// <param name="tableId"></param>
+        /// <param name="labelDefId"></param>
         /// <param name="ieAttribute"></param>
         /// <param name="factory"></param>
         /// <returns></returns>
-        public static long Insert(long tableId, CIliAttribute ieAttribute, TableFactory factory)
+        public static long Insert(long tableId, long labelDefId, CIliAttribute ieAttribute, TableFactory factory)
         {
             // Inserts one attribute under tableId and returns its new Id, or 0 on failure.
             DBTable table = factory.GetTable("ILI_ATTRIBUTE");
@@ -60,12 +61,11 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
             IliAttribute cor = new IliAttribute(row);
 
             cor.Active = ieAttribute.ACTIVE;
-            // The label definition id is copied unchanged, so it keeps pointing at the id used
-            // when the data was exported.
-            cor.IliLabelId = ieAttribute.ILI_LABELDEF_ID;
+            // The label definition id is the one its label definition got in this database.
+            cor.IliLabelId = labelDefId;
             cor.IliName = ieAttribute.ILI_NAME;
             cor.IliPattern = ieAttribute.ILI_PATTERN;
-            // Only the table link is remapped to the newly inserted table.
+            // The table link is remapped to the newly inserted table.
             cor.IliTableId = tableId;
             cor.IliType = ieAttribute.ILI_TYPE;
             cor.Optional = ieAttribute.OPTIONAL;

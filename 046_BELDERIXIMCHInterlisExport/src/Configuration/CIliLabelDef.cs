@@ -50,12 +50,10 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
 
             IliLabelDef cor = new IliLabelDef(row);
 
-            // Unlike the other Insert methods, this one writes the exported ID and ILI_TABLE_ID as
-            // given, and the tableId argument is not used.
-            cor.Id = ieLabelDef.ID;
+            // The new row keeps its own Id and is linked to the given tableId.
             cor.HorizontalAlignment = ieLabelDef.HORIZONTAL_ALIGNMENT;
             cor.IliLabelDefName = ieLabelDef.ILI_LABELDEF_NAME;
-            cor.IliTableId = ieLabelDef.ILI_TABLE_ID;
+            cor.IliTableId = tableId;
             cor.SortOrder = ieLabelDef.SORT_ORDER;
             cor.TbLabelDefId = ieLabelDef.TB_LABELDEF_ID;
             cor.VerticalAlignment = ieLabelDef.VERTICAL_ALIGNMENT;
@@ -70,7 +68,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                 return 0;
             }
 
-            // Returns the Id set at line 477 unless the insert changes it.
+            // Returns the Id of the inserted row.
             return cor.Id;
         }
 

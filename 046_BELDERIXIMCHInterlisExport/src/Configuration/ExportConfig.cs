@@ -643,6 +643,24 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                             return false;
                         }
 
+                        // Label definitions go first: the attributes point to them by the file's ID,
+                        // which is mapped here to the ID each got in this database.
+                        Hashtable labelDefOccurrence = new Hashtable();
+                        foreach (CIliLabelDef labelDef in ciliTable.LabelDefs)
+                        {
+                            long attrID = CIliLabelDef.Insert(tableID, labelDef, factory);
+                            if (attrID == 0)
+                            {
+                                errorText = String.Format(Resources.IEC_ErrorByInsertingModelIntoDatabase, cIliModel.MODEL_NAME);
+                                errorText = errorText + Environment.NewLine;
+                                errorText = errorText + String.Format("Topic [{0}] \n", topic.ILI_TOPIC_NAME);
+                                errorText = errorText + String.Format("Table [{0}] \n", ciliTable.ILI_TABLE_NAME);
+                                errorText = errorText + String.Format("Attribute [{0}] \n", labelDef.ILI_LABELDEF_NAME);
+                                return false;
+                            }
+                            labelDefOccurrence[labelDef.ID] = attrID;
+                        }
+
                         // Maps each attribute's ID from the file to the ID it got in this
                         // database. Line attributes point to attributes by the file's ID, so they
                         // are remapped through this table. A duplicate source ID within one table
@@ -651,7 +669,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
 
                         foreach (CIliAttribute attribute in ciliTable.Attributes)
                         {
-                            long attrID = CIliAttribute.Insert(tableID, attribute, factory);
+                            long labelDefID = labelDefOccurrence.Contains(attribute.ILI_LABELDEF_ID) ? (long)labelDefOccurrence[attribute.ILI_LABELDEF_ID] : attribute.ILI_LABELDEF_ID;
+                            long attrID = CIliAttribute.Insert(tableID, labelDefID, attribute, factory);
                             if (attrOccurrence.Contains(attribute.ID))
                             {
                                 errorText = String.Format(Resources.IEC_ErrorByInsertingModelIntoDatabase, cIliModel.MODEL_NAME);
@@ -702,20 +721,6 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                                 errorText = errorText + String.Format("Topic [{0}] \n", topic.ILI_TOPIC_NAME);
                                 errorText = errorText + String.Format("Table [{0}] \n", ciliTable.ILI_TABLE_NAME);
                                 errorText = errorText + String.Format("Attribute [{0}] \n", lineAttr.ILI_NAME);
-                                return false;
-                            }
-                        }
-
-                        foreach (CIliLabelDef labelDef in ciliTable.LabelDefs)
-                        {
-                            long attrID = CIliLabelDef.Insert(tableID, labelDef, factory);
-                            if (attrID == 0)
-                            {
-                                errorText = String.Format(Resources.IEC_ErrorByInsertingModelIntoDatabase, cIliModel.MODEL_NAME);
-                                errorText = errorText + Environment.NewLine;
-                                errorText = errorText + String.Format("Topic [{0}] \n", topic.ILI_TOPIC_NAME);
-                                errorText = errorText + String.Format("Table [{0}] \n", ciliTable.ILI_TABLE_NAME);
-                                errorText = errorText + String.Format("Attribute [{0}] \n", labelDef.ILI_LABELDEF_NAME);
                                 return false;
                             }
                         }
