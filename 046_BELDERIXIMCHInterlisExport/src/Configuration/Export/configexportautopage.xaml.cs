@@ -329,6 +329,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 				if (!bCheck || !string.IsNullOrEmpty(sMessage))
 				{
 					AddLogMessage(sMessage, LogMessageType.Warning);
+					sMessage = string.Empty;
 				}
 				else
 				{
