@@ -228,7 +228,7 @@ namespace BELDERIX.IM.CH.AcadUtil
         public static void EraseEntitiesNotCrossed(WExtents extents)
         {
             Editor ed = Ac.Editor();
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 PromptSelectionResult acSSPrompt = ed.SelectCrossingWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
@@ -268,7 +268,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void ClipFenceEntities(WExtents extents)
@@ -301,7 +300,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         public static void ClipFenceEntities(ObjectIdCollection acObjIds, WExtents extents)
         {
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 // The corners run counter-clockwise from the lower left. Edges b1l1 to b1l4 are
@@ -549,7 +548,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         /// <summary>
