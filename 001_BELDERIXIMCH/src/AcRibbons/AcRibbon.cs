@@ -26,16 +26,25 @@ namespace BELDERIX.IM.CH.AcRibbons
 
         /// <summary>
         /// Adds the button and subscribes to the events that rebuild it. The CommandEnded handler
-        /// is attached only to the document that is active when this command runs.
+        /// is attached to every open document and to documents opened later.
         /// </summary>
         [CommandMethod("AcRibbon_MapToAcad")]
         public void AcRibbon_MapToAcad()
         {
             Application.SystemVariableChanged += new SystemVariableChangedEventHandler(Application_SystemVariableChanged);
 
-            Application.DocumentManager.MdiActiveDocument.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+            foreach (Document doc in Application.DocumentManager)
+            {
+                doc.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+            }
+            Application.DocumentManager.DocumentCreated += new DocumentCollectionEventHandler(DocumentManager_DocumentCreated);
 
             CreateRibbonButtons();
+        }
+
+        private void DocumentManager_DocumentCreated(object sender, DocumentCollectionEventArgs e)
+        {
+            e.Document.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
         }
 
         public void MdiActiveDocument_CommandEnded(object sender, CommandEventArgs e)
