@@ -50,6 +50,10 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                 return false;
             }
 
+            // Every class below this one is checked too, before anything is deleted.
+            if (!ChildClassesModifiable())
+                return false;
+
             // A ParentIsChild object is referenced from a parent row by key; if more than one
             // parent row holds this key, deleting it would leave the other parents pointing at
             // nothing, so the delete is refused. A null key skips the count.
