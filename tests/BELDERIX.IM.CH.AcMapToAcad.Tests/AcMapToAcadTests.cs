@@ -78,6 +78,19 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
         }
 
         [Fact]
+        public void MapToAcadWithAWindowNeitherClippedNorOpenedSavesTheCutDrawingAndClosesIt()
+        {
+            var drawing = Path.Combine(folder, "cut.dwg");
+            session.Execute("MAPFEATURE ROADS \"LINESTRING (20 15, 30 20)\" \"LINESTRING (100 100, 120 120)\"");
+
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseScaleActual radioButton_UseSelectedWindow 10,10 60,40 checkBox_openAfterCreated=False checkBox_DrawExtents=False checkBox_Clip=False button_Export");
+
+            // The file keeps only the feature inside the window, and the drawing is closed.
+            Assert.Matches("^\\S+ Polyline 20,15,0 30,20,0 ROADS$", Assert.Single(File.ReadAllLines(drawing)));
+            Assert.DoesNotContain(AcApplication.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>(), d => d.Name == drawing);
+        }
+
+        [Fact]
         public void MapToAcadAtAScaleSavesTheOpenedDrawingAsTheExportedFile()
         {
             var drawing = Path.Combine(folder, "scaled.dwg");
