@@ -135,6 +135,17 @@ namespace BELDERIX.IM.CH.AcadUtil.Tests
         }
 
         [Fact]
+        public void AnIndexColourIsDrawnAsThatIndex()
+        {
+            var line = new AcPolyline(new Point2dCollection { new Point2d(0, 0), new Point2d(1, 1) });
+            line.setColorIndex(1);
+
+            var drawn = Open<Polyline>(line.CreateAndAppendToDatabase());
+
+            Assert.Equal((Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)1), (drawn.Color.ColorMethod, drawn.Color.ColorIndex));
+        }
+
+        [Fact]
         public void LayersAreListedAndEmptyingOneErasesOnlyItsEntities()
         {
             var layer = new AcLayer("L1");
