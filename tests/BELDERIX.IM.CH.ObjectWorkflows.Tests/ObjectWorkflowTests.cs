@@ -112,6 +112,20 @@ namespace BELDERIX.IM.CH.ObjectWorkflows.Tests
         }
 
         [Fact]
+        public void DeletingAnObjectWithAClassBelowNotModifiableInTheJobDeletesNothing()
+        {
+            session.Document.Connection.FeatureClasses["LM_BU_INSURANCE"].ModifiableInSelectedJob = false;
+            session.Execute("WORKFLOW wfBuilding");
+            session.Execute("WFBUTTON selObjBtn 1");
+
+            session.Execute("WFMENU \"LM_BU_BUILDING/FID: 1\" delete Yes");
+
+            Assert.Contains("Feature Class Not Modifiable", output.ToString());
+            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM LM_BU_ENTRANCE WHERE FID_BUILDING = 1"));
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM LM_BU_BUILDING WHERE FID = 1"));
+        }
+
+        [Fact]
         public void RemovingUnlinksAFeatureAndAddingLinksAPickedOne()
         {
             session.Execute("WORKFLOW wfBuilding");
