@@ -186,6 +186,21 @@ namespace BELDERIX.IM.CH.TbDisplayTools.Tests
         }
 
         [Fact]
+        public void ASymbolStoredForAllAndForTheUserIsReadOnce()
+        {
+            var settings = session.Document.Settings;
+            var symbol = new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" };
+            settings.Write("BELDERIX.DISPLAYTOOLS", "REPOPATH", Dependency.Document, Path.GetTempPath());
+            settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Document, symbol);
+            settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.User, symbol);
+
+            var configuration = new Settings.Configuration();
+            configuration.ReadConfig(session.Document);
+
+            Assert.Equal(new[] { "Red pipe" }, configuration.GetSettings().Select(s => s.Name));
+        }
+
+        [Fact]
         public void ImportWritesTheNewSettingsAndExportWritesThemBack()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
