@@ -55,6 +55,17 @@ namespace BELDERIX.IM.CH.JobCreator.Tests
         }
 
         [Fact]
+        public void CheckingAllDocumentsGivesEachTheFirstTemplateOfItsUser()
+        {
+            session.Execute("TOOLBAR FileAndView \"Job Creator\"");
+            session.Execute("WFCONTROL \"TxtJobName=Mutation 8\" ChkBxDocuments=True");
+
+            session.Execute("WFCONTROL BtnCreate");
+
+            Assert.Equal(new[] { "8|Mutation 8|10" }, Rows("SELECT ID || '|' || NAME || '|' || JOB_TEMPLATE_ID FROM TB_JOB WHERE ID > 7"));
+        }
+
+        [Fact]
         public void WithAJobSelectedTheButtonMovesItIntoTheChosenStateAskingThePassword()
         {
             session.Execute("JOB 7");
