@@ -148,8 +148,7 @@ namespace BELDERIX.AC.API.Edit
         private static void EraseEntitiesOutside(WExtents extents, bool eraseOverlapedExtents)
         {
             var editor = AcHelper.Editor();
-            var docLock = AcHelper.Doc().LockDocument();
-
+            using (var docLock = AcHelper.Doc().LockDocument())
 			using (var docTransaction = AcHelper.TM().StartTransaction())
 			{
 
@@ -228,9 +227,6 @@ namespace BELDERIX.AC.API.Edit
 
 				docTransaction.Commit();
 			}
-
-			docLock.Dispose();
-
         }
 
         /// <summary>
@@ -240,7 +236,7 @@ namespace BELDERIX.AC.API.Edit
         public static void EraseEntitiesNotCrossed(WExtents extents)
         {
             var editor = AcHelper.Editor();
-            var docLock = AcHelper.Doc().LockDocument();
+            using (var docLock = AcHelper.Doc().LockDocument())
 			using (var docTransaction = AcHelper.TM().StartTransaction())
 			{
 				PromptSelectionResult psr;
@@ -286,7 +282,6 @@ namespace BELDERIX.AC.API.Edit
 				}
 				docTransaction.Commit();
 			}
-			docLock.Dispose();
         }
 
         /// <summary>
