@@ -191,12 +191,14 @@ namespace BELDERIX.AC.API.Entities
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
                 AcHelper.WriteMessage($"\r\nMethod failed:{MethodInfo.GetCurrentMethod()} \r\nErrorStatus: {ex.Message} \r\n{ex.StackTrace}");
-                return blockReference;
+                blockReference?.Dispose();
+                return null;
             }
             catch (Exception ex)
             {
                 AcHelper.WriteMessage($"Method failed:{MethodInfo.GetCurrentMethod()} \r\n{ex.Message} \r\n{ex.StackTrace}");
-                return blockReference;
+                blockReference?.Dispose();
+                return null;
             }
         }
 
