@@ -122,7 +122,7 @@ namespace BELDERIX.API.Licensing.Net.Responses
             if
             (
                 ContentType is null ||
-                !ContentType.Equals("application/problem+json", StringComparison.CurrentCultureIgnoreCase) ||
+                !ContentType.Split(';')[0].Trim().Equals("application/problem+json", StringComparison.CurrentCultureIgnoreCase) ||
                 string.IsNullOrEmpty(Content)
             )
             {
