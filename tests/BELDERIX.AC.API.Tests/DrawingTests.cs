@@ -186,6 +186,14 @@ namespace BELDERIX.AC.API.Tests
         }
 
         [Fact]
+        public void EntitiesOutsideAreErasedAlsoWhenNoneLiesWhollyInside()
+        {
+            var ids = DrawLines((8, 12), (20, 30));
+            AcEditorUtils.EraseEntitiesOutside(new WExtents(new Point2d(0, 0), 10, 10));
+            Assert.Equal(ids.Take(1), ModelSpace().Select(e => e.Id));
+        }
+
+        [Fact]
         public void FencedPolylinesAreClippedAtTheBorderOfTheExtents()
         {
             DrawLines((5, 15));
