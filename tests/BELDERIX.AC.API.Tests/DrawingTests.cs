@@ -221,6 +221,12 @@ namespace BELDERIX.AC.API.Tests
             Assert.Equal("4-10", OverlapRest((0, 2), (4, 2)));
         }
 
+        [Fact]
+        public void PiecesAfterBothEndPiecesAreTakenFromTheRestToo()
+        {
+            Assert.Equal("2-4;6-8", OverlapRest((0, 2), (8, 10), (4, 6)));
+        }
+
         /// <summary>The not overlapped rest of (0,0)-(10,0) under pieces (from x, to x) at y = 0.</summary>
         private static string OverlapRest(params (double From, double To)[] pieces)
         {
