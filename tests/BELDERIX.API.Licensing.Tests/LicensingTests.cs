@@ -241,6 +241,18 @@ namespace BELDERIX.API.Licensing.Tests
         }
 
         [Fact]
+        public void AnUnchangedTokenIsStoredAsAReferenceNotAsItsValue()
+        {
+            var token = new Token("access-secret", DateTime.Now.AddHours(1), TokenType.AccessToken) { IsChanged = false };
+            Assert.True(new AuthenticationStorage("unchanged").SaveBelderixId(new BelderixId(USER) { AccessToken = token }));
+
+            var stored = File.ReadAllText(PathHelper.GetAuthFilePath("unchanged"));
+            Assert.DoesNotContain("access-secret", stored);
+            Assert.Contains("WindowsCredentialManager->", stored);
+            Assert.True(new AuthenticationStorage("unchanged").RemoveBelderixId());
+        }
+
+        [Fact]
         public void MessagesTakeTheirTextFromTheCodeUnlessGivenOne()
         {
             var expired = new LicenseMessage(LicenseMessageCode.NORLAVAN22007_LicenseExpired, LicenseMessageTyp.Error);
