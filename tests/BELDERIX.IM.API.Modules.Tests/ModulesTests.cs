@@ -81,6 +81,18 @@ namespace BELDERIX.IM.API.Modules.Tests
         }
 
         [Fact]
+        public void DynamicLabelsTakeTheTextOfALaterSymbolInstance()
+        {
+            session.Execute(LabelFeatures);
+            File.WriteAllText(Path.Combine(folder, "labels.xml"), LabelDisplayModel.Replace("<CompositeSymbolization>",
+                "<CompositeSymbolization><SymbolInstance><SimpleSymbolDefinition><Graphics/></SimpleSymbolDefinition><SizeContext>DeviceUnits</SizeContext></SymbolInstance>"));
+            session.Execute($"DISPLAYMODEL \"{Path.Combine(folder, "labels.xml")}\"");
+            session.Execute("AC_DYNAMICLABELS 500");
+
+            Assert.Equal("Hello", Assert.Single(Labels()).Contents);
+        }
+
+        [Fact]
         public void LabelsToggleWithTheirMapLayerAndDisablingErasesThem()
         {
             session.Execute(LabelFeatures);
