@@ -63,6 +63,9 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
         //Dictionary to cache the input features in BeforeInsertUpdate functions
         private Dictionary<long, string> GeomFeatureList = new Dictionary<long, string>();
 
+        //Dictionary of the cached geometry FIDs to the attribute FID in their FID_ATTR
+        private Dictionary<long, long> GeomAttrList = new Dictionary<long, long>();
+
         [BeforeInsertUpdateFeatureRuleDef(155,
             nameof(FeatureRulesNames.GB_GA_SetPressureZone_G_BI),
             nameof(Resources.FCDescriptionSetPressureZoneGBI),
@@ -72,6 +75,7 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
             // Cleared on every batch so the attribute rule never joins against geometry FIDs from
             // an earlier insert.
             GeomFeatureList.Clear();
+            GeomAttrList.Clear();
 
             foreach (var eventArg in eventArgs)
             {
@@ -86,6 +90,10 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
 
                 // Add throws on a duplicate FID within one batch.
                 GeomFeatureList.Add(feature.FID, feature.FeatureClass.Name);
+                if (feature.Attributes.TryGet("FID_ATTR", out var attribute) && !attribute.IsDBNull)
+                {
+                    GeomAttrList[feature.FID] = attribute.ValueLong;
+                }
             }
         }
 
@@ -99,16 +107,25 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
             {
                 var feature = eventArg.Feature;
 
-                // Rebuilt per attribute feature from the cached geometry features; every cached
-                // FID is joined, not only the one belonging to this feature.
-                var key = new long[GeomFeatureList.Count];
-                GeomFeatureList.Keys.CopyTo(key, 0);
+                // Rebuilt per attribute feature from the cached geometry features that belong to
+                // it (its own FID, or those whose FID_ATTR names it); where none does, every
+                // cached FID is joined.
+                var key = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == feature.FID).ToArray();
+                if (key.Length == 0)
+                {
+                    key = new long[GeomFeatureList.Count];
+                    GeomFeatureList.Keys.CopyTo(key, 0);
+                }
 
                 var fctClassName = "";
-                // Keeps only the last entry's class name, so all cached FIDs are queried against
+                // Keeps the last joined entry's class name, so the joined FIDs are queried against
                 // that one class.
                 foreach (var dictEntry in GeomFeatureList)
                 {
+                    if (!key.Contains(dictEntry.Key))
+                    {
+                        continue;
+                    }
                     fctClassName = dictEntry.Value;
                 }
 
