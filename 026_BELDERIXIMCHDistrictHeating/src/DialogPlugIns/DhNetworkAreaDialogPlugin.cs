@@ -20,8 +20,10 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
     {
         public DhNetworkAreaDialogPlugin() 
         {
-            // Hooked to RecordUpdating so the decimal field is set before the record is stored.
+            // Hooked to RecordUpdating and RecordInserting so the decimal field is set before the
+            // record is stored.
             RecordUpdating += DhNetworkAreaDialogPlugin_RecordUpdating;
+            RecordInserting += DhNetworkAreaDialogPlugin_RecordUpdating;
         }
 
         /// <summary>
