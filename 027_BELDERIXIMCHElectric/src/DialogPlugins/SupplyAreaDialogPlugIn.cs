@@ -11,13 +11,14 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
 {
     /// <summary>
     /// Dialog plug-in for the supply area feature that keeps the decimal display colour in step
-    /// with the hex colour whenever a record is updated.
+    /// with the hex colour whenever a record is saved.
     /// </summary>
     public class SupplyAreaDialogPlugIn : DialogPlugIn
     {
         public SupplyAreaDialogPlugIn()
         {
             RecordUpdating += SupplyAreaDialogPlugIn_RecordUpdating;
+            RecordInserting += SupplyAreaDialogPlugIn_RecordUpdating;
         }
 
         public sealed override bool LicenseAvailable()
