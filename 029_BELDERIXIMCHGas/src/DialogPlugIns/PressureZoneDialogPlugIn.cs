@@ -18,6 +18,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
         public PressureZoneDialogPlugIn()
         {
             this.RecordUpdating += PressureZoneDialogPlugIn_RecordUpdating;
+            this.RecordInserting += PressureZoneDialogPlugIn_RecordUpdating;
         }
 
         public sealed override bool LicenseAvailable()
