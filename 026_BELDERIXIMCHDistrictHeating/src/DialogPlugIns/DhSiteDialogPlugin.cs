@@ -65,10 +65,13 @@ internal class DhSiteDialogPlugin : DialogPlugIn
 
         // The second argument names the geometry image shown on the button.
         e.ToolBar.Buttons.Add(digiSitePO, "Point", Resources.DhSiteDialogPlugin_DigitizePoints);
+        digiSitePO.Click -= DigitizePoint_Click;
         digiSitePO.Click += DigitizePoint_Click;
         e.ToolBar.Buttons.Add(digiSiteLI, "LineString", Resources.DhSiteDialogPlugin_DigitizeLines);
+        digiSiteLI.Click -= DigitizeLine_Click;
         digiSiteLI.Click += DigitizeLine_Click;
         e.ToolBar.Buttons.Add(digiSiteCA, "CompoundPolygon", Resources.DhSiteDialogPlugin_DigitizePolygons);
+        digiSiteCA.Click -= DigitizePolygon_Click;
         digiSiteCA.Click += DigitizePolygon_Click;
     }
 
