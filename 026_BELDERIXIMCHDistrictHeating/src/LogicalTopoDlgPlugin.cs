@@ -40,8 +40,8 @@ namespace BELDERIX.IM.CH.DistrictHeating
         /// </summary>
         public override void OnInitToolBar(object sender, ToolBarEventArgs e)
         {
-            // The handler is attached on every toolbar init, so repeated inits would run the click
-            // more than once.
+            // The handler is replaced on every toolbar init, so repeated inits keep a single one.
+            btnConnTopo.Click -= btnConnTopo_Click;
             btnConnTopo.Click += btnConnTopo_Click;
 
             switch (Dialog.Name)
