@@ -88,11 +88,13 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.DESKTOP) // The edit button only works in the desktop product, so there is no need to show the button when is running in another product.
             {
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationLineBtn, "LineString", Properties.Resources.DialogPlugin_StructureDecorationLine_MouseOver);
-                // The Click handler is attached on each OnInitToolBar call, so a repeated call
-                // adds the handler again and one click then runs the digitize flow more than once.
+                // The Click handler is replaced on each OnInitToolBar call, so a repeated call
+                // keeps a single handler and one click runs the digitize flow once.
+                this.digitizeStructureDecorationLineBtn.Click -= new EventHandler(digitizeStuctureDecorationLine_Click);
                 this.digitizeStructureDecorationLineBtn.Click += new EventHandler(digitizeStuctureDecorationLine_Click);
 
                 e.ToolBar.Buttons.Add(digitizeStructureDecorationPolygonBtn, "Polygon", Properties.Resources.DialogPlugin_StructureDecorationPolygon_MouseOver);
+                this.digitizeStructureDecorationPolygonBtn.Click -= new EventHandler(digitizeStuctureDecorationPolygon_Click);
                 this.digitizeStructureDecorationPolygonBtn.Click += new EventHandler(digitizeStuctureDecorationPolygon_Click);
             }
         }
