@@ -93,6 +93,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 
                 // The handler is attached in the same branch as the button, so a click handler is
                 // never attached without its button.
+                this.digitizeServicePointAreaPolygonBtn.Click -= DigitizeServicePointAreaPolygonBtn_Click;
                 this.digitizeServicePointAreaPolygonBtn.Click += DigitizeServicePointAreaPolygonBtn_Click;
             }
         }
