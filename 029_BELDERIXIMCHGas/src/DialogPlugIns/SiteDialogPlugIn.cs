@@ -91,14 +91,17 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
 
                 // CompoundPolygonbutton
                 e.ToolBar.Buttons.Add(digiSiteCA, digiSiteCAIcon, Resources.DialogPlugin_SiteCA_MouseOver);
+                digiSiteCA.Click -= new System.EventHandler(digiSiteCA_Click);
                 digiSiteCA.Click += new System.EventHandler(digiSiteCA_Click);
 
                 // LineStringbutton
                 e.ToolBar.Buttons.Add(digiSiteLI, digiSiteLIIcon, Resources.DialogPlugin_SiteLI_MouseOver);
+                digiSiteLI.Click -= new System.EventHandler(digiSiteLI_Click);
                 digiSiteLI.Click += new System.EventHandler(digiSiteLI_Click);
 
                 // PointStructurebutton
                 e.ToolBar.Buttons.Add(digiSitePO, digiSitePOIcon, Resources.DialogPlugin_SitePO_MouseOver);
+                digiSitePO.Click -= new System.EventHandler(digiSitePO_Click);
                 digiSitePO.Click += new System.EventHandler(digiSitePO_Click);
             }
         }
