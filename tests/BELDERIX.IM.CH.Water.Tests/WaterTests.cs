@@ -186,6 +186,22 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
+        public void SiteFormUnlinksThePointChosenInItsTree()
+        {
+            Sql("UPDATE WA_POINT SET FID_SITE = 40");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_SI_SITE"]);
+            var tree = new Autodesk.Map.IM.Forms.TreeView("$APITreeviewPoints");
+            dialog.Controls.Add(tree);
+            session.ShowForm(dialog, new[] { new SiteDialogPlugIn() }, new[] { 40L }, new string[0]);
+
+            tree.SelectedNode = tree.Nodes[0].Nodes.OfType<Autodesk.Map.IM.Forms.TreeNode>().Single(node => node.Text == "S-21 (21)");
+            session.ClickTreeNodeMenu(dialog, new[] { "$APITreeviewPoints", "WA_PO_VA_VALVE/S-21 (21)", "Dialog Plugin Site Context Menu Remove Item" });
+
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2001"));
+            Assert.Equal(40L, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2000"));
+        }
+
+        [Fact]
         public void CreateSiteWorkflowMakesASiteWithTheDigitizedArea()
         {
             Answers("0,0;4,0;4,4;0,4;0,0");
