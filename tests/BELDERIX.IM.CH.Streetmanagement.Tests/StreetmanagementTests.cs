@@ -164,6 +164,25 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void ReconstructionFormLinksAStreetOfAnotherProjectAndUnlinksItFromThisProjectOnly()
+        {
+            Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER, STREET_NAME, STREET_NUMBER) VALUES (2, 'Seestrasse', 'Seestrasse', '7'); INSERT INTO SM_RC_RECONSTR (FID, NAME_NUMBER) VALUES (10, 'Sanierung 2026'), (11, 'Sanierung 2025');" +
+                "INSERT INTO SM_RC_STREET_RECONSTR (FID, FID_RECONSTRUCTION, FID_STREET) VALUES (50, 11, 2)");
+            var dialog = Form("SM_RC_RECONSTR", "<TreeView Name=\"$APISTREETDETAILLIST\" /><Button Name=\"$APIBTNADDSTREET\" />");
+
+            var plugIn = new SmRcReconstrDialogPlugIn();
+            session.ShowForm(dialog, new DialogPlugIn[] { plugIn }, new[] { 10L }, new[] { "$APIBTNADDSTREET", "listBoxFeatures=Seestrasse", "buttonOk" });
+            Assert.Equal(new[] { "10|2", "11|2" }, Rows("SELECT FID_RECONSTRUCTION || '|' || FID_STREET FROM SM_RC_STREET_RECONSTR ORDER BY FID_RECONSTRUCTION"));
+
+            // The form shows the record again with its new street, which the user unlinks.
+            plugIn.OnRecordChecking(dialog, new RecordCheckingEventArgs());
+            var tree = (TreeView)dialog.Controls.ApiItem("$APISTREETDETAILLIST");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            session.ClickTreeNodeMenu(dialog, new[] { "$APISTREETDETAILLIST", "Strassenname/Seestrasse( 7 )", "Das Element aus Ansicht entfernen" });
+            Assert.Equal(new[] { "11|2" }, Rows("SELECT FID_RECONSTRUCTION || '|' || FID_STREET FROM SM_RC_STREET_RECONSTR"));
+        }
+
+        [Fact]
         public void SectionFormCalculatesTheAreaAndTellsWhatIsMissing()
         {
             Sql("INSERT INTO SM_CO_SECTION (FID, LENGTH, WIDTH) VALUES (1, 100, 6.5), (2, 80, NULL)");
