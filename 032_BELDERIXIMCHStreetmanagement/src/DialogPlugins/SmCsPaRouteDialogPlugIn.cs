@@ -282,7 +282,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                                             .Select(feature => fcLine.GetFeature(feature.Attributes["FID_CS_PA_ROUTE_L"].ValueLong))
                                             .IgnoreNullItems();
 
-            tvRoutes.FillTreeView(fcLink, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewRoute_LinkedRoutes, Document, contextMenuRoute);
+            tvRoutes.FillTreeView(fcLine, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewRoute_LinkedRoutes, Document, contextMenuRoute);
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 .Select(feature => fcSignPost.GetFeature(feature.Attributes["FID_CS_PA_SIGNPOST"].ValueLong))
                 .IgnoreNullItems();
 
-            tvSigns.FillTreeView(fcLink, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, Document, contextMenuSigns);
+            tvSigns.FillTreeView(fcSignPost, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, Document, contextMenuSigns);
         }
 
         private void DeleteTreeviewItem(TreeView tv, string featureClass, string attribute)
