@@ -71,6 +71,20 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.Configurator.Tests
         }
 
         [Fact]
+        public void OpenOfAFileWithoutAMapKeepsItsSettingsWhateverMapWasOpenBefore()
+        {
+            controller.CreateFile(Map("Gas:true:true"));
+            context.FdoLayerManagerDefinition.TbdmmapPath = null;
+            var path = Path.Combine(folder, "plain.flmc");
+            controller.SaveFile(context, path);
+            controller.CreateFile(Map("Water:true:true"));
+
+            controller.LoadFile(path);
+
+            Assert.Equal("Gas:True:True", Layers(context.FdoLayerManagerDefinition.Settings.Single()));
+        }
+
+        [Fact]
         public void OpenOfALaymanFileConvertsItsSettingFiles()
         {
             var map = Map("Water:true:true");
