@@ -492,6 +492,19 @@ namespace BELDERIX.IM.CH.Streetmanagement.Tests
         }
 
         [Fact]
+        public void InspectionMenuCalculatesTheGroupValuesAndKeepsTheOneItCannotCalculate()
+        {
+            Sql("INSERT INTO SM_CO_DAM_EXTEND_TBD (ID, VALUE) VALUES (1, 'E1'), (2, 'E2'), (3, 'E3'); INSERT INTO SM_CO_DAM_SEVERITY_TBD (ID, VALUE) VALUES (1, 'S1'), (2, 'S2'), (3, 'S3');" +
+                "INSERT INTO SM_CO_INSPECTION (FID, ID_POLISHING_EXT, ID2_DAM_SEV_CRACK_BREAK) VALUES (1, 2, 3)");
+            var dialog = Form("SM_CO_INSPECTION", string.Empty);
+
+            session.ShowForm(dialog, new DialogPlugIn[] { new SmCoInspectionDialogPlugIn() }, new[] { 1L }, new[] { "Berechnungen/Gruppenwerte berechnen" });
+
+            // The crack and break severity group names an empty source attribute, so it is never ready and its stored value stays.
+            Assert.Equal(new[] { "2|3" }, Rows("SELECT ID_DAM_EXT_SURFACE_SMOOTHNESS || '|' || ID2_DAM_SEV_CRACK_BREAK FROM SM_CO_INSPECTION"));
+        }
+
+        [Fact]
         public void RouteLineAndSignFormsOpenTheFormOfTheirStreetOrPosition()
         {
             Sql("INSERT INTO SM_ST_STREET (FID, NAME_NUMBER) VALUES (100, 'Bahnhofstrasse'); INSERT INTO SM_WS_DRIVING_ROUTE_L (FID, FID_STREET) VALUES (300, 100);" +
