@@ -110,8 +110,10 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
             feature.Attributes.Get("AREA").Value = exactArea;
 
-            // Writes straight to the feature class, not through the dialog record.
+            // Writes straight to the feature class, then reloads the dialog record so that it
+            // shows the new area and does not save the old one back.
             feature.FeatureClass.UpdateFeature(ref feature);
+            base.Dialog.Record.Refresh();
         }
     }
 }
