@@ -156,6 +156,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             feature.Attributes.Get("AREA").Value = exactArea;
 
             feature.FeatureClass.UpdateFeature(ref feature);
+            base.Dialog.Record.Refresh();
         }
         /// <summary>
         /// Derives AREA_HA from the stored AREA, not from EXACT_AREA, so copy AREA first when both
@@ -175,6 +176,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             feature.Attributes.Get("AREA_HA").Value = area / 10000.0;
 
             feature.FeatureClass.UpdateFeature(ref feature);
+            base.Dialog.Record.Refresh();
         }
     }
 }
