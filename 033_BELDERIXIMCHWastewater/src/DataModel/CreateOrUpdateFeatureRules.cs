@@ -85,7 +85,7 @@ namespace BELDERIX.IM.CH.Wastewater.DataModel
                 // catch below then ends the whole wastewater group at that point, so later rules
                 // in this list are not attached.
                 AddWastewaterRule(updateHelper, "WW_PO_SE_SECTION_P", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetFidSectionOnSectionPoint_AI);
-                AddWastewaterRule(updateHelper, "WW_POINT", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetFidSectionOnSectionPoint_AU);
+                AddWastewaterRule(updateHelper, "WW_POINT", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetFidSectionOnSectionPoint_AI);
                 AddWastewaterRule(updateHelper, "WW_POINT", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetFidSectionOnSectionPoint_AU);
                 AddWastewaterRule(updateHelper, "WW_PI_SECTION", GBWastewaterFeatureRules.WwRuleName.GB_WW_CreateSectionPoint_AI);
                 AddWastewaterRule(updateHelper, "WW_PI_SECTION", GBWastewaterFeatureRules.WwRuleName.GB_WW_SetFidFromToOnSection_AI);
