@@ -274,6 +274,25 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void FittingBetweenTwoOthersGetsTheBottomInterpolatedFromItsDistanceAlongTheSection()
+        {
+            Network();
+            // The section is split at fittings 301, 302 and 303 (10, 20 and 40 m from manhole 101 along its 50 m).
+            Sql(@"UPDATE WW_PI_SECTION SET INPUT_Z = 10.2, OUTPUT_Z = 9.7 WHERE FID = 201;
+                  INSERT INTO WW_PO_FI_FITTING (FID, DESIGNATION) VALUES (301, 'F1'), (302, 'F2'), (303, 'F3');
+                  INSERT INTO WW_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (311, 'POINT (6 8)', 301, @p0), (312, 'POINT (12 16)', 302, @p0), (313, 'POINT (24 32)', 303, @p0);
+                  UPDATE WW_LINE SET GEOM = 'LINESTRING (0 0, 6 8)' WHERE FID = 221;
+                  INSERT INTO WW_LINE (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (222, 'LINESTRING (6 8, 12 16)', 201, @p1), (223, 'LINESTRING (12 16, 24 32)', 201, @p1),
+                      (224, 'LINESTRING (24 32, 30 40)', 201, @p1);",
+                Connection.FeatureClasses["WW_PO_FI_FITTING"].ID, Connection.FeatureClasses["WW_PI_SECTION"].ID);
+
+            new ObjectRules.GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateFittingPointHeight_AI(new[] { new Autodesk.Map.IM.Events.FeatureEventArgs(Feature("WW_PO_FI_FITTING", 302)) });
+
+            // 30 m before manhole 102 (the longer of its two distances), 0.5 m drop over 50 m.
+            Assert.Equal(10.0, Convert.ToDouble(Scalar("SELECT BOTTOM_ELEVATION FROM WW_PO_FI_FITTING WHERE FID = 302")), 6);
+        }
+
+        [Fact]
         public void NewSectionGetsASectionPointNearEachManhole()
         {
             Network();
