@@ -179,6 +179,24 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void FileFormButtonFindsTheFileInTheFolderOfItsDataCarrier()
+        {
+            ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"));
+            var folder = Path.Combine(Path.GetTempPath(), "kek033files");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "H1.mpg"), string.Empty);
+            var devices = Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"];
+            var device = devices.GetFeatures().Single();
+            device.Attributes["DEVICE_PATH"].Value = folder;
+            devices.UpdateFeature(ref device);
+            new Autodesk.Map.IM.Data.Provider.Command($"INSERT INTO WW_MA_IN_DATA_FILE (FID, NAME_NUMBER, FID_DATA_DEVICE) VALUES (60, 'H1.mpg', {device.FID})", Connection).ExecuteNonQuery();
+
+            // The file form's button runs this for its record.
+            Assert.True(new Functions.DeviceAndFilesHandler(new BELDERIX.API.Core.Logging.TraceLogger(), Connection).SetAndSaveFilePath(Feature("WW_MA_IN_DATA_FILE", 60)));
+            Assert.Equal(Path.Combine(folder, "H1.mpg"), Feature("WW_MA_IN_DATA_FILE", 60).Attributes["RELATIVE_PATH"].ValueString);
+        }
+
+        [Fact]
         public void OidNodeRuleGivesTheNewManholeANodeOid()
         {
             WriteOidSettings();
