@@ -197,6 +197,17 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void SlopeAndLengthRuleLeavesASectionWithoutLineEmpty()
+        {
+            new Autodesk.Map.IM.Data.Provider.Command("INSERT INTO WW_PI_SECTION (FID, DESIGNATION) VALUES (2, 'H2')", Connection).ExecuteNonQuery();
+            var section = Feature("WW_PI_SECTION", 2);
+
+            new GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateSlopeAndLengthOnSection_BIU(new[] { new FeatureCancelEventArgs(section) });
+
+            Assert.True(section.Attributes["TOTAL_LENGTH"].IsDBNull);
+        }
+
+        [Fact]
         public void OidNodeRuleGivesTheNewManholeANodeOid()
         {
             WriteOidSettings();

@@ -91,7 +91,7 @@ namespace BELDERIX.IM.CH.Wastewater.Functions
             fUtilitys = fUtilClass.GetUtilityFeatures(attrFeature);
 
             /* 2D */
-            fUtilLine = fUtilitys[0] as UtilityLine;
+            fUtilLine = fUtilitys.FirstOrDefault() as UtilityLine;
             // Both exterior points stay null when the first utility feature is not a UtilityLine
             // or has no end point; the Is*Point properties report this.
             if (fUtilLine != null) { fUtilLine.GetExteriorPointsOfLine(ref sUtilPoint, ref eUtilPoint); }
