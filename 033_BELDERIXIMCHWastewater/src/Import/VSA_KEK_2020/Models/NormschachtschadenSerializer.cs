@@ -836,7 +836,7 @@ public class VSA_KEK_2020_LV95KEKKanalschaden : IObjectToFeature
         var feature = connection.FeatureClasses[ObjectClassName].CreateFeature();
         feature.Attributes[FAttribute.ILI2_OID.ToString()].Value = TID;
         feature.Attributes[FAttribute.NARRATIVE.ToString()].Value = Anmerkung;
-        feature.Attributes[FAttribute.ID_SINGLE_CODE.ToString()].Value = Einzelschadenklasse.ToDomainValue(nameof(Einzelschadenklasse), Features.FeaturesDomainReader.FDomain.WW_MA_IN_SINGLE_CODE_TBD, OBJECTCLASSNAME, TID, connection, logger);
+        feature.Attributes[FAttribute.ID_SINGLE_CODE.ToString()].Value = EinzelschadenklasseSpecified ? (object)Einzelschadenklasse.ToDomainValue(nameof(Einzelschadenklasse), Features.FeaturesDomainReader.FDomain.WW_MA_IN_SINGLE_CODE_TBD, OBJECTCLASSNAME, TID, connection, logger) : null;
         feature.Attributes[FAttribute.DATE_MODIFICATION.ToString()].Value = Letzte_Aenderung.ToDateTime(nameof(Letzte_Aenderung), OBJECTCLASSNAME, TID, logger);
         feature.Attributes[FAttribute.VIEW_PARAMETER.ToString()].Value = Ansichtsparameter;
         feature.Attributes[FAttribute.DISTANCE.ToString()].Value = Distanz;
