@@ -438,7 +438,7 @@ public class VSA_KEK_2020_LV95KEKNormschachtschaden : IObjectToFeature
         feature.Attributes[FAttribute.ID_DAMAGE_POS_START.ToString()].Value = SchadenlageAnfang.ToDomainValue(nameof(SchadenlageAnfang), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
         feature.Attributes[FAttribute.ID_DAMAGE_POS_END.ToString()].Value = SchadenlageEnde.ToDomainValue(nameof(SchadenlageEnde), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
         feature.Attributes[FAttribute.DAMAGE_LONGITUDINAL.ToString()].Value = Streckenschaden;
-        feature.Attributes[FAttribute.IS_CONNECTED.ToString()].Value = Verbindung.ToNullableBool(nameof(Verbindung), OBJECTCLASSNAME, TID, logger);
+        feature.Attributes[FAttribute.IS_CONNECTED.ToString()].Value = VerbindungSpecified ? Verbindung.ToNullableBool(nameof(Verbindung), OBJECTCLASSNAME, TID, logger) : null;
         feature.Attributes[FAttribute.VIDEO_COUNTER.ToString()].Value = Videozaehlerstand;
 
         return feature;
@@ -845,7 +845,7 @@ public class VSA_KEK_2020_LV95KEKKanalschaden : IObjectToFeature
         feature.Attributes[FAttribute.QUANTIFICATION_2.ToString()].Value = Quantifizierung2.ToNullableInt(nameof(Quantifizierung2), OBJECTCLASSNAME, TID, logger);
         feature.Attributes[FAttribute.ID_DAMAGE_POS_START.ToString()].Value = SchadenlageAnfang.ToDomainValue(nameof(SchadenlageAnfang), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
         feature.Attributes[FAttribute.ID_DAMAGE_POS_END.ToString()].Value = SchadenlageEnde.ToDomainValue(nameof(SchadenlageEnde), Features.FeaturesDomainReader.FDomain.WW_MA_IN_DA_CONN_POS_TBD, OBJECTCLASSNAME, TID, connection, logger);
-        feature.Attributes[FAttribute.IS_CONNECTED.ToString()].Value = Verbindung.ToNullableBool(nameof(Verbindung), OBJECTCLASSNAME, TID, logger);
+        feature.Attributes[FAttribute.IS_CONNECTED.ToString()].Value = VerbindungSpecified ? Verbindung.ToNullableBool(nameof(Verbindung), OBJECTCLASSNAME, TID, logger) : null;
         feature.Attributes[FAttribute.VIDEO_COUNTER.ToString()].Value = Videozaehlerstand;
         feature.Attributes[FAttribute.DAMAGE_LONGITUDINAL.ToString()].Value = Streckenschaden;
 
