@@ -52,10 +52,10 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
         public CnReservoirDialogPlugIn()
         {
-            // ModeChanging drives the enabled state, so the buttons only change state once the
+            // ModeChanged drives the enabled state, so the buttons only change state once the
             // dialog switches mode.
             this.Load += this.CnReservoirDialogPlugIn_Load;
-            this.ModeChanging += this.CnReservoirDialogPlugIn_ModeChanging;
+            this.ModeChanged += this.CnReservoirDialogPlugIn_ModeChanging;
 
             // Legt fest, ob die Programmierschnittstelle mit der aktuellen Plattform kompatibel ist.
             if (ProductInfo.CurrentlyRunning == Product.MapConnect)
