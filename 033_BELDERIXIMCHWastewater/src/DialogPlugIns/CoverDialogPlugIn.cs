@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             }
 
             Load += CoverDialogPlugIn_Load;
-            ModeChanging += CoverDialogPlugIn_ModeChanging;
+            ModeChanged += CoverDialogPlugIn_ModeChanging;
             RecordChecking += CoverDialogPlugIn_RecordChecking;
             InitMenu += InitCoverMenus;
         }
@@ -99,7 +99,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                 mnuCoverDialogSitesMain.MenuItems.Add(mnuNewItem, createSite.MenuCaption);
             }
 
-            // All create items sit under one parent menu, so ModeChanging can switch them together
+            // All create items sit under one parent menu, so ModeChanged can switch them together
             // by enabling or disabling that parent.
             e.Menu.MenuItems.Add(mnuCoverDialogSitesMain, Resources.CoverDialogPluginMenuCreateSites);
         }
