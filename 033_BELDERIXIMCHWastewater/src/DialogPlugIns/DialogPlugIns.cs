@@ -51,9 +51,9 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         public MeFacilityDialogPlugIn()
         {
             // The handlers are wired in the constructor so that they are in place before the host
-            // raises Load or ModeChanging for the first time.
+            // raises Load or ModeChanged for the first time.
             this.Load += new EventHandler(PlugIn_Load);
-            this.ModeChanging += new EventHandler(PlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(PlugIn_ModeChanging);
 
             // The map-select button is only enabled when the running product is MAP. Under any
             // other product it stays disabled even in Update mode.
@@ -256,7 +256,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             this.dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
 
             this.Load += new EventHandler(OuConveyingDialogPlugIn_Load);
-            this.ModeChanging += new EventHandler(OuConveyingDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(OuConveyingDialogPlugIn_ModeChanging);
             // RecordChecking drives both the label refresh and the designation warnings.
             this.RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(OuConveyingDialogPlugIn_RecordChecking);
 
@@ -562,7 +562,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             this.dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
 
             this.Load += new EventHandler(OuLeapingDialogPlugIn_Load);
-            this.ModeChanging += new EventHandler(OuLeapingDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(OuLeapingDialogPlugIn_ModeChanging);
             // RecordChecking drives the label refresh and the designation warnings.
             this.RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(OuLeapingDialogPlugIn_RecordChecking);
 
