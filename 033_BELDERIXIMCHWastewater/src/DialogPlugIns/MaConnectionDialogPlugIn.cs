@@ -46,7 +46,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
     public MaConnectionDialogPlugIn()
     {
       Load += new EventHandler(PlugIn_Load);
-      ModeChanging += new EventHandler(PlugIn_ModeChanging);
+      ModeChanged += new EventHandler(PlugIn_ModeChanging);
 
       if (Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Map)
       {
