@@ -38,7 +38,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
     {
       Load += new EventHandler(DialogPlugIn_Load);
       InitMenu += new MenuEventHandler(DialogPlugIn_InitMenu);
-      ModeChanging += new EventHandler(DialogPlugIn_ModeChanging);
+      ModeChanged += new EventHandler(DialogPlugIn_ModeChanging);
       RecordChecking += new RecordCheckingEventHandler(DialogPlugIn_RecordChecking);
     }
 
