@@ -324,7 +324,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
                 Connection.FeatureClasses["WW_PO_SE_SECTION_P"].ID, Connection.FeatureClasses["WW_PI_SECTION"].ID);
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_MA_IN_DA_SECTION"]);
 
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "%Edit", "%View", "$APIBTNCREATEGEOM" });
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.MaDamageSectionDialogPlugIn() }, new[] { 511L }, new[] { "%Edit", "$APIBTNCREATEGEOM" });
 
             // 10 m along the sloped pipe (40 m in plan, 0.5 m drop) from section point 401.
             var damage = (Autodesk.Map.IM.Graphic.Point)Feature("WW_MA_IN_DA_SECTION", 511).Geometry;

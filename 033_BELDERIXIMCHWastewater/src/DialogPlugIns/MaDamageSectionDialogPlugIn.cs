@@ -56,7 +56,7 @@ public class MaDamageSectionDialogPlugIn : DialogPlugIn
         InitMenu += DialogPlugIn_InitMenu;
         // RecordChecking fills the device file tree for each record shown.
         RecordChecking += DialogPlugIn_RecordChecking;
-        ModeChanging += DialogPlugIn_ModeChanging;
+        ModeChanged += DialogPlugIn_ModeChanging;
     }
 
     #endregion
