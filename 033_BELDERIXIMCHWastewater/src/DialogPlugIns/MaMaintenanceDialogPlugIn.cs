@@ -75,9 +75,9 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             this.InitMenu += new MenuEventHandler(DialogPlugIn_InitMenu);
             //Zuordnen des Events eines Dialogchecks
             this.RecordChecking += new RecordCheckingEventHandler(DialogPlugIn_RecordChecking);
-            this.ModeChanging += new EventHandler(DialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(DialogPlugIn_ModeChanging);
 
-            // Map selection is only offered in the map product; ModeChanging reads this flag to
+            // Map selection is only offered in the map product; ModeChanged reads this flag to
             // decide whether the map-select buttons may ever be enabled in Browse mode.
             if (ProductInfo.CurrentlyRunning == Product.MapInfo)
             {
