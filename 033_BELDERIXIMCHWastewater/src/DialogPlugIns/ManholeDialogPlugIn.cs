@@ -91,7 +91,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WW_POINT", "FID_ATTR", "FID");
 
             Load += ManholeDialogPlugIn_Load;
-            ModeChanging += ManholeDialogPlugIn_ModeChanging;
+            ModeChanged += ManholeDialogPlugIn_ModeChanging;
             InitMenu += ManholeDialogPlugIn_InitMenu;
             RecordChecking += ManholeDialogPlugIn_RecordChecking;
 
@@ -132,7 +132,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
                 #region Settings Calc Points
                 // A CalcPointsDefault of -1 means no calculation settings exist. The button stays
-                // disabled and its flag is left false, so ModeChanging will not enable it again in
+                // disabled and its flag is left false, so ModeChanged will not enable it again in
                 // View mode.
                 if (wwSettings.CalcPointsDefault == -1)
                 {
