@@ -83,7 +83,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WW_POINT", "FID_ATTR", "FID");
             dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
             this.Load += OuOutfallweirDialogPlugIn_Load;
-            this.ModeChanging += OuOutfallweirDialogPlugIn_ModeChanging;
+            this.ModeChanged += OuOutfallweirDialogPlugIn_ModeChanging;
             this.RecordChecking += OuOutfallweirDialogPlugIn_RecordChecking;
                        
             //check if map is connected
@@ -154,7 +154,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         #region Dialog Mode changing
 
         /// <summary>
-        /// This event is fired before the mode of the dialog is changed.
+        /// This event is fired after the mode of the dialog is changed.
         /// </summary>
         private void OuOutfallweirDialogPlugIn_ModeChanging(object sender, EventArgs e)
         {
