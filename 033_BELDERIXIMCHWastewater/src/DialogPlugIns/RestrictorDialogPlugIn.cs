@@ -76,7 +76,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WW_POINT", "FID_ATTR", "FID");
             dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
             this.Load += RestrictorDialogPlugIn_Load;
-            this.ModeChanging += RestrictorDialogPlugIn_ModeChanging;
+            this.ModeChanged += RestrictorDialogPlugIn_ModeChanging;
             this.RecordChecking += RestrictorDialogPlugIn_RecordChecking;
 
             //check if map is connected
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
         /// <summary>
         /// Each button is looked up only if the form contains it. The isExist flags record the
-        /// result so that ModeChanging never touches a null button.
+        /// result so that ModeChanged never touches a null button.
         /// </summary>
         private void RestrictorDialogPlugIn_Load(System.Object sender, System.EventArgs e)
         {
@@ -168,7 +168,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         #region Dialog Mode changing
 
         /// <summary>
-        /// This event is fired before the mode of the dialog is changed.
+        /// This event is fired after the mode of the dialog is changed.
         /// </summary>
         private void RestrictorDialogPlugIn_ModeChanging(object sender, EventArgs e)
         {
