@@ -152,7 +152,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         {
             //initialisiert event Handler
             Load += (SectionDialogPlugIn_Load);
-            ModeChanging += DialogPlugInM_ModeChanging;
+            ModeChanged += DialogPlugInM_ModeChanging;
             InitMenu += SectionDialogPlugIn_InitMenu;
             RecordChecking += SectionDialogPlugIn_RecordChecking;
 
