@@ -67,7 +67,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
 
             Load += SeepageInstDialogPlugIn_Load;
-            ModeChanging += SeepageInstDialogPlugIn_ModeChanging;
+            ModeChanged += SeepageInstDialogPlugIn_ModeChanging;
             InitMenu += SeepageInstDialogPlugIn_InitMenu;
             RecordChecking += SeepageInstDialogPlugIn_RecordChecking;
         }
