@@ -81,7 +81,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WW_POINT", "FID_ATTR", "FID");
             this.dialogPlugInHeightExtension = new DialogPlugInHeightExtension(this, "WW_POINT", "FID_ATTR", "FID");
             this.Load += SewageWorksDialogPlugIn_Load;
-            ModeChanging += SewageWorksDialogPlugIn_ModeChanging;
+            ModeChanged += SewageWorksDialogPlugIn_ModeChanging;
             InitMenu += SewageWorksDialogPlugIn_InitMenu;
             RecordChecking += SewageWorksDialogPlugIn_RecordChecking;
             if (ProductInfo.CurrentlyRunning == Product.Mapconnect)
