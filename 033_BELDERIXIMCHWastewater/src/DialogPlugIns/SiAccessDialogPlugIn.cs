@@ -27,7 +27,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         {
             Load += this.SiAccessDialogPlugIn_Load;
 
-            ModeChanging += SiAccessDialogPlugIn_ModeChanging;
+            ModeChanged += SiAccessDialogPlugIn_ModeChanging;
             if (ProductInfo.CurrentlyRunning == Product.Mapconnect)
             {
                 isMapConnect = true;
