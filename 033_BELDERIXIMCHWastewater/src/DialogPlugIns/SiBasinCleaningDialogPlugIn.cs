@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         {
             this.Load += this.PlugIn_Load;
 
-            ModeChanging += this.PlugIn_ModeChanging;
+            ModeChanged += this.PlugIn_ModeChanging;
             if (ProductInfo.CurrentlyRunning == Product.Mapconnect)
             {
                 this.isMapConnect = true;
