@@ -150,10 +150,10 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         /// </summary>
         public SiBwSecurityDialogPlugIn()
         {
-            // Load attaches the buttons and ModeChanging enables them, so Load must run before any
+            // Load attaches the buttons and ModeChanged enables them, so Load must run before any
             // mode change or the button fields are still unset.
             Load += PlugIn_Load;
-            ModeChanging += PlugIn_ModeChanging;
+            ModeChanged += PlugIn_ModeChanging;
 
             // Only the full desktop product gets map picking; every other product keeps
             // isMapConnect false, which disables the map select buttons even in browse mode.
@@ -202,7 +202,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             if (!Dialog.Controls.Contains(btnMapSelectFeatureName))
             {
                 // Each isExist flag records whether the .dcf form defines the button, so
-                // ModeChanging never touches a button field that stayed null.
+                // ModeChanged never touches a button field that stayed null.
                 isExistBtnMapSelectFeature = false;
             }
             else
