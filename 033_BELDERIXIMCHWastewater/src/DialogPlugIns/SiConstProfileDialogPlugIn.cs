@@ -74,10 +74,10 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         /// </summary>
         public SiConstProfileDialogPlugIn()
         {
-            // Load attaches the buttons and ModeChanging enables them, so Load must run before any
+            // Load attaches the buttons and ModeChanged enables them, so Load must run before any
             // mode change or the button fields are still unset.
             Load += SiConstProfileDialogPlugIn_Load;
-            ModeChanging += SiConstProfileDialogPlugIn_ModeChanging;
+            ModeChanged += SiConstProfileDialogPlugIn_ModeChanging;
 
             // Only the full desktop product gets map picking; every other product keeps
             // isMapConnect false, which disables the map select button even in browse mode.
@@ -124,7 +124,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             if (!Dialog.Controls.Contains(btnMapSelectFeatureName))
             {
                 // The isExist flags record whether the .dcf form defines each button, so
-                // ModeChanging never touches a button field that stayed null.
+                // ModeChanged never touches a button field that stayed null.
                 isExistBtnMapSelectFeature = false;
             }
             else
