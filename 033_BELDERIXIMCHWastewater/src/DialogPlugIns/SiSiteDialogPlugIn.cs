@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         public SiSiteDialogPlugIn()
         {
             this.Load += new EventHandler(SiSiteDialogPlugIn_Load);
-            this.ModeChanging += new EventHandler(SiSiteDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(SiSiteDialogPlugIn_ModeChanging);
             // The product check runs once, in the constructor, so isMapConnect stays fixed for the
             // life of the plug-in.
             if (ProductInfo.CurrentlyRunning == Product.MapCAD)
