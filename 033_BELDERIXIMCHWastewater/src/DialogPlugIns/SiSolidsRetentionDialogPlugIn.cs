@@ -46,7 +46,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         public SiSolidsRetentionDialogPlugIn()
         {
             this.Load += new EventHandler(PlugIn_Load);
-            this.ModeChanging += new EventHandler(PlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(PlugIn_ModeChanging);
             // 确定地图系统是否连接
             if (ProductInfo.CurrentlyRunning == Product.MapCAD)
             {
