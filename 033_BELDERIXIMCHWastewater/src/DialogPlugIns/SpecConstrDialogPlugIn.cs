@@ -77,7 +77,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
 			// --- Special Constructures --- //
 			Load += SpecConstrDialogPlugIn_Load;
-			ModeChanging += SpecConstrDialogPlugIn_ModeChanging;
+			ModeChanged += SpecConstrDialogPlugIn_ModeChanging;
 			InitMenu += SpecConstrDialogPlugIn_InitMenu;
 			RecordChecking += SpecConstrDialogPlugIn_RecordChecking;
 
@@ -131,7 +131,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 				btnCalcSpecConstr = Dialog.Controls.ApiItem(btnCalcSpecConstrCtrl) as Button;
 				btnCalcSpecConstr.Click += btnCalcSpecConstr_Click;
 				// A CalcPointsDefault of -1 means no calculation is configured. The button stays
-				// disabled and isBtnCalcScExists stays false, so ModeChanging never re-enables it.
+				// disabled and isBtnCalcScExists stays false, so ModeChanged never re-enables it.
 				if (wwSettings.CalcPointsDefault == -1)
 				{
 					isBtnCalcScExists = false;
