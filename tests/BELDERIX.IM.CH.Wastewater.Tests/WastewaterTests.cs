@@ -128,8 +128,8 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH123456");
         }
 
-        /// <summary>Imports Kek.xtf (one data carrier, "Disk 1") into the KEK classes of Kek.sql.</summary>
-        private Import.VSA_KEK_2020.ResultStatus ImportKek(string log)
+        /// <summary>Imports Kek.xtf (one data carrier, "Disk 1"), or the file given, into the KEK classes of Kek.sql.</summary>
+        private Import.VSA_KEK_2020.ResultStatus ImportKek(string log, string xtf = null)
         {
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.Kek.sql")))
             {
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             }
             Connection.LoadMetaTables(false);
             WriteOidSettings();
-            var xtf = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
+            xtf = xtf ?? Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
             return new Import.VSA_KEK_2020.Controller.ImportController(session.Document)
                 .Run(xtf, log, "Kampagne 2024", true, new BELDERIX.IM.API.ProgressBar.ProgressDataCommandLine(false)).Result;
         }
@@ -159,6 +159,34 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             Assert.Equal("/videos/2024", device.Attributes["DEVICE_PATH"].ValueString);
             Assert.Equal(import.FID, device.Attributes["FID_MA_IMPORT"].ValueLong);
             Assert.Equal(40L, device.Attributes["FID_CONTACT_DATA_OWNER"].ValueLong);
+        }
+
+        [Fact]
+        public void KekImportLeavesTheDistanceOfAManholeDamageWithoutOneEmpty()
+        {
+            var xtf = Path.Combine(Path.GetTempPath(), "kek033damage.xtf");
+            File.WriteAllText(xtf, @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<TRANSFER xmlns=""http://www.interlis.ch/INTERLIS2.3"">
+  <HEADERSECTION SENDER=""Kanalfernsehen AG"" VERSION=""2.3"" />
+  <DATASECTION>
+    <VSA_KEK_2020_LV95.KEK BID=""b1"">
+      <VSA_KEK_2020_LV95.KEK.Untersuchung TID=""ch000000UN000001"">
+        <Letzte_Aenderung>20240115</Letzte_Aenderung>
+        <Bezeichnung>U1</Bezeichnung>
+      </VSA_KEK_2020_LV95.KEK.Untersuchung>
+      <VSA_KEK_2020_LV95.KEK.Normschachtschaden TID=""ch000000NS000001"">
+        <Letzte_Aenderung>20240115</Letzte_Aenderung>
+        <UntersuchungRef REF=""ch000000UN000001"" />
+        <SchachtSchadencode>DAAA</SchachtSchadencode>
+      </VSA_KEK_2020_LV95.KEK.Normschachtschaden>
+    </VSA_KEK_2020_LV95.KEK>
+  </DATASECTION>
+</TRANSFER>");
+
+            ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"), xtf);
+
+            var damage = Assert.Single(Connection.FeatureClasses["WW_MA_IN_DA_MANHOLE"].GetFeatures());
+            Assert.True(damage.Attributes["DISTANCE"].IsDBNull);
         }
 
         [Fact]
