@@ -49,14 +49,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.JobTemplateManager.Pages
             // check if file exists
             if (fileInfo.Exists)
             {
-                // All three attribute failures report the same error, and only the first match is
+                // Both attribute failures report the same error, and only the first match is
                 // added.
                 if ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline)
-                {
-                    validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
-                    return;
-                }
-                if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                 {
                     validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                     return;
