@@ -56,11 +56,6 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                     validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                     return;
                 }
-                if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
-                {
-                    validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
-                    return;
-                }
                 if ((fileInfo.Attributes & FileAttributes.System) == FileAttributes.System)
                 {
                     validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
