@@ -223,6 +223,25 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         }
 
         [Fact]
+        public void BatchExportsAPendingJobWithoutMutationPerimeterAsNormalMutation()
+        {
+            Execute("DELETE FROM LM_AD_MUTPERIMETER");
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=5 JobId=7 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains(Resources.SuccessfullyFinished, output.ToString());
+                Assert.Contains("<istProjektMutation>Normal</istProjektMutation>", File.ReadAllText(Path.Combine(folder, Resources.MutationInformationFilenameCH)));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void ExportMenuShowsTheExportFormInTheWorkflowFlyIn()
         {
             session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
