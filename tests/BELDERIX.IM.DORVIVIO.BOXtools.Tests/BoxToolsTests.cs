@@ -398,5 +398,39 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void MultiConfigImportRemovesAFileFromItsContextMenu()
+        {
+            var sysFile = Path.GetTempFileName();
+            try
+            {
+                var sysConnection = OpenSystemDatabase(sysFile, @"CREATE TABLE TB_WORKSPACE (ID TEXT, NAME TEXT);
+                    CREATE TABLE TB_DOCUMENTS (ID TEXT, NAME TEXT, FILENAME TEXT);
+                    CREATE TABLE TB_WORKSPACE_DOCUMENT (WORKSPACE_ID TEXT, DOCUMENT_ID TEXT);");
+                using (var page = new MultiConfigImportAdminPage { Application = session.Application })
+                {
+                    session.UseApplicationOptionPage(page, new string[0]);
+                    var tree = page.Controls.Find("TreeViewConfigsToImport", true).OfType<System.Windows.Forms.TreeView>().Single();
+                    System.Windows.Forms.TreeNode Reports() => tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => (string)n.Tag == "reports");
+                    File.WriteAllText(file, "<Report><TB_RPT_REPORT><NAME>Leitungen</NAME></TB_RPT_REPORT></Report>");
+                    Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(file);
+                    using (new DialogAnswerer(output))
+                    {
+                        Reports().ContextMenuStrip.Items[0].PerformClick();
+                    }
+                    Assert.Single(Reports().Nodes);
+
+                    Reports().Nodes[0].ContextMenuStrip.Items[0].PerformClick();
+
+                    Assert.Empty(Reports().Nodes);
+                }
+                sysConnection.Database.Dispose();
+            }
+            finally
+            {
+                File.Delete(sysFile);
+            }
+        }
     }
 }
