@@ -400,6 +400,17 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
         }
 
         [Fact]
+        public void DataCheckImportRejectsACheckThatIsItsOwnParentAndImportsTheOthers()
+        {
+            File.WriteAllText(file, "<DataChecks><DataCheck ID=\"5\" Name=\"Selbst\" ParentDataCheckID=\"5\" /><DataCheck ID=\"6\" Name=\"Ohne\" /></DataChecks>");
+
+            Assert.False(new DataCheckHelper(Connection, LogManager.GetLogger(GetType())).ImportDataCheckFromFile(file));
+
+            Assert.True(Connection.DataChecks.Contains("Ohne"));
+            Assert.False(Connection.DataChecks.Contains("Selbst"));
+        }
+
+        [Fact]
         public void MultiConfigImportRemovesAFileFromItsContextMenu()
         {
             var sysFile = Path.GetTempFileName();
