@@ -268,6 +268,26 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         }
 
         [Fact]
+        public void BatchExportsTheLocalityInTheConfiguredLanguage()
+        {
+            Execute(@"UPDATE LM_LC_SURFACE SET FID_BU_BUILDING = 900 WHERE FID = 400; INSERT INTO LM_BU_BUILDING VALUES (900, 1001);
+                INSERT INTO LM_BU_HOUSE_ENTRANCE VALUES (910, 900, NULL, '5', NULL, NULL); INSERT INTO LM_LO_NPA6 VALUES (920, 8000, NULL, 930); INSERT INTO LM_IS_NPA6_HOUSE VALUES (920, 910, 0);
+                INSERT INTO LM_LO_LOCALITY_NAME VALUES (940, 930, 'Zuerich', 2), (941, 930, 'Zurich', 3); INSERT INTO TB_SETTINGS VALUES ('AVGBS', 'LANGUAGE', 'fra', 'ALL');");
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=4 PropertyFids=100 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains("<Ortschaft>Zurich</Ortschaft>", File.ReadAllText(Path.Combine(folder, Resources.PropertyDescFilenameCH)));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void ExportMenuShowsTheExportFormInTheWorkflowFlyIn()
         {
             session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);
