@@ -70,7 +70,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
                     continue;
                 }
 
-                var factor = bodbdAnteil.Flaechenmass / percent;
+                var factor = percent != 0 ? bodbdAnteil.Flaechenmass / percent : 0;
                 var newArea = bodbdAnteil.Flaechenmass + (difference / 100.0) * factor;
                 bodbdAnteil.Flaechenmass = newArea;
                 tmpNewTotalLandAreas += newArea;
