@@ -148,6 +148,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Model
             set
             {
                 validateOverallState = value;
+                OnPropertyChanged();
             }
         }
 
