@@ -81,8 +81,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Import
 
       try
       {
-        // Only the detail list and the base log are cleared here, so errors and warnings from an
-        // earlier run on the same page stay in their lists.
+        // The detail, error and warning lists and the base log are cleared here.
         ClearLogMessages();
 
         status.Minimum = 0;
@@ -309,6 +308,8 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Import
     protected void ClearLogMessages()
     {
       logDetails.Clear();
+      logErrors.Clear();
+      logWarnings.Clear();
       base.ClearLogMessages();
     }
 
