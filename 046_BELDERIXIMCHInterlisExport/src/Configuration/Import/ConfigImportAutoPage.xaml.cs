@@ -142,9 +142,10 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     /// </summary>
     protected void ClearLogMessages()
     {
-      // Only the detail list is cleared; warnings and errors already collected are kept for the
-      // log file.
+      // The detail, error and warning lists are all cleared.
       this.m_LogDetails.Clear();
+      this.m_LogErrors.Clear();
+      this.m_LogWarnings.Clear();
       base.ClearLogMessages();
     }
 
