@@ -173,8 +173,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 			ConfigExportDataObject dataObject = (ConfigExportDataObject)dataContext;
 			try
 			{
-				// Details are cleared here so a rerun starts with an empty log; the error and
-				// warning lists are not cleared by this call.
+				// The lists are cleared here so a rerun starts with an empty log.
 				ClearLogMessages();
 
 				status.Minimum = 0;
@@ -451,6 +450,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 		protected void ClearLogMessages()
 		{
 			m_LogDetails.Clear();
+			m_LogErrors.Clear();
+			m_LogWarnings.Clear();
 			base.ClearLogMessages();
 		}
 
