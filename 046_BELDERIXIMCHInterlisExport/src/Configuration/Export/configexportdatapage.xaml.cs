@@ -65,6 +65,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 			// Hide not supported buttons
 			Controller.HideButton("HelpButton");
 			Controller.HideButton("NextButton");
+			m_taskValidated = false;
 
 			DataObject.PropertyChanged += DataObject_PropertyChanged;
 
@@ -97,8 +98,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 		/// <param name="validationWarnings">not used</param>
 		protected override void OnValidateSemanticalErrorsAndWarnings(ref IList<string> validationErrors, ref IList<string> validationWarnings)
 		{
-			// Once validated, the page skips checks so the file dialog and delete prompt are not
-			// shown again on later validation passes.
+			// Once validated, the page skips checks until it is shown again or the data object
+			// changes.
 			if (m_taskValidated)
 			{
 				return;
@@ -199,6 +200,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 		/// <param name="e">Event arguments.</param>
 		private void DataObject_PropertyChanged(object? sender, PropertyChangedEventArgs e)
 		{
+			m_taskValidated = false;
 			// This is read before the links are disabled, so the warning shows only if the later
 			// pages were already reachable.
 			bool followingEnabled = Controller.AreFollowingLinksEnabled();
