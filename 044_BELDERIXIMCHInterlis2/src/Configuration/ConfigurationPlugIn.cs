@@ -34,13 +34,14 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
             Menu exportMenu = e.Menus[DocumentContextMenuType.Toolbox];
             MenuItem menuImport = exportMenu.MenuItems[NamedMenuItemType.Import];
             MenuImportInterlisConfiguration.Text = Resources.IEConfigImportMenuItem;
-            // Adding the Click handler here attaches it again each time menus are initialised, so
-            // repeated init calls mean repeated handlers.
+            // The Click handler is removed before it is added, so repeated init calls keep one.
+            MenuImportInterlisConfiguration.Click -= MenuIEConfigImport_Click;
             MenuImportInterlisConfiguration.Click += MenuIEConfigImport_Click;
             menuImport.MenuItems.Add(MenuImportInterlisConfiguration);
 
             MenuItem exportMenuItems = exportMenu.MenuItems[NamedMenuItemType.Export];
             MenuExportInterlisConfiguration.Text = Resources.IEConfigExportMenuItem;
+            MenuExportInterlisConfiguration.Click -= MenuIEConfiguration_Click;
             MenuExportInterlisConfiguration.Click += MenuIEConfiguration_Click;
             exportMenuItems.MenuItems.Add(MenuExportInterlisConfiguration);
         }
