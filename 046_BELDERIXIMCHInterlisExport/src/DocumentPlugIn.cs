@@ -157,8 +157,8 @@ namespace BELDERIX.IM.CH.InterlisExport
                 .MenuItems.Item(NamedMenuItemType.Tools)
                 .MenuItems.Add(mnuInterlisExport, Resources.MenuItemInterlisExport);
 
-            // The handler is added each time menus are initialised, so repeated initialisation
-            // would run the export once per attachment.
+            // The handler is removed before it is added, so repeated initialisation keeps one.
+            mnuInterlisExport.Click -= mnuInterlisExport_Click;
             mnuInterlisExport.Click += mnuInterlisExport_Click;
         }
 
