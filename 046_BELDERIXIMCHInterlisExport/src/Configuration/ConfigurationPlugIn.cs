@@ -62,6 +62,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
             toolsMenu.MenuItems[NamedMenuItemType.Import].MenuItems.Add(MenuImportInterlisConfiguration);
 
             MenuImportInterlisConfiguration.Text = Resources.IEConfigImportMenuItem;
+            MenuImportInterlisConfiguration.Click -= MenuIEConfigImport_Click;
             MenuImportInterlisConfiguration.Click += MenuIEConfigImport_Click;
 
             #endregion configuration import menu
@@ -71,6 +72,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
             toolsMenu.MenuItems[NamedMenuItemType.Export].MenuItems.Add(MenuExportInterlisConfiguration);
 
             MenuExportInterlisConfiguration.Text = Resources.IEConfigExportMenuItem;
+            MenuExportInterlisConfiguration.Click -= MenuIEConfiguration_Click;
             MenuExportInterlisConfiguration.Click += MenuIEConfiguration_Click;
 
             #endregion configuration export menu
