@@ -473,6 +473,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                 if (!ok || !string.IsNullOrEmpty(errorMessage))
                 {
                     AddLogMessage(errorMessage, LogMessageType.Warning);
+                    errorMessage = string.Empty;
                 }
                 else
                 {
