@@ -120,6 +120,19 @@ namespace BELDERIX.IM.CH.ConstructionTools.Tests
         }
 
         [Fact]
+        public void AnUnsavedEditIsNotSavedOntoAPointFeaturePickedWithNew()
+        {
+            LoadDocument();
+            session.Execute("AC_COGOCHANGERADIUS 1,0");
+            session.Execute("MATRIX \"Element|Rad=60\" $buttonNew 3 $buttonCalculate");
+
+            session.Execute("FEATURE GB_POINT 3");
+
+            Assert.Contains("Geometry type not supported.", output.ToString());
+            Assert.EndsWith("GEOM = POINT (5 5)" + Environment.NewLine, output.ToString());
+        }
+
+        [Fact]
         public void WithoutTheCogoDataModelTheCommandOpensNoForm()
         {
             session.Execute("AC_COGOCHANGERADIUS 1,0");
