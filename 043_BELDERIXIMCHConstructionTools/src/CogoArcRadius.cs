@@ -361,6 +361,9 @@ namespace BELDERIX.IM.CH.ConstructionTools
 
         private bool UpdateSwitchedSegInfo()
         {
+            if (_selSeg == null)
+                return false;
+
             SelectedSegment newSeg = null;
             LineString newLineString = null;
             Polygon newPolygon = null;
