@@ -95,6 +95,24 @@ namespace BELDERIX.IM.CH.Interlis2.Tests
         }
 
         [Fact]
+        public void BatchExportWritesCoordinatesWithADecimalPointUnderACommaCulture()
+        {
+            Configure();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                BatchExport();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Contains("<C2>2.500</C2>", File.ReadAllText(Xtf));
+        }
+
+        [Fact]
         public void BatchExportWritesEachRingOfASurfaceAsABoundaryAndSkipsOpenRings()
         {
             Configure();
