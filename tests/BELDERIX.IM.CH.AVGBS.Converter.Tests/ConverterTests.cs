@@ -133,6 +133,17 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Tests
         }
 
         [Fact]
+        public void RerangeGivesTheMissingAreaToALandCoverOfNoArea()
+        {
+            var building = new GB2AVGrundstuecksbeschriebBodbdAnteil { Art = GB2AVBBArt.Gebaeude, Flaechenmass = 150 };
+            var garden = new GB2AVGrundstuecksbeschriebBodbdAnteil { Art = GB2AVBBArt.humusiertGartenanlage, Flaechenmass = 0 };
+
+            new LiegenschaftRerangeAreaExtension().RerangeLandcoversAreas(200, new[] { building, garden });
+
+            Assert.Equal((150.0, 50.0), (building.Flaechenmass, garden.Flaechenmass));
+        }
+
+        [Fact]
         public void ConvertThenSaveWritesTheMutationTable()
         {
             var controller = Open(sourceFile);
