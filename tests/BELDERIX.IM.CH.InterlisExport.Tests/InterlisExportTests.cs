@@ -239,5 +239,21 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
             Assert.Equal(2L, new DBTable(Connection, "ILI_TOPIC").GetRowCount(null));
             Assert.Equal(6L, new DBTable(Connection, "ILI_ATTRIBUTE").GetRowCount(null));
         }
+
+        [Fact]
+        public void TheConfigurationImportUnderANewCaptionLinksTheLabelDefinitionToTheNewTable()
+        {
+            Sql(@"INSERT INTO ILI_LABELDEF VALUES (500, 1, 'Beschriftung', 100, 1, 7, 2);
+                  UPDATE ILI_ATTRIBUTE SET ILI_LABELDEF_ID = 500 WHERE ID = 1000;");
+            var config = new ExportConfig(session.Document);
+            var error = string.Empty;
+            Assert.True(config.CreateFromModel(IliModel.Get("Wasser", Connection), ref error), error);
+
+            Assert.True(config.InsertModelIntoDatabase("Wasser 2", ref error), error);
+
+            var table = IliModel.GetCaption("Wasser 2", Connection).GetIliTopics().Single().GetIliTables().Single();
+            var labelDef = table.GetIliLabeldefs().Single();
+            Assert.Equal(labelDef.Id, table.GetIliAttributes().Single(a => a.IliName == "Name").IliLabelId);
+        }
     }
 }
