@@ -35,7 +35,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DialogPlugIns
         public OiExportExcelPlugIn()
         {
             Load += OiExportExcelPlugIn_Load;
-            ModeChanging += OiExportExcelPlugIn_ModeChanging;
+            ModeChanged += OiExportExcelPlugIn_ModeChanging;
         }
         public sealed override bool LicenseAvailable()
         {
