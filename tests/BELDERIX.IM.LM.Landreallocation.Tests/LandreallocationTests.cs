@@ -41,7 +41,7 @@ namespace BELDERIX.IM.LM.Landreallocation.Tests
         [Fact]
         public void IndexButtonGivesTheFootnoteTheNextIndexOfItsRealEstate()
         {
-            session.Execute("FORM GM_RE_FOOTNODE 12 %Edit %View $APIGMFNINDEX");
+            session.Execute("FORM GM_RE_FOOTNODE 12 %Edit $APIGMFNINDEX");
 
             Assert.Equal(new[] { "10:1", "11:4", "12:5", "13:" }, Rows("SELECT FID || ':' || COALESCE(FOOT_INDEX, '') FROM GM_RE_FOOTNODE ORDER BY FID"));
         }

@@ -15,13 +15,13 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
         public GMDiaPlugIndexFootNode()
         {
             this.Load += this.GMDiaPlugIndexFootNode_Load;
-            this.ModeChanging += this.GMDiaPlugIndexFootNode_ModeChanging;
+            this.ModeChanged += this.GMDiaPlugIndexFootNode_ModeChanging;
         }
 
         private void GMDiaPlugIndexFootNode_Load(object sender, EventArgs e)
         {
             // The button is wired only when the layout contains $APIGMFNINDEX; otherwise
-            // indexButton stays null and ModeChanging returns early.
+            // indexButton stays null and ModeChanged returns early.
             if (this.Dialog.Controls.ApiItem("$APIGMFNINDEX") != null)
             {
                 this.indexButton = this.Dialog.Controls.ApiItem("$APIGMFNINDEX") as Autodesk.Map.IM.Forms.Button;
