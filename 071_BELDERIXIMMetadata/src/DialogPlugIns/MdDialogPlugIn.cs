@@ -59,7 +59,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
             // contains it.
             this.Load += new EventHandler(this.MdGenDialogPlugIn_Load);
             this.InitMenu += new MenuEventHandler(this.MdGenDialogPlugIn_InitMenu);
-            this.ModeChanging += new EventHandler(this.MdGenDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(this.MdGenDialogPlugIn_ModeChanging);
         } //MdGenDialogPlugIn
 
         public sealed override bool LicenseAvailable()
