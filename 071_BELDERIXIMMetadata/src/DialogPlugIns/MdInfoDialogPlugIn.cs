@@ -61,7 +61,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
             Load += MdInfoDialogPlugIn_Load;
             InitComplete += MdInfoDialogPlugIn_InitComplete;
             RecordChecking += MdInfoDialogPlugIn_RecordChecking;
-            ModeChanging += MdInfoDialogPlugIn_ModeChanging;
+            ModeChanged += MdInfoDialogPlugIn_ModeChanging;
             // Subscribes to a static event, so the static side keeps a reference to this instance
             // and this handler runs for every dialog that was ever created.
             MetadataController.SelectedMetadataChanged += MetadataController_SelectedMetadataChanged;
