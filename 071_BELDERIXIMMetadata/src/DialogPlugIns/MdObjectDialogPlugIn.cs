@@ -44,7 +44,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
             this.Load += new EventHandler(this.MdInfoDialogPlugIn_Load);
             // The button state is recomputed on each mode change, since it is only usable in
             // read-only mode.
-            this.ModeChanging += new EventHandler(this.MdInfoDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(this.MdInfoDialogPlugIn_ModeChanging);
             this.logger = LogManager.GetLogger(this.GetType());
         } //MdInfoDialogPlugIn
 
