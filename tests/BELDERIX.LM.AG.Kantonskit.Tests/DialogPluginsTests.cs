@@ -110,7 +110,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void DeforestationAreaCopiesItsRoundedAreaIntoTheNominalArea()
         {
-            session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 %Edit %View $LMAGCOPYAREA");
+            session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 %Edit $LMAGCOPYAREA");
 
             Assert.Equal(new[] { "81" }, Rows("SELECT AREA_NOMINAL FROM LMAG_FL_DEFOREST_AREA WHERE FID = 911"));
         }

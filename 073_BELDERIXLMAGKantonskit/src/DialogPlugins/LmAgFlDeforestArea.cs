@@ -29,7 +29,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
         public LmAgFlDeforestArea()
         {
             Load += LmAgFlDeforestArea_Load;
-            ModeChanging += LmAgFlDeforestArea_ModeChanging;
+            ModeChanged += LmAgFlDeforestArea_ModeChanging;
         }
 
         private void LmAgFlDeforestArea_Load(object sender, EventArgs e)
