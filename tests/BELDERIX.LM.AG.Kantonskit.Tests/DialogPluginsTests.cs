@@ -101,7 +101,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             var name = $"ag-{Guid.NewGuid():N}.csv";
             var csv = Path.Combine(Path.GetTempPath(), "BelderixHostDialogs", name);
 
-            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 %Edit %View $LMAGEXPORTAREA {name}");
+            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 %Edit $LMAGEXPORTAREA {name}");
 
             Assert.Equal(new[] { "Grundstücksnummer,1001,1003,Summe", "Rodungfläche,70,50,120", "Realersatz,0,80,80", "temp. Rodung mit Realersatz vor Ort,0,0,0", "Massnahmen Natur-/Landschaftschutz,0,0,0" }, File.ReadAllLines(csv));
             File.Delete(csv);

@@ -65,7 +65,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
             }
             // Eventdelegaten zu Methoden für Ereignisbehandlung zuweisen             
             this.Load += new System.EventHandler(this.LmAgFlDeforestation_Load);
-            this.ModeChanging += new System.EventHandler(this.LmAgFlDeforestation_ModeChanging);
+            this.ModeChanged += new System.EventHandler(this.LmAgFlDeforestation_ModeChanging);
         }
 
         /// <summary>
