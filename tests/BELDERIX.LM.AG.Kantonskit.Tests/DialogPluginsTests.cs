@@ -75,7 +75,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void InsuranceFormsLinkAPickedBuildingAndShowTheUsedIndicesAndTheHighestNumber()
         {
-            session.Execute("FORM LM_BU_BUILD_BUILD_INSUR 400 %Edit %View $GBINSUSELECTBUILDING 200 $GBINSUSELECTBUILDING 500");
+            session.Execute("FORM LM_BU_BUILD_BUILD_INSUR 400 %Edit $GBINSUSELECTBUILDING 200 $GBINSUSELECTBUILDING 500");
             session.Execute("FORM LM_BU_BUILDING_INSURANCE 300");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));

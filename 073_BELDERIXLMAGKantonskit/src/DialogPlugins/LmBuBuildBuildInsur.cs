@@ -27,7 +27,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
         public LmBuBuildBuildInsur()
         {
             Load += KKDPIBuBuildBuildInsur_Load;
-            ModeChanging += KKDPIBuBuildBuildInsur_ModeChanging;
+            ModeChanged += KKDPIBuBuildBuildInsur_ModeChanging;
             // Picking on the map needs the running product to be Product.Master. In other products
             // the select button stays disabled.
             if (ProductInfo.CurrentlyRunning == Product.Master)
