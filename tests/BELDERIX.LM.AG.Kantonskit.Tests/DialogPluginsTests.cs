@@ -87,10 +87,10 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
-            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit %View $GBHOUSEENTERSELECTLOCAL 600");
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit $GBHOUSEENTERSELECTLOCAL 600");
             Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
 
-            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit %View $GBHOUSEENTERSELECTLOCAL 710");
+            session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit $GBHOUSEENTERSELECTLOCAL 710");
             Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
         }
 

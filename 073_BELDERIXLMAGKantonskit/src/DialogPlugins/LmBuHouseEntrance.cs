@@ -25,7 +25,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
         /// </summary>
         private bool IsMap;
         /// <summary>
-        /// True only when the form has the button. ModeChanging reads it so it never touches a null
+        /// True only when the form has the button. ModeChanged reads it so it never touches a null
         /// button.
         /// </summary>
         private bool IsContInit;
@@ -34,7 +34,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
         public LmBuHouseEntrance()
         {
             Load += this.KKDPIBuHouseEntrance_Load;
-            ModeChanging += this.KKDPIBuHouseEntrance_ModeChanging;
+            ModeChanged += this.KKDPIBuHouseEntrance_ModeChanging;
 
             if (Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Map)
             {
@@ -71,7 +71,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                 // in that case.
                 this.btn_SelectLocation.Click += new EventHandler(this.btn_SelectLocation_Click);
             }
-            // Outside Map the button is disabled on load, and ModeChanging keeps it disabled.
+            // Outside Map the button is disabled on load, and ModeChanged keeps it disabled.
             if (!this.IsMap)
             {
                 this.btn_SelectLocation.Enabled = false;
