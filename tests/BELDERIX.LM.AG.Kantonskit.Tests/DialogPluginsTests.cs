@@ -64,9 +64,9 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         [Fact]
         public void PropertyFormLinksThePerimeterOfTheSelectedJobAndWarnsOfAUsedNumber()
         {
-            session.Execute("FORM LM_OW_PROPERTY 103 %Edit %View $APISETACTUALJOB");
+            session.Execute("FORM LM_OW_PROPERTY 103 %Edit $APISETACTUALJOB");
             session.Execute("JOB 7");
-            session.Execute("FORM LM_OW_PROPERTY 100 %Edit %View $APISETACTUALJOB");
+            session.Execute("FORM LM_OW_PROPERTY 100 %Edit $APISETACTUALJOB");
 
             Assert.Equal(new[] { "100:5", "103:" }, Rows("SELECT FID || ':' || COALESCE(FID_AD_MUTPERIMETER, '') FROM LM_OW_PROPERTY WHERE FID IN (100, 103) ORDER BY FID"));
             Assert.Contains("Vorsicht: die Grundstücksnummer wurde schon vergeben", output.ToString());

@@ -30,7 +30,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
 
             // Eventdelegaten zu Methoden für Ereignisbehandlung zuweisen             
             this.Load += LmOwProperty_Load;
-            this.ModeChanging += LmOwProperty_ModeChanging;
+            this.ModeChanged += LmOwProperty_ModeChanging;
             this.RecordChecking += LmOwProperty_RecordChecking;
             this.Closing += this.LmOwProperty_Closing;
 
@@ -45,7 +45,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
         {
 
             // The button is optional in the form layout. Without it the flag stays false and
-            // ModeChanging leaves it alone.
+            // ModeChanged leaves it alone.
             if (this.checkIsControlOnForm(btnSetActualJobName))
             {
                 this.isExistsBtnSetActualJob = true;
