@@ -28,13 +28,13 @@ namespace BELDERIX.LM.BE.DialogPlugins
         private bool IsContInitLbl;
         /// <summary>
         /// Konstruktor für die LmBuBuildBuildInsur Klasse.
-        /// Es werden die Ereignisse Load und ModeChanging definiert, an welche
+        /// Es werden die Ereignisse Load und ModeChanged definiert, an welche
         /// Ereignishandler gebunden werden.
         /// </summary>
         public LmBuBuildBuildInsur()
         {
             Load += new EventHandler(KKDPIBuBuildBuildInsur_Load);
-            ModeChanging += new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
+            ModeChanged += new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
             // IsMap is fixed at construction; the pick buttons stay disabled in any other product
             // because map interaction needs the map.
             if(ProductInfo.CurrentlyRunning == Product.Map) 
@@ -63,7 +63,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
                 btn_SelectBuild = Dialog.Controls.ApiItem("$GBINSUSELECTBUILDING") as Button;
                 btn_SelectBuild.Desktop.Image = TiffFactory.GetImage(TiffNames.Analyze, true, false);
                 btn_SelectBuild.Click += new EventHandler(btn_SelectBuild_Click);
-                // Outside Map the button is disabled right away; ModeChanging enables it again
+                // Outside Map the button is disabled right away; ModeChanged enables it again
                 // only in ContentView under Map.
                 if (!IsMap) { 
                     btn_SelectBuild.Enabled = false;
