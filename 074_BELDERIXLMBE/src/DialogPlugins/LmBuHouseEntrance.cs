@@ -25,13 +25,13 @@ namespace BELDERIX.LM.BE.DialogPlugins
         private bool IsContInit;
         /// <summary>
         /// Konstruktor für die LmBuHouseEntrance Klasse.
-        /// Es werden die Ereignisse Load und ModeChanging definiert, an welche
+        /// Es werden die Ereignisse Load und ModeChanged definiert, an welche
         /// Ereignishandler gebunden werden.
         /// </summary>
         public LmBuHouseEntrance()
         {
             Load += new EventHandler(KKDPIBuHouseEntrance_Load);
-            ModeChanging += new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
+            ModeChanged += new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
             if(ProductInfo.CurrentlyRunning == Product.Map) 
             {
                 IsMap = true;
@@ -46,7 +46,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
         /// </summary>
         private void KKDPIBuHouseEntrance_Load(object sender, EventArgs e)
         {
-            // Without the button nothing is bound and IsContInit stays false, so ModeChanging
+            // Without the button nothing is bound and IsContInit stays false, so ModeChanged
             // leaves the missing control alone.
             if (!Dialog.Controls.Contains("$GBHOUSEENTERSELECTLOCAL")) { IsContInit = false; return; }
             IsContInit = true;
