@@ -22,7 +22,7 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
         {
             //Register the "Load" eventhandler
             this.Load += new EventHandler(LmOwProperty_Load);
-            this.ModeChanging += new EventHandler(LmOwProperty_ModeChanging);
+            this.ModeChanged += new EventHandler(LmOwProperty_ModeChanging);
             this.RecordChecking += new RecordCheckingEventHandler(LmOwProperty_RecordChecking);			
         }
 
@@ -31,7 +31,7 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
             //Checking if the dialog contains the specified button
             if (checkIsControlOnForm(btnSetActualJobName))
             {
-                // This flag guards ModeChanging, which otherwise would touch a button that does
+                // This flag guards ModeChanged, which otherwise would touch a button that does
                 // not exist on dialogs without it.
                 isExistsBtnSetActualJob = true;
                 //Get the specified element from the dialog
