@@ -37,7 +37,7 @@ namespace BELDERIX.LM.GR.DialogPlugins
         {
             // register events on DialogPlugIn
             this.Load += new EventHandler(KKDPIBuBuildBuildInsur_Load);
-            this.ModeChanging += new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
+            this.ModeChanged += new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
 
             // Picking from the map is only offered when the plug-in runs inside Map. In any other
             // product, the button stays disabled.
@@ -179,7 +179,7 @@ namespace BELDERIX.LM.GR.DialogPlugins
         }
 
         /// <summary>
-        /// Mode changing event handler 
+        /// Mode changed event handler 
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

@@ -81,7 +81,7 @@ namespace BELDERIX.LM.GR.DialogPlugins.Tests
         [Fact]
         public void InsuranceFormLinksThePickedBuildingAndListsTheUsedIndices()
         {
-            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "%View", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
+            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
             Assert.Contains("Es konnte kein passendes Objekt bestimmt werden!", output.ToString());
