@@ -30,7 +30,7 @@ namespace BELDERIX.LM.GR.DialogPlugins
         {
             // register events on DialogPlugIn
             this.Load += new EventHandler(KKDPIBuHouseEntrance_Load);
-            this.ModeChanging += new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
+            this.ModeChanged += new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
 
             // As with the building dialog, map picking is possible only inside Map.
             if (ProductInfo.CurrentlyRunning == Product.Map)
@@ -181,7 +181,7 @@ namespace BELDERIX.LM.GR.DialogPlugins
         }
 
         /// <summary>
-        /// Mode changing event handler 
+        /// Mode changed event handler 
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
