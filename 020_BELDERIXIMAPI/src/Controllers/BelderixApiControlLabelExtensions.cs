@@ -26,8 +26,8 @@ public static class BelderixApiControlLabelExtensions
             labelApiControl.AddRegisteredEvent(dialogModeChangingName, (sender, eventArgs) => FormsDialogOnModeChanging(labelApiControl, sender));
 
         // Unsubscribing first makes the subscription idempotent across repeated calls.
-        labelApiControl.FormsDialog.ModeChanging -= dialogModeChanging;
-        labelApiControl.FormsDialog.ModeChanging += dialogModeChanging;
+        labelApiControl.FormsDialog.ModeChanged -= dialogModeChanging;
+        labelApiControl.FormsDialog.ModeChanged += dialogModeChanging;
 
         return labelApiControl;
     }
