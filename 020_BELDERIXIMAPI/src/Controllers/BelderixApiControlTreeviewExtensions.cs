@@ -7,7 +7,7 @@ namespace BELDERIX.IM.API.Controllers;
 public static class BelderixApiControlTreeviewExtensions
 {
     /// <summary>
-    /// Wires a one-time ModeChanging handler that re-enables the tree view on every mode change
+    /// Wires a one-time ModeChanged handler that re-enables the tree view on every mode change
     /// and, on Standby or Search, runs the caller's cleanup, clears the nodes and disables it.
     /// Returns the control unchanged when there is no control or no dialog.
     /// </summary>
@@ -28,8 +28,8 @@ public static class BelderixApiControlTreeviewExtensions
 
         // Removing before adding keeps exactly one subscription even when ApplyStandard is called
         // more than once.
-        treeviewApiControl.FormsDialog.ModeChanging -= dialogModeChanging;
-        treeviewApiControl.FormsDialog.ModeChanging += dialogModeChanging;
+        treeviewApiControl.FormsDialog.ModeChanged -= dialogModeChanging;
+        treeviewApiControl.FormsDialog.ModeChanged += dialogModeChanging;
 
         return treeviewApiControl;
     }
