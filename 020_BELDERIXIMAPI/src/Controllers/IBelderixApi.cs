@@ -30,8 +30,8 @@ namespace BELDERIX.IM.API.Controllers {
 
             // Removing first keeps the handler attached at most once, since -= only matches the
             // same delegate instance.
-            buttonBelderixApiControl.FormsDialog.ModeChanging -= formsDialogOnModeChanging;
-            buttonBelderixApiControl.FormsDialog.ModeChanging += formsDialogOnModeChanging;
+            buttonBelderixApiControl.FormsDialog.ModeChanged -= formsDialogOnModeChanging;
+            buttonBelderixApiControl.FormsDialog.ModeChanged += formsDialogOnModeChanging;
 
             return buttonBelderixApiControl;
         }
@@ -39,7 +39,6 @@ namespace BELDERIX.IM.API.Controllers {
         private static void FormsDialogOnModeChanging(BelderixApiControl<Button> buttonBelderixApiControl, object sender) {
             var dialog = sender as Dialog;
 
-            // The mode is read during ModeChanging, so it may be the mode being left.
             var dialogMode = dialog?.Mode;
             if (dialog != null) {
                 buttonBelderixApiControl.Invoke(button => button.Enabled =
