@@ -150,9 +150,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSITE" });
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTHYDRAULICNODE" });
 
-            // The map buttons are set when the mode changes, from the mode being left (View): the user switches to Edit first.
             session.ShowForm(dialog, new DialogPlugIn[] { new DhFeederDialogPlugin() }, new[] { 1L },
-                new[] { "%Edit", "$DHMAPSELECTSITE", "310", "$DHMAPSELECTHYDRAULICNODE", "320", "$DHMAPSELECTSITE", "100" });
+                new[] { "$DHMAPSELECTSITE", "310", "$DHMAPSELECTHYDRAULICNODE", "320", "$DHMAPSELECTSITE", "100" });
 
             Assert.Equal("300|330", Scalar("SELECT FID_SITE || '|' || FID_HYDRAULIC_NODE FROM DH_FEEDER WHERE FID = 1"));
             Assert.Contains("Not found a DH-Host-Feature.", output.ToString());

@@ -52,7 +52,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             dialogPlugInCoordinatesExtension = new API.Forms.DialogPlugInCoordinatesExtension(this, "DH_POINT", "FID_ATTR", "FID");
             RecordChecking += new RecordCheckingEventHandler(DhFeederDialogPlugin_RecordChecking);
             Load += new EventHandler(DhFeederDialogPlugin_Load);
-            ModeChanging += new EventHandler(PlugIn_ModeChanging);
+            ModeChanged += new EventHandler(PlugIn_ModeChanging);
 
             // Check if PlugIn is started in an AutoCAD-Map product -> then the tool is enabled      
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Desktop)
