@@ -55,7 +55,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             dialogPlugInCoordinatesExtension = new API.Forms.DialogPlugInCoordinatesExtension(this, "DH_POINT", "FID_ATTR", "FID");
             RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(DhFittingDialogPlugin_RecordChecking);
             Load += new EventHandler(DhFittingDialogPlugin_Load);
-            ModeChanging += new EventHandler(PlugIn_ModeChanging);
+            ModeChanged += new EventHandler(PlugIn_ModeChanging);
 
             // Check if PlugIn is started in an AutoCAD-Map product -> then the tool is enabled      
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Desktop)
