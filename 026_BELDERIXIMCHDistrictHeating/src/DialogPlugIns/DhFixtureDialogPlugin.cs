@@ -67,7 +67,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
 
             this.RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(this.DhFixtureDialogPlugin_RecordChecking);
             this.Load += DhFixtureDialogPlugin_Load;
-            this.ModeChanging += PlugIn_ModeChanging;
+            this.ModeChanged += PlugIn_ModeChanging;
 
             // Map picking is only offered when the running product is Map; this flag is read again
             // on every mode change.
