@@ -65,7 +65,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "DH_POINT", "FID_ATTR", "FID");
             this.RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(this.DhIntermediatePointDialogPlugin_RecordChecking);
             this.Load += DhIntermediatePointDialogPlugin_Load;
-            this.ModeChanging += PlugIn_ModeChanging;
+            this.ModeChanged += PlugIn_ModeChanging;
 
             // Map picking is only offered when the running product is Map; this flag is read again
             // on every mode change.
