@@ -61,7 +61,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
 
             this.RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(DhLeakageLocatingDialogPlugin_RecordChecking);
             this.Load += DhLeakageLocatingDialogPlugin_Load;
-            this.ModeChanging += PlugIn_ModeChanging;
+            this.ModeChanged += PlugIn_ModeChanging;
 
             // Map picking is only offered when the running product is Map; this flag is read again
             // on every mode change.
