@@ -98,7 +98,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             // Constructed for its effect on this dialog, so the instance is not kept.
             new DhNetworkAreaLocator(this);
             Load += DhPipeDialogPlugin_Load;
-            ModeChanging += DhPipeDialogPlugIn_ModeChanging;
+            ModeChanged += DhPipeDialogPlugIn_ModeChanging;
 
             //main menu
             InitMenu += DhPipeDialogPlugin_InitMenu;
