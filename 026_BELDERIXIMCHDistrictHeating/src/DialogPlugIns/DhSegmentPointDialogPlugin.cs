@@ -45,7 +45,7 @@ internal class DhSegmentPointDialogPlugin : DialogPlugIn
             new DialogPlugInCoordinatesExtension(this, "DH_STR_POINT", "FID_ATTR", "FID");
         RecordChecking += DhSegmentPointDialogPlugin_RecordChecking;
         Load += DhSegmentPointDialogPlugin_Load;
-        ModeChanging += PlugIn_ModeChanging;
+        ModeChanged += PlugIn_ModeChanging;
         
         // The map selection button is only ever enabled when running under MAPLINK.
         if (ProductInfo.CurrentlyRunning == Product.MAPLINK)
