@@ -293,8 +293,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_SEGMENT_SURFACE"]);
             dialog.Controls.Add(new ApiControl { Name = "$DHMAPSELECTSEGMENT" });
 
-            // The button is set on leaving Edit.
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhSegmentSurfaceDialogPlugin() }, new[] { 870L }, new[] { "%Edit", "%View", "$DHMAPSELECTSEGMENT", "410" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSegmentSurfaceDialogPlugin() }, new[] { 870L }, new[] { "%Edit", "$DHMAPSELECTSEGMENT", "410" });
 
             Assert.Equal("401", Scalar("SELECT FID_SEGMENT FROM DH_SEGMENT_SURFACE WHERE FID = 870"));
         }

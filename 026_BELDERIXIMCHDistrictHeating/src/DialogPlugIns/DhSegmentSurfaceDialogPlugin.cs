@@ -33,7 +33,7 @@ internal class DhSegmentSurfaceDialogPlugin : DialogPlugIn
     {
         // Unlike the other plug-ins, no network area locator is attached here.
         Load += Plugin_Load;
-        ModeChanging += PlugIn_ModeChanging;
+        ModeChanged += PlugIn_ModeChanging;
 
         // The segment button can only be enabled when running under MAPLINK.
         if (ProductInfo.CurrentlyRunning == Product.MAPLINK)
