@@ -52,7 +52,7 @@ internal class DhStaticsPointDialogPlugin : DialogPlugIn
             new DialogPlugInCoordinatesExtension(this, "DH_POINT", "FID_ATTR", "FID");
         RecordChecking += DhStaticsPointDialogPlugin_RecordChecking;
         Load += DhStaticsPointDialogPlugin_Load;
-        ModeChanging += PlugIn_ModeChanging;
+        ModeChanged += PlugIn_ModeChanging;
 
         // All three map selection buttons can only be enabled under MAPLINK.
         if (ProductInfo.CurrentlyRunning == Product.MAPLINK)
