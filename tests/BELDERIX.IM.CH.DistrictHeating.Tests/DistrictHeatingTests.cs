@@ -242,7 +242,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
 
             using (new DialogAnswerer(output))
             {
-                session.ShowForm(dialog, new DialogPlugIn[] { new DhHydraulicNodeDialogPlugin() }, new[] { 330L }, new[] { "%Edit", "$APISELECTNETWORKAREA", "5,5", "$APISELECTNETWORKAREA", "15,5" });
+                session.ShowForm(dialog, new DialogPlugIn[] { new DhHydraulicNodeDialogPlugin() }, new[] { 330L }, new[] { "$APISELECTNETWORKAREA", "5,5", "$APISELECTNETWORKAREA", "15,5" });
             }
 
             Assert.Equal("100", Scalar("SELECT FID_NETWORK_AREA FROM DH_HYDRAULIC_NODE WHERE FID = 330"));

@@ -24,7 +24,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Functions
 			this.plugin = dialog;
 
 			this.plugin.Load += this.Plugin_Load;
-			this.plugin.ModeChanging += this.Plugin_ModeChanging;
+			this.plugin.ModeChanged += this.Plugin_ModeChanging;
 
 			if (ProductInfo.CurrentlyRunning == Product.Map)
 			{
