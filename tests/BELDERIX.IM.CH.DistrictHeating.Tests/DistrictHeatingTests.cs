@@ -258,9 +258,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNOPENFORM" });
 
-            // In Edit (entered from View, which enables the buttons) the line of pipe 501, then a point of an armature (no pipe);
+            // In View the line of pipe 501, then a point of an armature (no pipe);
             // the open-form button follows the new link at the next mode changes.
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDamageDialogPlugin() }, new[] { 850L }, new[] { "%Edit", "$APIBTNSELECTINMAP", "510", "$APIBTNSELECTINMAP", "701", "%View", "%Edit", "$APIBTNOPENFORM" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhPipeDamageDialogPlugin() }, new[] { 850L }, new[] { "$APIBTNSELECTINMAP", "510", "$APIBTNSELECTINMAP", "701", "%Edit", "%View", "$APIBTNOPENFORM" });
 
             Assert.Equal("501", Scalar("SELECT FID_PIPE FROM DH_PIPE_DAMAGE WHERE FID = 850"));
             Assert.Equal(501, session.Document.Dialogs.Item(Connection.FeatureClasses["DH_PIPE"]).Record.Fid());
@@ -275,7 +275,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
             dialog.Controls.Add(new ApiControl { Name = "$APIBTNSELECTINMAP" });
 
             // The main surface 310 of site 300, then feeder 1 (no site surface, though it names site 301).
-            session.ShowForm(dialog, new DialogPlugIn[] { new DhSiteDamageDialogPlugin() }, new[] { 860L }, new[] { "%Edit", "$APIBTNSELECTINMAP", "310", "$APIBTNSELECTINMAP", "1" });
+            session.ShowForm(dialog, new DialogPlugIn[] { new DhSiteDamageDialogPlugin() }, new[] { 860L }, new[] { "$APIBTNSELECTINMAP", "310", "$APIBTNSELECTINMAP", "1" });
 
             Assert.Equal("300", Scalar("SELECT FID_SITE FROM DH_SITE_DAMAGE WHERE FID = 860"));
         }

@@ -40,7 +40,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.Functions
 
             plugin.Load += new EventHandler(Plugin_Load);
             plugin.RecordChecking += new RecordCheckingEventHandler(Plugin_RecordChecking);
-            plugin.ModeChanging += new EventHandler(Plugin_ModeChanging);
+            plugin.ModeChanged += new EventHandler(Plugin_ModeChanging);
 
             // Map selection is only offered when running in the Desktop product; in any other
             // product the map button stays disabled.
