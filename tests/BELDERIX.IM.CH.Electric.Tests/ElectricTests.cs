@@ -251,8 +251,7 @@ namespace BELDERIX.IM.CH.Electric.Tests
                   INSERT INTO EL_CONDUCTOR (FID, NAME_NUMBER, CONDUCTOR_LENGTH, FID_CIRCUIT) VALUES (4, 'C2', 80, 30), (5, 'C3', 1000, NULL);");
             Forms(@"<Form FeatureClass=""EL_CIRCUIT""><Button Name=""$APICALCULATELENGTHBUTTON"" /><TreeView Name=""$APIINFOTREEVIEW"" /></Form>");
 
-            // The button is set on leaving Edit (the mode read while it changes).
-            ShowForm("EL_CIRCUIT", 30, new CircuitDialogPlugIn(), "%Edit", "%View", "$APICALCULATELENGTHBUTTON");
+            ShowForm("EL_CIRCUIT", 30, new CircuitDialogPlugIn(), "%Edit", "$APICALCULATELENGTHBUTTON");
 
             Assert.Equal(new[] { "200.5" }, Rows("SELECT COMPUTED_LENGTH FROM EL_CIRCUIT WHERE FID = 30"));
         }

@@ -43,7 +43,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
             // every handler that touches them assumes Load has already run.
             Load += CircuitDialogPlugIn_Load;
             RecordChecking += CircuitDialogPlugIn_RecordChecking;
-            ModeChanging += CircuitDialogPlugIn_ModeChanging;
+            ModeChanged += CircuitDialogPlugIn_ModeChanging;
             InitMenu += CircuitDialogPlugIn_InitMenu;
         }
 
