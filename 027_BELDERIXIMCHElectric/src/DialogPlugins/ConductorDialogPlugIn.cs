@@ -64,7 +64,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             Load += ConductorDialogPlugIn_Load;
             RecordChecking += ConductorDialogPlugIn_RecordChecking;
             InitMenu += ConductorDialogPlugIn_InitMenu;
-            ModeChanging += ConductorDialogPlugIn_ModeChanging;
+            ModeChanged += ConductorDialogPlugIn_ModeChanging;
         }
 
         /// <summary>
