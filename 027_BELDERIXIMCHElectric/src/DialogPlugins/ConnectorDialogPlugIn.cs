@@ -50,7 +50,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             Load += Connector_Load;
             RecordChecking += Connector_RecordChecking;
             InitMenu += InitializeMenus;
-            ModeChanging += Connector_ModeChanging;
+            ModeChanged += Connector_ModeChanging;
         }
 
         public sealed override bool LicenseAvailable()
