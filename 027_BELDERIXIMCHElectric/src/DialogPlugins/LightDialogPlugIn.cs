@@ -83,7 +83,7 @@ public sealed class LightDialogPlugIn : DialogPlugIn, DialogPlugins.IModelDialog
         // Digitizing needs the map, so this flag gates the digitize menu entry and the light-rope
         // toolbar button.
         IsRunningInMap = ProductInfo.CurrentlyRunning == Product.Map;
-        ModeChanging += Light_ModeChanging;
+        ModeChanged += Light_ModeChanging;
     }
 
 
