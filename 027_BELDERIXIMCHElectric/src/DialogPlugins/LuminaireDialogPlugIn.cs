@@ -35,7 +35,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
         }
 
         /// <summary>
-        /// Created only in the Load handler; the ModeChanging and RecordChecking handlers assume
+        /// Created only in the Load handler; the ModeChanged and RecordChecking handlers assume
         /// Load has already run.
         /// </summary>
         private Power power;
@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             this.Load += new EventHandler(this.Luminaire_Load);
             this.RecordChecking += new RecordCheckingEventHandler(this.Luminaire_RecordChecking);
             this.Unload += new EventHandler(this.Luminaire_Unload);
-            this.ModeChanging += new EventHandler(this.Luminaire_ModeChanging);
+            this.ModeChanged += new EventHandler(this.Luminaire_ModeChanging);
         }
 
         public sealed override bool LicenseAvailable()
@@ -98,7 +98,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
                 Resources.LuminaireDialogPlugInPowerIsNotLampSumWarning,
                 base.Dialog);
             
-            // Sets the control state once for the starting mode; after that the ModeChanging
+            // Sets the control state once for the starting mode; after that the ModeChanged
             // handler keeps it current.
             this.power.EnablePowerApiControlsOnModeChange();
         }
