@@ -50,7 +50,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
         attributNameToUpdate = "USER_FLAG_MODEL";
       }
 
-      this.ModeChanging += new EventHandler(this.VseIdButtonDialogPlugIn_ModeChanging);
+      this.ModeChanged += new EventHandler(this.VseIdButtonDialogPlugIn_ModeChanging);
 
       // The button is optional in the dialog layout; without this check ApiItem would be asked for
       // a control that does not exist.
