@@ -48,7 +48,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
             //Allow filling of label before execution of the dialog.
             RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(ArmatureDialogPlugIn_RecordChecking);
             Load += new EventHandler(ArmatureDialogPlugin_Load);
-            ModeChanging += new EventHandler(ArmatureDialogPlugin_ModeChanging);
+            ModeChanged += new EventHandler(ArmatureDialogPlugin_ModeChanging);
 
             // Binds the coordinate fields to GA_POINT, joined by FID_ATTR to this record's FID.
             dialogPlugInCoordinatesExtension = new BELDERIX.IM.API.Forms.DialogPlugInCoordinatesExtension(this, "GA_POINT", "FID_ATTR", "FID");
