@@ -32,7 +32,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
             //Allow filling of label before execution of the dialog.
             RecordChecking += new Autodesk.Map.IM.Forms.Events.RecordCheckingEventHandler(PlantDialogPlugIn_RecordChecking);
             Load += new EventHandler(PlantDialogPlugin_Load);
-            ModeChanging += new EventHandler(PlantDialogPlugin_ModeChanging);
+            ModeChanged += new EventHandler(PlantDialogPlugin_ModeChanging);
 
             // The coordinate fields come from GA_POINT rows whose FID_ATTR equals this record's
             // FID.
