@@ -215,7 +215,6 @@ namespace BELDERIX.IM.CH.Gas.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_DAMAGE"]);
             var plugIn = new DamageDialogPlugIn();
             session.ShowForm(dialog, new[] { plugIn }, new[] { 600L }, new List<string>());
-            dialog.ChangeMode(DialogMode.Update);
 
             RunWithAnswers(() => ((Autodesk.Map.IM.Forms.Button)dialog.Controls.ApiItem("$GAMAPSELECTPIPE")).PerformClick(), "200");
 

@@ -36,7 +36,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
         public DamageDialogPlugIn()
         {
             this.Load += new System.EventHandler(this.DamageDialogPlugIn_Load);
-            this.ModeChanging += new System.EventHandler(this.DamageDialogPlugIn_ModeChanging);
+            this.ModeChanged += new System.EventHandler(this.DamageDialogPlugIn_ModeChanging);
 
             // Picking on the map needs the Map host; in any other product the button stays
             // disabled.
@@ -76,7 +76,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
                 this.mapSelectPipe.Click += new System.EventHandler(this.mapSelectPipe_Click);
             }
 
-            // Load disables the button outside Map. From then on, ModeChanging decides whether it
+            // Load disables the button outside Map. From then on, ModeChanged decides whether it
             // is enabled.
             if (!this.isMapConnect && this.isControlExists)
             {
