@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
             this.siteSelect = new SiteSelectControl(this);
             this.RecordChecking += new RecordCheckingEventHandler(this.HouseConnDialogPlugIn_RecordChecking);
             this.Load += new System.EventHandler(this.HouseConnDialogPlugin_Load);
-            this.ModeChanging += new System.EventHandler(this.HouseConnDialogPlugin_ModeChanging);
+            this.ModeChanged += new System.EventHandler(this.HouseConnDialogPlugin_ModeChanging);
             // Coordinates are read from GA_POINT, matching its FID to this record's FID_ATTR.
             this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "GA_POINT", "FID_ATTR", "FID");
         }
