@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
         public LoggerDialogPlugIn()
         {
             this.Load += new System.EventHandler(this.LoggerDialogPlugIn_Load);
-            this.ModeChanging += new System.EventHandler(this.LoggerDialogPlugIn_ModeChanging);
+            this.ModeChanged += new System.EventHandler(this.LoggerDialogPlugIn_ModeChanging);
 
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.Map)
             {
