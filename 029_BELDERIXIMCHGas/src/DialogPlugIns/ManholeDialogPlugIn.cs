@@ -29,7 +29,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
             this.siteSelect = new SiteSelectControl(this);
             this.RecordChecking += new RecordCheckingEventHandler(this.PlantDialogPlugIn_RecordChecking);
             this.Load += new System.EventHandler(this.PlantDialogPlugin_Load);
-            this.ModeChanging += new System.EventHandler(this.PlantDialogPlugin_ModeChanging);
+            this.ModeChanged += new System.EventHandler(this.PlantDialogPlugin_ModeChanging);
             // Coordinates are read from GA_POINT, matching its FID to this record's FID_ATTR.
             this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "GA_POINT", "FID_ATTR", "FID");
         }
