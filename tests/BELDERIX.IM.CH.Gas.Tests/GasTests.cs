@@ -108,7 +108,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void PipeFormCopiesTheSumOfItsLineLengthsAndAsksBeforeOverwriting()
         {
-            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "%View", "$GACOPYLENGTH");
+            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "$GACOPYLENGTH");
             Assert.Equal(new[] { "20" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
             Sql("UPDATE GA_LINE SET LENGTH = 1 WHERE FID = 201");
             var button = (Autodesk.Map.IM.Forms.Button)session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_PIPE"]).Controls.ApiItem("$GACOPYLENGTH");

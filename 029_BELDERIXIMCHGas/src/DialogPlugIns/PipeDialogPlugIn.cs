@@ -30,7 +30,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
         public PipeDialogPlugIn()
         {
             this.Load += new EventHandler(PipeDialogPlugIn_Load);
-            this.ModeChanging += new EventHandler(PipeDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(PipeDialogPlugIn_ModeChanging);
         }
 
         /// <summary>
