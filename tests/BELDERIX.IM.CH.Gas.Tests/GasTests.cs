@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void ValveFormShowsTheSiteAndLinksThePointToTheSitePickedInTheMap()
         {
-            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "%Edit", "%View", "$APIBTNSITEMAP", "500");
+            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "%Edit", "$APIBTNSITEMAP", "500");
 
             Assert.Equal(new[] { "400:500" }, Rows("SELECT FID || ':' || FID_SITE FROM GA_POINT"));
             Assert.Contains("Anlage 7", output.ToString());

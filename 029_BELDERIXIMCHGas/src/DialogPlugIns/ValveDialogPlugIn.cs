@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
 
             this.RecordChecking += new RecordCheckingEventHandler(ValveDialogPlugIn_RecordChecking);
             this.Load += new EventHandler(ValveDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(ValveDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(ValveDialogPlugin_ModeChanging);
 
             // Coordinates are read from GA_POINT rows whose FID_ATTR matches this record's FID.
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "GA_POINT", "FID_ATTR", "FID");
