@@ -35,7 +35,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             // Event handlers
             Load += SectionDialogPlugIn_Load;
 
-            ModeChanging += SectionDialogPlugIn_ModeChanging;
+            ModeChanged += SectionDialogPlugIn_ModeChanging;
             InitMenu += SectionDialogPlugIn_InitMenu;
             RecordChecking += SectionDialogPlugIn_RecordChecking;
 
@@ -134,7 +134,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 btnCalcSection.Click += btnCalcSection_Click;
 
                 // A default of -1 means no calculation method is configured; the button stays
-                // disabled and btnCalcSectionExists stays false so ModeChanging never enables it.
+                // disabled and btnCalcSectionExists stays false so ModeChanged never enables it.
                 if (smSettings.CalcCoSectionDefault == -1)
                 {
                     btnCalcSection.Enabled = false;
