@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins {
 
 		public SmRcReconstrDetailDialogPlugIn() {
 			this.Load += new EventHandler(SmRcReconstrDetail_Load);
-			this.ModeChanging += new EventHandler(SmRcReconstrDetail_ModeChanging);
+			this.ModeChanged += new EventHandler(SmRcReconstrDetail_ModeChanging);
 			this.InitMenu += new MenuEventHandler(SmRcReconstrDetail_InitMenu);
 			this.RecordChecking += new RecordCheckingEventHandler(SmRcReconstrDetail_RecordChecking);
 
