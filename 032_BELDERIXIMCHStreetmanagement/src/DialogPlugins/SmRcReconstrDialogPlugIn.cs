@@ -62,7 +62,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
         public SmRcReconstrDialogPlugIn()
         {
             Load += SmRcReconstrDialogPlugIn_Load;
-            ModeChanging += SmRcReconstrDialogPlugIn_ModeChanging;
+            ModeChanged += SmRcReconstrDialogPlugIn_ModeChanging;
             RecordChecking += SmRcReconstrDialogPlugIn_RecordChecking;
         }
 
