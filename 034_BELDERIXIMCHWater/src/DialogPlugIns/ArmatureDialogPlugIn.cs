@@ -55,7 +55,7 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 		dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WA_POINT", "FID_ATTR", "FID");
 		base.RecordChecking += ArmatureDialogPlugIn_RecordChecking;
 		base.Load += ArmatureDialogPlugin_Load;
-		base.ModeChanging += ArmatureDialogPlugin_ModeChanging;
+		base.ModeChanged += ArmatureDialogPlugin_ModeChanging;
 	}
 
 	public sealed override bool LicenseAvailable()
