@@ -40,7 +40,7 @@ public class ControlSystemDialogPlugIn : DialogPlugIn
 		dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WA_POINT", "FID_ATTR", "FID");
 		base.RecordChecking += ControlSystemDialogPlugIn_RecordChecking;
 		base.Load += ControlSystemDialogPlugIn_Load;
-		base.ModeChanging += ControlSystemDialogPlugIn_ModeChanging;
+		base.ModeChanged += ControlSystemDialogPlugIn_ModeChanging;
 	}
 
 	/// <summary>
