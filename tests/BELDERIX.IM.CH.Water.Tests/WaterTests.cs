@@ -284,7 +284,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PI_DAMAGE"]);
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTPIPE"));
 
-            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "%Edit", "%View", "$WAMAPSELECTPIPE", "1001" });
+            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "%Edit", "$WAMAPSELECTPIPE", "1001" });
 
             Assert.Equal(10L, Scalar("SELECT FID_PIPE FROM WA_PI_DAMAGE WHERE FID = 70"));
         }

@@ -69,10 +69,10 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
                 this.isMapConnected = true;
             }
 
-            // Load wires up the button, and ModeChanging turns it on or off, so both handlers must
+            // Load wires up the button, and ModeChanged turns it on or off, so both handlers must
             // be attached before the dialog raises either event.
             this.Load += this.DamageDialogPlugIn_Load;
-            this.ModeChanging += this.DamageDialogPlugIn_ModeChanging;
+            this.ModeChanged += this.DamageDialogPlugIn_ModeChanging;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             this.logger = LogManager.GetLogger(this.GetType());
 
             // A dialog layout without the $WAMAPSELECTPIPE control is still valid; the flag
-            // records this so that ModeChanging never touches a missing button.
+            // records this so that ModeChanged never touches a missing button.
             if (!this.Dialog.Controls.Contains(mapSelectPipeBtn))
             {
                 this.isControlExists = false;
@@ -126,7 +126,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             // instance, one click starts the interaction more than once.
             this.mapSelectPipe.Click += new System.EventHandler(this.mapSelectPipe_Click);
 
-            // Without a map, the button starts disabled, and ModeChanging keeps it disabled
+            // Without a map, the button starts disabled, and ModeChanged keeps it disabled
             // whatever the mode.
             if (!this.isMapConnected)
             {
