@@ -64,7 +64,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             // before any mode change or record check.
             this.RecordChecking += this.FittingDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(this.FittingDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(this.FittingDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(this.FittingDialogPlugin_ModeChanging);
         }
 
         /// <summary>
