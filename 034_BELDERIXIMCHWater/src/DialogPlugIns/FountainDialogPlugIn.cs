@@ -64,7 +64,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             // before any mode change or record check.
             this.RecordChecking += this.FountainDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(this.FountainDialogPlugIn_Load);
-            this.ModeChanging += new EventHandler(this.FountainDialogPlugIn_ModeChanging);
+            this.ModeChanged += new EventHandler(this.FountainDialogPlugIn_ModeChanging);
         }
 
         /// <summary>
