@@ -64,7 +64,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             // before any mode change or record check.
             this.RecordChecking += this.HouseConnDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(this.HouseConnDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(this.HouseConnDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(this.HouseConnDialogPlugin_ModeChanging);
         }
 
         /// <summary>
