@@ -71,7 +71,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "WA_POINT", "FID_ATTR", "FID");
             this.RecordChecking += this.HydrantDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(this.HydrantDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(this.HydrantDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(this.HydrantDialogPlugin_ModeChanging);
             // The admin menu is only built when the menu is initialized; the menu items themselves
             // are created once, with the instance.
             this.InitMenu += new MenuEventHandler(this.HydrantDialogPlugin_InitMenu);
