@@ -58,7 +58,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
                 this.isMapConnected = true;
 
             this.Load += LoggerDialogPlugIn_Load;
-            this.ModeChanging += LoggerDialogPlugIn_ModeChanging;
+            this.ModeChanged += LoggerDialogPlugIn_ModeChanging;
         }
 
         /// <summary>
