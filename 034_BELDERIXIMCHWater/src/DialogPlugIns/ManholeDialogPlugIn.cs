@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += ManholeDialogPlugIn_RecordChecking;
             this.Load += ManholeDialogPlugIn_Load;
-            this.ModeChanging += ManholeDialogPlugIn_ModeChanging;
+            this.ModeChanged += ManholeDialogPlugIn_ModeChanging;
         }
 
         /// <summary>
