@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += MeasurementDialogPlugIn_RecordChecking;
             this.Load += MeasurementDialogPlugIn_Load;
-            this.ModeChanging += MeasurementDialogPlugIn_ModeChanging;
+            this.ModeChanged += MeasurementDialogPlugIn_ModeChanging;
         }
 
         /// <summary>
