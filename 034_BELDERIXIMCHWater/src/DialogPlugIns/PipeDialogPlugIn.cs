@@ -47,7 +47,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
                 this.isMapConnected = true;
 
             this.Load += PipeDialogPlugIn_Load;
-            this.ModeChanging += PipeDialogPlugIn_ModeChanging;
+            this.ModeChanged += PipeDialogPlugIn_ModeChanging;
             this.RecordChecking += PipeDialogPlugIn_RecordChecking;
         }
 
