@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += PumpDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(PumpDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(PumpDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(PumpDialogPlugin_ModeChanging);
         }
 
 
