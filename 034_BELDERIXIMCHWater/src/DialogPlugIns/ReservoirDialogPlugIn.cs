@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += ReservoirDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(ReservoirDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(ReservoirDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(ReservoirDialogPlugin_ModeChanging);
         }
 
 
