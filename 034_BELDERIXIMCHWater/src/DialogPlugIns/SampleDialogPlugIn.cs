@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += SampleDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(SampleDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(SampleDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(SampleDialogPlugin_ModeChanging);
         }
 
 
