@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += SourceDialogPlugIn_RecordChecking;
             this.Load += new EventHandler(SourceDialogPlugin_Load);
-            this.ModeChanging += new EventHandler(SourceDialogPlugin_ModeChanging);
+            this.ModeChanged += new EventHandler(SourceDialogPlugin_ModeChanging);
         }
 
 
