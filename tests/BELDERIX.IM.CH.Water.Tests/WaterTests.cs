@@ -297,7 +297,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Label("$APILABELSITE"));
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$APIBTNSITEFORM"));
 
-            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "%Insert", "%View", "$APIBTNSITEFORM" });
+            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "%Insert", "$APIBTNSITEFORM" });
 
             Assert.Equal("Reservoir Berg", ((Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$APILABELSITE")).Text);
             Assert.Contains("Form WA_SI_SITE shows FIDs: 40", output.ToString());

@@ -46,7 +46,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             this.RecordChecking += ValveDialogPlugIn_RecordChecking;
             Load += new EventHandler(ValveDialogPlugin_Load);
-            ModeChanging += new EventHandler(ValveDialogPlugin_ModeChanging);
+            ModeChanged += new EventHandler(ValveDialogPlugin_ModeChanging);
         }
 
 
