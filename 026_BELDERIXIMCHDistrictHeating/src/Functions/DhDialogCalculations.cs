@@ -59,7 +59,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.Functions
 			mnuCalcMain.MenuItems.Add(mnuItemCalcHeight, Properties.Resources.CalculationsHeightPipeAxisTitel);
 			mnuCalcMain.MenuItems.Add(mnuItemCopyHeight, Properties.Resources.DlgCopyZToPipeTopTitel);
 
+			mnuItemCalcHeight.Click -= MnuItemCalcHeighPipeAxis_Click;
 			mnuItemCalcHeight.Click += MnuItemCalcHeighPipeAxis_Click;
+			mnuItemCopyHeight.Click -= MnuItemCopyZToPipeTop_Click;
 			mnuItemCopyHeight.Click += MnuItemCopyZToPipeTop_Click;
 		}
 
