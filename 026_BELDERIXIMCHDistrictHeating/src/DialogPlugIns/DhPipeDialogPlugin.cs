@@ -141,7 +141,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             this.mnuCalculations.MenuItems.Add(this.mnuItemCalculationsPipeLength, PipeDialogPlugInMenuCalculationsPipeLengthText);
             this.mnuCalculations.MenuItems.Add(this.mnuItemCalculationsCopyLength, PipeDialogPlugInMenuCalculationsCopyLengthText);
 
+            this.mnuItemCalculationsPipeLength.Click -= new MenuItemClickEventHandler(this.MnuItemCalculatePipeLength_Click);
             this.mnuItemCalculationsPipeLength.Click += new MenuItemClickEventHandler(this.MnuItemCalculatePipeLength_Click);
+            this.mnuItemCalculationsCopyLength.Click -= new MenuItemClickEventHandler(this.MnuItemCalculationsCopyLength_Click);
             this.mnuItemCalculationsCopyLength.Click += new MenuItemClickEventHandler(this.MnuItemCalculationsCopyLength_Click);
         }
 
