@@ -170,6 +170,7 @@ namespace BELDERIX.IM.CH.Electric.DocumentPlugins
         private void CreateAdaptricityExportMenuItem()
         {
             adaptricityExportMenuItem.Text = BELDERIX.IM.CH.Electric.Properties.Resources.DocContextMenuAdaptricityExportItemTitle;
+            adaptricityExportMenuItem.Click -= AdaptricityExportMenuItem_Click;
             adaptricityExportMenuItem.Click += AdaptricityExportMenuItem_Click;
         }
 
