@@ -66,8 +66,9 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
         {
             e.Menu.MenuItems.Add(mnuCalculations, Resources.CircuitDialogPlugInMenuCalculationsText);
             mnuCalculations.MenuItems.Add(mnuItemCalculationsLength, Resources.CircuitDialogPlugInMenuCalculateLengthText);
-            // Click is subscribed each time InitMenu fires, so repeated menu initialisation adds
-            // one more handler per call.
+            // Click is unsubscribed before it is subscribed, so repeated menu initialisation keeps
+            // one handler.
+            mnuItemCalculationsLength.Click -= MnuItemCalculationsLength_Click;
             mnuItemCalculationsLength.Click += MnuItemCalculationsLength_Click;
         }
 
