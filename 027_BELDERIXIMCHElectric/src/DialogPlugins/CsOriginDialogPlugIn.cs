@@ -74,14 +74,17 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
             if (!Application.Connection.IsTopobaseSystemUser)
                 return;
 
-            // Handlers are attached on every InitMenu call to the same MenuItem fields, so a menu
-            // built more than once would stack handlers.
+            // Handlers are removed before they are attached to the same MenuItem fields, so a menu
+            // built more than once keeps one handler each.
+            mnuAdminAlignLabel.Click -= MenuAdminAlignLabelClick;
             mnuAdminAlignLabel.Click += MenuAdminAlignLabelClick;
             mnuAdminRoot.MenuItems.Add(mnuAdminAlignLabel, Resources.CsOriginDialogPlugIn_MenuAdminAlignLabel_Text);
 
+            mnuAdminAlignStartPosLabel.Click -= MenuAdminAlignStartPosLabelClick;
             mnuAdminAlignStartPosLabel.Click += MenuAdminAlignStartPosLabelClick;
             mnuAdminRoot.MenuItems.Add(mnuAdminAlignStartPosLabel, Resources.CsOriginDialogPlugIn_MenuAdminAlignStartPosLabel_Text);
 
+            mnuAdminUpdateCrossSection.Click -= MenuAdminUpdatCrossSectionClick;
             mnuAdminUpdateCrossSection.Click += MenuAdminUpdatCrossSectionClick;
             mnuAdminRoot.MenuItems.Add(mnuAdminUpdateCrossSection, Resources.CsOriginDialogPlugIn_MenuAdminUpdateCrossSection_Text);
 
