@@ -104,8 +104,9 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             e.Menu.MenuItems.Add(mnuCalculations, Properties.Resources.ConductorDialogPlugInMenuCalculationsText);
 
             mnuCalculations.MenuItems.Add(mnuItemCalculationsLength, Properties.Resources.ConductorDialogPlugInMenuCopyLengthText);
-            // The handler is attached each time the menu is initialised, so repeated InitMenu
-            // calls would add it more than once.
+            // The handler is removed before it is attached, so repeated InitMenu calls keep
+            // a single one.
+            mnuItemCalculationsLength.Click -= MnuItemCalculationsLength_Click;
             mnuItemCalculationsLength.Click += MnuItemCalculationsLength_Click;
         }
 
