@@ -303,13 +303,17 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             mnuCalcSection.MenuItems.Add(mnuItemCalcWidth, smCalcList.getCoSectionCalcListTextFromSettings((int)SectionsCalculateMethods.Width));
             mnuCalcSection.MenuItems.Add(mnuItemCalcArea, smCalcList.getCoSectionCalcListTextFromSettings((int)SectionsCalculateMethods.Area));
 
+            mnuItemCalcLength.Click -= mnuItemCalcLength_Click;
             mnuItemCalcLength.Click += mnuItemCalcLength_Click;
+            mnuItemCalcWidth.Click -= mnuItemCalcWidth_Click;
             mnuItemCalcWidth.Click += mnuItemCalcWidth_Click;
+            mnuItemCalcArea.Click -= mnuItemCalcArea_Click;
             mnuItemCalcArea.Click += mnuItemCalcArea_Click;
 
             e.Menu.MenuItems.Add(mnuGenerate, Resources.DlgMenuAdminTitle);
             mnuGenerate.MenuItems.Add(mnuItemGenerateSectionName, Resources.SectionDialogPlugIn_MenuAbschnittnamenGenerierenName);
 
+            mnuItemGenerateSectionName.Click -= MnuItemGenerateSectionName_Click;
             mnuItemGenerateSectionName.Click += MnuItemGenerateSectionName_Click;
 
         }
@@ -798,9 +802,11 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 base.OnInitToolBar(sender, e);
 
                 e.ToolBar.Buttons.Add(digitizePolygon, "CompoundPolygon", Resources.SmCoSectionDialogPlugIn_OnInitToolBar_AbschnittFlächeDigitalisieren);
+                digitizePolygon.Click -= DigitizePolygon_Click;
                 digitizePolygon.Click += DigitizePolygon_Click;
 
                 e.ToolBar.Buttons.Add(digitizeLine, "LineString", Resources.SmCoSectionDialogPlugIn_OnInitToolBar_AbschnittLinieDigitalisieren);
+                digitizeLine.Click -= DigitizeLine_Click;
                 digitizeLine.Click += DigitizeLine_Click;
             }
         }
