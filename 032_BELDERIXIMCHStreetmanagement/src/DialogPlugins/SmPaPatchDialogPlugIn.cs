@@ -161,8 +161,11 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             mnuCalc.MenuItems.Add(mnuItemCalcWidth, smCalcList.getCoSectionCalcListTextFromSettings(1));
             mnuCalc.MenuItems.Add(mnuItemCalcArea, smCalcList.getCoSectionCalcListTextFromSettings(2));
 
+            mnuItemCalcLength.Click -= mnuItemCalcLength_Click;
             mnuItemCalcLength.Click += mnuItemCalcLength_Click;
+            mnuItemCalcWidth.Click -= mnuItemCalcWidth_Click;
             mnuItemCalcWidth.Click += mnuItemCalcWidth_Click;
+            mnuItemCalcArea.Click -= mnuItemCalcArea_Click;
             mnuItemCalcArea.Click += mnuItemCalcArea_Click;
 
         }
@@ -401,6 +404,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             if (isMapConnect)
             {
                 e.ToolBar.Buttons.Add(digiPolygonButton, digiPolygonIconName, Resources.DlgPatchDigiPolygonMouseOver);
+                digiPolygonButton.Click -= DigiPolygonButton_Click;
                 digiPolygonButton.Click += DigiPolygonButton_Click;
             }
         }
