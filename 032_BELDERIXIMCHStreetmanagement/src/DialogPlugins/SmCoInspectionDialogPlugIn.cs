@@ -225,7 +225,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
             // The click handlers are attached here, not in the constructor, so they exist only
             // after the menu has been initialised.
+            mnuItemCalcGroupValues.Click -= new MenuItemClickEventHandler(mnuItemCalcGroupValues_Click);
             mnuItemCalcGroupValues.Click += new MenuItemClickEventHandler(mnuItemCalcGroupValues_Click);
+            mnuItemCalcConditionValue.Click -= new MenuItemClickEventHandler(mnuItemCalcConditionValue_Click);
             mnuItemCalcConditionValue.Click += new MenuItemClickEventHandler(mnuItemCalcConditionValue_Click);
         }
 
