@@ -118,13 +118,15 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
         private void SmRsPositionPlugIn_InitMenu(object sender, MenuEventArgs e)
         {
             // Admin entries are added only for the Topobase system user. Click handlers are
-            // attached on each InitMenu call, so repeated menu initialisation attaches them again.
+            // removed before they are attached, so repeated menu initialisation keeps one each.
             if (Application.Connection.IsTopobaseSystemUser)
             {
                 e.Menu.MenuItems.Add(mnuAdminRoot, Properties.Resources.DlgMenuAdminTitle);
                 mnuAdminRoot.MenuItems.Add(mnuAdminCreateHelpLines, Properties.Resources.DlgRsPositionMenuAdminCreateHelpLines);
+                mnuAdminCreateHelpLines.Click -= mnuAdminCreateHelpLines_Click;
                 mnuAdminCreateHelpLines.Click += mnuAdminCreateHelpLines_Click;
                 mnuAdminRoot.MenuItems.Add(mnuAdminCreateGeometry, Properties.Resources.DlgRsPositionCreateGeometryDialogTitle);
+                mnuAdminCreateGeometry.Click -= mnuAdminCreateGeometry_Click;
                 mnuAdminCreateGeometry.Click += mnuAdminCreateGeometry_Click;
             }
         }
