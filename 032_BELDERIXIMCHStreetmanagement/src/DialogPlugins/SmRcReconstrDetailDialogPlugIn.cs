@@ -93,6 +93,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins {
 		private void SmRcReconstrDetail_InitMenu(object sender, MenuEventArgs e) {
 			e.Menu.MenuItems.Add(this.mnuCalcReconstrDetail, Properties.Resources.DlgCoReconstrMenuCalcTitle);
 			this.mnuCalcReconstrDetail.MenuItems.Add(this.mnuItemCalcCost, Properties.Resources.DlgCoReconstrMenuCalcCostTitel);
+			this.mnuItemCalcCost.Click -= new MenuItemClickEventHandler(this.mnuItemCalcCost_Click);
 			this.mnuItemCalcCost.Click += new MenuItemClickEventHandler(this.mnuItemCalcCost_Click);
 		}
 
