@@ -44,6 +44,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             // The Click handler is attached each time the toolbar is set up. If the toolbar is set
             // up more than once, one click runs several help line creations.
             e.ToolBar.Buttons.Add(createHelpLine, "LineString", Resources.DlgCreateHelpLineToolTip);
+            createHelpLine.Click -= createHelpLine_Click;
             createHelpLine.Click += createHelpLine_Click;
         }
 
