@@ -40,6 +40,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins {
 			// The Click handler is attached here, so it is added again each time the toolbar is
 			// initialised.
 			e.ToolBar.Buttons.Add(this.createHelpLine, "LineString", Properties.Resources.DlgCreateHelpLineToolTip);
+			this.createHelpLine.Click -= createHelpLine_Click;
 			this.createHelpLine.Click += createHelpLine_Click;
 		}
 
