@@ -57,8 +57,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentPlugins
             {
                 Menu menuRegistry = e.Menus.Item(BoxToolsRegistryMenu);
                 runAllTopologiesMenu.Text = Resources.BoxToolsDocumentPlugInAllTopologiesStart;
-                // The handler is added on every InitMenus call, so repeated calls for this same
-                // menu item would run the topologies more than once per click.
+                // The handler is removed before it is added, so repeated InitMenus calls for this
+                // same menu item run the topologies once per click.
+                runAllTopologiesMenu.Click -= RunAllTopologies;
                 runAllTopologiesMenu.Click += RunAllTopologies;
 
                 menuRegistry.MenuItems.Add(runAllTopologiesMenu);
