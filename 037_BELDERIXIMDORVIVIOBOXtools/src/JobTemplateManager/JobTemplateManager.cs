@@ -37,12 +37,14 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.JobTemplateManager
                 MenuItem menuImport = menuJobs.MenuItems.Item(NamedMenuItemType.DATAIMPORT);
                 
                 menuWizExporter.Text = Properties.Resources.JobTemplateManagerWizardMenuTitle;
+                menuWizExporter.Click -= new MenuItemClickEventHandler(menuWizardExport_Click);
                 menuWizExporter.Click += new MenuItemClickEventHandler(menuWizardExport_Click);
 
                 // Add it to the Export context menu
                 menuExport.MenuItems.Add(menuWizExporter);
 
                 menuWizImporter.Text = Properties.Resources.JobTemplateManagerWizardMenuTitle;
+                menuWizImporter.Click -= new MenuItemClickEventHandler(menuWizardImport_Click);
                 menuWizImporter.Click += new MenuItemClickEventHandler(menuWizardImport_Click);
 
                 // Add it to the Import context menu
