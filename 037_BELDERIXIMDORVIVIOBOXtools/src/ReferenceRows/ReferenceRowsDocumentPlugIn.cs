@@ -47,9 +47,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows
 				Autodesk.Map.IM.Forms.MenuItem item2 = item.MenuItems.Item((NamedMenuItemType)1);
 				Autodesk.Map.IM.Forms.MenuItem item3 = item.MenuItems.Item((NamedMenuItemType)0);
 				menuWizExporter.Text = Resources.ReferenceRowsWizardMenuTitle;
+				menuWizExporter.Click -= WizardExport_Click;
 				menuWizExporter.Click += WizardExport_Click;
 				item2.MenuItems.Add(menuWizExporter);
 				menuWizImporter.Text = Resources.ReferenceRowsWizardMenuTitle;
+				menuWizImporter.Click -= WizardImport_Click;
 				menuWizImporter.Click += WizardImport_Click;
 				item3.MenuItems.Add(menuWizImporter);
 			}
