@@ -60,11 +60,13 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager
                 MenuItem importMenu = managerMenu.MenuItems.Item(NamedMenuItemType.Import);
 
                 menuWizExporter.Text = Properties.Resources.ExploererManagerWizardMenuTitle;
-                // Each InitMenus call adds one more Click handler to the same field item.
+                // Each InitMenus call replaces the Click handler of the same field item.
+                menuWizExporter.Click -= new MenuItemClickEventHandler(menuWizardExport_Click);
                 menuWizExporter.Click += new MenuItemClickEventHandler(menuWizardExport_Click);
                 exportMenu.MenuItems.Add(menuWizExporter);
 
                 menuWizImporter.Text = Properties.Resources.ExploererManagerWizardMenuTitle;
+                menuWizImporter.Click -= new MenuItemClickEventHandler(menuWizardImport_Click);
                 menuWizImporter.Click += new MenuItemClickEventHandler(menuWizardImport_Click);
                 importMenu.MenuItems.Add(menuWizImporter);
             }
