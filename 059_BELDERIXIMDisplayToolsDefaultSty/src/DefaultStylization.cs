@@ -58,11 +58,13 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
             //Add menu item to layer menu
             Menu oLayerMenu = e.Menus.Item(DocumentContextMenuType.DocumentCMLayerContextMenu);
             oLayerMenu.MenuItems.Add(this.MnuDrawLayer, Properties.Resources.Default_Stylization);
+            this.MnuDrawLayer.Click -= this.MnuDrawLayer_Click;
             this.MnuDrawLayer.Click += this.MnuDrawLayer_Click;
 
             //Add menu item to topic menu
             Menu oTopicMenu = e.Menus.Item(DocumentContextMenuType.DocumentCMTopicContextMenu);
             oTopicMenu.MenuItems.Add(this.MnuDrawTopic, Properties.Resources.Default_Stylization);
+            this.MnuDrawTopic.Click -= this.MnuDrawTopic_Click;
             this.MnuDrawTopic.Click += this.MnuDrawTopic_Click;
 
 
@@ -90,9 +92,11 @@ namespace BELDERIX.IM.DisplayTools.DefaultStylization
 
                 }
             }
+            this.MnuDrawUtilityLayer.Click -= MnuDrawUtilityLayer_Click;
             this.MnuDrawUtilityLayer.Click += MnuDrawUtilityLayer_Click;
 
             //Progress bar
+            drawTopicTask.Execute -= drawTopicTask_Execute;
             drawTopicTask.Execute += drawTopicTask_Execute;
         }
 
