@@ -144,7 +144,8 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer
             e.Menu.MenuItems.Add(mnuCreate, Resources.TemporaryLayers_CreateTemporaryLayers);
             mnuCreate.MenuItems.Add(this.mnuFileSelection, Resources.Create_Layer_from_Selection);
             // mnuFileSelection is one instance kept for the plugin's lifetime, so this handler is
-            // attached again each time the menu is built.
+            // removed before it is attached each time the menu is built.
+            this.mnuFileSelection.Click -= this.DefaultStandard_Click;
             this.mnuFileSelection.Click += this.DefaultStandard_Click;
 
             // sub-menu: standard symbol
