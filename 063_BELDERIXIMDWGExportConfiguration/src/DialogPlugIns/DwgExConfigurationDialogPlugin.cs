@@ -61,8 +61,9 @@ namespace BELDERIX.IM.DWG.Export.Configuration.DialogPlugIns
                 e.Menu.MenuItems.Add(mnuExportRoot, "Exportieren");
                 mnuExportRoot.MenuItems.Add(mnuExportExportDwgConfiguration, "DWG Konfiguration exportieren");
 
-                // This handler is attached each time InitMenu fires. If the event fires more than
-                // once on the same instance, one click runs the export more than once.
+                // This handler is removed before it is attached each time InitMenu fires, so one
+                // click runs the export once.
+                mnuExportExportDwgConfiguration.Click -= new MenuItemClickEventHandler(MnuExportExportDwgConfiguration_Click);
                 mnuExportExportDwgConfiguration.Click += new MenuItemClickEventHandler(MnuExportExportDwgConfiguration_Click);
             }
         }
