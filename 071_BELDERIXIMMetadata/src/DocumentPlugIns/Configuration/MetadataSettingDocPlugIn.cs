@@ -58,10 +58,12 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration
                 var setExpMenu = (MenuItem)menu.MenuItems.Item(NamedMenuItemType.Export);
                 var setImpMenu = (MenuItem)menu.MenuItems.Item(NamedMenuItemType.Import);
                 menuWizExporter.Text = Resources.MetadataSettingsWizardMenuTitle;
+                menuWizExporter.Click -= menuWizardExport_Click;
                 menuWizExporter.Click += menuWizardExport_Click;
                 setExpMenu.MenuItems.Add(menuWizExporter);
 
                 menuWizImporter.Text = Resources.MetadataSettingsWizardMenuTitle;
+                menuWizImporter.Click -= menuWizardImport_Click;
                 menuWizImporter.Click += menuWizardImport_Click;
                 setImpMenu.MenuItems.Add(menuWizImporter);
             }
