@@ -111,9 +111,11 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
             this.mnuMetadata.MenuItems.Add(this.mnuItemOpenMetadata, Properties.Resources.MdDialogPlugInMenuOpenMetadataText);
             this.mnuMetadata.MenuItems.Add(this.mnuItemAssignMetadata, Properties.Resources.MdDialogPlugInMenuAssignMetadataText);
 
-            // Handlers are attached on every InitMenu call; if it runs more than once, a click
-            // fires the handler more than once.
+            // Handlers are removed before they are attached on every InitMenu call, so a click
+            // fires the handler once.
+            this.mnuItemOpenMetadata.Click -= new MenuItemClickEventHandler(this.MnuItemOpenMetadata_Click);
             this.mnuItemOpenMetadata.Click += new MenuItemClickEventHandler(this.MnuItemOpenMetadata_Click);
+            this.mnuItemAssignMetadata.Click -= new MenuItemClickEventHandler(this.MnuItemAssignMetadata_Click);
             this.mnuItemAssignMetadata.Click += new MenuItemClickEventHandler(this.MnuItemAssignMetadata_Click);
         } //MdGenDialogPlugIn_InitMenu
 
