@@ -39,6 +39,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DocumentPlugins
         {
             base.OnInitMenus(sender, e);
             e.Menus[DocumentContextMenuType.AttachmentsListContextMenu].MenuItems.Add(jItem, "Job Formular öffnen");
+            jItem.Click -= new MenuItemClickEventHandler(jItem_Click);
             jItem.Click += new MenuItemClickEventHandler(jItem_Click);
         }
 
