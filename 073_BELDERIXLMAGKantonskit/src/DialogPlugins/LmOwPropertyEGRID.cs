@@ -31,9 +31,11 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
             this.mnuKKEgris.MenuItems.Add(this.mnuSeperator, "-");
             this.mnuKKEgris.MenuItems.Add(this.mnuKKdeleteEgris, Resources.OwDialog_mnuKKdeleteEgris);
 
-            // Handlers are attached on every OnInitMenu call; if the menu is built more than once,
-            // each click would run once per attachment.
+            // Handlers are removed before they are attached on every OnInitMenu call, so a menu
+            // built more than once runs each click once.
+            this.mnuKKchangeEgris.Click -= new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
             this.mnuKKchangeEgris.Click += new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
+            this.mnuKKdeleteEgris.Click -= new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
             this.mnuKKdeleteEgris.Click += new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
         }
 
