@@ -55,8 +55,9 @@ namespace BELDERIX.LM.BE.Kantonskit.DocumentPlugins
     {
       base.OnInitMenus(sender, e);
       e.Menus[DocumentContextMenuType.TOCContext].MenuItems.Add(jItem, Resources.DocPlugInJobFormMenuTitle);
-      // The handler is attached here, so if menus are initialised more than once, each click runs
-      // the handler once per attachment.
+      // The handler is removed before it is attached, so if menus are initialised more than once,
+      // each click runs the handler once.
+      jItem.Click -= new MenuItemClickEventHandler(jItem_Click);
       jItem.Click += new MenuItemClickEventHandler(jItem_Click);
     }
 
