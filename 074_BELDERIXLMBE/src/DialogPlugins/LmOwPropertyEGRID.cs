@@ -36,7 +36,9 @@ namespace BELDERIX.LM.BE.DialogPlugins
 			//
 			// Menus plugin routines
 			//
+			mnuKKchangeEgris.Click -= new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
 			mnuKKchangeEgris.Click += new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
+			mnuKKdeleteEgris.Click -= new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
 			mnuKKdeleteEgris.Click += new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
 		}
 
