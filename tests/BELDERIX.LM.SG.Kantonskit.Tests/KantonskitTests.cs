@@ -183,6 +183,19 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         }
 
         [Fact]
+        public void JobMenuSetUpTwiceOpensTheFormOnce()
+        {
+            var plugIn = new DocumentPlugins.DocPlugInJobForm { Document = session.Document };
+            session.DocumentPlugIns.Add(plugIn);
+            plugIn.OnInitMenus(session.Document, new Autodesk.Map.IM.Forms.Events.MenusEventArgs(session.Document.ContextMenus));
+
+            session.Execute("JOB 7");
+            session.Execute("DOCMENU JobOverviewTask_1000 \"Job Formular öffnen\"");
+
+            Assert.Single(output.ToString().Split('\n').Where(line => line.Contains("Form TB_JOB shows FIDs: 7")));
+        }
+
+        [Fact]
         public void AllIntersectionsButTheOldNewEstateOneAreCalculatedInTheProductLine()
         {
             Connection.Intersections.Add(new Autodesk.Map.IM.Data.Doc.Intersection(1, "Gebäude/Eingang") { PrimaryFeatureClassName = "LM_BU_BUILDING", SecondaryFeatureClassName = "LM_BU_HOUSE_ENTRANCE", IntersectionFeatureClassName = "LM_IS_BUILDING_ENTRANCE" });

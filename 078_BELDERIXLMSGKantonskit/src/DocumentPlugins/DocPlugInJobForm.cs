@@ -44,8 +44,9 @@ namespace BELDERIX.LM.SG.Kantonskit.DocumentPlugins
             base.OnInitMenus(sender, e);
             e.Menus.Item(DocumentContextMenuType.JobOverviewTask_1000).MenuItems.Add(this.jItem, "Job Formular öffnen");
 
-            // The handler is attached each time menus are initialised, so repeated calls can run
-            // the click more than once.
+            // The handler is removed before it is attached each time menus are initialised, so
+            // repeated calls run the click once.
+            this.jItem.Click -= this.jItem_Click;
             this.jItem.Click += this.jItem_Click;
         }
 
