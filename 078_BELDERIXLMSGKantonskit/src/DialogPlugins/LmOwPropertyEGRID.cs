@@ -27,13 +27,15 @@ namespace BELDERIX.LM.SG.Kantonskit.DialogPlugins
         {
             base.OnInitMenu(sender, e);
 
-            // Each time the menu is built, another Click handler is subscribed to the shared item
-            // fields, so a click can run its handler once for every earlier menu build.
+            // Each time the menu is built, the Click handlers of the shared item fields are
+            // unsubscribed before they are subscribed, so a click runs its handler once.
             e.Menu.MenuItems.Add(mnuKKEgris, Properties.Resources.OwDialog_mnuKKEgris);
             mnuKKEgris.MenuItems.Add(mnuKKchangeEgris, Properties.Resources.OwDialog_mnuKKchangeEgris);
             mnuKKEgris.MenuItems.Add(mnuSeperator, "-");
             mnuKKEgris.MenuItems.Add(mnuKKdeleteEgris, Properties.Resources.OwDialog_mnuKKdeleteEgris);
+            mnuKKchangeEgris.Click -= mnuKKchangeEgris_Click;
             mnuKKchangeEgris.Click += mnuKKchangeEgris_Click;
+            mnuKKdeleteEgris.Click -= mnuKKdeleteEgris_Click;
             mnuKKdeleteEgris.Click += mnuKKdeleteEgris_Click;
         }
 
