@@ -89,9 +89,11 @@ namespace BELDERIX.LM.SO.Kantonskit.DocumentPlugins
             Menu setJobsMenu = e.Menus[DocumentContextMenuType.JobMngrAllJobsPanel];
 
             setJobsMenu.MenuItems.Add(openJobFormMenuItem, "Job Formular öffnen");
+            openJobFormMenuItem.Click -= OpenJobFormMenuItem_Click;
             openJobFormMenuItem.Click += OpenJobFormMenuItem_Click;
 
             setJobsMenu.MenuItems.Add(calculateJobMenuItem, "KK.SO: Mutation ausgleichen");
+            calculateJobMenuItem.Click -= CalculateJobMenuItem_Click;
             calculateJobMenuItem.Click += CalculateJobMenuItem_Click;
         }
 
