@@ -7,6 +7,7 @@ namespace BELDERIX.IM.CH.AcadUtil
     using Autodesk.AutoCAD.Runtime;
     using BELDERIX.IM.CH.AcadUtil.Properties;
     using System;
+    using System.Globalization;
     using System.Runtime.InteropServices;
 
     public static class EditorUtils
@@ -18,7 +19,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         public static void ZoomScale(double scale)
         {
-            Ac.SendStringToExecuteD(string.Format("_zoom _scale {0}x", scale.ToString()));
+            Ac.SendStringToExecuteD(string.Format("_zoom _scale {0}x", scale.ToString(CultureInfo.InvariantCulture)));
         }
 
         /// <summary>
@@ -37,10 +38,10 @@ namespace BELDERIX.IM.CH.AcadUtil
             var maxX = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero);
             var maxY = Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero);
 
-            string clipPoint1 = minX.ToString() + "," + minY.ToString();
-            string clipPoint2 = minX.ToString() + "," + maxY.ToString();
-            string clipPoint3 = maxX.ToString() + "," + maxY.ToString();
-            string clipPoint4 = maxX.ToString() + "," + minY.ToString();
+            string clipPoint1 = minX.ToString(CultureInfo.InvariantCulture) + "," + minY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint2 = minX.ToString(CultureInfo.InvariantCulture) + "," + maxY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint3 = maxX.ToString(CultureInfo.InvariantCulture) + "," + maxY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint4 = maxX.ToString(CultureInfo.InvariantCulture) + "," + minY.ToString(CultureInfo.InvariantCulture);
             // The first corner is repeated to close the trim boundary.
             polCmd += string.Format("_maptrim _define {0} {1} {2} {3} {4}", clipPoint1, clipPoint2, clipPoint3, clipPoint4, clipPoint1);
 
@@ -163,12 +164,13 @@ namespace BELDERIX.IM.CH.AcadUtil
             {
                 PromptSelectionResult acSSPrompt = ed.SelectWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
 
-                // When nothing lies fully inside the window, nothing at all is erased.
-                if (acSSPrompt.Status == PromptStatus.OK)
+                // When nothing lies fully inside the window, the inside list is left empty and the
+                // objects outside are still checked.
+                if (acSSPrompt.Status == PromptStatus.OK || acSSPrompt.Status == PromptStatus.Error)
                 {
                     // These objects are kept. Each match is removed from the list, which shortens
                     // later searches because an id occurs only once in a selection.
-                    ObjectIdCollection insideObjIds = new ObjectIdCollection(acSSPrompt.Value.GetObjectIds());
+                    ObjectIdCollection insideObjIds = acSSPrompt.Status == PromptStatus.OK ? new ObjectIdCollection(acSSPrompt.Value.GetObjectIds()) : new ObjectIdCollection();
                     acSSPrompt = ed.SelectAll();
                     if (acSSPrompt.Status == PromptStatus.OK)
                     {
@@ -233,10 +235,11 @@ namespace BELDERIX.IM.CH.AcadUtil
             {
                 PromptSelectionResult acSSPrompt = ed.SelectCrossingWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
 
-                // When nothing crosses the window, nothing is erased.
-                if (acSSPrompt.Status == PromptStatus.OK)
+                // When nothing crosses the window, the crossed list is left empty and all objects are
+                // erased.
+                if (acSSPrompt.Status == PromptStatus.OK || acSSPrompt.Status == PromptStatus.Error)
                 {
-                    ObjectIdCollection CrossedIds = new ObjectIdCollection(acSSPrompt.Value.GetObjectIds());
+                    ObjectIdCollection CrossedIds = acSSPrompt.Status == PromptStatus.OK ? new ObjectIdCollection(acSSPrompt.Value.GetObjectIds()) : new ObjectIdCollection();
                     acSSPrompt = ed.SelectAll();
                     if (acSSPrompt.Status == PromptStatus.OK)
                     {

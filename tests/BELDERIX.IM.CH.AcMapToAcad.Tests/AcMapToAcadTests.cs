@@ -91,6 +91,18 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
         }
 
         [Fact]
+        public void MapToAcadWithAWindowThatNoFeatureTouchesErasesTheFeaturesOutside()
+        {
+            var drawing = Path.Combine(folder, "empty.dwg");
+            session.Execute("MAPFEATURE ROADS \"LINESTRING (100 100, 120 120)\"");
+
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseSelectedWindow 10,0 60,40 checkBox_openAfterCreated=False checkBox_DrawExtents=False checkBox_Clip=False button_Export");
+
+            Assert.Contains($"Saved {drawing}", output.ToString());
+            Assert.Empty(File.ReadAllLines(drawing));
+        }
+
+        [Fact]
         public void MapToAcadAtAScaleSavesTheOpenedDrawingAsTheExportedFile()
         {
             var drawing = Path.Combine(folder, "scaled.dwg");
