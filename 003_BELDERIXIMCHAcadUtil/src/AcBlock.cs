@@ -163,14 +163,20 @@ namespace BELDERIX.IM.CH.AcadUtil
         }
 
         /// <summary>
-        /// Unlike the direction marker, this never checks for an existing definition, so a second
-        /// call with a name already in the table fails inside the try and returns ObjectId.Null.
+        /// Like the direction marker, this returns the existing definition if one with this name
+        /// already exists, so a second call does not fail on the duplicate name.
         /// </summary>
         public static ObjectId createAcErasedMarkerPoints(string blockName)
         {
             if (string.IsNullOrEmpty(blockName))
             {
                 blockName = "AcErasedMarkerPoints";
+            }
+
+            AcBlock oBlock = new AcBlock(blockName);
+            if (oBlock.has())
+            {
+                return oBlock.getObjectId();
             }
 
             ObjectId blockId = ObjectId.Null;
@@ -217,14 +223,20 @@ namespace BELDERIX.IM.CH.AcadUtil
         }
 
         /// <summary>
-        /// Adds two parallel diagonal strokes under one name; like the points marker, it does not
-        /// check for an existing definition first.
+        /// Adds two parallel diagonal strokes under one name; like the points marker, it returns an
+        /// existing definition first.
         /// </summary>
         public static ObjectId createAcErasedMarkerLines(string blockName)
         {
             if (string.IsNullOrEmpty(blockName))
             {
                 blockName = "AcErasedMarkerLines";
+            }
+
+            AcBlock oBlock = new AcBlock(blockName);
+            if (oBlock.has())
+            {
+                return oBlock.getObjectId();
             }
 
             ObjectId blockId = ObjectId.Null;
@@ -284,10 +296,16 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         /// <summary>
         /// No default name is applied here, so a null or empty blockName reaches the block table as
-        /// given, and no existing-name check is made.
+        /// given; an existing definition of that name is returned.
         /// </summary>
         public static ObjectId createAcEmptyBlock(string blockName)
         {
+            AcBlock oBlock = new AcBlock(blockName);
+            if (oBlock.has())
+            {
+                return oBlock.getObjectId();
+            }
+
             ObjectId blockId = ObjectId.Null;
 
             using (Transaction tr = Ac.TM().StartTransaction())

@@ -172,8 +172,8 @@ namespace BELDERIX.IM.CH.AcadUtil.Tests
             var marker = AcBlock.createAcDirectionMarker(null);
             Assert.Equal(marker, AcBlock.createAcDirectionMarker("AcDirectionMarker"));
             Assert.NotEqual(ObjectId.Null, AcBlock.createAcErasedMarkerPoints(null));
-            // The points marker does not look for an existing definition, so a second one fails.
-            Assert.Equal(ObjectId.Null, AcBlock.createAcErasedMarkerPoints(null));
+            // The points marker returns the existing definition, so a second call gives its id.
+            Assert.Equal(new AcBlock("AcErasedMarkerPoints").getObjectId(), AcBlock.createAcErasedMarkerPoints(null));
 
             var reference = new AcBlockReference(new Point2d(3, 4));
             Assert.True(reference.setBlockTableRecord("AcDirectionMarker"));
