@@ -161,9 +161,9 @@ namespace BELDERIX.IM.CH.AcadUtil
                         }
                     }
 
-                    // Once both ends are found the scan stops. B segments after this index are not
-                    // collected as lying inside A.
-                    if (indexOfStartCandidat >= 0 && indexOfEndCandidat >= 0) { break; }
+                    // A B segment that has just become an end candidate is not also collected as
+                    // lying inside A.
+                    if (indexOfStartCandidat == i || indexOfEndCandidat == i) { continue; }
 
                     // gleich hier alle Linien zurückmelden, die ebenfalls auf diesem lineSegment liegen
                     if (lineSegment_A.IsOn(From_B) && lineSegment_A.IsOn(To_B))
@@ -820,12 +820,15 @@ namespace BELDERIX.IM.CH.AcadUtil
             }
 
             // Both candidates are added as they are. When they are the same B segment, it is added
-            // twice.
+            // once.
             if (indexOfStartCandidat >= 0 && indexOfEndCandidat >= 0)
             {
                 //  Segment_B liegt allein auf der Segment_A
                 linesInSegment.Add(lineSegments_B[indexOfStartCandidat]);
-                linesInSegment.Add(lineSegments_B[indexOfEndCandidat]);
+                if (indexOfEndCandidat != indexOfStartCandidat)
+                {
+                    linesInSegment.Add(lineSegments_B[indexOfEndCandidat]);
+                }
 
                 if (bDrawTheAnalysis)
                 {
@@ -839,8 +842,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
 
                 // The higher index is removed first so the lower index still points at the same
-                // element. When both indices are equal, neither branch runs and nothing is
-                // removed.
+                // element. When both indices are equal, that one segment is removed.
                 if (indexOfEndCandidat > indexOfStartCandidat)
                 {
                     // The bounds checks keep RemoveAt from throwing when the list shrank before
@@ -863,6 +865,13 @@ namespace BELDERIX.IM.CH.AcadUtil
                     if (indexOfEndCandidat < lineSegments_B.Count)
                     {
                         lineSegments_B.RemoveAt(indexOfEndCandidat);
+                    }
+                }
+                else
+                {
+                    if (indexOfStartCandidat < lineSegments_B.Count)
+                    {
+                        lineSegments_B.RemoveAt(indexOfStartCandidat);
                     }
                 }
                 return;
