@@ -283,7 +283,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                 Ac.WriteMessage(
                     String.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}",
                     MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace));
-                return pline;
+                pline?.Dispose();
+                return null;
 			}
 			catch (System.Exception ex)
 			{
@@ -291,7 +292,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                     "Method failed:{0} \r\n{1} \r\n{2}",
 					MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace);
 				Ac.Editor().WriteMessage(msg);
-				return pline;
+				pline?.Dispose();
+				return null;
 			}
 		}
 
