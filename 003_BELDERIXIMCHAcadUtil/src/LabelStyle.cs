@@ -20,6 +20,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 		//Textstyle stuff
 		private string textStyleName;
 		private string lastTextStyleName;
+		private string lastBaseTextStyleName;
 		private string fontName;
 		private bool bold;
 		private bool italic;
@@ -319,9 +320,15 @@ namespace BELDERIX.IM.CH.AcadUtil
 
 		private void SetTextStyle()
 		{
-			// The suffixes are appended to the stored name itself, so calling this again with Bold
-			// or Italic set appends them again, giving names such as "X_Bold_Bold". Callers set
-			// the base name through the overloads before each call.
+			// The suffixes are appended to the stored name itself. When the name is still the one
+			// stored by the previous call, the base name of that call is restored first, so the
+			// suffixes are not added twice. The overloads set the base name before each call.
+			if (lastBaseTextStyleName != null && textStyleName == lastTextStyleName)
+			{
+				textStyleName = lastBaseTextStyleName;
+			}
+			lastBaseTextStyleName = textStyleName;
+
 			if (Bold)
 			{
 				textStyleName += "_Bold";
