@@ -46,13 +46,9 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                     //existiert die Datei im Verzeichnis schon mit Systemrechten
                     if (fileInfo.Exists)
                     {
-                        // An existing offline, read-only or system file is rejected with the same
+                        // An existing offline or system file is rejected with the same
                         // message as an empty selection.
                         if ((fileInfo.Attributes & FileAttributes.Offline) == FileAttributes.Offline)
-                        {
-                            validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
-                        }
-                        else if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                         {
                             validationErrors.Add(Properties.Resources.ErrorNoFileSelected);
                         }
