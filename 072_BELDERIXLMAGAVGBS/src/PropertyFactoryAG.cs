@@ -145,7 +145,7 @@ namespace BELDERIX.LM.AG.AVGBS
                 {
                     // DPR_LEVEL 0 or NULL is treated as level 1, so a level 2 right finds the
                     // level 1 rights beneath it even when their level was never filled in.
-                    cmd.CommandText = "select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
+                    cmd.CommandText = "select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
                     // The searched level is always one below the current right, e.g. a level 3
                     // right looks for level 2 rights.
                     cmd.Parameters.Add(new DataParameter("dprlevel", DbDataType.Int64, dpr.DprLevel - 1, System.Data.ParameterDirection.Input));
