@@ -110,7 +110,7 @@ namespace BELDERIX.LM.SG.AVGBS
                     // For DPR levels above 1, related rights are those one level lower whose
                     // geometry contains or covers this one; a level of 0 or NULL counts as level
                     // 1, so a level-2 right matches level-0, level-1 and unset rights.
-                    cmd.CommandText = String.Format(@"select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY");
+                    cmd.CommandText = String.Format(@"select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY");
                     // Bound before "fid" and by name; the level passed is one below this right's
                     // own level, e.g. 3 yields rights of level 2.
                     cmd.Parameters.Add(new DataParameter("dprlevel", DbDataType.Int64, dpr.DprLevel - 1, System.Data.ParameterDirection.Input));
