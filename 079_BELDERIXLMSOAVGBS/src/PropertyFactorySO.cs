@@ -116,7 +116,7 @@ namespace BELDERIX.LM.SO.AVGBS
                 {
                     // A level of 0 or null is read as 1, so rights without an explicit level are
                     // the children of a level 2 right.
-                    command.CommandText = "select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
+                    command.CommandText = "select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
                     // The children sought are one level below the given right, e.g. a level 3
                     // right lists level 2 rights.
                     command.Parameters.Add(new DataParameter("dprlevel", DbDataType.Int64, dpr.DprLevel - 1, System.Data.ParameterDirection.Input));
