@@ -95,7 +95,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                     // Higher-level rights are related to the rights of the level below that lie
                     // within them. A null or 0 DPR_LEVEL counts as level 1, so a level-2 right
                     // also finds level-1 rights stored without a level.
-                    dprRelations.CommandText = @"select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
+                    dprRelations.CommandText = @"select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' group by d.FID_OW_PROPERTY";
                     dprRelations.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("dprlevel", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, dpr.DprLevel - 1, System.Data.ParameterDirection.Input));
                 }
                 dprRelations.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, System.Data.ParameterDirection.Input));
