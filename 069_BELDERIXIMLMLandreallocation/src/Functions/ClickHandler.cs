@@ -76,13 +76,12 @@ namespace BELDERIX.IM.LM.Landreallocation.Functions
         }
 
         /// <summary>
-        /// Counts 50 ms per tick as elapsed time; the timer's own interval is never set here, so
-        /// the real elapsed time may differ from this count. Once the count reaches the system
+        /// Counts the timer's interval per tick as elapsed time. Once the count reaches the system
         /// double-click time, exactly one action runs and the state is reset for the next click.
         /// </summary>
         private void Timer_Tick(object sender, EventArgs e)
         {
-            milliseconds += 50;
+            milliseconds += timer.Interval;
             if (milliseconds >= SystemInformation.DoubleClickTime)
             {
                 timer.Stop();
