@@ -12,8 +12,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Functions
         private readonly Action<EventHandler> unregisterClickEvent;
 
         /// <summary>
-        /// Ticks at the default 100 ms interval although Timer_Tick counts 50 per tick, so the real
-        /// wait is about twice the system double-click time.
+        /// Ticks at the default 100 ms interval; Timer_Tick counts that interval per tick.
         /// </summary>
         private Timer? timer = new Timer();
 
@@ -83,7 +82,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Functions
 
         private void Timer_Tick(object? sender, EventArgs e)
         {
-            milliseconds += 50;
+            milliseconds += timer.Interval;
             if (milliseconds >= SystemInformation.DoubleClickTime)
             {
                 timer?.Stop();
