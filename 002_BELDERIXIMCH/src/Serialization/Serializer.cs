@@ -60,10 +60,10 @@ namespace BELDERIX.IM.CH.Serialization {
                 throw new ArgumentNullException("filename");
             }
 
-            // The reader is closed only by Deserialize(StreamReader) after a successful read. If
-            // deserialization throws, the file stays open until the reader is collected.
-            var streamreader = new StreamReader(filename);
-            return this.Deserialize(streamreader);
+            // The reader is closed after the read, also when deserialization throws.
+            using (var streamreader = new StreamReader(filename)) {
+                return this.Deserialize(streamreader);
+            }
         }
 
         /// <summary>
