@@ -167,9 +167,7 @@ public partial class MainWindow : Window {
         public string GetSavePath() {
             var saveFileDialog = new SaveFileDialog();
             const string ExtensionFilter = "FDO Layer Manager files (*.flmc)|*.flmc";
-            // DefaultExt receives the whole filter text, not just "flmc". The Filter still limits
-            // the choice to .flmc.
-            saveFileDialog.DefaultExt = ExtensionFilter;
+            saveFileDialog.DefaultExt = "flmc";
             saveFileDialog.Filter = ExtensionFilter;
             var result = saveFileDialog.ShowDialog();
             if (result == true) return saveFileDialog.FileName;
