@@ -33,7 +33,7 @@ namespace BELDERIX.AC.API.Entities
         public void SetColorIndex(short colorIndex)
         {
             if (color == null) color = new Color();
-            color = Color.FromColorIndex(ColorMethod.ByColor, colorIndex);
+            color = Color.FromColorIndex(ColorMethod.ByAci, colorIndex);
         }
 
         /// <summary>
