@@ -65,7 +65,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.IO
       }
 
       ReferenceRowsConfigFile deserializedConfigFile;
-      using (var stream = new FileStream(fileName, FileMode.Open))
+      using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
       {
         deserializedConfigFile = Deserialize(stream);
       }
