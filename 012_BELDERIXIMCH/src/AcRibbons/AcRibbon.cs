@@ -45,10 +45,9 @@ namespace BELDERIX.IM.CH.AcRibbons
             // add eventhandler for changed SystemVariables;
             // the active settingname of Layermangermanager is set when a workspace has been changed
             Autodesk.AutoCAD.ApplicationServices.Core.Application.SystemVariableChanged += new SystemVariableChangedEventHandler(Application_SystemVariableChanged);
-            // The handler is attached only to the document that is active when the ribbon is
-            // built, so CUI commands ended in other documents do not trigger a rebuild. There must
-            // be an active document here, or this line fails.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+            // The handler is attached to every open document and to documents opened later, so
+            // CUI commands ended in any document trigger a rebuild.
+            AttachCommandEnded();
 
             RegisterPanelNames();
 
@@ -68,7 +67,7 @@ namespace BELDERIX.IM.CH.AcRibbons
             // add eventhandler for changed SystemVariables;
             // the active settingname of Layermangermanager is set when a workspace has been changed
             Autodesk.AutoCAD.ApplicationServices.Core.Application.SystemVariableChanged += new SystemVariableChangedEventHandler(Application_SystemVariableChanged);
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+            AttachCommandEnded();
 
             RegisterPanelNames();
             // The caller's object is shared, so selections made in the ribbon reach it directly.
@@ -128,6 +127,15 @@ namespace BELDERIX.IM.CH.AcRibbons
 		#endregion
 
 		// event handler
+		private void AttachCommandEnded()
+		{
+			foreach (Document doc in Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager)
+			{
+				doc.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+			}
+			Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.DocumentCreated += (sender, e) => e.Document.CommandEnded += new CommandEventHandler(MdiActiveDocument_CommandEnded);
+		}
+
 		public void MdiActiveDocument_CommandEnded(object sender, CommandEventArgs e)
         {
             if (e.GlobalCommandName == "QUICKCUI" || e.GlobalCommandName == "CUI")
