@@ -56,7 +56,11 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
             // The handlers are added on each run of the command, so running it again adds them
             // again.
             Application.SystemVariableChanged += Application_SystemVariableChanged;
-            Application.DocumentManager.MdiActiveDocument.CommandEnded += MdiActiveDocument_CommandEnded;
+            foreach (Autodesk.AutoCAD.ApplicationServices.Document doc in Application.DocumentManager)
+            {
+                doc.CommandEnded += MdiActiveDocument_CommandEnded;
+            }
+            Application.DocumentManager.DocumentCreated += (sender, e) => e.Document.CommandEnded += MdiActiveDocument_CommandEnded;
             CreateRibbonPanelsIfNotExisting();
         }
 
