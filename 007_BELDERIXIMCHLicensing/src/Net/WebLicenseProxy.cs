@@ -14,7 +14,7 @@ namespace BELDERIX.IM.CH.Licensing.Net
             webRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
             IWebProxy currentProxy = webRequest.Proxy;
 
-            if (currentProxy != null)
+            if (currentProxy != null && !currentProxy.IsBypassed(webRequest.RequestUri))
             {
                 // The current proxy is rebuilt as a plain WebProxy for this URI, with local
                 // addresses not bypassed and the default credentials attached.
