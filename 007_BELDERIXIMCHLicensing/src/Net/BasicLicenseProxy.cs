@@ -36,7 +36,7 @@ namespace BELDERIX.IM.CH.Licensing.Net
         {
             // A missing or malformed URI returns null, so no proxy address is reported for any
             // destination.
-            if (!string.IsNullOrEmpty(this.proxyUri) && Uri.IsWellFormedUriString(this.proxyUri, UriKind.RelativeOrAbsolute))
+            if (!string.IsNullOrEmpty(this.proxyUri) && Uri.IsWellFormedUriString(this.proxyUri, UriKind.Absolute))
             {
                 return new Uri(this.proxyUri);
             }
