@@ -255,6 +255,9 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                     Feature feat = featureClass.GetFeature(Dialog.Record.Fid());
                     feat.Attributes["PATCH_AREA"].Value = areaSum;
                     featureClass.UpdateFeature(ref feat);
+                    // The dialog record is reloaded so that it shows the new area and does not
+                    // save the old one back.
+                    Dialog.Record.Refresh();
                 }
             }
             catch (System.Exception ex)
