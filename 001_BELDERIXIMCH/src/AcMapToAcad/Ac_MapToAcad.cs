@@ -171,10 +171,12 @@ namespace BELDERIX.IM.CH.AcMapToAcad
                 }
             }
 
-            // Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
-            // beyond the int range; an empty box converts through the string overload, which does
-            // not return zero for empty text.
-            dataObject.IScale = Convert.ToInt32(this.textBox_Scale.Text);
+            // Text that is no whole number keeps the previous scale.
+            int scale;
+            if (Int32.TryParse(this.textBox_Scale.Text, out scale))
+            {
+                dataObject.IScale = scale;
+            }
 
             dataObject.OpenAfterCreated = checkBox_openAfterCreated.Checked;
             dataObject.CreateXData = checkBox_XData.Checked;
