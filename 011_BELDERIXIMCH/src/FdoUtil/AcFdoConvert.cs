@@ -60,7 +60,7 @@ namespace BELDERIX.IM.CH.FdoUtil
                         // works when both sides are numeric literals: a property name or nested
                         // expression throws, and the exception decides the result. "2.5 * 4" gives
                         // 10.
-                        d = Convert.ToDouble(binaryExpression.LeftExpression.ToString()) * Convert.ToDouble(binaryExpression.RightExpression.ToString());
+                        d = Convert.ToDouble(binaryExpression.LeftExpression.ToString(), System.Globalization.CultureInfo.InvariantCulture) * Convert.ToDouble(binaryExpression.RightExpression.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                         return d;
                     }
                 }
