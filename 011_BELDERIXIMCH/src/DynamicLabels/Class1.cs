@@ -513,8 +513,8 @@ namespace BELDERIX.IM.CH.DynamicLabels
         //foreach compoundSymbolization there must be one simpleSymbolInhalt with a DrawText
         bool FillParamsFromSymbolInstance(CompositeSymbolization compositeSymbolization, DmParameters dmParams)
         {
-            // The result is true only if the first symbol instance has a text graphic. Later
-            // instances are never checked, because the loop always breaks after the first one.
+            // The result is true if a symbol instance has a text graphic; the loop stops at the
+            // first such instance.
             bool retVal = false;
 
             dmParams.DefaultValues();
@@ -794,8 +794,11 @@ namespace BELDERIX.IM.CH.DynamicLabels
                 }
 
 
-                // only first symbolInstance inhalt we need
-                break;
+                // only first symbolInstance with a text we need
+                if (retVal == true)
+                {
+                    break;
+                }
             }
 
             return retVal;
