@@ -36,6 +36,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
 
             Load += new EventHandler(PressureZoneDialogPlugIn_Load);
             RecordUpdating += new Autodesk.Map.IM.Forms.Events.RecordModifyCancelEventHandler(PressureZoneDialogPlugIn_RecordUpdating);
+            RecordInserting += new Autodesk.Map.IM.Forms.Events.RecordModifyCancelEventHandler(PressureZoneDialogPlugIn_RecordUpdating);
         }
 
         /// <summary>
