@@ -20,9 +20,9 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
     {
         public LmLoLocation()
         {
-            // Only RecordUpdating is handled, so the decimal copy is written as part of saving the
-            // record.
+            // The decimal copy is written as part of saving the record, new or updated.
             RecordUpdating += LmLoLocation_RecordUpdating;
+            RecordInserting += LmLoLocation_RecordUpdating;
         }
 
         private void LmLoLocation_RecordUpdating(object sender, RecordModifyCancelEventArgs e)
