@@ -247,21 +247,19 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
                         long fcClassID2 = fcPoint.ID;
 
                         UtilityFeature testUF;
-                        // A fitting with no single point geometry ends the whole run with return.
-                        // The finally block still refreshes the dialog, but no summary message is
-                        // shown.
+                        // A fitting with no single point geometry is skipped, and the run goes on
+                        // with the remaining ones.
                         if (GetUtilityFeaturePoint(f, out testUF) == false)
-                            return;
+                            continue;
 
                         // Get Source Coordinates
                         var pt = testUF.GeomFeature.Geometry as Point;
                         var source = new CoordinatePair(1, pt.X, pt.Y);
 
                         FeatureList snapFeatures;
-                        // Likewise, finding no points within SnapRadius ends the whole run,
-                        // including the fittings not yet processed.
+                        // Likewise, a fitting with no points within SnapRadius is skipped.
                         if (GetSnapRadiusPoints(pt, testUF.GeomFeature, functions.SnapRadius, out snapFeatures) == false)
-                            return;
+                            continue;
 
                         foreach (Feature uf in snapFeatures)
                         {
