@@ -43,6 +43,9 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
         /// </summary>
         private Dictionary<long, string> GeomFeatureList = new Dictionary<long, string>();
 
+        //Dictionary of the cached geometry FIDs to the attribute FID in their FID_ATTR
+        private Dictionary<long, long> GeomAttrList = new Dictionary<long, long>();
+
         /// <summary>Determines if license is available.</summary>
         /// <returns>True, if the license has been successfully activated.</returns>
         public sealed override bool LicenseAvailable()
@@ -66,6 +69,7 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
         {
             // Cleared on every batch so that FIDs from an earlier insert are never joined again.
             GeomFeatureList.Clear();
+            GeomAttrList.Clear();
             foreach (FeatureCancelEventArgs fcArg in eventArgs)
             {
                 Feature geomFeature = fcArg.Feature;
@@ -78,6 +82,10 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
                 }
                 // Dictionary.Add throws if the same FID appears twice in one batch.
                 GeomFeatureList.Add(geomFeature.FID, geomFeature.FeatureClass.Name);
+                if (geomFeature.Attributes.TryGet("FID_ATTR", out var attribute) && !attribute.IsDBNull)
+                {
+                    GeomAttrList[geomFeature.FID] = attribute.ValueLong;
+                }
 
             }
         }
@@ -95,15 +103,24 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
             {
                 Feature attrFeature = fcArg.Feature;
 
-                // Every stored geometry FID is joined against the zones for each attribute feature
-                // in the batch.
-                long[] geomfids = new long[GeomFeatureList.Count];
-                GeomFeatureList.Keys.CopyTo(geomfids, 0);
+                // The stored geometry FIDs that belong to this attribute feature (its own FID, or
+                // those whose FID_ATTR names it) are joined against the zones; where none does,
+                // every stored FID is joined.
+                long[] geomfids = GeomFeatureList.Keys.Where(fid => fid == attrFeature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == attrFeature.FID).ToArray();
+                if (geomfids.Length == 0)
+                {
+                    geomfids = new long[GeomFeatureList.Count];
+                    GeomFeatureList.Keys.CopyTo(geomfids, 0);
+                }
                 string fcname = "";
-                // Only the class name of the last entry is kept. The join therefore assumes all
-                // stored FIDs belong to that one class.
+                // The class name of the last joined entry is kept. The join therefore assumes the
+                // joined FIDs belong to that one class.
                 foreach (var item in GeomFeatureList)
                 {
+                    if (!geomfids.Contains(item.Key))
+                    {
+                        continue;
+                    }
                     fcname = item.Value;
                 }
 
