@@ -63,7 +63,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         [Fact]
         public void InsuranceFormLinksOnlyAPickedBuildingAndShowsTheUsedIndices()
         {
-            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
+            ShowForm("LM_BU_BUILD_BUILD_INSUR", 400, new LmBuBuildBuildInsur(), "%Edit", "%View", "$GBINSUSELECTBUILDING", "200", "$GBINSUSELECTBUILDING", "500");
 
             Assert.Equal(new[] { "200" }, Rows("SELECT FID_BU_BUILDING FROM LM_BU_BUILD_BUILD_INSUR WHERE FID = 400"));
             Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());

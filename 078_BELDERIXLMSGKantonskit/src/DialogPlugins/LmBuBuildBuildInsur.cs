@@ -28,7 +28,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DialogPlugins
 		public LmBuBuildBuildInsur()
 		{
 			Load		+=	new EventHandler(KKDPIBuBuildBuildInsur_Load);
-			ModeChanging+=	new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
+			ModeChanged+=	new EventHandler(KKDPIBuBuildBuildInsur_ModeChanging);
 
 			// Map picking is possible only in the IM product; elsewhere the button stays disabled.
 			if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.IM)
