@@ -72,10 +72,10 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "$GBHOUSEENTERSELECTLOCAL", "600");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "%View", "$GBHOUSEENTERSELECTLOCAL", "600");
             Assert.Equal(new[] { "60" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
 
-            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "$GBHOUSEENTERSELECTLOCAL", "710");
+            ShowForm("LM_BU_HOUSE_ENTRANCE", 500, new LmBuHouseEntrance(), "%Edit", "%View", "$GBHOUSEENTERSELECTLOCAL", "710");
             Assert.Equal(new[] { "70" }, Rows("SELECT FID_LO_LOCATION FROM LM_BU_HOUSE_ENTRANCE"));
         }
 

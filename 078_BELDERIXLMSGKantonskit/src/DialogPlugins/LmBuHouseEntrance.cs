@@ -25,7 +25,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DialogPlugins
 		public LmBuHouseEntrance()
 		{
 			Load		+=	new EventHandler(KKDPIBuHouseEntrance_Load);
-			ModeChanging+=	new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
+			ModeChanged+=	new EventHandler(KKDPIBuHouseEntrance_ModeChanging);
 
 			if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.IM)
 			{
