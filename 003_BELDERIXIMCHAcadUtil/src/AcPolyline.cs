@@ -147,9 +147,14 @@ namespace BELDERIX.IM.CH.AcadUtil
 			{
 				m_bulges = new DoubleCollection();
 			}
-			// One bulge is added for each call, while two points are added, so the bulge list
-			// falls out of step with the point list.
+			// One bulge is added for the start point and zero for the end point, so the bulge
+			// list stays in step with the point list.
+			while (m_bulges.Count < m_points.Count - 2)
+			{
+				m_bulges.Add(0.0);
+			}
 			m_bulges.Add(bulge);
+			m_bulges.Add(0.0);
 		}
 
         /// <summary>
@@ -267,6 +272,10 @@ namespace BELDERIX.IM.CH.AcadUtil
                 {
                     pline.ConstantWidth = m_constantWidth;
                 }
+                if (!string.IsNullOrEmpty(m_lineType))
+                {
+                    pline.Linetype = m_lineType;
+                }
                 return pline;
             }
 			catch (Autodesk.AutoCAD.Runtime.Exception ex)
@@ -274,7 +283,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                 Ac.WriteMessage(
                     String.Format("\r\nMethod failed:{0} \r\nErrorStatus: {1} \r\n{2}",
                     MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace));
-                return pline;
+                pline?.Dispose();
+                return null;
 			}
 			catch (System.Exception ex)
 			{
@@ -282,7 +292,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                     "Method failed:{0} \r\n{1} \r\n{2}",
 					MethodBase.GetCurrentMethod().ToString(), ex.Message, ex.StackTrace);
 				Ac.Editor().WriteMessage(msg);
-				return pline;
+				pline?.Dispose();
+				return null;
 			}
 		}
 

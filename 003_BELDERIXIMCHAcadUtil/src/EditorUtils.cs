@@ -7,6 +7,7 @@ namespace BELDERIX.IM.CH.AcadUtil
     using Autodesk.AutoCAD.Runtime;
     using BELDERIX.IM.CH.AcadUtil.Properties;
     using System;
+    using System.Globalization;
     using System.Runtime.InteropServices;
 
     public static class EditorUtils
@@ -18,7 +19,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         public static void ZoomScale(double scale)
         {
-            Ac.SendStringToExecuteD(string.Format("_zoom _scale {0}x", scale.ToString()));
+            Ac.SendStringToExecuteD(string.Format("_zoom _scale {0}x", scale.ToString(CultureInfo.InvariantCulture)));
         }
 
         /// <summary>
@@ -37,10 +38,10 @@ namespace BELDERIX.IM.CH.AcadUtil
             var maxX = Math.Round(extents.MaxPoint.X, 3, MidpointRounding.AwayFromZero);
             var maxY = Math.Round(extents.MaxPoint.Y, 3, MidpointRounding.AwayFromZero);
 
-            string clipPoint1 = minX.ToString() + "," + minY.ToString();
-            string clipPoint2 = minX.ToString() + "," + maxY.ToString();
-            string clipPoint3 = maxX.ToString() + "," + maxY.ToString();
-            string clipPoint4 = maxX.ToString() + "," + minY.ToString();
+            string clipPoint1 = minX.ToString(CultureInfo.InvariantCulture) + "," + minY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint2 = minX.ToString(CultureInfo.InvariantCulture) + "," + maxY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint3 = maxX.ToString(CultureInfo.InvariantCulture) + "," + maxY.ToString(CultureInfo.InvariantCulture);
+            string clipPoint4 = maxX.ToString(CultureInfo.InvariantCulture) + "," + minY.ToString(CultureInfo.InvariantCulture);
             // The first corner is repeated to close the trim boundary.
             polCmd += string.Format("_maptrim _define {0} {1} {2} {3} {4}", clipPoint1, clipPoint2, clipPoint3, clipPoint4, clipPoint1);
 
@@ -122,7 +123,7 @@ namespace BELDERIX.IM.CH.AcadUtil
             Editor ed = Ac.Editor();
             // Writing to the database needs a document lock. It is released only after the
             // transaction has closed.
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 // Window selection takes only objects lying entirely inside the rectangle.
@@ -140,7 +141,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void EraseEntitiesOutside(WExtents extents)
@@ -159,17 +159,18 @@ namespace BELDERIX.IM.CH.AcadUtil
         private static void EraseEntitiesOutside(WExtents extents, bool eraseOverlapedExtents)
         {
             Editor ed = Ac.Editor();
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 PromptSelectionResult acSSPrompt = ed.SelectWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
 
-                // When nothing lies fully inside the window, nothing at all is erased.
-                if (acSSPrompt.Status == PromptStatus.OK)
+                // When nothing lies fully inside the window, the inside list is left empty and the
+                // objects outside are still checked.
+                if (acSSPrompt.Status == PromptStatus.OK || acSSPrompt.Status == PromptStatus.Error)
                 {
                     // These objects are kept. Each match is removed from the list, which shortens
                     // later searches because an id occurs only once in a selection.
-                    ObjectIdCollection insideObjIds = new ObjectIdCollection(acSSPrompt.Value.GetObjectIds());
+                    ObjectIdCollection insideObjIds = acSSPrompt.Status == PromptStatus.OK ? new ObjectIdCollection(acSSPrompt.Value.GetObjectIds()) : new ObjectIdCollection();
                     acSSPrompt = ed.SelectAll();
                     if (acSSPrompt.Status == PromptStatus.OK)
                     {
@@ -195,6 +196,10 @@ namespace BELDERIX.IM.CH.AcadUtil
 
                             DBObject dbObj = tx.GetObject(acObjId, OpenMode.ForRead);
                             Extents3d? dbObjExtent = dbObj.Bounds;
+                            if (!dbObjExtent.HasValue)
+                            {
+                                continue;
+                            }
 
                             //Tests if the minMax are Overlaped
                             if (!extents.overlapExtents(new WExtents(new Point2d(dbObjExtent.Value.MinPoint.X, dbObjExtent.Value.MinPoint.Y), new Point2d(dbObjExtent.Value.MaxPoint.X, dbObjExtent.Value.MaxPoint.Y))))
@@ -220,21 +225,21 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void EraseEntitiesNotCrossed(WExtents extents)
         {
             Editor ed = Ac.Editor();
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 PromptSelectionResult acSSPrompt = ed.SelectCrossingWindow(new Point3d(extents.MinPoint.X, extents.MinPoint.Y, 0), new Point3d(extents.MaxPoint.X, extents.MaxPoint.Y, 0));
 
-                // When nothing crosses the window, nothing is erased.
-                if (acSSPrompt.Status == PromptStatus.OK)
+                // When nothing crosses the window, the crossed list is left empty and all objects are
+                // erased.
+                if (acSSPrompt.Status == PromptStatus.OK || acSSPrompt.Status == PromptStatus.Error)
                 {
-                    ObjectIdCollection CrossedIds = new ObjectIdCollection(acSSPrompt.Value.GetObjectIds());
+                    ObjectIdCollection CrossedIds = acSSPrompt.Status == PromptStatus.OK ? new ObjectIdCollection(acSSPrompt.Value.GetObjectIds()) : new ObjectIdCollection();
                     acSSPrompt = ed.SelectAll();
                     if (acSSPrompt.Status == PromptStatus.OK)
                     {
@@ -266,7 +271,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         public static void ClipFenceEntities(WExtents extents)
@@ -299,7 +303,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         public static void ClipFenceEntities(ObjectIdCollection acObjIds, WExtents extents)
         {
-            DocumentLock documentLock = Ac.Doc().LockDocument();
+            using (DocumentLock documentLock = Ac.Doc().LockDocument())
             using (Transaction tx = Ac.TM().StartTransaction())
             {
                 // The corners run counter-clockwise from the lower left. Edges b1l1 to b1l4 are
@@ -398,6 +402,7 @@ namespace BELDERIX.IM.CH.AcadUtil
                                                 continue;
                                             }
                                             int tempI = i;
+                                            Point2d segStart = pl.GetPoint2dAt(i);
                                             Point2d[] pts = null;
 
                                             pts = InterSections(lineSegm, arcSegment, b1l1);
@@ -405,28 +410,35 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 1;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l2);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 2;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l3);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 3;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
                                             }
                                             pts = InterSections(lineSegm, arcSegment, b1l4);
                                             if (pts != null)
                                             {
                                                 justCreated = true;
                                                 lastIntersectedLine = 4;
-                                                pl.SetPointAt(tempI++, pts[0]);
+                                                pl.SetPointAt(tempI++ % pl.NumberOfVertices, pts[0]);
+                                            }
+                                            if (tempI == i + 2 && segStart.GetDistanceTo(pl.GetPoint2dAt((i + 1) % pl.NumberOfVertices)) < segStart.GetDistanceTo(pl.GetPoint2dAt(i)))
+                                            {
+                                                Point2d exitPoint = pl.GetPoint2dAt(i);
+                                                pl.SetPointAt(i, pl.GetPoint2dAt((i + 1) % pl.NumberOfVertices));
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, exitPoint);
+                                                lastIntersectedLine = b1l1.IsOn(exitPoint) ? 1 : b1l2.IsOn(exitPoint) ? 2 : b1l3.IsOn(exitPoint) ? 3 : 4;
                                             }
                                             // No edge was crossed, so the segment lies wholly
                                             // outside. Vertex i is removed, and i steps back so
@@ -480,8 +492,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             {
                                                 // The bulge at i+1 is reset so the part beyond the
                                                 // exit point does not keep an arc.
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 1;
                                                 continue;
@@ -489,8 +501,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l2);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 2;
                                                 continue;
@@ -498,8 +510,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l3);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 3;
                                                 continue;
@@ -507,8 +519,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                                             pts = InterSections(lineSegm, arcSegment, b1l4);
                                             if (pts != null)
                                             {
-                                                pl.SetPointAt(i + 1, pts[0]);
-                                                pl.SetBulgeAt(i + 1, 0);
+                                                pl.SetPointAt((i + 1) % pl.NumberOfVertices, pts[0]);
+                                                pl.SetBulgeAt((i + 1) % pl.NumberOfVertices, 0);
                                                 justCreated = true;
                                                 lastIntersectedLine = 4;
                                                 continue;
@@ -539,7 +551,6 @@ namespace BELDERIX.IM.CH.AcadUtil
                 }
                 tx.Commit();
             }
-            documentLock.Dispose();
         }
 
         /// <summary>

@@ -186,6 +186,14 @@ namespace BELDERIX.AC.API.Tests
         }
 
         [Fact]
+        public void EntitiesOutsideAreErasedAlsoWhenNoneLiesWhollyInside()
+        {
+            var ids = DrawLines((8, 12), (20, 30));
+            AcEditorUtils.EraseEntitiesOutside(new WExtents(new Point2d(0, 0), 10, 10));
+            Assert.Equal(ids.Take(1), ModelSpace().Select(e => e.Id));
+        }
+
+        [Fact]
         public void FencedPolylinesAreClippedAtTheBorderOfTheExtents()
         {
             DrawLines((5, 15));
@@ -211,6 +219,12 @@ namespace BELDERIX.AC.API.Tests
             Assert.Equal("0-2;6-10", OverlapRest((6, 2)));
             Assert.Equal("10-7;2-5", OverlapRest((0, 2), (7, 5)));
             Assert.Equal("4-10", OverlapRest((0, 2), (4, 2)));
+        }
+
+        [Fact]
+        public void PiecesAfterBothEndPiecesAreTakenFromTheRestToo()
+        {
+            Assert.Equal("2-4;6-8", OverlapRest((0, 2), (8, 10), (4, 6)));
         }
 
         /// <summary>The not overlapped rest of (0,0)-(10,0) under pieces (from x, to x) at y = 0.</summary>

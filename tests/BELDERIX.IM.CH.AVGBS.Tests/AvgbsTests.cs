@@ -223,6 +223,71 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         }
 
         [Fact]
+        public void BatchExportsAPendingJobWithoutMutationPerimeterAsNormalMutation()
+        {
+            Execute("DELETE FROM LM_AD_MUTPERIMETER");
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=5 JobId=7 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains(Resources.SuccessfullyFinished, output.ToString());
+                Assert.Contains("<istProjektMutation>Normal</istProjektMutation>", File.ReadAllText(Path.Combine(folder, Resources.MutationInformationFilenameCH)));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void BatchExportsTheAreaABuildingRightTakesOfTheBuildingRightItLiesIn()
+        {
+            // Building right 111 (level 2, 100 m2) lies inside building right 110 (level 1, 2500 m2).
+            Execute(@"INSERT INTO LM_OW_PROPERTY VALUES (110, '110', NULL, 1, 4, 1, NULL, NULL), (111, '111', NULL, 1, 4, 1, NULL, NULL);
+                INSERT INTO LM_OW_DPR VALUES (210, 110, 1, 2500, 'POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))'), (211, 111, 2, 100, 'POLYGON ((210 10, 220 10, 220 20, 210 20, 210 10))');
+                INSERT INTO LM_IS_DPR_ESTATE VALUES (210, 300, 2500);");
+            foreach (var table in new[] { "LM_IS_DPR_LOCALNA", "LM_IS_DPR_MUNICIP", "LM_IS_DPR_PCP", "LM_IS_DPR_PLAN", "LM_IS_DPR_SO_LINE", "LM_IS_DPR_SO_POIN", "LM_IS_DPR_SURFACE", "LM_IS_DPR_SURF_PR", "LM_IS_SO_SURF_DPR" })
+            {
+                Execute($"CREATE TABLE {table} (FID_PRIM INTEGER, FID_SEC INTEGER, AREA REAL)");
+            }
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=4 PropertyFids=111 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                var xml = File.ReadAllText(Path.Combine(folder, Resources.PropertyDescFilenameCH)).Replace("\r", string.Empty);
+                Assert.Contains("<flaeche REF=\"x111\" />\n        <liegt_auf REF=\"x110\" />\n        <Flaechenmass>100</Flaechenmass>", xml);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void BatchExportsTheLocalityInTheConfiguredLanguage()
+        {
+            Execute(@"UPDATE LM_LC_SURFACE SET FID_BU_BUILDING = 900 WHERE FID = 400; INSERT INTO LM_BU_BUILDING VALUES (900, 1001);
+                INSERT INTO LM_BU_HOUSE_ENTRANCE VALUES (910, 900, NULL, '5', NULL, NULL); INSERT INTO LM_LO_NPA6 VALUES (920, 8000, NULL, 930); INSERT INTO LM_IS_NPA6_HOUSE VALUES (920, 910, 0);
+                INSERT INTO LM_LO_LOCALITY_NAME VALUES (940, 930, 'Zuerich', 2), (941, 930, 'Zurich', 3); INSERT INTO TB_SETTINGS VALUES ('AVGBS', 'LANGUAGE', 'fra', 'ALL');");
+            var folder = Path.Combine(Path.GetTempPath(), "avgbs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                session.Execute("BATCH AVGBSBatchExecuter OperationMode=4 PropertyFids=100 OutputFileName=" + folder + Path.DirectorySeparatorChar);
+
+                Assert.Contains("<Ortschaft>Zurich</Ortschaft>", File.ReadAllText(Path.Combine(folder, Resources.PropertyDescFilenameCH)));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void ExportMenuShowsTheExportFormInTheWorkflowFlyIn()
         {
             session.Execute("DOCMENU DocumentMenu Export/" + Resources.AVGBS);

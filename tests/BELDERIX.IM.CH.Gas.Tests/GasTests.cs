@@ -108,7 +108,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void PipeFormCopiesTheSumOfItsLineLengthsAndAsksBeforeOverwriting()
         {
-            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "%View", "$GACOPYLENGTH");
+            ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "$GACOPYLENGTH");
             Assert.Equal(new[] { "20" }, Rows("SELECT PIPE_LENGTH FROM GA_PI_PIPE WHERE FID = 100"));
             Sql("UPDATE GA_LINE SET LENGTH = 1 WHERE FID = 201");
             var button = (Autodesk.Map.IM.Forms.Button)session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_PIPE"]).Controls.ApiItem("$GACOPYLENGTH");
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.Gas.Tests
         [Fact]
         public void ValveFormShowsTheSiteAndLinksThePointToTheSitePickedInTheMap()
         {
-            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "%Edit", "%View", "$APIBTNSITEMAP", "500");
+            ShowForm("GA_PO_VA_VALVE", 300, new ValveDialogPlugIn(), "%Edit", "$APIBTNSITEMAP", "500");
 
             Assert.Equal(new[] { "400:500" }, Rows("SELECT FID || ':' || FID_SITE FROM GA_POINT"));
             Assert.Contains("Anlage 7", output.ToString());
@@ -215,7 +215,6 @@ namespace BELDERIX.IM.CH.Gas.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["GA_PI_DAMAGE"]);
             var plugIn = new DamageDialogPlugIn();
             session.ShowForm(dialog, new[] { plugIn }, new[] { 600L }, new List<string>());
-            dialog.ChangeMode(DialogMode.Update);
 
             RunWithAnswers(() => ((Autodesk.Map.IM.Forms.Button)dialog.Controls.ApiItem("$GAMAPSELECTPIPE")).PerformClick(), "200");
 

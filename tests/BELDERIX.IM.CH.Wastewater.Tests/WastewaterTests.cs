@@ -128,8 +128,8 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             settings.Write(BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsThema, BELDERIX.IM.API.Interlis2OID.Ili2OidChecker.SettingsKeyOidPrefix, Autodesk.Map.IM.Settings.Dependency.ALL, "CH123456");
         }
 
-        /// <summary>Imports Kek.xtf (one data carrier, "Disk 1") into the KEK classes of Kek.sql.</summary>
-        private Import.VSA_KEK_2020.ResultStatus ImportKek(string log)
+        /// <summary>Imports Kek.xtf (one data carrier, "Disk 1"), or the file given, into the KEK classes of Kek.sql.</summary>
+        private Import.VSA_KEK_2020.ResultStatus ImportKek(string log, string xtf = null)
         {
             using (var sql = new StreamReader(GetType().Assembly.GetManifestResourceStream("Wastewater033.Kek.sql")))
             {
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
             }
             Connection.LoadMetaTables(false);
             WriteOidSettings();
-            var xtf = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
+            xtf = xtf ?? Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Wastewater033.Kek.xtf");
             return new Import.VSA_KEK_2020.Controller.ImportController(session.Document)
                 .Run(xtf, log, "Kampagne 2024", true, new BELDERIX.IM.API.ProgressBar.ProgressDataCommandLine(false)).Result;
         }
@@ -162,6 +162,34 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void KekImportLeavesTheDistanceOfAManholeDamageWithoutOneEmpty()
+        {
+            var xtf = Path.Combine(Path.GetTempPath(), "kek033damage.xtf");
+            File.WriteAllText(xtf, @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<TRANSFER xmlns=""http://www.interlis.ch/INTERLIS2.3"">
+  <HEADERSECTION SENDER=""Kanalfernsehen AG"" VERSION=""2.3"" />
+  <DATASECTION>
+    <VSA_KEK_2020_LV95.KEK BID=""b1"">
+      <VSA_KEK_2020_LV95.KEK.Untersuchung TID=""ch000000UN000001"">
+        <Letzte_Aenderung>20240115</Letzte_Aenderung>
+        <Bezeichnung>U1</Bezeichnung>
+      </VSA_KEK_2020_LV95.KEK.Untersuchung>
+      <VSA_KEK_2020_LV95.KEK.Normschachtschaden TID=""ch000000NS000001"">
+        <Letzte_Aenderung>20240115</Letzte_Aenderung>
+        <UntersuchungRef REF=""ch000000UN000001"" />
+        <SchachtSchadencode>DAAA</SchachtSchadencode>
+      </VSA_KEK_2020_LV95.KEK.Normschachtschaden>
+    </VSA_KEK_2020_LV95.KEK>
+  </DATASECTION>
+</TRANSFER>");
+
+            ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"), xtf);
+
+            var damage = Assert.Single(Connection.FeatureClasses["WW_MA_IN_DA_MANHOLE"].GetFeatures());
+            Assert.True(damage.Attributes["DISTANCE"].IsDBNull);
+        }
+
+        [Fact]
         public void ChosenRootFolderMovesTheImportsDataCarriersWhereTheirFolderIs()
         {
             ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"));
@@ -176,6 +204,35 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
 
             Assert.True(handler.SetAndSaveAllFilePathForImport(import.FID, root));
             Assert.Equal(Path.Combine(root, "Disk 1"), Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"].GetFeatures().Single().Attributes["DEVICE_PATH"].ValueString);
+        }
+
+        [Fact]
+        public void FileFormButtonFindsTheFileInTheFolderOfItsDataCarrier()
+        {
+            ImportKek(Path.Combine(Path.GetTempPath(), "kek033.log"));
+            var folder = Path.Combine(Path.GetTempPath(), "kek033files");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "H1.mpg"), string.Empty);
+            var devices = Connection.FeatureClasses["WW_MA_IN_DATA_DEVICE"];
+            var device = devices.GetFeatures().Single();
+            device.Attributes["DEVICE_PATH"].Value = folder;
+            devices.UpdateFeature(ref device);
+            new Autodesk.Map.IM.Data.Provider.Command($"INSERT INTO WW_MA_IN_DATA_FILE (FID, NAME_NUMBER, FID_DATA_DEVICE) VALUES (60, 'H1.mpg', {device.FID})", Connection).ExecuteNonQuery();
+
+            // The file form's button runs this for its record.
+            Assert.True(new Functions.DeviceAndFilesHandler(new BELDERIX.API.Core.Logging.TraceLogger(), Connection).SetAndSaveFilePath(Feature("WW_MA_IN_DATA_FILE", 60)));
+            Assert.Equal(Path.Combine(folder, "H1.mpg"), Feature("WW_MA_IN_DATA_FILE", 60).Attributes["RELATIVE_PATH"].ValueString);
+        }
+
+        [Fact]
+        public void SlopeAndLengthRuleLeavesASectionWithoutLineEmpty()
+        {
+            new Autodesk.Map.IM.Data.Provider.Command("INSERT INTO WW_PI_SECTION (FID, DESIGNATION) VALUES (2, 'H2')", Connection).ExecuteNonQuery();
+            var section = Feature("WW_PI_SECTION", 2);
+
+            new GBWastewaterFeatureRules { Connection = Connection }.GB_WW_CalculateSlopeAndLengthOnSection_BIU(new[] { new FeatureCancelEventArgs(section) });
+
+            Assert.True(section.Attributes["TOTAL_LENGTH"].IsDBNull);
         }
 
         [Fact]

@@ -186,6 +186,22 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
+        public void SiteFormUnlinksThePointChosenInItsTree()
+        {
+            Sql("UPDATE WA_POINT SET FID_SITE = 40");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_SI_SITE"]);
+            var tree = new Autodesk.Map.IM.Forms.TreeView("$APITreeviewPoints");
+            dialog.Controls.Add(tree);
+            session.ShowForm(dialog, new[] { new SiteDialogPlugIn() }, new[] { 40L }, new string[0]);
+
+            tree.SelectedNode = tree.Nodes[0].Nodes.OfType<Autodesk.Map.IM.Forms.TreeNode>().Single(node => node.Text == "S-21 (21)");
+            session.ClickTreeNodeMenu(dialog, new[] { "$APITreeviewPoints", "WA_PO_VA_VALVE/S-21 (21)", "Dialog Plugin Site Context Menu Remove Item" });
+
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2001"));
+            Assert.Equal(40L, Scalar("SELECT FID_SITE FROM WA_POINT WHERE FID = 2000"));
+        }
+
+        [Fact]
         public void CreateSiteWorkflowMakesASiteWithTheDigitizedArea()
         {
             Answers("0,0;4,0;4,4;0,4;0,0");
@@ -268,7 +284,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PI_DAMAGE"]);
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$WAMAPSELECTPIPE"));
 
-            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "%Edit", "%View", "$WAMAPSELECTPIPE", "1001" });
+            session.ShowForm(dialog, new[] { new DamageDialogPlugIn() }, new[] { 70L }, new[] { "%Edit", "$WAMAPSELECTPIPE", "1001" });
 
             Assert.Equal(10L, Scalar("SELECT FID_PIPE FROM WA_PI_DAMAGE WHERE FID = 70"));
         }
@@ -281,7 +297,7 @@ namespace BELDERIX.IM.CH.Water.Tests
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Label("$APILABELSITE"));
             dialog.Controls.Add(new Autodesk.Map.IM.Forms.Button("$APIBTNSITEFORM"));
 
-            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "%Insert", "%View", "$APIBTNSITEFORM" });
+            session.ShowForm(dialog, new[] { new ValveDialogPlugIn() }, new[] { 20L }, new[] { "%Insert", "$APIBTNSITEFORM" });
 
             Assert.Equal("Reservoir Berg", ((Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$APILABELSITE")).Text);
             Assert.Contains("Form WA_SI_SITE shows FIDs: 40", output.ToString());

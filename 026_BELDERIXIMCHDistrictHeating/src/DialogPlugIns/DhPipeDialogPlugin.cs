@@ -98,7 +98,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             // Constructed for its effect on this dialog, so the instance is not kept.
             new DhNetworkAreaLocator(this);
             Load += DhPipeDialogPlugin_Load;
-            ModeChanging += DhPipeDialogPlugIn_ModeChanging;
+            ModeChanged += DhPipeDialogPlugIn_ModeChanging;
 
             //main menu
             InitMenu += DhPipeDialogPlugin_InitMenu;
@@ -141,7 +141,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
             this.mnuCalculations.MenuItems.Add(this.mnuItemCalculationsPipeLength, PipeDialogPlugInMenuCalculationsPipeLengthText);
             this.mnuCalculations.MenuItems.Add(this.mnuItemCalculationsCopyLength, PipeDialogPlugInMenuCalculationsCopyLengthText);
 
+            this.mnuItemCalculationsPipeLength.Click -= new MenuItemClickEventHandler(this.MnuItemCalculatePipeLength_Click);
             this.mnuItemCalculationsPipeLength.Click += new MenuItemClickEventHandler(this.MnuItemCalculatePipeLength_Click);
+            this.mnuItemCalculationsCopyLength.Click -= new MenuItemClickEventHandler(this.MnuItemCalculationsCopyLength_Click);
             this.mnuItemCalculationsCopyLength.Click += new MenuItemClickEventHandler(this.MnuItemCalculationsCopyLength_Click);
         }
 
@@ -516,6 +518,10 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
         private void CalculatePipeLengthButton_Click(object sender, EventArgs e)
         {
             var feature = Dialog.FeatureClass.GetFeature(Dialog.Record.Fid());
+            if (feature is null)
+            {
+                return;
+            }
             void ErrorHandler(long fid, string msg) =>
                 MessageBox.Show(msg,
                     PipeDialogPlugInCalculatePipeLengthMessageTitle,

@@ -35,7 +35,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             // Event handlers
             Load += SectionDialogPlugIn_Load;
 
-            ModeChanging += SectionDialogPlugIn_ModeChanging;
+            ModeChanged += SectionDialogPlugIn_ModeChanging;
             InitMenu += SectionDialogPlugIn_InitMenu;
             RecordChecking += SectionDialogPlugIn_RecordChecking;
 
@@ -134,7 +134,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 btnCalcSection.Click += btnCalcSection_Click;
 
                 // A default of -1 means no calculation method is configured; the button stays
-                // disabled and btnCalcSectionExists stays false so ModeChanging never enables it.
+                // disabled and btnCalcSectionExists stays false so ModeChanged never enables it.
                 if (smSettings.CalcCoSectionDefault == -1)
                 {
                     btnCalcSection.Enabled = false;
@@ -303,13 +303,17 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
             mnuCalcSection.MenuItems.Add(mnuItemCalcWidth, smCalcList.getCoSectionCalcListTextFromSettings((int)SectionsCalculateMethods.Width));
             mnuCalcSection.MenuItems.Add(mnuItemCalcArea, smCalcList.getCoSectionCalcListTextFromSettings((int)SectionsCalculateMethods.Area));
 
+            mnuItemCalcLength.Click -= mnuItemCalcLength_Click;
             mnuItemCalcLength.Click += mnuItemCalcLength_Click;
+            mnuItemCalcWidth.Click -= mnuItemCalcWidth_Click;
             mnuItemCalcWidth.Click += mnuItemCalcWidth_Click;
+            mnuItemCalcArea.Click -= mnuItemCalcArea_Click;
             mnuItemCalcArea.Click += mnuItemCalcArea_Click;
 
             e.Menu.MenuItems.Add(mnuGenerate, Resources.DlgMenuAdminTitle);
             mnuGenerate.MenuItems.Add(mnuItemGenerateSectionName, Resources.SectionDialogPlugIn_MenuAbschnittnamenGenerierenName);
 
+            mnuItemGenerateSectionName.Click -= MnuItemGenerateSectionName_Click;
             mnuItemGenerateSectionName.Click += MnuItemGenerateSectionName_Click;
 
         }
@@ -323,6 +327,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 FeatureClass sectionCls = Dialog.FeatureClass;
                 try
                 {
+                    this.sectionHandler = null;
                     TBConnection con = Document.Connection;
 
                     // The handler is rebuilt for every checked record; the copy buttons, label
@@ -457,7 +462,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void btnCopyLength_Click(object sender, EventArgs e)
         {
-            if (this.sectionHandler.CheckLength())
+            if (this.sectionHandler != null && this.sectionHandler.CheckLength())
             {
                 SaveNewValueToFeature("LENGTH", this.sectionHandler.GetLength());
             }
@@ -465,7 +470,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void btnCopyArea_Click(object sender, EventArgs e)
         {
-            if (this.sectionHandler.CheckArea())
+            if (this.sectionHandler != null && this.sectionHandler.CheckArea())
             {
                 SaveNewValueToFeature("AREA", this.sectionHandler.GetArea());
             }
@@ -797,9 +802,11 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 base.OnInitToolBar(sender, e);
 
                 e.ToolBar.Buttons.Add(digitizePolygon, "CompoundPolygon", Resources.SmCoSectionDialogPlugIn_OnInitToolBar_AbschnittFlächeDigitalisieren);
+                digitizePolygon.Click -= DigitizePolygon_Click;
                 digitizePolygon.Click += DigitizePolygon_Click;
 
                 e.ToolBar.Buttons.Add(digitizeLine, "LineString", Resources.SmCoSectionDialogPlugIn_OnInitToolBar_AbschnittLinieDigitalisieren);
+                digitizeLine.Click -= DigitizeLine_Click;
                 digitizeLine.Click += DigitizeLine_Click;
             }
         }
@@ -976,7 +983,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 var recordToEdit = fc.GetFeature(fid);
                 // A name is written only when SECTION_NAME is empty or overwriting was chosen; the
                 // non-short-circuit | evaluates both sides, which has no side effects here.
-                if ( recordToEdit.Attributes["SECTION_NAME"].IsDBNull | overrideValue)
+                if (!string.IsNullOrEmpty(generatedName) && (recordToEdit.Attributes["SECTION_NAME"].IsDBNull | overrideValue))
                 {
                     recordToEdit.Attributes["SECTION_NAME"].Value = generatedName;
                     fc.UpdateFeature(ref recordToEdit, false, false, false);

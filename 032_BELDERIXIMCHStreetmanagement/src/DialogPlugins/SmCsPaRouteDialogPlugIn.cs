@@ -282,7 +282,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                                             .Select(feature => fcLine.GetFeature(feature.Attributes["FID_CS_PA_ROUTE_L"].ValueLong))
                                             .IgnoreNullItems();
 
-            tvRoutes.FillTreeView(fcLink, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewRoute_LinkedRoutes, Document, contextMenuRoute);
+            tvRoutes.FillTreeView(fcLine, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewRoute_LinkedRoutes, Document, contextMenuRoute);
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
                 .Select(feature => fcSignPost.GetFeature(feature.Attributes["FID_CS_PA_SIGNPOST"].ValueLong))
                 .IgnoreNullItems();
 
-            tvSigns.FillTreeView(fcLink, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, Document, contextMenuSigns);
+            tvSigns.FillTreeView(fcSignPost, links, Resources.SmCsPtRouteDialogPlugIn_FillTreeViewSigns_LinkedSigns, Document, contextMenuSigns);
         }
 
         private void DeleteTreeviewItem(TreeView tv, string featureClass, string attribute)
@@ -338,10 +338,10 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins
 
         private void EnableButtons(bool enable)
         {
-            btnHighlightLines.Enabled = enable;
-            btnSelectLinesFromMap.Enabled = enable;
-            btnSelectSignsFromMap.Enabled = enable;
-            btnUnhighlightLines.Enabled = enable;
+            if (btnHighlightLines != null) { btnHighlightLines.Enabled = enable; }
+            if (btnSelectLinesFromMap != null) { btnSelectLinesFromMap.Enabled = enable; }
+            if (btnSelectSignsFromMap != null) { btnSelectSignsFromMap.Enabled = enable; }
+            if (btnUnhighlightLines != null) { btnUnhighlightLines.Enabled = enable; }
         }
 
         private void CalculateColorDecimal()

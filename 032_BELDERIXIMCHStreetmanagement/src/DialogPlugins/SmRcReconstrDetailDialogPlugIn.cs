@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins {
 
 		public SmRcReconstrDetailDialogPlugIn() {
 			this.Load += new EventHandler(SmRcReconstrDetail_Load);
-			this.ModeChanging += new EventHandler(SmRcReconstrDetail_ModeChanging);
+			this.ModeChanged += new EventHandler(SmRcReconstrDetail_ModeChanging);
 			this.InitMenu += new MenuEventHandler(SmRcReconstrDetail_InitMenu);
 			this.RecordChecking += new RecordCheckingEventHandler(SmRcReconstrDetail_RecordChecking);
 
@@ -93,6 +93,7 @@ namespace BELDERIX.IM.CH.Streetmanagement.DialogPlugins {
 		private void SmRcReconstrDetail_InitMenu(object sender, MenuEventArgs e) {
 			e.Menu.MenuItems.Add(this.mnuCalcReconstrDetail, Properties.Resources.DlgCoReconstrMenuCalcTitle);
 			this.mnuCalcReconstrDetail.MenuItems.Add(this.mnuItemCalcCost, Properties.Resources.DlgCoReconstrMenuCalcCostTitel);
+			this.mnuItemCalcCost.Click -= new MenuItemClickEventHandler(this.mnuItemCalcCost_Click);
 			this.mnuItemCalcCost.Click += new MenuItemClickEventHandler(this.mnuItemCalcCost_Click);
 		}
 
