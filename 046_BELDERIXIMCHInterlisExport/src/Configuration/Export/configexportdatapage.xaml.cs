@@ -205,8 +205,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 			// pages were already reachable.
 			bool followingEnabled = Controller.AreFollowingLinksEnabled();
 
-			// When the config file changes disable the Following links.
-			if (string.Equals("IEConfigFile", e.PropertyName, StringComparison.Ordinal))
+			// When the data changes disable the Following links.
+			if (followingEnabled || string.Equals("IEConfigFile", e.PropertyName, StringComparison.Ordinal))
 			{
 				// A new target file invalidates earlier results, so only the next link stays
 				// active.
