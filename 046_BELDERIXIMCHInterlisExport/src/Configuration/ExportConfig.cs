@@ -127,6 +127,10 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                 Relations relations = m_document.Connection.Relations;
 
                 m_Model = new CIliModel(iliModel);
+                m_Views.Clear();
+                m_FeatureClasses.Clear();
+                m_Topics.Clear();
+                m_Relations.Clear();
 
                 // Views that already belong to the parent model are skipped. A child model's
                 // export then carries only its own views, classes and relations.
@@ -201,14 +205,14 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                                 {
                                     CIliFeatureClass cIliFeatureClass = new CIliFeatureClass(fc);
 
-                                    if (tableView.IsView)
+                                    if (tableView != null && tableView.IsView)
                                     {
                                         FeatureClasses.Add(cIliFeatureClass);
                                     }
 
                                     // Topics are collected only together with a view's feature
                                     // class.
-                                    if (tableView.IsView)
+                                    if (tableView != null && tableView.IsView)
                                     {
                                         // Topics sollen nur zusammen  mit der View exportiert werden.
 
@@ -273,7 +277,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                                 {
                                     foreach (IliTable childTable in iliTables)
                                     {
-                                        if (GetView(childTable, schemaInfo) != null && relation.ChildTableName.Equals(childTable.FClassName))
+                                        if (GetView(childTable, schemaInfo) != null && relation.ParentTableName.Equals(childTable.FClassName))
                                         {
                                             CIliRelation cIliRelation = new CIliRelation(relation);
                                             m_Relations.Add(cIliRelation);
@@ -292,7 +296,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                                 {
                                     foreach (IliTable parentTable in iliTables)
                                     {
-                                        if (GetView(parentTable, schemaInfo) != null && relation.ParentTableName.Equals(parentTable.FClassName))
+                                        if (GetView(parentTable, schemaInfo) != null && relation.ChildTableName.Equals(parentTable.FClassName))
                                         {
 
                                             bool containsRelation = true;
@@ -1698,8 +1702,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                 IStatusDisplay status = null;
                 if (CreateFromModel(iliModel, ref errorText, status))
                 {
-                    Serialize(fileInfo.FullName, ref errorText);
+                    return Serialize(fileInfo.FullName, ref errorText);
                 }
+                return false;
             }
             catch (Exception e)
             {
@@ -1714,8 +1719,6 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
 
                 return false;
             }
-
-            return true;
         }
 
         #endregion export-Methoden
