@@ -335,8 +335,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     }
 
     /// <summary>
-    /// bExists is never set, so a new ILI_MODEL row is always created with the file's name and
-    /// caption, even when a matching model is found. The row's caption then becomes the user
+    /// A new ILI_MODEL row is created with the file's name and caption only when no matching
+    /// model is found. The row's caption then becomes the user
     /// caption.
     /// </summary>
     private void GetOrSetModel()
@@ -350,6 +350,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
         if (String.Equals(IliModelNameIecFile, iliModel.ModelName, System.StringComparison.InvariantCultureIgnoreCase))
         {
           model = iliModel;
+          bExists = true;
           break;
         }
       }
