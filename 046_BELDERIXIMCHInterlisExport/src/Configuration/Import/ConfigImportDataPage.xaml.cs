@@ -36,6 +36,8 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Import
     /// </summary>
     public ConfigImportDataPage()
     {
+      this.InitializeComponent();
+
       this.m_taskValidated = false;
     }
 
