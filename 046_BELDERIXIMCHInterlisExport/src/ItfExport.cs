@@ -1507,7 +1507,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                                                     double doubleValue;
                                                     if (TryGetSpecificType<Double>(value, out doubleValue))
                                                     {
-                                                        String doubleString = doubleValue.ToString(pattern);
+                                                        String doubleString = doubleValue.ToString(pattern, CultureInfo.InvariantCulture);
                                                         itfWriter.Write(WHITESPACE + doubleString);
                                                     }
                                                     else
@@ -1532,7 +1532,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                                                     double doubleValue;
                                                     if (TryGetSpecificType<Double>(value, out doubleValue))
                                                     {
-                                                        String doubleString = doubleValue.ToString(pattern);
+                                                        String doubleString = doubleValue.ToString(pattern, CultureInfo.InvariantCulture);
                                                         itfWriter.Write(WHITESPACE + doubleString);
                                                     }
                                                     else
@@ -1563,7 +1563,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                                                 double doubleValue;
                                                 if (TryGetSpecificType<Double>(value, out doubleValue))
                                                 {
-                                                    String doubleString = doubleValue.ToString(pattern);
+                                                    String doubleString = doubleValue.ToString(pattern, CultureInfo.InvariantCulture);
                                                     itfWriter.Write(WHITESPACE + doubleString);
                                                 }
                                                 else
@@ -1605,7 +1605,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                                                 if (TryGetSpecificType<double>(value, out angle))
                                                 {
                                                     double convertedAngle = ConvertAngle(angle, ia);
-                                                    String doubleString = convertedAngle.ToString(pattern);
+                                                    String doubleString = convertedAngle.ToString(pattern, CultureInfo.InvariantCulture);
                                                     itfWriter.Write(WHITESPACE + doubleString);
                                                 }
                                                 else

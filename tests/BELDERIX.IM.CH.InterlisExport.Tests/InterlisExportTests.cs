@@ -97,6 +97,23 @@ namespace BELDERIX.IM.CH.InterlisExport.Tests
         }
 
         [Fact]
+        public void ACultureWithADecimalCommaStillWritesDecimalPoints()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Run($"BATCH BatchExport IliModelName=Wasser \"OutFile={folder}/de.itf\" \"LogFile={folder}/de.log\"");
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Contains("OBJE 7 Haupt_strasse 600000.500 200000.250", Itf("de.itf"));
+        }
+
+        [Fact]
         public void PerimeterExportTakesTheFeaturesInsideAndRecordsThemWhenFidsAreWritten()
         {
             using (var command = Connection.Database.CreateCommand())
