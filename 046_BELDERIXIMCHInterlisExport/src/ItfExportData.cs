@@ -1016,7 +1016,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                     else
                     {
                         // Only polygon or multipolygon job perimeters are taken. Any other
-                        // geometry keeps the previous perimeter.
+                        // geometry leaves no perimeter.
                         JobPerimeter jobPerimeter = value.GetJobPerimeter(PerimeterType.SelectArea);
                         if (jobPerimeter == null)
                         {
@@ -1029,6 +1029,10 @@ namespace BELDERIX.IM.CH.InterlisExport
                         else if (jobPerimeter.Geometry is MultiPolygon)
                         {
                             this.Perimeter = (MultiPolygon)jobPerimeter.Geometry;
+                        }
+                        else
+                        {
+                            this.Perimeter = null;
                         }
                     }
                 }
