@@ -40,10 +40,10 @@ namespace BELDERIX.IM.CH.InterlisExport.UI {
 
 		// we need user32.dll (the main windows API) to get and set the window style
 		[DllImport( "user32.dll", SetLastError = true )]
-		private static extern Int64 GetWindowLong( IntPtr hWnd, Int32 nIndex );
+		private static extern Int32 GetWindowLong( IntPtr hWnd, Int32 nIndex );
 
 		[DllImport( "user32.dll" )]
-		private static extern Int64 SetWindowLong( IntPtr hWnd, Int32 nIndex, Int64 dwNewLong );
+		private static extern Int32 SetWindowLong( IntPtr hWnd, Int32 nIndex, Int32 dwNewLong );
 
 		// finally get the job done
 		private void SetWindowStyle() {
@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.InterlisExport.UI {
 			// setting only WS_SYSMENU prevents the MinMax buttons ...
 			// to show, so we need to combine all the values and filter
 			// out WS_SYSMENU to remove the close and other buttons.
-			SetWindowLong( windowHandle, GWL_STYLE, oldWindowStyle & ~WS_SYSMENU );
+			SetWindowLong( windowHandle, GWL_STYLE, unchecked( (Int32) ( oldWindowStyle & ~WS_SYSMENU ) ) );
 		}
 
 		private void ExportProgressBar_SourceInitialized( object sender, EventArgs e ) {
