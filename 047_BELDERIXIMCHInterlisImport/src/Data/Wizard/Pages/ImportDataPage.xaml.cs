@@ -223,9 +223,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                             Properties.Resources.ImportIntoIntermediateDocumentFailedMessage,
                             Properties.Resources.ImportIntoIntermediateDocumentCancelledMessage);
 
-                        // A Failed import still reaches the feature listing and the label update,
-                        // because only Cancelled is excluded here.
-                        if (taskResult != TaskResult.Cancelled)
+                        // A Failed or Cancelled import skips the feature listing and the label
+                        // update, and none of the following steps run.
+                        if (taskResult != TaskResult.Cancelled && taskResult != TaskResult.Failed)
                         {
                         string importResult = string.Format("\n{0}:", "Imported Features");
                         base.AddLogMessage(importResult, LogMessageType.Info);
