@@ -39,7 +39,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
                 else
                 {
                     // Names over 255 characters are rejected before the database lookup.
-                    if (DataObject.ImportProjectName.Length > 255)
+                    if (DataObject.NewImportProjectName.Length > 255)
                     {
                         validationErrors.Add(Properties.Resources.NewImportProjectNameTooLong);
                     }
