@@ -264,13 +264,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Data.Wizard.Pages
             var isLinkingEnabled = Controller.AreFollowingLinksEnabled();
             if (string.Equals("InterlisFile", e.PropertyName, StringComparison.Ordinal))
             {
-                // A new data file invalidates later pages: only Next stays enabled, and the filter
-                // and structure are cleared so they are rebuilt for the new file.
+                // A new data file invalidates later pages: only Next stays enabled, and the filter,
+                // structure and mapping are cleared so they are rebuilt for the new file.
                 Controller.DisableFollowingNavigationLinks();
                 Controller.EnableNextLink();
 
                 DataObject.Filter.Reset();
                 DataObject.InterlisStructure = null;
+                DataObject.Mapping = null;
             }
 
             if (isLinkingEnabled)
