@@ -10,8 +10,8 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator {
 	/// </summary>
 	public class DummyFidGetter : FidGetter {
 		/// <summary>
-		/// higher bound of the interval of reserved fids dealt with in <see cref="NextFid"/>,
-		///   i.e. all memory fids between <c>current</c> and <c>lastReserved-1</c> are
+		/// lower bound of the interval of reserved fids dealt with in <see cref="NextFid"/>,
+		///   i.e. all memory fids between <c>lastReserved</c> and <c>current</c> are
 		///   already reserved.
 		/// </summary>
 		private long lastReserved;
@@ -100,7 +100,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator {
 			if (current == 0L) {
 				throw new ObjectDisposedException("DummyFidGetter");
 			}
-			lastReserved += amount;
+			lastReserved -= amount;
 		}
 
 		/// <summary>
