@@ -277,6 +277,12 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 }
                 sequences.Add(subRingSequence);
                 lineSegments.RemoveRange(firstIndex, j - firstIndex);
+                coordinateIndexMap = new HashMap<double[], int>(lineSegments.Count, CoordinatesEqualityComparer.Instance);
+                coordinateIndexMap.Add(sequence.StartPointCoordinates, 0);
+                for (int k = 1; k <= firstIndex; k++)
+                {
+                    coordinateIndexMap.Put(lineSegments[k - 1].PointCoordinates, k);
+                }
                 j = firstIndex;
             }
             return sequences;
@@ -562,9 +568,17 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
             for (int i = 0; i < sequences.Count - 1; i++)
             {
                 ITF.LineSequence seq1 = sequences[i];
+                if (seq1 == null)
+                {
+                    continue;
+                }
                 for (int j = i + 1; j < sequences.Count; j++)
                 {
                     ITF.LineSequence seq2 = sequences[j];
+                    if (seq2 == null)
+                    {
+                        continue;
+                    }
                     if (AreInTolerance(seq1.StartPointCoordinates, seq2.StartPointCoordinates))
                     {
                         map.AddValue(new LineSequenceRelation(relationToStart: true, i), new LineSequenceRelation(relationToStart: true, j));
@@ -691,7 +705,9 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
         private List<LineSequenceRelation> RecurseFindLongestSequence(int startIndex, int endIndex, Autodesk.Map.IM.Collections.Generic.HashSet<int> available, MultiHashMap<LineSequenceRelation, LineSequenceRelation, Autodesk.Map.IM.Collections.Generic.HashSet<LineSequenceRelation>> matches, List<LineSequenceRelation> backward, List<LineSequenceRelation> forward)
         {
             List<LineSequenceRelation> matchesForStart = new List<LineSequenceRelation>();
-            if (matches.TryGetValue(new LineSequenceRelation(relationToStart: true, startIndex), out var matchesForStartFromMap))
+            LineSequenceRelation startKey = backward.Count > 0 ? new LineSequenceRelation(!backward[backward.Count - 1].RelationToStart, backward[backward.Count - 1].LineSequenceIndex) : new LineSequenceRelation(relationToStart: true, startIndex);
+            LineSequenceRelation endKey = forward.Count > 0 ? new LineSequenceRelation(!forward[forward.Count - 1].RelationToStart, forward[forward.Count - 1].LineSequenceIndex) : new LineSequenceRelation(relationToStart: false, endIndex);
+            if (matches.TryGetValue(startKey, out var matchesForStartFromMap))
             {
                 foreach (LineSequenceRelation relation in matchesForStartFromMap)
                 {
@@ -702,7 +718,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 }
             }
             List<LineSequenceRelation> matchesForEnd = new List<LineSequenceRelation>();
-            if (matches.TryGetValue(new LineSequenceRelation(relationToStart: false, endIndex), out matchesForStartFromMap))
+            if (matches.TryGetValue(endKey, out matchesForStartFromMap))
             {
                 foreach (LineSequenceRelation relation2 in matchesForStartFromMap)
                 {
