@@ -146,7 +146,10 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 							error.AttrFID = badFeature.FID;
 							error.FClassIdAttr = badFeature.FeatureClass.ID;
 							error.Feature.Geometry = badFeature.Geometry;
-							error.ImportID = badFeature.Attributes["IMPORT_ID"].ValueLong;
+							if (badFeature.Attributes["IMPORT_ID"] != null)
+							{
+								error.ImportID = badFeature.Attributes["IMPORT_ID"].ValueLong;
+							}
 							error.InvalidGeometryError = fids[badFeature.FID];
 							error.Insert();
 						}
