@@ -154,8 +154,13 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 				// check finished tables
 				foreach (ILI.Table resolvedTable in resolvedTables)
 				{
-					// A table with waiting records left stays open; otherwise TableFinished is
-					// sent again for it.
+					// A table still being read or with waiting records left stays open; otherwise
+					// TableFinished is sent for it.
+					if (!finishedTables.Contains(resolvedTable))
+					{
+						continue;
+					}
+
 					if (waitingRecords.ContainsKey(resolvedTable) && waitingRecords[resolvedTable].Count == 0)
 					{
 						// all waiting records for this class are resolved, so the 
@@ -201,7 +206,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 							// or ignored), so feed the record to the next consumer in the processor chain
 							nextHandler.HandleRecord(tableRef.Record);
 
-							if (!waitingRecords.ContainsKey(tableRef.Record.Table) || waitingRecords[tableRef.Record.Table].Count == 0)
+							if (tableRef.Record.Table != table && (!waitingRecords.ContainsKey(tableRef.Record.Table) || waitingRecords[tableRef.Record.Table].Count == 0))
 							{
 								nextHandler.TableFinished(tableRef.Record.Table);
 							}
@@ -212,7 +217,7 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 
 			// A table that still has waiting records is finished later, when its last record is
 			// released.
-			if (!waitingRecords.ContainsKey(table))
+			if (!waitingRecords.ContainsKey(table) || waitingRecords[table].Count == 0)
 			{
 				nextHandler.TableFinished(table);
 			}
