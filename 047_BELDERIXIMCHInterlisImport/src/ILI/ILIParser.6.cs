@@ -387,11 +387,11 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:278:4: ws name ws COLON ( ws k_OPTIONAL )? ( lokalAttribut | bezAttribut )? ( konsistenzbedingung )? ws SEMICOLON
                         if (this.state.backtracking == 0)
                         {
-                            // Only optional and bez are reset for each attribute. attributeType
-                            // keeps the value from the previous pass when neither lokalAttribut
-                            // nor bezAttribut matches in this pass.
+                            // optional, bez and attributeType are reset for each attribute, so an
+                            // attribute without lokalAttribut or bezAttribut gets no type.
                             optional = false;
                             bez = null;
+                            attributeType = null;
                         }
                         int alt29 = 2;
                         int LA29_0 = input.LA(1);
