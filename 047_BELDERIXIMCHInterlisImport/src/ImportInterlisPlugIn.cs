@@ -90,6 +90,7 @@ namespace BELDERIX.IM.CH.InterlisImport
                 // the full import plus the intermediate-to-final step.
                 if (IsIntermediateDocument)
                 {
+                    cmAttribute.CommandExecute = new Autodesk.Map.IM.CommandRegistry.API.CommandExecute(this.Itf2IntermediateWizard);
                     addToToolbar.Add(cmAttribute);
                     icmd.AddCommandToMap(addToToolbar);
                     globalCmd.Register("AC_IMPORTINTERLISDATA", this.Document.Name, this.Itf2IntermediateWizard);
