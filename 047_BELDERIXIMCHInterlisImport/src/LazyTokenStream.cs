@@ -321,9 +321,9 @@ namespace BELDERIX.IM.CH.InterlisImport
             }
 
             int startIndex = start - this.startIndex;
-            // As in the character stream, the text of tokens start up to but not including stop is
+            // As in the character stream, the text of tokens start up to and including stop is
             // joined.
-            int length = stop - start;
+            int length = stop - start + 1;
             while (startIndex >= buffer.Count)
             {
                 if (!ReadToken())
@@ -566,7 +566,7 @@ namespace BELDERIX.IM.CH.InterlisImport
                 {
                     // Walking backwards also takes back lookback credit for each on-channel token
                     // passed, and caches the last one as LT(1).
-                    IToken token = buffer[this.bufferIndex--];
+                    IToken token = buffer[--this.bufferIndex];
                     if (token.Channel == this.channel)
                     {
                         currentLookback--;
