@@ -291,6 +291,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper {
 			if (!String.Equals(TopobaseName, other.TopobaseName, StringComparison.Ordinal)) {
 				return false;
 			}
+			if (domains.Count != other.domains.Count || tables.Count != other.tables.Count) {
+				return false;
+			}
 			foreach (KeyValuePair<string, DomainMapping> domainEntry in domains) {
 				DomainMapping otherDomain;
 				if (!other.domains.TryGetValue(domainEntry.Key, out otherDomain) || !domainEntry.Value.Equals(otherDomain)) {
