@@ -159,8 +159,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                     }
                 }
 
-                // Stored before name validation, so a mapping exists even when invalid names are
-                // reported; the page does not rebuild it until the file choice changes.
+                // Stored before name validation; it is cleared again when invalid names are
+                // reported, so the next validation rebuilds and rechecks it.
                 DataObject.Mapping = newMapping;
 
                 // Check the data model for invalid names.
@@ -171,6 +171,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                     {
                         validationErrors.Add(x);
                     }
+                    DataObject.Mapping = null;
                 }
             }
         }
