@@ -324,8 +324,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                 RelationNode relationNode = new RelationNode();
                 relationNode.ParentTable = "ILI_IMPORT";
                 relationNode.ParentColumn = "FID";
-                // Only the feature-class IMPORT_ID relation sets Parent; the label-table relation
-                // below leaves RelationType at its default.
+                // The feature-class IMPORT_ID relation and the label-table relation below both
+                // set RelationType to Parent.
                 relationNode.RelationType = RelationTypeEnum.Parent; // many FIDs belong to one ILI_IMPORT
                 attrImportIDNode.Relations.Add(relationNode);
 
@@ -343,6 +343,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                     relationNode = new RelationNode();
                     relationNode.ParentTable = "ILI_IMPORT";
                     relationNode.ParentColumn = "FID";
+                    relationNode.RelationType = RelationTypeEnum.Parent; // many FIDs belong to one ILI_IMPORT
                     attrImportIDNode.Relations.Add(relationNode);
                     fcNode.LabelFeatureClass.Attributes.Add(attrImportIDNode);
                 }
