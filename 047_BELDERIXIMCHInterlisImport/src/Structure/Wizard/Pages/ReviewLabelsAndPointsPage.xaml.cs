@@ -195,9 +195,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                         foreach (Table childTable in childTopic.Tables)
                         {
                             TableMapping childMapping;
-                            // Checks the original mapping rather than the current one, so parent
-                            // links made since the page opened are not seen here.
-                            if (!TryGetTableMap(oldMapping, childTopic.Name, childTable.Name, out childMapping) ||
+                            // Checks the current mapping, so parent links made since the page
+                            // opened are seen here.
+                            if (!TryGetTableMap(childTopic.Name, childTable.Name, out childMapping) ||
                                 !childMapping.HasExplicitParent ||
                                 !string.Equals(kvp.Key.Table, childMapping.ExplicitParentName,
                                 StringComparison.Ordinal))
