@@ -168,7 +168,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 		protected override void OnValidateSemanticalErrorsAndWarnings(ref IList<string> validationErrors, ref IList<string> validationWarnings)
 		{
 			// Parsing runs only when no structure is loaded yet, so revisiting the page does not
-			// re-read the file; a file change clears the mapping but not the structure.
+			// re-read the file; a file change clears the mapping and the structure.
 			if (DataObject.InterlisStructure == null)
 			{
 				if (DataObject.InterlisFileFullName == null)
@@ -287,6 +287,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 				DataObject.UseExistingMappingFile = false;
 				DataObject.MappingFileFullName = null;
 				DataObject.Mapping = null;
+				DataObject.InterlisStructure = null;
 
 				// The warning is shown only on the first change after later pages were enabled,
 				// then the flag is cleared.
