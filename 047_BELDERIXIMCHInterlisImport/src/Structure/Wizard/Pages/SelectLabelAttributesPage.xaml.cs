@@ -168,7 +168,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
 
                 this.cbxParentAttribute.IsEnabled = true;
                 this.cbxParentAttribute.Items.Clear();
-                foreach (string attributeName in this.GetAttributesFor(parentFc.Value, false, false))
+                foreach (string attributeName in this.GetAttributesFor(parentFc.Value, true, true))
                 {
                     this.cbxParentAttribute.Items.Add(attributeName);
                 }
