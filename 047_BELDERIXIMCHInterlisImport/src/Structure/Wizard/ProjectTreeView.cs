@@ -58,9 +58,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
           this.children.Sort((x, y) => StringComparer.InvariantCultureIgnoreCase.Compare(x.OriginalInterlisName, y.OriginalInterlisName));
         }
 
-        // The base Children is returned, not the local list; FillCollection and CheckForRenamings
+        // The local list is returned; FillCollection and CheckForRenamings
         // read Children first so that this list exists.
-        return base.Children;
+        return this.children;
       }
     }
 
@@ -217,11 +217,10 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
       Mapper.TopicInfo topicInfo = topicInfos[0];
       if (topicInfo.Parent != null)
       {
-        // The description uses the first subtopic's own name and its mapping, not the parent
-        // topic's name.
-        string topicName = topicInfo.Topic.Name;
+        // The description uses the parent topic's name and its mapping.
+        string topicName = topicInfo.Parent.Topic.Name;
         Mapper.TopicMapping topicMap;
-        if (useNewMappedNames && this.TryGetTopicMap(topicInfo, out topicMap))
+        if (useNewMappedNames && this.TryGetTopicMap(topicInfo.Parent, out topicMap))
           topicName = topicMap.TopobaseName;
 
         return string.Format(Properties.Resources.SubTopics, topicName);
