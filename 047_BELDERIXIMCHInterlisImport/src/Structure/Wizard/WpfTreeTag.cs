@@ -224,11 +224,15 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
         private void VerifyCheckState ()
         {
             bool? state = null;
+            bool first = true;
             foreach( WpfTreeTag child in this.Children )
             {
                 bool? current = child.IsChecked;
-                if( state == null )
+                if( first )
+                {
                     state = current;
+                    first = false;
+                }
                 else if( state != current )
                 {
                     state = null;
