@@ -14,9 +14,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ValidationRules
 
             // null and empty input pass. Only a text that names a missing file fails.
             string valueAsText = (value ?? string.Empty).ToString();
-            // FileInfo throws on a path with invalid characters, so such input raises an exception
-            // instead of a failed result.
-            if (!string.IsNullOrEmpty(valueAsText) && (!new FileInfo(valueAsText).Exists))
+            // File.Exists returns false on a path with invalid characters, so such input
+            // gives a failed result.
+            if (!string.IsNullOrEmpty(valueAsText) && (!File.Exists(valueAsText)))
             {
                 result = new ValidationResult(false, Resources.FileDoesNotExist);
                 return result;
