@@ -136,6 +136,21 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void ModifiedLabelsWithoutOwnTextPropertiesAreDrawnWhenNewLabelsAreOff()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));
+            File.WriteAllText(SampleFile, @"<JM_Renderer><FileVersion>1.0.2</FileVersion>
+  <PropertyAreaLabels><OldArea><WriteArea>false</WriteArea></OldArea><NewArea><WriteArea>false</WriteArea></NewArea>
+    <OldLabel><WriteLabel>false</WriteLabel></OldLabel><NewLabel><WriteLabel>false</WriteLabel><JM_TextProperties><JM_Overline /><JM_Midline /><JM_Underline /><JM_Frame /></JM_TextProperties></NewLabel>
+    <ModifiedLabel><WriteLabel>true</WriteLabel></ModifiedLabel></PropertyAreaLabels>
+</JM_Renderer>");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.Equal(new[] { "100 (31,35)" }, Texts("lm_PropertyAreaLabels"));
+        }
+
+        [Fact]
         public void AnOlderConfigurationIsReadUpdatedAndDecidesWhatIsWritten()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));

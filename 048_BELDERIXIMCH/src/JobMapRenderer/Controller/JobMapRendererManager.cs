@@ -247,7 +247,8 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Controller
                     modified_multi_label_style = new LabelStyle();
                     BELDERIX.IM.CH.JobMapRenderer.Serialization.JM_TextProperties jm_text_properties = jmRenderer.PropertyAreaLabels.ModifiedLabel.JM_TextProperties;
                     // Without own text properties the modified labels reuse the new-label style;
-                    // that style is null when new labels are switched off.
+                    // when new labels are switched off, the new-label text properties are mapped.
+                    if (jm_text_properties == null && new_multi_label_style == null) jm_text_properties = jmRenderer.PropertyAreaLabels.NewLabel.JM_TextProperties;
                     if (jm_text_properties != null)
                     {
                         modified_multi_label_style.LayerName = label_layer_name;
