@@ -176,6 +176,10 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 					labelStyle4 = new LabelStyle();
 					JM_RendererPropertyAreaLabelsModifiedLabel modifiedLabel = this.jmRenderer.PropertyAreaLabels.ModifiedLabel;
 					JM_TextProperties jMTextProperty4 = modifiedLabel.JM_TextProperties;
+					if (jMTextProperty4 == null && labelStyle2 == null)
+					{
+						jMTextProperty4 = this.jmRenderer.PropertyAreaLabels.NewLabel.JM_TextProperties;
+					}
 					// A modified label with no text properties of its own reuses the new-label
 					// style.
 					if (jMTextProperty4 == null)
