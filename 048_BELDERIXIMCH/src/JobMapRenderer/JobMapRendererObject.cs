@@ -323,8 +323,8 @@ namespace BELDERIX.IM.CH.JobMapRenderer
             // the document settings.
             bool bSavetoMAPSYS = false;
 
-            // If GetInstance returns null, a fallback path still sets bSavetoMAPSYS, and the save
-            // step then dereferences a null myJMR_Settings.
+            // If GetInstance returns null, a fallback path still sets bSavetoMAPSYS, but the save
+            // step is skipped because there is no settings object to store into.
             JMR_Settings myJMR_Settings = (JMR_Settings)JMR_Settings.GetInstance(tbDocument, Autodesk.Map.IM.Settings.Dependency.GraphicCatalogue);
             if (myJMR_Settings != null)
             {
@@ -366,7 +366,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer
                 CreateJobMapRendererSampleSettingsFile(jmSettingsPath);
             }
 
-            if (bSavetoMAPSYS)
+            if (bSavetoMAPSYS && myJMR_Settings != null)
             {
                 myJMR_Settings.SettingsPathName = jmSettingsPath;
                 myJMR_Settings.Save(Autodesk.Map.IM.Settings.Dependency.GraphicCatalogue);
