@@ -20,8 +20,8 @@ namespace BELDERIX.IM.CH.LandCH.AdditionalVertexPoint
                 return false;
             }
 
-            // A non-null x with a null Text throws here.
-            return x.Text.Equals(y.Text);
+            // A null Text matches only another null Text.
+            return string.Equals(x.Text, y.Text);
         }
 
         public int GetHashCode(CoordinatePairWithTextValue coordinatePairWithTextValue)
