@@ -410,13 +410,12 @@ namespace BELDERIX.IM.CH.LandCH.AdditionalVertexPoint
                     var fProp = FeatureHelper.GetParentFeature(FC_NAME_PROPERTY,
                         FK_NAME_REALESTATE_PROPERTY, fRe);
 
-                    // A null property is also added, so surfaces without an owning property reach
-                    // FindAdditionalVertexPoints. FillResultContainer then skips them because the
-                    // first tuple item is null.
+                    // A null property is also added without a check. FillResultContainer then
+                    // skips it because the first tuple item is null.
                     if (fProp == null || validPropertyTypeList.Contains(fProp.Attributes[ATTR_NAME_PROPERTY_TYPE].ValueInt))
                     {
-                        foundFeatures.Add(FindAdditionalVertexPoints(fProp,
-                            additionalVertexPointFinder));
+                        foundFeatures.Add((fProp, fRe, fTsurr,
+                            fProp == null ? null : additionalVertexPointFinder.Check(fTsurr.FID)));
                     }
                 }
 
