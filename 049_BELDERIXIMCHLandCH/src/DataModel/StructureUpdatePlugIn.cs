@@ -148,6 +148,7 @@ namespace BELDERIX.IM.CH.LandCH.DataModel
             catch (Exception ex)
             {
                 Console.Write(ex.Message);
+                throw;
             }
 
 
