@@ -284,12 +284,12 @@ namespace BELDERIX.IM.CH.LandCH.DialogPlugIns
         private void SaveReportAsPdf(string reportName)
         {
             var mgr = new CH.LandCH.ReportPlugIns.MultiGenerateReports(this.logger, this.Dialog);
-            // If the report is not found, the error is shown and logged, but SaveAsPdf below is
-            // still called.
+            // If the report is not found, the error is shown and logged, and nothing is saved.
             if (!mgr.SetReport(this.Document, reportName))
             {
                 this.Application.MessageBox(Properties.Resources.PropertyDialogReprotNotFoundErrorMessage, Properties.Resources.genModulName, MessageBoxIcon.Error);
                 this.logger.ErrorFormat(Properties.Resources.norlavan09010msg, this.Document.Name, reportName);
+                return;
             }
             // "PROPERTY_NUMBER" is passed as the attribute for the saved report.
             mgr.SaveAsPdf("PROPERTY_NUMBER");
@@ -561,13 +561,15 @@ namespace BELDERIX.IM.CH.LandCH.DialogPlugIns
                     // The FID is taken from the loaded property, so that object has to be found
                     // for each FID.
                     paraFID.Value = curProp.FID;
-                    // The reader is not disposed after each loop pass.
-                    Autodesk.Map.IM.Data.Provider.DataReader rr = SelectRelationCentroidParcel.ExecuteReader();
-                    while (rr.Read())
+                    // The reader is disposed after each loop pass.
+                    using (Autodesk.Map.IM.Data.Provider.DataReader rr = SelectRelationCentroidParcel.ExecuteReader())
                     {
-                        // Each row gives the TSUR parcel whose centroid lies in one of the
-                        // property's real estates.
-                        parcels.Add(this.Document.Connection.FeatureClasses["LM_REAL_ESTATE_TSUR"].GetFeature(rr.GetInt64(0)));
+                        while (rr.Read())
+                        {
+                            // Each row gives the TSUR parcel whose centroid lies in one of the
+                            // property's real estates.
+                            parcels.Add(this.Document.Connection.FeatureClasses["LM_REAL_ESTATE_TSUR"].GetFeature(rr.GetInt64(0)));
+                        }
                     }
 
                     // owDpr
