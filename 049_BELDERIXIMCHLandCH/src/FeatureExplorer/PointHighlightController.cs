@@ -104,6 +104,11 @@ namespace BELDERIX.IM.CH.LandCH.FeatureExplorer
 			{
 				foreach (ObjectId objectId in objectIds)
 				{
+					if (objectId.IsErased)
+					{
+						continue;
+					}
+
 					m_tr.GetObject(objectId, OpenMode.ForWrite).Erase();
 				}
 

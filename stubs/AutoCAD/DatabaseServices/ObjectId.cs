@@ -23,6 +23,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>True for an id of an object that is in its database and not erased.</summary>
         public bool IsValid => !IsNull && database.Lookup(handle) is DBObject dbObject && !dbObject.IsErased;
 
+        /// <summary>True for an id of an object that was erased from its database.</summary>
+        public bool IsErased => !IsNull && database.Lookup(handle) is DBObject dbObject && dbObject.IsErased;
+
         public Database Database => database;
 
         internal long Handle => handle;
