@@ -91,7 +91,7 @@ namespace BELDERIX.IM.CH.LandCH.Filter
 					features = features.Where(item => GetFidPropertyType(item) == propertyType);
 				}
 
-				return CreateFilter(features, from, to, (feature) => GetPropertyNumber(feature, numberAttr)).Select(feature => feature.FID);
+				return CreateFilter(features, from, to, (feature) => GetPropertyNumber(feature, numberAttr)).Select(feature => feature.FID).ToList();
 			}
 			catch
 			{
