@@ -73,6 +73,7 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality
             catch
             {
                 logger.WriteError(Properties.Resources.LocalityImport_ErrorLoadingFeatureClass);
+                return null;
             }
 
             // The combined list holds only existing features, in a fixed class order: NPA6,
