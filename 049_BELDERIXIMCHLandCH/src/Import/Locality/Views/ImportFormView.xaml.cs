@@ -85,7 +85,7 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality.Views
             // OriginalSource is the clicked header; clicks on the header padding give a null
             // Column-less source and are ignored.
             var header = e.OriginalSource as GridViewColumnHeader;
-            if (header != null && header.Column.DisplayMemberBinding != null)
+            if (header != null && header.Column != null && header.Column.DisplayMemberBinding != null)
             {
                 // Sorts by the bound property path, e.g. "ImportFeatureCaption" or "ChangeState",
                 // taken from the column's DisplayMemberBinding.
