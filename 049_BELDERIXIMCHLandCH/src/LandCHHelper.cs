@@ -851,12 +851,12 @@ namespace BELDERIX.IM.CH.LandCH
 
         /// <summary>
         /// Removes one outline by the id returned from SelectTopologyFeatureFromMap. A null id, or
-        /// one already removed, does nothing. This relies on the map existing whenever an id has a
-        /// value.
+        /// one already removed, does nothing. This also holds after the map was dropped by a full
+        /// unhighlight.
         /// </summary>
         internal void UnhighlightTemporaryTopologySurface(int? temporaryHighlightEntityID)
         {
-            if (!temporaryHighlightEntityID.HasValue ||
+            if (!temporaryHighlightEntityID.HasValue || (this.temporaryEntitiesID == null) ||
                 !this.temporaryEntitiesID.ContainsKey(temporaryHighlightEntityID.Value))
             {
                 return;
