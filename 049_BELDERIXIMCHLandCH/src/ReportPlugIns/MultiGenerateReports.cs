@@ -95,10 +95,16 @@ namespace BELDERIX.IM.CH.LandCH.ReportPlugIns
             string filePath = System.IO.Path.Combine(savePath, fileName + ".pdf");
             if (System.IO.File.Exists(filePath))
             {
-                // The timestamp has one-second resolution, so a third feature with the same name
-                // in the same second gets the same path as the second one.
+                // The timestamp has one-second resolution, so a counter is added when that path
+                // is also taken.
                 string postfix = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 filePath = System.IO.Path.Combine(savePath, postfix + "_" + fileName + ".pdf");
+                int counter = 1;
+                while (System.IO.File.Exists(filePath))
+                {
+                    filePath = System.IO.Path.Combine(savePath, postfix + "_" + counter + "_" + fileName + ".pdf");
+                    counter++;
+                }
             }
             return filePath;
         }
