@@ -51,9 +51,9 @@ namespace BELDERIX.IM.CH.LandCH.UI
 
             // Read command line settings
             Console.WriteLine(LandCH.Properties.Resources.BatchCheckReadingCommandLineArguments);
-            // Only a null LogFile falls back to a temp file; an empty string reaches
-            // GetDirectoryName, and the directory check below then decides.
-            var logFile = this.LogFile ?? (System.IO.Path.GetTempFileName() + ".log");
+            // A null or empty LogFile falls back to a temp file; otherwise
+            // the directory check below decides.
+            var logFile = string.IsNullOrEmpty(this.LogFile) ? (System.IO.Path.GetTempFileName() + ".log") : this.LogFile;
             // If the directory of the given path does not exist, a new temp file name replaces it.
             if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(logFile)))
             {
