@@ -381,9 +381,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                     }
                     if (!string.IsNullOrEmpty(houseEntranceInformationDataObject.Content2))
                     {
-                        // Throws FormatException for non-numeric text or OverflowException beyond
-                        // the Int64 range. No validation is done here first.
-                        houseNumber = Convert.ToInt64(houseEntranceInformationDataObject.Content2);
+                        // Content2 is the EDID; text that is not a number within the Int64
+                        // range ends the interaction, as a missing entrance type does.
+                        long parsedHouseNumber;
+                        if (!long.TryParse(houseEntranceInformationDataObject.Content2, out parsedHouseNumber))
+                        {
+                            return;
+                        }
+                        houseNumber = parsedHouseNumber;
                     }
                     if (houseEntranceInformationDataObject.SelectedItem != null)
                     {
