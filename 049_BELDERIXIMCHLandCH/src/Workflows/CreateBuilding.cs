@@ -188,10 +188,12 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 				GenericTextInputDefinition buildingNumberItem = buildingInformationData.Items[1];
 				if (buildingNumberItem != null && !string.IsNullOrEmpty(buildingNumberItem.Value))
 				{
-					// Convert.ToInt64 throws FormatException on non-numeric text; the DataChanged
-					// handler only sets an error message and does not block the value from
-					// reaching here.
-					buildingNumber = Convert.ToInt64(buildingNumberItem.Value);
+					// The DataChanged handler only sets an error message and does not block the
+					// value from reaching here, so text that is not a valid long ends the interaction.
+					if (!long.TryParse(buildingNumberItem.Value, out buildingNumber))
+					{
+						return;
+					}
 				}
 				else
 				{
@@ -201,7 +203,12 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 				GenericTextInputDefinition regblItem = buildingInformationData.Items[2];
 				if (regblItem != null && !string.IsNullOrEmpty(regblItem.Value))
 				{
-					regbl = Convert.ToInt64(regblItem.Value);
+					long regblValue;
+					if (!long.TryParse(regblItem.Value, out regblValue))
+					{
+						return;
+					}
+					regbl = regblValue;
 				}
 				else
 				{
@@ -448,8 +455,8 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 			buildingNumberDefinition.IsMandatory = true;
 			buildingNumberDefinition.IsInSettings = false;
 			// The building number is capped both by the column length and by LongSafeDigits,
-			// because StartInteraction converts it with Convert.ToInt64; a longer digit string
-			// could overflow.
+			// because StartInteraction parses it as a long; a longer digit string could
+			// overflow.
 			buildingNumberDefinition.ContentMaxlength = Math.Min(HelperInstance.GetAttributeLength("LM_BU_BUILDING", "BUILDING_NUMBER"), LongSafeDigits);
 			buildingNumberDefinition.ValueInitialize = buildingNumberContent;
 			items.Add(buildingNumberDefinition);
@@ -457,7 +464,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 			regblDefinition.IsMandatory = false;
 			regblDefinition.IsInSettings = false;
 			// Unlike the building number, this field is capped only by the column length, yet
-			// StartInteraction also converts it with Convert.ToInt64.
+			// StartInteraction also parses it as a long.
 			regblDefinition.ContentMaxlength = HelperInstance.GetAttributeLength("LM_BU_BUILDING", "REGBL_EGID");
 			regblDefinition.ValueInitialize = regblContent;
 			items.Add(regblDefinition);
