@@ -423,10 +423,10 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         private List<FeatureClassType> GetSupportedFeatureTypes(DomainEntry domainEntry)
         {
             // StartInteraction passes the selected type straight in, so having no category
-            // selected ends up here as an exception.
+            // selected returns null and the interaction stops.
             if (domainEntry == null)
             {
-                throw new ArgumentNullException("domainEntry");
+                return null;
             }
 
             // A category with no ShortValue cannot be drawn. Returning null makes StartInteraction
