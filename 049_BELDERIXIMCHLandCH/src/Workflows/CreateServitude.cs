@@ -166,11 +166,20 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 if (informationData.SelectedItem != null)
                     numberingDomainFID = (long)informationData.SelectedItem.Tag;
                 if (!string.IsNullOrEmpty(informationData.Content))
-                    servitudeNumber = System.Convert.ToInt64(informationData.Content);
+                {
+                    long parsedNumber;
+                    if (long.TryParse(informationData.Content, out parsedNumber))
+                        servitudeNumber = parsedNumber;
+                    else if (digitizeServitude)
+                    {
+                        this.HelperInstance.ShowMessageBoxToUser(LandCH.Properties.Resources.InformationDataErrorMessageNumber,
+                            System.Windows.Forms.MessageBoxIcon.Warning);
+                        return;
+                    }
+                }
                 // An empty or missing number stays null here, and the creation step then leaves
                 // the servitude number unset and skips the label. Content that does not parse
-                // throws from Convert.ToInt64, which NumberValidation only flags on the control
-                // and does not block.
+                // stops a new servitude with a warning, and is ignored for an existing one.
                 if (!string.IsNullOrEmpty(informationData.Content3))
                     servitudeDescription = informationData.Content3;
             }
