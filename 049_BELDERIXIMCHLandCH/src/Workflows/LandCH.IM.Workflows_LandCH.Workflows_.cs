@@ -80,6 +80,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 			// reads the real dates.
 			this.ReadDates();
 			this.FillJobList();
+			this.EnableDisableControls();
 		}
 
 		private void EnableDisableControls()
