@@ -397,11 +397,13 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                     }
 
                     OwRealEstate newRealEstate = new OwRealEstate(centroid) { OwPropertyFID = newOwProperty.FID };
-                    // A failed link is only reported. The old property may still be deleted below,
-                    // which would leave the new property without a centroid.
+                    // A failed link is reported, the new property is removed again and the old
+                    // property is kept.
                     if (newRealEstate.Update() == false)
                     {
                         HelperInstance.FeatureUpdateFailedMessage();
+                        newOwProperty.Delete();
+                        return;
                     }
 
                     if (deleteOldOwnership)
@@ -418,6 +420,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                     if (newRealEstate.Update() == false)
                     {
                         HelperInstance.FeatureUpdateFailedMessage();
+                        return;
                     }
 
                     // This deletes the original centroid of the split parcel. After this, the
