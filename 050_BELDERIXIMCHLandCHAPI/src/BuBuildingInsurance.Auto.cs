@@ -378,7 +378,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 		/// </list>
 		/// </summary>
 		/// <returns></returns>
-		[ChildRelation("LM_BU_BUILD_BUILD_INSUR", "FID", "FID", RelationType.AssoziationEnd)]
+		[ChildRelation("LM_BU_BUILD_BUILD_INSUR", "FID_BU_BUILDING_INSURANCE", "FID", RelationType.AssoziationEnd)]
 		public FeatureItemCollection<BuBuildBuildInsurance> GetBuBuildBuildInsurances()
 		{
 			// Children are matched on their FID_BU_BUILDING_INSURANCE column equal to this
