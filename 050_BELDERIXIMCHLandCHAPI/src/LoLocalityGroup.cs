@@ -163,7 +163,7 @@ namespace BELDERIX.IM.CH.LandCH.API
       /// <summary>
       /// Gets all LoLocality's through Foreign Key FID_LO_LOCALITY_GROUP
       /// </summary>
-      [ChildRelation("LM_LO_LOCALITY", ATTRIBUTE_FID, ATTRIBUTE_FID)]
+      [ChildRelation("LM_LO_LOCALITY", LoLocality.ATTRIBUTE_FID_LO_LOCALITY_GROUP, ATTRIBUTE_FID)]
       public FeatureItemCollection<LoLocality> GetLoLocalitys()
       {
           // Children are localities whose FID_LO_LOCALITY_GROUP holds this group's FID; the result
