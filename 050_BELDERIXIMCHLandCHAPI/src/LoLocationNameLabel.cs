@@ -128,7 +128,7 @@ namespace BELDERIX.IM.CH.LandCH.API
         /// Leader lines are the dependent children of this label. They are selected where their
         /// FID_PARENT equals this label's FID.
         /// </summary>
-        [ChildRelation("LM_LO_LOCATION_NAME_TBL_L", "FID", "FID", Autodesk.Map.IM.Modules.Common.API.RelationType.Dependent)]
+        [ChildRelation("LM_LO_LOCATION_NAME_TBL_L", "FID_PARENT", "FID", Autodesk.Map.IM.Modules.Common.API.RelationType.Dependent)]
         public FeatureItemCollection<LoLocationNameLabelLine> GetLoLocationNameLabelLines()
         {
             FeatureItemCollection<LoLocationNameLabelLine> features = Get<LoLocationNameLabelLine, FeatureItemCollection<LoLocationNameLabelLine>>(Connection, "LM_LO_LOCATION_NAME_TBL_L", "FID_PARENT", this.FID);
