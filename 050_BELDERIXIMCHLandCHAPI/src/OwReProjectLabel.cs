@@ -134,10 +134,10 @@ namespace BELDERIX.IM.CH.LandCH.API
         /// <returns>
         /// the related child objects
         /// </returns>
-        [ChildRelation(OwReProjectLabelLine.FEATURE_CLASS_NAME, "FID", "FID", RelationType.MandatoryRelation)]
+        [ChildRelation(OwReProjectLabelLine.FEATURE_CLASS_NAME, "FID_PARENT", "FID", RelationType.MandatoryRelation)]
         public FeatureItemCollection<OwReProjectLabelLine> GetOwReProjectLabelLines()
         {
-            // The query filters on FID_PARENT even though the relation attribute names FID on the
+            // The query filters on FID_PARENT, as the relation attribute names on the
             // child side; the query decides what is returned.
             var items = Get<OwReProjectLabelLine, FeatureItemCollection<OwReProjectLabelLine>>(
                 Connection, OwReProjectLabelLine.FEATURE_CLASS_NAME, "FID_PARENT", FID);
