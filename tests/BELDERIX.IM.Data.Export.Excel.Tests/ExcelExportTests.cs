@@ -86,6 +86,24 @@ namespace BELDERIX.IM.Data.Export.Excel.Tests
         }
 
         [Fact]
+        public void ADecimalCommaStaysInOneCsvColumn()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                OpenHost(Document + "UPDATE WA_PIPE SET GEOM = 'LINESTRING (1.5 2, 3 4)' WHERE FID = 1;")
+                    .RunBatchClient(new[] { "BatchExport", "OutputDirectory=" + folder, "ExportFormat=CSV", "ExportNames=Punkte" });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal("1,\"Haupt\",\"1,5\",2,3,4", File.ReadAllLines(Path.Combine(folder, "WA_PIPE.csv"))[1]);
+        }
+
+        [Fact]
         public void ThreeDimensionalWktCarriesTheHeights()
         {
             OpenHost(Document + "UPDATE OI_EXPORT_EXCEL SET GEOMDATAFORMAT = 'wkt3d' WHERE ID = 1;")

@@ -121,8 +121,13 @@ namespace BELDERIX.IM.Data.Export.Excel.CSV
         {
             int intValue;
 
-            // Parsing uses the current culture, so "1,5" can count as a number in some locales and
-            // would then be written unquoted, splitting into two columns at the comma separator.
+            // Parsing uses the current culture, so "1,5" can count as a number in some locales; any
+            // value containing the separator is therefore treated as text so it gets quoted.
+            if (item != null && item.Contains(CSVSEPERATOR))
+            {
+                return true;
+            }
+
             if (int.TryParse(item, out intValue))
             {
                 return false;
