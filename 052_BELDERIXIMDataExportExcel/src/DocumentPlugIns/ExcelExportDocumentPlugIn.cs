@@ -67,6 +67,12 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
         {
             base.OnInitMenus(sender, e);
 
+            // Prevent this plug-in from adding menus in MasterPortal (CR-34128)
+            if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.MasterPortal)
+            {
+                return;
+            }
+
             var menuItemDocumentType = e.Menus.Item(DocumentContextMenuType.Action);
 
             var ctxMenu = new UI.ContextMenu();
