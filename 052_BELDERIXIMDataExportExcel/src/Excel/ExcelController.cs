@@ -23,19 +23,25 @@ namespace BELDERIX.IM.Data.Export.Excel.Excel
             {
                 var exportFile = GetFileSavePath(exportDirectory, exportEntry.GetFileName());
                 var excelWriter = new ExcelWriter(exportFile, exportEntry.GetWorksheetName());
-                excelWriter.WriteRow(1, dataRows.Headers);
-
-                // Excel rows are 1-based and row 1 holds the headers, so data row index 0 goes to
-                // sheet row 2.
-                foreach (var rowItem in dataRows.Rows.Select((item, index) => new { Item = item, Index = index }))
+                try
                 {
-                    statusDisplay.FeatureCounterSetStep();
-                    excelWriter.WriteRow(rowItem.Index + 2, rowItem.Item.Columns);
+                    excelWriter.WriteRow(1, dataRows.Headers);
+
+                    // Excel rows are 1-based and row 1 holds the headers, so data row index 0 goes to
+                    // sheet row 2.
+                    foreach (var rowItem in dataRows.Rows.Select((item, index) => new { Item = item, Index = index }))
+                    {
+                        statusDisplay.FeatureCounterSetStep();
+                        excelWriter.WriteRow(rowItem.Index + 2, rowItem.Item.Columns);
+                    }
+                    // Save must come before Close, because Close ends the Excel process that holds the
+                    // workbook.
+                    excelWriter.Save();
                 }
-                // Save must come before Close, because Close ends the Excel process that holds the
-                // workbook.
-                excelWriter.Save();
-                excelWriter.Close();
+                finally
+                {
+                    excelWriter.Close();
+                }
             }
             catch (Exception ex)
             {
