@@ -104,6 +104,16 @@ namespace BELDERIX.IM.Data.Export.Excel.Tests
         }
 
         [Fact]
+        public void AMissingClassSkipsOnlyItsOwnDefinition()
+        {
+            OpenHost(Document + "INSERT INTO OI_EXPORT_EXCEL VALUES (4, 1, 'Fehlt', 'WA_NONE', 'none', 'WKT2D', 'Linie');")
+                .RunBatchClient(new[] { "BatchExport", "OutputDirectory=" + folder, "ExportFormat=CSV", "ExportNames=Fehlt,Leitungen" });
+
+            Assert.Contains("Opinet Excel Export finished with errors.", output.ToString());
+            Assert.True(File.Exists(Path.Combine(folder, "pipes.csv")));
+        }
+
+        [Fact]
         public void ThreeDimensionalWktCarriesTheHeights()
         {
             OpenHost(Document + "UPDATE OI_EXPORT_EXCEL SET GEOMDATAFORMAT = 'wkt3d' WHERE ID = 1;")

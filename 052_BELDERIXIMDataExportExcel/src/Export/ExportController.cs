@@ -77,11 +77,11 @@ namespace BELDERIX.IM.Data.Export.Excel.Export
 
                 var featureClass = this.GetFeatureClass(entry.FClassName);
 
-                // A missing or unnamed feature class ends the whole run here, skipping the
-                // remaining entries and returning an empty message without disposing the logger.
+                // A missing or unnamed feature class is logged by GetFeatureClass and only this
+                // entry is skipped.
                 if (featureClass == null)
                 {
-                    return endMessage;
+                    continue;
                 }
 
                 var exportDataRows = new ExportDataRows(featureClass, logger);
@@ -234,11 +234,12 @@ namespace BELDERIX.IM.Data.Export.Excel.Export
         {
             foreach (KeyValuePair<int, string> attrHeader in attrOrder)
             {
-                // A name starting with "null" yields an empty header and then, since it is not
-                // "geom", also its own name, so such attributes get two header cells.
+                // A name starting with "null" yields an empty header in place of its own name,
+                // so such attributes get one header cell.
                 if (attrHeader.Value.StartsWith("null", StringComparison.InvariantCultureIgnoreCase))
                 {
                     yield return string.Empty;
+                    continue;
                 }
 
                 // Geometry headers are added after the content is known, by WriteGeomHeader.
