@@ -49,7 +49,7 @@ namespace BELDERIX.IM.Data.Export.SDF.Converters
             }
             catch (Exception)
             {
-
+                throw;
             }
         }        
     }
