@@ -41,13 +41,13 @@ namespace BELDERIX.IM.Data.Export.SDF.Converters
                 FgfGeometryFactory sdfgeometryFactory = new FgfGeometryFactory();
                 byte[] geomBytes = sdfgeometryFactory.GetFgf(sdfGeometry);
                 PropertyValue geomVal = new PropertyValue(propertyDefinition.Name, new GeometryValue(geomBytes));
-                // Any failure during conversion is swallowed, so the feature is written without
-                // its geometry.
+                // Any failure during conversion is passed on to the caller, so the feature is
+                // not written without its geometry.
                 insert.PropertyValues.Add(geomVal);
             }
             catch (Exception)
             {
-
+                throw;
             }
         }        
     }
