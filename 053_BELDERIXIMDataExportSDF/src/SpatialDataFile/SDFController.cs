@@ -3,6 +3,7 @@ using OSGeo.FDO.Commands;
 using OSGeo.FDO.Commands.DataStore;
 using OSGeo.FDO.Commands.SpatialContext;
 using OSGeo.FDO.Connections;
+using OSGeo.FDO.Geometry;
 using BELDERIX.IM.API.ProgressBar;
 using BELDERIX.IM.Data.Export.SDF.Converters;
 using BELDERIX.IM.Data.Export.SDF.Enums;
@@ -53,6 +54,7 @@ namespace BELDERIX.IM.Data.Export.SDF.SpatialDataFile
 
                 if (!CreateSdf(conn, sdfFilePath, schemaFeatureClass.FeatureClass))
                 {
+                    logger.Error(Resources.LoggerStopExportError);
                     return;
                 }
 
@@ -88,9 +90,12 @@ namespace BELDERIX.IM.Data.Export.SDF.SpatialDataFile
                 ICreateSpatialContext csCmd = (ICreateSpatialContext)conn.CreateCommand(CommandType.CommandType_CreateSpatialContext);
                 csCmd.CoordinateSystemWkt = featureClass.SDOCoordinateSystem.Wkt;
                 csCmd.CoordinateSystem = featureClass.SDOCoordinateSystem.Name;
-                // The extent is passed as the raw bytes of four doubles in the order MinX, MaxX,
-                // MinY, MaxY; the same tolerance is used for XY and Z.
-                csCmd.Extent = CreateExtent(new double[] { featureClass.MinX, featureClass.MaxX, featureClass.MinY, featureClass.MaxY });
+                // The extent is passed as an FGF geometry built from MinX, MinY, MaxX, MaxY;
+                // the same tolerance is used for XY and Z.
+                FgfGeometryFactory geomFactory = new FgfGeometryFactory();
+                IEnvelope extentEnvelope = geomFactory.CreateEnvelopeXY(featureClass.MinX, featureClass.MinY, featureClass.MaxX, featureClass.MaxY);
+                IGeometry extentGeometry = geomFactory.CreateGeometry(extentEnvelope);
+                csCmd.Extent = geomFactory.GetFgf(extentGeometry);
                 csCmd.Description = "Description";
                 csCmd.XYTolerance = featureClass.Tolerance;
                 csCmd.ZTolerance = featureClass.Tolerance;
@@ -102,17 +107,6 @@ namespace BELDERIX.IM.Data.Export.SDF.SpatialDataFile
             {
                 return false;
             }
-        }
-
-        /// <summary>
-        /// Each double takes 8 bytes, so four values give a 32 byte array copied in the machine's
-        /// native byte order.
-        /// </summary>
-        private byte[] CreateExtent(double[] intArray)
-        {
-            byte[] byteArray = new byte[intArray.Length * 8];
-            Buffer.BlockCopy(intArray, 0, byteArray, 0, byteArray.Length);
-            return byteArray;
         }
 
         /// <summary>

@@ -230,10 +230,10 @@ namespace OSGeo.FDO.Connections
             public void Execute()
             {
                 connection.RequireOpen();
-                var extent = new double[4];
-                Buffer.BlockCopy(Extent ?? new byte[32], 0, extent, 0, 32);
+                // The extent is an FGF geometry; its bounds are kept.
+                var extent = FdoGeometry.FromFgf(Extent).Rings[0];
                 connection.Execute("INSERT INTO FDO_SPATIAL_CONTEXT VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)",
-                    Name, Description, CoordinateSystem, CoordinateSystemWkt, extent[0], extent[1], extent[2], extent[3], XYTolerance, ZTolerance);
+                    Name, Description, CoordinateSystem, CoordinateSystemWkt, extent.Min(c => c[0]), extent.Max(c => c[0]), extent.Min(c => c[1]), extent.Max(c => c[1]), XYTolerance, ZTolerance);
             }
 
             public void Dispose()

@@ -9,7 +9,7 @@ using OSGeo.FDO.Common;
 
 namespace OSGeo.FDO.Geometry
 {
-    public class FdoGeometry : IPoint, ILineString, IPolygon, IDirectPosition
+    public class FdoGeometry : IPoint, ILineString, IPolygon, IDirectPosition, IEnvelope
     {
         public FdoGeometry(Common.GeometryType type, IEnumerable<IEnumerable<double[]>> rings)
         {

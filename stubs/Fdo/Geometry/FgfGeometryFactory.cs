@@ -9,6 +9,12 @@ namespace OSGeo.FDO.Geometry
         public IPoint CreatePoint(IDirectPosition position) =>
             new FdoGeometry(Common.GeometryType.GeometryType_Point, new[] { new[] { new[] { position.X, position.Y } } });
 
+        public IEnvelope CreateEnvelopeXY(double minX, double minY, double maxX, double maxY) =>
+            new FdoGeometry(Common.GeometryType.GeometryType_Polygon, new[] { new[] { new[] { minX, minY }, new[] { maxX, minY }, new[] { maxX, maxY }, new[] { minX, maxY }, new[] { minX, minY } } });
+
+        /// <summary>The envelope's rectangle as a polygon.</summary>
+        public IGeometry CreateGeometry(IEnvelope envelope) => (FdoGeometry)envelope;
+
         public byte[] GetFgf(IGeometry geometry) => ((FdoGeometry)geometry).ToFgf();
 
         public IGeometry CreateGeometryFromFgf(byte[] fgf) => FdoGeometry.FromFgf(fgf);
