@@ -354,14 +354,18 @@ namespace BELDERIX.IM.Data.Tools.Import.ViewModels
           progressBar.StatusDisplay.StartTimer();
 
           var importController = new ImportController(this.SourceConnection, this.TargetConnection, checkOnly);
-          // On an exception the progress dialog is not closed here, because control jumps straight
-          // to the catch below.
-          var importResult = await importController.Run(logger, progressBar.StatusDisplay);
+          // The progress dialog is closed and its timer stopped even when the run throws.
+          try
+          {
+            var importResult = await importController.Run(logger, progressBar.StatusDisplay);
 
-          progressBar.StatusDisplay.StopTimer();
-          progressBar.Close();
-
-          return (importResult, logfilePath);
+            return (importResult, logfilePath);
+          }
+          finally
+          {
+            progressBar.StatusDisplay.StopTimer();
+            progressBar.Close();
+          }
         }        
       }
       catch (Exception e)
@@ -420,10 +424,11 @@ namespace BELDERIX.IM.Data.Tools.Import.ViewModels
     {
       this.ShowInfoSpacerLine();
       this.ShowInfo(message);
+      if (string.IsNullOrEmpty(loggerPath)) return;
       this.ShowInfo(Properties.Resources.DataImportWindowModel_Log_LogfileGeneratedInPath);
 
-      // new Uri throws on an empty or relative path, for example when the logger could not be
-      // created.
+      // Without a log (the logger could not be created) no link is shown; new Uri throws on an
+      // empty path.
       var hyperlink = new Hyperlink
       {
         IsEnabled = true,
