@@ -99,6 +99,7 @@ namespace BELDERIX.IM.Data.Transfer.Core.Connection
             catch(Exception e) 
             {
                 logger.WriteError(e.Message);
+                throw;
             }
         }
         
