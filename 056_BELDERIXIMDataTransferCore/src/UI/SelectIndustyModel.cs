@@ -48,7 +48,7 @@ public class SelectIndustyModel : Form
     }
 
     /// <summary>
-    /// Assumes an item is selected; SelectedItem would be null otherwise.
+    /// An item is selected: the list takes no typed text and OK is disabled while it is empty.
     /// </summary>
     private void SetSelectedIndustryModel()
     {
@@ -82,6 +82,7 @@ public class SelectIndustyModel : Form
         okButton.Name = "okButton";
         okButton.UseVisualStyleBackColor = true;
         okButton.Click += new System.EventHandler(OkButton_Click);
+        availableIndustryModelsComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         availableIndustryModelsComboBox.FormattingEnabled = true;
         resources.ApplyResources(availableIndustryModelsComboBox, "availableIndustryModelsComboBox");
         availableIndustryModelsComboBox.Name = "availableIndustryModelsComboBox";
