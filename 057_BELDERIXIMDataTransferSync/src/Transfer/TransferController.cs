@@ -206,8 +206,9 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
             }
 
             // The transaction belongs to the working copy, while the rules are switched off on the
-            // main database. Main database writes are not covered by this transaction's rollback.
+            // main database. Main database writes run in their own transaction.
             using (var transaction = TransactionHelper.BeginTransaction(slaveConnection))
+            using (var masterTransaction = TransactionHelper.BeginTransaction(masterConnection))
             {
                 var controller = new TriggerController();
                 var triggerResults = new List<TriggerResult>();
@@ -230,6 +231,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
 
                     logger.WriteCommit();
 
+                    masterTransaction.Commit();
                     transaction.Commit();
 
                     // Metadata is reloaded after the commit, so the working copy's view reflects
@@ -240,6 +242,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
                 {
                     logger.WriteError(ex.Message);
                     logger.WriteRollBack();
+                    masterTransaction.Rollback();
                     transaction.Rollback();
                     // Merge failures return false instead of throwing, and that stops the transfer
                     // step of Sync.
