@@ -137,7 +137,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
 
             FdoLayerManagerDefinition newdef = controller.GetDefinitionToDisplay(inputfile);
             if (newdef != null)
-                AcRibbon.SetCurrentCommandItemCombo1(ribbon.CreateAndAddRibbonCommandItem1(newdef, inputfile));
+                AcRibbon.SetCurrentCommandItemCombo1(ribbon?.CreateAndAddRibbonCommandItem1(newdef, inputfile));
         }
 
         /// <summary>
