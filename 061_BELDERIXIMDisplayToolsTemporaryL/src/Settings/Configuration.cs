@@ -125,7 +125,7 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Settings
 
 		/// <summary>
 		/// Collects the keys for the theme whose value is empty, for all users or for the current
-		/// user only. A key found twice throws on Add.
+		/// user only. A key found for both keeps the current user's entry.
 		/// </summary>
 		private Dictionary<string, Autodesk.Map.IM.Settings.Dependency> GetItemKeys(Document document, string itemThema)
 		{
@@ -148,11 +148,12 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Settings
 							var user = dr.GetString(idIndex);
 							if (user.Equals("ALL"))
 							{
-								keys.Add(dr.GetString(keyIndex), Autodesk.Map.IM.Settings.Dependency.All);
+								if (!keys.ContainsKey(dr.GetString(keyIndex)))
+									keys.Add(dr.GetString(keyIndex), Autodesk.Map.IM.Settings.Dependency.All);
 							}
 							else if (user.Equals(document.ApplicationObject.UserId))
 							{
-								keys.Add(dr.GetString(keyIndex), Autodesk.Map.IM.Settings.Dependency.User);
+								keys[dr.GetString(keyIndex)] = Autodesk.Map.IM.Settings.Dependency.User;
 							}
 						}
 					}
