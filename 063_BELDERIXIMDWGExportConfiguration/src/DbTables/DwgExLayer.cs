@@ -8,10 +8,10 @@ namespace BELDERIX.IM.DWG.Export.Configuration.DbTables
 
     /// <summary>
     /// Maps one row of DWG_EX_LAYER, a layer inside an export configuration. FID_CONFIGURATION is
-    /// declared with a unique index, which permits only one layer row per configuration value.
+    /// declared with a non-unique index, which permits many layer rows per configuration value.
     /// </summary>
     [FieldAttribute(ATTRIBUTE_FID, typeof(long), HasIndex = true, IndexIsUnique = true, IsReadOnly = true)]
-    [FieldAttribute(ATTRIBUTE_FID_CONFIGURATION, typeof(long), HasIndex = true, IndexIsUnique = true, IsReadOnly = true)]
+    [FieldAttribute(ATTRIBUTE_FID_CONFIGURATION, typeof(long), HasIndex = true, IndexIsUnique = false, IsReadOnly = true)]
     [FieldAttribute(ATTRIBUTE_NAME_NUMBER, typeof(string), HasIndex = true, IndexIsUnique = false)]
     [FieldAttribute(ATTRIBUTE_DESCRIPTION, typeof(string))]
     [FieldAttribute(ATTRIBUTE_SORT_ORDER, typeof(long))]
