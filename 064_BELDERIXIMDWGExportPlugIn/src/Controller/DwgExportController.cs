@@ -65,21 +65,26 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Controller
                 // and is used right after.
                 InitAndShowProgressInNewThread();
 
-                progressDataWpf.ProgressBarDialogTitle = p_.ExportDocumentPlugInCreatingDwg;
-                progressDataWpf.StartTimer();
+                try
+                {
+                    progressDataWpf.ProgressBarDialogTitle = p_.ExportDocumentPlugInCreatingDwg;
+                    progressDataWpf.StartTimer();
 
-                var exportDataHelper = new ExportDataHelper(connection, logger);
-                exportDataHelper.IncludeObjectData = startExportModel.WriteWithObjectData;
-                exportDataHelper.ProgressData = progressDataWpf;
+                    var exportDataHelper = new ExportDataHelper(connection, logger);
+                    exportDataHelper.IncludeObjectData = startExportModel.WriteWithObjectData;
+                    exportDataHelper.ProgressData = progressDataWpf;
 
-                var objectCreator = new DwgObjectCreator(connection);
-                objectCreator.PrepairDrawing(exportDataHelper);
-                objectCreator.ConvertObjects(startExportModel.RuleController, exportDataHelper);
+                    var objectCreator = new DwgObjectCreator(connection);
+                    objectCreator.PrepairDrawing(exportDataHelper);
+                    objectCreator.ConvertObjects(startExportModel.RuleController, exportDataHelper);
+                }
+                finally
+                {
+                    progressDataWpf.StopTimer();
 
-                progressDataWpf.StopTimer();
-
-                // Closed before the message box so the topmost progress window cannot hide it.
-                CloseProgressInOtherThread();
+                    // Closed before the message box so the topmost progress window cannot hide it.
+                    CloseProgressInOtherThread();
+                }
 
                 if (logger.HasErrors() && logger.HasWarnings())
                 {
