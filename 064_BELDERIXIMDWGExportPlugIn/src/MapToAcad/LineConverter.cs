@@ -63,9 +63,13 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
                 entity = ConvertToAcMLine(acLayer, features, featureClassRule, mlineStyleController, layerId, tbGeom, logger);
             }
 
-            // A null entity from either converter still reaches the append call below, as the
-            // shown code has no check in between.
+            // A null entity from either converter has already been logged and yields an empty list.
             var returnList = new List<ObjectId>();
+
+            if (entity == null)
+            {
+                return returnList;
+            }
 
             // save new line in db
             ObjectId polylineId = entity.CreateAndAppendToDB(transaction);
