@@ -193,13 +193,16 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
                 }
                 catch (Exception ex)
                 {
-                    // The exception is swallowed; only the counter message below reflects the
-                    // loss, and exportedCounter may still count rolled-back features.
+                    // The exception is logged; rolled-back features are not counted and get no
+                    // object data.
+                    exportDataHelper.Logger.WriteError(ex.Message);
                     acTransaction.Abort();
+                    exportedCounter = 0;
+                    oidToFeatureDict.Clear();
                 }
 
                 // Object data is attached after the commit, so the ids must refer to committed
-                // entities; after an abort they may not exist.
+                // entities; after an abort no ids remain.
                 if (exportDataHelper.IncludeObjectData)
                 {
                     ObjectDataHelper.AddObjectData(oidToFeatureDict, featureClass, exportDataHelper.ProgressData, exportDataHelper.Logger);
