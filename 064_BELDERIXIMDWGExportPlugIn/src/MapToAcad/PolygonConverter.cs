@@ -65,10 +65,13 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
             var lines = LineConverter.ConvertLineToLayer(acLayer, new List<Feature> { feature }, featureClassRule, transaction,
                 lineStyleController, mlineStyleController, logger);
             // Exactly one outline entity is required to serve as the single external loop;
-            // anything else aborts the feature, leaving any already appended hatch without a
-            // boundary.
+            // anything else aborts the feature and erases any already appended hatch.
             if (lines == null || lines.Count != 1)
+            {
+                if (hatch != null)
+                    hatch.Erase();
                 return null;
+            }
             
             ACs.ObjectId lineId = lines.First();
             hatchOut.Add(lineId);
@@ -107,12 +110,12 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
             else
                 acHatch.BackgroundColor = ACe.Color.FromColorIndex(ACe.ColorMethod.None, 257);
 
-            // A style ending in ".pat" is treated as a user-defined pattern and the extension is
+            // A style ending in ".pat" is treated as a custom-defined pattern and the extension is
             // stripped, e.g. "brick.pat" becomes pattern name "brick"; otherwise the name is used
             // as a predefined pattern. HatchStyle must be non-null here.
             if (featureClassRule.HatchStyle.EndsWith(".pat", StringComparison.CurrentCultureIgnoreCase))
             {
-                acHatch.PatternType = ACs.HatchPatternType.UserDefined;
+                acHatch.PatternType = ACs.HatchPatternType.CustomDefined;
                 acHatch.PatternName = featureClassRule.HatchStyle.Substring(0, featureClassRule.HatchStyle.Length - 4);
             }
             else
