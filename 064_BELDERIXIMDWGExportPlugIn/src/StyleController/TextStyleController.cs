@@ -37,8 +37,8 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
         {
             if (!isReadyForImport)
             {
-                // This throws KeyNotFoundException if the default style was never added.
-                return availableStyles["NORLAVANStandardText"];
+                // This returns ObjectId.Null if the default style was never added.
+                return availableStyles.ContainsKey("NORLAVANStandardText") ? availableStyles["NORLAVANStandardText"] : ObjectId.Null;
             }
 
             //check dictionary
@@ -60,8 +60,8 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             }
 
             // Reached when the name is neither cached, in the drawing, nor importable from the
-            // template.
-            return availableStyles["NORLAVANStandardText"];
+            // template; ObjectId.Null if the default style was never added.
+            return availableStyles.ContainsKey("NORLAVANStandardText") ? availableStyles["NORLAVANStandardText"] : ObjectId.Null;
         }
 
         private bool ImportTextStyleFromDrawing(string textStyleName)
