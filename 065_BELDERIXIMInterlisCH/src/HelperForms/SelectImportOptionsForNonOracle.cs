@@ -42,15 +42,23 @@ namespace BELDERIX.IM.InterlisCH.HelperForms
             // choice.
             impOptCtr.ILImodelType = ILImodelType.none;
 
-            // Flags are only set to true, never cleared, so a true value left on the controller
-            // from earlier stays true even if the box is unchecked.
+            // Flags follow the boxes, so a true value left on the controller from earlier is
+            // cleared when the box is unchecked.
             if (chBo_FormsImport.Checked)
             {
                 impOptCtr.FormsImport = true;
             }
+            else
+            {
+                impOptCtr.FormsImport = false;
+            }
             if (chBo_FormsSetLocked.Checked)
             {
                 impOptCtr.FormsSetLocked = true;
+            }
+            else
+            {
+                impOptCtr.FormsSetLocked = false;
             }
                         
             // Setting DialogResult closes a modal dialog and returns OK to the caller.
