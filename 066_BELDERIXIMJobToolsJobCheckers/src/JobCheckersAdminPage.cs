@@ -174,7 +174,7 @@ namespace BELDERIX.IM.JobTools.JobCheckers
             }
             _node.Tag = checker;
             parentnode.Nodes.Add(_node);
-            foreach (var _subchecker in checker.GetChildDataChecks(recursive: true))
+            foreach (var _subchecker in checker.GetChildDataChecks(recursive: false))
             {
                 AddCheckerTreeNode(_subchecker, _node);
             }
