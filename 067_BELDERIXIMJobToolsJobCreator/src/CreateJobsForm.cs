@@ -135,12 +135,24 @@ namespace BELDERIX.IM.JobTools.JobCreator
                 {
                     item.UseDocument = true;
                 }
-                // Index 0 goes through CmBJobTemplates_SelectedIndexChanged, which stores that
-                // template on the document selected in the list. This is skipped while the combo
-                // is empty.
-                if (item.UsedJobTemplate == null && this.CmBJobTemplates.Items.Count > 0)
+                // The first template visible to the user in the checked document's own connection
+                // is stored on that document. The combo follows when it is the selected document.
+                if (item.UsedJobTemplate == null)
                 {
-                    this.CmBJobTemplates.SelectedIndex = 0;
+                    foreach (JobTemplate template in item.Document.Connection.JobTemplates)
+                    {
+                        if (JobCreatorDocument.IsJobTemplateVisibleToUser(
+                                template, item.Document.ApplicationObject.User))
+                        {
+                            item.UsedJobTemplate = template;
+                            if (item == this.ChkLstDocuments.SelectedItem)
+                            {
+                                this.CmBJobTemplates.SelectedItem = template;
+                            }
+                            this.ChkLstDocuments.Refresh();
+                            break;
+                        }
+                    }
                 }
             }
             catch (Exception exc)
