@@ -20,11 +20,11 @@ namespace BELDERIX.IM.LM.Landreallocation.Controllers
             long fid = dialog.Record.Fid();
             var treeview = new BelderixApiControlOfT<TreeView>(treeviewName, dialog);
             // Loads the record's own feature by its FID; an empty result leaves planFeature null
-            // and the walk below then fails on it.
+            // and the tree then gets no plan parcels.
             var planFeature = dialog.Connection.FeatureClasses.GetFeatures(new[] { fid }, true).FirstOrDefault();
             // GetPlanFeatures is lazy, so the relation walk runs only when the grouped nodes are
             // built from it.
-            var planFeatures = GetPlanFeatures(intersectionTreeviewSettings, planFeature);
+            var planFeatures = planFeature == null ? Enumerable.Empty<Feature>() : GetPlanFeatures(intersectionTreeviewSettings, planFeature);
             IEnumerable<TreeViewDataNode> treeViewNodes = TreeViewDataHelper.GetGroupedTreeviewDataNodes(planFeatures, treeviewGroupText, getNodeTextFunc);
             TreeView treeviewControl = treeview.GetControlOrDefault();
             if (treeviewControl != null)
