@@ -82,6 +82,7 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                 {
                     foot_index = Convert.ToInt64(dr["IDX"].ToString());
                 }
+                dr.Close();
 
                 if (foot_index != 9999)
                 {
