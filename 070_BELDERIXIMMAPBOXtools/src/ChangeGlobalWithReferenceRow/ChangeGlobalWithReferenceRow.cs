@@ -69,7 +69,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ChangeGlobalWithReferenceRow
             }
 
             // A prefix marks public records: "#" for ones the user owns and "*" for others. A
-            // private record named "#A" would lose its first character when it is selected.
+            // selected entry is matched back to its record to get the record's own name.
             var chooseOneDialog = new ChooseOneDialog(referenceRows.Select((ReferenceRow item) => item.IsPublic ? (item.IsOwner ? "#" + item.Name : "*" + item.Name) : item.Name).ToList())
             {
                 Caption = Resources.ChangeGlobalWithReferenceRowChooseReferenceRowCaption,
@@ -84,9 +84,10 @@ namespace BELDERIX.IM.MAP.BOXtools.ChangeGlobalWithReferenceRow
             {
                 return;
             }
-            if (selectedReferenceRecord[0] == '#' || selectedReferenceRecord[0] == '*')
+            var selectedRowName = referenceRows.Where((ReferenceRow item) => (item.IsPublic ? (item.IsOwner ? "#" + item.Name : "*" + item.Name) : item.Name) == selectedReferenceRecord).Select((ReferenceRow item) => item.Name).FirstOrDefault();
+            if (selectedRowName != null)
             {
-                selectedReferenceRecord = selectedReferenceRecord.Substring(1);
+                selectedReferenceRecord = selectedRowName;
             }
             // The form must be in global update mode before the record is applied, so it updates
             // all of the form's records.
