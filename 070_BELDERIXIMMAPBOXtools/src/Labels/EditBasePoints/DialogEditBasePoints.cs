@@ -79,7 +79,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Labels.EditBasePoints
                 if (bpDistinctDescription.Count() == 1)
                 {
                     // if there is only one unique basepoint we should select it
-                    var controlname = "rbtn" + bpDistinctDescription.FirstOrDefault();
+                    var controlname = "rbtn" + bpDistinctDescription.FirstOrDefault().Replace("Descent", "Bottom");
                     var control = this.Controls.Find(controlname, true).FirstOrDefault();
                     // Controls.Find matches names case-insensitively, so the exact comparison
                     // keeps a differently cased attribute value from selecting a button.
@@ -107,7 +107,8 @@ namespace BELDERIX.IM.MAP.BOXtools.Labels.EditBasePoints
                 if (!feature.Attributes["HORIZONTAL_ALIGNMENT"].IsDBNull & !feature.Attributes["VERTICAL_ALIGNMENT"].IsDBNull)
                 {
                     // The result matches a radio button name without its prefix, e.g. "Center" +
-                    // "Baseline" gives "CenterBaseline", which maps to rbtnCenterBaseline.
+                    // "Baseline" gives "CenterBaseline", which maps to rbtnCenterBaseline. Descent
+                    // is mapped to the Bottom row in InitTreeview.
                     return feature.Attributes["HORIZONTAL_ALIGNMENT"].ValueString + feature.Attributes["VERTICAL_ALIGNMENT"].ValueString;
                 }
             }
