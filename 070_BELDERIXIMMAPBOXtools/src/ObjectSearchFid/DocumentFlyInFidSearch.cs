@@ -300,9 +300,9 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
                     return forFeature;
                 }
 
-                // First() throws if no feature with the attribute FID is loaded; the FID is read a
+                // FirstOrDefault() gives null if no feature with the attribute FID is loaded; the FID is read a
                 // second time here rather than from utilityAttributeFID.
-                return Document.Connection.FeatureClasses.GetFeatures((IEnumerable<long>)new[] { forFeature.GetUtilityAttributeFID().Value }, loadAttributeValues: true).First();
+                return Document.Connection.FeatureClasses.GetFeatures((IEnumerable<long>)new[] { forFeature.GetUtilityAttributeFID().Value }, loadAttributeValues: true).FirstOrDefault();
             }
             return forFeature;
         }
