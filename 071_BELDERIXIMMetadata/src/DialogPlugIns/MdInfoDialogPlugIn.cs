@@ -62,9 +62,9 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
             InitComplete += MdInfoDialogPlugIn_InitComplete;
             RecordChecking += MdInfoDialogPlugIn_RecordChecking;
             ModeChanged += MdInfoDialogPlugIn_ModeChanging;
-            // Subscribes to a static event, so the static side keeps a reference to this instance
-            // and this handler runs for every dialog that was ever created.
-            MetadataController.SelectedMetadataChanged += MetadataController_SelectedMetadataChanged;
+            // The static event is subscribed on Load and left again when the dialog closes, so
+            // the static side keeps no reference to a closed dialog's plug-in.
+            Closing += (closedSender, closedArgs) => MetadataController.SelectedMetadataChanged -= MetadataController_SelectedMetadataChanged;
             logger = log4net.LogManager.GetLogger(GetType());
         }
 
@@ -88,6 +88,7 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
 
         private void MdInfoDialogPlugIn_Load(object sender, EventArgs e)
         {
+            MetadataController.SelectedMetadataChanged += MetadataController_SelectedMetadataChanged;
             // Every control is optional: the form definition decides which ones exist, so each
             // field stays null when its control is missing and is null-checked before use.
             if (IsControlOnDialog(buttonActivateMetadataRecordName))
