@@ -53,8 +53,8 @@ namespace BELDERIX.IM.Metadata.DocumentFlyIns
             this.InitComplete += new System.EventHandler(this.DocumentFlyInMetadata_InitComplete);
             this.Unload += new System.EventHandler(this.DocumentFlyIn_Unload);
 
-            // Static event: this handler keeps the fly-in reachable from MetadataController and is
-            // never removed in the shown code.
+            // Static event: this handler keeps the fly-in reachable from MetadataController until
+            // it is removed in Dispose.
             MetadataController.SelectedMetadataChanged += new FeatureChangeEventHandler(this.MetadataController_SelectedMetadataChanged);
         } //DocumentFlyInMetadata
 
@@ -301,6 +301,10 @@ namespace BELDERIX.IM.Metadata.DocumentFlyIns
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                MetadataController.SelectedMetadataChanged -= new FeatureChangeEventHandler(this.MetadataController_SelectedMetadataChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
