@@ -70,13 +70,14 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                                             "USER_SELECTS_POSITION = 0" +
                                             " where ID = 1241",
                                             updateHelper.TBConnection);
-                // Any exception is swallowed, so a failed update is not reported to the caller and
-                // the update continues.
+                // A failed statement is reported as an error message of the update; the statements
+                // after it are skipped.
                 playground.ExecuteNonQuery();
         
             }
             catch
             {                
+                updateHelper.SendUpdateInfoMessage(UpdateMessageType.Error, "Label-Definitionen konnten nicht angepasst werden.", null);
             }                       
         }
     }
