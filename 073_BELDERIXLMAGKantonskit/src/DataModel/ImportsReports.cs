@@ -70,9 +70,9 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                 Reports reports = new ReportEngineSimple(updateHelper.Connection).Reports(); //creates a reference to the reportengine
                 foreach (KeyValuePair<string, string> entry in reportList)
                 {
-                    // An existing report is removed before its file is checked. If the file is
-                    // missing, the report is gone and nothing replaces it.
-                    if (reports.Contains(entry.Key)) //check if the  reports has a specified report
+                    // An existing report is removed only when its file is found. If the file is
+                    // missing, the existing report is kept.
+                    if (reports.Contains(entry.Key) && File.Exists(pathreports + entry.Value)) //check if the  reports has a specified report
                     {
                         reports.Remove(entry.Key); //remove the report from the referenced reports
                     }
