@@ -324,8 +324,8 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                     }
                 }
 
-                // A file is only offered when more than one property was found.
-                if (dicDeforestAreaInfo.Count > 1)
+                // A file is only offered when at least one property was found.
+                if (dicDeforestAreaInfo.Count > 0)
                 {
                     // Sorting is by property number as a string, so "10" sorts before "9". The sum
                     // entry with key 0 is added after sorting, so it is not part of the ordering.
