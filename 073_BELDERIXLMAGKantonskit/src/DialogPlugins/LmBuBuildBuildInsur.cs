@@ -157,20 +157,23 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                     string cInd = string.Empty;
                     // Single quotes are doubled because both values are placed inside SQL string
                     // literals.
-                    DataReader Result = new Command("select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR " +
-                        "where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE " +
-                        "where INSURANCE_NUMBER = '" + Insu_Number.Replace("'", "''") + "' and BUILDING_DISTRICTNUMBER = '" + Insu_DistNr.Replace("'", "''") + "')", Document.Connection).ExecuteReader();
                     int iCounter = 0;
-                    // Indexes are joined with " | ", so rows 1, 3 and 4 give "Verwendet: 1 | 3 |
-                    // 4".
-                    while (Result.Read())
+                    using (Command cmd = new Command("select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR " +
+                        "where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE " +
+                        "where INSURANCE_NUMBER = '" + Insu_Number.Replace("'", "''") + "' and BUILDING_DISTRICTNUMBER = '" + Insu_DistNr.Replace("'", "''") + "')", Document.Connection))
+                    using (DataReader Result = cmd.ExecuteReader())
                     {
-                        if (iCounter != 0)
+                        // Indexes are joined with " | ", so rows 1, 3 and 4 give "Verwendet: 1 | 3 |
+                        // 4".
+                        while (Result.Read())
                         {
-                            cInd += " | ";
+                            if (iCounter != 0)
+                            {
+                                cInd += " | ";
+                            }
+                            cInd += Result["IDX"].ToString();
+                            iCounter++;
                         }
-                        cInd += Result["IDX"].ToString();
-                        iCounter++;
                     }
                     if (iCounter != 0)
                     {
