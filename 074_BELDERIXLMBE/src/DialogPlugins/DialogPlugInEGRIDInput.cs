@@ -30,6 +30,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
         public DialogPlugInEGRIDInput()
         {
             InitializeComponent();
+            btn_OK.Enabled = false;
         }
 
         #endregion
