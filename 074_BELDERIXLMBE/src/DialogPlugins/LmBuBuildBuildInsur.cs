@@ -189,8 +189,10 @@ namespace BELDERIX.LM.BE.DialogPlugins
                         // Lists the index of every building-insurance row whose insurance shares
                         // both number and district number with the current one, the current record
                         // included.
-                        DataReader rd = new Command(@"select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE where INSURANCE_NUMBER = '" + insNum + "' and BUILDING_DISTRICTNUMBER = '" + bezNum + "')", (Autodesk.Map.IM.Data.Provider.Connection)Document.Connection).ExecuteReader();
                         int cntIdx = 0;
+                        using (Command cmd = new Command(@"select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE where INSURANCE_NUMBER = '" + insNum + "' and BUILDING_DISTRICTNUMBER = '" + bezNum + "')", (Autodesk.Map.IM.Data.Provider.Connection)Document.Connection))
+                        using (DataReader rd = cmd.ExecuteReader())
+                        {
                         while (rd.Read())
                         {
                             // The separator goes only between values; for indexes 1, 2 and 4 the
@@ -201,6 +203,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
                             }
                             idxStr += rd["IDX"].ToString();
                             cntIdx++;
+                        }
                         }
                         // No rows means no index is used yet for this insurance number and
                         // district.
