@@ -157,8 +157,8 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
                     // Control, if Propertynumber exists
                     //****************************************************
                     Autodesk.Map.IM.Forms.DialogControls.Control propertyControl = Dialog.Controls.Item("PROPERTY_NUMBER");
-                    // The index and FID_IDENTND controls may be absent. If FID_IDENTND is missing,
-                    // ToString throws and the outer catch silently skips all remaining checks.
+                    // The index and FID_IDENTND controls may be absent. A missing control or an
+                    // empty value is treated as an empty string.
                     Autodesk.Map.IM.Forms.DialogControls.Control propertyIndexControl = Dialog.Controls.Item("PROPERTY_INDEX");
                     Autodesk.Map.IM.Forms.DialogControls.Control fidIdentndControl = Dialog.Controls.Item("FID_IDENTND");
 
@@ -166,7 +166,7 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
                     if (propertyControl != null)
                     {
 
-                        if (propertyControl.ColumnValue.Equals(DBNull.Value) == true)
+                        if (propertyControl.ColumnValue == null || propertyControl.ColumnValue.Equals(DBNull.Value) == true)
                         {
                             e.AddWarning(propertyControl, Properties.Resources.DlgOwPropertyPropertyNumberNotNull);
                         }
@@ -176,12 +176,13 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
                             // together with the index when that control exists. For example,
                             // "123.5" or "123.2.5".
                             string currentQueryColumn = @"PROPERTY_NUMBER||'.'||FID_IDENTND";
-                            string currentQueryValue = String.Format(@"{0}.{1}", propertyControl.ColumnValue.ToString(), fidIdentndControl.ColumnValue.ToString());
+                            string fidIdentndValue = fidIdentndControl != null ? Convert.ToString(fidIdentndControl.ColumnValue) : "";
+                            string currentQueryValue = String.Format(@"{0}.{1}", propertyControl.ColumnValue.ToString(), fidIdentndValue);
 
                             if (propertyIndexControl != null)
                             {
                                 currentQueryColumn = @"PROPERTY_NUMBER||'.'||PROPERTY_INDEX|| '.' || FID_IDENTND";
-                                currentQueryValue = String.Format(@"{0}.{1}.{2}", propertyControl.ColumnValue.ToString(), propertyIndexControl.ColumnValue.ToString(), fidIdentndControl.ColumnValue.ToString());
+                                currentQueryValue = String.Format(@"{0}.{1}.{2}", propertyControl.ColumnValue.ToString(), Convert.ToString(propertyIndexControl.ColumnValue), fidIdentndValue);
                             }
 
                             // Single quotes are doubled so the value stays a SQL string literal.
@@ -201,7 +202,7 @@ namespace BELDERIX.LM.BE.Kantonskit.DialogPlugins
                     //**************************************************
                     Autodesk.Map.IM.Forms.DialogControls.Control egridControl = Dialog.Controls.Item("EGRIS_EGRID");
 
-                    if ((egridControl != null) && !egridControl.ColumnValue.Equals(DBNull.Value) == true)
+                    if ((egridControl != null) && egridControl.ColumnValue != null && !egridControl.ColumnValue.Equals(DBNull.Value) == true)
                     {
                         string egrid = egridControl.Value;
                                                 
