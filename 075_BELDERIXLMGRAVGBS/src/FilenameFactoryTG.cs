@@ -90,8 +90,13 @@ namespace BELDERIX.LM.GR.AVGBS
                     }
                 }
 
-                // Zero rows leave the list empty, and indexing the first element when building the
-                // name then fails.
+                // Zero rows leave the list empty, which is reported as an error because the name
+                // needs a FOSNR.
+                if (l_fosnrs.Count == 0)
+                {
+                    throw new ApplicationException("No municipality FOSNR could be determined for the exported properties.");
+                }
+
                 if (l_fosnrs.Count > 1)
                 {
                     throw new ApplicationException(String.Format(Properties.Resources.PropertiesFromDifferentFOSNRs, String.Join(", ", l_fosnrs.ToArray())));
