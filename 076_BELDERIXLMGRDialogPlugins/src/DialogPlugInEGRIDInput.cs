@@ -49,12 +49,12 @@ namespace BELDERIX.LM.GR.DialogPlugins
 
         private void txtBo_EGRIDinput_KeyUp(object sender, EventArgs e)
         {
-            // KeyUp sets only the message for the wrong-length branches. OK keeps whatever state
-            // the last 14-character check gave it, so a text that was valid and is then extended
-            // or shortened can still be confirmed.
+            // For the wrong-length branches KeyUp sets the message and disables OK, so only a
+            // text that passed the 14-character check can be confirmed.
             if (txtBo_EGRIDinput.TextLength < 14)
             {
                 lbl_MsgEgrid.Text = "... E-GRID zu kurz!";
+                btn_OK.Enabled = false;
             }
             else if (txtBo_EGRIDinput.TextLength == 14)
             {
@@ -94,6 +94,7 @@ namespace BELDERIX.LM.GR.DialogPlugins
             else
             {
                 lbl_MsgEgrid.Text = "... E-GRID zu lang!";
+                btn_OK.Enabled = false;
             }
         }
 
