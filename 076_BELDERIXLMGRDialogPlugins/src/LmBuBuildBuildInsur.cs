@@ -231,6 +231,8 @@ namespace BELDERIX.LM.GR.DialogPlugins
                         DataReader nums = cmd.ExecuteReader();
                         int output_count = 0;
 
+                        try
+                        {
                         while (nums.Read())
                         {
                             // The values are joined with " | ". For example, the indices 1, 2 and
@@ -238,6 +240,12 @@ namespace BELDERIX.LM.GR.DialogPlugins
                             if (output_count != 0) output += " | ";
                             output += nums["IDX"];
                             output_count++;
+                        }
+                        }
+                        finally
+                        {
+                            nums.Close();
+                            cmd.Dispose();
                         }
 
 
