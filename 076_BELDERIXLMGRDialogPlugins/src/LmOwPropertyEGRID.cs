@@ -252,17 +252,19 @@ namespace BELDERIX.LM.GR.DialogPlugins
                     cmd.CommandText = "call job3.setjob(-1)";
                     cmd.ExecuteNonQuery();
 
-                    // The where clause filters only on job_version. Every LM_OW_PROPERTY row with
-                    // the current feature's job version is updated, and the prefix and counter are
+                    // The where clause filters on the feature's FID and job_version. Only the
+                    // current feature's row is updated, and its prefix and counter are
                     // cleared.
-                    string updString = "update LM_OW_PROPERTY set EGRIS_EGRID = :newEgrid, EGRIS_EGRID_PREFIX = NULL, EGRIS_EGRID_COUNTER = NULL where job_version = :jobversion";
+                    string updString = "update LM_OW_PROPERTY set EGRIS_EGRID = :newEgrid, EGRIS_EGRID_PREFIX = NULL, EGRIS_EGRID_COUNTER = NULL where job_version = :jobversion and fid = :fid";
 
                     cmd.Parameters.Add(new DataParameter("jobversion", Autodesk.Map.IM.Data.Provider.DbDataType.DbVarChar, System.Data.ParameterDirection.Input));
-                    cmd.Parameters.Add(new DataParameter("newEgrid", Autodesk.Map.IM.Data.Provider.DbDataType.Decimal, System.Data.ParameterDirection.Input));
+                    cmd.Parameters.Add(new DataParameter("newEgrid", Autodesk.Map.IM.Data.Provider.DbDataType.DbVarChar, System.Data.ParameterDirection.Input));
+                    cmd.Parameters.Add(new DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Decimal, System.Data.ParameterDirection.Input));
 
                     // The job version is bound as text even though it is read as a long value.
                     cmd.Parameters["jobversion"].Value = feature.Attributes["JOB_VERSION"].ValueLong;
                     cmd.Parameters["newEgrid"].Value = newEgrid;
+                    cmd.Parameters["fid"].Value = Dialog.Record.Fid();
 
                     cmd.CommandText = updString;
                     cmd.ExecuteNonQuery();

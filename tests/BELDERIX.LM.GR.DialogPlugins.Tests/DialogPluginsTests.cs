@@ -70,12 +70,12 @@ namespace BELDERIX.LM.GR.DialogPlugins.Tests
         }
 
         [Fact]
-        public void ChangeWithoutJobWritesTheRowsOfTheJobVersionOverAnExistingEgrid()
+        public void ChangeWithoutJobWritesTheFeaturesRowOverAnExistingEgrid()
         {
             ShowForm("LM_OW_PROPERTY", 101, new LmOwPropertyEGRID(), "e-GRIS EGRID/Change e-GRIS EGRID without job", "txtBo_EGRIDinput=CH123456789095", "btn_OK");
 
-            Assert.Equal(new[] { "100:CH123456789095::", "101:CH123456789095::", "102:CH123456789095::" },
-                Rows("SELECT FID || ':' || EGRIS_EGRID || ':' || COALESCE(EGRIS_EGRID_PREFIX, '') || ':' || COALESCE(EGRIS_EGRID_COUNTER, '') FROM LM_OW_PROPERTY ORDER BY FID"));
+            Assert.Equal(new[] { "100:::", "101:CH123456789095::", "102:CH123456789095::" },
+                Rows("SELECT FID || ':' || COALESCE(EGRIS_EGRID, '') || ':' || COALESCE(EGRIS_EGRID_PREFIX, '') || ':' || COALESCE(EGRIS_EGRID_COUNTER, '') FROM LM_OW_PROPERTY ORDER BY FID"));
         }
 
         [Fact]
