@@ -124,9 +124,13 @@ namespace BELDERIX.LM.SG.AVGBS
                     exportType = "Alle";
                 }
 
-                // foNumbers[0] assumes the query returned at least one municipality; with none,
-                // the indexer throws. Example: SG + 3203 + Teil + 20240105 gives
+                // foNumbers[0] needs the query to have returned one municipality; with none,
+                // the export stops with an error. Example: SG + 3203 + Teil + 20240105 gives
                 // "SG3203_Teil_20240105.xml".
+                if (foNumbers.Count == 0)
+                {
+                    throw new ApplicationException("No municipality (FOSNR) found for the selected properties.");
+                }
                 return string.Format("{0}{1}_{2}_{3}.xml", cantonPrefix, foNumbers[0], exportType, datetimeString);
             }
         }
