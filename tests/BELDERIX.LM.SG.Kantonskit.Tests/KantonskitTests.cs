@@ -95,7 +95,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
         }
 
         [Fact]
-        public void OidRulesStampNewFeaturesUpToTheFirstMissingClass()
+        public void OidRulesStampNewFeaturesPastAMissingClass()
         {
             Execute(@"CREATE TABLE LM_AD_CANTON_BOUNDARY (FID INTEGER PRIMARY KEY, NAME TEXT, ILI2_OID TEXT);
                       CREATE TABLE LM_AD_COUNTRY_BOUNDARY (FID INTEGER PRIMARY KEY, NAME TEXT, ILI2_OID TEXT);
@@ -107,7 +107,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
             session.Execute("INSERT LM_AD_COUNTRY_BOUNDARY NAME=CH");
 
             Assert.Matches("^CH1234SG.{8}$", Rows("SELECT ILI2_OID FROM LM_AD_CANTON_BOUNDARY")[0]);
-            Assert.Equal(new[] { "" }, Rows("SELECT COALESCE(ILI2_OID, '') FROM LM_AD_COUNTRY_BOUNDARY"));
+            Assert.Matches("^CH1234SG.{8}$", Rows("SELECT ILI2_OID FROM LM_AD_COUNTRY_BOUNDARY")[0]);
         }
 
         [Fact]

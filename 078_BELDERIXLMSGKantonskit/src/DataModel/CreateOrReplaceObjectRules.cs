@@ -65,14 +65,12 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
     #region OID Rules
     /// <summary>
     /// Registers the before-insert/update OID rule on each listed feature class. Adding a class
-    /// means adding its name here, and placing it late keeps an unknown name from blocking the
-    /// others.
+    /// means adding its name here.
     /// </summary>
     private static void AddCreateAllOIDFeatureRules(DocumentStructure updateHelper) 
     {
-      // Each name below is registered in turn, and the first class that cannot be found throws out
-      // of this block. Every later name in the list is then skipped without any message, so the
-      // list order decides which classes still get the rule when the model lacks one.
+      // Each name below is registered in turn. A class that cannot be found is skipped, so every
+      // later name in the list still gets the rule when the model lacks one.
       try 
       {
 		
@@ -207,8 +205,8 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
       catch{}
     }
     /// <summary>
-    /// Binds the OID rule to one feature class. It throws ArgumentNullException for an empty name
-    /// and FeatureClassNotExistsException for an unknown one, both of which the caller swallows.
+    /// Binds the OID rule to one feature class. It throws ArgumentNullException for an empty name,
+    /// which the caller swallows, and skips an unknown one.
     /// </summary>
     private static void AddCreateOIDRule(DocumentStructure updateHelper, 
       string featureClassName) 
@@ -218,10 +216,9 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
         throw new ArgumentNullException ("featureClassName");
       // ---------------------------------------------------------
       FeatureClass fclass = updateHelper.TBConnection.FeatureClasses[featureClassName];
-      // The unknown-class exception is what stops the caller's list, so it must stay a throw
-      // rather than a silent return.
+      // An unknown class is skipped, so the caller's list carries on with the next name.
       if (fclass == null)
-        throw new FeatureClassNotExistsException (featureClassName);
+        return;
 
       // One rule instance per class, so classes do not share rule state through a single object.
       Interlis2OIDFeatureRule rule = new Interlis2OIDFeatureRule();
@@ -347,9 +344,9 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
         throw new ArgumentNullException ("featureClassName");
       // ---------------------------------------------------------
       FeatureClass fclass = updateHelper.TBConnection.FeatureClasses[featureClassName];
-      // As above, this throw is what ends the caller's list early when a name is unknown.
+      // As above, an unknown name is skipped so the caller's list carries on.
       if (fclass == null)
-        throw new FeatureClassNotExistsException (featureClassName);
+        return;
 
       // A separate rule instance is used here too, even for classes that already got one in the
       // feature OID pass.
