@@ -580,9 +580,9 @@ namespace BELDERIX.LM.SG.Kantonskit
             // Flags a property that has a real estate linked to it while its type is not 2, and
             // also a property with a null type, since a null type needs its own test.
             property.FeatureChecks.Add(new FeatureCheck(Resources.FCheckPropREWithWrongType, "select fid from lm_ow_property p where (ID_PROPERTY_TYPE <> 2 or ID_PROPERTY_TYPE is null) and exists(select 1 from lm_ow_real_estate re where re.fid_ow_property=p.fid) and p.fid=$id"));
-            // Flags a property that has a DPR linked to it while its type is not 3, or while its
-            // type is null.
-            property.FeatureChecks.Add(new FeatureCheck(Resources.FCheckPropDPRWithWrongType, "select fid from lm_ow_property p where (ID_PROPERTY_TYPE <> 3 or ID_PROPERTY_TYPE is null) and exists(select 1 from lm_ow_dpr dpr where dpr.fid_ow_property=p.fid) and p.fid=$id"));
+            // Flags a property that has a DPR linked to it while its type is not 3, 4 or 5, or
+            // while its type is null.
+            property.FeatureChecks.Add(new FeatureCheck(Resources.FCheckPropDPRWithWrongType, "select fid from lm_ow_property p where (ID_PROPERTY_TYPE not in (3,4,5) or ID_PROPERTY_TYPE is null) and exists(select 1 from lm_ow_dpr dpr where dpr.fid_ow_property=p.fid) and p.fid=$id"));
             // Each label check looks for one label definition id: 1254 here, and 1255 and 1256 in
             // the two checks below. The property needs a row for each id, so one missing label row
             // fails that check only.
