@@ -126,7 +126,7 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                     // Target is the rounded-per-piece sum of this parcel's pieces plus the whole
                     // difference, so after correction the rounded pieces should add up to the
                     // rounded new area.
-                    var sumCorrections = (int)oldNewSegmentList.Sum(s => Math.Round(s.CorrectionArea, 0));
+                    var sumCorrections = (int)oldNewSegmentList.Sum(s => Math.Round(s.CorrectionArea, 0, MidpointRounding.AwayFromZero));
                     // Proportional shares are rounded one by one, so their sum can miss the target
                     // by a unit or more; e.g. a difference of 1 spread over three equal pieces
                     // gives 0.33 each, which all round away.
@@ -163,7 +163,7 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
 
                     // Features are written only when the rounded corrections now hit the target
                     // exactly; otherwise this parcel is left untouched and the loop goes on.
-                    if ((int)oldNewSegmentList.Sum(s => Math.Round(s.CorrectionArea, 0)) == sumArea)
+                    if ((int)oldNewSegmentList.Sum(s => Math.Round(s.CorrectionArea, 0, MidpointRounding.AwayFromZero)) == sumArea)
                     {
                         var fcOldNewSegment = tbConnection.FeatureClasses["LM_IS_ESTATE_OLDNEW"];
                         if (fcOldNewSegment is null)
@@ -185,7 +185,7 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                                 // AREA keeps the unrounded corrected value, AREA_NOMINAL the
                                 // whole-unit one, and ATTRIBUTE_2 the area before correction.
                                 feature.Attributes["AREA"].Value = oldNewSegment.CorrectionArea;
-                                feature.Attributes["AREA_NOMINAL"].Value = Math.Round(oldNewSegment.CorrectionArea, 0);
+                                feature.Attributes["AREA_NOMINAL"].Value = Math.Round(oldNewSegment.CorrectionArea, 0, MidpointRounding.AwayFromZero);
                                 feature.Attributes["ATTRIBUTE_1"].Value = "KK.SO: automatische Flächenkorrektur";
                                 feature.Attributes["ATTRIBUTE_2"].Value = oldNewSegment.Area;
                                 fcOldNewSegment.UpdateFeature(ref feature);
