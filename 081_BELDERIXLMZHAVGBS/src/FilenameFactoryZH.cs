@@ -39,6 +39,8 @@ namespace BELDERIX.LM.ZH.AVGBS
                 return null;
 
             List<string> identNds = new List<string>();
+            string allowedIdentNd = null;
+            long identNdIdAllowed = 0;
             long identNdIdExcluded = 0;
             long rePropertiesCount = 0;
 
@@ -59,12 +61,24 @@ namespace BELDERIX.LM.ZH.AVGBS
                     {
                         // Districts found in the allowed table are skipped; only the others are
                         // collected, and the last one read supplies the id for the count query.
+                        // The first allowed district is kept for use when no other one is found.
                         if (!CheckAllowedIdentNds(dr.GetString(1)))
                         {
                             identNdIdExcluded = dr.GetInt64(0);
                             identNds.Add(dr.GetString(1));
                         }
+                        else if (allowedIdentNd == null)
+                        {
+                            allowedIdentNd = dr.GetString(1);
+                            identNdIdAllowed = dr.GetInt64(0);
+                        }
                     }
+                }
+
+                if (identNds.Count == 0 && allowedIdentNd != null)
+                {
+                    identNdIdExcluded = identNdIdAllowed;
+                    identNds.Add(allowedIdentNd);
                 }
 
                 // All selected properties must fall in one collected district, so two or more

@@ -55,6 +55,18 @@ namespace BELDERIX.LM.ZH.AVGBS.Tests
         }
 
         [Fact]
+        public void PropertiesOfAnAllowedNumberDomainAloneAreExportedUnderItsName()
+        {
+            using (var command = session.Document.Connection.Database.CreateCommand())
+            {
+                command.CommandText = "UPDATE LM_ND_NUMBER_DOMAIN SET NUMBERND = '0200009051' WHERE FID = 700";
+                command.ExecuteNonQuery();
+            }
+
+            Export("OperationMode=2", "ZH0200009051_Grundstuecksbeschrieb_Alle_*.xml");
+        }
+
+        [Fact]
         public void BatchExportsThePendingJobUnderItsNumberDomainAndIdentification()
         {
             var xml = Export("OperationMode=5 JobId=7", "ZH0200000042_Mutation_M1234_*.xml");
