@@ -439,7 +439,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
                   || HasExplicitParent && (
                   !String.Equals(ExplicitParentName, other.ExplicitParentName, StringComparison.Ordinal)
                   || !String.Equals(LabelAttributeName, other.LabelAttributeName, StringComparison.Ordinal)
-                  ))
+                  )
+                || domains.Count != other.domains.Count || attributes.Count != other.attributes.Count || values.Count != other.values.Count)
                 return false;
             foreach (var domainKVP1 in domains)
             {
