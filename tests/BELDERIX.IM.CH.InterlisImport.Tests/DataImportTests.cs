@@ -239,6 +239,23 @@ ENDE
         }
 
         [Fact]
+        public void ASurfaceWhoseLinesRunInBothDirectionsGetsItsRing()
+        {
+            // FeatureCreator's step for a surface of four line objects, two of them digitized against the ring.
+            ITF.LineSequence Line(double x1, double y1, double x2, double y2)
+            {
+                var line = new ITF.LineSequence(new[] { x1, y1 });
+                line.AddSegment(new StraightSegment(new[] { x2, y2 }));
+                return line;
+            }
+            var lines = new[] { Line(0, 0, 10, 0), Line(10, 10, 10, 0), Line(10, 10, 0, 10), Line(0, 0, 0, 10) };
+
+            var polygon = new GeometryCreator(Autodesk.Map.IM.PlaneGeometry.Tolerance.Create(0.001), 2).BuildPolygon(lines);
+
+            Assert.Equal("POLYGON ((0 0, 10 0, 10 10, 0 10, 0 0))", polygon?.ToWkt());
+        }
+
+        [Fact]
         public void WithTheStructureWizardsDefaultMappingThePointsGetTheirGeometry()
         {
             // CreateMappingFilePage's default mapping; the structure step creates the classes from it.
