@@ -35,6 +35,7 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration.Export
 		/// </summary>
 		public ConfigExportDataPage()
 		{
+			InitializeComponent();
 			m_taskValidated		= false;
 
 		}
