@@ -21,13 +21,19 @@ namespace BELDERIX.IM.Data.Export.Excel.CSV
             {
                 var exportFile = GetFileSavePath(exportDirectory, exportEntry.GetFileName());
                 var csvWriter = new CSVWriter(exportFile);
-                csvWriter.WriteRow(dataRows.Headers);
-                foreach (var rowItem in dataRows.Rows.Select((item, index) => new { Item = item, Index = index}))
+                try
                 {
-                    statusDisplay.FeatureCounterSetStep();
-                    csvWriter.WriteRow(rowItem.Item.Columns);
+                    csvWriter.WriteRow(dataRows.Headers);
+                    foreach (var rowItem in dataRows.Rows.Select((item, index) => new { Item = item, Index = index}))
+                    {
+                        statusDisplay.FeatureCounterSetStep();
+                        csvWriter.WriteRow(rowItem.Item.Columns);
+                    }
                 }
-                csvWriter.Close();
+                finally
+                {
+                    csvWriter.Close();
+                }
             }
             catch(Exception ex)
             {
