@@ -410,9 +410,9 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         private List<FeatureClassType> GetSupportedFeatureTypes(DomainEntry domainEntry)
         {
             // StartInteraction passes the selected type without a null check, so starting without
-            // a type throws here.
+            // a type returns null and the interaction stops.
             if (domainEntry == null)
-                throw new ArgumentNullException("domainEntry");
+                return null;
 
             if (string.IsNullOrEmpty(domainEntry.ShortValue))
             {
