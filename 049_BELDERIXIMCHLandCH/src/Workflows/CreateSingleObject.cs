@@ -298,7 +298,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
         {
             if (domainEntry == null)
             {
-                throw new ArgumentNullException("domainEntry");
+                return null;
             }
             // An entry without a short value can't say which geometries it allows; the user is
             // warned and null is returned rather than an empty list.
