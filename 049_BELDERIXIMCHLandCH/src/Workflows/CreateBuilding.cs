@@ -291,7 +291,12 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 					}
 					if (!string.IsNullOrEmpty(houseEntranceData.Content2))
 					{
-						postalCode = Convert.ToInt64(houseEntranceData.Content2);
+						long edid;
+						if (!long.TryParse(houseEntranceData.Content2, out edid))
+						{
+							return;
+						}
+						postalCode = edid;
 					}
 					if (houseEntranceData.SelectedItem != null)
 					{
