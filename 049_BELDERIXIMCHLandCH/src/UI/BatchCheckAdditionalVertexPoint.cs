@@ -61,9 +61,9 @@ namespace BELDERIX.IM.CH.LandCH.UI
 
             // Read command line settings
             Console.WriteLine(LandCH.Properties.Resources.BatchCheckReadingCommandLineArguments);
-            // Only a null LogFile falls back to a temp file; if the directory does not exist, a
+            // A null or empty LogFile falls back to a temp file; if the directory does not exist, a
             // new temp name replaces it.
-            var logFile = this.LogFile ?? (System.IO.Path.GetTempFileName() + ".log");
+            var logFile = string.IsNullOrEmpty(this.LogFile) ? (System.IO.Path.GetTempFileName() + ".log") : this.LogFile;
             if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(logFile)))
             {
                 // file path d0esn't exist, use default temp path and file name
