@@ -39,8 +39,8 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Batch
             Console.WriteLine(Resources.BatchSaveReportsBegin);
             Console.WriteLine();
             Console.WriteLine(Resources.BatchReadingCommandLineArguments);
-            // Without a LogFile the log goes to a new temp-file name with ".log" added.
-            string logFilePath = LogFile ?? (Path.GetTempFileName() + ".log");
+            // Without a LogFile, or with an empty one, the log goes to a new temp-file name with ".log" added.
+            string logFilePath = string.IsNullOrEmpty(LogFile) ? (Path.GetTempFileName() + ".log") : LogFile;
 
             // An existing log path in a missing folder also falls back to a temp file rather than
             // failing.
