@@ -41,9 +41,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Batch
         {
             base.Run();
 
-			// No log file set, or its folder missing, means a fresh temp file name with ".log"
-			// appended is used instead.
-			var targetLogFile = logFile ?? Path.GetTempFileName() + ".log";
+			// No log file set, an empty one, or its folder missing, means a fresh temp file name
+			// with ".log" appended is used instead.
+			var targetLogFile = string.IsNullOrEmpty(logFile) ? Path.GetTempFileName() + ".log" : logFile;
 			if (!Directory.Exists(Path.GetDirectoryName(targetLogFile)))
 			{
 				targetLogFile = Path.GetTempFileName() + ".log";
