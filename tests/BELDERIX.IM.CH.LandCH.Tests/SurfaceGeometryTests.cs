@@ -141,5 +141,33 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal("Error", ((Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation)found).ImageName);
             Assert.Equal("Success", ((Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation)clean).ImageName);
         }
+
+        [Fact]
+        public void TheFlyInChecksEachSurfaceOfTheJobsPerimeterForItsOwnRealEstate()
+        {
+            // Property 10 also owns real estate 22 on surface 120 (no additional vertex); mutation 3 (ownership pending)
+            // has the perimeter over surfaces 100 and 120.
+            Sql(@"INSERT INTO TB_JOB VALUES (3, 'Mutation 3', NULL);
+                  CREATE TABLE TB_TOPIC (ID INTEGER PRIMARY KEY, NAME TEXT, CAPTION TEXT); INSERT INTO TB_TOPIC VALUES (1, 'LM_OWNERSHIP', 'Ownership');
+                  CREATE TABLE TB_JOB_STATE (ID INTEGER PRIMARY KEY, NAME TEXT, DELETE_STATE INTEGER, FINAL_STATE INTEGER); INSERT INTO TB_JOB_STATE VALUES (2, 'Pending', 0, 0);
+                  CREATE TABLE TB_JOB_TOPIC (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, TOPIC_ID INTEGER); INSERT INTO TB_JOB_TOPIC VALUES (31, 3, 1);
+                  CREATE TABLE TB_JOB_TOPIC_STATE (JOB_TOPIC_ID INTEGER, JOB_STATE_ID INTEGER); INSERT INTO TB_JOB_TOPIC_STATE VALUES (31, 2);
+                  CREATE TABLE TB_JOB_PERIMETER (ID INTEGER PRIMARY KEY, JOB_ID INTEGER, PERIMETER_TYPE INTEGER, GEOM POLYGON);
+                  INSERT INTO TB_JOB_PERIMETER VALUES (1, 3, 4, 'POLYGON ((1 1, 15 1, 15 9, 1 9, 1 1))');
+                  INSERT INTO LM_OW_REAL_ESTATE VALUES (22, 10, 'POINT (15 5)');
+                  INSERT INTO LM_REAL_ESTATE_TCEN VALUES (32, 22, 120);
+                  INSERT INTO LM_REAL_ESTATE_TSUR (FID, GEOM) VALUES (120, 'POLYGON ((10 0, 20 0, 20 10, 10 10, 10 0))');
+                  INSERT INTO LM_OW_REAL_ESTATE_L VALUES (221, 'LINESTRING (10 0, 20 0, 20 10, 10 10, 10 0)');
+                  INSERT INTO LM_REAL_ESTATE_TEDG VALUES (321, 221, 120, 0, 221, 0, NULL);
+                  DELETE FROM LM_REAL_ESTATE_TSUR WHERE FID = 110; -- the stand-in's spatial queries read no curves");
+            var flyIn = new DocumentFlyInAdditionalVertexPoint { Document = session.Document };
+            session.AttachFlyIn(flyIn);
+            var tree = (FeatureExplorerUserControl)flyIn.Controls.Find("ResultTreeView", true).Single();
+            session.Document.Connection.Jobs.SetSelectedJob(3);
+
+            ((ComboBox)flyIn.Controls.Find("SearchModeComboBox", true).Single()).SelectedIndex = 1;
+
+            Assert.Equal(new[] { "Error", "Success" }, tree.Controller.Nodes.Select(n => ((Autodesk.Map.IM.Forms.UserControls.FeatureExplorer.Controller.NodeInformation)n).ImageName).ToArray());
+        }
     }
 }
