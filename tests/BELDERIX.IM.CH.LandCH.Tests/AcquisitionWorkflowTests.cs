@@ -176,5 +176,15 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(new DateTime(2026, 12, 13), perimeter.Attributes["DATE_LEGALIZED"].ValueDateTime);
             Assert.True(perimeter.Attributes["DATE1"].IsDBNull);
         }
+
+        [Fact]
+        public void TheJobDatesFormWithoutAListedJobOffersNoUpdate()
+        {
+            // No job has a pending or open LM_ADMINISTRATIVE topic: the form lists none.
+            Run("WORKFLOW SetJobDates", "WFCONTROL BtnUpdate");
+
+            Assert.Contains(output.ToString().Split('\n'), l => l.Contains("BtnUpdate =") && l.Contains("(disabled)"));
+            Assert.Equal(1, Connection.Jobs.Selected?.ID);
+        }
     }
 }
