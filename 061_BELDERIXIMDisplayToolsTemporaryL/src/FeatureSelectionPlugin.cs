@@ -101,6 +101,7 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer
                 return;
             }
 
+            this.utilityFc = null;
             if (this.Dialog.FeatureClass.IsAttributeTable)
             {
                 // An attribute table has no geometry of its own, so the utility feature whose
@@ -119,8 +120,8 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer
             this.fdoUsedFc = this.Dialog.FeatureClass;
             if (this.utilityFc != null)
             {
-                // utilityFc is never reset, so a value resolved for an earlier attribute table
-                // still applies when the current class is not an attribute table.
+                // utilityFc is cleared on each opening, so it is set only when the current class
+                // is an attribute table.
                 this.fdoUsedFc = this.utilityFc.GeomFeatureClass;
             }
 
