@@ -64,16 +64,24 @@ namespace BELDERIX.IM.InterlisCH.HelperForms
                 impOptCtr.ILImodelType = ILImodelType.none;
             }
 
-            // The flags are only ever set to true here, never reset, so a controller reused across
-            // dialogs keeps earlier true values.
+            // Flags follow the boxes, so a controller reused across dialogs keeps no earlier true
+            // values.
             if (chBo_FormsImport.Checked == true)
             {
                 impOptCtr.FormsImport = true;
+            }
+            else
+            {
+                impOptCtr.FormsImport = false;
             }
 
             if (chBo_FormsSetLocked.Checked == true)
             {
                 impOptCtr.FormsSetLocked = true;
+            }
+            else
+            {
+                impOptCtr.FormsSetLocked = false;
             }
 
             // Setting DialogResult closes the modal dialog and makes ShowDialog return OK; closing
