@@ -47,7 +47,7 @@ namespace BELDERIX.IM.Data.Export.SDF.Converters
             }
             catch (Exception)
             {
-
+                throw;
             }
         }        
     }

@@ -45,7 +45,7 @@ namespace BELDERIX.IM.Data.Export.SDF.Converters
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }        
