@@ -122,14 +122,14 @@ namespace BELDERIX.IM.Data.Export.SDF.FDO
 
                         // Takes the first geometric property, or null if the class has none.
                         GeometricPropertyDefinition geometricPropertyDefinitions = convertObject.SchemaFeatureClass.Properties.OfType<GeometricPropertyDefinition>().FirstOrDefault();
-                        // The converter is chosen by the source class type. Unmapped types get the
-                        // default, whose converter is null, so no geometry is set.
-                        controller.Get(convertObject.FeatureClass.Type).InsertGeometry(insert, geometricPropertyDefinitions, convertObject.FeatureClass.Type, feature.Geometry);
-
-                        // A failed insert logs the FID and moves on to the next feature. It does
-                        // not fail the whole class.
+                        // A failed geometry conversion or insert logs the FID and moves on to the
+                        // next feature. It does not fail the whole class.
                         try
                         {
+                            // The converter is chosen by the source class type. Unmapped types get
+                            // the default, whose converter is null, so no geometry is set.
+                            controller.Get(convertObject.FeatureClass.Type).InsertGeometry(insert, geometricPropertyDefinitions, convertObject.FeatureClass.Type, feature.Geometry);
+
                             using (insert.Execute())
                             {
                             }
