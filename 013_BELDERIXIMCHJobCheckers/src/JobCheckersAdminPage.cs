@@ -149,7 +149,7 @@ namespace BELDERIX.IM.CH.JobCheckers
             
             parentnode.Nodes.Add(checkernode);
 
-            foreach (DataCheck subChecker in checker.GetChildDataChecks(true))
+            foreach (DataCheck subChecker in checker.GetChildDataChecks(false))
             {
                 AddCheckerTreeNode(subChecker, checkernode);
             }
