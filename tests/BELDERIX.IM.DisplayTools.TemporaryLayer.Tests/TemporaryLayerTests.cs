@@ -89,6 +89,16 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
         }
 
         [Fact]
+        public void AfterAnAttributeTableTheSamePlugInDrawsAFeatureClassFromItself()
+        {
+            var plugIn = new FeatureSelectionPlugin();
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["WA_HYDRANT"]), new[] { plugIn }, new[] { 20L }, new[] { "Temporary Layers/Create Temporary Layer from Selection", "OK" });
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["WA_PIPE"]), new[] { plugIn }, new[] { 5L }, new[] { "Temporary Layers/Create Temporary Layer from Selection", "OK" });
+
+            Assert.Equal(new[] { "WA_HYDRANT_G", "WA_PIPE" }, Layers.Cast<AcMapLayer>().Select(l => l.GetFeatureClassName()).OrderBy(n => n));
+        }
+
+        [Fact]
         public void UserDefinedStandardDrawsTheLibrarysSymbolOfTheClassKind()
         {
             ShowForm("WA_PIPE", new[] { 5L }, "Temporary Layers/User defined standard", "OK");
@@ -125,6 +135,19 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Tests
 
             Assert.Equal("RED_PIPE", (string)LayerContent.Descendants("SimpleSymbolDefinition").Single().Element("Name"));
             Assert.Equal("FFFF0000", (string)LayerContent.Descendants("ParameterValue").Single());
+        }
+
+        [Fact]
+        public void ASymbolStoredForAllAndForTheUserIsReadOnceInTheUsersColour()
+        {
+            RepositoryWithRedPipe();
+            Settings.Write("BELDERIX.DISPLAYTOOLS", "ALLOW_USER_SYMBOLS", Dependency.Global, true);
+            Settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.Global, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FFFF0000" });
+            Settings.Write("BELDERIX.DISPLAYTOOLS.SYMBOLS", "Red pipe", Dependency.User, new[] { "Name: Red pipe", "Type: Line", "FileName: redpipe.xml", "IsDefault: False", "Color: FF0000FF" });
+
+            ShowForm("WA_PIPE", new[] { 5L }, "Temporary Layers/User defined symbol", "cbxSymbols=Red pipe", "createLayerButton");
+
+            Assert.Equal("FF0000FF", (string)LayerContent.Descendants("ParameterValue").Single());
         }
 
         [Fact]
