@@ -105,7 +105,8 @@ namespace BELDERIX.IM.Metadata.DialogPlugIns
                 return;
             }
 
-            // Adds and sets the menu item.
+            // Adds and sets the menu item; a new one each time, so its entries are not added twice.
+            this.mnuMetadata = new Autodesk.Map.IM.Forms.MenuItem();
             e.Menu.MenuItems.Add(this.mnuMetadata, Properties.Resources.MdDialogPlugInMenuMetadataText);
 
             this.mnuMetadata.MenuItems.Add(this.mnuItemOpenMetadata, Properties.Resources.MdDialogPlugInMenuOpenMetadataText);
