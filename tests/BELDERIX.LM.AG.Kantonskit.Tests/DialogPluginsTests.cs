@@ -108,6 +108,19 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         }
 
         [Fact]
+        public void DeforestationOnASinglePropertyExportsItsCrossTable()
+        {
+            var name = $"ag-{Guid.NewGuid():N}.csv";
+            var csv = Path.Combine(Path.GetTempPath(), "BelderixHostDialogs", name);
+            new SqliteCommand("DELETE FROM LM_IS_DEFOR_ESTATE WHERE FID_SEC = 810", session.Document.Connection.Database).ExecuteNonQuery();
+
+            session.Execute($"FORM LM_AG_FL_DEFORESTATION 900 %Edit $LMAGEXPORTAREA {name}");
+
+            Assert.Equal(new[] { "Grundstücksnummer,1003,Summe", "Rodungfläche,50,50", "Realersatz,80,80", "temp. Rodung mit Realersatz vor Ort,0,0", "Massnahmen Natur-/Landschaftschutz,0,0" }, File.ReadAllLines(csv));
+            File.Delete(csv);
+        }
+
+        [Fact]
         public void DeforestationAreaCopiesItsRoundedAreaIntoTheNominalArea()
         {
             session.Execute("FORM LMAG_FL_DEFOREST_AREA 911 %Edit $LMAGCOPYAREA");
