@@ -98,7 +98,7 @@ namespace BELDERIX.LM.AG.AVGBS
                     {
                         // EGRID is set only when present, leaving the default untouched for
                         // properties not yet registered.
-                        if (!string.IsNullOrEmpty(rd.GetString(0)))
+                        if (!rd.IsDBNull(0) && !string.IsNullOrEmpty(rd.GetString(0)))
                         {
                             number.EGRID = rd.GetString(0);
                         }
