@@ -72,14 +72,14 @@ namespace BELDERIX.LM.SG.AVGBS
                     {
                         // EGRID and sub-district stay unset when the column is empty, leaving the
                         // object's defaults in place.
-                        if (!String.IsNullOrEmpty(reader.GetString(0)))
+                        if (!reader.IsDBNull(0) && !String.IsNullOrEmpty(reader.GetString(0)))
                         {
                             gb2avGrundstueckNummer.EGRID = reader.GetString(0);
                         }
 
                         gb2avGrundstueckNummer.Nummer = reader.GetString(1);
 
-                        if (!String.IsNullOrEmpty(reader.GetString(2)))
+                        if (!reader.IsDBNull(2) && !String.IsNullOrEmpty(reader.GetString(2)))
                         {
                             gb2avGrundstueckNummer.SubKreis = reader.GetString(2);
                         }
@@ -363,9 +363,11 @@ namespace BELDERIX.LM.SG.AVGBS
                     while (reader.Read())
                     {
                         var avAddress = new GB2AVGebaeudeeingangAdresse();
-                        // The house number is read without a null check, so a NULL police number
-                        // fails here.
-                        avAddress.Hausnummer = reader.GetString(2);
+                        // The house number stays unset when the police number is NULL.
+                        if (!reader.IsDBNull(2))
+                        {
+                            avAddress.Hausnummer = reader.GetString(2);
+                        }
 
                         if (!reader.IsDBNull(3))
                         {
