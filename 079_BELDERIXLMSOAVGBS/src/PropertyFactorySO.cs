@@ -80,14 +80,14 @@ namespace BELDERIX.LM.SO.AVGBS
                     {
                         // Empty optional fields are left unset rather than assigned an empty
                         // string.
-                        if (!string.IsNullOrEmpty(reader.GetString(0)))
+                        if (!reader.IsDBNull(0) && !string.IsNullOrEmpty(reader.GetString(0)))
                             result.EGRID = reader.GetString(0);
 
                         result.Nummer = reader.GetString(1);
                         if (!string.IsNullOrEmpty(reader.GetString(2)))
                             result.SubKreis = reader.GetString(2);
 
-                        if (!string.IsNullOrEmpty(reader.GetString(3)))
+                        if (!reader.IsDBNull(3) && !string.IsNullOrEmpty(reader.GetString(3)))
                             result.Los = reader.GetString(3);
                     }
                 }
@@ -563,7 +563,7 @@ namespace BELDERIX.LM.SO.AVGBS
 
                 using (var reader = command.ExecuteReader())
                 {
-                    if (reader.Read())
+                    if (reader.Read() && !reader.IsDBNull(0))
                     {
                         result = reader.GetString(0);
                     }
@@ -617,7 +617,7 @@ namespace BELDERIX.LM.SO.AVGBS
 
                 using (var reader = command.ExecuteReader())
                 {
-                    if (reader.Read())
+                    if (reader.Read() && !reader.IsDBNull(0))
                     {
                         result = reader.GetString(0);
                     }
