@@ -63,9 +63,9 @@ namespace BELDERIX.LM.ZH.AVGBS
                     // Without a matching row the number object is returned with its defaults.
                     if (reader.Read())
                     {
-                        // The column values are read before any null check, so empty EGRID or
-                        // SubKreis values leave the defaults of the new number object in place.
-                        if (!string.IsNullOrEmpty(reader.GetString(0)))
+                        // Null or empty EGRID values, and empty SubKreis values, leave the defaults
+                        // of the new number object in place.
+                        if (!reader.IsDBNull(0) && !string.IsNullOrEmpty(reader.GetString(0)))
                             propertyNumber.EGRID = reader.GetString(0);
 
                         propertyNumber.Nummer = reader.GetString(1);
@@ -479,7 +479,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                         // alone, since string.Format writes null as empty; a district number of
                         // three or more characters contributes only its last three, e.g. "0261"
                         // with "123" gives "26100123".
-                        string version = reader.GetString(1);
+                        string version = reader.IsDBNull(1) ? null : reader.GetString(1);
                         if (!string.IsNullOrEmpty(version) && version.Length >= 3)
                             version = version.Substring(version.Length - 3);
 
