@@ -80,7 +80,7 @@ namespace BELDERIX.LM.GR.AVGBS
                     if (l_reader.Read())
                     {
                         // An empty EGRID is left unset rather than written as an empty string.
-                        if (!String.IsNullOrEmpty(l_reader.GetString(0)))
+                        if (!l_reader.IsDBNull(0) && !String.IsNullOrEmpty(l_reader.GetString(0)))
                         {
                             l_nummer.EGRID = l_reader.GetString(0);
                         }
