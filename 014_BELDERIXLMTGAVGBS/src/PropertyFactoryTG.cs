@@ -89,7 +89,7 @@ namespace BELDERIX.LM.TG.AVGBS
                     {
                         // EGRID and SubKreis are only assigned when non-empty so the object keeps
                         // its default values for blank database fields.
-                        if (!String.IsNullOrEmpty(reader.GetString(0)))
+                        if (!reader.IsDBNull(0) && !String.IsNullOrEmpty(reader.GetString(0)))
                         {
                             gb2grundstueck.EGRID = reader.GetString(0);
                         }
