@@ -254,7 +254,7 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations.CH
           {
             // EGRID is set only when it is non-empty, so an empty value leaves the element out of
             // the output.
-            if (!string.IsNullOrEmpty(dr.GetString(0)))
+            if (!dr.IsDBNull(0) && !string.IsNullOrEmpty(dr.GetString(0)))
             {
               propnumber.EGRID = dr.GetString(0);
             }
