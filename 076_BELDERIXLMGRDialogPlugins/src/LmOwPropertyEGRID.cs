@@ -29,8 +29,8 @@ namespace BELDERIX.LM.GR.DialogPlugins
         #region Plugin-Methods
 
         /// <summary>
-        /// Each call adds the menu and hooks the click handlers again, so this must run once per
-        /// dialog to avoid duplicate items and repeated handlers.
+        /// Each call adds the menu again; the click handlers are removed before they are hooked,
+        /// so a click runs its handler once.
         /// </summary>
         public override void OnInitMenu(object sender, MenuEventArgs e)
         {
@@ -47,8 +47,11 @@ namespace BELDERIX.LM.GR.DialogPlugins
             mnuKKEgris.MenuItems.Add(mnuKKdeleteEgris, Kantonskit.Properties.Resources.OwDialog_mnuKKdeleteEgris);
 
             // Event handling for the menu items
+            mnuKKchangeEgris.Click -= new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
             mnuKKchangeEgris.Click += new MenuItemClickEventHandler(mnuKKchangeEgris_Click);
+            mnuKKchangeEgrisSpecial.Click -= new MenuItemClickEventHandler(mnuKKchangeEgrisSpecial_Click);
             mnuKKchangeEgrisSpecial.Click += new MenuItemClickEventHandler(mnuKKchangeEgrisSpecial_Click);
+            mnuKKdeleteEgris.Click -= new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
             mnuKKdeleteEgris.Click += new MenuItemClickEventHandler(mnuKKdeleteEgris_Click);
         }
 
