@@ -276,13 +276,12 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                     subRingSequence.AddSegment(lineSegments[m]);
                 }
                 sequences.Add(subRingSequence);
-                lineSegments.RemoveRange(firstIndex, j - firstIndex);
-                coordinateIndexMap = new HashMap<double[], int>(lineSegments.Count, CoordinatesEqualityComparer.Instance);
-                coordinateIndexMap.Add(sequence.StartPointCoordinates, 0);
-                for (int k = 1; k <= firstIndex; k++)
+                // The loop's inner vertices leave the ring, and so the map.
+                for (int m = firstIndex + 1; m < j; m++)
                 {
-                    coordinateIndexMap.Put(lineSegments[k - 1].PointCoordinates, k);
+                    coordinateIndexMap.Remove(lineSegments[m - 1].PointCoordinates);
                 }
+                lineSegments.RemoveRange(firstIndex, j - firstIndex);
                 j = firstIndex;
             }
             return sequences;
