@@ -66,23 +66,9 @@ namespace BELDERIX.IM.InterlisCH.HelperForms
 
             // Flags follow the boxes, so a controller reused across dialogs keeps no earlier true
             // values.
-            if (chBo_FormsImport.Checked == true)
-            {
-                impOptCtr.FormsImport = true;
-            }
-            else
-            {
-                impOptCtr.FormsImport = false;
-            }
+            impOptCtr.FormsImport = chBo_FormsImport.Checked;
 
-            if (chBo_FormsSetLocked.Checked == true)
-            {
-                impOptCtr.FormsSetLocked = true;
-            }
-            else
-            {
-                impOptCtr.FormsSetLocked = false;
-            }
+            impOptCtr.FormsSetLocked = chBo_FormsSetLocked.Checked;
 
             // Setting DialogResult closes the modal dialog and makes ShowDialog return OK; closing
             // the window any other way returns a different result, and the caller then imports

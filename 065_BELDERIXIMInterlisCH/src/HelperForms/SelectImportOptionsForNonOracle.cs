@@ -44,22 +44,8 @@ namespace BELDERIX.IM.InterlisCH.HelperForms
 
             // Flags follow the boxes, so a true value left on the controller from earlier is
             // cleared when the box is unchecked.
-            if (chBo_FormsImport.Checked)
-            {
-                impOptCtr.FormsImport = true;
-            }
-            else
-            {
-                impOptCtr.FormsImport = false;
-            }
-            if (chBo_FormsSetLocked.Checked)
-            {
-                impOptCtr.FormsSetLocked = true;
-            }
-            else
-            {
-                impOptCtr.FormsSetLocked = false;
-            }
+            impOptCtr.FormsImport = chBo_FormsImport.Checked;
+            impOptCtr.FormsSetLocked = chBo_FormsSetLocked.Checked;
                         
             // Setting DialogResult closes a modal dialog and returns OK to the caller.
             this.DialogResult = DialogResult.OK;
