@@ -70,7 +70,8 @@ namespace BELDERIX.IM.MAP.BOXtools.ChangeGlobalWithReferenceRow
 
             // A prefix marks public records: "#" for ones the user owns and "*" for others. A
             // selected entry is matched back to its record to get the record's own name.
-            var chooseOneDialog = new ChooseOneDialog(referenceRows.Select((ReferenceRow item) => item.IsPublic ? (item.IsOwner ? "#" + item.Name : "*" + item.Name) : item.Name).ToList())
+            Func<ReferenceRow, string> shownName = (ReferenceRow item) => item.IsPublic ? (item.IsOwner ? "#" + item.Name : "*" + item.Name) : item.Name;
+            var chooseOneDialog = new ChooseOneDialog(referenceRows.Select(shownName).ToList())
             {
                 Caption = Resources.ChangeGlobalWithReferenceRowChooseReferenceRowCaption,
                 InfoText = Resources.ChangeGlobalWithReferenceRowChooseReferenceRow
@@ -84,7 +85,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ChangeGlobalWithReferenceRow
             {
                 return;
             }
-            var selectedRowName = referenceRows.Where((ReferenceRow item) => (item.IsPublic ? (item.IsOwner ? "#" + item.Name : "*" + item.Name) : item.Name) == selectedReferenceRecord).Select((ReferenceRow item) => item.Name).FirstOrDefault();
+            var selectedRowName = referenceRows.Where((ReferenceRow item) => shownName(item) == selectedReferenceRecord).Select((ReferenceRow item) => item.Name).FirstOrDefault();
             if (selectedRowName != null)
             {
                 selectedReferenceRecord = selectedRowName;
