@@ -259,7 +259,7 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
         {
             // The flag records whether a section attribute feature came in the same batch. Arrows
             // are only set when the line geometry and the section were both inserted.
-            bool isSecWhata = false;
+            bool sectionInserted = false;
             foreach (var feEventArgs in eventArgs)
             {
                 //Die 3Objekte "WW_Wasserhaltung", "WW_SwmmNode" und "WW_SWMM_NODE_SELECT" liegen im selben Bereich wie die Ww_Leitung und lösen die Regel
@@ -272,11 +272,11 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
 
                 if (feature.FeatureClass.Name == "WW_PI_SECTION")
                 {
-                    isSecWhata = true;
+                    sectionInserted = true;
                 }
             }
 
-            if (fidAttrListSetArrow.Count > 0 & isSecWhata)
+            if (fidAttrListSetArrow.Count > 0 & sectionInserted)
             {
                 FeatureClass fcThisSection = GetSectionFeatureClass();
 
@@ -366,7 +366,7 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
         "17.02.02")]
         public void GB_WW_SetFidFromToOnSection_AI(FeatureEventArgs[] eventArgs, params string[] parameters)
         {
-            bool isSecWhata = false;
+            bool sectionInserted = false;
             foreach (var feArgs in eventArgs)
             {
                 var feature = feArgs.Feature;
@@ -377,13 +377,13 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
 
                 if (feature.FeatureClass.Name == "WW_PI_SECTION")
                 {
-                    isSecWhata = true;
+                    sectionInserted = true;
                 }
             }
 
             // Both the lines and their sections must be in the same insert batch. FID_ATTR of a
             // WW_LINE is used as the section FID.
-            if (fidAttrListSetFidFromTo.Count > 0 & isSecWhata)
+            if (fidAttrListSetFidFromTo.Count > 0 & sectionInserted)
             {
                 var fcThisSection = Connection.FeatureClasses["WW_PI_SECTION"];
                 FeatureList fl = fcThisSection.GetFeatures(false, fidAttrListSetFidFromTo);
@@ -582,7 +582,7 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
             "17.02.02")]
         public void GB_WW_SetInputOutputTextOnSection_AI(FeatureEventArgs[] eventArgs, params string[] parameters)
         {
-            bool isSecWhata = false;
+            bool sectionInserted = false;
             bool isFirst = true;
 
             foreach (var feArgs in eventArgs)
@@ -601,13 +601,13 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
 
                 if (feature.FeatureClass.Name == "WW_PI_SECTION")
                 {
-                    isSecWhata = true;
+                    sectionInserted = true;
                 }
             }
 
             // The non-short-circuit & evaluates both operands. The result matches &&, since both
             // are plain bools.
-            if (fidSecListInOutText.Count > 0 & isSecWhata)
+            if (fidSecListInOutText.Count > 0 & sectionInserted)
             {
                 var fcThisSection = Connection.FeatureClasses["WW_PI_SECTION"];
 
@@ -973,14 +973,14 @@ namespace BELDERIX.IM.CH.Wastewater.ObjectRules
             // connected to the node are skipped.
             var sectionFeaturesToChange = lines.Where(line=>line.AttrFeature !=null
                                                          &&line.AttrFeature.FeatureClass.Name.Equals(sectionFeatureClassName));
-            foreach(var sectionFeaturesToChange1 in sectionFeaturesToChange)
+            foreach(var sectionLine in sectionFeaturesToChange)
             {
-                var sectionAttribute = sectionFeaturesToChange1.AttrFeature.Attributes[fidFeatureAttributeName];
+                var sectionAttribute = sectionLine.AttrFeature.Attributes[fidFeatureAttributeName];
                 // Only empty references are filled. A section already linked to another node is
                 // not overwritten.
                 if (sectionAttribute != null && sectionAttribute.IsDBNull)
                 {
-                    var sectionFeature = sectionFeaturesToChange1.AttrFeature;
+                    var sectionFeature = sectionLine.AttrFeature;
                     sectionFeature.TrySetAttributeValue(fidFeatureAttributeName, pointFeature.FID);
                     sectionFeature.FeatureClass.UpdateFeature(ref sectionFeature);
                 }
