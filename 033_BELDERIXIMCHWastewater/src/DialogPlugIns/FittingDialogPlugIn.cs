@@ -200,10 +200,9 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
       MultiExecutionHelper.Execute(new MultiExecutionSettings(Dialog, logger, Properties.Resources.FittingDialogPluginInterpolateHeightDialogTitle, Properties.Resources.FittingDialogPluginInterpolateHeightProgressbarText, "WW_PO_FI_FITTING", Properties.Resources.genModulName, (feature, multiExecutionHandler, multiExecutionSettings) =>
       {
 
-        var feature2 = feature;
-        FittingCalculationHelpers.InterpolateHeightCallFromFitting(feature2, Dialog.Connection, multiExecutionHandler, logger);
+        FittingCalculationHelpers.InterpolateHeightCallFromFitting(feature, Dialog.Connection, multiExecutionHandler, logger);
 
-        return new MultiExecutionResult(feature, feature2);
+        return new MultiExecutionResult(feature, feature);
       })
       {
         // False from the menu means all records of the dialog are processed, not just the current
