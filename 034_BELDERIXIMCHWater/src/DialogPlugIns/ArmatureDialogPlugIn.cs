@@ -203,52 +203,52 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 			// With one record no question is asked and only the current record is used; with
 			// several, the default answer is No, which also limits the run to the current record.
 			DialogResult dialogResult = ((base.Dialog.Record.Count <= 1) ? DialogResult.OK : MessageBox.Show(Resources.ArmatureDialogPluginFilterSpreadFilteredRecords, Resources.genModulName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2));
-			long[] array = ((dialogResult == DialogResult.Yes) ? base.Dialog.Record.Fids : new long[1] { base.Dialog.Record.Fid() });
-			FeatureClass featureClass2 = base.Document.Connection.FeatureClasses["WA_PO_AR_ARMATURE"];
-			List<string> list = new List<string>();
-			for (int i = 0; i < array.Length; i++)
+			long[] fids = ((dialogResult == DialogResult.Yes) ? base.Dialog.Record.Fids : new long[1] { base.Dialog.Record.Fid() });
+			FeatureClass armatureClass = base.Document.Connection.FeatureClasses["WA_PO_AR_ARMATURE"];
+			List<string> errors = new List<string>();
+			for (int i = 0; i < fids.Length; i++)
 			{
-				long num = array[i];
-				Feature feature = featureClass2.GetFeature(num);
+				long fid = fids[i];
+				Feature feature = armatureClass.GetFeature(fid);
 				if (feature == null)
 				{
-					list.Add(string.Format(Resources.DialogPlugin_AR_ErrorNoRecord, num));
+					errors.Add(string.Format(Resources.DialogPlugin_AR_ErrorNoRecord, fid));
 					continue;
 				}
 				// Fittings of a type not allowed by the settings are collected as errors instead
 				// of stopping the loop.
 				if (!spreadFunctions.checkAllowedArmature(feature.Attributes["ID_TYPE"].ValueInt))
 				{
-					list.Add(string.Format(Resources.DialogPlugin_AR_ErrorFalseType, num));
+					errors.Add(string.Format(Resources.DialogPlugin_AR_ErrorFalseType, fid));
 					continue;
 				}
 				try
 				{
-					FeatureClass featureClass3 = base.Document.Connection.FeatureClasses["WA_PO_VA_VALVE"];
-					FeatureClass featureClass4 = base.Document.Connection.FeatureClasses["WA_POINT"];
-					_ = featureClass3.ID;
-					_ = featureClass4.ID;
+					FeatureClass valveClass = base.Document.Connection.FeatureClasses["WA_PO_VA_VALVE"];
+					FeatureClass pointClass = base.Document.Connection.FeatureClasses["WA_POINT"];
+					_ = valveClass.ID;
+					_ = pointClass.ID;
 					// These skip the current fitting and continue with the remaining ones.
 					if (!GetUtilityFeaturePoint(feature, out var uFeat))
 					{
 						continue;
 					}
-					Autodesk.Map.IM.Graphic.Point point2 = ((Row)uFeat.GeomFeature).Geometry as Autodesk.Map.IM.Graphic.Point;
-					CoordinatePair orgPosition = new CoordinatePair(1L, point2.X, point2.Y);
-					if (!GetSnapRadiusPoints(point2, uFeat.GeomFeature, spreadFunctions.SnapRadius, out var list2))
+					Autodesk.Map.IM.Graphic.Point fittingPoint = ((Row)uFeat.GeomFeature).Geometry as Autodesk.Map.IM.Graphic.Point;
+					CoordinatePair orgPosition = new CoordinatePair(1L, fittingPoint.X, fittingPoint.Y);
+					if (!GetSnapRadiusPoints(fittingPoint, uFeat.GeomFeature, spreadFunctions.SnapRadius, out var nearbyPoints))
 					{
 						continue;
 					}
-					foreach (Feature item2 in list2)
+					foreach (Feature nearbyPoint in nearbyPoints)
 					{
-						long classId = item2.FeatureClass.ID;
-						long fID = item2.FID;
+						long classId = nearbyPoint.FeatureClass.ID;
+						long fID = nearbyPoint.FID;
 						// Only the first parent is used as the attribute link of the generated
 						// point.
-						long tID = item2.ParentFeatures.TIDs.First();
-						long fAttrFID = item2.ParentFeatures.FIDs.First();
-						Autodesk.Map.IM.Graphic.Point point3 = ((Row)item2).Geometry as Autodesk.Map.IM.Graphic.Point;
-						CoordinatePair orgValve = new CoordinatePair(2L, point3.X, point3.Y);
+						long tID = nearbyPoint.ParentFeatures.TIDs.First();
+						long fAttrFID = nearbyPoint.ParentFeatures.FIDs.First();
+						Autodesk.Map.IM.Graphic.Point nearbyGeometry = ((Row)nearbyPoint).Geometry as Autodesk.Map.IM.Graphic.Point;
+						CoordinatePair orgValve = new CoordinatePair(2L, nearbyGeometry.X, nearbyGeometry.Y);
 						CoordinatePairCalculator coordinatePairCalculator = new CoordinatePairCalculator(orgPosition, orgValve);
 						// Reuses an existing generated point for this attribute record; otherwise
 						// inserts a row and looks it up again to obtain its FID.
@@ -260,26 +260,26 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 						}
 						// If the lookup after insert fails, newFID stays 0 and GetFeature is asked
 						// for FID 0.
-						Feature feature2 = planGenP.GetFeature(newFID);
-						if (feature2 == null)
+						Feature genFeature = planGenP.GetFeature(newFID);
+						if (genFeature == null)
 						{
 							return;
 						}
 						// The new position lies on the line through the fitting and the valve, at
 						// the configured spread distance as computed by the calculator.
 						CoordinatePair newPosition = coordinatePairCalculator.CalculateNewPosition(orgValve, spreadFunctions.SpreadDistance);
-						((Row)feature2).Geometry = new Autodesk.Map.IM.Graphic.Point(newPosition.CoordX, newPosition.CoordY);
-						((Row)feature2).Attributes["ORIENTATION"].Value = ((Row)item2).Attributes["ORIENTATION"].Value;
-						planGenP.UpdateFeature(ref feature2);
+						((Row)genFeature).Geometry = new Autodesk.Map.IM.Graphic.Point(newPosition.CoordX, newPosition.CoordY);
+						((Row)genFeature).Attributes["ORIENTATION"].Value = ((Row)nearbyPoint).Attributes["ORIENTATION"].Value;
+						planGenP.UpdateFeature(ref genFeature);
 					}
 				}
 				catch (Autodesk.Map.IM.Exception.DbException.RootJobIsReadOnlyException ex)
 				{
 					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, ex.Message), Resources.genModulName, MessageBoxIcon.Hand);
 				}
-				catch (Autodesk.Map.IM.Exception.DbException.JobIsReadOnlyException ex2)
+				catch (Autodesk.Map.IM.Exception.DbException.JobIsReadOnlyException ex)
 				{
-					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, ex2.Message), Resources.genModulName, MessageBoxIcon.Hand);
+					base.Application.MessageBox(string.Format("{0}\n{1}", Resources.genErrorTitle, ex.Message), Resources.genModulName, MessageBoxIcon.Hand);
 				}
 				catch
 				{
@@ -288,29 +288,29 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 			}
 			// Summary: no errors, one error, up to five listed individually, or only the count
 			// when there are more.
-			if (list.Count == 0)
+			if (errors.Count == 0)
 			{
 				base.Application.MessageBox(Resources.DialogPlugin_AR_FunctionSuccess, Resources.genModulName, MessageBoxIcon.Asterisk);
 			}
-			else if (list.Count == 1)
+			else if (errors.Count == 1)
 			{
-				base.Application.MessageBox(string.Format("{0}\n{1}", Resources.DialogPlugin_AR_FunctionWithError, list.First()), Resources.genModulName, MessageBoxIcon.Hand);
+				base.Application.MessageBox(string.Format("{0}\n{1}", Resources.DialogPlugin_AR_FunctionWithError, errors.First()), Resources.genModulName, MessageBoxIcon.Hand);
 			}
-			else if (list.Count <= 5)
+			else if (errors.Count <= 5)
 			{
-				string text = Resources.DialogPlugin_AR_FunctionWithErrors;
-				foreach (string item3 in list)
+				string message = Resources.DialogPlugin_AR_FunctionWithErrors;
+				foreach (string error in errors)
 				{
-					text = text + "\n" + item3;
+					message = message + "\n" + error;
 				}
-				base.Application.MessageBox(text, Resources.genModulName, MessageBoxIcon.Hand);
+				base.Application.MessageBox(message, Resources.genModulName, MessageBoxIcon.Hand);
 			}
 			else
 			{
 				Autodesk.Map.IM.Forms.Application application = base.Application;
 				string format = Resources.DialogPlugin_AR_FunctionWithCountErrors;
 				int count;
-				count = list.Count;
+				count = errors.Count;
 				application.MessageBox(string.Format(format, count.ToString()), Resources.genModulName, MessageBoxIcon.Hand);
 			}
 		}
