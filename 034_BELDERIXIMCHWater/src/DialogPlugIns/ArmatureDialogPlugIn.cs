@@ -175,20 +175,19 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 			MessageBox.Show(Resources.spreadSettingsNOK, Resources.genModulName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
-		FeatureClass featureClass;
+		FeatureClass planGenP;
 		if (planType.Equals(GENplanType.UP))
 		{
-			featureClass = base.Document.Connection.FeatureClasses["WA_GEN_UP_P"];
+			planGenP = base.Document.Connection.FeatureClasses["WA_GEN_UP_P"];
 		}
 		else if (planType.Equals(GENplanType.WP))
 		{
-			featureClass = base.Document.Connection.FeatureClasses["WA_GEN_WP_P"];
+			planGenP = base.Document.Connection.FeatureClasses["WA_GEN_WP_P"];
 		}
 		else
 		{
-			featureClass = null;
+			planGenP = null;
 		}
-		FeatureClass planGenP = featureClass;
 		if (planGenP == null)
 		{
 			return;
@@ -307,11 +306,7 @@ public class ArmatureDialogPlugIn : DialogPlugIn
 			}
 			else
 			{
-				Autodesk.Map.IM.Forms.Application application = base.Application;
-				string format = Resources.DialogPlugin_AR_FunctionWithCountErrors;
-				int count;
-				count = errors.Count;
-				application.MessageBox(string.Format(format, count.ToString()), Resources.genModulName, MessageBoxIcon.Hand);
+				base.Application.MessageBox(string.Format(Resources.DialogPlugin_AR_FunctionWithCountErrors, errors.Count.ToString()), Resources.genModulName, MessageBoxIcon.Hand);
 			}
 		}
 		catch
