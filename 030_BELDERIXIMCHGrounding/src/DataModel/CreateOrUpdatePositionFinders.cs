@@ -18,32 +18,32 @@ namespace BELDERIX.IM.CH.Grounding.DataModel
         throw new ArgumentNullException("updateHelper");
 
       //Name - Erdungssystem
-      PositionFinderEntry elttypeentry = GetPositionFinderEntry(updateHelper, 3100, "Name - Erdungssystem");
-      elttypeentry.Name = "Name - Erdungssystem";
-      elttypeentry.TableName = "GD_GD_POINT";
-      elttypeentry.PrimaryKeyColumn = "FID";
-      elttypeentry.GeometryColumn = "GEOM";
-      elttypeentry.InputColumn1 = "NAME_NUMBER";
-      elttypeentry.StatementTitle1 = "Erdungssystem-Name";
-      elttypeentry.GuiType = PositionFinderEntry.GUITypeEnum.String;
+      PositionFinderEntry pointEntry = GetPositionFinderEntry(updateHelper, 3100, "Name - Erdungssystem");
+      pointEntry.Name = "Name - Erdungssystem";
+      pointEntry.TableName = "GD_GD_POINT";
+      pointEntry.PrimaryKeyColumn = "FID";
+      pointEntry.GeometryColumn = "GEOM";
+      pointEntry.InputColumn1 = "NAME_NUMBER";
+      pointEntry.StatementTitle1 = "Erdungssystem-Name";
+      pointEntry.GuiType = PositionFinderEntry.GUITypeEnum.String;
       // Every field is set again on each run, so an existing entry is overwritten with these
       // values.
-      elttypeentry.Priority = 0;
+      pointEntry.Priority = 0;
 
-      CreateOrUpdatePositionFinderEntry(updateHelper, elttypeentry);
+      CreateOrUpdatePositionFinderEntry(updateHelper, pointEntry);
 
       //Name - Erdungsleitung
-      PositionFinderEntry sewtypeentry = GetPositionFinderEntry(updateHelper, 3101, "Name - Erdungsleitung");
-      sewtypeentry.Name = "Name - Erdungsleitung";
-      sewtypeentry.TableName = "GD_GD_CONDUCTOR";
-      sewtypeentry.PrimaryKeyColumn = "FID";
-      sewtypeentry.GeometryColumn = "GEOM";
-      sewtypeentry.InputColumn1 = "NAME_NUMBER";
-      sewtypeentry.StatementTitle1 = "Erdungsleitung-Name";
-      sewtypeentry.GuiType = PositionFinderEntry.GUITypeEnum.String;
-      sewtypeentry.Priority = 0;
+      PositionFinderEntry conductorEntry = GetPositionFinderEntry(updateHelper, 3101, "Name - Erdungsleitung");
+      conductorEntry.Name = "Name - Erdungsleitung";
+      conductorEntry.TableName = "GD_GD_CONDUCTOR";
+      conductorEntry.PrimaryKeyColumn = "FID";
+      conductorEntry.GeometryColumn = "GEOM";
+      conductorEntry.InputColumn1 = "NAME_NUMBER";
+      conductorEntry.StatementTitle1 = "Erdungsleitung-Name";
+      conductorEntry.GuiType = PositionFinderEntry.GUITypeEnum.String;
+      conductorEntry.Priority = 0;
 
-      CreateOrUpdatePositionFinderEntry(updateHelper, sewtypeentry);
+      CreateOrUpdatePositionFinderEntry(updateHelper, conductorEntry);
 
     }
 
