@@ -65,21 +65,21 @@ namespace BELDERIX.IM.CH.Grounding.DataModel
 			if (atts.Length < 1)
 				throw new InvalidOperationException("All workflow methods need to describe itself.");
 
-			WorkflowMethodDescriptionAttribute att2 = atts[0] as WorkflowMethodDescriptionAttribute;
+			WorkflowMethodDescriptionAttribute description = atts[0] as WorkflowMethodDescriptionAttribute;
 
-			string workflowCaption = resourceManager.GetString(att2.CaptionResourceString, Resources.Culture);
+			string workflowCaption = resourceManager.GetString(description.CaptionResourceString, Resources.Culture);
 			if (string.IsNullOrEmpty(workflowCaption))
-				workflowCaption = att2.Name;
+				workflowCaption = description.Name;
 
 			updateHelper.AddOrUpdateWorkflow(
-				att2.Name,
+				description.Name,
 				workflowCaption,
-				updateHelper.TBConnection.Workflows[att2.ParentWorkflowName],
-				att2.Picture,
-				att2.Priority,
+				updateHelper.TBConnection.Workflows[description.ParentWorkflowName],
+				description.Picture,
+				description.Priority,
 				DocumentStructure.CreateWorkflowScriptForMethod(workflowmethod),
-				att2.IsSystem,
-                att2.Target);
+				description.IsSystem,
+                description.Target);
 		}
 	}
 }
