@@ -41,19 +41,19 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows
 			// No menu entries are added when the running product is value 7.
 			if (Autodesk.Map.IM.Config.ProductInfo.CurrentlyRunning != (Autodesk.Map.IM.Config.Product)7)
 			{
-				Autodesk.Map.IM.Forms.Menu item = e.Menus.Item((DocumentContextMenuType)4001);
+				Autodesk.Map.IM.Forms.Menu contextMenu = e.Menus.Item((DocumentContextMenuType)4001);
 				// Export goes under named item 1 and import under named item 0 of the same context
 				// menu.
-				Autodesk.Map.IM.Forms.MenuItem item2 = item.MenuItems.Item((NamedMenuItemType)1);
-				Autodesk.Map.IM.Forms.MenuItem item3 = item.MenuItems.Item((NamedMenuItemType)0);
+				Autodesk.Map.IM.Forms.MenuItem exportMenu = contextMenu.MenuItems.Item((NamedMenuItemType)1);
+				Autodesk.Map.IM.Forms.MenuItem importMenu = contextMenu.MenuItems.Item((NamedMenuItemType)0);
 				menuWizExporter.Text = Resources.ReferenceRowsWizardMenuTitle;
 				menuWizExporter.Click -= WizardExport_Click;
 				menuWizExporter.Click += WizardExport_Click;
-				item2.MenuItems.Add(menuWizExporter);
+				exportMenu.MenuItems.Add(menuWizExporter);
 				menuWizImporter.Text = Resources.ReferenceRowsWizardMenuTitle;
 				menuWizImporter.Click -= WizardImport_Click;
 				menuWizImporter.Click += WizardImport_Click;
-				item3.MenuItems.Add(menuWizImporter);
+				importMenu.MenuItems.Add(menuWizImporter);
 			}
 		}
 
