@@ -72,12 +72,12 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
         private void PerformAllProfiles(WizardDataObject dataObject, IStatusDisplay status)
         {
             // Starts at 2 for the header and completion steps; the loop adds one per group.
-            int num = 2;
-            foreach (TreeGroup wizardDataObject in dataObject.Document.Connection.TreeExplorer.Groups)
+            int stepCount = 2;
+            foreach (TreeGroup treeGroup in dataObject.Document.Connection.TreeExplorer.Groups)
             {
-                num++;
+                stepCount++;
             }
-            status.Maximum = num;
+            status.Maximum = stepCount;
             status.Status = BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.ExportExplorerProfileMessage;
             this.AddLogMessage(string.Format(BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.CreateXmlFileMessage, dataObject.Path), LogMessageType.Success);
             // An existing file is overwritten; the only sign of this is a warning in the log.
@@ -112,9 +112,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                 xmlTextWriter.WriteStartElement("TreeItems");
                 // Second pass over the same group defs, so within a Profile every TreeGroupDef
                 // element comes before TreeItems.
-                foreach (TreeGroupDef treeGroupDef2 in actGroup.GroupDefs)
+                foreach (TreeGroupDef treeGroupDef in actGroup.GroupDefs)
                 {
-                    foreach (TreeItem treeItem in treeGroupDef2.Items)
+                    foreach (TreeItem treeItem in treeGroupDef.Items)
                     {
                         // Feature-class items keep this default; only other items are classified
                         // through GetItemType.
@@ -132,11 +132,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                         // ItemType ends up "unknow".
                         for (int i = 0; i < nodeTypesAsStringArray.Length; i++)
                         {
-                            string text = nodeTypesAsStringArray[i];
-                            xmlTextWriter.WriteElementString("NodeType", text);
+                            string nodeType = nodeTypesAsStringArray[i];
+                            xmlTextWriter.WriteElementString("NodeType", nodeType);
                             if (!treeItem.IsFeatureClass && (itemType.Equals("FeatureClass") || itemType.Equals("unknow")))
                             {
-                                itemType = this.GetItemType(itemType, text);
+                                itemType = this.GetItemType(itemType, nodeType);
                             }
                         }
                         xmlTextWriter.WriteEndElement();
@@ -155,11 +155,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
             xmlTextWriter.WriteStartElement("NodeTypeDefinitions");
             // All node types of the connection are written, not only those used by the exported
             // groups.
-            foreach (TreeNodeType current in dataObject.Document.Connection.TreeExplorer.NodeTypes)
+            foreach (TreeNodeType treeNodeType in dataObject.Document.Connection.TreeExplorer.NodeTypes)
             {
                 xmlTextWriter.WriteStartElement("NodeTypeDefinition");
-                xmlTextWriter.WriteElementString("Key", current.ID.ToString());
-                xmlTextWriter.WriteElementString("Name", current.Name);
+                xmlTextWriter.WriteElementString("Key", treeNodeType.ID.ToString());
+                xmlTextWriter.WriteElementString("Name", treeNodeType.Name);
                 xmlTextWriter.WriteEndElement();
             }
             xmlTextWriter.WriteEndElement();
@@ -246,9 +246,9 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                     }
                     xmlTextWriter.WriteEndElement();
                     xmlTextWriter.WriteStartElement("TreeItems");
-                    foreach (TreeGroupDef current in treeGroup.GroupDefs)
+                    foreach (TreeGroupDef treeGroupDef in treeGroup.GroupDefs)
                     {
-                        foreach (TreeItem treeItem in current.Items)
+                        foreach (TreeItem treeItem in treeGroupDef.Items)
                         {
                             string itemType = "FeatureClass";
                             xmlTextWriter.WriteStartElement("TreeItem");
@@ -259,11 +259,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                             string[] nodeTypesAsStringArray = treeItem.NodeTypesAsStringArray;
                             for (int i = 0; i < nodeTypesAsStringArray.Length; i++)
                             {
-                                string text = nodeTypesAsStringArray[i];
-                                xmlTextWriter.WriteElementString("NodeType", text);
+                                string nodeType = nodeTypesAsStringArray[i];
+                                xmlTextWriter.WriteElementString("NodeType", nodeType);
                                 if (!treeItem.IsFeatureClass && (itemType.Equals("FeatureClass") || itemType.Equals("unknow")))
                                 {
-                                    itemType = this.GetItemType(itemType, text);
+                                    itemType = this.GetItemType(itemType, nodeType);
                                 }
                             }
                             xmlTextWriter.WriteEndElement();
@@ -281,11 +281,11 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
                 }
             }
             xmlTextWriter.WriteStartElement("NodeTypeDefinitions");
-            foreach (TreeNodeType current2 in dataObject.Document.Connection.TreeExplorer.NodeTypes)
+            foreach (TreeNodeType treeNodeType in dataObject.Document.Connection.TreeExplorer.NodeTypes)
             {
                 xmlTextWriter.WriteStartElement("NodeTypeDefinition");
-                xmlTextWriter.WriteElementString("Key", current2.ID.ToString());
-                xmlTextWriter.WriteElementString("Name", current2.Name);
+                xmlTextWriter.WriteElementString("Key", treeNodeType.ID.ToString());
+                xmlTextWriter.WriteElementString("Name", treeNodeType.Name);
                 xmlTextWriter.WriteEndElement();
             }
             xmlTextWriter.WriteEndElement();
