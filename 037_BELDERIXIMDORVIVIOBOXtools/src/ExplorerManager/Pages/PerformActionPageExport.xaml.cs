@@ -212,8 +212,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
         /// </summary>
         private void PerformSingleProfiles(WizardDataObject dataObject, IStatusDisplay status)
         {
-            int num = 3;
-            status.Maximum = num;
+            status.Maximum = 3;
             status.Status = BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.ExportSingleProfileMessage;
             this.AddLogMessage(string.Format(BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.CreateXmlFileMessage, dataObject.Path), LogMessageType.Success);
             if (File.Exists(dataObject.Path))

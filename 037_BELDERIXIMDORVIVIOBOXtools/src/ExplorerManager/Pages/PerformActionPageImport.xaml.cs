@@ -41,8 +41,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ExplorerManager.Pages
 
             // Two progress steps: one before the import runs and one after it, whatever the
             // outcome.
-            int num = 2;
-            status.Maximum = num;
+            status.Maximum = 2;
             status.Status = BELDERIX.IM.DORVIVIO.BOXtools.Properties.Resources.ImportExplorerProfileMessage;
             status.Value++;
             try
