@@ -72,13 +72,13 @@ namespace BELDERIX.IM.BOXtools.Common.Fdo
             var resourceService = (MgResourceService)AcMapServiceFactory.GetService(MgServiceType.ResourceService);
             var resourceListReader = resourceService.EnumerateResources(new MgResourceIdentifier("Library://"), 0, "FeatureSource");
 
-            var list = new XmlSerializer(typeof(ResourceList));
+            var resourceListSerializer = new XmlSerializer(typeof(ResourceList));
 
-            var lister = (ResourceList)list.Deserialize(new StringReader(resourceListReader.ToString()));
+            var resourceList = (ResourceList)resourceListSerializer.Deserialize(new StringReader(resourceListReader.ToString()));
             resourceListReader.Dispose();
 
-            if (lister.Items != null)
-                foreach (ResourceListResourceDocument item in lister.Items)
+            if (resourceList.Items != null)
+                foreach (ResourceListResourceDocument item in resourceList.Items)
                 {
                     existingConnections.Add(item.ResourceId);
                 }
@@ -121,14 +121,14 @@ namespace BELDERIX.IM.BOXtools.Common.Fdo
             var resourceService = (MgResourceService)AcMapServiceFactory.GetService(MgServiceType.ResourceService);
             var resourceListReader = resourceService.EnumerateResources(new MgResourceIdentifier("Library://"), 0, "FeatureSource");
 
-            var list = new XmlSerializer(typeof(ResourceList));
+            var resourceListSerializer = new XmlSerializer(typeof(ResourceList));
 
-            var lister = (ResourceList)list.Deserialize(new StringReader(resourceListReader.ToString()));
+            var resourceList = (ResourceList)resourceListSerializer.Deserialize(new StringReader(resourceListReader.ToString()));
             resourceListReader.Dispose();
 
-            if (lister.Items == null || (lister.Items != null && lister.Items.Length == 0)) return null;
+            if (resourceList.Items == null || (resourceList.Items != null && resourceList.Items.Length == 0)) return null;
 
-            foreach (ResourceListResourceDocument item in lister.Items)
+            foreach (ResourceListResourceDocument item in resourceList.Items)
             {
                 var conn = new MgResourceIdentifier(item.ResourceId);
                 var readConn = resourceService.GetResourceContent(conn);
