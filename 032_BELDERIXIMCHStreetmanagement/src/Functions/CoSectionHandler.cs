@@ -174,10 +174,10 @@ namespace BELDERIX.IM.CH.Streetmanagement.Functions
             FeatureClass fclass = connection.FeatureClasses["SM_CO_INSPECTION"];
 
             //Find Features Related to Section & Inspection
-            Feature ticket = fclass.GetFeatures().First(item => item.Attributes["FID_CO_SECTION"].ValueLong == fidSection && item.FID == fidInspection);
+            Feature inspection = fclass.GetFeatures().First(item => item.Attributes["FID_CO_SECTION"].ValueLong == fidSection && item.FID == fidInspection);
 
             //Delete from Database
-            fclass.DeleteFeature(ticket.FID);
+            fclass.DeleteFeature(inspection.FID);
         }
     }
 }
