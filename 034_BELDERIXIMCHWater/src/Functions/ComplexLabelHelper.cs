@@ -126,9 +126,9 @@ namespace BELDERIX.IM.CH.Water.Functions
             // line.
             foreach (var feature in pumps)
             {
-                var desc = (string)feature.Attributes.Get("DESCRIPTION").ValueString;
-                var delmanometr = (string)feature.Attributes.Get("DELIVERY_MANOMETRIC").ValueString;
-                var delrate = (string)feature.Attributes.Get("DELIVERY_RATE").ValueString;
+                var desc = feature.Attributes.Get("DESCRIPTION").ValueString;
+                var delmanometr = feature.Attributes.Get("DELIVERY_MANOMETRIC").ValueString;
+                var delrate = feature.Attributes.Get("DELIVERY_RATE").ValueString;
                 labelText.Append(string.Format(Resources.ComplexLabelHelperPumpingStationTextLabelTextFormat, desc, delmanometr, delrate));
             }
         }
