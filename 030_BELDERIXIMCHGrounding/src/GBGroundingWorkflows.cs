@@ -75,7 +75,7 @@ namespace BELDERIX.IM.CH.Grounding
             RefFeatureData manageData = wfDataList["refData"] as RefFeatureData;
 
             // Feature auswählen
-            FeatureClass fcPointfeature = base.Document.Connection.FeatureClasses["GD_GD_CONDUCTOR"];
+            FeatureClass fcConductor = base.Document.Connection.FeatureClasses["GD_GD_CONDUCTOR"];
 
             base.WorkflowSupport.WorkflowExplorerFlyIn.ShowMessage(string.Format(Properties.Resources.wfMsgDigitizeESC, "Erdungsleitung"));
 
@@ -86,7 +86,7 @@ namespace BELDERIX.IM.CH.Grounding
                 // list ends the workflow.
                 while (wfIsActive)
                 {
-                    FeatureList fl = base.WorkflowSupport.Document.Map.DigitizeFeatures(fcPointfeature, fcPointfeature.Type, string.Format(Properties.Resources.wfMsgDigitizeESC, "Erdungsleitung"), null, true);
+                    FeatureList fl = base.WorkflowSupport.Document.Map.DigitizeFeatures(fcConductor, fcConductor.Type, string.Format(Properties.Resources.wfMsgDigitizeESC, "Erdungsleitung"), null, true);
 
                     if (fl.Count > 0)
                     {
