@@ -57,21 +57,21 @@ namespace BELDERIX.IM.BT.DBMaintenance.Metadata.OneClickMaintenance
 
         public override void Analyze(IStatusDisplay statusDisplay)
         {
-            var se = new MetadataController(Connection);
-            var featureList = se.GetMetadataObjectFeatures();
+            var metadataController = new MetadataController(Connection);
+            var featureList = metadataController.GetMetadataObjectFeatures();
             // ToDictionary throws if two metadata features share an FID.
-            var dictionary = se.GetMetadataFeatures(false).ToDictionary(elem => elem.FID, elem => elem);
+            var metadataByFid = metadataController.GetMetadataFeatures(false).ToDictionary(elem => elem.FID, elem => elem);
 
             statusDisplay.Maximum = featureList.Count();
             statusDisplay.Status = Resources.OneClickMetadataRelations_Status;
 
             // Rows with a null FID_FEATURE are left out of the lookup; the loop below reports them
             // directly.
-            IEnumerable<long> source = featureList.Where(elem => !elem.Attributes["FID_FEATURE"].IsDBNull)
+            IEnumerable<long> linkedFids = featureList.Where(elem => !elem.Attributes["FID_FEATURE"].IsDBNull)
                                                   .Select(elem => elem.Attributes["FID_FEATURE"].ValueLong);
 
             // Lazily evaluated, so each Contains call in the loop may enumerate the query again.
-            IEnumerable<long> fids = Connection.FeatureClasses.GetFeatures(source, false).Select(elem => elem.FID);
+            IEnumerable<long> fids = Connection.FeatureClasses.GetFeatures(linkedFids, false).Select(elem => elem.FID);
 
             foreach (var feature in featureList)
             {
@@ -88,9 +88,9 @@ namespace BELDERIX.IM.BT.DBMaintenance.Metadata.OneClickMaintenance
                     {
                         long metadataInfoFid = feature.Attributes["FID_METADATA_INFO"].ValueLong;
                         dbFid = metadataInfoFid.ToString();
-                        if (dictionary.ContainsKey(metadataInfoFid))
+                        if (metadataByFid.ContainsKey(metadataInfoFid))
                         {
-                            name = dictionary[metadataInfoFid].Attributes["NAME_NUMBER"].ValueString;
+                            name = metadataByFid[metadataInfoFid].Attributes["NAME_NUMBER"].ValueString;
                         }
                     }
 
