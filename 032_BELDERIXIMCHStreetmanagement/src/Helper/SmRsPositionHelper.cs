@@ -144,7 +144,7 @@ public static class SmRsPositionHelper
         var centerPoint = (Point)signPositionFeature.Geometry;
         Point pointToRotate = new Point(centerPoint.X + horizontalDelta, centerPoint.Y - verticalDelta);
         // A null ORIENTATION fails on this cast.
-        double angleInGon = (double)signPositionFeature.Attributes["ORIENTATION"].ValueDouble + 100;
+        double angleInGon = signPositionFeature.Attributes["ORIENTATION"].ValueDouble + 100;
 
         Point geometry = RotatePoint(centerPoint, pointToRotate, angleInGon);
 
