@@ -1624,13 +1624,13 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
                                     // INPUT_Z is empty. Depth is taken from REF_Z and INPUT_Z of
                                     // the start node. The record check treats depth as REF_Z -
                                     // INPUT_Z; for example, 412.50 - 410.10 = 2.40.
-                                    step = calcAnfang.Calculate((double)secFromTo.GetFeature(SectionFromTo.From).Attributes["REF_Z"].ValueDouble, (double)rec.Attributes["INPUT_Z"].ValueDouble);
+                                    step = calcAnfang.Calculate(secFromTo.GetFeature(SectionFromTo.From).Attributes["REF_Z"].ValueDouble, rec.Attributes["INPUT_Z"].ValueDouble);
 
                                     calcStep = true;
                                 }
                                 else if (!rec.Attributes["INPUT_STEP"].IsDBNull && !secFromTo.GetFeature(SectionFromTo.From).Attributes["BOTTOM_ELEVATION"].IsDBNull)
                                 {
-                                    double bottomHeight = (double)secFromTo.GetFeature(SectionFromTo.From).Attributes["BOTTOM_ELEVATION"].ValueDouble;
+                                    double bottomHeight = secFromTo.GetFeature(SectionFromTo.From).Attributes["BOTTOM_ELEVATION"].ValueDouble;
                                     // Fallback when INPUT_Z is empty: depth = Calculate(REF_Z,
                                     // BOTTOM_ELEVATION) - INPUT_STEP. This rests on z = bottom +
                                     // step. For example, with REF_Z 412.50, bottom 409.80 and step

@@ -229,7 +229,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             bool isTable = true;
             // The fid is read at click time and carried through the interaction data, because the
             // dialog record may change before the interaction runs.
-            long fid = (long)this.Dialog.Record.Fid();
+            long fid = this.Dialog.Record.Fid();
             
             // interaction for digitize
             object[] interactionData = new object[] { "WW_SI_SITE_DETAIL_CA", isTable, fid };
@@ -250,7 +250,7 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
             }
 
             bool isTable = true;
-            long fid = (long)this.Dialog.Record.Fid();
+            long fid = this.Dialog.Record.Fid();
             
             // interaction for digitize
             object[] interactionData = new object[] { "WW_SI_SITE_L", isTable, fid };
