@@ -197,7 +197,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             bool multiDigitize = true;
 
             // fid of Construction
-            long constructionFid = (long)this.Dialog.Record.Fid();
+            long constructionFid = this.Dialog.Record.Fid();
 
             // The payload carries the target class, the multi-digitize flag and the site fid;
             // InteractionDigitize reads it back by the same positions.
@@ -222,7 +222,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             bool multiDigitize = true;
 
             // fid of Construction
-            long constructionFid = (long)this.Dialog.Record.Fid();
+            long constructionFid = this.Dialog.Record.Fid();
 
             // Same payload layout as the area button, for line geometries.
             object[] interactionData = new object[] { "WA_SI_SITE_L", multiDigitize, constructionFid };
@@ -246,7 +246,7 @@ namespace BELDERIX.IM.CH.Water.DialogPlugIns
             bool multiDigitize = true;
 
             // fid of Construction
-            long constructionFid = (long)this.Dialog.Record.Fid();
+            long constructionFid = this.Dialog.Record.Fid();
 
             // Same payload layout as the area button, for point geometries.
             object[] interactionData = new object[] { "WA_SI_SITE_P", multiDigitize, constructionFid };

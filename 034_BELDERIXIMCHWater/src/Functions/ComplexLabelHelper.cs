@@ -68,9 +68,9 @@ namespace BELDERIX.IM.CH.Water.Functions
 
                 // The casts unwrap nullable attribute values, so a missing value throws instead of
                 // yielding zero.
-                double extraction = (double)fParent.Attributes.Get("EXTRACTION").ValueDouble;
-                double pressureOperating = (double)fParent.Attributes.Get("PRESSURE_OPERATING").ValueDouble;
-                double pressureSupply = (double)fParent.Attributes.Get("PRESSURE_SUPPLY").ValueDouble;
+                double extraction = fParent.Attributes.Get("EXTRACTION").ValueDouble;
+                double pressureOperating = fParent.Attributes.Get("PRESSURE_OPERATING").ValueDouble;
+                double pressureSupply = fParent.Attributes.Get("PRESSURE_SUPPLY").ValueDouble;
                 // The "\P" token breaks the label into two lines: supply pressure on top, then
                 // extraction and operating pressure. For example 6.5, 1200, 4.25 gives "6.5" over
                 // "1200  4.3".
@@ -95,7 +95,7 @@ namespace BELDERIX.IM.CH.Water.Functions
                 Feature fParent = fParents[0];
                 if (fParent != null)
                 {
-                    long idType = (long)fParent.Attributes.Get("ID_TYPE").ValueLong;
+                    long idType = fParent.Attributes.Get("ID_TYPE").ValueLong;
                     // Only type 2 (reservoir) and type 7 (pumping station) get detailed texts; any
                     // other type gets the placeholder text.
                     switch (idType)
