@@ -107,7 +107,7 @@ namespace BELDERIX.IM.BT.DBMaintenance.Metadata
 				// An entry is reported when its object reference is null or when the lookup found
 				// no map object with that ID. Entries with a null reference are reported but never
 				// queried.
-				if (metaObject.Attributes["FID_FEATURE"].IsDBNull || !validFeatureIDs.Contains((long)metaObject.Attributes["FID_FEATURE"].ValueLong))
+				if (metaObject.Attributes["FID_FEATURE"].IsDBNull || !validFeatureIDs.Contains(metaObject.Attributes["FID_FEATURE"].ValueLong))
 				{
 					string objectIdentifier = metaObject.Attributes["FID_FEATURE"].ValueString;
 					string metadataIdentifier = string.Empty;
