@@ -236,13 +236,13 @@ namespace BELDERIX.IM.BT.DBMaintenance.Interlis2OID
         {
             // One transaction per attribute; batches are committed inside it, so cancellation
             // keeps work already written.
-            var ili2OidChecker = new OIDController();
+            var oidController = new OIDController();
             using (var transactionController = new TransactionController(Connection))
             {
                 List<Feature> featuresToWrite = new List<Feature>();
                 foreach (var fid in featureClassAttributeWithMissingOisValues.FeaturesWithMissingOidValue)
                 {
-                    if (!ili2OidChecker.CreateOID(oidType, oidPrefix, out var newOid))
+                    if (!oidController.CreateOID(oidType, oidPrefix, out var newOid))
                     {
                         Messages.Add(new Message(string.Format(Properties.Resources.OneClickIli2OidValue_Fix_Error, featureClass.Caption, fid, featureClassAttributeWithMissingOisValues.Name), Status.Error));
                         // A failed ID creation skips the feature; that FID stays empty.
