@@ -166,10 +166,10 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
 
         private void btnShowFormFeature_Click(object sender, EventArgs e)
         {
-            FormularShowFormInteractions fmsi = new FormularShowFormInteractions(base.Application, this.logger);
+            FormularShowFormInteractions showFormInteractions = new FormularShowFormInteractions(base.Application, this.logger);
 
             // Opens the form of the feature linked through FID_FEATURE on the current record.
-            fmsi.OpenForm(base.Dialog.FeatureClass.Name, base.Dialog.Record.Fid(), "FID_FEATURE");
+            showFormInteractions.OpenForm(base.Dialog.FeatureClass.Name, base.Dialog.Record.Fid(), "FID_FEATURE");
         }
 
         #endregion
