@@ -51,14 +51,14 @@ namespace BELDERIX.IM.CH.Grounding.DataModel
 
             // An empty or missing resource caption falls back to the attribute's Name, so a
             // workflow always has a visible caption.
-            var cc = resourceManager.GetString(descAttr.CaptionResourceString, Properties.Resources.Culture);
-            if (string.IsNullOrEmpty(cc))
+            var caption = resourceManager.GetString(descAttr.CaptionResourceString, Properties.Resources.Culture);
+            if (string.IsNullOrEmpty(caption))
             {
-                cc = descAttr.Name;
+                caption = descAttr.Name;
             }
             // The parent is looked up by ParentWorkflowName, so the parent category must be
             // registered before any child that names it.
-            updateHelper.AddOrUpdateWorkflow(descAttr.Name, cc, updateHelper.TBConnection.Workflows[descAttr.ParentWorkflowName], descAttr.Picture, descAttr.Priority, DocumentStructure.CreateWorkflowScriptForMethod(workflowmethod), descAttr.IsSystem, descAttr.Target);
+            updateHelper.AddOrUpdateWorkflow(descAttr.Name, caption, updateHelper.TBConnection.Workflows[descAttr.ParentWorkflowName], descAttr.Picture, descAttr.Priority, DocumentStructure.CreateWorkflowScriptForMethod(workflowmethod), descAttr.IsSystem, descAttr.Target);
         }
     }
 }
