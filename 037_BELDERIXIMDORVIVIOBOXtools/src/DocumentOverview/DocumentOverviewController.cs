@@ -331,10 +331,10 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
                     foreach (UserGroup userGroup in allUserGroups)
                     {
                         // collect all users
-                        foreach (User user1 in userGroup.Users)
+                        foreach (User member in userGroup.Users)
                         {
                             // select usergroups of defined user
-                            if (user1.Name == currUserName)
+                            if (member.Name == currUserName)
                             {
                                 // adding user group of current user name
                                 currUserNode.Nodes.Add(GetUserGroupNode(userGroup.Name, false));
@@ -506,10 +506,10 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.DocumentOverview
                     foreach (UserGroup userGroup in allUserGroups)
                     {
                         // collect all users
-                        foreach (User user1 in userGroup.Users)
+                        foreach (User member in userGroup.Users)
                         {
                             // select usergroups of defined user
-                            if (user1.Name == currUserName)
+                            if (member.Name == currUserName)
                             {
                                 // finally: KeyValuePair<string, string> = (userName, userGroupName)
                                 list.Add(new KeyValuePair<string, string>(nodeUserName, userGroup.Name));
