@@ -50,15 +50,15 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
     {
       if (!this.StructureNode.FeatureClass.ModifiableInSelectedJob)
       {
-        int num = (int) MessageBox.Show(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, (object) this.StructureNode.FeatureClass.Caption), BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        MessageBox.Show(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, this.StructureNode.FeatureClass.Caption), BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         return false;
       }
       // For ParentIsChild, this feature is referenced from parent-class rows by the parent column
       // value. With more than one such row it is shared and must not be deleted. A null reference
       // skips the count check.
-      if (this.StructureNode.RelationType == WfStructureNodeRelationType.ParentIsChild && !this.Feature.Attributes[this.StructureNode.ParentRelation.ParentColumnName].IsDBNull && this.StructureNode.ParentNode.FeatureClass.GetFeatureCount(string.Format("{0} = {1}", (object) this.StructureNode.ParentRelation.ChildColumnName, (object) this.Feature.Attributes[this.StructureNode.ParentRelation.ParentColumnName].ValueString)) > 1L)
+      if (this.StructureNode.RelationType == WfStructureNodeRelationType.ParentIsChild && !this.Feature.Attributes[this.StructureNode.ParentRelation.ParentColumnName].IsDBNull && this.StructureNode.ParentNode.FeatureClass.GetFeatureCount(string.Format("{0} = {1}", this.StructureNode.ParentRelation.ChildColumnName, this.Feature.Attributes[this.StructureNode.ParentRelation.ParentColumnName].ValueString)) > 1L)
       {
-        int num = (int) MessageBox.Show(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureStillReferenced, (object) this.Feature.FeatureClass.Caption, (object) this.Feature.FID.ToString()), BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        MessageBox.Show(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureStillReferenced, this.Feature.FeatureClass.Caption, this.Feature.FID.ToString()), BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         return false;
       }
       // Children go first so that, if any child refuses, this node's own utility features are
@@ -71,8 +71,8 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
       // The cast assumes every structure node that creates this view node is a WfUtilityNode. Any
       // other type throws InvalidCastException here.
       UtilityFeatureClass utilityFClass = ((WfUtilityNode) this.StructureNode).UtilityFClass;
-      foreach (UtilityFeature utilityFeatur in utilityFClass.GetUtilityFeatures(this.Feature))
-        utilityFClass.DeleteFeature(utilityFeatur);
+      foreach (UtilityFeature utilityFeature in utilityFClass.GetUtilityFeatures(this.Feature))
+        utilityFClass.DeleteFeature(utilityFeature);
       return true;
     }
 
@@ -102,7 +102,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
     /// </summary>
     public override Feature GetParentFeature()
     {
-      Feature parentFeature = (Feature) null;
+      Feature parentFeature = null;
       if (this.Parent != null)
         parentFeature = ((BaseViewNode) this.Parent).GetParentFeature();
       return parentFeature;
@@ -121,26 +121,26 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
       foreach (FeatureCheck featureCheck in this.StructureNode.FeatureChecks)
         featureCheckPairList.Add(new FeatureCheckPair(this.Feature.FID, featureCheck));
       foreach (TreeNode node in this.Nodes)
-        featureCheckPairList.AddRange((IEnumerable<FeatureCheckPair>) ((BaseViewNode) node).GetFeatureChecks());
+        featureCheckPairList.AddRange(((BaseViewNode) node).GetFeatureChecks());
       return featureCheckPairList;
     }
 
     private void BuildContextMnu()
     {
-      ((ToolStrip) this.ContextMenuStrip).Items.Add((ToolStripItem) new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.RemoveFeature, (Image) null, new EventHandler(this.RemoveFeature_Click), "remove"));
+      this.ContextMenuStrip.Items.Add(new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.RemoveFeature, null, new EventHandler(this.RemoveFeature_Click), "remove"));
       // "Remove" only unlinks. It is hidden for ParentIsParent nodes, which are handled by the
       // ParentIsParent branch in RemoveFeature_Click.
       if (this.StructureNode.RelationType != WfStructureNodeRelationType.ParentIsParent)
-        ((ToolStrip) this.ContextMenuStrip).Items["remove"].Visible = true;
+        this.ContextMenuStrip.Items["remove"].Visible = true;
       else
-        ((ToolStrip) this.ContextMenuStrip).Items["remove"].Visible = false;
-      ((ToolStrip) this.ContextMenuStrip).Items.Add((ToolStripItem) new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeature, (Image) null, new EventHandler(this.DelFeature_Click), "delete"));
-      ((ToolStrip) this.ContextMenuStrip).Items["delete"].Image = TiffFactory.GetImage(TiffNames.bmp21, true, false);
-      ((ToolStrip) this.ContextMenuStrip).Items.Add((ToolStripItem) new ToolStripSeparator());
-      ((ToolStrip) this.ContextMenuStrip).Items.Add((ToolStripItem) new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.ShowDlgForm, (Image) null, new EventHandler(this.ShowDialog_Click), "show"));
-      ((ToolStrip) this.ContextMenuStrip).Items["show"].Image = TiffFactory.GetImage(TiffNames.bmp151, true, false);
-      ((ToolStrip) this.ContextMenuStrip).Items.Add((ToolStripItem) new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.HighlightFeature, (Image) null, new EventHandler(this.Highlight_Click), "highlight"));
-      ((ToolStrip) this.ContextMenuStrip).Items["highlight"].Image = TiffFactory.GetImage(TiffNames.bmp22, true, false);
+        this.ContextMenuStrip.Items["remove"].Visible = false;
+      this.ContextMenuStrip.Items.Add(new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeature, null, new EventHandler(this.DelFeature_Click), "delete"));
+      this.ContextMenuStrip.Items["delete"].Image = TiffFactory.GetImage(TiffNames.bmp21, true, false);
+      this.ContextMenuStrip.Items.Add(new ToolStripSeparator());
+      this.ContextMenuStrip.Items.Add(new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.ShowDlgForm, null, new EventHandler(this.ShowDialog_Click), "show"));
+      this.ContextMenuStrip.Items["show"].Image = TiffFactory.GetImage(TiffNames.bmp151, true, false);
+      this.ContextMenuStrip.Items.Add(new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.HighlightFeature, null, new EventHandler(this.Highlight_Click), "highlight"));
+      this.ContextMenuStrip.Items["highlight"].Image = TiffFactory.GetImage(TiffNames.bmp22, true, false);
     }
 
     private void Highlight_Click(object sender, EventArgs e)
@@ -156,7 +156,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
       }
       catch (ApplicationException ex)
       {
-        int num = (int) MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.HighlightFeature, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.HighlightFeature, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
     }
 
@@ -168,10 +168,10 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         // this feature, while ParentIsChild clears one on the grandparent feature, so each branch
         // checks the matching class.
         if (this.StructureNode.RelationType == WfStructureNodeRelationType.ParentIsParent && !this.StructureNode.FeatureClass.ModifiableInSelectedJob)
-          throw new ApplicationException(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, (object) this.StructureNode.FeatureClass.Caption));
+          throw new ApplicationException(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, this.StructureNode.FeatureClass.Caption));
         if (this.StructureNode.RelationType == WfStructureNodeRelationType.ParentIsChild && !this.StructureNode.ParentNode.FeatureClass.ModifiableInSelectedJob)
-          throw new ApplicationException(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, (object) this.StructureNode.ParentNode.FeatureClass.Caption));
-        Feature feature = (Feature) null;
+          throw new ApplicationException(string.Format(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.FeatureClassNotModifiable, this.StructureNode.ParentNode.FeatureClass.Caption));
+        Feature feature = null;
         // Parent is the class-group node and Parent.Parent is the owning feature node. If there is
         // no owning feature node, nothing is unlinked and the tree is not rebuilt.
         if (this.Parent != null && this.Parent.Parent != null && ((BaseViewNode) this.Parent.Parent).IsFeature)
@@ -182,7 +182,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
             case WfStructureNodeRelationType.ParentIsParent:
               // Setting the child column to null breaks the link on this feature. UpdateFeature
               // takes the feature by ref and may replace the local copy.
-              this.Feature.Attributes[this.StructureNode.ParentRelation.ChildColumnName].Value = (object) null;
+              this.Feature.Attributes[this.StructureNode.ParentRelation.ChildColumnName].Value = null;
               Feature f = this.Feature;
               this.Feature.FeatureClass.UpdateFeature(ref f);
               break;
@@ -191,7 +191,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
               {
                 // For ParentIsChild the link lives on the parent feature, so that is the row
                 // cleared and saved.
-                feature.Attributes[this.StructureNode.ParentRelation.ChildColumnName].Value = (object) null;
+                feature.Attributes[this.StructureNode.ParentRelation.ChildColumnName].Value = null;
                 feature.FeatureClass.UpdateFeature(ref feature);
                 break;
               }
@@ -204,7 +204,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
       }
       catch (ApplicationException ex)
       {
-        int num = (int) MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.RemoveFeature, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.RemoveFeature, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
     }
 
@@ -218,26 +218,26 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         // The draw burst groups the map redraws from all deletions into one refresh.
         using (this.document.Map.InitiateDrawBurst())
         {
-          bool flag = this.DeleteFeatures();
+          bool deleted = this.DeleteFeatures();
           // Non-root nodes rebuild from the grandparent whether or not the delete fully succeeded.
           // This relies on Parent.Parent existing and throws otherwise.
           if (this.StructureNode.RelationType != WfStructureNodeRelationType.ParentIsParent)
           {
             BaseViewNode parent = (BaseViewNode) this.Parent.Parent;
-            Feature parentfeatue = (Feature) null;
+            Feature parentFeature = null;
             if (parent.IsFeature)
-              parentfeatue = parent.Feature;
-            this.StructureNode.BuildTreeView(parentfeatue, parent);
+              parentFeature = parent.Feature;
+            this.StructureNode.BuildTreeView(parentFeature, parent);
           }
-          else if (flag)
-            this.StructureNode.BuildTreeView((Feature) null, (BaseViewNode) null);
+          else if (deleted)
+            this.StructureNode.BuildTreeView(null, null);
           else
             this.StructureNode.SelectObject(this.Feature);
         }
       }
       catch (ApplicationException ex)
       {
-        int num = (int) MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(ex.Message, BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.DeleteFeatures, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
     }
 
