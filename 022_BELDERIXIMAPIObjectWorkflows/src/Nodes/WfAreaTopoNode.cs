@@ -65,17 +65,17 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         foreach (TreeNode node in this.TreeView.Nodes)
           ((BaseViewNode) node).Clear();
         this.TreeView.Nodes.Clear();
-        FClassViewNode Node1 = new FClassViewNode(this, this.document, this.ImageKey);
-        this.TreeView.Nodes.Add((TreeNode) Node1);
-        BaseViewNode Node2 = (BaseViewNode) new FeatureViewNode(this, this.document, this.ImageKey, feature);
-        Node1.Nodes.Add((TreeNode) Node2);
+        FClassViewNode fclassViewNode = new FClassViewNode(this, this.document, this.ImageKey);
+        this.TreeView.Nodes.Add(fclassViewNode);
+        BaseViewNode featureViewNode = new FeatureViewNode(this, this.document, this.ImageKey, feature);
+        fclassViewNode.Nodes.Add(featureViewNode);
         // The line group is built before the child structure nodes. BuildTopologySubTree inserts
         // it at index 0, so it stays first either way.
-        this.BuildTopologySubTree(feature, Node2);
-        Node1.Expand();
+        this.BuildTopologySubTree(feature, featureViewNode);
+        fclassViewNode.Expand();
         foreach (WfStructureNode node in this.Nodes)
-          node.BuildTreeView(feature, Node2);
-        ((TreeNode) Node2).Expand();
+          node.BuildTreeView(feature, featureViewNode);
+        featureViewNode.Expand();
       }
       else
       {
@@ -106,7 +106,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         foreach (TreeNode node in this.TreeView.Nodes)
           ((BaseViewNode) node).Clear();
         this.TreeView.Nodes.Clear();
-        this.TreeView.Nodes.Add((TreeNode) fclassViewNode);
+        this.TreeView.Nodes.Add(fclassViewNode);
       }
       else
       {
@@ -114,55 +114,55 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         // The loop scans backwards so that RemoveAt does not shift indices still to be visited.
         // The group is reinserted where the lowest old copy stood, which keeps sibling order
         // across rebuilds.
-        for (int index1 = parentviewnode.Nodes.Count - 1; index1 >= 0; --index1)
+        for (int nodeIndex = parentviewnode.Nodes.Count - 1; nodeIndex >= 0; --nodeIndex)
         {
-          if (((BaseViewNode) parentviewnode.Nodes[index1]).StructureNode == this)
+          if (((BaseViewNode) parentviewnode.Nodes[nodeIndex]).StructureNode == this)
           {
-            parentviewnode.Nodes.RemoveAt(index1);
-            index = index1;
+            parentviewnode.Nodes.RemoveAt(nodeIndex);
+            index = nodeIndex;
           }
         }
         if (index > -1)
-          parentviewnode.Nodes.Insert(index, (TreeNode) fclassViewNode);
+          parentviewnode.Nodes.Insert(index, fclassViewNode);
         else
-          parentviewnode.Nodes.Add((TreeNode) fclassViewNode);
+          parentviewnode.Nodes.Add(fclassViewNode);
       }
       if (parentfeatue != null)
       {
         FeatureList parentNodeFeature = this.GetFeaturesForParentNodeFeature(parentfeatue);
         foreach (Feature f in parentNodeFeature)
         {
-          FeatureViewNode Node = new FeatureViewNode(this, this.document, this.ImageKey, f);
-          fclassViewNode.Nodes.Add((TreeNode) Node);
-          this.BuildTopologySubTree(f, (BaseViewNode) Node);
+          FeatureViewNode featureViewNode = new FeatureViewNode(this, this.document, this.ImageKey, f);
+          fclassViewNode.Nodes.Add(featureViewNode);
+          this.BuildTopologySubTree(f, featureViewNode);
           foreach (WfStructureNode node in this.Nodes)
-            node.BuildTreeView(f, (BaseViewNode) Node);
-          Node.Expand();
+            node.BuildTreeView(f, featureViewNode);
+          featureViewNode.Expand();
         }
         // With no matching features, empty line and child groups are still added so that the
         // structure remains visible.
         if (((Rows) parentNodeFeature).Count == 0)
         {
-          this.BuildTopologySubTree((Feature) null, (BaseViewNode) fclassViewNode);
+          this.BuildTopologySubTree(null, fclassViewNode);
           foreach (WfStructureNode node in this.Nodes)
-            node.BuildTreeView((Feature) null, (BaseViewNode) fclassViewNode);
+            node.BuildTreeView(null, fclassViewNode);
         }
       }
       else
       {
-        this.BuildTopologySubTree((Feature) null, (BaseViewNode) fclassViewNode);
+        this.BuildTopologySubTree(null, fclassViewNode);
         foreach (WfStructureNode node in this.Nodes)
-          node.BuildTreeView((Feature) null, (BaseViewNode) fclassViewNode);
+          node.BuildTreeView(null, fclassViewNode);
       }
       fclassViewNode.Expand();
     }
 
     public override WfStructureNode? GetStructureNodeForFeature(Feature feature)
     {
-      WfStructureNode structureNodeForFeature = (WfStructureNode) null;
+      WfStructureNode structureNodeForFeature = null;
       if (feature.FeatureClass == this.FeatureClass)
       {
-        structureNodeForFeature = (WfStructureNode) this;
+        structureNodeForFeature = this;
       }
       else
       {
@@ -189,11 +189,11 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
           parentviewnode.Nodes.RemoveAt(index);
       }
       AreaTopoLineFClassViewNode classViewNode = new AreaTopoLineFClassViewNode(this, this.document);
-      parentviewnode.Nodes.Insert(0, (TreeNode) classViewNode);
+      parentviewnode.Nodes.Insert(0, classViewNode);
       if (centroid != null)
       {
         foreach (Feature lineFeaturesForCentroid in this.GetLineFeaturesForCentroid(centroid))
-          classViewNode.Nodes.Add((TreeNode) new AreaTopoLineFeatureViewNode(this, this.document, lineFeaturesForCentroid));
+          classViewNode.Nodes.Add(new AreaTopoLineFeatureViewNode(this, this.document, lineFeaturesForCentroid));
       }
       classViewNode.Expand();
     }

@@ -69,17 +69,17 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
           foreach (TreeNode node in this.TreeView.Nodes)
             ((BaseViewNode) node).Clear();
           this.TreeView.Nodes.Clear();
-          FClassViewNode Node1 = new FClassViewNode(this, this.document, this.ImageKey);
-          this.TreeView.Nodes.Add((TreeNode) Node1);
-          BaseViewNode Node2 = (BaseViewNode) new FeatureViewNode(this, this.document, this.ImageKey, feature);
-          Node1.Nodes.Add((TreeNode) Node2);
+          FClassViewNode fclassViewNode = new FClassViewNode(this, this.document, this.ImageKey);
+          this.TreeView.Nodes.Add(fclassViewNode);
+          BaseViewNode featureViewNode = new FeatureViewNode(this, this.document, this.ImageKey, feature);
+          fclassViewNode.Nodes.Add(featureViewNode);
           // The compound-child group is built before the child structure nodes and is inserted at
           // index 0.
-          this.BuildCompoundSubTree(feature, Node2);
-          Node1.Expand();
+          this.BuildCompoundSubTree(feature, featureViewNode);
+          fclassViewNode.Expand();
           foreach (WfStructureNode node in this.Nodes)
-            node.BuildTreeView(feature, Node2);
-          ((TreeNode) Node2).Expand();
+            node.BuildTreeView(feature, featureViewNode);
+          featureViewNode.Expand();
         }
         else
         {
@@ -107,62 +107,62 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
         foreach (TreeNode node in this.TreeView.Nodes)
           ((BaseViewNode) node).Clear();
         this.TreeView.Nodes.Clear();
-        this.TreeView.Nodes.Add((TreeNode) fclassViewNode);
+        this.TreeView.Nodes.Add(fclassViewNode);
       }
       else
       {
         int index = -1;
         // The loop scans backwards so removals do not skip entries. The group is reinserted at the
         // lowest old index so that sibling order is kept.
-        for (int index1 = parentviewnode.Nodes.Count - 1; index1 >= 0; --index1)
+        for (int nodeIndex = parentviewnode.Nodes.Count - 1; nodeIndex >= 0; --nodeIndex)
         {
-          if (((BaseViewNode) parentviewnode.Nodes[index1]).StructureNode == this)
+          if (((BaseViewNode) parentviewnode.Nodes[nodeIndex]).StructureNode == this)
           {
-            parentviewnode.Nodes.RemoveAt(index1);
-            index = index1;
+            parentviewnode.Nodes.RemoveAt(nodeIndex);
+            index = nodeIndex;
           }
         }
         if (index > -1)
-          parentviewnode.Nodes.Insert(index, (TreeNode) fclassViewNode);
+          parentviewnode.Nodes.Insert(index, fclassViewNode);
         else
-          parentviewnode.Nodes.Add((TreeNode) fclassViewNode);
+          parentviewnode.Nodes.Add(fclassViewNode);
       }
       if (parentfeatue != null)
       {
         FeatureList parentNodeFeature = this.GetFeaturesForParentNodeFeature(parentfeatue);
         foreach (Feature f in parentNodeFeature)
         {
-          FeatureViewNode Node = new FeatureViewNode(this, this.document, this.ImageKey, f);
-          fclassViewNode.Nodes.Add((TreeNode) Node);
-          this.BuildCompoundSubTree(f, (BaseViewNode) Node);
+          FeatureViewNode featureViewNode = new FeatureViewNode(this, this.document, this.ImageKey, f);
+          fclassViewNode.Nodes.Add(featureViewNode);
+          this.BuildCompoundSubTree(f, featureViewNode);
           foreach (WfStructureNode node in this.Nodes)
-            node.BuildTreeView(f, (BaseViewNode) Node);
-          Node.Expand();
+            node.BuildTreeView(f, featureViewNode);
+          featureViewNode.Expand();
         }
         // Even with no matching features, an empty child group and empty substructures are shown.
         if (((Rows) parentNodeFeature).Count == 0)
         {
-          this.BuildCompoundSubTree((Feature) null, (BaseViewNode) fclassViewNode);
+          this.BuildCompoundSubTree(null, fclassViewNode);
           foreach (WfStructureNode node in this.Nodes)
-            node.BuildTreeView((Feature) null, (BaseViewNode) fclassViewNode);
+            node.BuildTreeView(null, fclassViewNode);
         }
       }
       else
       {
-        this.BuildCompoundSubTree((Feature) null, (BaseViewNode) fclassViewNode);
+        this.BuildCompoundSubTree(null, fclassViewNode);
         foreach (WfStructureNode node in this.Nodes)
-          node.BuildTreeView((Feature) null, (BaseViewNode) fclassViewNode);
+          node.BuildTreeView(null, fclassViewNode);
       }
       fclassViewNode.Expand();
     }
 
     public override WfStructureNode GetStructureNodeForFeature(Feature feature)
     {
-      WfStructureNode structureNodeForFeature = (WfStructureNode) null;
+      WfStructureNode structureNodeForFeature = null;
       // A child part resolves to this node too, matching the redirect in SelectObject.
       if (feature.FeatureClass == this.FeatureClass || feature.FeatureClass == this.FeatureClass.CompoundChildFeatureClass)
       {
-        structureNodeForFeature = (WfStructureNode) this;
+        structureNodeForFeature = this;
       }
       else
       {
@@ -188,11 +188,11 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
           parentviewnode.Nodes.RemoveAt(index);
       }
       CompoundChildFClassViewNode classViewNode = new CompoundChildFClassViewNode(this, this.document, this.ImageKey);
-      parentviewnode.Nodes.Insert(0, (TreeNode) classViewNode);
+      parentviewnode.Nodes.Insert(0, classViewNode);
       if (parent != null)
       {
         foreach (Feature compoundChild in this.GetCompoundChilds(parent))
-          classViewNode.Nodes.Add((TreeNode) new CompoundChildFeatureViewNode(this, this.document, compoundChild));
+          classViewNode.Nodes.Add(new CompoundChildFeatureViewNode(this, this.document, compoundChild));
       }
       classViewNode.Expand();
     }
