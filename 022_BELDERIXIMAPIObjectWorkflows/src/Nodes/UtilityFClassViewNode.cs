@@ -105,9 +105,9 @@ using TreeNode = System.Windows.Forms.TreeNode;
             // rebuilt.
             foreach (ReferenceRow row in document.Connection.ReferenceRows[StructureNode.FeatureClass])
             {
-                ToolStripMenuItem item2 = new ToolStripMenuItem(row.Name, null, new EventHandler(SelectRefRow_Click), "refrow_" + row.Name);
-                item2.Tag = row;
-                item.DropDownItems.Add(item2);
+                ToolStripMenuItem refRowItem = new ToolStripMenuItem(row.Name, null, new EventHandler(SelectRefRow_Click), "refrow_" + row.Name);
+                refRowItem.Tag = row;
+                item.DropDownItems.Add(refRowItem);
             }
         }
 
@@ -190,8 +190,8 @@ using TreeNode = System.Windows.Forms.TreeNode;
                         // wins.
                         case WfStructureNodeRelationType.ParentIsChild:
                             parent.Feature.Attributes[StructureNode.ParentRelation.ChildColumnName].Value = feature.FID;
-                            Feature feature2 = parent.Feature;
-                            parent.Feature.FeatureClass.UpdateFeature(ref feature2);
+                            Feature parentFeature = parent.Feature;
+                            parent.Feature.FeatureClass.UpdateFeature(ref parentFeature);
                             break;
 
                         default:
@@ -235,8 +235,8 @@ using TreeNode = System.Windows.Forms.TreeNode;
 
                         case WfStructureNodeRelationType.ParentIsChild:
                             parent.Feature.Attributes[StructureNode.ParentRelation.ChildColumnName].Value = feature.FID;
-                            Feature feature2 = parent.Feature;
-                            parent.Feature.FeatureClass.UpdateFeature(ref feature2);
+                            Feature parentFeature = parent.Feature;
+                            parent.Feature.FeatureClass.UpdateFeature(ref parentFeature);
                             break;
 
                         default:
@@ -310,10 +310,10 @@ using TreeNode = System.Windows.Forms.TreeNode;
                     List<UtilityFeature> featurelist = new List<UtilityFeature>();
                     if (StructureNode.DigitizeMultipleFeatures)
                     {
-                        UtilityFeature[] array = utilityFClass.DigitizeMultiple(document);
-                        if (array != null)
+                        UtilityFeature[] digitizedFeatures = utilityFClass.DigitizeMultiple(document);
+                        if (digitizedFeatures != null)
                         {
-                            featurelist.AddRange(array);
+                            featurelist.AddRange(digitizedFeatures);
                         }
                     }
                     else
@@ -363,10 +363,10 @@ using TreeNode = System.Windows.Forms.TreeNode;
                     List<UtilityFeature> featurelist = new List<UtilityFeature>();
                     if (StructureNode.DigitizeMultipleFeatures)
                     {
-                        UtilityFeature[] array = utilityFClass.ConvertMultipleFeatures(document);
-                        if (array != null)
+                        UtilityFeature[] convertedFeatures = utilityFClass.ConvertMultipleFeatures(document);
+                        if (convertedFeatures != null)
                         {
-                            featurelist.AddRange(array);
+                            featurelist.AddRange(convertedFeatures);
                         }
                     }
                     else
