@@ -87,7 +87,7 @@ namespace BELDERIX.IM.AC.API.Fdo
                 // Only the first non-null geometry's type is checked; if it is not one of the four
                 // line types the loop stops before adding it, so the result stays empty. Later
                 // geometries of any type are added without a check.
-                bool flag = true;
+                bool isFirstGeometry = true;
 
                 if (geometries == null)
                     geometries = new MgGeometryCollection();
@@ -100,9 +100,9 @@ namespace BELDERIX.IM.AC.API.Fdo
                         geom = agfReader.Read(geoBytes);
                         if ( geom != null )
                         {
-                            if ( flag )
+                            if ( isFirstGeometry )
                             {
-                                flag = false; // ※ 첫 Geometry일 경우만 이곳에 진입함
+                                isFirstGeometry = false; // ※ 첫 Geometry일 경우만 이곳에 진입함
                                 // 만일 라인/폴리라인 계열이 아니면 while 문을 탈출함을 의미함 
                                 bool isDefinedGeometry = false; // 알려진 지오메트리 유형인지?
                                 FDOCommon.GeometryType geomType = (FDOCommon.GeometryType)geom.GeometryType;
