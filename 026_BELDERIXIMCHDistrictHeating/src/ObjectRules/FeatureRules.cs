@@ -66,9 +66,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		{
 			GeomFeatureList.Clear();
 			GeomAttrList.Clear();
-			foreach (FeatureCancelEventArgs obj in eventArgs)
+			foreach (FeatureCancelEventArgs eventArg in eventArgs)
 			{
-				Feature feature = obj.Feature;
+				Feature feature = eventArg.Feature;
 				if (feature.GeometryRead)
 				{
 					GeomFeatureList.Add(feature.FID, feature.FeatureClass.Name);
@@ -94,25 +94,24 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		{
 			foreach (Feature feature in eventArgs.Select((FeatureCancelEventArgs c) => c.Feature))
 			{
-				long[] array = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out long attrFid) && attrFid == feature.FID).ToArray();
-				if (array.Length == 0)
+				long[] geomFids = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out long attrFid) && attrFid == feature.FID).ToArray();
+				if (geomFids.Length == 0)
 				{
-					array = new long[GeomFeatureList.Count];
-					GeomFeatureList.Keys.CopyTo(array, 0);
+					geomFids = new long[GeomFeatureList.Count];
+					GeomFeatureList.Keys.CopyTo(geomFids, 0);
 				}
-				string empty = string.Empty;
+				string geomClassName = string.Empty;
 				foreach (KeyValuePair<long, string> geomFeature in GeomFeatureList)
 				{
-					if (!array.Contains(geomFeature.Key))
+					if (!geomFids.Contains(geomFeature.Key))
 					{
 						continue;
 					}
-					string value = geomFeature.Value;
-					empty = value;
+					geomClassName = geomFeature.Value;
 				}
 				// Without collected FIDs or a class name no area is searched and the attribute
 				// stays as it was.
-				if (array.Length != 0 && !string.IsNullOrEmpty(empty) && GetJoinGeomWithZone("DH_NETWORK_AREA", empty, array, showSelector: true, out var zoneFid))
+				if (geomFids.Length != 0 && !string.IsNullOrEmpty(geomClassName) && GetJoinGeomWithZone("DH_NETWORK_AREA", geomClassName, geomFids, showSelector: true, out var zoneFid))
 				{
 					feature.Attributes["FID_NETWORK_AREA"].Value = zoneFid;
 				}
@@ -149,15 +148,15 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 			foreach (FeatureEventArgs eventArg in eventArgs)
 			{
 				Feature feature = eventArg.Feature;
-				if (feature.Attributes.TryGet("IS_MAIN_SURFACE", out Attribute attribute) && attribute.ValueBool && feature.Attributes.TryGet("FID_SITE", out Attribute attribute2))
+				if (feature.Attributes.TryGet("IS_MAIN_SURFACE", out Attribute attribute) && attribute.ValueBool && feature.Attributes.TryGet("FID_SITE", out Attribute siteFidAttribute))
 				{
-					long valueLong = attribute2.ValueLong;
+					long siteFid = siteFidAttribute.ValueLong;
 					FeatureClass featureClass = base.Connection.FeatureClasses["DH_SITE"];
-					Feature feature2 = featureClass.GetFeature(valueLong);
+					Feature siteFeature = featureClass.GetFeature(siteFid);
 					if (GetJoinGeomWithZone("DH_NETWORK_AREA", feature.FeatureClass.Name, new long[1] { feature.FID }, showSelector: true, out var zoneFid))
 					{
-						feature2.TrySetAttributeValue<long>("FID_NETWORK_AREA", zoneFid);
-						featureClass.UpdateFeature(ref feature2);
+						siteFeature.TrySetAttributeValue<long>("FID_NETWORK_AREA", zoneFid);
+						featureClass.UpdateFeature(ref siteFeature);
 					}
 				}
 			}
@@ -173,9 +172,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 			try
 			{
 				zoneFid = -1L;
-				List<long> list = new List<long>();
+				List<long> areaFids = new List<long>();
 				FeatureClass featureClass = base.Connection.FeatureClasses[polyTabName];
-				FeatureClass featureClass2 = base.Connection.FeatureClasses[geomTabName];
+				FeatureClass geomClass = base.Connection.FeatureClasses[geomTabName];
 				if (featureClass == null)
 				{
 					return false;
@@ -184,19 +183,19 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 				{
 					// The FID list is split into several conditions by the connection, and each
 					// chunk is queried separately with the results merged.
-					foreach (Condition item in Condition.In(new QField(featureClass2.Attributes.PrimaryKey), geomFid).Split(base.Connection))
+					foreach (Condition fidCondition in Condition.In(new QField(geomClass.Attributes.PrimaryKey), geomFid).Split(base.Connection))
 					{
-						if (featureClass?.Attributes?.Geometry == null || featureClass2?.Attributes?.Geometry == null)
+						if (featureClass?.Attributes?.Geometry == null || geomClass?.Attributes?.Geometry == null)
 						{
 							return false;
 						}
 						// AnyInteract matches every area that touches or overlaps the feature
 						// geometry, so a feature on a border can return two areas.
-						Condition condition = Condition.AnyInteract(new QField(featureClass.Attributes.Geometry), new QField(featureClass2.Attributes.Geometry));
-						foreach (Record item2 in new Query().Select(new QField(featureClass.Attributes.PrimaryKey)).From(new QTable(featureClass), new QTable(featureClass2)).Where(item & condition)
+						Condition condition = Condition.AnyInteract(new QField(featureClass.Attributes.Geometry), new QField(geomClass.Attributes.Geometry));
+						foreach (Record record in new Query().Select(new QField(featureClass.Attributes.PrimaryKey)).From(new QTable(featureClass), new QTable(geomClass)).Where(fidCondition & condition)
 							.Execute(base.Connection))
 						{
-							list.Add(item2.GetInt64(0).Value);
+							areaFids.Add(record.GetInt64(0).Value);
 						}
 					}
 				}
@@ -204,60 +203,60 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 				{
 					return false;
 				}
-				if (list.Count == 1)
+				if (areaFids.Count == 1)
 				{
-					foreach (long item5 in list)
+					foreach (long areaFid in areaFids)
 					{
-						zoneFid = item5;
+						zoneFid = areaFid;
 					}
 					return true;
 				}
 				// Several rows may name the same area, for example one area hit by several FIDs.
 				// This is only ambiguous when at least two distinct FIDs appear.
-				if (list.Count > 1)
+				if (areaFids.Count > 1)
 				{
-					bool flag = true;
-					foreach (long item6 in list)
+					bool singleArea = true;
+					foreach (long areaFid in areaFids)
 					{
 						if (zoneFid == -1)
 						{
-							zoneFid = item6;
+							zoneFid = areaFid;
 						}
-						else if (zoneFid != item6)
+						else if (zoneFid != areaFid)
 						{
-							flag = false;
+							singleArea = false;
 						}
 					}
-					if (flag)
+					if (singleArea)
 					{
-						foreach (long item7 in list)
+						foreach (long areaFid in areaFids)
 						{
-							zoneFid = item7;
+							zoneFid = areaFid;
 						}
 						return true;
 					}
-					if (!flag && !showSelector)
+					if (!singleArea && !showSelector)
 					{
 						return false;
 					}
-					if (!flag && showSelector)
+					if (!singleArea && showSelector)
 					{
 						// Duplicate area FIDs are shown once, labelled by the area's NAME
 						// attribute.
-						Dictionary<long, string> dictionary = new Dictionary<long, string>();
-						foreach (long key in list)
+						Dictionary<long, string> areaNames = new Dictionary<long, string>();
+						foreach (long key in areaFids)
 						{
-							if (!dictionary.Keys.Contains(key))
+							if (!areaNames.Keys.Contains(key))
 							{
 								Feature feature = featureClass.GetFeature(key);
 								if (feature != null)
 								{
-									dictionary.Add(feature.FID, feature.Attributes["NAME"].ValueString);
+									areaNames.Add(feature.FID, feature.Attributes["NAME"].ValueString);
 								}
 							}
 						}
 						DHDialogShowSelector dHDialogShowSelector = new DHDialogShowSelector();
-						if (dHDialogShowSelector.Show(Resources.DHFeatureRulesNetworkAreaZoneSelection, Resources.DHFeatureRulesNetworkAreaMultipleZonesFoundMessage, dictionary) == DialogResult.OK)
+						if (dHDialogShowSelector.Show(Resources.DHFeatureRulesNetworkAreaZoneSelection, Resources.DHFeatureRulesNetworkAreaMultipleZonesFoundMessage, areaNames) == DialogResult.OK)
 						{
 							// A returned FID of -1 means nothing was chosen, which is treated like
 							// cancel.
