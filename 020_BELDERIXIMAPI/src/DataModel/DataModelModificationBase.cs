@@ -53,13 +53,13 @@ namespace BELDERIX.IM.API.DataModel
 		public void LogDefaultErrorMessage(string effektId, string detailMessage,
 			bool showMessage = true)
 		{
-			var text =
+			var detailedText =
 				string.Format(defaultMessageWithDetails, FeatureClassName, ColumnName, effektId,
 					detailMessage);
 
-			var text2 = string.Format(defaultMessage, FeatureClassName, ColumnName, effektId);
+			var userText = string.Format(defaultMessage, FeatureClassName, ColumnName, effektId);
 
-			LogErrorMessage(text, text2, showMessage);
+			LogErrorMessage(detailedText, userText, showMessage);
 		}
 
 		public void LogErrorMessage(string message, bool showMessage = true)
