@@ -433,10 +433,10 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection
                 throw new InvalidCrossSectionTemplateException(message);
             }
 
-            foreach (FeatureGroupFeature obj in deleteFeatures)
+            foreach (FeatureGroupFeature deleteFeature in deleteFeatures)
             {
-                templateInstance.FeatureGroup.Features.Remove(obj);
-                fcDuct.DeleteFeature(obj.FeatureFid);
+                templateInstance.FeatureGroup.Features.Remove(deleteFeature);
+                fcDuct.DeleteFeature(deleteFeature.FeatureFid);
             }
 
             // These steps link the drawing to its segment and take the scale from the
@@ -775,10 +775,10 @@ namespace BELDERIX.IM.CH.Electric.ExternalCrossSection
                 if (crossSection.Feature.Attributes.Contains(SettingsController.Instance.ATTRIBUTE_EXT_CS_NUMBER)
                     && !crossSection.Feature.Attributes[SettingsController.Instance.ATTRIBUTE_EXT_CS_NUMBER].IsDBNull)
                 {
-                    long num = crossSection.Feature.Attributes[SettingsController.Instance.ATTRIBUTE_EXT_CS_NUMBER].ValueLong;
-                    if (num > maxNumber)
+                    long number = crossSection.Feature.Attributes[SettingsController.Instance.ATTRIBUTE_EXT_CS_NUMBER].ValueLong;
+                    if (number > maxNumber)
                     {
-                        maxNumber = num;
+                        maxNumber = number;
                     }
                 }
             }
