@@ -107,16 +107,16 @@ namespace BELDERIX.IM.CH.Gas.Controllers
 
             // Grouping is by class name; the group heading uses the first feature's class caption.
             // Features of one class therefore always share one heading.
-            var enumerator = from feature in features.ToList()
+            var featureGroups = from feature in features.ToList()
                              group feature by GetFeatureClassName(feature);
 
-            foreach (var enumerator2 in enumerator)
+            foreach (var featureGroup in featureGroups)
             {
-                Feature firstFeature = enumerator2.First();
+                Feature firstFeature = featureGroup.First();
 
                 if (firstFeature != null)
                 {
-                    treeViewDataNodes.AddRange(TreeViewDataHelper.GetGroupedTreeviewDataNodes(enumerator2, firstFeature.FeatureClass.Caption, (item) =>
+                    treeViewDataNodes.AddRange(TreeViewDataHelper.GetGroupedTreeviewDataNodes(featureGroup, firstFeature.FeatureClass.Caption, (item) =>
                     {
                         return GetString(item);
                     }));

@@ -250,13 +250,13 @@ namespace BELDERIX.IM.CH.Gas.DialogPlugIns
             }
 
             // If digitized, persist the changes within the FID_SITE field
-            foreach (Feature obj in featureList)
+            foreach (Feature digitizedFeature in featureList)
             {
                 // Only features of the requested class get FID_SITE; other features returned by
                 // the digitizing are left unchanged.
-                if (obj.FeatureClass.Equals(featureClass))
+                if (digitizedFeature.FeatureClass.Equals(featureClass))
                 {
-                    Feature objToPersist = obj;
+                    Feature objToPersist = digitizedFeature;
                     objToPersist.Attributes["FID_SITE"].Value = fidSite;
                     featureClass.UpdateFeature(ref objToPersist);
                 }
