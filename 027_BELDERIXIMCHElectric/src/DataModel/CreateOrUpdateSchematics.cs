@@ -28,29 +28,29 @@ namespace BELDERIX.IM.CH.Electric.DataModel
             // There is one geometric plan and one orthogonal plan for each level HS, MS, NS and
             // OeB. Each plan has its own line and point feature classes named
             // EL_SCH_{GEO|ORT}_{level}_{L|P}.
-            SchematicDefinition schematicHoerspannung = new SchematicDefinition("GEO Schema HS", "EL", "EL_SCH_GEO_HS_L", "EL_SCH_GEO_HS_P", SchemaTypes.Geometric);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung);
+            SchematicDefinition geoSchemaHs = new SchematicDefinition("GEO Schema HS", "EL", "EL_SCH_GEO_HS_L", "EL_SCH_GEO_HS_P", SchemaTypes.Geometric);
+            CreateOrUpdateSchematic(updateHelper, geoSchemaHs);
 
-            SchematicDefinition schematicHoerspannung2 = new SchematicDefinition("GEO Schema MS", "EL", "EL_SCH_GEO_MS_L", "EL_SCH_GEO_MS_P", SchemaTypes.Geometric);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung2);
+            SchematicDefinition geoSchemaMs = new SchematicDefinition("GEO Schema MS", "EL", "EL_SCH_GEO_MS_L", "EL_SCH_GEO_MS_P", SchemaTypes.Geometric);
+            CreateOrUpdateSchematic(updateHelper, geoSchemaMs);
 
-            SchematicDefinition schematicHoerspannung3 = new SchematicDefinition("GEO Schema NS", "EL", "EL_SCH_GEO_NS_L", "EL_SCH_GEO_NS_P", SchemaTypes.Geometric);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung3);
+            SchematicDefinition geoSchemaNs = new SchematicDefinition("GEO Schema NS", "EL", "EL_SCH_GEO_NS_L", "EL_SCH_GEO_NS_P", SchemaTypes.Geometric);
+            CreateOrUpdateSchematic(updateHelper, geoSchemaNs);
 
-            SchematicDefinition schematicHoerspannung4 = new SchematicDefinition("GEO Schema OeB", "EL", "EL_SCH_GEO_OEB_L", "EL_SCH_GEO_OEB_P", SchemaTypes.Geometric);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung4);
+            SchematicDefinition geoSchemaOeb = new SchematicDefinition("GEO Schema OeB", "EL", "EL_SCH_GEO_OEB_L", "EL_SCH_GEO_OEB_P", SchemaTypes.Geometric);
+            CreateOrUpdateSchematic(updateHelper, geoSchemaOeb);
 
-            SchematicDefinition schematicHoerspannung5 = new SchematicDefinition("Ortho Schema HS", "EL", "EL_SCH_ORT_HS_L", "EL_SCH_ORT_HS_P", SchemaTypes.Orthogonal);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung5);
+            SchematicDefinition orthoSchemaHs = new SchematicDefinition("Ortho Schema HS", "EL", "EL_SCH_ORT_HS_L", "EL_SCH_ORT_HS_P", SchemaTypes.Orthogonal);
+            CreateOrUpdateSchematic(updateHelper, orthoSchemaHs);
 
-            SchematicDefinition schematicHoerspannung6 = new SchematicDefinition("Ortho Schema MS", "EL", "EL_SCH_ORT_MS_L", "EL_SCH_ORT_MS_P", SchemaTypes.Orthogonal);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung6);
+            SchematicDefinition orthoSchemaMs = new SchematicDefinition("Ortho Schema MS", "EL", "EL_SCH_ORT_MS_L", "EL_SCH_ORT_MS_P", SchemaTypes.Orthogonal);
+            CreateOrUpdateSchematic(updateHelper, orthoSchemaMs);
 
-            SchematicDefinition schematicHoerspannung7 = new SchematicDefinition("Ortho Schema NS", "EL", "EL_SCH_ORT_NS_L", "EL_SCH_ORT_NS_P", SchemaTypes.Orthogonal);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung7);
+            SchematicDefinition orthoSchemaNs = new SchematicDefinition("Ortho Schema NS", "EL", "EL_SCH_ORT_NS_L", "EL_SCH_ORT_NS_P", SchemaTypes.Orthogonal);
+            CreateOrUpdateSchematic(updateHelper, orthoSchemaNs);
 
-            SchematicDefinition schematicHoerspannung8 = new SchematicDefinition("Ortho Schema OeB", "EL", "EL_SCH_ORT_OEB_L", "EL_SCH_ORT_OEB_P", SchemaTypes.Orthogonal);
-            CreateOrUpdateSchematic(updateHelper, schematicHoerspannung8);
+            SchematicDefinition orthoSchemaOeb = new SchematicDefinition("Ortho Schema OeB", "EL", "EL_SCH_ORT_OEB_L", "EL_SCH_ORT_OEB_P", SchemaTypes.Orthogonal);
+            CreateOrUpdateSchematic(updateHelper, orthoSchemaOeb);
         }
 
         private static void CreateOrUpdateSchematic(DocumentStructure updateHelper, SchematicDefinition definition)

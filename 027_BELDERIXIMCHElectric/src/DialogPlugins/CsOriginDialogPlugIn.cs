@@ -232,10 +232,10 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugins
             }
 
             // create new CsOrigin
-            var featureGroupFeature2 = new FeatureGroupFeature(csOriginFeature, csOriginFid);
-            templateInstance.FeatureGroup.Features.Add(featureGroupFeature2);
+            var newOriginGroupFeature = new FeatureGroupFeature(csOriginFeature, csOriginFid);
+            templateInstance.FeatureGroup.Features.Add(newOriginGroupFeature);
 
-            var csFeatureItem = CrossSection.Get(Document.Connection, featureGroupFeature2.FeatureFid);
+            var csFeatureItem = CrossSection.Get(Document.Connection, newOriginGroupFeature.FeatureFid);
             csFeatureItem.SegmentFID = segment.FID;
             // Sub-items are initialized only after SegmentFID is set, so they are bound to this
             // segment.
