@@ -136,28 +136,28 @@ namespace BELDERIX.IM.CH.Gas.DataModel
                         // Update Version 1.0.8 - 1.0.8 (GEOCloud 2018 SPR 2019-03) - create or update infoRedirect
                         new DocumentStructureUpdateVersion(new VersionNumber(1,0,8), Resources.VersionCreateOrUpdateInfoRedirectDescription, CreateOrUpdateInfoRedirect.CreateOrUpdate), // CreateOrUpdateInfoRedirect.cs
 
-                        // Update Version 2.0.3 - 2.0.3 (GEOCloud 2018 SPR 2020-06) - import explorer manager emc file if the database is Oracle based [BELLARIO-1149]
+                        // Update Version 2.0.3 - 2.0.3 (GEOCloud 2018 SPR 2020-06) - import explorer manager emc file if the database is Oracle based
                         new DocumentStructureUpdateVersion(new VersionNumber(2,0,3), Resources.VersionImportExplorerManagerDescription, ImportExplorerManager.Import), //ImportExplorerManager.cs
 
-                        // Update Version 3.0.1 - 3.0.1 (GEOCloud 2018 SPR 2019-12_2020-06) - Create or update ID_FLOW and A_TAP attributes using for 2013 [BELLARIO-1130, BELLARIO-1131]
+                        // Update Version 3.0.1 - 3.0.1 (GEOCloud 2018 SPR 2019-12_2020-06) - Create or update ID_FLOW and A_TAP attributes using for 2013
                         new DocumentStructureUpdateVersion(new VersionNumber(3,0,1), string.Format(Resources.Version2X0000Description, "2013"), Version30001.SetVersion), // Version30001.cs
 
                         // Update Version 3.0.2 - 3.0.2 (GEOCloud 2018 SPR 2019-12_2020-06) - Update metadata 
                         new DocumentStructureUpdateVersion(new VersionNumber(3,0,2), Resources.Version30002Description, Version30002.SetVersion), // Version30002.cs
 
-                        // Update Version 3.0.4 - 3.0.4 (GEOCloud 2018 SPR 2019-12_2020-06) - Add vector only attributes to points [#218421]
+                        // Update Version 3.0.4 - 3.0.4 (GEOCloud 2018 SPR 2019-12_2020-06) - Add vector only attributes to points
                         new DocumentStructureUpdateVersion(new VersionNumber(3,0,4), Resources.Version30004Description, Version30004.SetVersion), // Version30004.cs
 
-                        // Update Version 4.0.1 - 4.0.1 (GEOCloud 2020-07) - Create or update ID_FLOW and A_TAP attributes using for 2014 [BELLARIO-2747, BELLARIO-2743]
+                        // Update Version 4.0.1 - 4.0.1 (GEOCloud 2020-07) - Create or update ID_FLOW and A_TAP attributes using for 2014
                         new DocumentStructureUpdateVersion(new VersionNumber(4,0,1), string.Format(Resources.Version2X0000Description, "2014"), Version40001.SetVersion), // Version40001.cs
 
-                        // Update Version 4.0.2 - 4.0.2 (GEOCloud 2020-07) - Modify meta-data and domain editor visibility for Volume flow in Station and NetworkBuilding [BELLARIO-4029]
+                        // Update Version 4.0.2 - 4.0.2 (GEOCloud 2020-07) - Modify meta-data and domain editor visibility for Volume flow in Station and NetworkBuilding
                         new DocumentStructureUpdateVersion(new VersionNumber(4,0,2), Resources.Version40002Description, Version40002.SetVersion), // Version40002.cs
 
-                        // Update Version 4.0.4 - 4.0.4 (GEOCloud 2020-07) - Remove text, removed attributes and Standard Reference Text rows [#222001]
+                        // Update Version 4.0.4 - 4.0.4 (GEOCloud 2020-07) - Remove text, removed attributes and Standard Reference Text rows
                         new DocumentStructureUpdateVersion(new VersionNumber(4,0,4), Resources.Version40004Description, Version40004.SetVersion), // Version40004.cs
 
-                        // Update Version 5.0.4 - 5.0.4 (GEOCloud 2020-07) - Create or update TB_DICTIONARY and TB_LAYER values for the tables [BELLARIO-2743]
+                        // Update Version 5.0.4 - 5.0.4 (GEOCloud 2020-07) - Create or update TB_DICTIONARY and TB_LAYER values for the tables
                         new DocumentStructureUpdateVersion(new VersionNumber(5,0,4), Resources.Version50004Description, Version50004.SetVersion), // Version50004.cs
 
                         // Update Version 6.0.0 - 6.0.0 (GEOCloud 2021-09) - Register enums
@@ -166,10 +166,10 @@ namespace BELDERIX.IM.CH.Gas.DataModel
                         // Update Version 7.0.1 - 7.0.1 (GEOCloud 2021-09) - CreateOrUpdate NetworkTracing data model
                         new DocumentStructureUpdateVersion(new VersionNumber(7,0,1), Resources.VersionCreateOrUpdateNetworkTracingDescription, CreateOrUpdateNetworkTracing.CreateOrUpdate), // CreateOrUpdateNetworkTracing.cs
                         
-                        // Update Version 9.9.2 - 9.9.2 (GEOCloud 2021-09) - Update label definitions [INEG-1, INEG-2]
+                        // Update Version 9.9.2 - 9.9.2 (GEOCloud 2021-09) - Update label definitions
                         new DocumentStructureUpdateVersion(new VersionNumber(9,9,2), Resources.VersionUpdateLabelDefsDescription, LabelDefs.UpdateLabelDefs.Update), // UpdateLabelDefs.cs
 
-                        // Update Version 10.0.1 - 10.0.1 (GEOCloud 2022-1) - Set read-only on isTable views and related label definitions (BELLARIO-6758)
+                        // Update Version 10.0.1 - 10.0.1 (GEOCloud 2022-1) - Set read-only on isTable views and related label definitions
                         new DocumentStructureUpdateVersion(new VersionNumber(10,0,1), Resources.Version100001Description, Version100001.SetVersion), // Version100001.cs
 
                         // Update Version 21.0.0 - 21.0.0 (GEOCloud 2023-1) - Register enums
@@ -181,7 +181,7 @@ namespace BELDERIX.IM.CH.Gas.DataModel
                         // Update Version 22.0.0 - 22.0.0 (GEOCloud 2024-01) - Register enums
                         new DocumentStructureUpdateVersion(new VersionNumber(22,0,0), string.Format(Resources.Version2X0000Description, "2022"), Version220000.SetVersion), // Version220000.cs
 
-                        // Update Version 22.0.2 - 22.0.2 (GEOCloud 2024-01) - Remove metadata and trigger if dataModel version <20 [BELLARIO-6499]
+                        // Update Version 22.0.2 - 22.0.2 (GEOCloud 2024-01) - Remove metadata and trigger if dataModel version <20
                         new DocumentStructureUpdateVersion(new VersionNumber(22,0,2), Resources.Version220002Description, Version220002.SetVersion), // Version220002.cs
 
                         // Update Version 23.0.0 - 23.0.0 (GEOCloud 2024-09) - Register enums

@@ -7,7 +7,7 @@ using System.Linq;
 namespace BELDERIX.IM.CH.Gas.DataModel
 {
     /// <summary>
-    /// Version 220002: Remove old OID rule [BELLARIO-6499]
+    /// Version 220002: Remove old OID rule
     /// </summary>
     internal static class Version220002
     {

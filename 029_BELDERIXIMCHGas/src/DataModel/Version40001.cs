@@ -6,7 +6,7 @@ using System;
 namespace BELDERIX.IM.CH.Gas.DataModel
 {
     /// <summary>
-    /// Data type changes [BELLARIO-565]
+    /// Data type changes
     /// </summary>
     internal static class Version40001
     {
