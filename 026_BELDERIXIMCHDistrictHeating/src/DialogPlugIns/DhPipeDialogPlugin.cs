@@ -594,7 +594,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
         }
 
         /// <summary>
-        /// DH-339, Neue Buttons in der Rohr und im RohrPunktDialog für die Selektion im Map
+        /// Neue Buttons in der Rohr und im RohrPunktDialog für die Selektion im Map
         /// hydraulisches Segment
         /// </summary>
         /// <param name="sender"></param>
@@ -612,7 +612,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.DialogPlugIns
         }
 
         /// <summary>
-        /// DH-339, Neue Buttons in der Rohr und im RohrPunktDialog für die Selektion im Map
+        /// Neue Buttons in der Rohr und im RohrPunktDialog für die Selektion im Map
         /// statisches Segment
         /// </summary>
         /// <param name="sender"></param>
