@@ -60,7 +60,7 @@ namespace BELDERIX.IM.API.FeatureRules
             // The callback is built before the attempt, so failed results can also be asked to
             // reactivate.
             var reactivateAfterSuspendCallBack = new Func<(bool ActivateSuccess, string ErrorMessage)>(
-                    () => ReactivateReatureRule(ruleBase, connection));
+                    () => ReactivateFeatureRule(ruleBase, connection));
 
             try
             {
@@ -100,7 +100,7 @@ namespace BELDERIX.IM.API.FeatureRules
         /// Turns the rule on again and reports failure as a tuple with a formatted message, never
         /// as an exception.
         /// </summary>
-        private static (bool ActivateSuccess, string ErrorMessage) ReactivateReatureRule(RuleBase ruleBase, TBConnection connection)
+        private static (bool ActivateSuccess, string ErrorMessage) ReactivateFeatureRule(RuleBase ruleBase, TBConnection connection)
         {
             try
             {
