@@ -255,14 +255,14 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 								}
 							}
 						}
-						DHDialogShowSelector dHDialogShowSelector = new DHDialogShowSelector();
-						if (dHDialogShowSelector.Show(Resources.DHFeatureRulesNetworkAreaZoneSelection, Resources.DHFeatureRulesNetworkAreaMultipleZonesFoundMessage, areaNames) == DialogResult.OK)
+						DHDialogShowSelector areaSelector = new DHDialogShowSelector();
+						if (areaSelector.Show(Resources.DHFeatureRulesNetworkAreaZoneSelection, Resources.DHFeatureRulesNetworkAreaMultipleZonesFoundMessage, areaNames) == DialogResult.OK)
 						{
 							// A returned FID of -1 means nothing was chosen, which is treated like
 							// cancel.
-							if (dHDialogShowSelector.returnFID != -1)
+							if (areaSelector.returnFID != -1)
 							{
-								zoneFid = dHDialogShowSelector.returnFID;
+								zoneFid = areaSelector.returnFID;
 								return true;
 							}
 							return false;
