@@ -111,9 +111,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 				}
 				// Without collected FIDs or a class name no area is searched and the attribute
 				// stays as it was.
-				if (geomFids.Length != 0 && !string.IsNullOrEmpty(geomClassName) && GetJoinGeomWithZone("DH_NETWORK_AREA", geomClassName, geomFids, showSelector: true, out var zoneFid))
+				if (geomFids.Length != 0 && !string.IsNullOrEmpty(geomClassName) && GetJoinGeomWithZone(NETWORKAREATABLE, geomClassName, geomFids, showSelector: true, out var zoneFid))
 				{
-					feature.Attributes["FID_NETWORK_AREA"].Value = zoneFid;
+					feature.Attributes[NETWORKAREAATTRIBUTE].Value = zoneFid;
 				}
 			}
 		}
@@ -130,9 +130,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 				Feature feature = eventArg.Feature;
 				long[] geomFid = new long[1] { feature.FID };
 				string name = feature.FeatureClass.Name;
-				if (feature.Attributes.TryGet("FID_NETWORK_AREA", out Attribute _) && geomFid.Length != 0 && !string.IsNullOrEmpty(name) && GetJoinGeomWithZone("DH_NETWORK_AREA", name, geomFid, showSelector: true, out var zoneFid))
+				if (feature.Attributes.TryGet(NETWORKAREAATTRIBUTE, out Attribute _) && geomFid.Length != 0 && !string.IsNullOrEmpty(name) && GetJoinGeomWithZone(NETWORKAREATABLE, name, geomFid, showSelector: true, out var zoneFid))
 				{
-					feature.Attributes["FID_NETWORK_AREA"].Value = zoneFid;
+					feature.Attributes[NETWORKAREAATTRIBUTE].Value = zoneFid;
 					eventArg.FeatureClass.UpdateFeature(ref feature);
 				}
 			}
@@ -153,9 +153,9 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 					long siteFid = siteFidAttribute.ValueLong;
 					FeatureClass featureClass = base.Connection.FeatureClasses["DH_SITE"];
 					Feature siteFeature = featureClass.GetFeature(siteFid);
-					if (GetJoinGeomWithZone("DH_NETWORK_AREA", feature.FeatureClass.Name, new long[1] { feature.FID }, showSelector: true, out var zoneFid))
+					if (GetJoinGeomWithZone(NETWORKAREATABLE, feature.FeatureClass.Name, new long[1] { feature.FID }, showSelector: true, out var zoneFid))
 					{
-						siteFeature.TrySetAttributeValue<long>("FID_NETWORK_AREA", zoneFid);
+						siteFeature.TrySetAttributeValue<long>(NETWORKAREAATTRIBUTE, zoneFid);
 						featureClass.UpdateFeature(ref siteFeature);
 					}
 				}
