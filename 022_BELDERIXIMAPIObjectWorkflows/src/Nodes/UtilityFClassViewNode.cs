@@ -625,7 +625,7 @@ using TreeNode = System.Windows.Forms.TreeNode;
             List<FeatureCheckPair> list = new List<FeatureCheckPair>();
             foreach (TreeNode node in Nodes)
             {
-                list.AddRange((IEnumerable<FeatureCheckPair>) ((BaseViewNode) node).GetFeatureChecks());
+                list.AddRange(((BaseViewNode) node).GetFeatureChecks());
             }
             return list;
         }
