@@ -337,8 +337,8 @@ namespace BELDERIX.IM.API.Modules.DynamicLabels
                 string theLabelText = "";
                 // The content expression decides whether LABEL_TEXT4 or LABEL_TEXT is read. A
                 // feature with empty text draws nothing and is not marked as processed.
-                string lt4 = dmParams.CONTENT.Contains("LABEL_TEXT4") ? "LABEL_TEXT4" : "LABEL_TEXT";
-                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, lt4, out theLabelText);
+                string labelTextProperty = dmParams.CONTENT.Contains("LABEL_TEXT4") ? "LABEL_TEXT4" : "LABEL_TEXT";
+                AcFdoTools.GetFeatureProperty(ref featureReader, ref propDefs, labelTextProperty, out theLabelText);
                 if (!string.IsNullOrEmpty(theLabelText))
                 {
                     // This is a substring test, so any content expression that mentions PRE adds
