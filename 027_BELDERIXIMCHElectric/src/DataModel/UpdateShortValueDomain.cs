@@ -20,7 +20,7 @@ namespace BELDERIX.IM.CH.Electric.DataModel
 
             #region Spannung
 
-            Dictionary<long, string> d1 = new Dictionary<long, string>
+            Dictionary<long, string> voltageShortValues = new Dictionary<long, string>
                 {
                     {2, "NS"},
                     {3, "MS"},
@@ -30,13 +30,13 @@ namespace BELDERIX.IM.CH.Electric.DataModel
                     {62, "KOM"},
                     {63, "TV"}
                 };
-            UpdateShortValueInDatabase(updateHelper, "EL_VOLTAGE_TBD", d1);
+            UpdateShortValueInDatabase(updateHelper, "EL_VOLTAGE_TBD", voltageShortValues);
 
             #endregion Spannung
 
             #region Leitungsmaterial
 
-            Dictionary<long, string> d2 = new Dictionary<long, string>
+            Dictionary<long, string> ductMaterialShortValues = new Dictionary<long, string>
                 {
                     {2, "KR"},
                     {3, "KRF"},
@@ -49,13 +49,13 @@ namespace BELDERIX.IM.CH.Electric.DataModel
                     {11, "ET"},
                     {14, "G"}
                 };
-            UpdateShortValueInDatabase(updateHelper, "EL_DUCT_MATERIAL_TBD", d2);
+            UpdateShortValueInDatabase(updateHelper, "EL_DUCT_MATERIAL_TBD", ductMaterialShortValues);
 
             #endregion Leitungsmaterial
 
             #region Besitzertype
 
-            Dictionary<long, string> d3 = new Dictionary<long, string>
+            Dictionary<long, string> ownerTypeShortValues = new Dictionary<long, string>
                 {
                     {2, "K"},
                     {3, "F"},
@@ -64,17 +64,17 @@ namespace BELDERIX.IM.CH.Electric.DataModel
                     {6, "G"},
                     {7, "P"}
                 };
-            UpdateShortValueInDatabase(updateHelper, "EL_OWNER_TYPE_TBD", d3);
+            UpdateShortValueInDatabase(updateHelper, "EL_OWNER_TYPE_TBD", ownerTypeShortValues);
 
             #endregion Besitzertype
 
             #region Segmenttyp
 
-            Dictionary<long, string> d4 = new Dictionary<long, string>
+            Dictionary<long, string> segmentTypeShortValues = new Dictionary<long, string>
                 {
                     {2, "F"}, {3, "K"}
                 };
-            UpdateShortValueInDatabase(updateHelper, "EL_SEGMENT_TYPE_TBD", d4);
+            UpdateShortValueInDatabase(updateHelper, "EL_SEGMENT_TYPE_TBD", segmentTypeShortValues);
 
             #endregion Segmenttyp
         }
