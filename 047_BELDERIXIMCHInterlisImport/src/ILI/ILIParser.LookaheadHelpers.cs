@@ -5,7 +5,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
     public partial class ILIParser
     {
-        // The DFAs of this parser decide by the next tokens (their Predict in ILIParser.15.cs), as the
+        // The DFAs of this parser decide by the next tokens (their Predict in ILIParser.ReturnScopesAndDFAs.cs), as the
         // TBM parser does. The grammar reads single characters, so these helpers read the lookahead
         // as words: whitespace, comments ("!! ..." to the line end) and explanations ("// ... //")
         // are skipped as ws does, a word is what name reads (a letter, then letters, digits, '_').

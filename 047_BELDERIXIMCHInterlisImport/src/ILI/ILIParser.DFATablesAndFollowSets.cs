@@ -5,7 +5,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
     public partial class ILIParser
     {
-        // The decision tables of the 43 DFAs. Each DFA decides by its own Predict (ILIParser.15.cs),
+        // The decision tables of the 43 DFAs. Each DFA decides by its own Predict (ILIParser.ReturnScopesAndDFAs.cs),
         // so the tables stay as the generator left them: the state counts in eotS/specialS, nothing else.
         static readonly short[] DFA8_eot = DFA.UnpackEncodedString(DFA8_eotS);
         static readonly short[] DFA8_eof = DFA.UnpackEncodedString(DFA8_eofS);
