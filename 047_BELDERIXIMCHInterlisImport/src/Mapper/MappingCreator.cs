@@ -78,8 +78,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       TopicInfo topicInfo = new TopicInfo(parent, topic);
       this.topics.Add(topicInfo);
-      foreach (ITopic topic1 in topic.Topics)
-        this.CollectTopic(topicInfo, topic1);
+      foreach (ITopic childTopic in topic.Topics)
+        this.CollectTopic(topicInfo, childTopic);
       foreach (ITable table in topic.Tables)
         this.CollectTable(topicInfo, (TableInfo) null, table);
       foreach (IDomain domain in topic.Domains)
@@ -90,8 +90,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       TableInfo tableInfo = new TableInfo(parentTopic, parentTable, table);
       this.tables.Add(tableInfo);
-      foreach (ITable table1 in table.Tables)
-        this.CollectTable(parentTopic, tableInfo, table1);
+      foreach (ITable childTable in table.Tables)
+        this.CollectTable(parentTopic, tableInfo, childTable);
       foreach (IDomain domain in table.Domains)
         this.CollectDomain(parentTopic, tableInfo, domain);
     }
@@ -113,11 +113,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       HashSet<string> forbiddenTopicNames = this.hints.GetForbiddenTopicNames();
       this.CreateDefaultTopicMappings(mapping, forbiddenTopicNames);
       HashSet<string> forbiddenTableNames = this.hints.GetForbiddenTableNames();
-      HashSet<string> compared = this.CreateDefaultTableMappings(mapping, forbiddenTableNames);
+      HashSet<string> tableNames = this.CreateDefaultTableMappings(mapping, forbiddenTableNames);
       this.CreateDefaultAttributeMappings(mapping);
       this.CreateDefaultValueMappings(mapping);
       // Domains may not take a name that is a forbidden table name or a name given to a table.
-      HashSet<string> forbidden = HashSet<string>.Union(forbiddenTableNames.Comparer, (IEnumerable<string>) forbiddenTableNames, (IEnumerable<string>) compared);
+      HashSet<string> forbidden = HashSet<string>.Union(forbiddenTableNames.Comparer, (IEnumerable<string>) forbiddenTableNames, (IEnumerable<string>) tableNames);
       this.CreateDefaultDomainMappings(mapping, forbidden);
       return mapping;
     }
@@ -145,7 +145,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         priorityQueue.Add(p, info);
       }
       HashSet<string> returnValue = new HashSet<string>((IEqualityComparer<string>) StringComparer.InvariantCulture);
-      HashMap<TopicInfo, string> hashMap = new HashMap<TopicInfo, string>((IEqualityComparer<TopicInfo>) EqualityComparers.ReferenceEqualityComparer<TopicInfo>.Instance);
+      HashMap<TopicInfo, string> namesByTopic = new HashMap<TopicInfo, string>((IEqualityComparer<TopicInfo>) EqualityComparers.ReferenceEqualityComparer<TopicInfo>.Instance);
       foreach (KeyValuePair<string, PriorityQueue<int, TopicInfo>> keyValuePair in prioritiesByName)
       {
         PriorityQueue<int, TopicInfo> priorityQueue = keyValuePair.Value;
@@ -160,16 +160,16 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           // a clash, a root topic gets a number and a nested topic gets its parent topic's name as
           // a suffix.
           string baseName = count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.Parent == null ? this.GetSequenceName(keyValuePair.Key, 127, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.Parent.Topic.Name, 127, 2));
-          string str1 = baseName;
+          string name = baseName;
           // Put returns false when the name is already taken, which forces a new number. Priority
           // int.MaxValue skips that check and keeps a duplicate name, though forbidden names are
           // still always avoided.
-          while (forbidden.Contains(str1) || !returnValue.Put(str1) && nextPriority < int.MaxValue)
-            str1 = this.GetSequenceName(baseName, 127, sequenceIndex++);
-          hashMap.Add(nextValue, str1);
+          while (forbidden.Contains(name) || !returnValue.Put(name) && nextPriority < int.MaxValue)
+            name = this.GetSequenceName(baseName, 127, sequenceIndex++);
+          namesByTopic.Add(nextValue, name);
         }
       }
-      this.CreateTopicMappings(mapping, hashMap);
+      this.CreateTopicMappings(mapping, namesByTopic);
       return returnValue;
     }
 
@@ -182,14 +182,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       HashSet<string> forbidden)
     {
       HashMap<string, PriorityQueue<int, TableInfo>> prioritiesByName = new HashMap<string, PriorityQueue<int, TableInfo>>((IEqualityComparer<string>) StringComparer.InvariantCultureIgnoreCase);
-      HashMap<ITable, TableInfo> hashMap1 = new HashMap<ITable, TableInfo>((IEqualityComparer<ITable>) EqualityComparers.ReferenceEqualityComparer<ITable>.Instance);
+      HashMap<ITable, TableInfo> labelChildByParent = new HashMap<ITable, TableInfo>((IEqualityComparer<ITable>) EqualityComparers.ReferenceEqualityComparer<ITable>.Instance);
       foreach (TableInfo table in this.tables)
       {
         // A child of a multi-line or multi-surface label parent gets no name of its own. It is
         // keyed by the parent table and later receives the parent's name plus "_L".
         IAttribute primaryGeometry = table.ParentTable == null ? (IAttribute) null : this.GetPrimaryGeometry(table.ParentTable);
         if (primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiLineLabelFC || primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC))
-          hashMap1.Add(table.ParentTable.Table, table);
+          labelChildByParent.Add(table.ParentTable.Table, table);
         else
         {
           string key = this.GetTopobaseName(table, out int p);
@@ -203,8 +203,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         }
       }
       HashSet<string> returnValue = new HashSet<string>((IEqualityComparer<string>) StringComparer.InvariantCultureIgnoreCase);
-      HashMap<TableInfo, string> hashMap2 = new HashMap<TableInfo, string>((IEqualityComparer<TableInfo>) EqualityComparers.ReferenceEqualityComparer<TableInfo>.Instance);
-      HashMap<OrderedPair<string>, string> hashMap3 = new HashMap<OrderedPair<string>, string>((IEqualityComparer<OrderedPair<string>>) new EqualityComparers.OrderedPairEqualityComparer<string>((IEqualityComparer<string>) StringComparer.InvariantCulture));
+      HashMap<TableInfo, string> namesByTable = new HashMap<TableInfo, string>((IEqualityComparer<TableInfo>) EqualityComparers.ReferenceEqualityComparer<TableInfo>.Instance);
+      HashMap<OrderedPair<string>, string> sharedNameByTopicAndParent = new HashMap<OrderedPair<string>, string>((IEqualityComparer<OrderedPair<string>>) new EqualityComparers.OrderedPairEqualityComparer<string>((IEqualityComparer<string>) StringComparer.InvariantCulture));
       foreach (KeyValuePair<string, PriorityQueue<int, TableInfo>> keyValuePair in prioritiesByName)
       {
         PriorityQueue<int, TableInfo> priorityQueue = keyValuePair.Value;
@@ -216,51 +216,51 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           priorityQueue.RemoveBest();
           int sequenceIndex = 1;
           IAttribute primaryGeometry = this.GetPrimaryGeometry(nextValue);
-          bool flag1 = primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC || primaryGeometry.Type == FeatureClassType.MultiLineLabelFC);
+          bool isCompoundParent = primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC || primaryGeometry.Type == FeatureClassType.MultiLineLabelFC);
           // A compound parent needs space for the "_L" that its label child appends.
-          int maxLength = flag1 ? MAX_COMPOUND_TABLE_NAME_LENGTH : 25;
-          string str;
-          string name;
+          int maxLength = isCompoundParent ? MAX_COMPOUND_TABLE_NAME_LENGTH : 25;
+          string parentName;
+          string labelAttributeName;
           // When the hints give a table a parent and a label, tables with the same topic and
-          // parent share one name. The first such table decides the name, and hashMap3 hands it to
+          // parent share one name. The first such table decides the name, and sharedNameByTopicAndParent hands it to
           // the rest.
-          bool flag2 = this.hints.GetParentAndLabel(nextValue, out str, out name) && name != null;
-          string label = (string) null;
-          if (flag2)
+          bool isLabelFc = this.hints.GetParentAndLabel(nextValue, out parentName, out labelAttributeName) && labelAttributeName != null;
+          string tableName = (string) null;
+          if (isLabelFc)
           {
-            if (!hashMap3.TryGetValue(new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, str), out label))
-              label = (string) null;
+            if (!sharedNameByTopicAndParent.TryGetValue(new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, parentName), out tableName))
+              tableName = (string) null;
           }
-          if (label == null)
+          if (tableName == null)
           {
             // Label tables keep the plain key. On a clash, other tables with priority 0 or less
             // take the parent table's name, or else the topic's name, as a suffix.
-            string baseName = count <= 1 || flag2 || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, maxLength, 2) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, maxLength, 2));
-            baseName = MappingCreator.GetTopobaseTableName(baseName, flag1, flag2);
-            label = baseName;
-            string str3 = flag1 ? string.Format("{0}_L", (object) label) : (string) null;
+            string baseName = count <= 1 || isLabelFc || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, maxLength, 2) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, maxLength, 2));
+            baseName = MappingCreator.GetTopobaseTableName(baseName, isCompoundParent, isLabelFc);
+            tableName = baseName;
+            string labelTableName = isCompoundParent ? string.Format("{0}_L", (object) tableName) : (string) null;
             // A compound parent must find a name where both the name and name + "_L" are free. The
             // companion is reserved here through Put. The main name is reserved only after the
             // loop ends.
-            while (forbidden.Contains(label) || returnValue.Contains(label) && nextPriority < int.MaxValue || flag1 && (forbidden.Contains(str3) || !returnValue.Put(str3) && nextPriority < int.MaxValue))
+            while (forbidden.Contains(tableName) || returnValue.Contains(tableName) && nextPriority < int.MaxValue || isCompoundParent && (forbidden.Contains(labelTableName) || !returnValue.Put(labelTableName) && nextPriority < int.MaxValue))
             {
-              label = this.GetSequenceName(baseName, maxLength, sequenceIndex++);
-              if (flag1)
-                str3 = string.Format("{0}_L", (object) label);
+              tableName = this.GetSequenceName(baseName, maxLength, sequenceIndex++);
+              if (isCompoundParent)
+                labelTableName = string.Format("{0}_L", (object) tableName);
             }
-            returnValue.Put(label);
-            if (flag2)
+            returnValue.Put(tableName);
+            if (isLabelFc)
             {
-              OrderedPair<string> key = new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, str);
-              hashMap3.Add(key, label);
+              OrderedPair<string> key = new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, parentName);
+              sharedNameByTopicAndParent.Add(key, tableName);
             }
           }
-          hashMap2.Add(nextValue, label);
-          if (flag1)
-            hashMap2.Add(hashMap1[nextValue.Table], string.Format("{0}_L", (object) label));
+          namesByTable.Add(nextValue, tableName);
+          if (isCompoundParent)
+            namesByTable.Add(labelChildByParent[nextValue.Table], string.Format("{0}_L", (object) tableName));
         }
       }
-      this.CreateTableMappings(mapping, hashMap2);
+      this.CreateTableMappings(mapping, namesByTable);
       return returnValue;
     }
 
@@ -328,24 +328,24 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         ICollection<KeyValuePair<string, string>> values = this.hints.GetValues(info);
         if (values.Count != 0)
         {
-          string name1 = info.ParentTopic.Topic.Name;
+          string topicName = info.ParentTopic.Topic.Name;
           TopicMapping topic;
-          if (!mapping.TryGetValue(name1, out topic))
+          if (!mapping.TryGetValue(topicName, out topic))
           {
-            topic = new TopicMapping(name1, (string) null);
+            topic = new TopicMapping(topicName, (string) null);
             mapping.Add(topic);
           }
-          string name2 = info.Table.Name;
+          string tableName = info.Table.Name;
           TableMapping table;
-          if (!topic.TryGetValue(name2, out table))
+          if (!topic.TryGetValue(tableName, out table))
           {
-            table = new TableMapping(name2, (string) null);
+            table = new TableMapping(tableName, (string) null);
             topic.Add(table);
           }
           foreach (KeyValuePair<string, string> keyValuePair in (IEnumerable<KeyValuePair<string, string>>) values)
           {
-            ValueMapping mapping1 = new ValueMapping(keyValuePair.Key, keyValuePair.Value);
-            table.Add(mapping1);
+            ValueMapping valueMapping = new ValueMapping(keyValuePair.Key, keyValuePair.Value);
+            table.Add(valueMapping);
           }
         }
       }
@@ -372,7 +372,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         priorityQueue.Add(p, current);
       }
       HashSet<string> returnValue = new HashSet<string>((IEqualityComparer<string>) StringComparer.InvariantCultureIgnoreCase);
-      HashMap<DomainInfo, string> hashMap = new HashMap<DomainInfo, string>((IEqualityComparer<DomainInfo>) EqualityComparers.ReferenceEqualityComparer<DomainInfo>.Instance);
+      HashMap<DomainInfo, string> namesByDomain = new HashMap<DomainInfo, string>((IEqualityComparer<DomainInfo>) EqualityComparers.ReferenceEqualityComparer<DomainInfo>.Instance);
       foreach (KeyValuePair<string, PriorityQueue<int, DomainInfo>> keyValuePair in prioritiesByName)
       {
         PriorityQueue<int, DomainInfo> priorityQueue = keyValuePair.Value;
@@ -385,19 +385,19 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           // Same rule as for tables. A clash falls back to the parent table, then the parent
           // topic, and a domain with neither parent gets a number.
           string baseName = keyValuePair.Value.Count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? (nextValue.ParentTopic == null ? this.GetSequenceName(keyValuePair.Key, 24, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, 24, 2)) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, 24, 2));
-          string str1 = baseName;
-          while (forbidden.Contains(str1) || !returnValue.Put(str1) && nextPriority < int.MaxValue)
-            str1 = this.GetSequenceName(baseName, 24, sequenceIndex++);
-          hashMap.Add(nextValue, str1);
+          string name = baseName;
+          while (forbidden.Contains(name) || !returnValue.Put(name) && nextPriority < int.MaxValue)
+            name = this.GetSequenceName(baseName, 24, sequenceIndex++);
+          namesByDomain.Add(nextValue, name);
         }
       }
       foreach (KeyValuePair<DomainInfo, List<DomainInfo>> keyValuePair in equivalentLists)
       {
-        string str = hashMap[keyValuePair.Key];
+        string representativeName = namesByDomain[keyValuePair.Key];
         foreach (DomainInfo domainInfo in keyValuePair.Value)
-          hashMap.Add(domainInfo, str);
+          namesByDomain.Add(domainInfo, representativeName);
       }
-      this.CreateDomainMappings(mapping, hashMap);
+      this.CreateDomainMappings(mapping, namesByDomain);
       return returnValue;
     }
 
@@ -410,17 +410,17 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       foreach (TopicInfo topic in this.topics)
       {
         string name = topic.Topic.Name;
-        string str = map[topic];
-        bool flag = StringComparer.InvariantCulture.Equals(name, str);
+        string topobaseName = map[topic];
+        bool isUnchanged = StringComparer.InvariantCulture.Equals(name, topobaseName);
         TopicMapping topicMapping;
         if (mapping.TryGetValue(name, out topicMapping))
         {
-          topicMapping.TopobaseName = flag ? (string) null : str;
+          topicMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
           if (topicMapping.IsNullMapping)
             mapping.RemoveTopic(topicMapping.OriginalName);
         }
-        else if (!flag)
-          mapping.Add(new TopicMapping(name, str));
+        else if (!isUnchanged)
+          mapping.Add(new TopicMapping(name, topobaseName));
       }
     }
 
@@ -428,42 +428,42 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       foreach (TableInfo table in this.tables)
       {
-        string name1 = table.Table.Name;
-        string str1 = map[table];
-        bool flag1 = StringComparer.InvariantCulture.Equals(name1, str1);
+        string tableName = table.Table.Name;
+        string topobaseName = map[table];
+        bool isUnchanged = StringComparer.InvariantCulture.Equals(tableName, topobaseName);
         // A table with hint parent and label data keeps its entry even if its name is unchanged,
         // so that the data is not lost.
-        bool flag2 = this.hints.GetParentAndLabel(table, out string str2, out string str3);
-        string name2 = table.ParentTopic.Topic.Name;
+        bool hasParentAndLabel = this.hints.GetParentAndLabel(table, out string parentName, out string labelAttributeName);
+        string topicName = table.ParentTopic.Topic.Name;
         TopicMapping topic;
-        if (!mapping.TryGetValue(name2, out topic))
+        if (!mapping.TryGetValue(topicName, out topic))
         {
-          if (flag1 && !flag2)
+          if (isUnchanged && !hasParentAndLabel)
             continue;
-          topic = new TopicMapping(name2, (string) null);
+          topic = new TopicMapping(topicName, (string) null);
           mapping.Add(topic);
         }
-        TableMapping table1;
-        if (topic.TryGetValue(name1, out table1))
+        TableMapping tableMapping;
+        if (topic.TryGetValue(tableName, out tableMapping))
         {
-          table1.TopobaseName = flag1 ? (string) null : str1;
-          if (flag2)
+          tableMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+          if (hasParentAndLabel)
           {
-            table1.ExplicitParentName = str2;
-            table1.LabelAttributeName = str3;
+            tableMapping.ExplicitParentName = parentName;
+            tableMapping.LabelAttributeName = labelAttributeName;
           }
-          if (table1.IsNullMapping)
-            topic.RemoveTable(table1.OriginalName);
+          if (tableMapping.IsNullMapping)
+            topic.RemoveTable(tableMapping.OriginalName);
         }
-        else if (!flag1 || flag2)
+        else if (!isUnchanged || hasParentAndLabel)
         {
-          table1 = new TableMapping(name1, flag1 ? (string) null : str1);
-          if (flag2)
+          tableMapping = new TableMapping(tableName, isUnchanged ? (string) null : topobaseName);
+          if (hasParentAndLabel)
           {
-            table1.ExplicitParentName = str2;
-            table1.LabelAttributeName = str3;
+            tableMapping.ExplicitParentName = parentName;
+            tableMapping.LabelAttributeName = labelAttributeName;
           }
-          topic.Add(table1);
+          topic.Add(tableMapping);
         }
         if (topic.IsNullMapping)
           mapping.RemoveTopic(topic.OriginalName);
@@ -480,38 +480,38 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       IAttribute attribute,
       string tbName)
     {
-      bool flag = StringComparer.InvariantCulture.Equals(attribute.Name, tbName);
+      bool isUnchanged = StringComparer.InvariantCulture.Equals(attribute.Name, tbName);
       string defaultValue = this.hints.GetDefaultValue(info, attribute);
       // A default from the hints that the attribute rejects is dropped rather than stored.
       if (!attribute.ValidateDefaultValue(ref defaultValue))
         defaultValue = (string) null;
-      string name1 = info.ParentTopic.Topic.Name;
+      string topicName = info.ParentTopic.Topic.Name;
       TopicMapping topic;
-      if (!mapping.TryGetValue(name1, out topic))
+      if (!mapping.TryGetValue(topicName, out topic))
       {
-        if (flag && defaultValue == null)
+        if (isUnchanged && defaultValue == null)
           return;
-        topic = new TopicMapping(name1, (string) null);
+        topic = new TopicMapping(topicName, (string) null);
         mapping.Add(topic);
       }
-      string name2 = info.Table.Name;
+      string tableName = info.Table.Name;
       TableMapping table;
-      if (!topic.TryGetValue(name2, out table))
+      if (!topic.TryGetValue(tableName, out table))
       {
-        if (flag && defaultValue == null)
+        if (isUnchanged && defaultValue == null)
           return;
-        table = new TableMapping(name2, (string) null);
+        table = new TableMapping(tableName, (string) null);
         topic.Add(table);
       }
       AttributeMapping attributeMapping;
       if (table.TryGetValue(attribute.Name, out attributeMapping))
       {
-        attributeMapping.TopobaseName = flag ? (string) null : tbName;
+        attributeMapping.TopobaseName = isUnchanged ? (string) null : tbName;
         attributeMapping.DefaultValue = defaultValue;
         if (attributeMapping.IsNullMapping)
           table.RemoveAttribute(attributeMapping.OriginalName);
       }
-      else if (!flag || defaultValue != null)
+      else if (!isUnchanged || defaultValue != null)
       {
         attributeMapping = new AttributeMapping(attribute.Name, tbName);
         attributeMapping.DefaultValue = defaultValue;
@@ -532,64 +532,64 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       foreach (DomainInfo domain in this.domains)
       {
-        string str1 = domain.Domain.Name;
-        string str2 = map[domain];
-        bool flag = StringComparer.InvariantCulture.Equals(str1, str2);
-        DomainMapping domainMapping1;
+        string name = domain.Domain.Name;
+        string topobaseName = map[domain];
+        bool isUnchanged = StringComparer.InvariantCulture.Equals(name, topobaseName);
+        DomainMapping domainMapping;
         if (domain.ParentTopic == null)
         {
-          if (mapping.TryGetValue(str1, out domainMapping1))
+          if (mapping.TryGetValue(name, out domainMapping))
           {
-            domainMapping1.TopobaseName = flag ? (string) null : str2;
-            if (domainMapping1.IsNullMapping)
-              mapping.RemoveDomain(domainMapping1.OriginalName);
+            domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+            if (domainMapping.IsNullMapping)
+              mapping.RemoveDomain(domainMapping.OriginalName);
           }
-          else if (!flag)
-            mapping.Add(new DomainMapping(str1, str2));
+          else if (!isUnchanged)
+            mapping.Add(new DomainMapping(name, topobaseName));
         }
         else
         {
-          string name = domain.ParentTopic.Topic.Name;
+          string topicName = domain.ParentTopic.Topic.Name;
           TopicMapping topic;
-          if (!mapping.TryGetValue(name, out topic))
+          if (!mapping.TryGetValue(topicName, out topic))
           {
-            if (flag)
+            if (isUnchanged)
               continue;
-            topic = new TopicMapping(name, (string) null);
+            topic = new TopicMapping(topicName, (string) null);
             mapping.Add(topic);
           }
           if (domain.ParentTable == null)
           {
-            if (topic.TryGetValue(str1, out domainMapping1))
+            if (topic.TryGetValue(name, out domainMapping))
             {
-              domainMapping1.TopobaseName = flag ? (string) null : str2;
-              if (domainMapping1.IsNullMapping)
-                topic.RemoveDomain(domainMapping1.OriginalName);
+              domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+              if (domainMapping.IsNullMapping)
+                topic.RemoveDomain(domainMapping.OriginalName);
             }
-            else if (!flag)
-              topic.Add(new DomainMapping(str1, str2));
+            else if (!isUnchanged)
+              topic.Add(new DomainMapping(name, topobaseName));
             if (topic.IsNullMapping)
               mapping.RemoveTopic(topic.OriginalName);
           }
           else
           {
-            string name2 = domain.ParentTable.Table.Name;
+            string tableName = domain.ParentTable.Table.Name;
             TableMapping table;
-            if (!topic.TryGetValue(name2, out table))
+            if (!topic.TryGetValue(tableName, out table))
             {
-              if (flag)
+              if (isUnchanged)
                 continue;
-              table = new TableMapping(name2, (string) null);
+              table = new TableMapping(tableName, (string) null);
               topic.Add(table);
             }
-            if (table.TryGetValue(str1, out domainMapping1))
+            if (table.TryGetValue(name, out domainMapping))
             {
-              domainMapping1.TopobaseName = flag ? (string) null : str2;
-              if (domainMapping1.IsNullMapping)
-                table.RemoveDomain(domainMapping1.OriginalName);
+              domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+              if (domainMapping.IsNullMapping)
+                table.RemoveDomain(domainMapping.OriginalName);
             }
-            else if (!flag)
-              table.Add(new DomainMapping(str1, str2));
+            else if (!isUnchanged)
+              table.Add(new DomainMapping(name, topobaseName));
             if (table.IsNullMapping)
             {
               topic.RemoveTable(table.OriginalName);
@@ -609,20 +609,20 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       for (int index = 0; index < 2; ++index)
       {
-        IAttribute attribute1 = (IAttribute) null;
-        int num = int.MinValue;
-        foreach (IAttribute attribute2 in info.Table.Attributes)
+        IAttribute geometry = (IAttribute) null;
+        int geometryPriority = int.MinValue;
+        foreach (IAttribute attribute in info.Table.Attributes)
         {
           int priority;
-          string topobaseAttributeName = this.GetTopobaseName(info, attribute2, out priority);
-          if (StringComparer.InvariantCultureIgnoreCase.Equals(topobaseAttributeName, MappingCreator.GeomAttributeName) && (attribute1 == null || priority > num))
+          string topobaseAttributeName = this.GetTopobaseName(info, attribute, out priority);
+          if (StringComparer.InvariantCultureIgnoreCase.Equals(topobaseAttributeName, MappingCreator.GeomAttributeName) && (geometry == null || priority > geometryPriority))
           {
-            attribute1 = attribute2;
-            num = priority;
+            geometry = attribute;
+            geometryPriority = priority;
           }
         }
-        if (attribute1 != null)
-          return attribute1;
+        if (geometry != null)
+          return geometry;
       }
       return (IAttribute) null;
     }
@@ -634,12 +634,12 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       // Label and compound checks change the length limit and the "_TBL" ending, so the raw hint
       // name alone is not enough here.
       IAttribute primaryGeometry = this.GetPrimaryGeometry(info);
-      bool flag1 = primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC || primaryGeometry.Type == FeatureClassType.MultiLineLabelFC);
+      bool isCompoundParent = primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC || primaryGeometry.Type == FeatureClassType.MultiLineLabelFC);
       string tableName = this.hints.GetTableName(info, out priority);
       string parentName;
       string labelAttributeName;
-      bool flag2 = this.hints.GetParentAndLabel(info, out parentName, out labelAttributeName) && !string.IsNullOrEmpty(labelAttributeName);
-      return MappingCreator.GetTopobaseTableName(tableName, flag1, flag2);
+      bool isLabelFc = this.hints.GetParentAndLabel(info, out parentName, out labelAttributeName) && !string.IsNullOrEmpty(labelAttributeName);
+      return MappingCreator.GetTopobaseTableName(tableName, isCompoundParent, isLabelFc);
     }
 
     private string GetTopobaseName(
@@ -658,8 +658,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     /// </summary>
     private string GetSequenceName(string baseName, int maxLength, int sequenceIndex)
     {
-      string str = sequenceIndex.ToString((IFormatProvider) CultureInfo.InvariantCulture);
-      return this.GetSuffixName(baseName, str, maxLength, str.Length);
+      string suffix = sequenceIndex.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+      return this.GetSuffixName(baseName, suffix, maxLength, suffix.Length);
     }
 
     /// <summary>
@@ -673,25 +673,25 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       int maxLength,
       int minSuffixLength)
     {
-      string str = string.Empty;
+      string specialEnding = string.Empty;
       for (int index = 0; index < MappingCreator.specialEndings.Length; ++index)
       {
         if (prefix.EndsWith(MappingCreator.specialEndings[index], StringComparison.InvariantCultureIgnoreCase))
         {
-          str = MappingCreator.specialEndings[index];
-          prefix = prefix.Substring(0, prefix.Length - str.Length);
-          maxLength -= str.Length;
+          specialEnding = MappingCreator.specialEndings[index];
+          prefix = prefix.Substring(0, prefix.Length - specialEnding.Length);
+          maxLength -= specialEnding.Length;
           break;
         }
       }
       // This is the room left for the prefix once "_" and the whole suffix fit. A prefix within it
       // is used uncut.
-      int num = maxLength - suffix.Length - 1;
-      if (prefix.Length > num)
+      int maxPrefixLength = maxLength - suffix.Length - 1;
+      if (prefix.Length > maxPrefixLength)
       {
-        int maxValue = Math.Max(minSuffixLength, maxLength - prefix.Length - 1);
-        if (suffix.Length > maxValue)
-          suffix = suffix.Substring(0, maxValue);
+        int maxSuffixLength = Math.Max(minSuffixLength, maxLength - prefix.Length - 1);
+        if (suffix.Length > maxSuffixLength)
+          suffix = suffix.Substring(0, maxSuffixLength);
         int length = maxLength - suffix.Length - 1;
         if (prefix.Length > length)
         {
@@ -701,7 +701,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       }
       // No extra "_" is added after a prefix that already ends with one, so "A_" plus "2" gives
       // "A_2".
-      return prefix.EndsWith("_") ? string.Format("{0}{1}{2}", (object) prefix, (object) suffix, (object) str) : string.Format("{0}_{1}{2}", (object) prefix, (object) suffix, (object) str);
+      return prefix.EndsWith("_") ? string.Format("{0}{1}{2}", (object) prefix, (object) suffix, (object) specialEnding) : string.Format("{0}_{1}{2}", (object) prefix, (object) suffix, (object) specialEnding);
     }
 
     /// <summary>
@@ -711,34 +711,34 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     /// </summary>
     private HashMap<DomainInfo, List<DomainInfo>> GroupDomainsByEquivalence()
     {
-      List<List<DomainInfo>> domainInfoListList = new List<List<DomainInfo>>();
-      foreach (DomainInfo domain1 in this.domains)
+      List<List<DomainInfo>> groups = new List<List<DomainInfo>>();
+      foreach (DomainInfo domain in this.domains)
       {
-        List<DomainInfo> domainInfoList = (List<DomainInfo>) null;
-        foreach (List<DomainInfo> domainInfo in domainInfoListList)
+        List<DomainInfo> group = (List<DomainInfo>) null;
+        foreach (List<DomainInfo> existingGroup in groups)
         {
-          if (domain1.IsEquivalentTo(domainInfo[0]))
+          if (domain.IsEquivalentTo(existingGroup[0]))
           {
-            domainInfoList = domainInfo;
+            group = existingGroup;
             break;
           }
         }
-        if (domainInfoList == null)
+        if (group == null)
         {
-          domainInfoList = new List<DomainInfo>();
-          domainInfoListList.Add(domainInfoList);
+          group = new List<DomainInfo>();
+          groups.Add(group);
         }
-        domainInfoList.Add(domain1);
+        group.Add(domain);
       }
-      HashMap<DomainInfo, List<DomainInfo>> hashMap = new HashMap<DomainInfo, List<DomainInfo>>((IEqualityComparer<DomainInfo>) EqualityComparers.ReferenceEqualityComparer<DomainInfo>.Instance);
-      foreach (List<DomainInfo> domainInfoList in domainInfoListList)
+      HashMap<DomainInfo, List<DomainInfo>> groupsByRepresentative = new HashMap<DomainInfo, List<DomainInfo>>((IEqualityComparer<DomainInfo>) EqualityComparers.ReferenceEqualityComparer<DomainInfo>.Instance);
+      foreach (List<DomainInfo> group in groups)
       {
-        domainInfoList.Sort();
-        DomainInfo key = domainInfoList[0];
-        domainInfoList.RemoveAt(0);
-        hashMap.Add(key, domainInfoList);
+        group.Sort();
+        DomainInfo key = group[0];
+        group.RemoveAt(0);
+        groupsByRepresentative.Add(key, group);
       }
-      return hashMap;
+      return groupsByRepresentative;
     }
 
     public static string[] ForbiddenAttributeNames => new string[2]
@@ -886,8 +886,8 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       }
       // A name must start with a letter. A leading digit or "_" is replaced by 'A', so "1abc"
       // becomes "Aabc".
-      char ch1 = stringBuilder[0];
-      if (('A' > ch1 || ch1 > 'Z') && ('a' > ch1 || ch1 > 'z'))
+      char first = stringBuilder[0];
+      if (('A' > first || first > 'Z') && ('a' > first || first > 'z'))
         stringBuilder[0] = 'A';
       return stringBuilder.ToString();
     }
