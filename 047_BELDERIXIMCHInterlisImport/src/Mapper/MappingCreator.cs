@@ -159,13 +159,13 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           // The plain name is used when it is unique or the priority is above zero. Otherwise, on
           // a clash, a root topic gets a number and a nested topic gets its parent topic's name as
           // a suffix.
-          string baseName = count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.Parent == null ? this.GetSequenceName(keyValuePair.Key, 127, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.Parent.Topic.Name, 127, 2));
+          string baseName = count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.Parent == null ? this.GetSequenceName(keyValuePair.Key, MAX_TOPIC_NAME_LENGTH, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.Parent.Topic.Name, MAX_TOPIC_NAME_LENGTH, 2));
           string name = baseName;
           // Put returns false when the name is already taken, which forces a new number. Priority
           // int.MaxValue skips that check and keeps a duplicate name, though forbidden names are
           // still always avoided.
           while (forbidden.Contains(name) || !returnValue.Put(name) && nextPriority < int.MaxValue)
-            name = this.GetSequenceName(baseName, 127, sequenceIndex++);
+            name = this.GetSequenceName(baseName, MAX_TOPIC_NAME_LENGTH, sequenceIndex++);
           namesByTopic.Add(nextValue, name);
         }
       }
@@ -218,7 +218,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           IAttribute primaryGeometry = this.GetPrimaryGeometry(nextValue);
           bool isCompoundParent = primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC || primaryGeometry.Type == FeatureClassType.MultiLineLabelFC);
           // A compound parent needs space for the "_L" that its label child appends.
-          int maxLength = isCompoundParent ? MAX_COMPOUND_TABLE_NAME_LENGTH : 25;
+          int maxLength = isCompoundParent ? MAX_COMPOUND_TABLE_NAME_LENGTH : MAX_TABLE_NAME_LENGTH;
           string parentName;
           string labelAttributeName;
           // When the hints give a table a parent and a label, tables with the same topic and
@@ -310,7 +310,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
             // sequenceIndex keeps counting across one name group, so a second clash on "NAME"
             // moves on to "NAME_2" rather than trying "NAME_1" again.
             while (!forbiddenAttributeNames.Put(tbName))
-              tbName = this.GetSequenceName(keyValuePair.Key, 30, sequenceIndex++);
+              tbName = this.GetSequenceName(keyValuePair.Key, MAX_ATTRIBUTE_NAME_LENGTH, sequenceIndex++);
             this.CreateAttributeMapping(mapping, info, nextValue, tbName);
           }
         }
@@ -384,10 +384,10 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           int sequenceIndex = 1;
           // Same rule as for tables. A clash falls back to the parent table, then the parent
           // topic, and a domain with neither parent gets a number.
-          string baseName = keyValuePair.Value.Count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? (nextValue.ParentTopic == null ? this.GetSequenceName(keyValuePair.Key, 24, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, 24, 2)) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, 24, 2));
+          string baseName = keyValuePair.Value.Count <= 1 || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? (nextValue.ParentTopic == null ? this.GetSequenceName(keyValuePair.Key, MAX_DOMAIN_NAME_LENGTH, sequenceIndex++) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, MAX_DOMAIN_NAME_LENGTH, 2)) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, MAX_DOMAIN_NAME_LENGTH, 2));
           string name = baseName;
           while (forbidden.Contains(name) || !returnValue.Put(name) && nextPriority < int.MaxValue)
-            name = this.GetSequenceName(baseName, 24, sequenceIndex++);
+            name = this.GetSequenceName(baseName, MAX_DOMAIN_NAME_LENGTH, sequenceIndex++);
           namesByDomain.Add(nextValue, name);
         }
       }
@@ -758,9 +758,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       if (string.IsNullOrEmpty(name))
         return "DOMAIN";
       name = name.Trim();
-      if (name.Length > 24)
+      if (name.Length > MAX_DOMAIN_NAME_LENGTH)
       {
-        name = name.Substring(0, 24);
+        name = name.Substring(0, MAX_DOMAIN_NAME_LENGTH);
         name = name.Trim();
       }
       if (name.Length == 0)
@@ -778,9 +778,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       if (string.IsNullOrEmpty(name))
         return "Topic";
       name = name.Trim();
-      if (name.Length > 127)
+      if (name.Length > MAX_TOPIC_NAME_LENGTH)
       {
-        name = name.Substring(0, 127);
+        name = name.Substring(0, MAX_TOPIC_NAME_LENGTH);
         name = name.Trim();
       }
       if (name.Length == 0)
@@ -794,7 +794,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       bool isCompoundParent,
       bool isLabelFc)
     {
-      return MappingCreator.GetTopobaseTableName(name, isCompoundParent ? MAX_COMPOUND_TABLE_NAME_LENGTH : 25, isLabelFc);
+      return MappingCreator.GetTopobaseTableName(name, isCompoundParent ? MAX_COMPOUND_TABLE_NAME_LENGTH : MAX_TABLE_NAME_LENGTH, isLabelFc);
     }
 
     /// <summary>
@@ -850,9 +850,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       if (string.IsNullOrEmpty(name))
         return "ATTRIBUTE";
       name = name.Trim();
-      if (name.Length > 30)
+      if (name.Length > MAX_ATTRIBUTE_NAME_LENGTH)
       {
-        name = name.Substring(0, 30);
+        name = name.Substring(0, MAX_ATTRIBUTE_NAME_LENGTH);
         name = name.Trim();
       }
       if (name.Length == 0)
