@@ -44,7 +44,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     private const int MAX_DOMAIN_NAME_LENGTH = 24;
 
     [DelegationMethod]
-    public MappingCreator(IDataModel model) : this(model, (MappingHints) null)
+    public MappingCreator(IDataModel model) : this(model, null)
     {
     }
 
@@ -60,9 +60,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       // hints for null.
       this.hints = hints == null ? new MappingHints() : hints;
       foreach (ITopic topic in model.Topics)
-        this.CollectTopic((TopicInfo) null, topic);
+        this.CollectTopic(null, topic);
       foreach (IDomain domain in model.Domains)
-        this.CollectDomain((TopicInfo) null, (TableInfo) null, domain);
+        this.CollectDomain(null, null, domain);
       // The lists are sorted after collection, so later naming and mapping passes run in a fixed
       // order, whatever order the model enumerated them in.
       this.topics.Sort();
@@ -81,9 +81,9 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       foreach (ITopic childTopic in topic.Topics)
         this.CollectTopic(topicInfo, childTopic);
       foreach (ITable table in topic.Tables)
-        this.CollectTable(topicInfo, (TableInfo) null, table);
+        this.CollectTable(topicInfo, null, table);
       foreach (IDomain domain in topic.Domains)
-        this.CollectDomain(topicInfo, (TableInfo) null, domain);
+        this.CollectDomain(topicInfo, null, domain);
     }
 
     private void CollectTable(TopicInfo parentTopic, TableInfo parentTable, ITable table)
@@ -187,7 +187,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       {
         // A child of a multi-line or multi-surface label parent gets no name of its own. It is
         // keyed by the parent table and later receives the parent's name plus "_L".
-        IAttribute primaryGeometry = table.ParentTable == null ? (IAttribute) null : this.GetPrimaryGeometry(table.ParentTable);
+        IAttribute primaryGeometry = table.ParentTable == null ? null : this.GetPrimaryGeometry(table.ParentTable);
         if (primaryGeometry != null && (primaryGeometry.Type == FeatureClassType.MultiLineLabelFC || primaryGeometry.Type == FeatureClassType.MultiSurfaceLabelFC))
           labelChildByParent.Add(table.ParentTable.Table, table);
         else
@@ -225,11 +225,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           // parent share one name. The first such table decides the name, and sharedNameByTopicAndParent hands it to
           // the rest.
           bool isLabelFc = this.hints.GetParentAndLabel(nextValue, out parentName, out labelAttributeName) && labelAttributeName != null;
-          string tableName = (string) null;
+          string tableName = null;
           if (isLabelFc)
           {
             if (!sharedNameByTopicAndParent.TryGetValue(new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, parentName), out tableName))
-              tableName = (string) null;
+              tableName = null;
           }
           if (tableName == null)
           {
@@ -238,7 +238,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
             string baseName = count <= 1 || isLabelFc || nextPriority > 0 ? keyValuePair.Key : (nextValue.ParentTable == null ? this.GetSuffixName(keyValuePair.Key, nextValue.ParentTopic.Topic.Name, maxLength, 2) : this.GetSuffixName(keyValuePair.Key, nextValue.ParentTable.Table.Name, maxLength, 2));
             baseName = MappingCreator.GetTopobaseTableName(baseName, isCompoundParent, isLabelFc);
             tableName = baseName;
-            string labelTableName = isCompoundParent ? string.Format("{0}_L", (object) tableName) : (string) null;
+            string labelTableName = isCompoundParent ? string.Format("{0}_L", tableName) : null;
             // A compound parent must find a name where both the name and name + "_L" are free. The
             // companion is reserved here through Put. The main name is reserved only after the
             // loop ends.
@@ -246,7 +246,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
             {
               tableName = this.GetSequenceName(baseName, maxLength, sequenceIndex++);
               if (isCompoundParent)
-                labelTableName = string.Format("{0}_L", (object) tableName);
+                labelTableName = string.Format("{0}_L", tableName);
             }
             returnValue.Put(tableName);
             if (isLabelFc)
@@ -257,7 +257,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           }
           namesByTable.Add(nextValue, tableName);
           if (isCompoundParent)
-            namesByTable.Add(labelChildByParent[nextValue.Table], string.Format("{0}_L", (object) tableName));
+            namesByTable.Add(labelChildByParent[nextValue.Table], string.Format("{0}_L", tableName));
         }
       }
       this.CreateTableMappings(mapping, namesByTable);
@@ -280,7 +280,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         if (geometry != null && forbiddenAttributeNames.Put(MappingCreator.GeomAttributeName))
           this.CreateAttributeMapping(mapping, info, geometry, MappingCreator.GeomAttributeName);
         else
-          geometry = (IAttribute) null;
+          geometry = null;
         HashMap<string, PriorityQueue<int, IAttribute>> priorities = new HashMap<string, PriorityQueue<int, IAttribute>>((IEqualityComparer<string>) StringComparer.InvariantCultureIgnoreCase);
         foreach (IAttribute attribute in info.Table.Attributes)
         {
@@ -332,17 +332,17 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           TopicMapping topic;
           if (!mapping.TryGetValue(topicName, out topic))
           {
-            topic = new TopicMapping(topicName, (string) null);
+            topic = new TopicMapping(topicName, null);
             mapping.Add(topic);
           }
           string tableName = info.Table.Name;
           TableMapping table;
           if (!topic.TryGetValue(tableName, out table))
           {
-            table = new TableMapping(tableName, (string) null);
+            table = new TableMapping(tableName, null);
             topic.Add(table);
           }
-          foreach (KeyValuePair<string, string> keyValuePair in (IEnumerable<KeyValuePair<string, string>>) values)
+          foreach (KeyValuePair<string, string> keyValuePair in values)
           {
             ValueMapping valueMapping = new ValueMapping(keyValuePair.Key, keyValuePair.Value);
             table.Add(valueMapping);
@@ -415,7 +415,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         TopicMapping topicMapping;
         if (mapping.TryGetValue(name, out topicMapping))
         {
-          topicMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+          topicMapping.TopobaseName = isUnchanged ? null : topobaseName;
           if (topicMapping.IsNullMapping)
             mapping.RemoveTopic(topicMapping.OriginalName);
         }
@@ -440,13 +440,13 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         {
           if (isUnchanged && !hasParentAndLabel)
             continue;
-          topic = new TopicMapping(topicName, (string) null);
+          topic = new TopicMapping(topicName, null);
           mapping.Add(topic);
         }
         TableMapping tableMapping;
         if (topic.TryGetValue(tableName, out tableMapping))
         {
-          tableMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+          tableMapping.TopobaseName = isUnchanged ? null : topobaseName;
           if (hasParentAndLabel)
           {
             tableMapping.ExplicitParentName = parentName;
@@ -457,7 +457,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         }
         else if (!isUnchanged || hasParentAndLabel)
         {
-          tableMapping = new TableMapping(tableName, isUnchanged ? (string) null : topobaseName);
+          tableMapping = new TableMapping(tableName, isUnchanged ? null : topobaseName);
           if (hasParentAndLabel)
           {
             tableMapping.ExplicitParentName = parentName;
@@ -484,14 +484,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       string defaultValue = this.hints.GetDefaultValue(info, attribute);
       // A default from the hints that the attribute rejects is dropped rather than stored.
       if (!attribute.ValidateDefaultValue(ref defaultValue))
-        defaultValue = (string) null;
+        defaultValue = null;
       string topicName = info.ParentTopic.Topic.Name;
       TopicMapping topic;
       if (!mapping.TryGetValue(topicName, out topic))
       {
         if (isUnchanged && defaultValue == null)
           return;
-        topic = new TopicMapping(topicName, (string) null);
+        topic = new TopicMapping(topicName, null);
         mapping.Add(topic);
       }
       string tableName = info.Table.Name;
@@ -500,13 +500,13 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       {
         if (isUnchanged && defaultValue == null)
           return;
-        table = new TableMapping(tableName, (string) null);
+        table = new TableMapping(tableName, null);
         topic.Add(table);
       }
       AttributeMapping attributeMapping;
       if (table.TryGetValue(attribute.Name, out attributeMapping))
       {
-        attributeMapping.TopobaseName = isUnchanged ? (string) null : tbName;
+        attributeMapping.TopobaseName = isUnchanged ? null : tbName;
         attributeMapping.DefaultValue = defaultValue;
         if (attributeMapping.IsNullMapping)
           table.RemoveAttribute(attributeMapping.OriginalName);
@@ -540,7 +540,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         {
           if (mapping.TryGetValue(name, out domainMapping))
           {
-            domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+            domainMapping.TopobaseName = isUnchanged ? null : topobaseName;
             if (domainMapping.IsNullMapping)
               mapping.RemoveDomain(domainMapping.OriginalName);
           }
@@ -555,14 +555,14 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           {
             if (isUnchanged)
               continue;
-            topic = new TopicMapping(topicName, (string) null);
+            topic = new TopicMapping(topicName, null);
             mapping.Add(topic);
           }
           if (domain.ParentTable == null)
           {
             if (topic.TryGetValue(name, out domainMapping))
             {
-              domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+              domainMapping.TopobaseName = isUnchanged ? null : topobaseName;
               if (domainMapping.IsNullMapping)
                 topic.RemoveDomain(domainMapping.OriginalName);
             }
@@ -579,12 +579,12 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
             {
               if (isUnchanged)
                 continue;
-              table = new TableMapping(tableName, (string) null);
+              table = new TableMapping(tableName, null);
               topic.Add(table);
             }
             if (table.TryGetValue(name, out domainMapping))
             {
-              domainMapping.TopobaseName = isUnchanged ? (string) null : topobaseName;
+              domainMapping.TopobaseName = isUnchanged ? null : topobaseName;
               if (domainMapping.IsNullMapping)
                 table.RemoveDomain(domainMapping.OriginalName);
             }
@@ -609,7 +609,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     {
       for (int index = 0; index < 2; ++index)
       {
-        IAttribute geometry = (IAttribute) null;
+        IAttribute geometry = null;
         int geometryPriority = int.MinValue;
         foreach (IAttribute attribute in info.Table.Attributes)
         {
@@ -624,7 +624,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         if (geometry != null)
           return geometry;
       }
-      return (IAttribute) null;
+      return null;
     }
 
     private string GetTopobaseName(TopicInfo topic, out int priority) => MappingCreator.GetTopobaseTopicName(this.hints.GetTopicName(topic, out priority));
@@ -658,7 +658,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
     /// </summary>
     private string GetSequenceName(string baseName, int maxLength, int sequenceIndex)
     {
-      string suffix = sequenceIndex.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+      string suffix = sequenceIndex.ToString(CultureInfo.InvariantCulture);
       return this.GetSuffixName(baseName, suffix, maxLength, suffix.Length);
     }
 
@@ -701,7 +701,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       }
       // No extra "_" is added after a prefix that already ends with one, so "A_" plus "2" gives
       // "A_2".
-      return prefix.EndsWith("_") ? string.Format("{0}{1}{2}", (object) prefix, (object) suffix, (object) specialEnding) : string.Format("{0}_{1}{2}", (object) prefix, (object) suffix, (object) specialEnding);
+      return prefix.EndsWith("_") ? string.Format("{0}{1}{2}", prefix, suffix, specialEnding) : string.Format("{0}_{1}{2}", prefix, suffix, specialEnding);
     }
 
     /// <summary>
@@ -714,7 +714,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       List<List<DomainInfo>> groups = new List<List<DomainInfo>>();
       foreach (DomainInfo domain in this.domains)
       {
-        List<DomainInfo> group = (List<DomainInfo>) null;
+        List<DomainInfo> group = null;
         foreach (List<DomainInfo> existingGroup in groups)
         {
           if (domain.IsEquivalentTo(existingGroup[0]))
