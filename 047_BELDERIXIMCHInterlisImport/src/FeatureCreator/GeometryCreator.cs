@@ -158,30 +158,30 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
             }
             List<Polygon> finalPolygons = new List<Polygon>();
             Autodesk.Map.IM.Collections.Generic.HashSet<Polygon> deleteMarkers = new Autodesk.Map.IM.Collections.Generic.HashSet<Polygon>(EqualityComparers.ReferenceEqualityComparer<Polygon>.Instance);
-            foreach (GraphNode<Polygon, GraphPayload> graphNode3 in geometryToGraphNodeMap)
+            foreach (GraphNode<Polygon, GraphPayload> node in geometryToGraphNodeMap)
             {
-                int level2 = graphNode3.Second.Level;
+                int nodeLevel = node.Second.Level;
                 // Even depth means shell. Its holes are only the enclosed rings exactly one level
                 // deeper, because rings further down are islands inside those holes.
-                if ((level2 & 1) == 0)
+                if ((nodeLevel & 1) == 0)
                 {
-                    Polygon polygon2 = graphNode3.First;
-                    foreach (GraphNode<Polygon, GraphPayload> child2 in graphNode3.Children)
+                    Polygon shell = node.First;
+                    foreach (GraphNode<Polygon, GraphPayload> child in node.Children)
                     {
-                        if (child2.Second.Level == level2 + 1)
+                        if (child.Second.Level == nodeLevel + 1)
                         {
-                            Polygon item = child2.First;
+                            Polygon hole = child.First;
                             // The reference-based set makes each hole attach to one shell only,
                             // even when two shells of the same depth both enclose it. A hole is
                             // reversed so that it runs opposite to its shell.
-                            if (deleteMarkers.Put(item))
+                            if (deleteMarkers.Put(hole))
                             {
-                                ((LineString)item).Reverse();
-                                polygon2.AddHoleUnsafe(item);
+                                ((LineString)hole).Reverse();
+                                shell.AddHoleUnsafe(hole);
                             }
                         }
                     }
-                    finalPolygons.Add(polygon2);
+                    finalPolygons.Add(shell);
                 }
             }
             return finalPolygons;
@@ -235,9 +235,9 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                         polygonRing2D = polygonRing2D.GetCleanedUp(tolerance);
                         if (polygonRing2D != null)
                         {
-                            Polygon2D polygonRing2D2 = new Polygon2D(polygonRing2D);
-                            polygonRings.Add(GeomFactory.Default.BuildGeometry(polygonRing2D2));
-                            rings2D.Add(polygonRing2D2);
+                            Polygon2D polygon2D = new Polygon2D(polygonRing2D);
+                            polygonRings.Add(GeomFactory.Default.BuildGeometry(polygon2D));
+                            rings2D.Add(polygon2D);
                         }
                     }
                 }
@@ -374,27 +374,27 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 }
                 return GeomFactory.Default.BuildGeometry(cleanedLine);
             }
-            Line2D line2 = BuildLine2D(sequence);
-            Line2D cleanedLine2 = null;
+            Line2D line2D = BuildLine2D(sequence);
+            Line2D cleanedLine2D = null;
             try
             {
-                cleanedLine2 = line2.GetCleanedUp(tolerance);
+                cleanedLine2D = line2D.GetCleanedUp(tolerance);
             }
             catch (Exception)
             {
-                cleanedLine2 = null;
+                cleanedLine2D = null;
             }
-            if (cleanedLine2 == null && line2 != null)
+            if (cleanedLine2D == null && line2D != null)
             {
                 warningMessage += "Unable to clean up line, using original line from record";
-                return GeomFactory.Default.BuildGeometry(line2);
+                return GeomFactory.Default.BuildGeometry(line2D);
             }
-            if (cleanedLine2 == null && line2 == null)
+            if (cleanedLine2D == null && line2D == null)
             {
                 warningMessage += "Unable to create line";
                 return null;
             }
-            return GeomFactory.Default.BuildGeometry(cleanedLine2);
+            return GeomFactory.Default.BuildGeometry(cleanedLine2D);
         }
 
         /// <summary>
@@ -405,20 +405,20 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
         {
             List<LineSegment2D> lineParts2D = new List<LineSegment2D>(sequence.LineSegments.Count);
             Point2D prevPt = ConvertToPoint2D(sequence.StartPointCoordinates);
-            foreach (ITF.LineSegment segment2 in sequence.LineSegments)
+            foreach (ITF.LineSegment segment in sequence.LineSegments)
             {
-                Point2D pt = ConvertToPoint2D(segment2.PointCoordinates);
+                Point2D pt = ConvertToPoint2D(segment.PointCoordinates);
                 if (pt.Equals(prevPt))
                 {
                     continue;
                 }
-                if ((object)segment2 is ITF.StraightSegment)
+                if ((object)segment is ITF.StraightSegment)
                 {
                     lineParts2D.Add(new StraightSegment2D(prevPt, pt));
                 }
-                else if ((object)segment2 is ITF.ArcSegment)
+                else if ((object)segment is ITF.ArcSegment)
                 {
-                    Point2D middlePt = ConvertToPoint2D(((ITF.ArcSegment)(object)segment2).MiddlePointCoordinates);
+                    Point2D middlePt = ConvertToPoint2D(((ITF.ArcSegment)(object)segment).MiddlePointCoordinates);
                     try
                     {
                         // Equal vectors from start to middle and middle to end mean the three
@@ -471,20 +471,20 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
         {
             List<LineSegment3D> lineParts3D = new List<LineSegment3D>(sequence.LineSegments.Count);
             Point3D prevPt = ConvertToPoint3D(sequence.StartPointCoordinates);
-            foreach (ITF.LineSegment segment2 in sequence.LineSegments)
+            foreach (ITF.LineSegment segment in sequence.LineSegments)
             {
-                Point3D pt = ConvertToPoint3D(segment2.PointCoordinates);
+                Point3D pt = ConvertToPoint3D(segment.PointCoordinates);
                 if (pt.Equals(prevPt))
                 {
                     continue;
                 }
-                if ((object)segment2 is ITF.StraightSegment)
+                if ((object)segment is ITF.StraightSegment)
                 {
                     lineParts3D.Add(new StraightSegment3D(prevPt, pt));
                 }
-                else if ((object)segment2 is ITF.ArcSegment)
+                else if ((object)segment is ITF.ArcSegment)
                 {
-                    Point3D middlePt = ConvertToPoint3D(((ITF.ArcSegment)(object)segment2).MiddlePointCoordinates);
+                    Point3D middlePt = ConvertToPoint3D(((ITF.ArcSegment)(object)segment).MiddlePointCoordinates);
                     lineParts3D.Add(new StraightSegment3D(prevPt, middlePt));
                     lineParts3D.Add(new StraightSegment3D(middlePt, pt));
                 }
@@ -637,9 +637,9 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
             List<LineSequenceRelation> relations = RecurseFindLongestSequence(startIndex, startIndex, available, matches, nullList, seedList);
             available.Add(startIndex);
             int falseRelationCount = 0;
-            foreach (LineSequenceRelation relation2 in relations)
+            foreach (LineSequenceRelation relation in relations)
             {
-                if (!relation2.RelationToStart)
+                if (!relation.RelationToStart)
                 {
                     falseRelationCount++;
                 }
@@ -706,9 +706,9 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
             List<LineSequenceRelation> matchesForStart = new List<LineSequenceRelation>();
             LineSequenceRelation startKey = backward.Count > 0 ? new LineSequenceRelation(!backward[backward.Count - 1].RelationToStart, backward[backward.Count - 1].LineSequenceIndex) : new LineSequenceRelation(relationToStart: true, startIndex);
             LineSequenceRelation endKey = forward.Count > 0 ? new LineSequenceRelation(!forward[forward.Count - 1].RelationToStart, forward[forward.Count - 1].LineSequenceIndex) : new LineSequenceRelation(relationToStart: false, endIndex);
-            if (matches.TryGetValue(startKey, out var matchesForStartFromMap))
+            if (matches.TryGetValue(startKey, out var matchesFromMap))
             {
-                foreach (LineSequenceRelation relation in matchesForStartFromMap)
+                foreach (LineSequenceRelation relation in matchesFromMap)
                 {
                     if (available.Contains(relation.LineSequenceIndex))
                     {
@@ -717,13 +717,13 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 }
             }
             List<LineSequenceRelation> matchesForEnd = new List<LineSequenceRelation>();
-            if (matches.TryGetValue(endKey, out matchesForStartFromMap))
+            if (matches.TryGetValue(endKey, out matchesFromMap))
             {
-                foreach (LineSequenceRelation relation2 in matchesForStartFromMap)
+                foreach (LineSequenceRelation endMatch in matchesFromMap)
                 {
-                    if (available.Contains(relation2.LineSequenceIndex))
+                    if (available.Contains(endMatch.LineSequenceIndex))
                     {
-                        matchesForEnd.Add(relation2);
+                        matchesForEnd.Add(endMatch);
                     }
                 }
             }
@@ -750,36 +750,36 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
             matchesForStart.Add(default(LineSequenceRelation));
             matchesForEnd.Add(default(LineSequenceRelation));
             List<LineSequenceRelation> resultList = null;
-            foreach (LineSequenceRelation relation1 in matchesForStart)
+            foreach (LineSequenceRelation startMatch in matchesForStart)
             {
                 int startIndexToUse;
-                if (relation1.IsNullRelation)
+                if (startMatch.IsNullRelation)
                 {
                     startIndexToUse = startIndex;
                 }
                 else
                 {
-                    startIndexToUse = relation1.LineSequenceIndex;
+                    startIndexToUse = startMatch.LineSequenceIndex;
                     available.Delete(startIndexToUse);
-                    backward.Add(relation1);
+                    backward.Add(startMatch);
                 }
-                foreach (LineSequenceRelation relation2 in matchesForEnd)
+                foreach (LineSequenceRelation endMatch in matchesForEnd)
                 {
                     // The same piece cannot be added to both ends of the chain at once.
-                    if (relation2.LineSequenceIndex == relation1.LineSequenceIndex)
+                    if (endMatch.LineSequenceIndex == startMatch.LineSequenceIndex)
                     {
                         continue;
                     }
                     int matchingEndIndex;
-                    if (relation2.IsNullRelation)
+                    if (endMatch.IsNullRelation)
                     {
                         matchingEndIndex = endIndex;
                     }
                     else
                     {
-                        matchingEndIndex = relation2.LineSequenceIndex;
+                        matchingEndIndex = endMatch.LineSequenceIndex;
                         available.Delete(matchingEndIndex);
-                        forward.Add(relation2);
+                        forward.Add(endMatch);
                     }
                     List<LineSequenceRelation> currentList = RecurseFindLongestSequence(startIndexToUse, matchingEndIndex, available, matches, backward, forward);
                     // A longer chain wins. Between chains of equal length, the one whose pieces
@@ -790,13 +790,13 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                     }
 
                     // Nothing was added on the end side, so there is nothing to undo.
-                    if (relation2.IsNullRelation)
+                    if (endMatch.IsNullRelation)
                         continue;
 
                     forward.RemoveAt(forward.Count - 1);
                     available.Add(matchingEndIndex);
                 }
-                if (!relation1.IsNullRelation)
+                if (!startMatch.IsNullRelation)
                 {
                     backward.RemoveAt(backward.Count - 1);
                     available.Add(startIndexToUse);
@@ -836,11 +836,11 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
         {
             LineSequenceRelation relation = relations[0];
             ITF.LineSequence sequence = new ITF.LineSequence(relation.RelationToStart ? sequences[relation.LineSequenceIndex].StartPointCoordinates : sequences[relation.LineSequenceIndex].EndPointCoordinates);
-            foreach (LineSequenceRelation relation2 in relations)
+            foreach (LineSequenceRelation currentRelation in relations)
             {
-                available.Delete(relation2.LineSequenceIndex);
-                ITF.LineSequence rightSequence = sequences[relation2.LineSequenceIndex];
-                if (!relation2.RelationToStart)
+                available.Delete(currentRelation.LineSequenceIndex);
+                ITF.LineSequence rightSequence = sequences[currentRelation.LineSequenceIndex];
+                if (!currentRelation.RelationToStart)
                 {
                     rightSequence = rightSequence.GetRevertedSequence();
                 }
