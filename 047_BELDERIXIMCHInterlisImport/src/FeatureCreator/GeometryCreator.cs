@@ -412,13 +412,13 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 {
                     continue;
                 }
-                if ((object)segment is ITF.StraightSegment)
+                if (segment is ITF.StraightSegment)
                 {
                     lineParts2D.Add(new StraightSegment2D(prevPt, pt));
                 }
-                else if ((object)segment is ITF.ArcSegment)
+                else if (segment is ITF.ArcSegment)
                 {
-                    Point2D middlePt = ConvertToPoint2D(((ITF.ArcSegment)(object)segment).MiddlePointCoordinates);
+                    Point2D middlePt = ConvertToPoint2D(((ITF.ArcSegment)segment).MiddlePointCoordinates);
                     try
                     {
                         // Equal vectors from start to middle and middle to end mean the three
@@ -478,13 +478,13 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
                 {
                     continue;
                 }
-                if ((object)segment is ITF.StraightSegment)
+                if (segment is ITF.StraightSegment)
                 {
                     lineParts3D.Add(new StraightSegment3D(prevPt, pt));
                 }
-                else if ((object)segment is ITF.ArcSegment)
+                else if (segment is ITF.ArcSegment)
                 {
-                    Point3D middlePt = ConvertToPoint3D(((ITF.ArcSegment)(object)segment).MiddlePointCoordinates);
+                    Point3D middlePt = ConvertToPoint3D(((ITF.ArcSegment)segment).MiddlePointCoordinates);
                     lineParts3D.Add(new StraightSegment3D(prevPt, middlePt));
                     lineParts3D.Add(new StraightSegment3D(middlePt, pt));
                 }
