@@ -174,8 +174,8 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 				throw new InvalidOperationException();
 
 			UpdateVersionNode version = new UpdateVersionNode();
-			Autodesk.Map.IM.Data.VersionNumber temp = CreateStructurePlugIn.InterlisStructureVersion;
-			version.Version = new System.Version(temp.Major, temp.Minor, temp.SubVersion);
+			Autodesk.Map.IM.Data.VersionNumber structureVersion = CreateStructurePlugIn.InterlisStructureVersion;
+			version.Version = new System.Version(structureVersion.Major, structureVersion.Minor, structureVersion.SubVersion);
 			version.Description.Text = string.Format(Properties.Resources.CreateBaseStructureForModel, model.Name);
 
 
@@ -192,9 +192,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 
 					// A mapping entry under the ILI domain name overrides the table name;
 					// otherwise the ILI name is used as it stands.
-					DomainMapping domainMapping2;
-					if (mapping.TryGetValue(topobaseName, out domainMapping2))
-						topobaseName = domainMapping2.TopobaseName;
+					DomainMapping mappedDomain;
+					if (mapping.TryGetValue(topobaseName, out mappedDomain))
+						topobaseName = mappedDomain.TopobaseName;
 
 					DomainTableNode domainTableNode = ((Enumeration)type).CreateTopobaseDomain(mapping, topobaseName, d.Name, version);
 					domainMapping.Add(type, domainTableNode);

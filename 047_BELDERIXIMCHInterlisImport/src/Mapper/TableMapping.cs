@@ -442,25 +442,25 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
                   )
                 || domains.Count != other.domains.Count || attributes.Count != other.attributes.Count || values.Count != other.values.Count)
                 return false;
-            foreach (var domainKVP1 in domains)
+            foreach (var domainPair in domains)
             {
-                DomainMapping domain2;
-                if (!other.domains.TryGetValue(domainKVP1.Key, out domain2)
-                    || !domainKVP1.Value.Equals(domain2))
+                DomainMapping otherDomain;
+                if (!other.domains.TryGetValue(domainPair.Key, out otherDomain)
+                    || !domainPair.Value.Equals(otherDomain))
                     return false;
             }
-            foreach (var attributeKVP1 in attributes)
+            foreach (var attributePair in attributes)
             {
-                AttributeMapping attribute2;
-                if (!other.attributes.TryGetValue(attributeKVP1.Key, out attribute2)
-                    || !attributeKVP1.Value.Equals(attribute2))
+                AttributeMapping otherAttribute;
+                if (!other.attributes.TryGetValue(attributePair.Key, out otherAttribute)
+                    || !attributePair.Value.Equals(otherAttribute))
                     return false;
             }
-            foreach (var valueKVP1 in values)
+            foreach (var valuePair in values)
             {
-                ValueMapping value2;
-                if (!other.values.TryGetValue(valueKVP1.Key, out value2)
-                    || !valueKVP1.Value.Equals(value2))
+                ValueMapping otherValue;
+                if (!other.values.TryGetValue(valuePair.Key, out otherValue)
+                    || !valuePair.Value.Equals(otherValue))
                     return false;
             }
             return true;

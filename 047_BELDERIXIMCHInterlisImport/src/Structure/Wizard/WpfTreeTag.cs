@@ -787,11 +787,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
                     // compound table with the same name minus the suffix. The last two characters
                     // are cut without checking that they are "_L"; the match on the compound type
                     // decides.
-                    TableInfo info1 = this.FindTableWithName ( info.ParentTopic, topobaseName.Substring ( 0, topobaseName.Length - 2 ) ); // check _L
-                    if( info1 != null )
+                    TableInfo compoundInfo = this.FindTableWithName ( info.ParentTopic, topobaseName.Substring ( 0, topobaseName.Length - 2 ) ); // check _L
+                    if( compoundInfo != null )
                     {
-                        if( this.GetFeatureClassType ( info1 ) == FeatureClassType.CompoundLineString ||
-                            this.GetFeatureClassType ( info1 ) == FeatureClassType.CompoundPolygon )
+                        if( this.GetFeatureClassType ( compoundInfo ) == FeatureClassType.CompoundLineString ||
+                            this.GetFeatureClassType ( compoundInfo ) == FeatureClassType.CompoundPolygon )
                         {
                             // The rename is forwarded to the compound table instead of being
                             // applied here, with "_L" stripped from the requested name. The
@@ -803,7 +803,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard
 
                             foreach( Details otherDetails in settings.Details )
                             {
-                                if( info1.CompareTo ( otherDetails.Payload as TableInfo ) == 0 )
+                                if( compoundInfo.CompareTo ( otherDetails.Payload as TableInfo ) == 0 )
                                 {
                                     // Send priority runs the forwarded rename before other queued
                                     // work, so the linked tables change together.
