@@ -69,8 +69,8 @@ namespace BELDERIX.IM.CH.InterlisImport.FeatureCreator
 				if (!modified && !attr.IsPrimaryKey)
 				{
 					object defaultValue = attr.Default;
-					if ((defaultValue == null || ((object)DBNull.Value == defaultValue)) ?
-						(value == null || (object) DBNull.Value == value) :
+					if ((defaultValue == null || (DBNull.Value == defaultValue)) ?
+						(value == null || DBNull.Value == value) :
 						defaultValue.Equals(value))
 					{
 						continue;

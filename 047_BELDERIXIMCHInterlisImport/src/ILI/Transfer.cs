@@ -196,7 +196,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 					if (mapping.TryGetValue(topobaseName, out mappedDomain))
 						topobaseName = mappedDomain.TopobaseName;
 
-					DomainTableNode domainTableNode = ((Enumeration)type).CreateTopobaseDomain(mapping, topobaseName, d.Name, version);
+					DomainTableNode domainTableNode = type.CreateTopobaseDomain(mapping, topobaseName, d.Name, version);
 					domainMapping.Add(type, domainTableNode);
 				}
 			}

@@ -2876,7 +2876,7 @@ public class TBMParser : Parser
             {
                 message = Properties.Resources.UnknownParsingError;
             }
-            else if (ex.Token.Type == (int)EOF)
+            else if (ex.Token.Type == EOF)
             {
                 message = Properties.Resources.UnexpectedEndOfFile;
             }

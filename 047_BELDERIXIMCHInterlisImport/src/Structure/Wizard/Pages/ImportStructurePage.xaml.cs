@@ -178,7 +178,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Structure.Wizard.Pages
                 for (int i = 0; i < 100; ++i)
                 {
                     Thread.MemoryBarrier();
-                    if ((object)interruptThread != runningWorkerThread) break;
+                    if (interruptThread != runningWorkerThread) break;
                     Thread.Sleep(100);
                 }
             }
