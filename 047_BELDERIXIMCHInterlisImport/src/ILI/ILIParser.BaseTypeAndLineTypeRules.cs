@@ -233,7 +233,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
               // Outside backtracking no alternative fits, so a NoViableAltException is thrown and
               // caught below for reporting and recovery.
               Antlr.Runtime.NoViableAltException nvae_d129s0 =
-                new Antlr.Runtime.NoViableAltException("", UNDERSCORE, 0, input);
+                new Antlr.Runtime.NoViableAltException("", 82, 0, input);
 
               throw nvae_d129s0;
             }

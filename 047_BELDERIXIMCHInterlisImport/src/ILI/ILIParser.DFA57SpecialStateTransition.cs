@@ -49,23 +49,23 @@ public partial class ILIParser : Parser
                    	// running unless the token already matches.
                    	if ( (LA57_165 == CAP_L) ) { s = 157; }
 
-                   	else if ( (LA57_165 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_165 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_165 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_165 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_165 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_165 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_165 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_165 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_165 == COMMA || LA57_165 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_165 >= 4 && LA57_165 <= CAP_K) || (LA57_165 >= CAP_M && LA57_165 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_165 >= 4 && LA57_165 <= CAP_K) || (LA57_165 >= CAP_M && LA57_165 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_165 >= DIG_0 && LA57_165 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_165 >= DIG_0 && LA57_165 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_165 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_165 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_165 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_165 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	// The position is restored whether or not a state was found, so the DFA
                    	// resumes exactly where it stopped. This happens even after a predicate has
                    	// run.
@@ -84,23 +84,23 @@ public partial class ILIParser : Parser
                    	// usual range, so the catch-all range starts at 5 instead.
                    	if ( (LA57_164 == 4) ) { s = 136; }
 
-                   	else if ( (LA57_164 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_164 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_164 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_164 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_164 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_164 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_164 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_164 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_164 == COMMA || LA57_164 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_164 >= 5 && LA57_164 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_164 >= 5 && LA57_164 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_164 >= DIG_0 && LA57_164 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_164 >= DIG_0 && LA57_164 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_164 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_164 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_164 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_164 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_164);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -110,21 +110,21 @@ public partial class ILIParser : Parser
                    	int index57_14 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_14 == WHITESPACE) ) { s = DIG_5; }
+                   	if ( (LA57_14 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_14 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_14 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_14 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_14 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_14 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_14 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_14 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_14 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_14 >= 4 && LA57_14 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_14 >= 4 && LA57_14 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_14 >= DIG_0 && LA57_14 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_14 >= DIG_0 && LA57_14 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_14 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_14 == UNDERSCORE) ) { s = 60; }
 
                    	else if ( (LA57_14 == COMMA || LA57_14 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_14);
@@ -138,23 +138,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_163 == CAP_N) ) { s = 124; }
 
-                   	else if ( (LA57_163 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_163 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_163 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_163 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_163 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_163 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_163 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_163 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_163 == COMMA || LA57_163 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_163 >= 4 && LA57_163 <= CAP_M) || (LA57_163 >= CAP_O && LA57_163 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_163 >= 4 && LA57_163 <= CAP_M) || (LA57_163 >= CAP_O && LA57_163 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_163 >= DIG_0 && LA57_163 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_163 >= DIG_0 && LA57_163 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_163 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_163 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_163 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_163 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_163);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -166,23 +166,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_162 == CAP_O) ) { s = 106; }
 
-                   	else if ( (LA57_162 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_162 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_162 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_162 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_162 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_162 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_162 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_162 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_162 == COMMA || LA57_162 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_162 >= 4 && LA57_162 <= CAP_N) || (LA57_162 >= CAP_P && LA57_162 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_162 >= 4 && LA57_162 <= CAP_N) || (LA57_162 >= CAP_P && LA57_162 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_162 >= DIG_0 && LA57_162 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_162 >= DIG_0 && LA57_162 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_162 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_162 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_162 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_162 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_162);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -207,7 +207,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_161 >= 4 && LA57_161 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
-                   	else if ( (LA57_161 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_161 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_161);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -230,7 +230,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_28 == EXCLAMATION) ) { s = 169; }
 
-                   	else if ( (LA57_28 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_28 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_28 == CAP_T) && (synpred1_ILI())) { s = 178; }
                    	input.Seek(index57_28);
@@ -244,23 +244,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_78 == CAP_I) ) { s = 97; }
 
-                   	else if ( (LA57_78 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_78 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_78 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_78 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_78 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_78 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_78 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_78 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_78 == COMMA || LA57_78 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_78 >= 4 && LA57_78 <= CAP_H) || (LA57_78 >= CAP_J && LA57_78 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_78 >= 4 && LA57_78 <= CAP_H) || (LA57_78 >= CAP_J && LA57_78 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_78 >= DIG_0 && LA57_78 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_78 >= DIG_0 && LA57_78 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_78 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_78 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_78 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_78 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_78);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -270,25 +270,25 @@ public partial class ILIParser : Parser
                    	int index57_42 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_42 == CAP_T) ) { s = NEWLINE; }
+                   	if ( (LA57_42 == CAP_T) ) { s = 83; }
 
-                   	else if ( (LA57_42 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_42 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_42 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_42 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_42 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_42 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_42 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_42 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_42 == COMMA || LA57_42 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_42 >= 4 && LA57_42 <= CAP_S) || (LA57_42 >= CAP_U && LA57_42 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_42 >= 4 && LA57_42 <= CAP_S) || (LA57_42 >= CAP_U && LA57_42 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_42 >= DIG_0 && LA57_42 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_42 >= DIG_0 && LA57_42 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_42 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_42 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_42 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_42 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_42);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -298,23 +298,23 @@ public partial class ILIParser : Parser
                    	int index57_15 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_15 == WHITESPACE) ) { s = DIG_5; }
+                   	if ( (LA57_15 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_15 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_15 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_15 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_15 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_15 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_15 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_15 == COMMA || LA57_15 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_15 >= 4 && LA57_15 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_15 >= 4 && LA57_15 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_15 >= DIG_0 && LA57_15 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_15 >= DIG_0 && LA57_15 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_15 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_15 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_15 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_15 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_15);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -335,7 +335,7 @@ public partial class ILIParser : Parser
                    	else if ( (LA57_29 == EXCLAMATION) ) { s = 169; }
                    	else if ( (LA57_29 == CAP_T) && (synpred1_ILI())) { s = 178; }
 
-                   	else if ( (LA57_29 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_29 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_29);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -348,25 +348,25 @@ public partial class ILIParser : Parser
                    	// The literal 7 is compared as a token type, and the catch-all range skips it
                    	// with a gap (4 to 6, then 8 upward). Changing one without the other would
                    	// create overlap or a hole.
-                   	if ( (LA57_16 == 7) ) { s = UNDERSCORE; }
+                   	if ( (LA57_16 == 7) ) { s = 82; }
 
-                   	else if ( (LA57_16 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_16 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_16 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_16 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_16 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_16 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_16 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_16 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_16 == COMMA || LA57_16 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_16 >= 4 && LA57_16 <= 6) || (LA57_16 >= 8 && LA57_16 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_16 >= 4 && LA57_16 <= 6) || (LA57_16 >= 8 && LA57_16 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_16 >= DIG_0 && LA57_16 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_16 >= DIG_0 && LA57_16 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_16 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_16 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_16 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_16 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_16);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -387,7 +387,7 @@ public partial class ILIParser : Parser
                    	else if ( (LA57_30 == EXCLAMATION) ) { s = 169; }
                    	else if ( (LA57_30 == CAP_T) && (synpred1_ILI())) { s = 178; }
 
-                   	else if ( (LA57_30 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_30 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_30);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -409,7 +409,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_31 >= 4 && LA57_31 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
-                   	else if ( (LA57_31 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_31 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_31);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -431,7 +431,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_32 >= 4 && LA57_32 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
-                   	else if ( (LA57_32 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_32 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_32);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -451,7 +451,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_33 == EXCLAMATION) ) { s = 189; }
 
-                   	else if ( (LA57_33 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_33 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_33 >= 4 && LA57_33 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_33);
@@ -465,23 +465,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_66 == 8) ) { s = 102; }
 
-                   	else if ( (LA57_66 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_66 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_66 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_66 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_66 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_66 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_66 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_66 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_66 == COMMA || LA57_66 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_66 >= 4 && LA57_66 <= 7) || (LA57_66 >= 9 && LA57_66 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_66 >= 4 && LA57_66 <= 7) || (LA57_66 >= 9 && LA57_66 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_66 >= DIG_0 && LA57_66 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_66 >= DIG_0 && LA57_66 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_66 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_66 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_66 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_66 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_66);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -493,23 +493,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_109 == CAP_L) ) { s = 92; }
 
-                   	else if ( (LA57_109 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_109 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_109 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_109 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_109 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_109 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_109 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_109 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_109 == COMMA || LA57_109 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_109 >= 4 && LA57_109 <= CAP_K) || (LA57_109 >= CAP_M && LA57_109 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_109 >= 4 && LA57_109 <= CAP_K) || (LA57_109 >= CAP_M && LA57_109 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_109 >= DIG_0 && LA57_109 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_109 >= DIG_0 && LA57_109 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_109 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_109 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_109 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_109 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_109);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -529,13 +529,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_43 == COMMA || LA57_43 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_43 >= 4 && LA57_43 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_43 >= 4 && LA57_43 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_43 >= DIG_0 && LA57_43 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_43 >= DIG_0 && LA57_43 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_43 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_43 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_43 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_43 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_43);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -545,25 +545,25 @@ public partial class ILIParser : Parser
                    	int index57_167 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_167 == 5) ) { s = STAR; }
+                   	if ( (LA57_167 == 5) ) { s = 81; }
 
-                   	else if ( (LA57_167 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_167 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_167 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_167 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_167 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_167 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_167 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_167 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_167 == COMMA || LA57_167 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_167 == 4 || (LA57_167 >= 6 && LA57_167 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( (LA57_167 == 4 || (LA57_167 >= 6 && LA57_167 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_167 >= DIG_0 && LA57_167 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_167 >= DIG_0 && LA57_167 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_167 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_167 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_167 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_167 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_167);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -578,15 +578,15 @@ public partial class ILIParser : Parser
                    	// are viable; anything else fails.
                    	if ( (LA57_56 == COMMA || LA57_56 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_56 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_56 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_56 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_56 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_56 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_56 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_56 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_56 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_56 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_56 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_56);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -606,7 +606,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_57 == EXCLAMATION) ) { s = 119; }
 
-                   	else if ( (LA57_57 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_57 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_57 >= 4 && LA57_57 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_57);
@@ -630,7 +630,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_44 == COMMA || LA57_44 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_44 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_44 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_44);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -640,23 +640,23 @@ public partial class ILIParser : Parser
                    	int index57_94 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_94 == CAP_N) ) { s = COLON; }
+                   	if ( (LA57_94 == CAP_N) ) { s = 68; }
 
-                   	else if ( ((LA57_94 >= 4 && LA57_94 <= CAP_M) || (LA57_94 >= CAP_O && LA57_94 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_94 >= 4 && LA57_94 <= CAP_M) || (LA57_94 >= CAP_O && LA57_94 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_94 >= DIG_0 && LA57_94 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_94 >= DIG_0 && LA57_94 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_94 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_94 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_94 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_94 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_94 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_94 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_94 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_94 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_94 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_94 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_94 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_94 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_94 == COMMA || LA57_94 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_94);
@@ -678,7 +678,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_58 == EXCLAMATION) ) { s = 119; }
 
-                   	else if ( (LA57_58 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_58 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_58 >= 4 && LA57_58 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_58);
@@ -700,13 +700,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_7 == COMMA || LA57_7 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_7 >= 4 && LA57_7 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_7 >= 4 && LA57_7 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_7 >= DIG_0 && LA57_7 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_7 >= DIG_0 && LA57_7 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_7 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_7 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_7 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_7 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_7);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -726,13 +726,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_8 == -1 || LA57_8 == COMMA || LA57_8 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_8 >= 4 && LA57_8 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_8 >= 4 && LA57_8 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_8 >= DIG_0 && LA57_8 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_8 >= DIG_0 && LA57_8 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_8 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_8 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_8 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_8 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_8);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -744,23 +744,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_93 == CAP_N) ) { s = 125; }
 
-                   	else if ( (LA57_93 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_93 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_93 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_93 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_93 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_93 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_93 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_93 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_93 == COMMA || LA57_93 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_93 >= 4 && LA57_93 <= CAP_M) || (LA57_93 >= CAP_O && LA57_93 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_93 >= 4 && LA57_93 <= CAP_M) || (LA57_93 >= CAP_O && LA57_93 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_93 >= DIG_0 && LA57_93 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_93 >= DIG_0 && LA57_93 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_93 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_93 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_93 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_93 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_93);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -780,7 +780,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_9 == EXCLAMATION) ) { s = 96; }
 
-                   	else if ( (LA57_9 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_9 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_9 >= 4 && LA57_9 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_9);
@@ -802,7 +802,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_59 == EXCLAMATION) ) { s = 119; }
 
-                   	else if ( (LA57_59 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_59 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_59 >= 4 && LA57_59 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_59);
@@ -814,23 +814,23 @@ public partial class ILIParser : Parser
                    	int index57_166 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_166 == WHITESPACE) ) { s = DIG_5; }
+                   	if ( (LA57_166 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_166 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_166 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_166 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_166 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_166 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_166 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_166 == COMMA || LA57_166 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_166 >= 4 && LA57_166 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_166 >= 4 && LA57_166 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_166 >= DIG_0 && LA57_166 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_166 >= DIG_0 && LA57_166 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_166 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_166 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_166 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_166 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_166);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -840,23 +840,23 @@ public partial class ILIParser : Parser
                    	int index57_6 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_6 == CAP_O) ) { s = EQUALS; }
+                   	if ( (LA57_6 == CAP_O) ) { s = 70; }
 
-                   	else if ( ((LA57_6 >= 4 && LA57_6 <= CAP_N) || (LA57_6 >= CAP_P && LA57_6 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_6 >= 4 && LA57_6 <= CAP_N) || (LA57_6 >= CAP_P && LA57_6 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_6 >= DIG_0 && LA57_6 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_6 >= DIG_0 && LA57_6 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_6 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_6 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_6 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_6 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_6 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_6 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_6 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_6 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_6 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_6 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_6 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_6 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_6 == COMMA || LA57_6 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_6);
@@ -880,7 +880,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_11 >= 4 && LA57_11 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
-                   	else if ( (LA57_11 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_11 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_11);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -900,13 +900,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_45 == COMMA || LA57_45 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_45 >= 4 && LA57_45 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_45 >= 4 && LA57_45 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_45 >= DIG_0 && LA57_45 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_45 >= DIG_0 && LA57_45 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_45 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_45 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_45 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_45 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_45);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -928,7 +928,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_60 >= 4 && LA57_60 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
-                   	else if ( (LA57_60 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_60 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_60);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -950,7 +950,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_34 >= 4 && LA57_34 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
-                   	else if ( (LA57_34 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_34 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_34);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -960,21 +960,21 @@ public partial class ILIParser : Parser
                    	int index57_10 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( ((LA57_10 >= 4 && LA57_10 <= LOW_Z)) ) { s = DIG_2; }
+                   	if ( ((LA57_10 >= 4 && LA57_10 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_10 >= DIG_0 && LA57_10 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_10 >= DIG_0 && LA57_10 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_10 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_10 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_10 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_10 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_10 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_10 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_10 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_10 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_10 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_10 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_10 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_10 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_10 == COMMA || LA57_10 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_10);
@@ -996,7 +996,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_35 == EXCLAMATION) ) { s = 156; }
 
-                   	else if ( (LA57_35 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_35 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_35 >= 4 && LA57_35 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_35);
@@ -1018,13 +1018,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_36 == COMMA || LA57_36 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_36 >= 4 && LA57_36 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_36 >= 4 && LA57_36 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_36 >= DIG_0 && LA57_36 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_36 >= DIG_0 && LA57_36 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_36 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_36 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_36 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_36 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_36);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1034,25 +1034,25 @@ public partial class ILIParser : Parser
                    	int index57_76 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_76 == CAP_M) ) { s = WHITESPACE; }
+                   	if ( (LA57_76 == CAP_M) ) { s = 84; }
 
-                   	else if ( (LA57_76 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_76 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_76 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_76 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_76 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_76 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_76 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_76 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_76 == COMMA || LA57_76 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_76 >= 4 && LA57_76 <= CAP_L) || (LA57_76 >= CAP_N && LA57_76 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_76 >= 4 && LA57_76 <= CAP_L) || (LA57_76 >= CAP_N && LA57_76 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_76 >= DIG_0 && LA57_76 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_76 >= DIG_0 && LA57_76 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_76 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_76 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_76 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_76 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_76);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1064,23 +1064,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_0 == 4) ) { s = 98; }
 
-                   	else if ( (LA57_0 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_0 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_0 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_0 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_0 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_0 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_0 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_0 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_0 == COMMA || LA57_0 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_0 >= 5 && LA57_0 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_0 >= 5 && LA57_0 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_0 >= DIG_0 && LA57_0 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_0 >= DIG_0 && LA57_0 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_0 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_0 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_0 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_0 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_0);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1100,7 +1100,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_13 == EXCLAMATION) ) { s = 115; }
 
-                   	else if ( (LA57_13 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_13 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_13 >= 4 && LA57_13 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
                    	input.Seek(index57_13);
@@ -1112,23 +1112,23 @@ public partial class ILIParser : Parser
                    	int index57_1 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_1 == CAP_O) ) { s = DIG_1; }
+                   	if ( (LA57_1 == CAP_O) ) { s = 57; }
 
-                   	else if ( ((LA57_1 >= 4 && LA57_1 <= CAP_N) || (LA57_1 >= CAP_P && LA57_1 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_1 >= 4 && LA57_1 <= CAP_N) || (LA57_1 >= CAP_P && LA57_1 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_1 >= DIG_0 && LA57_1 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_1 >= DIG_0 && LA57_1 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_1 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_1 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_1 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_1 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_1 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_1 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_1 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_1 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_1 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_1 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_1 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_1 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_1 == COMMA || LA57_1 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_1);
@@ -1142,23 +1142,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_75 == CAP_I) ) { s = 107; }
 
-                   	else if ( (LA57_75 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_75 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_75 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_75 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_75 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_75 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_75 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_75 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_75 == COMMA || LA57_75 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_75 >= 4 && LA57_75 <= CAP_H) || (LA57_75 >= CAP_J && LA57_75 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_75 >= 4 && LA57_75 <= CAP_H) || (LA57_75 >= CAP_J && LA57_75 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_75 >= DIG_0 && LA57_75 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_75 >= DIG_0 && LA57_75 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_75 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_75 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_75 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_75 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_75);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1170,23 +1170,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_12 == CAP_I) ) { s = 91; }
 
-                   	else if ( (LA57_12 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_12 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_12 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_12 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_12 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_12 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_12 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_12 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_12 == COMMA || LA57_12 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_12 >= 4 && LA57_12 <= CAP_H) || (LA57_12 >= CAP_J && LA57_12 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_12 >= 4 && LA57_12 <= CAP_H) || (LA57_12 >= CAP_J && LA57_12 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_12 >= DIG_0 && LA57_12 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_12 >= DIG_0 && LA57_12 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_12 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_12 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_12 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_12 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_12);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1196,25 +1196,25 @@ public partial class ILIParser : Parser
                    	int index57_110 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_110 == CAP_P) ) { s = SMALLER; }
+                   	if ( (LA57_110 == CAP_P) ) { s = 80; }
 
-                   	else if ( (LA57_110 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_110 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_110 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_110 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_110 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_110 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_110 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_110 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_110 == COMMA || LA57_110 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_110 >= 4 && LA57_110 <= CAP_O) || (LA57_110 >= CAP_Q && LA57_110 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_110 >= 4 && LA57_110 <= CAP_O) || (LA57_110 >= CAP_Q && LA57_110 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_110 >= DIG_0 && LA57_110 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_110 >= DIG_0 && LA57_110 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_110 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_110 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_110 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_110 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_110);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1227,7 +1227,7 @@ public partial class ILIParser : Parser
                    	// This state makes no token test at all. The choice rests wholly on
                    	// synpred1_ILI, and it never fails, because a failed predicate still selects
                    	// state 6. LA(1) is read only to keep the shared pattern.
-                   	if ( (( synpred1_ILI() )) ) {s = CAP_R;}
+                   	if ( (( synpred1_ILI() )) ) {s = 21;}
                    	else {s = 6;}
 
                    	input.Seek(index57_91);
@@ -1241,15 +1241,15 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_23 == COMMA || LA57_23 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_23 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_23 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_23 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_23 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_23 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_23 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_23 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_23 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_23 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_23 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_23);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1271,7 +1271,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_46 >= 4 && LA57_46 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
 
-                   	else if ( (LA57_46 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_46 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_46);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1283,15 +1283,15 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_47 == COMMA || LA57_47 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_47 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_47 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_47 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_47 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_47 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_47 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_47 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_47 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_47 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_47 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_47);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1311,7 +1311,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_48 == EXCLAMATION) ) { s = 111; }
 
-                   	else if ( (LA57_48 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_48 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_48 >= 4 && LA57_48 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
                    	input.Seek(index57_48);
@@ -1326,25 +1326,25 @@ public partial class ILIParser : Parser
                    	// Two single tokens, CAP_O and 4, have their own states here. The catch-all
                    	// range therefore starts at 5 and skips CAP_O. Both exclusions must stay in
                    	// step with the two branches above it.
-                   	if ( (LA57_77 == CAP_O) ) { s = CLOSE_BRACK; }
+                   	if ( (LA57_77 == CAP_O) ) { s = 66; }
 
-                   	else if ( (LA57_77 == 4) ) { s = CLOSE_SQ_BRACK; }
+                   	else if ( (LA57_77 == 4) ) { s = 67; }
 
-                   	else if ( ((LA57_77 >= 5 && LA57_77 <= CAP_N) || (LA57_77 >= CAP_P && LA57_77 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_77 >= 5 && LA57_77 <= CAP_N) || (LA57_77 >= CAP_P && LA57_77 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_77 >= DIG_0 && LA57_77 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_77 >= DIG_0 && LA57_77 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_77 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_77 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_77 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_77 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_77 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_77 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_77 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_77 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_77 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_77 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_77 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_77 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_77 == COMMA || LA57_77 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_77);
@@ -1368,7 +1368,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_79 >= 4 && LA57_79 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
-                   	else if ( (LA57_79 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_79 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_79);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1380,23 +1380,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_80 == 6) ) { s = 101; }
 
-                   	else if ( (LA57_80 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_80 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_80 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_80 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_80 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_80 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_80 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_80 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_80 == COMMA || LA57_80 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_80 >= 4 && LA57_80 <= 5) || (LA57_80 >= 7 && LA57_80 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_80 >= 4 && LA57_80 <= 5) || (LA57_80 >= 7 && LA57_80 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_80 >= DIG_0 && LA57_80 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_80 >= DIG_0 && LA57_80 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_80 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_80 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_80 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_80 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_80);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1406,23 +1406,23 @@ public partial class ILIParser : Parser
                    	int index57_111 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_111 == CAP_P) ) { s = COMMA; }
+                   	if ( (LA57_111 == CAP_P) ) { s = 69; }
 
-                   	else if ( ((LA57_111 >= 4 && LA57_111 <= CAP_O) || (LA57_111 >= CAP_Q && LA57_111 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_111 >= 4 && LA57_111 <= CAP_O) || (LA57_111 >= CAP_Q && LA57_111 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_111 >= DIG_0 && LA57_111 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_111 >= DIG_0 && LA57_111 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_111 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_111 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_111 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_111 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_111 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_111 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_111 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_111 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_111 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_111 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_111 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_111 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( (LA57_111 == COMMA || LA57_111 == SEMICOLON) ) { s = 6; }
                    	input.Seek(index57_111);
@@ -1446,7 +1446,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_61 >= 4 && LA57_61 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
-                   	else if ( (LA57_61 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_61 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_61);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1458,23 +1458,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_137 == 8) ) { s = 86; }
 
-                   	else if ( (LA57_137 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_137 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_137 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_137 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_137 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_137 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_137 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_137 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_137 == COMMA || LA57_137 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_137 >= 4 && LA57_137 <= 7) || (LA57_137 >= 9 && LA57_137 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_137 >= 4 && LA57_137 <= 7) || (LA57_137 >= 9 && LA57_137 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_137 >= DIG_0 && LA57_137 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_137 >= DIG_0 && LA57_137 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_137 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_137 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_137 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_137 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_137);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1484,25 +1484,25 @@ public partial class ILIParser : Parser
                    	int index57_138 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_138 == 7) ) { s = POINT; }
+                   	if ( (LA57_138 == 7) ) { s = 77; }
 
-                   	else if ( (LA57_138 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_138 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_138 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_138 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_138 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_138 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_138 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_138 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_138 == COMMA || LA57_138 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_138 >= 4 && LA57_138 <= 6) || (LA57_138 >= 8 && LA57_138 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_138 >= 4 && LA57_138 <= 6) || (LA57_138 >= 8 && LA57_138 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_138 >= DIG_0 && LA57_138 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_138 >= DIG_0 && LA57_138 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_138 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_138 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_138 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_138 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_138);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1524,7 +1524,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_118 >= 4 && LA57_118 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
-                   	else if ( (LA57_118 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_118 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_118);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1546,7 +1546,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_49 == SLASH) ) { s = 95; }
 
-                   	else if ( (LA57_49 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_49 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_49);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1566,7 +1566,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_62 == EXCLAMATION) ) { s = 140; }
 
-                   	else if ( (LA57_62 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_62 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
                    	else if ( ((LA57_62 >= 4 && LA57_62 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
                    	input.Seek(index57_62);
@@ -1580,23 +1580,23 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_63 == CAP_L) ) { s = 99; }
 
-                   	else if ( (LA57_63 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_63 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_63 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_63 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_63 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_63 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_63 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_63 == EXCLAMATION) ) { s = 64; }
 
                    	else if ( (LA57_63 == COMMA || LA57_63 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_63 >= 4 && LA57_63 <= CAP_K) || (LA57_63 >= CAP_M && LA57_63 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_63 >= 4 && LA57_63 <= CAP_K) || (LA57_63 >= CAP_M && LA57_63 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_63 >= DIG_0 && LA57_63 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_63 >= DIG_0 && LA57_63 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_63 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_63 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_63 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_63 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_63);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1618,7 +1618,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_64 == SLASH) ) { s = 155; }
 
-                   	else if ( (LA57_64 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_64 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_64);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1640,7 +1640,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_65 >= 4 && LA57_65 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
-                   	else if ( (LA57_65 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_65 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_65);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1660,13 +1660,13 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_171 == COMMA || LA57_171 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_171 >= 4 && LA57_171 <= LOW_Z)) ) { s = DIG_2; }
+                   	else if ( ((LA57_171 >= 4 && LA57_171 <= LOW_Z)) ) { s = 58; }
 
-                   	else if ( ((LA57_171 >= DIG_0 && LA57_171 <= DIG_9)) ) { s = DIG_3; }
+                   	else if ( ((LA57_171 >= DIG_0 && LA57_171 <= DIG_9)) ) { s = 59; }
 
-                   	else if ( (LA57_171 == UNDERSCORE) ) { s = DIG_4; }
+                   	else if ( (LA57_171 == UNDERSCORE) ) { s = 60; }
 
-                   	else if ( (LA57_171 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_171 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_171);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1688,7 +1688,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_40 == COMMA || LA57_40 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_40 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_40 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_40);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1710,7 +1710,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_41 >= 4 && LA57_41 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
-                   	else if ( (LA57_41 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_41 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_41);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1723,19 +1723,19 @@ public partial class ILIParser : Parser
                    	// The layout tokens here lead to states named by token constants. These are
                    	// state numbers that happen to share those values, not tokens. SEMICOLON is
                    	// split off from COMMA because it leads to another state.
-                   	if ( (LA57_108 == WHITESPACE) ) { s = CAP_M; }
+                   	if ( (LA57_108 == WHITESPACE) ) { s = 16; }
 
-                   	else if ( (LA57_108 == NEWLINE) ) { s = CAP_N; }
+                   	else if ( (LA57_108 == NEWLINE) ) { s = 17; }
 
-                   	else if ( (LA57_108 == SLASH) ) { s = CAP_O; }
+                   	else if ( (LA57_108 == SLASH) ) { s = 18; }
 
-                   	else if ( (LA57_108 == EXCLAMATION) ) { s = CAP_P; }
+                   	else if ( (LA57_108 == EXCLAMATION) ) { s = 19; }
 
                    	else if ( ((LA57_108 >= 4 && LA57_108 <= DIG_9) || LA57_108 == COMMA || LA57_108 == UNDERSCORE) ) { s = 6; }
 
-                   	else if ( (LA57_108 == SEMICOLON) ) { s = CAP_Q; }
+                   	else if ( (LA57_108 == SEMICOLON) ) { s = 20; }
 
-                   	else if ( (LA57_108 == -1) && (synpred1_ILI())) { s = CAP_R; }
+                   	else if ( (LA57_108 == -1) && (synpred1_ILI())) { s = 21; }
                    	input.Seek(index57_108);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1757,7 +1757,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_39 == COMMA || LA57_39 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_39 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_39 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_39);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1769,15 +1769,15 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_81 == COMMA || LA57_81 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_81 == WHITESPACE) ) { s = DIG_5; }
+                   	else if ( (LA57_81 == WHITESPACE) ) { s = 61; }
 
-                   	else if ( (LA57_81 == NEWLINE) ) { s = DIG_6; }
+                   	else if ( (LA57_81 == NEWLINE) ) { s = 62; }
 
-                   	else if ( (LA57_81 == SLASH) ) { s = DIG_7; }
+                   	else if ( (LA57_81 == SLASH) ) { s = 63; }
 
-                   	else if ( (LA57_81 == EXCLAMATION) ) { s = DIG_8; }
+                   	else if ( (LA57_81 == EXCLAMATION) ) { s = 64; }
 
-                   	else if ( (LA57_81 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_81 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_81);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1802,7 +1802,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_69 == COMMA || LA57_69 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_69 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_69 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_69);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1824,7 +1824,7 @@ public partial class ILIParser : Parser
 
                    	else if ( ((LA57_87 >= 4 && LA57_87 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
 
-                   	else if ( (LA57_87 == EQUALS) && (synpred1_ILI())) { s = DIG_9; }
+                   	else if ( (LA57_87 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_87);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1836,7 +1836,7 @@ public partial class ILIParser : Parser
 			// The exception carries the decision description and the state the DFA was in on entry
 			// (_s). The DIG_1 argument is the decision number the runtime reports with this error.
 			NoViableAltException nvae57 =
-				new NoViableAltException(dfa.Description, DIG_1, _s, input);
+				new NoViableAltException(dfa.Description, 57, _s, input);
 			// dfa.Error is called before the throw so the DFA's error hook runs, and only then
 			// does the exception go to the caller's recovery.
 			dfa.Error(nvae57);

@@ -40,25 +40,25 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						// comes before the predicate, so synpred2_ILI runs only when the token
 						// already fits. Reordering them can change which state is chosen, or how
 						// often the predicate runs.
-						if ( (LA65_23 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_23 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_23 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_23 == WHITESPACE) ) { s = DIG_1; }
-						else if ( (LA65_23 == NEWLINE) ) { s = DIG_2; }
-						else if ( (LA65_23 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
-						else if ( (LA65_23 == EXCLAMATION) ) { s = DIG_4; }
-						else if ( (LA65_23 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_23 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_23 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_23 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_23 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_23 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_23 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_23 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						if ( (LA65_23 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_23 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_23 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_23 == WHITESPACE) ) { s = 57; }
+						else if ( (LA65_23 == NEWLINE) ) { s = 58; }
+						else if ( (LA65_23 == SLASH) && (synpred2_ILI()) ) { s = 59; }
+						else if ( (LA65_23 == EXCLAMATION) ) { s = 60; }
+						else if ( (LA65_23 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_23 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_23 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_23 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_23 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_23 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_23 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_23 == 4) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_23 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_23 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
-						else if ( (LA65_23 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
-						else if ( (LA65_23 == 5 || (LA65_23 >= 8 && LA65_23 <= 9) || (LA65_23 >= CAP_I && LA65_23 <= CAP_O) || LA65_23 == 20 || LA65_23 == 24 || (LA65_23 >= CAP_W && LA65_23 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_23 == MINUS) && (synpred2_ILI()) ) { s = 38; }
+						else if ( (LA65_23 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
+						else if ( (LA65_23 == 5 || (LA65_23 >= 8 && LA65_23 <= 9) || (LA65_23 >= CAP_I && LA65_23 <= CAP_O) || LA65_23 == 20 || LA65_23 == 24 || (LA65_23 >= CAP_W && LA65_23 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				// Restore the position saved before the rewind. Without this the DFA would
 				// continue from wherever the predicate's trial parse stopped.
 				input.Seek(index65_23);
@@ -73,25 +73,25 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_28 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (LA65_28 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_28 == WHITESPACE) ) { s = DIG_1; }
-						else if ( (LA65_28 == NEWLINE) ) { s = DIG_2; }
-						else if ( (LA65_28 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
-						else if ( (LA65_28 == EXCLAMATION) ) { s = DIG_4; }
-						else if ( (LA65_28 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_28 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
-						else if ( (LA65_28 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_28 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_28 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_28 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_28 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_28 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_28 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
-						else if ( (LA65_28 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_28 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
-						else if ( (LA65_28 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
+						if ( (LA65_28 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_28 == WHITESPACE) ) { s = 57; }
+						else if ( (LA65_28 == NEWLINE) ) { s = 58; }
+						else if ( (LA65_28 == SLASH) && (synpred2_ILI()) ) { s = 59; }
+						else if ( (LA65_28 == EXCLAMATION) ) { s = 60; }
+						else if ( (LA65_28 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_28 == MINUS) && (synpred2_ILI()) ) { s = 38; }
+						else if ( (LA65_28 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_28 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_28 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_28 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_28 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_28 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_28 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
+						else if ( (LA65_28 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_28 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_28 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_28 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_28 == 5 || (LA65_28 >= 8 && LA65_28 <= 9) || (LA65_28 >= CAP_I && LA65_28 <= CAP_O) || LA65_28 == 20 || LA65_28 == 24 || (LA65_28 >= CAP_W && LA65_28 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_28 == 5 || (LA65_28 >= 8 && LA65_28 <= 9) || (LA65_28 >= CAP_I && LA65_28 <= CAP_O) || LA65_28 == 20 || LA65_28 == 24 || (LA65_28 >= CAP_W && LA65_28 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				input.Seek(index65_28);
 				if ( s >= 0 ) return s;
 				break;
@@ -104,7 +104,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						s = -1;
 						// In this state the token no longer matters. If synpred2_ILI succeeds the
 						// path goes to LOW_T, otherwise to 6, so this state can never fail.
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_72);
 				if ( s >= 0 ) return s;
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_94 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_94);
 				if ( s >= 0 ) return s;
@@ -128,7 +128,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_110 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_110);
 				if ( s >= 0 ) return s;
@@ -140,7 +140,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_119 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_119);
 				if ( s >= 0 ) return s;
@@ -156,24 +156,24 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						// CAP_T rather than DIG_3. The same token is treated differently depending
 						// on the state reached.
 						if ( (LA65_1 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_1 == WHITESPACE) ) { s = CAP_R; }
-						else if ( (LA65_1 == NEWLINE) ) { s = CAP_S; }
-						else if ( (LA65_1 == EXCLAMATION) ) { s = CAP_U; }
-						else if ( (LA65_1 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
-						else if ( (LA65_1 == SLASH) ) { s = CAP_T; }
-						else if ( (LA65_1 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_1 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_1 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_1 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_1 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_1 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_1 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_1 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_1 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_1 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
-						else if ( (LA65_1 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_1 == 5 || (LA65_1 >= 8 && LA65_1 <= 9) || (LA65_1 >= CAP_I && LA65_1 <= CAP_O) || LA65_1 == 20 || LA65_1 == 24 || (LA65_1 >= CAP_W && LA65_1 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
-						else if ( (LA65_1 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_1 == WHITESPACE) ) { s = 21; }
+						else if ( (LA65_1 == NEWLINE) ) { s = 22; }
+						else if ( (LA65_1 == EXCLAMATION) ) { s = 24; }
+						else if ( (LA65_1 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
+						else if ( (LA65_1 == SLASH) ) { s = 23; }
+						else if ( (LA65_1 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_1 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_1 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_1 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_1 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_1 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_1 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_1 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_1 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_1 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_1 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_1 == 5 || (LA65_1 >= 8 && LA65_1 <= 9) || (LA65_1 >= CAP_I && LA65_1 <= CAP_O) || LA65_1 == 20 || LA65_1 == 24 || (LA65_1 >= CAP_W && LA65_1 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_1 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_1);
 				if ( s >= 0 ) return s;
 				break;
@@ -184,7 +184,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_53 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_53);
 				if ( s >= 0 ) return s;
@@ -196,25 +196,25 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_2 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (LA65_2 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_2 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_2 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_2 == WHITESPACE) ) { s = CAP_R; }
-						else if ( (LA65_2 == NEWLINE) ) { s = CAP_S; }
-						else if ( (LA65_2 == SLASH) ) { s = CAP_T; }
-						else if ( (LA65_2 == EXCLAMATION) ) { s = CAP_U; }
-						else if ( (LA65_2 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_2 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						if ( (LA65_2 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_2 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_2 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_2 == WHITESPACE) ) { s = 21; }
+						else if ( (LA65_2 == NEWLINE) ) { s = 22; }
+						else if ( (LA65_2 == SLASH) ) { s = 23; }
+						else if ( (LA65_2 == EXCLAMATION) ) { s = 24; }
+						else if ( (LA65_2 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_2 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_2 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_2 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_2 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_2 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_2 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_2 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_2 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_2 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
-						else if ( (LA65_2 == 5 || (LA65_2 >= 8 && LA65_2 <= 9) || (LA65_2 >= CAP_I && LA65_2 <= CAP_O) || LA65_2 == 20 || LA65_2 == 24 || (LA65_2 >= CAP_W && LA65_2 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
-						else if ( (LA65_2 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_2 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_2 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_2 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_2 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_2 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_2 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_2 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_2 == 5 || (LA65_2 >= 8 && LA65_2 <= 9) || (LA65_2 >= CAP_I && LA65_2 <= CAP_O) || LA65_2 == 20 || LA65_2 == 24 || (LA65_2 >= CAP_W && LA65_2 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_2 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_2);
 				if ( s >= 0 ) return s;
 				break;
@@ -226,24 +226,24 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						input.Rewind();
 						s = -1;
 						if ( (LA65_3 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_3 == WHITESPACE) ) { s = DIG_1; }
-						else if ( (LA65_3 == NEWLINE) ) { s = DIG_2; }
-						else if ( (LA65_3 == EXCLAMATION) ) { s = DIG_4; }
-						else if ( (LA65_3 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
-						else if ( (LA65_3 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
-						else if ( (LA65_3 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_3 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_3 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_3 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_3 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_3 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_3 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_3 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_3 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_3 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
-						else if ( (LA65_3 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_3 == 5 || (LA65_3 >= 8 && LA65_3 <= 9) || (LA65_3 >= CAP_I && LA65_3 <= CAP_O) || LA65_3 == 20 || LA65_3 == 24 || (LA65_3 >= CAP_W && LA65_3 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
-						else if ( (LA65_3 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_3 == WHITESPACE) ) { s = 57; }
+						else if ( (LA65_3 == NEWLINE) ) { s = 58; }
+						else if ( (LA65_3 == EXCLAMATION) ) { s = 60; }
+						else if ( (LA65_3 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
+						else if ( (LA65_3 == SLASH) && (synpred2_ILI()) ) { s = 59; }
+						else if ( (LA65_3 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_3 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_3 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_3 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_3 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_3 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_3 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_3 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_3 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_3 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_3 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_3 == 5 || (LA65_3 >= 8 && LA65_3 <= 9) || (LA65_3 >= CAP_I && LA65_3 <= CAP_O) || LA65_3 == 20 || LA65_3 == 24 || (LA65_3 >= CAP_W && LA65_3 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_3 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_3);
 				if ( s >= 0 ) return s;
 				break;
@@ -257,24 +257,24 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						// In this state most tokens choose their state without any predicate. Only
 						// the square bracket, bracket and minus paths still need synpred2_ILI to
 						// hold.
-						if ( (LA65_4 == WHITESPACE) ) { s = CAP_R; }
-						else if ( (LA65_4 == NEWLINE) ) { s = CAP_S; }
-						else if ( (LA65_4 == SLASH) ) { s = CAP_T; }
-						else if ( (LA65_4 == EXCLAMATION) ) { s = CAP_U; }
-						else if ( (LA65_4 == 6) ) { s = CAP_V; }
-						else if ( (LA65_4 == 7) ) { s = CAP_W; }
-						else if ( (LA65_4 == CAP_R) ) { s = CAP_X; }
-						else if ( (LA65_4 == CAP_G) ) { s = CAP_Y; }
-						else if ( (LA65_4 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_4 == CAP_T) ) { s = LOW_A; }
-						else if ( (LA65_4 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_4 == CAP_H) ) { s = LOW_C; }
-						else if ( (LA65_4 == CAP_V) ) { s = LOW_D; }
-						else if ( (LA65_4 == CAP_P) ) { s = LOW_E; }
-						else if ( (LA65_4 == CAP_S) ) { s = LOW_F; }
-						else if ( (LA65_4 == 4) ) { s = LOW_G; }
-						else if ( (LA65_4 == 5 || (LA65_4 >= 8 && LA65_4 <= 9) || (LA65_4 >= CAP_I && LA65_4 <= CAP_O) || LA65_4 == 20 || LA65_4 == 24 || (LA65_4 >= CAP_W && LA65_4 <= LOW_Z)) ) { s = LOW_H; }
-						else if ( (LA65_4 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						if ( (LA65_4 == WHITESPACE) ) { s = 21; }
+						else if ( (LA65_4 == NEWLINE) ) { s = 22; }
+						else if ( (LA65_4 == SLASH) ) { s = 23; }
+						else if ( (LA65_4 == EXCLAMATION) ) { s = 24; }
+						else if ( (LA65_4 == 6) ) { s = 25; }
+						else if ( (LA65_4 == 7) ) { s = 26; }
+						else if ( (LA65_4 == CAP_R) ) { s = 27; }
+						else if ( (LA65_4 == CAP_G) ) { s = 28; }
+						else if ( (LA65_4 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_4 == CAP_T) ) { s = 30; }
+						else if ( (LA65_4 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_4 == CAP_H) ) { s = 32; }
+						else if ( (LA65_4 == CAP_V) ) { s = 33; }
+						else if ( (LA65_4 == CAP_P) ) { s = 34; }
+						else if ( (LA65_4 == CAP_S) ) { s = 35; }
+						else if ( (LA65_4 == 4) ) { s = 36; }
+						else if ( (LA65_4 == 5 || (LA65_4 >= 8 && LA65_4 <= 9) || (LA65_4 >= CAP_I && LA65_4 <= CAP_O) || LA65_4 == 20 || LA65_4 == 24 || (LA65_4 >= CAP_W && LA65_4 <= LOW_Z)) ) { s = 37; }
+						else if ( (LA65_4 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 						else if ( ((LA65_4 >= DIG_0 && LA65_4 <= DIG_9) || LA65_4 == SEMICOLON || LA65_4 == UNDERSCORE) ) { s = 6; }
 				input.Seek(index65_4);
 				if ( s >= 0 ) return s;
@@ -286,7 +286,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_5 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_5);
 				if ( s >= 0 ) return s;
@@ -298,7 +298,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_36 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_36);
 				if ( s >= 0 ) return s;
@@ -310,7 +310,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_66 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_66);
 				if ( s >= 0 ) return s;
@@ -322,25 +322,25 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_6 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (LA65_6 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_6 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_6 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_6 == WHITESPACE) ) { s = DIG_1; }
-						else if ( (LA65_6 == NEWLINE) ) { s = DIG_2; }
-						else if ( (LA65_6 == SLASH) && (synpred2_ILI()) ) { s = DIG_3; }
-						else if ( (LA65_6 == EXCLAMATION) ) { s = DIG_4; }
-						else if ( (LA65_6 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_6 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
+						if ( (LA65_6 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_6 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_6 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_6 == WHITESPACE) ) { s = 57; }
+						else if ( (LA65_6 == NEWLINE) ) { s = 58; }
+						else if ( (LA65_6 == SLASH) && (synpred2_ILI()) ) { s = 59; }
+						else if ( (LA65_6 == EXCLAMATION) ) { s = 60; }
+						else if ( (LA65_6 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_6 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_6 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_6 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_6 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_6 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_6 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_6 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_6 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_6 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
-						else if ( (LA65_6 == 5 || (LA65_6 >= 8 && LA65_6 <= 9) || (LA65_6 >= CAP_I && LA65_6 <= CAP_O) || LA65_6 == 20 || LA65_6 == 24 || (LA65_6 >= CAP_W && LA65_6 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
-						else if ( (LA65_6 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
+						else if ( (LA65_6 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_6 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_6 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_6 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_6 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_6 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_6 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_6 == 5 || (LA65_6 >= 8 && LA65_6 <= 9) || (LA65_6 >= CAP_I && LA65_6 <= CAP_O) || LA65_6 == 20 || LA65_6 == 24 || (LA65_6 >= CAP_W && LA65_6 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_6 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_6);
 				if ( s >= 0 ) return s;
 				break;
@@ -351,7 +351,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_7 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_7);
 				if ( s >= 0 ) return s;
@@ -363,25 +363,25 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_78 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (LA65_78 == CAP_R) && (synpred2_ILI()) ) { s = LOW_J; }
-						else if ( (LA65_78 == CAP_G) && (synpred2_ILI()) ) { s = LOW_K; }
-						else if ( (LA65_78 == 7) && (synpred2_ILI()) ) { s = LOW_L; }
-						else if ( (LA65_78 == WHITESPACE) ) { s = CAP_R; }
-						else if ( (LA65_78 == NEWLINE) ) { s = CAP_S; }
-						else if ( (LA65_78 == SLASH) ) { s = CAP_T; }
-						else if ( (LA65_78 == EXCLAMATION) ) { s = CAP_U; }
-						else if ( (LA65_78 == CAP_V) && (synpred2_ILI()) ) { s = LOW_M; }
-						else if ( (LA65_78 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = CAP_Z; }
-						else if ( (LA65_78 == CAP_P) && (synpred2_ILI()) ) { s = LOW_N; }
-						else if ( (LA65_78 == 6) && (synpred2_ILI()) ) { s = LOW_O; }
-						else if ( (LA65_78 == OPEN_BRACK) && (synpred2_ILI()) ) { s = LOW_B; }
-						else if ( (LA65_78 == CAP_H) && (synpred2_ILI()) ) { s = LOW_P; }
-						else if ( (LA65_78 == CAP_S) && (synpred2_ILI()) ) { s = LOW_Q; }
-						else if ( (LA65_78 == 4) && (synpred2_ILI()) ) { s = LOW_R; }
+						if ( (LA65_78 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
+						else if ( (LA65_78 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
+						else if ( (LA65_78 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_78 == WHITESPACE) ) { s = 21; }
+						else if ( (LA65_78 == NEWLINE) ) { s = 22; }
+						else if ( (LA65_78 == SLASH) ) { s = 23; }
+						else if ( (LA65_78 == EXCLAMATION) ) { s = 24; }
+						else if ( (LA65_78 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
+						else if ( (LA65_78 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
+						else if ( (LA65_78 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
+						else if ( (LA65_78 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_78 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
+						else if ( (LA65_78 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
+						else if ( (LA65_78 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
+						else if ( (LA65_78 == 4) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_78 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_78 == MINUS) && (synpred2_ILI()) ) { s = LOW_I; }
-						else if ( (LA65_78 == CAP_T) && (synpred2_ILI()) ) { s = LOW_S; }
-						else if ( (LA65_78 == 5 || (LA65_78 >= 8 && LA65_78 <= 9) || (LA65_78 >= CAP_I && LA65_78 <= CAP_O) || LA65_78 == 20 || LA65_78 == 24 || (LA65_78 >= CAP_W && LA65_78 <= LOW_Z)) && (synpred2_ILI()) ) { s = LOW_T; }
+						else if ( (LA65_78 == MINUS) && (synpred2_ILI()) ) { s = 38; }
+						else if ( (LA65_78 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
+						else if ( (LA65_78 == 5 || (LA65_78 >= 8 && LA65_78 <= 9) || (LA65_78 >= CAP_I && LA65_78 <= CAP_O) || LA65_78 == 20 || LA65_78 == 24 || (LA65_78 >= CAP_W && LA65_78 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				input.Seek(index65_78);
 				if ( s >= 0 ) return s;
 				break;
@@ -392,7 +392,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_32 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_32);
 				if ( s >= 0 ) return s;
@@ -404,7 +404,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						int index65_117 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ( (synpred2_ILI()) ) { s = LOW_T; }
+						if ( (synpred2_ILI()) ) { s = 49; }
 						else if ( (true) ) { s = 6; }
 				input.Seek(index65_117);
 				if ( s >= 0 ) return s;

@@ -43,7 +43,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         // SEMICOLON. Here those are used only as integer state numbers. Changing
                         // the numeric value of such a constant would silently redirect these
                         // transitions.
-                        if ( (LA72_277 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_277 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_277 == WHITESPACE) ) { s = 333; }
 
@@ -70,7 +70,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_237 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_237 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_237 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_237 == WHITESPACE) ) { s = 317; }
 
@@ -91,7 +91,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_188 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_188 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_188 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_188 == WHITESPACE) ) { s = 233; }
 
@@ -112,7 +112,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_63 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_63 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_63 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_63 == WHITESPACE) ) { s = 116; }
 
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_64 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_64 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_64 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_64 == WHITESPACE) ) { s = 120; }
 
@@ -169,7 +169,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         // unconditional fallback is taken only otherwise.
                         if ( (synpred3_ILI()) ) { s = 276; }
 
-                        else if ( (true) ) { s = CAP_N; }
+                        else if ( (true) ) { s = 17; }
                          
                         input.Seek(index72_116);
                         if ( s >= 0 ) return s;
@@ -180,7 +180,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_181 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_181 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_181 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_181 == WHITESPACE) ) { s = 120; }
 
@@ -221,21 +221,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_7 == EXCLAMATION) ) { s = 4; }
 
-                        else if ( (LA72_7 == CAP_T) ) { s = CAP_G; }
+                        else if ( (LA72_7 == CAP_T) ) { s = 10; }
 
-                        else if ( (LA72_7 == CAP_V) ) { s = CAP_J; }
+                        else if ( (LA72_7 == CAP_V) ) { s = 13; }
 
-                        else if ( (LA72_7 == CAP_S) ) { s = CAP_L; }
+                        else if ( (LA72_7 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_7 == 4) ) { s = CAP_M; }
+                        else if ( (LA72_7 == 4) ) { s = 16; }
 
-                        else if ( (LA72_7 == CAP_P) ) { s = CAP_K; }
+                        else if ( (LA72_7 == CAP_P) ) { s = 14; }
 
                         else if ( (LA72_7 == 6) ) { s = 5; }
 
-                        else if ( (LA72_7 == OPEN_BRACK) && (synpred3_ILI())) { s = CAP_H; }
+                        else if ( (LA72_7 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
-                        else if ( (LA72_7 == CAP_H) ) { s = CAP_I; }
+                        else if ( (LA72_7 == CAP_H) ) { s = 12; }
 
                         else if ( (LA72_7 == OPEN_SQ_BRACK) && (synpred3_ILI())) { s = 9; }
 
@@ -243,7 +243,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_7 == CAP_G) ) { s = 8; }
 
-                        else if ( ((LA72_7 >= 5 && LA72_7 <= 9) || (LA72_7 >= CAP_I && LA72_7 <= CAP_O) || LA72_7 == 20 || LA72_7 == 24 || (LA72_7 >= CAP_W && LA72_7 <= LOW_Z)) ) { s = CAP_N; }
+                        else if ( ((LA72_7 >= 5 && LA72_7 <= 9) || (LA72_7 >= CAP_I && LA72_7 <= CAP_O) || LA72_7 == 20 || LA72_7 == 24 || (LA72_7 >= CAP_W && LA72_7 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_7);
                         if ( s >= 0 ) return s;
@@ -271,7 +271,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_90 == EXCLAMATION) ) { s = 197; }
 
-                        else if ( (LA72_90 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_90 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_90);
                         if ( s >= 0 ) return s;
@@ -282,7 +282,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_95 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_95 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_95 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_95 == WHITESPACE) ) { s = 301; }
 
@@ -315,7 +315,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_135 == SLASH) ) { s = 336; }
 
-                        else if ( ((LA72_135 >= 4 && LA72_135 <= DIG_9) || LA72_135 == SEMICOLON || LA72_135 == UNDERSCORE) ) { s = CAP_N; }
+                        else if ( ((LA72_135 >= 4 && LA72_135 <= DIG_9) || LA72_135 == SEMICOLON || LA72_135 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_135 == OPEN_BRACK) && (synpred3_ILI())) { s = 337; }
                          
@@ -336,7 +336,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_109 == SLASH) ) { s = 320; }
 
-                        else if ( ((LA72_109 >= 4 && LA72_109 <= DIG_9) || LA72_109 == SEMICOLON || LA72_109 == UNDERSCORE) ) { s = CAP_N; }
+                        else if ( ((LA72_109 >= 4 && LA72_109 <= DIG_9) || LA72_109 == SEMICOLON || LA72_109 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_109 == OPEN_BRACK) && (synpred3_ILI())) { s = 321; }
                          
@@ -357,7 +357,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_211 == SLASH) ) { s = 236; }
 
-                        else if ( ((LA72_211 >= 4 && LA72_211 <= DIG_9) || LA72_211 == SEMICOLON || LA72_211 == UNDERSCORE) ) { s = CAP_N; }
+                        else if ( ((LA72_211 >= 4 && LA72_211 <= DIG_9) || LA72_211 == SEMICOLON || LA72_211 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_211 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
                          
@@ -384,7 +384,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_225 == EXCLAMATION) ) { s = 197; }
 
-                        else if ( (LA72_225 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_225 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_225);
                         if ( s >= 0 ) return s;
@@ -395,7 +395,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_133 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_133 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_133 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_133 == WHITESPACE) ) { s = 250; }
 
@@ -420,7 +420,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_375 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_375 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_375 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_375 == WHITESPACE) ) { s = 373; }
 
@@ -441,7 +441,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_343 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_343 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_343 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_343 == WHITESPACE) ) { s = 369; }
 
@@ -472,7 +472,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_295 == EXCLAMATION) ) { s = 343; }
 
-                        else if ( (LA72_295 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_295 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_295);
                         if ( s >= 0 ) return s;
@@ -483,7 +483,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_91 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_91 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_91 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_91 == WHITESPACE) ) { s = 305; }
 
@@ -514,15 +514,15 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_100 >= DIG_0 && LA72_100 <= DIG_9)) && (synpred3_ILI())) { s = 92; }
 
-                        else if ( (LA72_100 == WHITESPACE) ) { s = DIG_7; }
+                        else if ( (LA72_100 == WHITESPACE) ) { s = 63; }
 
-                        else if ( (LA72_100 == NEWLINE) ) { s = DIG_8; }
+                        else if ( (LA72_100 == NEWLINE) ) { s = 64; }
 
-                        else if ( (LA72_100 == EXCLAMATION) ) { s = CLOSE_BRACK; }
+                        else if ( (LA72_100 == EXCLAMATION) ) { s = 66; }
 
-                        else if ( (LA72_100 == SLASH) ) { s = DIG_9; }
+                        else if ( (LA72_100 == SLASH) ) { s = 65; }
 
-                        else if ( (LA72_100 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_100 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_100);
                         if ( s >= 0 ) return s;
@@ -535,7 +535,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         s = -1;
                         if ( (synpred3_ILI()) ) { s = 276; }
 
-                        else if ( (true) ) { s = CAP_N; }
+                        else if ( (true) ) { s = 17; }
                          
                         input.Seek(index72_120);
                         if ( s >= 0 ) return s;
@@ -552,15 +552,15 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_104 >= DIG_0 && LA72_104 <= DIG_9)) && (synpred3_ILI())) { s = 92; }
 
-                        else if ( (LA72_104 == WHITESPACE) ) { s = DIG_7; }
+                        else if ( (LA72_104 == WHITESPACE) ) { s = 63; }
 
-                        else if ( (LA72_104 == NEWLINE) ) { s = DIG_8; }
+                        else if ( (LA72_104 == NEWLINE) ) { s = 64; }
 
-                        else if ( (LA72_104 == SLASH) ) { s = DIG_9; }
+                        else if ( (LA72_104 == SLASH) ) { s = 65; }
 
-                        else if ( (LA72_104 == EXCLAMATION) ) { s = CLOSE_BRACK; }
+                        else if ( (LA72_104 == EXCLAMATION) ) { s = 66; }
 
-                        else if ( (LA72_104 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_104 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_104);
                         if ( s >= 0 ) return s;
@@ -571,7 +571,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_96 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_96 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_96 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_96 == WHITESPACE) ) { s = 199; }
 
@@ -596,7 +596,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_239 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_239 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_239 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_239 == WHITESPACE) ) { s = 373; }
 
@@ -617,7 +617,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_346 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_346 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_346 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_346 == WHITESPACE) ) { s = 369; }
 
@@ -648,7 +648,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_299 == EXCLAMATION) ) { s = 343; }
 
-                        else if ( (LA72_299 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_299 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_299);
                         if ( s >= 0 ) return s;
@@ -659,7 +659,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_228 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_228 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_228 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_228 == WHITESPACE) ) { s = 199; }
 
@@ -694,7 +694,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_147 == EXCLAMATION) ) { s = 222; }
 
-                        else if ( (LA72_147 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_147 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_147);
                         if ( s >= 0 ) return s;
@@ -705,13 +705,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_1 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_1 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_1 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_1 == WHITESPACE) ) { s = NEWLINE; }
+                        else if ( (LA72_1 == WHITESPACE) ) { s = 83; }
 
-                        else if ( (LA72_1 == NEWLINE) ) { s = WHITESPACE; }
+                        else if ( (LA72_1 == NEWLINE) ) { s = 84; }
 
-                        else if ( (LA72_1 == EXCLAMATION) ) { s = UNKNOWN; }
+                        else if ( (LA72_1 == EXCLAMATION) ) { s = 85; }
 
                         else if ( (LA72_1 == CAP_W) && (synpred3_ILI())) { s = 112; }
 
@@ -736,7 +736,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_82 == EXCLAMATION) ) { s = 182; }
 
-                        else if ( (LA72_82 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_82 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_82);
                         if ( s >= 0 ) return s;
@@ -747,7 +747,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_242 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_242 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_242 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_242 == WHITESPACE) ) { s = 305; }
 
@@ -786,7 +786,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_193 == EXCLAMATION) ) { s = 307; }
 
-                        else if ( (LA72_193 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_193 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_193);
                         if ( s >= 0 ) return s;
@@ -797,7 +797,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_134 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_134 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_134 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_134 == WHITESPACE) ) { s = 199; }
 
@@ -832,7 +832,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_230 == EXCLAMATION) ) { s = 222; }
 
-                        else if ( (LA72_230 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_230 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_230);
                         if ( s >= 0 ) return s;
@@ -843,13 +843,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_248 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_248 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_248 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_248 == WHITESPACE) ) { s = NEWLINE; }
+                        else if ( (LA72_248 == WHITESPACE) ) { s = 83; }
 
-                        else if ( (LA72_248 == NEWLINE) ) { s = WHITESPACE; }
+                        else if ( (LA72_248 == NEWLINE) ) { s = 84; }
 
-                        else if ( (LA72_248 == EXCLAMATION) ) { s = UNKNOWN; }
+                        else if ( (LA72_248 == EXCLAMATION) ) { s = 85; }
 
                         else if ( (LA72_248 == CAP_W) && (synpred3_ILI())) { s = 112; }
 
@@ -874,7 +874,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_126 == EXCLAMATION) ) { s = 182; }
 
-                        else if ( (LA72_126 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_126 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_126);
                         if ( s >= 0 ) return s;
@@ -885,7 +885,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_141 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_141 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_141 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_141 == WHITESPACE) ) { s = 250; }
 
@@ -910,7 +910,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_76 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_76 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_76 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_76 == WHITESPACE) ) { s = 195; }
 
@@ -949,7 +949,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_151 == EXCLAMATION) ) { s = 252; }
 
-                        else if ( (LA72_151 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_151 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_151);
                         if ( s >= 0 ) return s;
@@ -970,21 +970,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_55 == EXCLAMATION) ) { s = 4; }
 
-                        else if ( (LA72_55 == CAP_H) ) { s = CAP_I; }
+                        else if ( (LA72_55 == CAP_H) ) { s = 12; }
 
-                        else if ( (LA72_55 == OPEN_BRACK) && (synpred3_ILI())) { s = CAP_H; }
+                        else if ( (LA72_55 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
-                        else if ( (LA72_55 == CAP_S) ) { s = CAP_L; }
+                        else if ( (LA72_55 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_55 == 4) ) { s = CAP_M; }
+                        else if ( (LA72_55 == 4) ) { s = 16; }
 
-                        else if ( (LA72_55 == CAP_P) ) { s = CAP_K; }
+                        else if ( (LA72_55 == CAP_P) ) { s = 14; }
 
                         else if ( (LA72_55 == 6) ) { s = 5; }
 
-                        else if ( (LA72_55 == CAP_T) ) { s = CAP_G; }
+                        else if ( (LA72_55 == CAP_T) ) { s = 10; }
 
-                        else if ( (LA72_55 == CAP_V) ) { s = CAP_J; }
+                        else if ( (LA72_55 == CAP_V) ) { s = 13; }
 
                         else if ( (LA72_55 == CAP_R) ) { s = 7; }
 
@@ -992,7 +992,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_55 == CAP_G) ) { s = 8; }
 
-                        else if ( ((LA72_55 >= 5 && LA72_55 <= 9) || (LA72_55 >= CAP_I && LA72_55 <= CAP_O) || LA72_55 == 20 || LA72_55 == 24 || (LA72_55 >= CAP_W && LA72_55 <= LOW_Z)) ) { s = CAP_N; }
+                        else if ( ((LA72_55 >= 5 && LA72_55 <= 9) || (LA72_55 >= CAP_I && LA72_55 <= CAP_O) || LA72_55 == 20 || LA72_55 == 24 || (LA72_55 >= CAP_W && LA72_55 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_55);
                         if ( s >= 0 ) return s;
@@ -1003,7 +1003,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_249 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_249 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_249 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_249 == WHITESPACE) ) { s = 301; }
 
@@ -1028,7 +1028,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_268 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_268 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_268 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_268 == WHITESPACE) ) { s = 120; }
 
@@ -1067,7 +1067,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_132 == EXCLAMATION) ) { s = 119; }
 
-                        else if ( (LA72_132 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_132 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_132);
                         if ( s >= 0 ) return s;
@@ -1092,7 +1092,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_196 == EXCLAMATION) ) { s = 304; }
 
-                        else if ( (LA72_196 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_196 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_196);
                         if ( s >= 0 ) return s;
@@ -1103,7 +1103,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_78 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_78 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_78 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_78 == WHITESPACE) ) { s = 116; }
 
@@ -1128,7 +1128,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_260 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_260 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_260 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_260 == WHITESPACE) ) { s = 273; }
 
@@ -1159,7 +1159,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_323 == EXCLAMATION) ) { s = 307; }
 
-                        else if ( (LA72_323 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_323 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_323 == PLUS) && (synpred3_ILI())) { s = 208; }
 
@@ -1180,17 +1180,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         s = -1;
                         // A star is accepted only under the predicate. The target written as
                         // SEMICOLON is a state number here, not the semicolon token.
-                        if ( (LA72_341 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        if ( (LA72_341 == STAR) && (synpred3_ILI())) { s = 78; }
 
-                        else if ( (LA72_341 == WHITESPACE) ) { s = OPEN_BRACK; }
+                        else if ( (LA72_341 == WHITESPACE) ) { s = 74; }
 
-                        else if ( (LA72_341 == NEWLINE) ) { s = OPEN_SQ_BRACK; }
+                        else if ( (LA72_341 == NEWLINE) ) { s = 75; }
 
-                        else if ( (LA72_341 == SLASH) ) { s = POINT; }
+                        else if ( (LA72_341 == SLASH) ) { s = 77; }
 
-                        else if ( (LA72_341 == EXCLAMATION) ) { s = PLUS; }
+                        else if ( (LA72_341 == EXCLAMATION) ) { s = 76; }
 
-                        else if ( (LA72_341 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_341 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_341);
                         if ( s >= 0 ) return s;
@@ -1207,7 +1207,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_324 == EXCLAMATION) ) { s = 201; }
 
-                        else if ( (LA72_324 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_324 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_324 == PLUS) && (synpred3_ILI())) { s = 95; }
 
@@ -1232,7 +1232,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_366 == EXCLAMATION) ) { s = 375; }
 
-                        else if ( (LA72_366 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_366 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_366 == OPEN_BRACK) && (synpred3_ILI())) { s = 337; }
 
@@ -1257,7 +1257,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_329 == EXCLAMATION) ) { s = 372; }
 
-                        else if ( (LA72_329 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_329 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_329);
                         if ( s >= 0 ) return s;
@@ -1274,7 +1274,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_344 == EXCLAMATION) ) { s = 343; }
 
-                        else if ( (LA72_344 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_344 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_344 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
 
@@ -1299,7 +1299,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_294 == EXCLAMATION) ) { s = 331; }
 
-                        else if ( (LA72_294 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_294 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_294);
                         if ( s >= 0 ) return s;
@@ -1320,7 +1320,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_226 == EXCLAMATION) ) { s = 315; }
 
-                        else if ( (LA72_226 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_226 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_226);
                         if ( s >= 0 ) return s;
@@ -1331,7 +1331,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_155 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_155 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_155 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_155 == WHITESPACE) ) { s = 229; }
 
@@ -1362,7 +1362,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_146 == EXCLAMATION) ) { s = 331; }
 
-                        else if ( (LA72_146 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_146 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_146);
                         if ( s >= 0 ) return s;
@@ -1383,7 +1383,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_175 == EXCLAMATION) ) { s = 315; }
 
-                        else if ( (LA72_175 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_175 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_175);
                         if ( s >= 0 ) return s;
@@ -1394,7 +1394,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_85 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_85 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_85 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_85 == WHITESPACE) ) { s = 229; }
 
@@ -1415,17 +1415,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_43 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_43 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        if ( (LA72_43 == STAR) && (synpred3_ILI())) { s = 78; }
 
-                        else if ( (LA72_43 == WHITESPACE) ) { s = OPEN_BRACK; }
+                        else if ( (LA72_43 == WHITESPACE) ) { s = 74; }
 
-                        else if ( (LA72_43 == NEWLINE) ) { s = OPEN_SQ_BRACK; }
+                        else if ( (LA72_43 == NEWLINE) ) { s = 75; }
 
-                        else if ( (LA72_43 == SLASH) ) { s = POINT; }
+                        else if ( (LA72_43 == SLASH) ) { s = 77; }
 
-                        else if ( (LA72_43 == EXCLAMATION) ) { s = PLUS; }
+                        else if ( (LA72_43 == EXCLAMATION) ) { s = 76; }
 
-                        else if ( (LA72_43 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_43 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_43);
                         if ( s >= 0 ) return s;
@@ -1436,9 +1436,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_62 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_62 == CAP_S) ) { s = CAP_L; }
+                        if ( (LA72_62 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_62 == 4) ) { s = CAP_M; }
+                        else if ( (LA72_62 == 4) ) { s = 16; }
 
                         else if ( (LA72_62 == WHITESPACE) ) { s = 1; }
 
@@ -1456,19 +1456,19 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_62 == OPEN_SQ_BRACK) && (synpred3_ILI())) { s = 9; }
 
-                        else if ( (LA72_62 == OPEN_BRACK) && (synpred3_ILI())) { s = CAP_H; }
+                        else if ( (LA72_62 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
-                        else if ( (LA72_62 == CAP_H) ) { s = CAP_I; }
+                        else if ( (LA72_62 == CAP_H) ) { s = 12; }
 
                         else if ( (LA72_62 == 6) ) { s = 5; }
 
-                        else if ( (LA72_62 == CAP_T) ) { s = CAP_G; }
+                        else if ( (LA72_62 == CAP_T) ) { s = 10; }
 
-                        else if ( (LA72_62 == CAP_V) ) { s = CAP_J; }
+                        else if ( (LA72_62 == CAP_V) ) { s = 13; }
 
-                        else if ( (LA72_62 == CAP_P) ) { s = CAP_K; }
+                        else if ( (LA72_62 == CAP_P) ) { s = 14; }
 
-                        else if ( ((LA72_62 >= 5 && LA72_62 <= 9) || (LA72_62 >= CAP_I && LA72_62 <= CAP_O) || LA72_62 == 20 || LA72_62 == 24 || (LA72_62 >= CAP_W && LA72_62 <= LOW_Z)) ) { s = CAP_N; }
+                        else if ( ((LA72_62 >= 5 && LA72_62 <= 9) || (LA72_62 >= CAP_I && LA72_62 <= CAP_O) || LA72_62 == 20 || LA72_62 == 24 || (LA72_62 >= CAP_W && LA72_62 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_62);
                         if ( s >= 0 ) return s;
@@ -1479,7 +1479,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_159 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_159 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_159 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_159 == WHITESPACE) ) { s = 269; }
 
@@ -1510,7 +1510,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_292 == EXCLAMATION) ) { s = 197; }
 
-                        else if ( (LA72_292 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_292 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_292 == PLUS) && (synpred3_ILI())) { s = 90; }
 
@@ -1529,7 +1529,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_275 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_275 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_275 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_275 == WHITESPACE) ) { s = 269; }
 
@@ -1568,7 +1568,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_276 == EXCLAMATION) ) { s = 272; }
 
-                        else if ( (LA72_276 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_276 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_276);
                         if ( s >= 0 ) return s;
@@ -1579,7 +1579,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_231 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_231 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_231 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_231 == WHITESPACE) ) { s = 373; }
 
@@ -1600,7 +1600,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_297 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_297 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_297 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_297 == WHITESPACE) ) { s = 369; }
 
@@ -1621,7 +1621,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_251 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_251 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_251 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_251 == WHITESPACE) ) { s = 341; }
 
@@ -1642,7 +1642,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_131 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_131 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_131 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_131 == WHITESPACE) ) { s = 273; }
 
@@ -1667,7 +1667,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_94 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_94 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_94 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_94 == WHITESPACE) ) { s = 273; }
 
@@ -1706,7 +1706,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_92 == EXCLAMATION) ) { s = 304; }
 
-                        else if ( (LA72_92 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_92 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_92);
                         if ( s >= 0 ) return s;
@@ -1717,7 +1717,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_117 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_117 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_117 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_117 == WHITESPACE) ) { s = 250; }
 
@@ -1756,7 +1756,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_118 == EXCLAMATION) ) { s = 272; }
 
-                        else if ( (LA72_118 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_118 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_118);
                         if ( s >= 0 ) return s;
@@ -1773,7 +1773,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_303 == EXCLAMATION) ) { s = 331; }
 
-                        else if ( (LA72_303 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_303 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_303 == CAP_W) && (synpred3_ILI())) { s = 257; }
 
@@ -1794,7 +1794,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_212 == EXCLAMATION) ) { s = 315; }
 
-                        else if ( (LA72_212 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_212 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_212 == CAP_W) && (synpred3_ILI())) { s = 225; }
 
@@ -1815,7 +1815,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_139 == EXCLAMATION) ) { s = 231; }
 
-                        else if ( (LA72_139 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_139 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_139 == CAP_W) && (synpred3_ILI())) { s = 112; }
 
@@ -1848,21 +1848,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_73 == OPEN_SQ_BRACK) && (synpred3_ILI())) { s = 9; }
 
-                        else if ( (LA72_73 == CAP_T) ) { s = CAP_G; }
+                        else if ( (LA72_73 == CAP_T) ) { s = 10; }
 
-                        else if ( (LA72_73 == OPEN_BRACK) && (synpred3_ILI())) { s = CAP_H; }
+                        else if ( (LA72_73 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
-                        else if ( (LA72_73 == CAP_H) ) { s = CAP_I; }
+                        else if ( (LA72_73 == CAP_H) ) { s = 12; }
 
-                        else if ( (LA72_73 == CAP_V) ) { s = CAP_J; }
+                        else if ( (LA72_73 == CAP_V) ) { s = 13; }
 
-                        else if ( (LA72_73 == CAP_P) ) { s = CAP_K; }
+                        else if ( (LA72_73 == CAP_P) ) { s = 14; }
 
-                        else if ( (LA72_73 == CAP_S) ) { s = CAP_L; }
+                        else if ( (LA72_73 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_73 == 4) ) { s = CAP_M; }
+                        else if ( (LA72_73 == 4) ) { s = 16; }
 
-                        else if ( ((LA72_73 >= 5 && LA72_73 <= 9) || (LA72_73 >= CAP_I && LA72_73 <= CAP_O) || LA72_73 == 20 || LA72_73 == 24 || (LA72_73 >= CAP_W && LA72_73 <= LOW_Z)) ) { s = CAP_N; }
+                        else if ( ((LA72_73 >= 5 && LA72_73 <= 9) || (LA72_73 >= CAP_I && LA72_73 <= CAP_O) || LA72_73 == 20 || LA72_73 == 24 || (LA72_73 >= CAP_W && LA72_73 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_73);
                         if ( s >= 0 ) return s;
@@ -1873,7 +1873,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_154 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_154 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_154 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_154 == WHITESPACE) ) { s = 329; }
 
@@ -1894,7 +1894,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_168 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_168 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_168 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_168 == WHITESPACE) ) { s = 313; }
 
@@ -1915,7 +1915,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_80 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_80 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_80 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_80 == WHITESPACE) ) { s = 229; }
 
@@ -1936,17 +1936,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_261 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_261 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_261 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_261 == WHITESPACE) ) { s = OPEN_BRACK; }
+                        else if ( (LA72_261 == WHITESPACE) ) { s = 74; }
 
-                        else if ( (LA72_261 == NEWLINE) ) { s = OPEN_SQ_BRACK; }
+                        else if ( (LA72_261 == NEWLINE) ) { s = 75; }
 
-                        else if ( (LA72_261 == EXCLAMATION) ) { s = PLUS; }
+                        else if ( (LA72_261 == EXCLAMATION) ) { s = 76; }
 
-                        else if ( (LA72_261 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        else if ( (LA72_261 == STAR) && (synpred3_ILI())) { s = 78; }
 
-                        else if ( (LA72_261 == SLASH) ) { s = POINT; }
+                        else if ( (LA72_261 == SLASH) ) { s = 77; }
                          
                         input.Seek(index72_261);
                         if ( s >= 0 ) return s;
@@ -1957,17 +1957,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_350 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_350 == WHITESPACE) ) { s = OPEN_BRACK; }
+                        if ( (LA72_350 == WHITESPACE) ) { s = 74; }
 
-                        else if ( (LA72_350 == NEWLINE) ) { s = OPEN_SQ_BRACK; }
+                        else if ( (LA72_350 == NEWLINE) ) { s = 75; }
 
-                        else if ( (LA72_350 == EXCLAMATION) ) { s = PLUS; }
+                        else if ( (LA72_350 == EXCLAMATION) ) { s = 76; }
 
-                        else if ( (LA72_350 == SLASH) ) { s = POINT; }
+                        else if ( (LA72_350 == SLASH) ) { s = 77; }
 
-                        else if ( ((LA72_350 >= 4 && LA72_350 <= DIG_9) || LA72_350 == SEMICOLON || LA72_350 == UNDERSCORE) ) { s = CAP_N; }
+                        else if ( ((LA72_350 >= 4 && LA72_350 <= DIG_9) || LA72_350 == SEMICOLON || LA72_350 == UNDERSCORE) ) { s = 17; }
 
-                        else if ( (LA72_350 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        else if ( (LA72_350 == STAR) && (synpred3_ILI())) { s = 78; }
                          
                         input.Seek(index72_350);
                         if ( s >= 0 ) return s;
@@ -1978,7 +1978,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_345 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_345 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        if ( (LA72_345 == STAR) && (synpred3_ILI())) { s = 78; }
 
                         else if ( (LA72_345 == WHITESPACE) ) { s = 214; }
 
@@ -1988,7 +1988,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_345 == EXCLAMATION) ) { s = 216; }
 
-                        else if ( (LA72_345 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_345 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_345);
                         if ( s >= 0 ) return s;
@@ -1999,7 +1999,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_298 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_298 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_298 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_298 == WHITESPACE) ) { s = 220; }
 
@@ -2020,7 +2020,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_176 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_176 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_176 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_176 == WHITESPACE) ) { s = 180; }
 
@@ -2041,13 +2041,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_102 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_102 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_102 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_102 == WHITESPACE) ) { s = NEWLINE; }
+                        else if ( (LA72_102 == WHITESPACE) ) { s = 83; }
 
-                        else if ( (LA72_102 == NEWLINE) ) { s = WHITESPACE; }
+                        else if ( (LA72_102 == NEWLINE) ) { s = 84; }
 
-                        else if ( (LA72_102 == EXCLAMATION) ) { s = UNKNOWN; }
+                        else if ( (LA72_102 == EXCLAMATION) ) { s = 85; }
 
                         else if ( (LA72_102 == CAP_W) && (synpred3_ILI())) { s = 112; }
 
@@ -2062,7 +2062,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_88 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_88 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        if ( (LA72_88 == STAR) && (synpred3_ILI())) { s = 78; }
 
                         else if ( (LA72_88 == WHITESPACE) ) { s = 214; }
 
@@ -2072,7 +2072,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_88 == EXCLAMATION) ) { s = 216; }
 
-                        else if ( (LA72_88 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_88 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_88);
                         if ( s >= 0 ) return s;
@@ -2085,9 +2085,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         s = -1;
                         // The predicate alone decides between two targets. A failed trial parse
                         // falls back to CAP_N rather than to an error.
-                        if ( (synpred3_ILI()) ) { s = CAP_H; }
+                        if ( (synpred3_ILI()) ) { s = 11; }
 
-                        else if ( (true) ) { s = CAP_N; }
+                        else if ( (true) ) { s = 17; }
                          
                         input.Seek(index72_184);
                         if ( s >= 0 ) return s;
@@ -2104,7 +2104,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_285 == EXCLAMATION) ) { s = 275; }
 
-                        else if ( (LA72_285 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_285 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_285 == PLUS) && (synpred3_ILI())) { s = 157; }
 
@@ -2123,13 +2123,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_103 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_103 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_103 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_103 == WHITESPACE) ) { s = DIG_7; }
+                        else if ( (LA72_103 == WHITESPACE) ) { s = 63; }
 
-                        else if ( (LA72_103 == NEWLINE) ) { s = DIG_8; }
+                        else if ( (LA72_103 == NEWLINE) ) { s = 64; }
 
-                        else if ( (LA72_103 == EXCLAMATION) ) { s = CLOSE_BRACK; }
+                        else if ( (LA72_103 == EXCLAMATION) ) { s = 66; }
 
                         else if ( (LA72_103 == PLUS) && (synpred3_ILI())) { s = 90; }
 
@@ -2137,7 +2137,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_103 >= DIG_0 && LA72_103 <= DIG_9)) && (synpred3_ILI())) { s = 92; }
 
-                        else if ( (LA72_103 == SLASH) ) { s = DIG_9; }
+                        else if ( (LA72_103 == SLASH) ) { s = 65; }
                          
                         input.Seek(index72_103);
                         if ( s >= 0 ) return s;
@@ -2148,7 +2148,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_180 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_180 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_180 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_180 == WHITESPACE) ) { s = 164; }
 
@@ -2173,7 +2173,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_170 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_170 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_170 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_170 == WHITESPACE) ) { s = 214; }
 
@@ -2181,7 +2181,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_170 == EXCLAMATION) ) { s = 216; }
 
-                        else if ( (LA72_170 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        else if ( (LA72_170 == STAR) && (synpred3_ILI())) { s = 78; }
 
                         else if ( (LA72_170 == SLASH) && (synpred3_ILI())) { s = 217; }
                          
@@ -2208,7 +2208,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_313 == EXCLAMATION) ) { s = 166; }
 
-                        else if ( (LA72_313 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_313 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_313);
                         if ( s >= 0 ) return s;
@@ -2219,13 +2219,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_106 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_106 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_106 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_106 == WHITESPACE) ) { s = CLOSE_SQ_BRACK; }
+                        else if ( (LA72_106 == WHITESPACE) ) { s = 67; }
 
-                        else if ( (LA72_106 == NEWLINE) ) { s = COLON; }
+                        else if ( (LA72_106 == NEWLINE) ) { s = 68; }
 
-                        else if ( (LA72_106 == EXCLAMATION) ) { s = EQUALS; }
+                        else if ( (LA72_106 == EXCLAMATION) ) { s = 70; }
 
                         else if ( (LA72_106 == PLUS) && (synpred3_ILI())) { s = 95; }
 
@@ -2233,7 +2233,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_106 >= DIG_0 && LA72_106 <= DIG_9)) && (synpred3_ILI())) { s = 97; }
 
-                        else if ( (LA72_106 == SLASH) ) { s = COMMA; }
+                        else if ( (LA72_106 == SLASH) ) { s = 69; }
                          
                         input.Seek(index72_106);
                         if ( s >= 0 ) return s;
@@ -2244,7 +2244,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_186 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_186 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_186 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_186 == WHITESPACE) ) { s = 168; }
 
@@ -2287,21 +2287,21 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_8 == CAP_G) ) { s = 8; }
 
-                        else if ( (LA72_8 == CAP_V) ) { s = CAP_J; }
+                        else if ( (LA72_8 == CAP_V) ) { s = 13; }
 
-                        else if ( (LA72_8 == CAP_S) ) { s = CAP_L; }
+                        else if ( (LA72_8 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_8 == 4) ) { s = CAP_M; }
+                        else if ( (LA72_8 == 4) ) { s = 16; }
 
-                        else if ( (LA72_8 == CAP_P) ) { s = CAP_K; }
+                        else if ( (LA72_8 == CAP_P) ) { s = 14; }
 
-                        else if ( (LA72_8 == OPEN_BRACK) && (synpred3_ILI())) { s = CAP_H; }
+                        else if ( (LA72_8 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
-                        else if ( (LA72_8 == CAP_H) ) { s = CAP_I; }
+                        else if ( (LA72_8 == CAP_H) ) { s = 12; }
 
-                        else if ( (LA72_8 == CAP_T) ) { s = CAP_G; }
+                        else if ( (LA72_8 == CAP_T) ) { s = 10; }
 
-                        else if ( ((LA72_8 >= 5 && LA72_8 <= 9) || (LA72_8 >= CAP_I && LA72_8 <= CAP_O) || LA72_8 == 20 || LA72_8 == 24 || (LA72_8 >= CAP_W && LA72_8 <= LOW_Z)) ) { s = CAP_N; }
+                        else if ( ((LA72_8 >= 5 && LA72_8 <= 9) || (LA72_8 >= CAP_I && LA72_8 <= CAP_O) || LA72_8 == 20 || LA72_8 == 24 || (LA72_8 >= CAP_W && LA72_8 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_8);
                         if ( s >= 0 ) return s;
@@ -2318,9 +2318,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_192 == EXCLAMATION) ) { s = 216; }
 
-                        else if ( (LA72_192 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_192 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_192 == STAR) && (synpred3_ILI())) { s = SEMICOLON; }
+                        else if ( (LA72_192 == STAR) && (synpred3_ILI())) { s = 78; }
 
                         else if ( (LA72_192 == SLASH) && (synpred3_ILI())) { s = 217; }
                          
@@ -2333,7 +2333,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_105 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_105 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_105 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_105 == WHITESPACE) ) { s = 102; }
 
@@ -2358,7 +2358,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_238 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_238 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_238 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_238 == WHITESPACE) ) { s = 333; }
 
@@ -2379,7 +2379,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_217 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_217 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_217 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_217 == WHITESPACE) ) { s = 317; }
 
@@ -2410,7 +2410,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_286 == EXCLAMATION) ) { s = 235; }
 
-                        else if ( (LA72_286 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_286 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_286);
                         if ( s >= 0 ) return s;
@@ -2421,13 +2421,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_108 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_108 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_108 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_108 == WHITESPACE) ) { s = CLOSE_SQ_BRACK; }
+                        else if ( (LA72_108 == WHITESPACE) ) { s = 67; }
 
-                        else if ( (LA72_108 == NEWLINE) ) { s = COLON; }
+                        else if ( (LA72_108 == NEWLINE) ) { s = 68; }
 
-                        else if ( (LA72_108 == EXCLAMATION) ) { s = EQUALS; }
+                        else if ( (LA72_108 == EXCLAMATION) ) { s = 70; }
 
                         else if ( (LA72_108 == PLUS) && (synpred3_ILI())) { s = 95; }
 
@@ -2435,7 +2435,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_108 >= DIG_0 && LA72_108 <= DIG_9)) && (synpred3_ILI())) { s = 97; }
 
-                        else if ( (LA72_108 == SLASH) ) { s = COMMA; }
+                        else if ( (LA72_108 == SLASH) ) { s = 69; }
                          
                         input.Seek(index72_108);
                         if ( s >= 0 ) return s;
@@ -2446,7 +2446,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_288 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_288 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_288 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_288 == WHITESPACE) ) { s = 333; }
 
@@ -2467,7 +2467,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_264 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_264 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_264 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_264 == WHITESPACE) ) { s = 317; }
 
@@ -2498,7 +2498,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_304 == EXCLAMATION) ) { s = 235; }
 
-                        else if ( (LA72_304 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_304 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_304);
                         if ( s >= 0 ) return s;
@@ -2509,13 +2509,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_316 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_316 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_316 == SEMICOLON) ) { s = 17; }
 
-                        else if ( (LA72_316 == WHITESPACE) ) { s = CLOSE_SQ_BRACK; }
+                        else if ( (LA72_316 == WHITESPACE) ) { s = 67; }
 
-                        else if ( (LA72_316 == NEWLINE) ) { s = COLON; }
+                        else if ( (LA72_316 == NEWLINE) ) { s = 68; }
 
-                        else if ( (LA72_316 == EXCLAMATION) ) { s = EQUALS; }
+                        else if ( (LA72_316 == EXCLAMATION) ) { s = 70; }
 
                         else if ( (LA72_316 == PLUS) && (synpred3_ILI())) { s = 95; }
 
@@ -2523,7 +2523,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( ((LA72_316 >= DIG_0 && LA72_316 <= DIG_9)) && (synpred3_ILI())) { s = 97; }
 
-                        else if ( (LA72_316 == SLASH) ) { s = COMMA; }
+                        else if ( (LA72_316 == SLASH) ) { s = 69; }
                          
                         input.Seek(index72_316);
                         if ( s >= 0 ) return s;
@@ -2534,7 +2534,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_58 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_58 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_58 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_58 == WHITESPACE) ) { s = 164; }
 
@@ -2559,7 +2559,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_107 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_107 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_107 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_107 == WHITESPACE) ) { s = 102; }
 
@@ -2598,7 +2598,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_259 == EXCLAMATION) ) { s = 104; }
 
-                        else if ( (LA72_259 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_259 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_259);
                         if ( s >= 0 ) return s;
@@ -2609,7 +2609,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_267 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_267 == SEMICOLON) ) { s = CAP_N; }
+                        if ( (LA72_267 == SEMICOLON) ) { s = 17; }
 
                         else if ( (LA72_267 == WHITESPACE) ) { s = 168; }
 
@@ -2648,7 +2648,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_83 == EXCLAMATION) ) { s = 171; }
 
-                        else if ( (LA72_83 == SEMICOLON) ) { s = CAP_N; }
+                        else if ( (LA72_83 == SEMICOLON) ) { s = 17; }
                          
                         input.Seek(index72_83);
                         if ( s >= 0 ) return s;
@@ -2662,7 +2662,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                 // the DFA description, the decision identifier LARGER and the original state _s,
                 // so the report points at the state that had no transition.
                 NoViableAltException nvae72 =
-                    new NoViableAltException(dfa.Description, LARGER, _s, input);
+                    new NoViableAltException(dfa.Description, 72, _s, input);
                 // The DFA gets the error first so it can record or report it. The exception is
                 // then thrown to unwind the parse.
                 dfa.Error(nvae72);

@@ -73,7 +73,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     }
                     // The NoViableAltException is caught by this method's own handler. The caller
                     // sees a reported error and a recovered input position, not an exception.
-                    throw new NoViableAltException("", LOW_Z, 0, input);
+                    throw new NoViableAltException("", 55, 0, input);
                 }
                 switch (alt16)
                 {
@@ -381,7 +381,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // EarlyExitException signals that the one-or-more loop matched zero
                             // times. It is caught below and goes through ReportError and Recover
                             // like any other syntax error.
-                            EarlyExitException eee37 = new EarlyExitException(COMMA, input);
+                            EarlyExitException eee37 = new EarlyExitException(69, input);
                             throw eee37;
                         }
                         // C:\\Bases\\ILI\\IliParser.g:278:4: ws name ws COLON ( ws k_OPTIONAL )? ( lokalAttribut | bezAttribut )? ( konsistenzbedingung )? ws SEMICOLON

@@ -59,7 +59,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 				// The decision number comes from a token-type constant rather than a literal. It
 				// therefore follows any renumbering of the token types, and it is the number
 				// reported with NoViableAltException for this decision.
-				decisionNumber = ILIParser.CAP_M;
+				decisionNumber = 16;
 				eot = DFA16_eot;
 				eof = DFA16_eof;
 				min = DFA16_min;
@@ -79,7 +79,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA20 : DFA {
 			public DFA20( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CAP_Q;
+				decisionNumber = 20;
 				eot = DFA20_eot;
 				eof = DFA20_eof;
 				min = DFA20_min;
@@ -99,7 +99,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA21 : DFA {
 			public DFA21( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CAP_R;
+				decisionNumber = 21;
 				eot = DFA21_eot;
 				eof = DFA21_eof;
 				min = DFA21_min;
@@ -119,7 +119,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA22 : DFA {
 			public DFA22(BaseRecognizer recognizer) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CAP_S;
+				decisionNumber = 22;
 				eot = DFA22_eot;
 				eof = DFA22_eof;
 				min = DFA22_min;
@@ -143,7 +143,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA27 : DFA {
 			public DFA27( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CAP_X;
+				decisionNumber = 27;
 				eot = DFA27_eot;
 				eof = DFA27_eof;
 				min = DFA27_min;
@@ -163,7 +163,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA34 : DFA {
 			public DFA34(BaseRecognizer recognizer) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_E;
+				decisionNumber = 34;
 				eot = DFA34_eot;
 				eof = DFA34_eof;
 				min = DFA34_min;
@@ -183,7 +183,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA32 : DFA {
 			public DFA32(BaseRecognizer recognizer) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_C;
+				decisionNumber = 32;
 				eot = DFA32_eot;
 				eof = DFA32_eof;
 				min = DFA32_min;
@@ -203,7 +203,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA36 : DFA {
 			public DFA36( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_G;
+				decisionNumber = 36;
 				eot = DFA36_eot;
 				eof = DFA36_eof;
 				min = DFA36_min;
@@ -226,7 +226,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA37 : DFA {
 			public DFA37(BaseRecognizer recognizer) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_H;
+				decisionNumber = 37;
 				eot = DFA37_eot;
 				eof = DFA37_eof;
 				min = DFA37_min;
@@ -250,7 +250,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA42 : DFA {
 			public DFA42(BaseRecognizer recognizer) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_M;
+				decisionNumber = 42;
 				eot = DFA42_eot;
 				eof = DFA42_eof;
 				min = DFA42_min;
@@ -270,7 +270,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA52 : DFA {
 			public DFA52( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LOW_W;
+				decisionNumber = 52;
 				eot = DFA52_eot;
 				eof = DFA52_eof;
 				min = DFA52_min;
@@ -296,7 +296,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA57 : DFA {
 			public DFA57(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.DIG_1;
+				decisionNumber = 57;
 				eot = DFA57_eot;
 				eof = DFA57_eof;
 				min = DFA57_min;
@@ -316,7 +316,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA60 : DFA {
 			public DFA60( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.DIG_4;
+				decisionNumber = 60;
 				eot = DFA60_eot;
 				eof = DFA60_eof;
 				min = DFA60_min;
@@ -341,7 +341,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA69 : DFA {
 			public DFA69( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.COMMA;
+				decisionNumber = 69;
 				eot = DFA69_eot;
 				eof = DFA69_eof;
 				min = DFA69_min;
@@ -366,7 +366,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA65 : DFA {
 			public DFA65(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.DIG_9;
+				decisionNumber = 65;
 				eot = DFA65_eot;
 				eof = DFA65_eof;
 				min = DFA65_min;
@@ -386,7 +386,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA66 : DFA {
 			public DFA66( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CLOSE_BRACK;
+				decisionNumber = 66;
 				eot = DFA66_eot;
 				eof = DFA66_eof;
 				min = DFA66_min;
@@ -406,7 +406,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA67 : DFA {
 			public DFA67( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.CLOSE_SQ_BRACK;
+				decisionNumber = 67;
 				eot = DFA67_eot;
 				eof = DFA67_eof;
 				min = DFA67_min;
@@ -432,7 +432,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA72 : DFA {
 			public DFA72(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition) : base(specialStateTransition) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.LARGER;
+				decisionNumber = 72;
 				eot = DFA72_eot;
 				eof = DFA72_eof;
 				min = DFA72_min;
@@ -452,7 +452,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA73 : DFA {
 			public DFA73( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.MINUS;
+				decisionNumber = 73;
 				eot = DFA73_eot;
 				eof = DFA73_eof;
 				min = DFA73_min;
@@ -472,7 +472,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 		protected class DFA76 : DFA {
 			public DFA76( BaseRecognizer recognizer ) {
 				this.recognizer = recognizer;
-				decisionNumber = ILIParser.PLUS;
+				decisionNumber = 76;
 				eot = DFA76_eot;
 				eof = DFA76_eof;
 				min = DFA76_min;

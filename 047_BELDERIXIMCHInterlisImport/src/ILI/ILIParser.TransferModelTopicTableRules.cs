@@ -1183,7 +1183,7 @@ public partial class ILIParser : Parser {
                 // so the predicting DFA can try another alternative without reporting an error.
                 if (state.backtracking > 0) {state.failed = true; return ;}
                 NoViableAltException nvae =
-                    new NoViableAltException("", LOW_X, 0, input);
+                    new NoViableAltException("", 53, 0, input);
                 throw nvae;
             }
             switch (alt52) {
