@@ -18,9 +18,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA119_0 = input.LA (1);
 
-        // Leading whitespace is optional: any token from NEWLINE to WHITESPACE, or token types 71
-        // and 79, starts the ws rule, and anything else skips it.
-        if ((LA119_0 >= NEWLINE && LA119_0 <= WHITESPACE) || LA119_0 == 71 || LA119_0 == 79) {
+        // Leading whitespace is optional: any token from NEWLINE to WHITESPACE, or EXCLAMATION
+        // and SLASH, starts the ws rule, and anything else skips it.
+        if ((LA119_0 >= NEWLINE && LA119_0 <= WHITESPACE) || LA119_0 == EXCLAMATION || LA119_0 == SLASH) {
           alt119 = 1;
         }
 
@@ -110,7 +110,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA122_0 = input.LA (1);
 
-        if ((LA122_0 >= NEWLINE && LA122_0 <= WHITESPACE) || LA122_0 == 71 || LA122_0 == 79) {
+        if ((LA122_0 >= NEWLINE && LA122_0 <= WHITESPACE) || LA122_0 == EXCLAMATION || LA122_0 == SLASH) {
           alt122 = 1;
         }
 
@@ -192,7 +192,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA125_0 = input.LA (1);
 
-        if ((LA125_0 >= NEWLINE && LA125_0 <= WHITESPACE) || LA125_0 == 71 || LA125_0 == 79) {
+        if ((LA125_0 >= NEWLINE && LA125_0 <= WHITESPACE) || LA125_0 == EXCLAMATION || LA125_0 == SLASH) {
           alt125 = 1;
         }
 
@@ -210,17 +210,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
             break;
         }
 
-        // Chooses the unit keyword by its first token: type 10 selects grads, type 7 degrees,
+        // Chooses the unit keyword by its first token: CAP_G selects grads, CAP_D degrees,
         // CAP_R radians; every other token is a syntax error.
         int alt129 = 3;
 
         int LA129_0 = input.LA (1);
 
         switch (LA129_0) {
-          case 10: 
+          case CAP_G: 
             alt129 = 2;
             break;
-          case 7: 
+          case CAP_D: 
             alt129 = 3;
             break;
           default:
@@ -396,7 +396,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA133_0 = input.LA (1);
 
-        if ((LA133_0 >= NEWLINE && LA133_0 <= WHITESPACE) || LA133_0 == 71 || LA133_0 == 79) {
+        if ((LA133_0 >= NEWLINE && LA133_0 <= WHITESPACE) || LA133_0 == EXCLAMATION || LA133_0 == SLASH) {
           alt133 = 1;
         }
 
@@ -423,7 +423,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA134_0 = input.LA (1);
 
-        if ((LA134_0 >= NEWLINE && LA134_0 <= WHITESPACE) || LA134_0 == 71 || LA134_0 == 79) {
+        if ((LA134_0 >= NEWLINE && LA134_0 <= WHITESPACE) || LA134_0 == EXCLAMATION || LA134_0 == SLASH) {
           alt134 = 1;
         }
 
@@ -451,7 +451,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA135_0 = input.LA (1);
 
-        if ((LA135_0 >= NEWLINE && LA135_0 <= WHITESPACE) || LA135_0 == 71 || LA135_0 == 79) {
+        if ((LA135_0 >= NEWLINE && LA135_0 <= WHITESPACE) || LA135_0 == EXCLAMATION || LA135_0 == SLASH) {
           alt135 = 1;
         }
 
@@ -482,7 +482,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA136_0 = input.LA (1);
 
-        if ((LA136_0 >= NEWLINE && LA136_0 <= WHITESPACE) || LA136_0 == 71 || LA136_0 == 79) {
+        if ((LA136_0 >= NEWLINE && LA136_0 <= WHITESPACE) || LA136_0 == EXCLAMATION || LA136_0 == SLASH) {
           alt136 = 1;
         }
 
@@ -517,7 +517,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA137_0 = input.LA (1);
 
-        if ((LA137_0 >= NEWLINE && LA137_0 <= WHITESPACE) || LA137_0 == 71 || LA137_0 == 79) {
+        if ((LA137_0 >= NEWLINE && LA137_0 <= WHITESPACE) || LA137_0 == EXCLAMATION || LA137_0 == SLASH) {
           alt137 = 1;
         }
 
@@ -565,7 +565,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA138_0 = input.LA (1);
 
-        if ((LA138_0 >= NEWLINE && LA138_0 <= WHITESPACE) || LA138_0 == 71 || LA138_0 == 79) {
+        if ((LA138_0 >= NEWLINE && LA138_0 <= WHITESPACE) || LA138_0 == EXCLAMATION || LA138_0 == SLASH) {
           alt138 = 1;
         }
 
@@ -593,7 +593,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA139_0 = input.LA (1);
 
-        if ((LA139_0 >= NEWLINE && LA139_0 <= WHITESPACE) || LA139_0 == 71 || LA139_0 == 79) {
+        if ((LA139_0 >= NEWLINE && LA139_0 <= WHITESPACE) || LA139_0 == EXCLAMATION || LA139_0 == SLASH) {
           alt139 = 1;
         }
 
@@ -619,7 +619,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA140_0 = input.LA (1);
 
-        if ((LA140_0 >= NEWLINE && LA140_0 <= WHITESPACE) || LA140_0 == 71 || LA140_0 == 79) {
+        if ((LA140_0 >= NEWLINE && LA140_0 <= WHITESPACE) || LA140_0 == EXCLAMATION || LA140_0 == SLASH) {
           alt140 = 1;
         }
 
@@ -675,7 +675,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA141_0 = input.LA (1);
 
-        if ((LA141_0 >= NEWLINE && LA141_0 <= WHITESPACE) || LA141_0 == 71 || LA141_0 == 79) {
+        if ((LA141_0 >= NEWLINE && LA141_0 <= WHITESPACE) || LA141_0 == EXCLAMATION || LA141_0 == SLASH) {
           alt141 = 1;
         }
 
@@ -728,7 +728,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA142_0 = input.LA (1);
 
-        if ((LA142_0 >= NEWLINE && LA142_0 <= WHITESPACE) || LA142_0 == 71 || LA142_0 == 79) {
+        if ((LA142_0 >= NEWLINE && LA142_0 <= WHITESPACE) || LA142_0 == EXCLAMATION || LA142_0 == SLASH) {
           alt142 = 1;
         }
 
@@ -767,7 +767,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
           int LA143_0 = input.LA (1);
 
-          if ((LA143_0 >= NEWLINE && LA143_0 <= WHITESPACE) || LA143_0 == 71 || LA143_0 == 79) {
+          if ((LA143_0 >= NEWLINE && LA143_0 <= WHITESPACE) || LA143_0 == EXCLAMATION || LA143_0 == SLASH) {
             alt143 = 1;
           }
 
@@ -800,7 +800,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA145_0 = input.LA (1);
 
-        if ((LA145_0 >= NEWLINE && LA145_0 <= WHITESPACE) || LA145_0 == 71 || LA145_0 == 79) {
+        if ((LA145_0 >= NEWLINE && LA145_0 <= WHITESPACE) || LA145_0 == EXCLAMATION || LA145_0 == SLASH) {
           alt145 = 1;
         }
 
@@ -854,7 +854,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA146_0 = input.LA (1);
 
-        if ((LA146_0 >= NEWLINE && LA146_0 <= WHITESPACE) || LA146_0 == 71 || LA146_0 == 79) {
+        if ((LA146_0 >= NEWLINE && LA146_0 <= WHITESPACE) || LA146_0 == EXCLAMATION || LA146_0 == SLASH) {
           alt146 = 1;
         }
 
@@ -927,7 +927,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA148_0 = input.LA (1);
 
-        if ((LA148_0 >= NEWLINE && LA148_0 <= WHITESPACE) || LA148_0 == 71 || LA148_0 == 79) {
+        if ((LA148_0 >= NEWLINE && LA148_0 <= WHITESPACE) || LA148_0 == EXCLAMATION || LA148_0 == SLASH) {
           alt148 = 1;
         }
 
@@ -980,7 +980,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA149_0 = input.LA (1);
 
-        if ((LA149_0 >= NEWLINE && LA149_0 <= WHITESPACE) || LA149_0 == 71 || LA149_0 == 79) {
+        if ((LA149_0 >= NEWLINE && LA149_0 <= WHITESPACE) || LA149_0 == EXCLAMATION || LA149_0 == SLASH) {
           alt149 = 1;
         }
 
@@ -1042,7 +1042,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
         int LA150_0 = input.LA (1);
 
-        if ((LA150_0 >= NEWLINE && LA150_0 <= WHITESPACE) || LA150_0 == 71 || LA150_0 == 79) {
+        if ((LA150_0 >= NEWLINE && LA150_0 <= WHITESPACE) || LA150_0 == EXCLAMATION || LA150_0 == SLASH) {
           alt150 = 1;
         }
 
@@ -1132,7 +1132,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                 int LA152_0 = input.LA (1);
 
-                if ((LA152_0 >= NEWLINE && LA152_0 <= WHITESPACE) || LA152_0 == 71 || LA152_0 == 79) {
+                if ((LA152_0 >= NEWLINE && LA152_0 <= WHITESPACE) || LA152_0 == EXCLAMATION || LA152_0 == SLASH) {
                   alt152 = 1;
                 }
 

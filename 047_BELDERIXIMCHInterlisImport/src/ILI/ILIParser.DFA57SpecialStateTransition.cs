@@ -59,7 +59,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_165 == COMMA || LA57_165 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_165 >= 4 && LA57_165 <= CAP_K) || (LA57_165 >= CAP_M && LA57_165 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_165 >= CAP_A && LA57_165 <= CAP_K) || (LA57_165 >= CAP_M && LA57_165 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_165 >= DIG_0 && LA57_165 <= DIG_9)) ) { s = 59; }
 
@@ -80,9 +80,9 @@ public partial class ILIParser : Parser
                    	int index57_164 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	// Here the single token 4 gets its own state. Token 4 is the low end of the
-                   	// usual range, so the catch-all range starts at 5 instead.
-                   	if ( (LA57_164 == 4) ) { s = 136; }
+                   	// Here the single token CAP_A gets its own state. CAP_A is the low end of the
+                   	// usual range, so the catch-all range starts at CAP_B instead.
+                   	if ( (LA57_164 == CAP_A) ) { s = 136; }
 
                    	else if ( (LA57_164 == WHITESPACE) ) { s = 61; }
 
@@ -94,7 +94,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_164 == COMMA || LA57_164 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_164 >= 5 && LA57_164 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_164 >= CAP_B && LA57_164 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_164 >= DIG_0 && LA57_164 <= DIG_9)) ) { s = 59; }
 
@@ -120,7 +120,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_14 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_14 >= 4 && LA57_14 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_14 >= CAP_A && LA57_14 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_14 >= DIG_0 && LA57_14 <= DIG_9)) ) { s = 59; }
 
@@ -148,7 +148,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_163 == COMMA || LA57_163 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_163 >= 4 && LA57_163 <= CAP_M) || (LA57_163 >= CAP_O && LA57_163 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_163 >= CAP_A && LA57_163 <= CAP_M) || (LA57_163 >= CAP_O && LA57_163 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_163 >= DIG_0 && LA57_163 <= DIG_9)) ) { s = 59; }
 
@@ -176,7 +176,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_162 == COMMA || LA57_162 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_162 >= 4 && LA57_162 <= CAP_N) || (LA57_162 >= CAP_P && LA57_162 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_162 >= CAP_A && LA57_162 <= CAP_N) || (LA57_162 >= CAP_P && LA57_162 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_162 >= DIG_0 && LA57_162 <= DIG_9)) ) { s = 59; }
 
@@ -205,7 +205,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_161 == EXCLAMATION) ) { s = 189; }
 
-                   	else if ( ((LA57_161 >= 4 && LA57_161 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_161 >= CAP_A && LA57_161 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_161 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_161);
@@ -254,7 +254,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_78 == COMMA || LA57_78 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_78 >= 4 && LA57_78 <= CAP_H) || (LA57_78 >= CAP_J && LA57_78 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_78 >= CAP_A && LA57_78 <= CAP_H) || (LA57_78 >= CAP_J && LA57_78 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_78 >= DIG_0 && LA57_78 <= DIG_9)) ) { s = 59; }
 
@@ -282,7 +282,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_42 == COMMA || LA57_42 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_42 >= 4 && LA57_42 <= CAP_S) || (LA57_42 >= CAP_U && LA57_42 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_42 >= CAP_A && LA57_42 <= CAP_S) || (LA57_42 >= CAP_U && LA57_42 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_42 >= DIG_0 && LA57_42 <= DIG_9)) ) { s = 59; }
 
@@ -308,7 +308,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_15 == COMMA || LA57_15 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_15 >= 4 && LA57_15 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_15 >= CAP_A && LA57_15 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_15 >= DIG_0 && LA57_15 <= DIG_9)) ) { s = 59; }
 
@@ -345,10 +345,10 @@ public partial class ILIParser : Parser
                    	int index57_16 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	// The literal 7 is compared as a token type, and the catch-all range skips it
-                   	// with a gap (4 to 6, then 8 upward). Changing one without the other would
+                   	// CAP_D has a branch of its own, and the catch-all range skips it
+                   	// with a gap (CAP_A to CAP_C, then CAP_E upward). Changing one without the other would
                    	// create overlap or a hole.
-                   	if ( (LA57_16 == 7) ) { s = 82; }
+                   	if ( (LA57_16 == CAP_D) ) { s = 82; }
 
                    	else if ( (LA57_16 == WHITESPACE) ) { s = 61; }
 
@@ -360,7 +360,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_16 == COMMA || LA57_16 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_16 >= 4 && LA57_16 <= 6) || (LA57_16 >= 8 && LA57_16 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_16 >= CAP_A && LA57_16 <= CAP_C) || (LA57_16 >= CAP_E && LA57_16 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_16 >= DIG_0 && LA57_16 <= DIG_9)) ) { s = 59; }
 
@@ -407,7 +407,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_31 == EXCLAMATION) ) { s = 189; }
 
-                   	else if ( ((LA57_31 >= 4 && LA57_31 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_31 >= CAP_A && LA57_31 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_31 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_31);
@@ -429,7 +429,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_32 == EXCLAMATION) ) { s = 115; }
 
-                   	else if ( ((LA57_32 >= 4 && LA57_32 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
+                   	else if ( ((LA57_32 >= CAP_A && LA57_32 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
                    	else if ( (LA57_32 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_32);
@@ -453,7 +453,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_33 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_33 >= 4 && LA57_33 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_33 >= CAP_A && LA57_33 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_33);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -463,7 +463,7 @@ public partial class ILIParser : Parser
                    	int index57_66 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_66 == 8) ) { s = 102; }
+                   	if ( (LA57_66 == CAP_E) ) { s = 102; }
 
                    	else if ( (LA57_66 == WHITESPACE) ) { s = 61; }
 
@@ -475,7 +475,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_66 == COMMA || LA57_66 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_66 >= 4 && LA57_66 <= 7) || (LA57_66 >= 9 && LA57_66 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_66 >= CAP_A && LA57_66 <= CAP_D) || (LA57_66 >= CAP_F && LA57_66 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_66 >= DIG_0 && LA57_66 <= DIG_9)) ) { s = 59; }
 
@@ -503,7 +503,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_109 == COMMA || LA57_109 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_109 >= 4 && LA57_109 <= CAP_K) || (LA57_109 >= CAP_M && LA57_109 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_109 >= CAP_A && LA57_109 <= CAP_K) || (LA57_109 >= CAP_M && LA57_109 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_109 >= DIG_0 && LA57_109 <= DIG_9)) ) { s = 59; }
 
@@ -529,7 +529,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_43 == COMMA || LA57_43 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_43 >= 4 && LA57_43 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_43 >= CAP_A && LA57_43 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_43 >= DIG_0 && LA57_43 <= DIG_9)) ) { s = 59; }
 
@@ -545,7 +545,7 @@ public partial class ILIParser : Parser
                    	int index57_167 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_167 == 5) ) { s = 81; }
+                   	if ( (LA57_167 == CAP_B) ) { s = 81; }
 
                    	else if ( (LA57_167 == WHITESPACE) ) { s = 61; }
 
@@ -557,7 +557,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_167 == COMMA || LA57_167 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( (LA57_167 == 4 || (LA57_167 >= 6 && LA57_167 <= LOW_Z)) ) { s = 58; }
+                   	else if ( (LA57_167 == CAP_A || (LA57_167 >= CAP_C && LA57_167 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_167 >= DIG_0 && LA57_167 <= DIG_9)) ) { s = 59; }
 
@@ -608,7 +608,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_57 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_57 >= 4 && LA57_57 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
+                   	else if ( ((LA57_57 >= CAP_A && LA57_57 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_57);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -618,7 +618,7 @@ public partial class ILIParser : Parser
                    	int index57_44 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( ((LA57_44 >= 4 && LA57_44 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
+                   	if ( ((LA57_44 >= CAP_A && LA57_44 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
 
                    	else if ( (LA57_44 == WHITESPACE) ) { s = 108; }
 
@@ -642,7 +642,7 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_94 == CAP_N) ) { s = 68; }
 
-                   	else if ( ((LA57_94 >= 4 && LA57_94 <= CAP_M) || (LA57_94 >= CAP_O && LA57_94 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_94 >= CAP_A && LA57_94 <= CAP_M) || (LA57_94 >= CAP_O && LA57_94 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_94 >= DIG_0 && LA57_94 <= DIG_9)) ) { s = 59; }
 
@@ -680,7 +680,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_58 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_58 >= 4 && LA57_58 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
+                   	else if ( ((LA57_58 >= CAP_A && LA57_58 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_58);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -700,7 +700,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_7 == COMMA || LA57_7 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_7 >= 4 && LA57_7 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_7 >= CAP_A && LA57_7 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_7 >= DIG_0 && LA57_7 <= DIG_9)) ) { s = 59; }
 
@@ -726,7 +726,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_8 == -1 || LA57_8 == COMMA || LA57_8 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_8 >= 4 && LA57_8 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_8 >= CAP_A && LA57_8 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_8 >= DIG_0 && LA57_8 <= DIG_9)) ) { s = 59; }
 
@@ -754,7 +754,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_93 == COMMA || LA57_93 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_93 >= 4 && LA57_93 <= CAP_M) || (LA57_93 >= CAP_O && LA57_93 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_93 >= CAP_A && LA57_93 <= CAP_M) || (LA57_93 >= CAP_O && LA57_93 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_93 >= DIG_0 && LA57_93 <= DIG_9)) ) { s = 59; }
 
@@ -782,7 +782,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_9 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_9 >= 4 && LA57_9 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_9 >= CAP_A && LA57_9 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_9);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -804,7 +804,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_59 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_59 >= 4 && LA57_59 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
+                   	else if ( ((LA57_59 >= CAP_A && LA57_59 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
                    	input.Seek(index57_59);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -824,7 +824,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_166 == COMMA || LA57_166 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_166 >= 4 && LA57_166 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_166 >= CAP_A && LA57_166 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_166 >= DIG_0 && LA57_166 <= DIG_9)) ) { s = 59; }
 
@@ -842,7 +842,7 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_6 == CAP_O) ) { s = 70; }
 
-                   	else if ( ((LA57_6 >= 4 && LA57_6 <= CAP_N) || (LA57_6 >= CAP_P && LA57_6 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_6 >= CAP_A && LA57_6 <= CAP_N) || (LA57_6 >= CAP_P && LA57_6 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_6 >= DIG_0 && LA57_6 <= DIG_9)) ) { s = 59; }
 
@@ -878,7 +878,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_11 == EXCLAMATION) ) { s = 96; }
 
-                   	else if ( ((LA57_11 >= 4 && LA57_11 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_11 >= CAP_A && LA57_11 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_11 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_11);
@@ -900,7 +900,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_45 == COMMA || LA57_45 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_45 >= 4 && LA57_45 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_45 >= CAP_A && LA57_45 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_45 >= DIG_0 && LA57_45 <= DIG_9)) ) { s = 59; }
 
@@ -926,7 +926,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_60 == EXCLAMATION) ) { s = 140; }
 
-                   	else if ( ((LA57_60 >= 4 && LA57_60 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
+                   	else if ( ((LA57_60 >= CAP_A && LA57_60 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
                    	else if ( (LA57_60 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_60);
@@ -948,7 +948,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_34 == EXCLAMATION) ) { s = 156; }
 
-                   	else if ( ((LA57_34 >= 4 && LA57_34 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_34 >= CAP_A && LA57_34 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_34 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_34);
@@ -960,7 +960,7 @@ public partial class ILIParser : Parser
                    	int index57_10 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( ((LA57_10 >= 4 && LA57_10 <= LOW_Z)) ) { s = 58; }
+                   	if ( ((LA57_10 >= CAP_A && LA57_10 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_10 >= DIG_0 && LA57_10 <= DIG_9)) ) { s = 59; }
 
@@ -998,7 +998,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_35 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_35 >= 4 && LA57_35 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_35 >= CAP_A && LA57_35 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
                    	input.Seek(index57_35);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1018,7 +1018,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_36 == COMMA || LA57_36 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_36 >= 4 && LA57_36 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_36 >= CAP_A && LA57_36 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_36 >= DIG_0 && LA57_36 <= DIG_9)) ) { s = 59; }
 
@@ -1046,7 +1046,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_76 == COMMA || LA57_76 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_76 >= 4 && LA57_76 <= CAP_L) || (LA57_76 >= CAP_N && LA57_76 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_76 >= CAP_A && LA57_76 <= CAP_L) || (LA57_76 >= CAP_N && LA57_76 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_76 >= DIG_0 && LA57_76 <= DIG_9)) ) { s = 59; }
 
@@ -1062,7 +1062,7 @@ public partial class ILIParser : Parser
                    	int index57_0 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_0 == 4) ) { s = 98; }
+                   	if ( (LA57_0 == CAP_A) ) { s = 98; }
 
                    	else if ( (LA57_0 == WHITESPACE) ) { s = 61; }
 
@@ -1074,7 +1074,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_0 == COMMA || LA57_0 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_0 >= 5 && LA57_0 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_0 >= CAP_B && LA57_0 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_0 >= DIG_0 && LA57_0 <= DIG_9)) ) { s = 59; }
 
@@ -1102,7 +1102,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_13 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_13 >= 4 && LA57_13 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
+                   	else if ( ((LA57_13 >= CAP_A && LA57_13 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
                    	input.Seek(index57_13);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1114,7 +1114,7 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_1 == CAP_O) ) { s = 57; }
 
-                   	else if ( ((LA57_1 >= 4 && LA57_1 <= CAP_N) || (LA57_1 >= CAP_P && LA57_1 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_1 >= CAP_A && LA57_1 <= CAP_N) || (LA57_1 >= CAP_P && LA57_1 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_1 >= DIG_0 && LA57_1 <= DIG_9)) ) { s = 59; }
 
@@ -1152,7 +1152,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_75 == COMMA || LA57_75 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_75 >= 4 && LA57_75 <= CAP_H) || (LA57_75 >= CAP_J && LA57_75 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_75 >= CAP_A && LA57_75 <= CAP_H) || (LA57_75 >= CAP_J && LA57_75 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_75 >= DIG_0 && LA57_75 <= DIG_9)) ) { s = 59; }
 
@@ -1180,7 +1180,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_12 == COMMA || LA57_12 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_12 >= 4 && LA57_12 <= CAP_H) || (LA57_12 >= CAP_J && LA57_12 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_12 >= CAP_A && LA57_12 <= CAP_H) || (LA57_12 >= CAP_J && LA57_12 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_12 >= DIG_0 && LA57_12 <= DIG_9)) ) { s = 59; }
 
@@ -1208,7 +1208,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_110 == COMMA || LA57_110 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_110 >= 4 && LA57_110 <= CAP_O) || (LA57_110 >= CAP_Q && LA57_110 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_110 >= CAP_A && LA57_110 <= CAP_O) || (LA57_110 >= CAP_Q && LA57_110 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_110 >= DIG_0 && LA57_110 <= DIG_9)) ) { s = 59; }
 
@@ -1269,7 +1269,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_46 == EXCLAMATION) ) { s = 111; }
 
-                   	else if ( ((LA57_46 >= 4 && LA57_46 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
+                   	else if ( ((LA57_46 >= CAP_A && LA57_46 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
 
                    	else if ( (LA57_46 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_46);
@@ -1313,7 +1313,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_48 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_48 >= 4 && LA57_48 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
+                   	else if ( ((LA57_48 >= CAP_A && LA57_48 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
                    	input.Seek(index57_48);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1323,14 +1323,14 @@ public partial class ILIParser : Parser
                    	int index57_77 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	// Two single tokens, CAP_O and 4, have their own states here. The catch-all
-                   	// range therefore starts at 5 and skips CAP_O. Both exclusions must stay in
+                   	// Two single tokens, CAP_O and CAP_A, have their own states here. The catch-all
+                   	// range therefore starts at CAP_B and skips CAP_O. Both exclusions must stay in
                    	// step with the two branches above it.
                    	if ( (LA57_77 == CAP_O) ) { s = 66; }
 
-                   	else if ( (LA57_77 == 4) ) { s = 67; }
+                   	else if ( (LA57_77 == CAP_A) ) { s = 67; }
 
-                   	else if ( ((LA57_77 >= 5 && LA57_77 <= CAP_N) || (LA57_77 >= CAP_P && LA57_77 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_77 >= CAP_B && LA57_77 <= CAP_N) || (LA57_77 >= CAP_P && LA57_77 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_77 >= DIG_0 && LA57_77 <= DIG_9)) ) { s = 59; }
 
@@ -1366,7 +1366,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_79 == EXCLAMATION) ) { s = 156; }
 
-                   	else if ( ((LA57_79 >= 4 && LA57_79 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_79 >= CAP_A && LA57_79 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_79 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_79);
@@ -1378,7 +1378,7 @@ public partial class ILIParser : Parser
                    	int index57_80 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_80 == 6) ) { s = 101; }
+                   	if ( (LA57_80 == CAP_C) ) { s = 101; }
 
                    	else if ( (LA57_80 == WHITESPACE) ) { s = 61; }
 
@@ -1390,7 +1390,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_80 == COMMA || LA57_80 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_80 >= 4 && LA57_80 <= 5) || (LA57_80 >= 7 && LA57_80 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_80 >= CAP_A && LA57_80 <= CAP_B) || (LA57_80 >= CAP_D && LA57_80 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_80 >= DIG_0 && LA57_80 <= DIG_9)) ) { s = 59; }
 
@@ -1408,7 +1408,7 @@ public partial class ILIParser : Parser
                    	s = -1;
                    	if ( (LA57_111 == CAP_P) ) { s = 69; }
 
-                   	else if ( ((LA57_111 >= 4 && LA57_111 <= CAP_O) || (LA57_111 >= CAP_Q && LA57_111 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_111 >= CAP_A && LA57_111 <= CAP_O) || (LA57_111 >= CAP_Q && LA57_111 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_111 >= DIG_0 && LA57_111 <= DIG_9)) ) { s = 59; }
 
@@ -1444,7 +1444,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_61 == EXCLAMATION) ) { s = 115; }
 
-                   	else if ( ((LA57_61 >= 4 && LA57_61 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
+                   	else if ( ((LA57_61 >= CAP_A && LA57_61 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
                    	else if ( (LA57_61 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_61);
@@ -1456,7 +1456,7 @@ public partial class ILIParser : Parser
                    	int index57_137 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_137 == 8) ) { s = 86; }
+                   	if ( (LA57_137 == CAP_E) ) { s = 86; }
 
                    	else if ( (LA57_137 == WHITESPACE) ) { s = 61; }
 
@@ -1468,7 +1468,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_137 == COMMA || LA57_137 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_137 >= 4 && LA57_137 <= 7) || (LA57_137 >= 9 && LA57_137 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_137 >= CAP_A && LA57_137 <= CAP_D) || (LA57_137 >= CAP_F && LA57_137 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_137 >= DIG_0 && LA57_137 <= DIG_9)) ) { s = 59; }
 
@@ -1484,7 +1484,7 @@ public partial class ILIParser : Parser
                    	int index57_138 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( (LA57_138 == 7) ) { s = 77; }
+                   	if ( (LA57_138 == CAP_D) ) { s = 77; }
 
                    	else if ( (LA57_138 == WHITESPACE) ) { s = 61; }
 
@@ -1496,7 +1496,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_138 == COMMA || LA57_138 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_138 >= 4 && LA57_138 <= 6) || (LA57_138 >= 8 && LA57_138 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_138 >= CAP_A && LA57_138 <= CAP_C) || (LA57_138 >= CAP_E && LA57_138 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_138 >= DIG_0 && LA57_138 <= DIG_9)) ) { s = 59; }
 
@@ -1522,7 +1522,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_118 == EXCLAMATION) ) { s = 140; }
 
-                   	else if ( ((LA57_118 >= 4 && LA57_118 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
+                   	else if ( ((LA57_118 >= CAP_A && LA57_118 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
                    	else if ( (LA57_118 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_118);
@@ -1542,7 +1542,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_49 == EXCLAMATION) ) { s = 96; }
 
-                   	else if ( ((LA57_49 >= 4 && LA57_49 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_49 >= CAP_A && LA57_49 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_49 == SLASH) ) { s = 95; }
 
@@ -1568,7 +1568,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_62 == EQUALS) && (synpred1_ILI())) { s = 65; }
 
-                   	else if ( ((LA57_62 >= 4 && LA57_62 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
+                   	else if ( ((LA57_62 >= CAP_A && LA57_62 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
                    	input.Seek(index57_62);
                    	if ( s >= 0 ) return s;
                    	break;
@@ -1590,7 +1590,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_63 == COMMA || LA57_63 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_63 >= 4 && LA57_63 <= CAP_K) || (LA57_63 >= CAP_M && LA57_63 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_63 >= CAP_A && LA57_63 <= CAP_K) || (LA57_63 >= CAP_M && LA57_63 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_63 >= DIG_0 && LA57_63 <= DIG_9)) ) { s = 59; }
 
@@ -1614,7 +1614,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_64 == EXCLAMATION) ) { s = 156; }
 
-                   	else if ( ((LA57_64 >= 4 && LA57_64 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	else if ( ((LA57_64 >= CAP_A && LA57_64 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_64 == SLASH) ) { s = 155; }
 
@@ -1638,7 +1638,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_65 == EXCLAMATION) ) { s = 140; }
 
-                   	else if ( ((LA57_65 >= 4 && LA57_65 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
+                   	else if ( ((LA57_65 >= CAP_A && LA57_65 <= LOW_Z)) && (synpred1_ILI())) { s = 158; }
 
                    	else if ( (LA57_65 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_65);
@@ -1660,7 +1660,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_171 == COMMA || LA57_171 == SEMICOLON) ) { s = 6; }
 
-                   	else if ( ((LA57_171 >= 4 && LA57_171 <= LOW_Z)) ) { s = 58; }
+                   	else if ( ((LA57_171 >= CAP_A && LA57_171 <= LOW_Z)) ) { s = 58; }
 
                    	else if ( ((LA57_171 >= DIG_0 && LA57_171 <= DIG_9)) ) { s = 59; }
 
@@ -1676,7 +1676,7 @@ public partial class ILIParser : Parser
                    	int index57_40 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( ((LA57_40 >= 4 && LA57_40 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
+                   	if ( ((LA57_40 >= CAP_A && LA57_40 <= LOW_Z)) && (synpred1_ILI())) { s = 126; }
 
                    	else if ( (LA57_40 == WHITESPACE) ) { s = 108; }
 
@@ -1708,7 +1708,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_41 == EXCLAMATION) ) { s = 115; }
 
-                   	else if ( ((LA57_41 >= 4 && LA57_41 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
+                   	else if ( ((LA57_41 >= CAP_A && LA57_41 <= LOW_Z)) && (synpred1_ILI())) { s = 129; }
 
                    	else if ( (LA57_41 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_41);
@@ -1731,7 +1731,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_108 == EXCLAMATION) ) { s = 19; }
 
-                   	else if ( ((LA57_108 >= 4 && LA57_108 <= DIG_9) || LA57_108 == COMMA || LA57_108 == UNDERSCORE) ) { s = 6; }
+                   	else if ( ((LA57_108 >= CAP_A && LA57_108 <= DIG_9) || LA57_108 == COMMA || LA57_108 == UNDERSCORE) ) { s = 6; }
 
                    	else if ( (LA57_108 == SEMICOLON) ) { s = 20; }
 
@@ -1745,7 +1745,7 @@ public partial class ILIParser : Parser
                    	int index57_39 = input.Index;
                    	input.Rewind();
                    	s = -1;
-                   	if ( ((LA57_39 >= 4 && LA57_39 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
+                   	if ( ((LA57_39 >= CAP_A && LA57_39 <= LOW_Z)) && (synpred1_ILI())) { s = 103; }
 
                    	else if ( (LA57_39 == WHITESPACE) ) { s = 187; }
 
@@ -1822,7 +1822,7 @@ public partial class ILIParser : Parser
 
                    	else if ( (LA57_87 == EXCLAMATION) ) { s = 119; }
 
-                   	else if ( ((LA57_87 >= 4 && LA57_87 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
+                   	else if ( ((LA57_87 >= CAP_A && LA57_87 <= LOW_Z)) && (synpred1_ILI())) { s = 132; }
 
                    	else if ( (LA57_87 == EQUALS) && (synpred1_ILI())) { s = 65; }
                    	input.Seek(index57_87);

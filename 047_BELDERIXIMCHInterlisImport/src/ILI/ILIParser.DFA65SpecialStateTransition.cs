@@ -42,7 +42,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						// often the predicate runs.
 						if ( (LA65_23 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_23 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
-						else if ( (LA65_23 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_23 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_23 == WHITESPACE) ) { s = 57; }
 						else if ( (LA65_23 == NEWLINE) ) { s = 58; }
 						else if ( (LA65_23 == SLASH) && (synpred2_ILI()) ) { s = 59; }
@@ -50,15 +50,15 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_23 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_23 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_23 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
-						else if ( (LA65_23 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_23 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_23 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_23 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_23 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_23 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_23 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_23 == SEMICOLON) ) { s = 6; }
 						else if ( (LA65_23 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 						else if ( (LA65_23 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
-						else if ( (LA65_23 == 5 || (LA65_23 >= 8 && LA65_23 <= 9) || (LA65_23 >= CAP_I && LA65_23 <= CAP_O) || LA65_23 == 20 || LA65_23 == 24 || (LA65_23 >= CAP_W && LA65_23 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_23 == CAP_B || (LA65_23 >= CAP_E && LA65_23 <= CAP_F) || (LA65_23 >= CAP_I && LA65_23 <= CAP_O) || LA65_23 == CAP_Q || LA65_23 == CAP_U || (LA65_23 >= CAP_W && LA65_23 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				// Restore the position saved before the rewind. Without this the DFA would
 				// continue from wherever the predicate's trial parse stopped.
 				input.Seek(index65_23);
@@ -81,17 +81,17 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_28 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
 						else if ( (LA65_28 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 						else if ( (LA65_28 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
-						else if ( (LA65_28 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_28 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_28 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_28 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
-						else if ( (LA65_28 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_28 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_28 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_28 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_28 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_28 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_28 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_28 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_28 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_28 == 5 || (LA65_28 >= 8 && LA65_28 <= 9) || (LA65_28 >= CAP_I && LA65_28 <= CAP_O) || LA65_28 == 20 || LA65_28 == 24 || (LA65_28 >= CAP_W && LA65_28 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_28 == CAP_B || (LA65_28 >= CAP_E && LA65_28 <= CAP_F) || (LA65_28 >= CAP_I && LA65_28 <= CAP_O) || LA65_28 == CAP_Q || LA65_28 == CAP_U || (LA65_28 >= CAP_W && LA65_28 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				input.Seek(index65_28);
 				if ( s >= 0 ) return s;
 				break;
@@ -161,18 +161,18 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_1 == EXCLAMATION) ) { s = 24; }
 						else if ( (LA65_1 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_1 == SLASH) ) { s = 23; }
-						else if ( (LA65_1 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_1 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_1 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_1 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
 						else if ( (LA65_1 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_1 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_1 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
-						else if ( (LA65_1 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_1 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_1 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_1 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_1 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_1 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_1 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
-						else if ( (LA65_1 == 5 || (LA65_1 >= 8 && LA65_1 <= 9) || (LA65_1 >= CAP_I && LA65_1 <= CAP_O) || LA65_1 == 20 || LA65_1 == 24 || (LA65_1 >= CAP_W && LA65_1 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_1 == CAP_B || (LA65_1 >= CAP_E && LA65_1 <= CAP_F) || (LA65_1 >= CAP_I && LA65_1 <= CAP_O) || LA65_1 == CAP_Q || LA65_1 == CAP_U || (LA65_1 >= CAP_W && LA65_1 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 						else if ( (LA65_1 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_1);
 				if ( s >= 0 ) return s;
@@ -198,7 +198,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						s = -1;
 						if ( (LA65_2 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_2 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
-						else if ( (LA65_2 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_2 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_2 == WHITESPACE) ) { s = 21; }
 						else if ( (LA65_2 == NEWLINE) ) { s = 22; }
 						else if ( (LA65_2 == SLASH) ) { s = 23; }
@@ -206,14 +206,14 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_2 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_2 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_2 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_2 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_2 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_2 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
 						else if ( (LA65_2 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_2 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_2 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_2 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_2 == 4) && (synpred2_ILI()) ) { s = 47; }
-						else if ( (LA65_2 == 5 || (LA65_2 >= 8 && LA65_2 <= 9) || (LA65_2 >= CAP_I && LA65_2 <= CAP_O) || LA65_2 == 20 || LA65_2 == 24 || (LA65_2 >= CAP_W && LA65_2 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_2 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_2 == CAP_B || (LA65_2 >= CAP_E && LA65_2 <= CAP_F) || (LA65_2 >= CAP_I && LA65_2 <= CAP_O) || LA65_2 == CAP_Q || LA65_2 == CAP_U || (LA65_2 >= CAP_W && LA65_2 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 						else if ( (LA65_2 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_2);
 				if ( s >= 0 ) return s;
@@ -231,18 +231,18 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_3 == EXCLAMATION) ) { s = 60; }
 						else if ( (LA65_3 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_3 == SLASH) && (synpred2_ILI()) ) { s = 59; }
-						else if ( (LA65_3 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_3 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_3 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_3 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
 						else if ( (LA65_3 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_3 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_3 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
-						else if ( (LA65_3 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_3 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_3 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_3 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_3 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_3 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_3 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
-						else if ( (LA65_3 == 5 || (LA65_3 >= 8 && LA65_3 <= 9) || (LA65_3 >= CAP_I && LA65_3 <= CAP_O) || LA65_3 == 20 || LA65_3 == 24 || (LA65_3 >= CAP_W && LA65_3 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_3 == CAP_B || (LA65_3 >= CAP_E && LA65_3 <= CAP_F) || (LA65_3 >= CAP_I && LA65_3 <= CAP_O) || LA65_3 == CAP_Q || LA65_3 == CAP_U || (LA65_3 >= CAP_W && LA65_3 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 						else if ( (LA65_3 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_3);
 				if ( s >= 0 ) return s;
@@ -261,8 +261,8 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_4 == NEWLINE) ) { s = 22; }
 						else if ( (LA65_4 == SLASH) ) { s = 23; }
 						else if ( (LA65_4 == EXCLAMATION) ) { s = 24; }
-						else if ( (LA65_4 == 6) ) { s = 25; }
-						else if ( (LA65_4 == 7) ) { s = 26; }
+						else if ( (LA65_4 == CAP_C) ) { s = 25; }
+						else if ( (LA65_4 == CAP_D) ) { s = 26; }
 						else if ( (LA65_4 == CAP_R) ) { s = 27; }
 						else if ( (LA65_4 == CAP_G) ) { s = 28; }
 						else if ( (LA65_4 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
@@ -272,8 +272,8 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_4 == CAP_V) ) { s = 33; }
 						else if ( (LA65_4 == CAP_P) ) { s = 34; }
 						else if ( (LA65_4 == CAP_S) ) { s = 35; }
-						else if ( (LA65_4 == 4) ) { s = 36; }
-						else if ( (LA65_4 == 5 || (LA65_4 >= 8 && LA65_4 <= 9) || (LA65_4 >= CAP_I && LA65_4 <= CAP_O) || LA65_4 == 20 || LA65_4 == 24 || (LA65_4 >= CAP_W && LA65_4 <= LOW_Z)) ) { s = 37; }
+						else if ( (LA65_4 == CAP_A) ) { s = 36; }
+						else if ( (LA65_4 == CAP_B || (LA65_4 >= CAP_E && LA65_4 <= CAP_F) || (LA65_4 >= CAP_I && LA65_4 <= CAP_O) || LA65_4 == CAP_Q || LA65_4 == CAP_U || (LA65_4 >= CAP_W && LA65_4 <= LOW_Z)) ) { s = 37; }
 						else if ( (LA65_4 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 						else if ( ((LA65_4 >= DIG_0 && LA65_4 <= DIG_9) || LA65_4 == SEMICOLON || LA65_4 == UNDERSCORE) ) { s = 6; }
 				input.Seek(index65_4);
@@ -324,7 +324,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						s = -1;
 						if ( (LA65_6 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_6 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
-						else if ( (LA65_6 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_6 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_6 == WHITESPACE) ) { s = 57; }
 						else if ( (LA65_6 == NEWLINE) ) { s = 58; }
 						else if ( (LA65_6 == SLASH) && (synpred2_ILI()) ) { s = 59; }
@@ -332,14 +332,14 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_6 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_6 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
 						else if ( (LA65_6 == SEMICOLON) ) { s = 6; }
-						else if ( (LA65_6 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_6 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_6 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
 						else if ( (LA65_6 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_6 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_6 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_6 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_6 == 4) && (synpred2_ILI()) ) { s = 47; }
-						else if ( (LA65_6 == 5 || (LA65_6 >= 8 && LA65_6 <= 9) || (LA65_6 >= CAP_I && LA65_6 <= CAP_O) || LA65_6 == 20 || LA65_6 == 24 || (LA65_6 >= CAP_W && LA65_6 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_6 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_6 == CAP_B || (LA65_6 >= CAP_E && LA65_6 <= CAP_F) || (LA65_6 >= CAP_I && LA65_6 <= CAP_O) || LA65_6 == CAP_Q || LA65_6 == CAP_U || (LA65_6 >= CAP_W && LA65_6 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 						else if ( (LA65_6 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 				input.Seek(index65_6);
 				if ( s >= 0 ) return s;
@@ -365,7 +365,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						s = -1;
 						if ( (LA65_78 == CAP_R) && (synpred2_ILI()) ) { s = 39; }
 						else if ( (LA65_78 == CAP_G) && (synpred2_ILI()) ) { s = 40; }
-						else if ( (LA65_78 == 7) && (synpred2_ILI()) ) { s = 41; }
+						else if ( (LA65_78 == CAP_D) && (synpred2_ILI()) ) { s = 41; }
 						else if ( (LA65_78 == WHITESPACE) ) { s = 21; }
 						else if ( (LA65_78 == NEWLINE) ) { s = 22; }
 						else if ( (LA65_78 == SLASH) ) { s = 23; }
@@ -373,15 +373,15 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 						else if ( (LA65_78 == CAP_V) && (synpred2_ILI()) ) { s = 42; }
 						else if ( (LA65_78 == OPEN_SQ_BRACK) && (synpred2_ILI()) ) { s = 29; }
 						else if ( (LA65_78 == CAP_P) && (synpred2_ILI()) ) { s = 43; }
-						else if ( (LA65_78 == 6) && (synpred2_ILI()) ) { s = 44; }
+						else if ( (LA65_78 == CAP_C) && (synpred2_ILI()) ) { s = 44; }
 						else if ( (LA65_78 == OPEN_BRACK) && (synpred2_ILI()) ) { s = 31; }
 						else if ( (LA65_78 == CAP_H) && (synpred2_ILI()) ) { s = 45; }
 						else if ( (LA65_78 == CAP_S) && (synpred2_ILI()) ) { s = 46; }
-						else if ( (LA65_78 == 4) && (synpred2_ILI()) ) { s = 47; }
+						else if ( (LA65_78 == CAP_A) && (synpred2_ILI()) ) { s = 47; }
 						else if ( (LA65_78 == SEMICOLON) ) { s = 6; }
 						else if ( (LA65_78 == MINUS) && (synpred2_ILI()) ) { s = 38; }
 						else if ( (LA65_78 == CAP_T) && (synpred2_ILI()) ) { s = 48; }
-						else if ( (LA65_78 == 5 || (LA65_78 >= 8 && LA65_78 <= 9) || (LA65_78 >= CAP_I && LA65_78 <= CAP_O) || LA65_78 == 20 || LA65_78 == 24 || (LA65_78 >= CAP_W && LA65_78 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
+						else if ( (LA65_78 == CAP_B || (LA65_78 >= CAP_E && LA65_78 <= CAP_F) || (LA65_78 >= CAP_I && LA65_78 <= CAP_O) || LA65_78 == CAP_Q || LA65_78 == CAP_U || (LA65_78 >= CAP_W && LA65_78 <= LOW_Z)) && (synpred2_ILI()) ) { s = 49; }
 				input.Seek(index65_78);
 				if ( s >= 0 ) return s;
 				break;

@@ -208,10 +208,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_7 = input.Index;
                         input.Rewind();
                         s = -1;
-                        // The literal token types 4, 6, 7 and 20/24 are compared by value with no
-                        // named constant. They must be kept in step with the token numbering the
-                        // lexer produces.
-                        if ( (LA72_7 == 7) ) { s = 6; }
+                        if ( (LA72_7 == CAP_D) ) { s = 6; }
 
                         else if ( (LA72_7 == WHITESPACE) ) { s = 1; }
 
@@ -227,11 +224,11 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_7 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_7 == 4) ) { s = 16; }
+                        else if ( (LA72_7 == CAP_A) ) { s = 16; }
 
                         else if ( (LA72_7 == CAP_P) ) { s = 14; }
 
-                        else if ( (LA72_7 == 6) ) { s = 5; }
+                        else if ( (LA72_7 == CAP_C) ) { s = 5; }
 
                         else if ( (LA72_7 == OPEN_BRACK) && (synpred3_ILI())) { s = 11; }
 
@@ -243,7 +240,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_7 == CAP_G) ) { s = 8; }
 
-                        else if ( ((LA72_7 >= 5 && LA72_7 <= 9) || (LA72_7 >= CAP_I && LA72_7 <= CAP_O) || LA72_7 == 20 || LA72_7 == 24 || (LA72_7 >= CAP_W && LA72_7 <= LOW_Z)) ) { s = 17; }
+                        else if ( ((LA72_7 >= CAP_B && LA72_7 <= CAP_F) || (LA72_7 >= CAP_I && LA72_7 <= CAP_O) || LA72_7 == CAP_Q || LA72_7 == CAP_U || (LA72_7 >= CAP_W && LA72_7 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_7);
                         if ( s >= 0 ) return s;
@@ -315,7 +312,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_135 == SLASH) ) { s = 336; }
 
-                        else if ( ((LA72_135 >= 4 && LA72_135 <= DIG_9) || LA72_135 == SEMICOLON || LA72_135 == UNDERSCORE) ) { s = 17; }
+                        else if ( ((LA72_135 >= CAP_A && LA72_135 <= DIG_9) || LA72_135 == SEMICOLON || LA72_135 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_135 == OPEN_BRACK) && (synpred3_ILI())) { s = 337; }
                          
@@ -336,7 +333,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_109 == SLASH) ) { s = 320; }
 
-                        else if ( ((LA72_109 >= 4 && LA72_109 <= DIG_9) || LA72_109 == SEMICOLON || LA72_109 == UNDERSCORE) ) { s = 17; }
+                        else if ( ((LA72_109 >= CAP_A && LA72_109 <= DIG_9) || LA72_109 == SEMICOLON || LA72_109 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_109 == OPEN_BRACK) && (synpred3_ILI())) { s = 321; }
                          
@@ -357,7 +354,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_211 == SLASH) ) { s = 236; }
 
-                        else if ( ((LA72_211 >= 4 && LA72_211 <= DIG_9) || LA72_211 == SEMICOLON || LA72_211 == UNDERSCORE) ) { s = 17; }
+                        else if ( ((LA72_211 >= CAP_A && LA72_211 <= DIG_9) || LA72_211 == SEMICOLON || LA72_211 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_211 == OPEN_BRACK) && (synpred3_ILI())) { s = 237; }
                          
@@ -960,7 +957,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_55 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_55 == 7) ) { s = 6; }
+                        if ( (LA72_55 == CAP_D) ) { s = 6; }
 
                         else if ( (LA72_55 == WHITESPACE) ) { s = 1; }
 
@@ -976,11 +973,11 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_55 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_55 == 4) ) { s = 16; }
+                        else if ( (LA72_55 == CAP_A) ) { s = 16; }
 
                         else if ( (LA72_55 == CAP_P) ) { s = 14; }
 
-                        else if ( (LA72_55 == 6) ) { s = 5; }
+                        else if ( (LA72_55 == CAP_C) ) { s = 5; }
 
                         else if ( (LA72_55 == CAP_T) ) { s = 10; }
 
@@ -992,7 +989,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_55 == CAP_G) ) { s = 8; }
 
-                        else if ( ((LA72_55 >= 5 && LA72_55 <= 9) || (LA72_55 >= CAP_I && LA72_55 <= CAP_O) || LA72_55 == 20 || LA72_55 == 24 || (LA72_55 >= CAP_W && LA72_55 <= LOW_Z)) ) { s = 17; }
+                        else if ( ((LA72_55 >= CAP_B && LA72_55 <= CAP_F) || (LA72_55 >= CAP_I && LA72_55 <= CAP_O) || LA72_55 == CAP_Q || LA72_55 == CAP_U || (LA72_55 >= CAP_W && LA72_55 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_55);
                         if ( s >= 0 ) return s;
@@ -1438,7 +1435,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         s = -1;
                         if ( (LA72_62 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_62 == 4) ) { s = 16; }
+                        else if ( (LA72_62 == CAP_A) ) { s = 16; }
 
                         else if ( (LA72_62 == WHITESPACE) ) { s = 1; }
 
@@ -1448,7 +1445,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_62 == EXCLAMATION) ) { s = 4; }
 
-                        else if ( (LA72_62 == 7) ) { s = 6; }
+                        else if ( (LA72_62 == CAP_D) ) { s = 6; }
 
                         else if ( (LA72_62 == CAP_R) ) { s = 7; }
 
@@ -1460,7 +1457,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_62 == CAP_H) ) { s = 12; }
 
-                        else if ( (LA72_62 == 6) ) { s = 5; }
+                        else if ( (LA72_62 == CAP_C) ) { s = 5; }
 
                         else if ( (LA72_62 == CAP_T) ) { s = 10; }
 
@@ -1468,7 +1465,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_62 == CAP_P) ) { s = 14; }
 
-                        else if ( ((LA72_62 >= 5 && LA72_62 <= 9) || (LA72_62 >= CAP_I && LA72_62 <= CAP_O) || LA72_62 == 20 || LA72_62 == 24 || (LA72_62 >= CAP_W && LA72_62 <= LOW_Z)) ) { s = 17; }
+                        else if ( ((LA72_62 >= CAP_B && LA72_62 <= CAP_F) || (LA72_62 >= CAP_I && LA72_62 <= CAP_O) || LA72_62 == CAP_Q || LA72_62 == CAP_U || (LA72_62 >= CAP_W && LA72_62 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_62);
                         if ( s >= 0 ) return s;
@@ -1838,9 +1835,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_73 == EXCLAMATION) ) { s = 4; }
 
-                        else if ( (LA72_73 == 6) ) { s = 5; }
+                        else if ( (LA72_73 == CAP_C) ) { s = 5; }
 
-                        else if ( (LA72_73 == 7) ) { s = 6; }
+                        else if ( (LA72_73 == CAP_D) ) { s = 6; }
 
                         else if ( (LA72_73 == CAP_R) ) { s = 7; }
 
@@ -1860,9 +1857,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_73 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_73 == 4) ) { s = 16; }
+                        else if ( (LA72_73 == CAP_A) ) { s = 16; }
 
-                        else if ( ((LA72_73 >= 5 && LA72_73 <= 9) || (LA72_73 >= CAP_I && LA72_73 <= CAP_O) || LA72_73 == 20 || LA72_73 == 24 || (LA72_73 >= CAP_W && LA72_73 <= LOW_Z)) ) { s = 17; }
+                        else if ( ((LA72_73 >= CAP_B && LA72_73 <= CAP_F) || (LA72_73 >= CAP_I && LA72_73 <= CAP_O) || LA72_73 == CAP_Q || LA72_73 == CAP_U || (LA72_73 >= CAP_W && LA72_73 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_73);
                         if ( s >= 0 ) return s;
@@ -1965,7 +1962,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_350 == SLASH) ) { s = 77; }
 
-                        else if ( ((LA72_350 >= 4 && LA72_350 <= DIG_9) || LA72_350 == SEMICOLON || LA72_350 == UNDERSCORE) ) { s = 17; }
+                        else if ( ((LA72_350 >= CAP_A && LA72_350 <= DIG_9) || LA72_350 == SEMICOLON || LA72_350 == UNDERSCORE) ) { s = 17; }
 
                         else if ( (LA72_350 == STAR) && (synpred3_ILI())) { s = 78; }
                          
@@ -2269,7 +2266,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
                         int index72_8 = input.Index;
                         input.Rewind();
                         s = -1;
-                        if ( (LA72_8 == 6) ) { s = 5; }
+                        if ( (LA72_8 == CAP_C) ) { s = 5; }
 
                         else if ( (LA72_8 == WHITESPACE) ) { s = 1; }
 
@@ -2279,7 +2276,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_8 == EXCLAMATION) ) { s = 4; }
 
-                        else if ( (LA72_8 == 7) ) { s = 6; }
+                        else if ( (LA72_8 == CAP_D) ) { s = 6; }
 
                         else if ( (LA72_8 == OPEN_SQ_BRACK) && (synpred3_ILI())) { s = 9; }
 
@@ -2291,7 +2288,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_8 == CAP_S) ) { s = 15; }
 
-                        else if ( (LA72_8 == 4) ) { s = 16; }
+                        else if ( (LA72_8 == CAP_A) ) { s = 16; }
 
                         else if ( (LA72_8 == CAP_P) ) { s = 14; }
 
@@ -2301,7 +2298,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI {
 
                         else if ( (LA72_8 == CAP_T) ) { s = 10; }
 
-                        else if ( ((LA72_8 >= 5 && LA72_8 <= 9) || (LA72_8 >= CAP_I && LA72_8 <= CAP_O) || LA72_8 == 20 || LA72_8 == 24 || (LA72_8 >= CAP_W && LA72_8 <= LOW_Z)) ) { s = 17; }
+                        else if ( ((LA72_8 >= CAP_B && LA72_8 <= CAP_F) || (LA72_8 >= CAP_I && LA72_8 <= CAP_O) || LA72_8 == CAP_Q || LA72_8 == CAP_U || (LA72_8 >= CAP_W && LA72_8 <= LOW_Z)) ) { s = 17; }
                          
                         input.Seek(index72_8);
                         if ( s >= 0 ) return s;

@@ -15,9 +15,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 int alt15 = 2;
                 int LA15_0 = input.LA(1);
                 // Optional leading whitespace is taken when the next token is in the
-                // NEWLINE..WHITESPACE range or is token type 71 or 79. The same test guards every
+                // NEWLINE..WHITESPACE range or is EXCLAMATION or SLASH. The same test guards every
                 // optional ws in this file.
-                if ((((LA15_0 >= NEWLINE) && (LA15_0 <= WHITESPACE)) || (LA15_0 == 71)) || (LA15_0 == 79))
+                if ((((LA15_0 >= NEWLINE) && (LA15_0 <= WHITESPACE)) || (LA15_0 == EXCLAMATION)) || (LA15_0 == SLASH))
                 {
                     alt15 = 1;
                 }
@@ -161,7 +161,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:265:4: ws identdef more_identdefs
                         int alt19 = 2;
                         int LA19_0 = input.LA(1);
-                        if ((((LA19_0 >= NEWLINE) && (LA19_0 <= WHITESPACE)) || (LA19_0 == 71)) || (LA19_0 == 79))
+                        if ((((LA19_0 >= NEWLINE) && (LA19_0 <= WHITESPACE)) || (LA19_0 == EXCLAMATION)) || (LA19_0 == SLASH))
                         {
                             alt19 = 1;
                         }
@@ -240,7 +240,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     // C:\\Bases\\ILI\\IliParser.g:270:26: ws COMMA ws name
                     int alt21 = 2;
                     int LA21_0 = input.LA(1);
-                    if ((((LA21_0 >= NEWLINE) && (LA21_0 <= WHITESPACE)) || (LA21_0 == 71)) || (LA21_0 == 79))
+                    if ((((LA21_0 >= NEWLINE) && (LA21_0 <= WHITESPACE)) || (LA21_0 == EXCLAMATION)) || (LA21_0 == SLASH))
                     {
                         alt21 = 1;
                     }
@@ -264,7 +264,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     }
                     int alt22 = 2;
                     int LA22_0 = input.LA(1);
-                    if ((((LA22_0 >= NEWLINE) && (LA22_0 <= WHITESPACE)) || (LA22_0 == 71)) || (LA22_0 == 79))
+                    if ((((LA22_0 >= NEWLINE) && (LA22_0 <= WHITESPACE)) || (LA22_0 == EXCLAMATION)) || (LA22_0 == SLASH))
                     {
                         alt22 = 1;
                     }
@@ -302,7 +302,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 int alt24 = 2;
                 int LA24_0 = input.LA(1);
-                if ((((LA24_0 >= NEWLINE) && (LA24_0 <= WHITESPACE)) || (LA24_0 == 71)) || (LA24_0 == 79))
+                if ((((LA24_0 >= NEWLINE) && (LA24_0 <= WHITESPACE)) || (LA24_0 == EXCLAMATION)) || (LA24_0 == SLASH))
                 {
                     alt24 = 1;
                 }
@@ -395,7 +395,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         int alt29 = 2;
                         int LA29_0 = input.LA(1);
-                        if ((((LA29_0 >= NEWLINE) && (LA29_0 <= WHITESPACE)) || (LA29_0 == 71)) || (LA29_0 == 79))
+                        if ((((LA29_0 >= NEWLINE) && (LA29_0 <= WHITESPACE)) || (LA29_0 == EXCLAMATION)) || (LA29_0 == SLASH))
                         {
                             alt29 = 1;
                         }
@@ -421,7 +421,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         int alt30 = 2;
                         int LA30_0 = input.LA(1);
-                        if ((((LA30_0 >= NEWLINE) && (LA30_0 <= WHITESPACE)) || (LA30_0 == 71)) || (LA30_0 == 79))
+                        if ((((LA30_0 >= NEWLINE) && (LA30_0 <= WHITESPACE)) || (LA30_0 == EXCLAMATION)) || (LA30_0 == SLASH))
                         {
                             alt30 = 1;
                         }
@@ -453,7 +453,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:278:29: ws k_OPTIONAL
                                 int alt31 = 2;
                                 int LA31_0 = input.LA(1);
-                                if ((((LA31_0 >= NEWLINE) && (LA31_0 <= WHITESPACE)) || (LA31_0 == 71)) || (LA31_0 == 79))
+                                if ((((LA31_0 >= NEWLINE) && (LA31_0 <= WHITESPACE)) || (LA31_0 == EXCLAMATION)) || (LA31_0 == SLASH))
                                 {
                                     alt31 = 1;
                                 }
@@ -701,7 +701,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:291:8: ( ws )? name
                         int alt39 = 2;
                         int LA39_0 = input.LA(1);
-                        if ((((LA39_0 >= NEWLINE) && (LA39_0 <= WHITESPACE)) || (LA39_0 == 71)) || (LA39_0 == 79))
+                        if ((((LA39_0 >= NEWLINE) && (LA39_0 <= WHITESPACE)) || (LA39_0 == EXCLAMATION)) || (LA39_0 == SLASH))
                         {
                             alt39 = 1;
                         }
@@ -821,7 +821,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt42 = 2;
                 int LA42_0 = input.LA(1);
-                if ((((LA42_0 >= NEWLINE) && (LA42_0 <= WHITESPACE)) || (LA42_0 == 71)) || (LA42_0 == 79))
+                if ((((LA42_0 >= NEWLINE) && (LA42_0 <= WHITESPACE)) || (LA42_0 == EXCLAMATION)) || (LA42_0 == SLASH))
                 {
                     alt42 = 1;
                 }
@@ -852,7 +852,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 int alt43 = 2;
                 int LA43_0 = input.LA(1);
-                if ((((LA43_0 >= NEWLINE) && (LA43_0 <= WHITESPACE)) || (LA43_0 == 71)) || (LA43_0 == 79))
+                if ((((LA43_0 >= NEWLINE) && (LA43_0 <= WHITESPACE)) || (LA43_0 == EXCLAMATION)) || (LA43_0 == SLASH))
                 {
                     alt43 = 1;
                 }
@@ -1102,7 +1102,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt45 = 2;
                 int LA45_0 = input.LA(1);
-                if ((((LA45_0 >= NEWLINE) && (LA45_0 <= WHITESPACE)) || (LA45_0 == 71)) || (LA45_0 == 79))
+                if ((((LA45_0 >= NEWLINE) && (LA45_0 <= WHITESPACE)) || (LA45_0 == EXCLAMATION)) || (LA45_0 == SLASH))
                 {
                     alt45 = 1;
                 }
@@ -1218,7 +1218,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt46 = 2;
                 int LA46_0 = input.LA(1);
-                if ((((LA46_0 >= NEWLINE) && (LA46_0 <= WHITESPACE)) || (LA46_0 == 71)) || (LA46_0 == 79))
+                if ((((LA46_0 >= NEWLINE) && (LA46_0 <= WHITESPACE)) || (LA46_0 == EXCLAMATION)) || (LA46_0 == SLASH))
                 {
                     alt46 = 1;
                 }

@@ -449,7 +449,7 @@ public long code()
 			        {
 			            alt4 = 2;
 			        }
-			        else if ( ((LA4_1 >= DIG_0 && LA4_1 <= DIG_9) || LA4_1 == 69 || LA4_1 == EXCLAMATION || (LA4_1 >= SEMICOLON && LA4_1 <= SLASH) || (LA4_1 >= NEWLINE && LA4_1 <= WHITESPACE)) )
+			        else if ( ((LA4_1 >= DIG_0 && LA4_1 <= DIG_9) || LA4_1 == COMMA || LA4_1 == EXCLAMATION || (LA4_1 >= SEMICOLON && LA4_1 <= SLASH) || (LA4_1 >= NEWLINE && LA4_1 <= WHITESPACE)) )
 			        {
 			            alt4 = 1;
 			        } 

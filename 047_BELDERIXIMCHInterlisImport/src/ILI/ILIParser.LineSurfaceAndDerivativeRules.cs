@@ -33,7 +33,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt102 = 2;
             	int LA102_0 = input.LA(1);
             	
-            	if ( ((LA102_0 >= NEWLINE && LA102_0 <= WHITESPACE) || LA102_0 == 71 || LA102_0 == 79) )
+            	if ( ((LA102_0 >= NEWLINE && LA102_0 <= WHITESPACE) || LA102_0 == EXCLAMATION || LA102_0 == SLASH) )
             	{
             	    alt102 = 1;
             	}
@@ -58,7 +58,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt103 = 2;
             	int LA103_0 = input.LA(1);
             	
-            	if ( ((LA103_0 >= NEWLINE && LA103_0 <= WHITESPACE) || LA103_0 == 71 || LA103_0 == 79) )
+            	if ( ((LA103_0 >= NEWLINE && LA103_0 <= WHITESPACE) || LA103_0 == EXCLAMATION || LA103_0 == SLASH) )
             	{
             	    alt103 = 1;
             	}
@@ -100,7 +100,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	    int alt104 = 2;
             	    int LA104_0 = input.LA(1);
             	    
-            	    if ( ((LA104_0 >= NEWLINE && LA104_0 <= WHITESPACE) || LA104_0 == 71 || LA104_0 == 79) )
+            	    if ( ((LA104_0 >= NEWLINE && LA104_0 <= WHITESPACE) || LA104_0 == EXCLAMATION || LA104_0 == SLASH) )
             	    {
             	        alt104 = 1;
             	    }
@@ -132,7 +132,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt107 = 2;
             	int LA107_0 = input.LA(1);
             	
-            	if ( ((LA107_0 >= NEWLINE && LA107_0 <= WHITESPACE) || LA107_0 == 71 || LA107_0 == 79) )
+            	if ( ((LA107_0 >= NEWLINE && LA107_0 <= WHITESPACE) || LA107_0 == EXCLAMATION || LA107_0 == SLASH) )
             	{
             	    alt107 = 1;
             	}
@@ -192,7 +192,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
                     	int alt108 = 2;
                     	int LA108_0 = input.LA(1);
                     	
-                    	if ( ((LA108_0 >= NEWLINE && LA108_0 <= WHITESPACE) || LA108_0 == 71 || LA108_0 == 79) )
+                    	if ( ((LA108_0 >= NEWLINE && LA108_0 <= WHITESPACE) || LA108_0 == EXCLAMATION || LA108_0 == SLASH) )
                     	{
                     	    alt108 = 1;
                     	}
@@ -226,7 +226,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
                     	int alt109 = 2;
                     	int LA109_0 = input.LA(1);
                     	
-                    	if ( ((LA109_0 >= NEWLINE && LA109_0 <= WHITESPACE) || LA109_0 == 71 || LA109_0 == 79) )
+                    	if ( ((LA109_0 >= NEWLINE && LA109_0 <= WHITESPACE) || LA109_0 == EXCLAMATION || LA109_0 == SLASH) )
                     	{
                     	    alt109 = 1;
                     	}
@@ -331,7 +331,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt112 = 2;
             	int LA112_0 = input.LA(1);
             	
-            	if ( ((LA112_0 >= NEWLINE && LA112_0 <= WHITESPACE) || LA112_0 == 71 || LA112_0 == 79) )
+            	if ( ((LA112_0 >= NEWLINE && LA112_0 <= WHITESPACE) || LA112_0 == EXCLAMATION || LA112_0 == SLASH) )
             	{
             	    alt112 = 1;
             	}
@@ -437,7 +437,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt115 = 2;
             	int LA115_0 = input.LA(1);
             	
-            	if ( ((LA115_0 >= NEWLINE && LA115_0 <= WHITESPACE) || LA115_0 == 71 || LA115_0 == 79) )
+            	if ( ((LA115_0 >= NEWLINE && LA115_0 <= WHITESPACE) || LA115_0 == EXCLAMATION || LA115_0 == SLASH) )
             	{
             	    alt115 = 1;
             	}
@@ -530,7 +530,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt117 = 2;
             	int LA117_0 = input.LA(1);
             	
-            	if ( ((LA117_0 >= NEWLINE && LA117_0 <= WHITESPACE) || LA117_0 == 71 || LA117_0 == 79) )
+            	if ( ((LA117_0 >= NEWLINE && LA117_0 <= WHITESPACE) || LA117_0 == EXCLAMATION || LA117_0 == SLASH) )
             	{
             	    alt117 = 1;
             	}
@@ -552,7 +552,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt118 = 2;
             	int LA118_0 = input.LA(1);
             	
-            	if ( ((LA118_0 >= NEWLINE && LA118_0 <= WHITESPACE) || LA118_0 == 71 || LA118_0 == 79) )
+            	if ( ((LA118_0 >= NEWLINE && LA118_0 <= WHITESPACE) || LA118_0 == EXCLAMATION || LA118_0 == SLASH) )
             	{
             	    alt118 = 1;
             	}
@@ -617,7 +617,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt119 = 2;
             	int LA119_0 = input.LA(1);
             	
-            	if ( ((LA119_0 >= NEWLINE && LA119_0 <= WHITESPACE) || LA119_0 == 71 || LA119_0 == 79) )
+            	if ( ((LA119_0 >= NEWLINE && LA119_0 <= WHITESPACE) || LA119_0 == EXCLAMATION || LA119_0 == SLASH) )
             	{
             	    alt119 = 1;
             	}
@@ -642,7 +642,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	{
             	    alt130 = 1;
             	}
-            	else if ( (LA130_0 == 4) )
+            	else if ( (LA130_0 == CAP_A) )
             	{
             	    alt130 = 2;
             	}
@@ -733,7 +733,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	int alt124 = 2;
             	        	        	        	int LA124_0 = input.LA(1);
             	        	        	        	
-            	        	        	        	if ( ((LA124_0 >= NEWLINE && LA124_0 <= WHITESPACE) || LA124_0 == 71 || LA124_0 == 79) )
+            	        	        	        	if ( ((LA124_0 >= NEWLINE && LA124_0 <= WHITESPACE) || LA124_0 == EXCLAMATION || LA124_0 == SLASH) )
             	        	        	        	{
             	        	        	        	    alt124 = 1;
             	        	        	        	}
@@ -778,7 +778,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	int alt121b = 2;
             	        	        	        	int LA121_0 = input.LA(1);
             	        	        	        	
-            	        	        	        	if ( ((LA121_0 >= NEWLINE && LA121_0 <= WHITESPACE) || LA121_0 == 71 || LA121_0 == 79) )
+            	        	        	        	if ( ((LA121_0 >= NEWLINE && LA121_0 <= WHITESPACE) || LA121_0 == EXCLAMATION || LA121_0 == SLASH) )
             	        	        	        	{
             	        	        	        	    alt121b = 1;
             	        	        	        	}
@@ -824,7 +824,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	        	int alt126 = 2;
             	        	        	        	int LA126_0 = input.LA(1);
             	        	        	        	
-            	        	        	        	if ( ((LA126_0 >= NEWLINE && LA126_0 <= WHITESPACE) || LA126_0 == 71 || LA126_0 == 79) )
+            	        	        	        	if ( ((LA126_0 >= NEWLINE && LA126_0 <= WHITESPACE) || LA126_0 == EXCLAMATION || LA126_0 == SLASH) )
             	        	        	        	{
             	        	        	        	    alt126 = 1;
             	        	        	        	}
@@ -900,7 +900,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	int alt123 = 2;
             	        	        	int LA123_0 = input.LA(1);
             	        	        	
-            	        	        	if ( ((LA123_0 >= NEWLINE && LA123_0 <= WHITESPACE) || LA123_0 == 71 || LA123_0 == 79) )
+            	        	        	if ( ((LA123_0 >= NEWLINE && LA123_0 <= WHITESPACE) || LA123_0 == EXCLAMATION || LA123_0 == SLASH) )
             	        	        	{
             	        	        	    alt123 = 1;
             	        	        	}
@@ -944,7 +944,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	        	        	int alt128 = 2;
             	        	        	int LA128_0 = input.LA(1);
             	        	        	
-            	        	        	if ( ((LA128_0 >= NEWLINE && LA128_0 <= WHITESPACE) || LA128_0 == 71 || LA128_0 == 79) )
+            	        	        	if ( ((LA128_0 >= NEWLINE && LA128_0 <= WHITESPACE) || LA128_0 == EXCLAMATION || LA128_0 == SLASH) )
             	        	        	{
             	        	        	    alt128 = 1;
             	        	        	}
@@ -1013,7 +1013,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt131 = 2;
             	int LA131_0 = input.LA(1);
             	
-            	if ( ((LA131_0 >= NEWLINE && LA131_0 <= WHITESPACE) || LA131_0 == 71 || LA131_0 == 79) )
+            	if ( ((LA131_0 >= NEWLINE && LA131_0 <= WHITESPACE) || LA131_0 == EXCLAMATION || LA131_0 == SLASH) )
             	{
             	    alt131 = 1;
             	}
@@ -1066,7 +1066,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt134 = 2;
             	int LA134_0 = input.LA(1);
             	
-            	if ( ((LA134_0 >= NEWLINE && LA134_0 <= WHITESPACE) || LA134_0 == 71 || LA134_0 == 79) )
+            	if ( ((LA134_0 >= NEWLINE && LA134_0 <= WHITESPACE) || LA134_0 == EXCLAMATION || LA134_0 == SLASH) )
             	{
             	    alt134 = 1;
             	}
@@ -1124,7 +1124,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt136 = 2;
             	int LA136_0 = input.LA(1);
             	
-            	if ( ((LA136_0 >= NEWLINE && LA136_0 <= WHITESPACE) || LA136_0 == 71 || LA136_0 == 79) )
+            	if ( ((LA136_0 >= NEWLINE && LA136_0 <= WHITESPACE) || LA136_0 == EXCLAMATION || LA136_0 == SLASH) )
             	{
             	    alt136 = 1;
             	}
@@ -1214,7 +1214,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt141 = 2;
             	int LA141_0 = input.LA(1);
             	
-            	if ( ((LA141_0 >= NEWLINE && LA141_0 <= WHITESPACE) || LA141_0 == 71 || LA141_0 == 79) )
+            	if ( ((LA141_0 >= NEWLINE && LA141_0 <= WHITESPACE) || LA141_0 == EXCLAMATION || LA141_0 == SLASH) )
             	{
             	    alt141 = 1;
             	}
@@ -1259,7 +1259,7 @@ using BELDERIX.IM.CH.InterlisImport.ILI.Attributes;
             	int alt142 = 2;
             	int LA142_0 = input.LA(1);
             	
-            	if ( ((LA142_0 >= NEWLINE && LA142_0 <= WHITESPACE) || LA142_0 == 71 || LA142_0 == 79) )
+            	if ( ((LA142_0 >= NEWLINE && LA142_0 <= WHITESPACE) || LA142_0 == EXCLAMATION || LA142_0 == SLASH) )
             	{
             	    alt142 = 1;
             	}

@@ -78,7 +78,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt164 = 2;
 			int LA164_0 = input.LA(1);
 			
-			if ( (LA164_0 == EXCLAMATION || LA164_0 == 79 || (LA164_0 >= NEWLINE && LA164_0 <= WHITESPACE)) )
+			if ( (LA164_0 == EXCLAMATION || LA164_0 == SLASH || (LA164_0 >= NEWLINE && LA164_0 <= WHITESPACE)) )
 			{
 			    alt164 = 1;
 			}
@@ -105,7 +105,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt165 = 2;
 			int LA165_0 = input.LA(1);
 			
-			if ( (LA165_0 == EXCLAMATION || LA165_0 == 79 || (LA165_0 >= NEWLINE && LA165_0 <= WHITESPACE)) )
+			if ( (LA165_0 == EXCLAMATION || LA165_0 == SLASH || (LA165_0 >= NEWLINE && LA165_0 <= WHITESPACE)) )
 			{
 			    alt165 = 1;
 			}
@@ -129,7 +129,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt166 = 2;
 			int LA166_0 = input.LA(1);
 			
-			if ( (LA166_0 == EXCLAMATION || LA166_0 == 79 || (LA166_0 >= NEWLINE && LA166_0 <= WHITESPACE)) )
+			if ( (LA166_0 == EXCLAMATION || LA166_0 == SLASH || (LA166_0 >= NEWLINE && LA166_0 <= WHITESPACE)) )
 			{
 			    alt166 = 1;
 			}
@@ -152,7 +152,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt167 = 2;
 			int LA167_0 = input.LA(1);
 			
-			if ( (LA167_0 == 7) )
+			if ( (LA167_0 == CAP_D) )
 			{
 			    alt167 = 1;
 			}
@@ -198,7 +198,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt168 = 2;
 			int LA168_0 = input.LA(1);
 			
-			if ( (LA168_0 == EXCLAMATION || LA168_0 == 79 || (LA168_0 >= NEWLINE && LA168_0 <= WHITESPACE)) )
+			if ( (LA168_0 == EXCLAMATION || LA168_0 == SLASH || (LA168_0 >= NEWLINE && LA168_0 <= WHITESPACE)) )
 			{
 			    alt168 = 1;
 			}
@@ -222,7 +222,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt169 = 2;
 			int LA169_0 = input.LA(1);
 			
-			if ( (LA169_0 == EXCLAMATION || LA169_0 == 79 || (LA169_0 >= NEWLINE && LA169_0 <= WHITESPACE)) )
+			if ( (LA169_0 == EXCLAMATION || LA169_0 == SLASH || (LA169_0 >= NEWLINE && LA169_0 <= WHITESPACE)) )
 			{
 			    alt169 = 1;
 			}
@@ -249,7 +249,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt170 = 2;
 			int LA170_0 = input.LA(1);
 			
-			if ( (LA170_0 == EXCLAMATION || LA170_0 == 79 || (LA170_0 >= NEWLINE && LA170_0 <= WHITESPACE)) )
+			if ( (LA170_0 == EXCLAMATION || LA170_0 == SLASH || (LA170_0 >= NEWLINE && LA170_0 <= WHITESPACE)) )
 			{
 			    alt170 = 1;
 			}
@@ -273,7 +273,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt171 = 2;
 			int LA171_0 = input.LA(1);
 			
-			if ( (LA171_0 == EXCLAMATION || LA171_0 == 79 || (LA171_0 >= NEWLINE && LA171_0 <= WHITESPACE)) )
+			if ( (LA171_0 == EXCLAMATION || LA171_0 == SLASH || (LA171_0 >= NEWLINE && LA171_0 <= WHITESPACE)) )
 			{
 			    alt171 = 1;
 			}
@@ -296,7 +296,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt172 = 2;
 			int LA172_0 = input.LA(1);
 			
-			if ( (LA172_0 == 7) )
+			if ( (LA172_0 == CAP_D) )
 			{
 			    alt172 = 1;
 			}
@@ -342,7 +342,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt173 = 2;
 			int LA173_0 = input.LA(1);
 			
-			if ( (LA173_0 == EXCLAMATION || LA173_0 == 79 || (LA173_0 >= NEWLINE && LA173_0 <= WHITESPACE)) )
+			if ( (LA173_0 == EXCLAMATION || LA173_0 == SLASH || (LA173_0 >= NEWLINE && LA173_0 <= WHITESPACE)) )
 			{
 			    alt173 = 1;
 			}
@@ -366,7 +366,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt174 = 2;
 			int LA174_0 = input.LA(1);
 			
-			if ( (LA174_0 == EXCLAMATION || LA174_0 == 79 || (LA174_0 >= NEWLINE && LA174_0 <= WHITESPACE)) )
+			if ( (LA174_0 == EXCLAMATION || LA174_0 == SLASH || (LA174_0 >= NEWLINE && LA174_0 <= WHITESPACE)) )
 			{
 			    alt174 = 1;
 			}
@@ -393,7 +393,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt175 = 2;
 			int LA175_0 = input.LA(1);
 			
-			if ( (LA175_0 == EXCLAMATION || LA175_0 == 79 || (LA175_0 >= NEWLINE && LA175_0 <= WHITESPACE)) )
+			if ( (LA175_0 == EXCLAMATION || LA175_0 == SLASH || (LA175_0 >= NEWLINE && LA175_0 <= WHITESPACE)) )
 			{
 			    alt175 = 1;
 			}
@@ -417,7 +417,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt176 = 2;
 			int LA176_0 = input.LA(1);
 			
-			if ( (LA176_0 == EXCLAMATION || LA176_0 == 79 || (LA176_0 >= NEWLINE && LA176_0 <= WHITESPACE)) )
+			if ( (LA176_0 == EXCLAMATION || LA176_0 == SLASH || (LA176_0 >= NEWLINE && LA176_0 <= WHITESPACE)) )
 			{
 			    alt176 = 1;
 			}
@@ -440,7 +440,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt177 = 2;
 			int LA177_0 = input.LA(1);
 			
-			if ( (LA177_0 == 7) )
+			if ( (LA177_0 == CAP_D) )
 			{
 			    alt177 = 1;
 			}
@@ -486,7 +486,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt178 = 2;
 			int LA178_0 = input.LA(1);
 			
-			if ( (LA178_0 == EXCLAMATION || LA178_0 == 79 || (LA178_0 >= NEWLINE && LA178_0 <= WHITESPACE)) )
+			if ( (LA178_0 == EXCLAMATION || LA178_0 == SLASH || (LA178_0 >= NEWLINE && LA178_0 <= WHITESPACE)) )
 			{
 			    alt178 = 1;
 			}
@@ -540,7 +540,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt179 = 2;
 			int LA179_0 = input.LA(1);
 			
-			if ( (LA179_0 == EXCLAMATION || LA179_0 == 79 || (LA179_0 >= NEWLINE && LA179_0 <= WHITESPACE)) )
+			if ( (LA179_0 == EXCLAMATION || LA179_0 == SLASH || (LA179_0 >= NEWLINE && LA179_0 <= WHITESPACE)) )
 			{
 			    alt179 = 1;
 			}
@@ -567,7 +567,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt180 = 2;
 			int LA180_0 = input.LA(1);
 			
-			if ( (LA180_0 == EXCLAMATION || LA180_0 == 79 || (LA180_0 >= NEWLINE && LA180_0 <= WHITESPACE)) )
+			if ( (LA180_0 == EXCLAMATION || LA180_0 == SLASH || (LA180_0 >= NEWLINE && LA180_0 <= WHITESPACE)) )
 			{
 			    alt180 = 1;
 			}
@@ -614,7 +614,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt182 = 4;
 			switch ( input.LA(1) ) 
 			{
-			case 12:
+			case CAP_I:
 				{
 			    int LA182_1 = input.LA(2);
 			    
@@ -636,12 +636,12 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			    }
 			    }
 			    break;
-			case 4:
+			case CAP_A:
 				{
 			    alt182 = 3;
 			    }
 			    break;
-			case 79:
+			case SLASH:
 				{
 			    alt182 = 4;
 			    }
@@ -707,7 +707,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 			int alt183 = 2;
 			int LA183_0 = input.LA(1);
 			
-			if ( (LA183_0 == EXCLAMATION || LA183_0 == 79 || (LA183_0 >= NEWLINE && LA183_0 <= WHITESPACE)) )
+			if ( (LA183_0 == EXCLAMATION || LA183_0 == SLASH || (LA183_0 >= NEWLINE && LA183_0 <= WHITESPACE)) )
 			{
 			    alt183 = 1;
 			}
@@ -752,7 +752,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		int alt217 = 2;
 		int LA217_0 = input.LA(1);
 		
-		if ( (LA217_0 == EXCLAMATION || LA217_0 == 79 || (LA217_0 >= NEWLINE && LA217_0 <= WHITESPACE)) )
+		if ( (LA217_0 == EXCLAMATION || LA217_0 == SLASH || (LA217_0 >= NEWLINE && LA217_0 <= WHITESPACE)) )
 		{
 		    alt217 = 1;
 		}
@@ -779,7 +779,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		int alt218 = 2;
 		int LA218_0 = input.LA(1);
 		
-		if ( (LA218_0 == EXCLAMATION || LA218_0 == 79 || (LA218_0 >= NEWLINE && LA218_0 <= WHITESPACE)) )
+		if ( (LA218_0 == EXCLAMATION || LA218_0 == SLASH || (LA218_0 >= NEWLINE && LA218_0 <= WHITESPACE)) )
 		{
 		    alt218 = 1;
 		}
@@ -813,7 +813,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 		int alt226 = 2;
 		int LA226_0 = input.LA(1);
 		
-		if ( (LA226_0 == EXCLAMATION || LA226_0 == 79 || (LA226_0 >= NEWLINE && LA226_0 <= WHITESPACE)) )
+		if ( (LA226_0 == EXCLAMATION || LA226_0 == SLASH || (LA226_0 >= NEWLINE && LA226_0 <= WHITESPACE)) )
 		{
 		    alt226 = 1;
 		}

@@ -33,10 +33,10 @@ public partial class ILIParser : Parser {
             int alt19 = 2;
             int LA19_0 = input.LA(1);
 
-            // Whitespace tokens are NEWLINE through WHITESPACE plus the two token types 71 and 79.
+            // Whitespace tokens are NEWLINE through WHITESPACE plus EXCLAMATION and SLASH.
             // Each optional ws() is entered only on these, so leading whitespace is allowed but
             // never required.
-            if ( (LA19_0 == 71 || (LA19_0 >= NEWLINE && LA19_0 <= WHITESPACE) || LA19_0 == 79) ) {
+            if ( (LA19_0 == EXCLAMATION || (LA19_0 >= NEWLINE && LA19_0 <= WHITESPACE) || LA19_0 == SLASH) ) {
                 alt19 = 1;
             }
             switch (alt19) {
@@ -71,7 +71,7 @@ public partial class ILIParser : Parser {
             int alt20 = 2;
             int LA20_0 = input.LA(1);
 
-            if ( (LA20_0 == 71 || (LA20_0 >= NEWLINE && LA20_0 <= WHITESPACE) || LA20_0 == 79) ) {
+            if ( (LA20_0 == EXCLAMATION || (LA20_0 >= NEWLINE && LA20_0 <= WHITESPACE) || LA20_0 == SLASH) ) {
                 alt20 = 1;
             }
             switch (alt20) {
@@ -206,7 +206,7 @@ public partial class ILIParser : Parser {
             int alt24 = 2;
             int LA24_0 = input.LA(1);
 
-            if ( (LA24_0 == 71 || (LA24_0 >= NEWLINE && LA24_0 <= WHITESPACE) || LA24_0 == 79) ) {
+            if ( (LA24_0 == EXCLAMATION || (LA24_0 >= NEWLINE && LA24_0 <= WHITESPACE) || LA24_0 == SLASH) ) {
                 alt24 = 1;
             }
             switch (alt24) {
@@ -263,7 +263,7 @@ public partial class ILIParser : Parser {
             int alt25 = 2;
             int LA25_0 = input.LA(1);
 
-            if ( (LA25_0 == 71 || (LA25_0 >= NEWLINE && LA25_0 <= WHITESPACE) || LA25_0 == 79) ) {
+            if ( (LA25_0 == EXCLAMATION || (LA25_0 >= NEWLINE && LA25_0 <= WHITESPACE) || LA25_0 == SLASH) ) {
                 alt25 = 1;
             }
             switch (alt25) {
@@ -298,7 +298,7 @@ public partial class ILIParser : Parser {
             int alt26 = 2;
             int LA26_0 = input.LA(1);
 
-            if ( (LA26_0 == 71 || (LA26_0 >= NEWLINE && LA26_0 <= WHITESPACE) || LA26_0 == 79) ) {
+            if ( (LA26_0 == EXCLAMATION || (LA26_0 >= NEWLINE && LA26_0 <= WHITESPACE) || LA26_0 == SLASH) ) {
                 alt26 = 1;
             }
             switch (alt26) {
@@ -324,7 +324,7 @@ public partial class ILIParser : Parser {
                     int alt28 = 2;
                     int LA28_0 = input.LA(1);
 
-                    if ( (LA28_0 == 71 || (LA28_0 >= NEWLINE && LA28_0 <= WHITESPACE) || LA28_0 == 79) ) {
+                    if ( (LA28_0 == EXCLAMATION || (LA28_0 >= NEWLINE && LA28_0 <= WHITESPACE) || LA28_0 == SLASH) ) {
                         alt28 = 1;
                     }
                     switch (alt28) {
@@ -363,7 +363,7 @@ public partial class ILIParser : Parser {
             int alt29 = 2;
             int LA29_0 = input.LA(1);
 
-            if ( (LA29_0 == 71 || (LA29_0 >= NEWLINE && LA29_0 <= WHITESPACE) || LA29_0 == 79) ) {
+            if ( (LA29_0 == EXCLAMATION || (LA29_0 >= NEWLINE && LA29_0 <= WHITESPACE) || LA29_0 == SLASH) ) {
                 alt29 = 1;
             }
             switch (alt29) {
@@ -401,7 +401,7 @@ public partial class ILIParser : Parser {
             	    int alt30 = 2;
             	    int LA30_0 = input.LA(1);
 
-            	    if ( (LA30_0 == 71 || (LA30_0 >= NEWLINE && LA30_0 <= WHITESPACE) || LA30_0 == 79) ) {
+            	    if ( (LA30_0 == EXCLAMATION || (LA30_0 >= NEWLINE && LA30_0 <= WHITESPACE) || LA30_0 == SLASH) ) {
             	        alt30 = 1;
             	    }
             	    switch (alt30) {
@@ -426,7 +426,7 @@ public partial class ILIParser : Parser {
             	    int alt31 = 2;
             	    int LA31_0 = input.LA(1);
 
-            	    if ( (LA31_0 == 71 || (LA31_0 >= NEWLINE && LA31_0 <= WHITESPACE) || LA31_0 == 79) ) {
+            	    if ( (LA31_0 == EXCLAMATION || (LA31_0 >= NEWLINE && LA31_0 <= WHITESPACE) || LA31_0 == SLASH) ) {
             	        alt31 = 1;
             	    }
             	    switch (alt31) {
@@ -457,7 +457,7 @@ public partial class ILIParser : Parser {
             	            int alt33 = 2;
             	            int LA33_0 = input.LA(1);
 
-            	            if ( (LA33_0 == 71 || (LA33_0 >= NEWLINE && LA33_0 <= WHITESPACE) || LA33_0 == 79) ) {
+            	            if ( (LA33_0 == EXCLAMATION || (LA33_0 >= NEWLINE && LA33_0 <= WHITESPACE) || LA33_0 == SLASH) ) {
             	                alt33 = 1;
             	            }
             	            switch (alt33) {
@@ -496,7 +496,7 @@ public partial class ILIParser : Parser {
             	    int alt35 = 2;
             	    int LA35_0 = input.LA(1);
 
-            	    if ( (LA35_0 == 71 || (LA35_0 >= NEWLINE && LA35_0 <= WHITESPACE) || LA35_0 == 79) ) {
+            	    if ( (LA35_0 == EXCLAMATION || (LA35_0 >= NEWLINE && LA35_0 <= WHITESPACE) || LA35_0 == SLASH) ) {
             	        alt35 = 1;
             	    }
             	    switch (alt35) {
@@ -566,7 +566,7 @@ public partial class ILIParser : Parser {
             int alt35 = 2;
             int LA35_0 = input.LA(1);
 
-            if ( (LA35_0 == 71 || (LA35_0 >= NEWLINE && LA35_0 <= WHITESPACE) || LA35_0 == 79) ) {
+            if ( (LA35_0 == EXCLAMATION || (LA35_0 >= NEWLINE && LA35_0 <= WHITESPACE) || LA35_0 == SLASH) ) {
                 alt35 = 1;
             }
             switch (alt35) {
@@ -659,7 +659,7 @@ public partial class ILIParser : Parser {
             int alt38 = 2;
             int LA38_0 = input.LA(1);
 
-            if ( (LA38_0 == 71 || (LA38_0 >= NEWLINE && LA38_0 <= WHITESPACE) || LA38_0 == 79) ) {
+            if ( (LA38_0 == EXCLAMATION || (LA38_0 >= NEWLINE && LA38_0 <= WHITESPACE) || LA38_0 == SLASH) ) {
                 alt38 = 1;
             }
             switch (alt38) {
@@ -704,7 +704,7 @@ public partial class ILIParser : Parser {
             int alt39 = 2;
             int LA39_0 = input.LA(1);
 
-            if ( (LA39_0 == 71 || (LA39_0 >= NEWLINE && LA39_0 <= WHITESPACE) || LA39_0 == 79) ) {
+            if ( (LA39_0 == EXCLAMATION || (LA39_0 >= NEWLINE && LA39_0 <= WHITESPACE) || LA39_0 == SLASH) ) {
                 alt39 = 1;
             }
             switch (alt39) {
@@ -753,7 +753,7 @@ public partial class ILIParser : Parser {
             int alt40 = 2;
             int LA40_0 = input.LA(1);
 
-            if ( (LA40_0 == 71 || (LA40_0 >= NEWLINE && LA40_0 <= WHITESPACE) || LA40_0 == 79) ) {
+            if ( (LA40_0 == EXCLAMATION || (LA40_0 >= NEWLINE && LA40_0 <= WHITESPACE) || LA40_0 == SLASH) ) {
                 alt40 = 1;
             }
             switch (alt40) {
@@ -788,7 +788,7 @@ public partial class ILIParser : Parser {
             int alt41 = 2;
             int LA41_0 = input.LA(1);
 
-            if ( (LA41_0 == 71 || (LA41_0 >= NEWLINE && LA41_0 <= WHITESPACE) || LA41_0 == 79) ) {
+            if ( (LA41_0 == EXCLAMATION || (LA41_0 >= NEWLINE && LA41_0 <= WHITESPACE) || LA41_0 == SLASH) ) {
                 alt41 = 1;
             }
             switch (alt41) {
@@ -871,7 +871,7 @@ public partial class ILIParser : Parser {
             int alt43 = 2;
             int LA43_0 = input.LA(1);
 
-            if ( (LA43_0 == 71 || (LA43_0 >= NEWLINE && LA43_0 <= WHITESPACE) || LA43_0 == 79) ) {
+            if ( (LA43_0 == EXCLAMATION || (LA43_0 >= NEWLINE && LA43_0 <= WHITESPACE) || LA43_0 == SLASH) ) {
                 alt43 = 1;
             }
             switch (alt43) {
@@ -912,7 +912,7 @@ public partial class ILIParser : Parser {
             int alt44 = 2;
             int LA44_0 = input.LA(1);
 
-            if ( (LA44_0 == 71 || (LA44_0 >= NEWLINE && LA44_0 <= WHITESPACE) || LA44_0 == 79) ) {
+            if ( (LA44_0 == EXCLAMATION || (LA44_0 >= NEWLINE && LA44_0 <= WHITESPACE) || LA44_0 == SLASH) ) {
                 alt44 = 1;
             }
             switch (alt44) {
@@ -958,7 +958,7 @@ public partial class ILIParser : Parser {
             int alt45 = 2;
             int LA45_0 = input.LA(1);
 
-            if ( (LA45_0 == 71 || (LA45_0 >= NEWLINE && LA45_0 <= WHITESPACE) || LA45_0 == 79) ) {
+            if ( (LA45_0 == EXCLAMATION || (LA45_0 >= NEWLINE && LA45_0 <= WHITESPACE) || LA45_0 == SLASH) ) {
                 alt45 = 1;
             }
             switch (alt45) {
@@ -1020,7 +1020,7 @@ public partial class ILIParser : Parser {
             int alt47 = 2;
             int LA47_0 = input.LA(1);
 
-            if ( (LA47_0 == 71 || (LA47_0 >= NEWLINE && LA47_0 <= WHITESPACE) || LA47_0 == 79) ) {
+            if ( (LA47_0 == EXCLAMATION || (LA47_0 >= NEWLINE && LA47_0 <= WHITESPACE) || LA47_0 == SLASH) ) {
                 alt47 = 1;
             }
             switch (alt47) {
@@ -1061,7 +1061,7 @@ public partial class ILIParser : Parser {
             int alt48 = 2;
             int LA48_0 = input.LA(1);
 
-            if ( (LA48_0 == 71 || (LA48_0 >= NEWLINE && LA48_0 <= WHITESPACE) || LA48_0 == 79) ) {
+            if ( (LA48_0 == EXCLAMATION || (LA48_0 >= NEWLINE && LA48_0 <= WHITESPACE) || LA48_0 == SLASH) ) {
                 alt48 = 1;
             }
             switch (alt48) {
@@ -1102,7 +1102,7 @@ public partial class ILIParser : Parser {
             int alt49 = 2;
             int LA49_0 = input.LA(1);
 
-            if ( (LA49_0 == 71 || (LA49_0 >= NEWLINE && LA49_0 <= WHITESPACE) || LA49_0 == 79) ) {
+            if ( (LA49_0 == EXCLAMATION || (LA49_0 >= NEWLINE && LA49_0 <= WHITESPACE) || LA49_0 == SLASH) ) {
                 alt49 = 1;
             }
             switch (alt49) {
@@ -1144,7 +1144,7 @@ public partial class ILIParser : Parser {
             int alt50 = 2;
             int LA50_0 = input.LA(1);
 
-            if ( (LA50_0 == 71 || (LA50_0 >= NEWLINE && LA50_0 <= WHITESPACE) || LA50_0 == 79) ) {
+            if ( (LA50_0 == EXCLAMATION || (LA50_0 >= NEWLINE && LA50_0 <= WHITESPACE) || LA50_0 == SLASH) ) {
                 alt50 = 1;
             }
             switch (alt50) {
@@ -1235,7 +1235,7 @@ public partial class ILIParser : Parser {
                     	    int alt54 = 2;
                     	    int LA54_0 = input.LA(1);
 
-                    	    if ( (LA54_0 == 71 || (LA54_0 >= NEWLINE && LA54_0 <= WHITESPACE) || LA54_0 == 79) ) {
+                    	    if ( (LA54_0 == EXCLAMATION || (LA54_0 >= NEWLINE && LA54_0 <= WHITESPACE) || LA54_0 == SLASH) ) {
                     	        alt54 = 1;
                     	    }
                     	    switch (alt54) {

@@ -33,10 +33,10 @@ public partial class ILIParser : Parser {
 			    	int alt144 = 2;
 			    	int LA144_0 = input.LA(1);
 			    	
-			    	// Tokens 71 and 79 and the NEWLINE..WHITESPACE range are the tokens that may
+			    	// EXCLAMATION, SLASH and the NEWLINE..WHITESPACE range are the tokens that may
 			    	// start ws. This same test guards every optional ws in this file, so a change
 			    	// to ws's first set must be made in all of them.
-			    	if ( (LA144_0 == 71 || LA144_0 == 79 || (LA144_0 >= NEWLINE && LA144_0 <= WHITESPACE)) )
+			    	if ( (LA144_0 == EXCLAMATION || LA144_0 == SLASH || (LA144_0 >= NEWLINE && LA144_0 <= WHITESPACE)) )
 			    	{
 			    	    alt144 = 1;
 			    	}
@@ -112,7 +112,7 @@ public partial class ILIParser : Parser {
 			    	    int alt145 = 2;
 			    	    int LA145_0 = input.LA(1);
 			    	    
-			    	    if ( (LA145_0 == 71 || LA145_0 == 79 || (LA145_0 >= NEWLINE && LA145_0 <= WHITESPACE)) )
+			    	    if ( (LA145_0 == EXCLAMATION || LA145_0 == SLASH || (LA145_0 >= NEWLINE && LA145_0 <= WHITESPACE)) )
 			    	    {
 			    	        alt145 = 1;
 			    	    }
@@ -137,7 +137,7 @@ public partial class ILIParser : Parser {
 			    	    int alt146 = 2;
 			    	    int LA146_0 = input.LA(1);
 			    	    
-			    	    if ( (LA146_0 == 71 || LA146_0 == 79 || (LA146_0 >= NEWLINE && LA146_0 <= WHITESPACE)) )
+			    	    if ( (LA146_0 == EXCLAMATION || LA146_0 == SLASH || (LA146_0 >= NEWLINE && LA146_0 <= WHITESPACE)) )
 			    	    {
 			    	        alt146 = 1;
 			    	    }
@@ -166,7 +166,7 @@ public partial class ILIParser : Parser {
 			    	    int alt147 = 2;
 			    	    int LA147_0 = input.LA(1);
 			    	    
-			    	    if ( (LA147_0 == 71 || LA147_0 == 79 || (LA147_0 >= NEWLINE && LA147_0 <= WHITESPACE)) )
+			    	    if ( (LA147_0 == EXCLAMATION || LA147_0 == SLASH || (LA147_0 >= NEWLINE && LA147_0 <= WHITESPACE)) )
 			    	    {
 			    	        alt147 = 1;
 			    	    }
@@ -215,7 +215,7 @@ public partial class ILIParser : Parser {
 			    	        int alt149 = 2;
 			    	        int LA149_0 = input.LA(1);
 			    	        
-			    	        if ( (LA149_0 == 71 || LA149_0 == 79 || (LA149_0 >= NEWLINE && LA149_0 <= WHITESPACE)) )
+			    	        if ( (LA149_0 == EXCLAMATION || LA149_0 == SLASH || (LA149_0 >= NEWLINE && LA149_0 <= WHITESPACE)) )
 			    	        {
 			    	            alt149 = 1;
 			    	        }
@@ -253,7 +253,7 @@ public partial class ILIParser : Parser {
 			    	    int alt151 = 2;
 			    	    int LA151_0 = input.LA(1);
 			    	    
-			    	    if ( (LA151_0 == 71 || LA151_0 == 79 || (LA151_0 >= NEWLINE && LA151_0 <= WHITESPACE)) )
+			    	    if ( (LA151_0 == EXCLAMATION || LA151_0 == SLASH || (LA151_0 >= NEWLINE && LA151_0 <= WHITESPACE)) )
 			    	    {
 			    	        alt151 = 1;
 			    	    }
@@ -278,7 +278,7 @@ public partial class ILIParser : Parser {
 			    	    int alt152 = 2;
 			    	    int LA152_0 = input.LA(1);
 			    	    
-			    	    if ( (LA152_0 == 71 || LA152_0 == 79 || (LA152_0 >= NEWLINE && LA152_0 <= WHITESPACE)) )
+			    	    if ( (LA152_0 == EXCLAMATION || LA152_0 == SLASH || (LA152_0 >= NEWLINE && LA152_0 <= WHITESPACE)) )
 			    	    {
 			    	        alt152 = 1;
 			    	    }
@@ -334,7 +334,7 @@ public partial class ILIParser : Parser {
 			    	int alt153 = 2;
 			    	int LA153_0 = input.LA(1);
 			    	
-			    	if ( (LA153_0 == 71 || LA153_0 == 79 || (LA153_0 >= NEWLINE && LA153_0 <= WHITESPACE)) )
+			    	if ( (LA153_0 == EXCLAMATION || LA153_0 == SLASH || (LA153_0 >= NEWLINE && LA153_0 <= WHITESPACE)) )
 			    	{
 			    	    alt153 = 1;
 			    	}
@@ -391,7 +391,7 @@ public partial class ILIParser : Parser {
 			    	int alt154 = 2;
 			    	int LA154_0 = input.LA(1);
 			    	
-			    	if ( (LA154_0 == 71 || LA154_0 == 79 || (LA154_0 >= NEWLINE && LA154_0 <= WHITESPACE)) )
+			    	if ( (LA154_0 == EXCLAMATION || LA154_0 == SLASH || (LA154_0 >= NEWLINE && LA154_0 <= WHITESPACE)) )
 			    	{
 			    	    alt154 = 1;
 			    	}
@@ -413,27 +413,27 @@ public partial class ILIParser : Parser {
 
 			    	// ILI\\ILIParser.g:387:2: ( k_VERTEXINFO ws name wsNoExplanation explanation | k_WITH ws k_PERIPHERY ws name | k_CONTOUR ws name ( ws k_WITH ws k_PERIPHERY )? | SMALLER MINUS ( ws )? n= name ( ws )? POINT ( ws )? name )
 			    	int alt157 = 4;
-			    	// The branch is picked from a single token. 25, 26, 6 and 80 are the first
+			    	// The branch is picked from a single token. CAP_V, CAP_W, CAP_C and SMALLER are the first
 			    	// tokens of the four alternatives in grammar order, and any other token is a
 			    	// syntax error.
 			    	switch ( input.LA(1) ) 
 			    	{
-			    	case 25:
+			    	case CAP_V:
 			    		{
 			    	    alt157 = 1;
 			    	    }
 			    	    break;
-			    	case 26:
+			    	case CAP_W:
 			    		{
 			    	    alt157 = 2;
 			    	    }
 			    	    break;
-			    	case 6:
+			    	case CAP_C:
 			    		{
 			    	    alt157 = 3;
 			    	    }
 			    	    break;
-			    	case 80:
+			    	case SMALLER:
 			    		{
 			    	    alt157 = 4;
 			    	    }
@@ -601,7 +601,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt158 = 2;
 			    	        	int LA158_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA158_0 == 71 || LA158_0 == 79 || (LA158_0 >= NEWLINE && LA158_0 <= WHITESPACE)) )
+			    	        	if ( (LA158_0 == EXCLAMATION || LA158_0 == SLASH || (LA158_0 >= NEWLINE && LA158_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt158 = 1;
 			    	        	}
@@ -630,7 +630,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt159 = 2;
 			    	        	int LA159_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA159_0 == 71 || LA159_0 == 79 || (LA159_0 >= NEWLINE && LA159_0 <= WHITESPACE)) )
+			    	        	if ( (LA159_0 == EXCLAMATION || LA159_0 == SLASH || (LA159_0 >= NEWLINE && LA159_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt159 = 1;
 			    	        	}
@@ -655,7 +655,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt160 = 2;
 			    	        	int LA160_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA160_0 == 71 || LA160_0 == 79 || (LA160_0 >= NEWLINE && LA160_0 <= WHITESPACE)) )
+			    	        	if ( (LA160_0 == EXCLAMATION || LA160_0 == SLASH || (LA160_0 >= NEWLINE && LA160_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt160 = 1;
 			    	        	}
@@ -727,7 +727,7 @@ public partial class ILIParser : Parser {
 			    	int alt161 = 2;
 			    	int LA161_0 = input.LA(1);
 			    	
-			    	if ( (LA161_0 == 71 || LA161_0 == 79 || (LA161_0 >= NEWLINE && LA161_0 <= WHITESPACE)) )
+			    	if ( (LA161_0 == EXCLAMATION || LA161_0 == SLASH || (LA161_0 >= NEWLINE && LA161_0 <= WHITESPACE)) )
 			    	{
 			    	    alt161 = 1;
 			    	}
@@ -761,10 +761,10 @@ public partial class ILIParser : Parser {
 			    	int alt165 = 2;
 			    	int LA165_0 = input.LA(1);
 			    	
-			    	// FREE and FIX both begin with token 9, so the second token decides: CAP_R
+			    	// FREE and FIX both begin with CAP_F, so the second token decides: CAP_R
 			    	// selects FREE and CAP_I selects FIX. Keywords appear to be lexed letter by
 			    	// letter, which makes two-token lookahead necessary here.
-			    	if ( (LA165_0 == 9) )
+			    	if ( (LA165_0 == CAP_F) )
 			    	{
 			    	    int LA165_1 = input.LA(2);
 			    	    
@@ -842,7 +842,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt162 = 2;
 			    	        	int LA162_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA162_0 == 71 || LA162_0 == 79 || (LA162_0 >= NEWLINE && LA162_0 <= WHITESPACE)) )
+			    	        	if ( (LA162_0 == EXCLAMATION || LA162_0 == SLASH || (LA162_0 >= NEWLINE && LA162_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt162 = 1;
 			    	        	}
@@ -867,7 +867,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt163 = 2;
 			    	        	int LA163_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA163_0 == 71 || LA163_0 == 79 || (LA163_0 >= NEWLINE && LA163_0 <= WHITESPACE)) )
+			    	        	if ( (LA163_0 == EXCLAMATION || LA163_0 == SLASH || (LA163_0 >= NEWLINE && LA163_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt163 = 1;
 			    	        	}
@@ -898,7 +898,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt164 = 2;
 			    	        	int LA164_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA164_0 == 71 || LA164_0 == 79 || (LA164_0 >= NEWLINE && LA164_0 <= WHITESPACE)) )
+			    	        	if ( (LA164_0 == EXCLAMATION || LA164_0 == SLASH || (LA164_0 >= NEWLINE && LA164_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt164 = 1;
 			    	        	}
@@ -923,7 +923,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt166 = 2;
 			    	        	int LA166_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA166_0 == 71 || LA166_0 == 79 || (LA166_0 >= NEWLINE && LA166_0 <= WHITESPACE)) )
+			    	        	if ( (LA166_0 == EXCLAMATION || LA166_0 == SLASH || (LA166_0 >= NEWLINE && LA166_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt166 = 1;
 			    	        	}
@@ -952,7 +952,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt167 = 2;
 			    	        	int LA167_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA167_0 == 71 || LA167_0 == 79 || (LA167_0 >= NEWLINE && LA167_0 <= WHITESPACE)) )
+			    	        	if ( (LA167_0 == EXCLAMATION || LA167_0 == SLASH || (LA167_0 >= NEWLINE && LA167_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt167 = 1;
 			    	        	}
@@ -977,7 +977,7 @@ public partial class ILIParser : Parser {
 			    	        	int alt168 = 2;
 			    	        	int LA168_0 = input.LA(1);
 			    	        	
-			    	        	if ( (LA168_0 == 71 || LA168_0 == 79 || (LA168_0 >= NEWLINE && LA168_0 <= WHITESPACE)) )
+			    	        	if ( (LA168_0 == EXCLAMATION || LA168_0 == SLASH || (LA168_0 >= NEWLINE && LA168_0 <= WHITESPACE)) )
 			    	        	{
 			    	        	    alt168 = 1;
 			    	        	}
@@ -1022,7 +1022,7 @@ public partial class ILIParser : Parser {
 			    	int alt169 = 2;
 			    	int LA169_0 = input.LA(1);
 			    	
-			    	if ( (LA169_0 == 71 || LA169_0 == 79 || (LA169_0 >= NEWLINE && LA169_0 <= WHITESPACE)) )
+			    	if ( (LA169_0 == EXCLAMATION || LA169_0 == SLASH || (LA169_0 >= NEWLINE && LA169_0 <= WHITESPACE)) )
 			    	{
 			    	    alt169 = 1;
 			    	}
@@ -1076,7 +1076,7 @@ public partial class ILIParser : Parser {
 			    	int alt170 = 2;
 			    	int LA170_0 = input.LA(1);
 			    	
-			    	if ( (LA170_0 == 71 || LA170_0 == 79 || (LA170_0 >= NEWLINE && LA170_0 <= WHITESPACE)) )
+			    	if ( (LA170_0 == EXCLAMATION || LA170_0 == SLASH || (LA170_0 >= NEWLINE && LA170_0 <= WHITESPACE)) )
 			    	{
 			    	    alt170 = 1;
 			    	}
@@ -1143,7 +1143,7 @@ public partial class ILIParser : Parser {
 			    	int alt172 = 2;
 			    	int LA172_0 = input.LA(1);
 			    	
-			    	if ( (LA172_0 == 71 || LA172_0 == 79 || (LA172_0 >= NEWLINE && LA172_0 <= WHITESPACE)) )
+			    	if ( (LA172_0 == EXCLAMATION || LA172_0 == SLASH || (LA172_0 >= NEWLINE && LA172_0 <= WHITESPACE)) )
 			    	{
 			    	    alt172 = 1;
 			    	}
@@ -1172,7 +1172,7 @@ public partial class ILIParser : Parser {
 			    	int alt173 = 2;
 			    	int LA173_0 = input.LA(1);
 			    	
-			    	if ( (LA173_0 == 71 || LA173_0 == 79 || (LA173_0 >= NEWLINE && LA173_0 <= WHITESPACE)) )
+			    	if ( (LA173_0 == EXCLAMATION || LA173_0 == SLASH || (LA173_0 >= NEWLINE && LA173_0 <= WHITESPACE)) )
 			    	{
 			    	    alt173 = 1;
 			    	}
@@ -1223,7 +1223,7 @@ public partial class ILIParser : Parser {
 			    	int alt174 = 2;
 			    	int LA174_0 = input.LA(1);
 			    	
-			    	if ( (LA174_0 == 71 || LA174_0 == 79 || (LA174_0 >= NEWLINE && LA174_0 <= WHITESPACE)) )
+			    	if ( (LA174_0 == EXCLAMATION || LA174_0 == SLASH || (LA174_0 >= NEWLINE && LA174_0 <= WHITESPACE)) )
 			    	{
 			    	    alt174 = 1;
 			    	}
@@ -1252,7 +1252,7 @@ public partial class ILIParser : Parser {
 			    	int alt175 = 2;
 			    	int LA175_0 = input.LA(1);
 			    	
-			    	if ( (LA175_0 == 71 || LA175_0 == 79 || (LA175_0 >= NEWLINE && LA175_0 <= WHITESPACE)) )
+			    	if ( (LA175_0 == EXCLAMATION || LA175_0 == SLASH || (LA175_0 >= NEWLINE && LA175_0 <= WHITESPACE)) )
 			    	{
 			    	    alt175 = 1;
 			    	}
@@ -1309,7 +1309,7 @@ public partial class ILIParser : Parser {
 			    	int alt177 = 2;
 			    	int LA177_0 = input.LA(1);
 			    	
-			    	if ( (LA177_0 == 71 || LA177_0 == 79 || (LA177_0 >= NEWLINE && LA177_0 <= WHITESPACE)) )
+			    	if ( (LA177_0 == EXCLAMATION || LA177_0 == SLASH || (LA177_0 >= NEWLINE && LA177_0 <= WHITESPACE)) )
 			    	{
 			    	    alt177 = 1;
 			    	}
