@@ -2088,7 +2088,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_0);
                    	if ( s >= 0 ) return s;
@@ -2100,7 +2100,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_1);
                    	if ( s >= 0 ) return s;
@@ -2112,7 +2112,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_2);
                    	if ( s >= 0 ) return s;
@@ -2124,7 +2124,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_3);
                    	if ( s >= 0 ) return s;
@@ -2136,7 +2136,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_4);
                    	if ( s >= 0 ) return s;
@@ -2148,7 +2148,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_5);
                    	if ( s >= 0 ) return s;
@@ -2160,7 +2160,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_6);
                    	if ( s >= 0 ) return s;
@@ -2172,7 +2172,7 @@ public class TBMParser : Parser
                    	input.Rewind();
                    	s = -1;
                    	if ( (( input.LT(1).Type == COMMENT && input.LT(1).Text.StartsWith("HEADER/") ))) { s = 9; }
-                   	else if ( (true) ) { s = DOMAIN; }
+                   	else if ( (true) ) { s = 10; }
                    	 
                    	input.Seek(index9_7);
                    	if ( s >= 0 ) return s;
