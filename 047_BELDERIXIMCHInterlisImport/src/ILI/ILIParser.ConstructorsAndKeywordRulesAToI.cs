@@ -66,21 +66,21 @@ private static byte ParseHexDigit(char c)
 	case '7':
 	case '8':
 	case '9':
-				return (byte)(c - (char)'0');
+				return (byte)(c - '0');
 	case 'A':
 	case 'B':
 	case 'C':
 	case 'D':
 	case 'E':
 	case 'F':
-				return (byte)(c - (char)'A' + (char)'\n');
+				return (byte)(c - 'A' + 10);
 	case 'a':
 	case 'b':
 	case 'c':
 	case 'd':
 	case 'e':
 	case 'f':
-				return (byte)(c - (char)'a' + (char)'\n');
+				return (byte)(c - 'a' + 10);
 		}
 		throw new System.ArgumentOutOfRangeException("c");
 }
