@@ -262,12 +262,12 @@ namespace BELDERIX.IM.CH.InterlisImport
             // Closing asks for confirmation unless the data object reports it can close silently.
             // Any answer other than Yes cancels the close.
             wizardWindow.Closing +=
-                    (dummy, args1) =>
+                    (dummy, closingArgs) =>
                     {
                         if (!importDataObject.CanCloseSilently)
                         {
                             if (Properties.TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Data_CancelTask).Show() != TaskDialogsResult.Yes)
-                                args1.Cancel = true;
+                                closingArgs.Cancel = true;
                         }
                     };
             // Needed so a WPF window shown modelessly from a Windows Forms host receives keyboard
@@ -314,12 +314,12 @@ namespace BELDERIX.IM.CH.InterlisImport
             importDataObject.IntermediateDocument = Document.Connection.TBSysConnection.Documents[Document.Name];
 
             wizardWindow.Closing +=
-                    (dummy, args1) =>
+                    (dummy, closingArgs) =>
                     {
                         if (!importDataObject.CanCloseSilently)
                         {
                             if (Properties.TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Data_CancelTask).Show() != TaskDialogsResult.Yes)
-                                args1.Cancel = true;
+                                closingArgs.Cancel = true;
                         }
                     };
             ElementHost.EnableModelessKeyboardInterop(wizardWindow);
@@ -348,12 +348,12 @@ namespace BELDERIX.IM.CH.InterlisImport
             importDataObject.PerformImportIntoIntermediateDocument = false;
             importDataObject.PerformTB2TB = true;
             wizardWindow.Closing +=
-                    (dummy, args1) =>
+                    (dummy, closingArgs) =>
                     {
                         if (!importDataObject.CanCloseSilently)
                         {
                             if (Properties.TaskDialogs.GetTaskDialog(Properties.TaskDialogs.Data_CancelTask).Show() != TaskDialogsResult.Yes)
-                                args1.Cancel = true;
+                                closingArgs.Cancel = true;
                         }
                     };
             ElementHost.EnableModelessKeyboardInterop(wizardWindow);
