@@ -133,16 +133,15 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
       HashMap<string, PriorityQueue<int, TopicInfo>> prioritiesByName = new HashMap<string, PriorityQueue<int, TopicInfo>>((IEqualityComparer<string>) StringComparer.InvariantCulture);
       foreach (TopicInfo topic in this.topics)
       {
-        TopicInfo info = topic;
         int p;
-        string key = this.GetTopobaseName(info, out p);
+        string key = this.GetTopobaseName(topic, out p);
         PriorityQueue<int, TopicInfo> priorityQueue;
         if (!prioritiesByName.TryGetValue(key, out priorityQueue))
         {
           priorityQueue = new PriorityQueue<int, TopicInfo>((IComparer<int>) Comparers.Int32Comparer.Instance);
           prioritiesByName.Add(key, priorityQueue);
         }
-        priorityQueue.Add(p, info);
+        priorityQueue.Add(p, topic);
       }
       HashSet<string> returnValue = new HashSet<string>((IEqualityComparer<string>) StringComparer.InvariantCulture);
       HashMap<TopicInfo, string> namesByTopic = new HashMap<TopicInfo, string>((IEqualityComparer<TopicInfo>) EqualityComparers.ReferenceEqualityComparer<TopicInfo>.Instance);
@@ -251,8 +250,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
             returnValue.Put(tableName);
             if (isLabelFc)
             {
-              OrderedPair<string> key = new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, parentName);
-              sharedNameByTopicAndParent.Add(key, tableName);
+              sharedNameByTopicAndParent.Add(new OrderedPair<string>(nextValue.ParentTopic.Topic.Name, parentName), tableName);
             }
           }
           namesByTable.Add(nextValue, tableName);
@@ -344,8 +342,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
           }
           foreach (KeyValuePair<string, string> keyValuePair in values)
           {
-            ValueMapping valueMapping = new ValueMapping(keyValuePair.Key, keyValuePair.Value);
-            table.Add(valueMapping);
+            table.Add(new ValueMapping(keyValuePair.Key, keyValuePair.Value));
           }
         }
       }
