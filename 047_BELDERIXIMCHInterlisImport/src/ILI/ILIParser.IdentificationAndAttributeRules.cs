@@ -347,7 +347,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             string bez = null;
             AttributeType localAttributType = null;
             AttributeType bezAttributType = null;
-            string name1 = null;
+            string attributeName = null;
             bool optional = false;
             AttributeType attributeType = null;
             try
@@ -413,7 +413,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 break;
                         }
                         this.PushFollow(FOLLOW_name_in_attribute3441);
-                        name1 = this.name();
+                        attributeName = this.name();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -572,7 +572,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // The attribute is added to the container only after its closing
                             // semicolon has been matched. A declaration that fails partway through
                             // leaves the container unchanged.
-                            Attribute attribute = new Attribute(name1, attributeType, optional, bez);
+                            Attribute attribute = new Attribute(attributeName, attributeType, optional, bez);
                             container.Add(attribute);
                             this.Item(attribute);
                         }
@@ -673,7 +673,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
         public AttributeType wertebereich()
         {
             AttributeType attributeType = null;
-            AttributeType attributeType4 = null;
+            AttributeType attributtypResult = null;
             string domainname = null;
             try
             {
@@ -686,7 +686,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 1:
                         // C:\\Bases\\ILI\\IliParser.g:290:5: attributtyp
                         this.PushFollow(FOLLOW_attributtyp_in_wertebereich3590);
-                        attributeType4 = this.attributtyp();
+                        attributtypResult = this.attributtyp();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -694,7 +694,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType4;
+                            attributeType = attributtypResult;
                         }
                         break;
                     case 2:
@@ -896,16 +896,16 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
         public AttributeType basistyp()
         {
             AttributeType attributeType = null;
-            AttributeType attributeType2 = null;
-            AttributeType attributeType3 = null;
-            AttributeType attributeType4 = null;
-            AttributeType attributeType5 = null;
-            AttributeType attributeType6 = null;
-            AttributeType attributeType7 = null;
-            AttributeType attributeType8 = null;
-            AttributeType attributeType9 = null;
-            AttributeType attributeType10 = null;
-            AttributeType attributeType11 = null;
+            AttributeType koord2Result = null;
+            AttributeType koord3Result = null;
+            AttributeType laengeResult = null;
+            AttributeType flaechenmassResult = null;
+            AttributeType winkelResult = null;
+            AttributeType bereichResult = null;
+            AttributeType textResult = null;
+            AttributeType datumResult = null;
+            AttributeType horizAlignmentResult = null;
+            AttributeType vertAlignmentResult = null;
             try
             {
                 int alt44 = 11;
@@ -917,7 +917,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 1:
                         // C:\\Bases\\ILI\\IliParser.g:298:4: koord2
                         this.PushFollow(FOLLOW_koord2_in_basistyp3703);
-                        attributeType2 = this.koord2();
+                        koord2Result = this.koord2();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -925,13 +925,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType2;
+                            attributeType = koord2Result;
                         }
                         break;
                     case 2:
                         // C:\\Bases\\ILI\\IliParser.g:299:4: koord3
                         this.PushFollow(FOLLOW_koord3_in_basistyp3716);
-                        attributeType3 = this.koord3();
+                        koord3Result = this.koord3();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -939,13 +939,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType3;
+                            attributeType = koord3Result;
                         }
                         break;
                     case 3:
                         // C:\\Bases\\ILI\\IliParser.g:300:4: laenge
                         this.PushFollow(FOLLOW_laenge_in_basistyp3728);
-                        attributeType4 = this.laenge();
+                        laengeResult = this.laenge();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -953,13 +953,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType4;
+                            attributeType = laengeResult;
                         }
                         break;
                     case 4:
                         // C:\\Bases\\ILI\\IliParser.g:301:4: flaechenmass
                         this.PushFollow(FOLLOW_flaechenmass_in_basistyp3740);
-                        attributeType5 = this.flaechenmass();
+                        flaechenmassResult = this.flaechenmass();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -967,13 +967,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType5;
+                            attributeType = flaechenmassResult;
                         }
                         break;
                     case 5:
                         // C:\\Bases\\ILI\\IliParser.g:302:4: winkel
                         this.PushFollow(FOLLOW_winkel_in_basistyp3752);
-                        attributeType6 = this.winkel();
+                        winkelResult = this.winkel();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -981,13 +981,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType6;
+                            attributeType = winkelResult;
                         }
                         break;
                     case 6:
                         // C:\\Bases\\ILI\\IliParser.g:303:4: bereich
                         this.PushFollow(FOLLOW_bereich_in_basistyp3764);
-                        attributeType7 = this.bereich();
+                        bereichResult = this.bereich();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -995,13 +995,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType7;
+                            attributeType = bereichResult;
                         }
                         break;
                     case 7:
                         // C:\\Bases\\ILI\\IliParser.g:304:4: text
                         this.PushFollow(FOLLOW_text_in_basistyp3776);
-                        attributeType8 = this.text();
+                        textResult = this.text();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1009,13 +1009,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType8;
+                            attributeType = textResult;
                         }
                         break;
                     case 8:
                         // C:\\Bases\\ILI\\IliParser.g:305:4: datum
                         this.PushFollow(FOLLOW_datum_in_basistyp3789);
-                        attributeType9 = this.datum();
+                        datumResult = this.datum();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1023,7 +1023,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType9;
+                            attributeType = datumResult;
                         }
                         break;
                     case 9:
@@ -1046,7 +1046,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 10:
                         // C:\\Bases\\ILI\\IliParser.g:307:4: horizAlignment
                         this.PushFollow(FOLLOW_horizAlignment_in_basistyp3820);
-                        attributeType10 = this.horizAlignment();
+                        horizAlignmentResult = this.horizAlignment();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1054,13 +1054,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType10;
+                            attributeType = horizAlignmentResult;
                         }
                         break;
                     case 11:
                         // C:\\Bases\\ILI\\IliParser.g:308:4: vertAlignment
                         this.PushFollow(FOLLOW_vertAlignment_in_basistyp3832);
-                        attributeType11 = this.vertAlignment();
+                        vertAlignmentResult = this.vertAlignment();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1068,7 +1068,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType11;
+                            attributeType = vertAlignmentResult;
                         }
                         break;
                 }
