@@ -1528,7 +1528,7 @@ public class TBMParser : Parser
 	    		if (state.failed) return result;
 	    		Match(input,TABLE,FOLLOW_TABLE_in_table1589); if (state.failed) return result;
 	    		PushFollow(FOLLOW_ruleEnd_in_table1591);
-	    		ruleEnd(END, result);
+	    		ruleEnd(11, result);
 	    		state._fsp--;
 	    		if (state.failed) return result;
 	    	}
