@@ -346,58 +346,58 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         /// of nesting.</param>
         protected internal override void ToTBM(StringBuilder sb, string indention, int level)
         {
-            const int c_tableToken = 11;
+            const int numberOfCommentBlocks = 11;
 
             // is there stuff that needs to be indented more strongly?
             bool hasBody = attributes.Count != 0 || domains.Count != 0 || values.Count != 0;
 
             Indent(sb, indention, level);
-            AppendCommentsForTMB(sb, indention, level, 0, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 0, numberOfCommentBlocks);
             sb.Append("TABLE ");
-            AppendCommentsForTMB(sb, indention, level, 1, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 1, numberOfCommentBlocks);
             AppendTBMName(sb, originalName);
-            AppendCommentsForTMB(sb, indention, level, 2, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 2, numberOfCommentBlocks);
             if (KeepOriginalName)
             {
-                AppendCommentsForTMB(sb, indention, level, 3, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 3, numberOfCommentBlocks);
             }
             else
             {
                 sb.Append(" -> ");
-                AppendCommentsForTMB(sb, indention, level, 3, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 3, numberOfCommentBlocks);
                 AppendTBMName(sb, topobaseName);
             }
             if (parentName == null)
             {
                 if (labelAttributeName != null)
                     throw new InvalidOperationException();
-                AppendCommentsForTMB(sb, indention, level, 4, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 5, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 6, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 8, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 4, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 5, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 8, numberOfCommentBlocks);
             }
             else
             {
-                if (!AppendCommentsForTMB(sb, indention, level, 4, c_tableToken))
+                if (!AppendCommentsForTMB(sb, indention, level, 4, numberOfCommentBlocks))
                     sb.Append(' ');
                 sb.Append("PARENT ");
-                AppendCommentsForTMB(sb, indention, level, 5, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 5, numberOfCommentBlocks);
                 AppendTBMName(sb, parentName);
                 if (labelAttributeName == null)
                 {
-                    AppendCommentsForTMB(sb, indention, level, 6, c_tableToken);
-                    AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
+                    AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks);
+                    AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
                 }
                 else
                 {
-                    if (!AppendCommentsForTMB(sb, indention, level, 6, c_tableToken))
+                    if (!AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks))
                         sb.Append(' ');
                     sb.Append("LABELING ");
-                    AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
+                    AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
                     AppendTBMName(sb, labelAttributeName);
                 }
-                AppendCommentsForTMB(sb, indention, level, 8, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 8, numberOfCommentBlocks);
             }
             if (hasBody)
             {
@@ -413,11 +413,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
                 Indent(sb, indention, level);
             else if (sb[sb.Length - 1] != ' ')
                 sb.Append(' ');
-            AppendCommentsForTMB(sb, indention, level, 9, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 9, numberOfCommentBlocks);
             sb.Append("END ");
-            AppendCommentsForTMB(sb, indention, level, 10, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 10, numberOfCommentBlocks);
             sb.Append("TABLE");
-            AppendCommentsForTMB(sb, indention, level, 11, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 11, numberOfCommentBlocks);
             if (!EndsWithNewline(sb))
                 sb.AppendLine();
         }
