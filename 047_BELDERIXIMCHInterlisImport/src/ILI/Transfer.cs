@@ -300,7 +300,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
 				foreach (Domain d in this.domains)
 				{
 					AttributeType type = d.Type;
-					if ((AttributeType)type is Enumeration &&
+					if (type is Enumeration &&
 						!(type is HorizAlignment) &&
 						!(type is VertAlignment))
 					{
