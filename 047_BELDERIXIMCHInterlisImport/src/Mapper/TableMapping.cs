@@ -346,58 +346,58 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
         /// of nesting.</param>
         protected internal override void ToTBM(StringBuilder sb, string indention, int level)
         {
-            const int c_tableToken = 11;
+            const int numberOfCommentBlocks = 11;
 
             // is there stuff that needs to be indented more strongly?
             bool hasBody = attributes.Count != 0 || domains.Count != 0 || values.Count != 0;
 
             Indent(sb, indention, level);
-            AppendCommentsForTMB(sb, indention, level, 0, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 0, numberOfCommentBlocks);
             sb.Append("TABLE ");
-            AppendCommentsForTMB(sb, indention, level, 1, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 1, numberOfCommentBlocks);
             AppendTBMName(sb, originalName);
-            AppendCommentsForTMB(sb, indention, level, 2, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 2, numberOfCommentBlocks);
             if (KeepOriginalName)
             {
-                AppendCommentsForTMB(sb, indention, level, 3, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 3, numberOfCommentBlocks);
             }
             else
             {
                 sb.Append(" -> ");
-                AppendCommentsForTMB(sb, indention, level, 3, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 3, numberOfCommentBlocks);
                 AppendTBMName(sb, topobaseName);
             }
             if (parentName == null)
             {
                 if (labelAttributeName != null)
                     throw new InvalidOperationException();
-                AppendCommentsForTMB(sb, indention, level, 4, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 5, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 6, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
-                AppendCommentsForTMB(sb, indention, level, 8, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 4, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 5, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
+                AppendCommentsForTMB(sb, indention, level, 8, numberOfCommentBlocks);
             }
             else
             {
-                if (!AppendCommentsForTMB(sb, indention, level, 4, c_tableToken))
+                if (!AppendCommentsForTMB(sb, indention, level, 4, numberOfCommentBlocks))
                     sb.Append(' ');
                 sb.Append("PARENT ");
-                AppendCommentsForTMB(sb, indention, level, 5, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 5, numberOfCommentBlocks);
                 AppendTBMName(sb, parentName);
                 if (labelAttributeName == null)
                 {
-                    AppendCommentsForTMB(sb, indention, level, 6, c_tableToken);
-                    AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
+                    AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks);
+                    AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
                 }
                 else
                 {
-                    if (!AppendCommentsForTMB(sb, indention, level, 6, c_tableToken))
+                    if (!AppendCommentsForTMB(sb, indention, level, 6, numberOfCommentBlocks))
                         sb.Append(' ');
                     sb.Append("LABELING ");
-                    AppendCommentsForTMB(sb, indention, level, 7, c_tableToken);
+                    AppendCommentsForTMB(sb, indention, level, 7, numberOfCommentBlocks);
                     AppendTBMName(sb, labelAttributeName);
                 }
-                AppendCommentsForTMB(sb, indention, level, 8, c_tableToken);
+                AppendCommentsForTMB(sb, indention, level, 8, numberOfCommentBlocks);
             }
             if (hasBody)
             {
@@ -413,11 +413,11 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
                 Indent(sb, indention, level);
             else if (sb[sb.Length - 1] != ' ')
                 sb.Append(' ');
-            AppendCommentsForTMB(sb, indention, level, 9, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 9, numberOfCommentBlocks);
             sb.Append("END ");
-            AppendCommentsForTMB(sb, indention, level, 10, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 10, numberOfCommentBlocks);
             sb.Append("TABLE");
-            AppendCommentsForTMB(sb, indention, level, 11, c_tableToken);
+            AppendCommentsForTMB(sb, indention, level, 11, numberOfCommentBlocks);
             if (!EndsWithNewline(sb))
                 sb.AppendLine();
         }
@@ -442,25 +442,25 @@ namespace BELDERIX.IM.CH.InterlisImport.Mapper
                   )
                 || domains.Count != other.domains.Count || attributes.Count != other.attributes.Count || values.Count != other.values.Count)
                 return false;
-            foreach (var domainKVP1 in domains)
+            foreach (var domainPair in domains)
             {
-                DomainMapping domain2;
-                if (!other.domains.TryGetValue(domainKVP1.Key, out domain2)
-                    || !domainKVP1.Value.Equals(domain2))
+                DomainMapping otherDomain;
+                if (!other.domains.TryGetValue(domainPair.Key, out otherDomain)
+                    || !domainPair.Value.Equals(otherDomain))
                     return false;
             }
-            foreach (var attributeKVP1 in attributes)
+            foreach (var attributePair in attributes)
             {
-                AttributeMapping attribute2;
-                if (!other.attributes.TryGetValue(attributeKVP1.Key, out attribute2)
-                    || !attributeKVP1.Value.Equals(attribute2))
+                AttributeMapping otherAttribute;
+                if (!other.attributes.TryGetValue(attributePair.Key, out otherAttribute)
+                    || !attributePair.Value.Equals(otherAttribute))
                     return false;
             }
-            foreach (var valueKVP1 in values)
+            foreach (var valuePair in values)
             {
-                ValueMapping value2;
-                if (!other.values.TryGetValue(valueKVP1.Key, out value2)
-                    || !valueKVP1.Value.Equals(value2))
+                ValueMapping otherValue;
+                if (!other.values.TryGetValue(valuePair.Key, out otherValue)
+                    || !valuePair.Value.Equals(otherValue))
                     return false;
             }
             return true;

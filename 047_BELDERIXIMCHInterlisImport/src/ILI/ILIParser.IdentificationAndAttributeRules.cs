@@ -15,9 +15,9 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 int alt15 = 2;
                 int LA15_0 = input.LA(1);
                 // Optional leading whitespace is taken when the next token is in the
-                // NEWLINE..WHITESPACE range or is token type 71 or 79. The same test guards every
+                // NEWLINE..WHITESPACE range or is EXCLAMATION or SLASH. The same test guards every
                 // optional ws in this file.
-                if ((((LA15_0 >= NEWLINE) && (LA15_0 <= WHITESPACE)) || (LA15_0 == 71)) || (LA15_0 == 79))
+                if ((((LA15_0 >= NEWLINE) && (LA15_0 <= WHITESPACE)) || (LA15_0 == EXCLAMATION)) || (LA15_0 == SLASH))
                 {
                     alt15 = 1;
                 }
@@ -73,7 +73,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     }
                     // The NoViableAltException is caught by this method's own handler. The caller
                     // sees a reported error and a recovered input position, not an exception.
-                    throw new NoViableAltException("", LOW_Z, 0, input);
+                    throw new NoViableAltException("", 55, 0, input);
                 }
                 switch (alt16)
                 {
@@ -161,7 +161,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         // C:\\Bases\\ILI\\IliParser.g:265:4: ws identdef more_identdefs
                         int alt19 = 2;
                         int LA19_0 = input.LA(1);
-                        if ((((LA19_0 >= NEWLINE) && (LA19_0 <= WHITESPACE)) || (LA19_0 == 71)) || (LA19_0 == 79))
+                        if ((((LA19_0 >= NEWLINE) && (LA19_0 <= WHITESPACE)) || (LA19_0 == EXCLAMATION)) || (LA19_0 == SLASH))
                         {
                             alt19 = 1;
                         }
@@ -240,7 +240,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     // C:\\Bases\\ILI\\IliParser.g:270:26: ws COMMA ws name
                     int alt21 = 2;
                     int LA21_0 = input.LA(1);
-                    if ((((LA21_0 >= NEWLINE) && (LA21_0 <= WHITESPACE)) || (LA21_0 == 71)) || (LA21_0 == 79))
+                    if ((((LA21_0 >= NEWLINE) && (LA21_0 <= WHITESPACE)) || (LA21_0 == EXCLAMATION)) || (LA21_0 == SLASH))
                     {
                         alt21 = 1;
                     }
@@ -264,7 +264,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     }
                     int alt22 = 2;
                     int LA22_0 = input.LA(1);
-                    if ((((LA22_0 >= NEWLINE) && (LA22_0 <= WHITESPACE)) || (LA22_0 == 71)) || (LA22_0 == 79))
+                    if ((((LA22_0 >= NEWLINE) && (LA22_0 <= WHITESPACE)) || (LA22_0 == EXCLAMATION)) || (LA22_0 == SLASH))
                     {
                         alt22 = 1;
                     }
@@ -302,7 +302,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 int alt24 = 2;
                 int LA24_0 = input.LA(1);
-                if ((((LA24_0 >= NEWLINE) && (LA24_0 <= WHITESPACE)) || (LA24_0 == 71)) || (LA24_0 == 79))
+                if ((((LA24_0 >= NEWLINE) && (LA24_0 <= WHITESPACE)) || (LA24_0 == EXCLAMATION)) || (LA24_0 == SLASH))
                 {
                     alt24 = 1;
                 }
@@ -347,7 +347,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             string bez = null;
             AttributeType localAttributType = null;
             AttributeType bezAttributType = null;
-            string name1 = null;
+            string attributeName = null;
             bool optional = false;
             AttributeType attributeType = null;
             try
@@ -381,7 +381,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // EarlyExitException signals that the one-or-more loop matched zero
                             // times. It is caught below and goes through ReportError and Recover
                             // like any other syntax error.
-                            EarlyExitException eee37 = new EarlyExitException(COMMA, input);
+                            EarlyExitException eee37 = new EarlyExitException(69, input);
                             throw eee37;
                         }
                         // C:\\Bases\\ILI\\IliParser.g:278:4: ws name ws COLON ( ws k_OPTIONAL )? ( lokalAttribut | bezAttribut )? ( konsistenzbedingung )? ws SEMICOLON
@@ -395,7 +395,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         int alt29 = 2;
                         int LA29_0 = input.LA(1);
-                        if ((((LA29_0 >= NEWLINE) && (LA29_0 <= WHITESPACE)) || (LA29_0 == 71)) || (LA29_0 == 79))
+                        if ((((LA29_0 >= NEWLINE) && (LA29_0 <= WHITESPACE)) || (LA29_0 == EXCLAMATION)) || (LA29_0 == SLASH))
                         {
                             alt29 = 1;
                         }
@@ -413,7 +413,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 break;
                         }
                         this.PushFollow(FOLLOW_name_in_attribute3441);
-                        name1 = this.name();
+                        attributeName = this.name();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -421,7 +421,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         int alt30 = 2;
                         int LA30_0 = input.LA(1);
-                        if ((((LA30_0 >= NEWLINE) && (LA30_0 <= WHITESPACE)) || (LA30_0 == 71)) || (LA30_0 == 79))
+                        if ((((LA30_0 >= NEWLINE) && (LA30_0 <= WHITESPACE)) || (LA30_0 == EXCLAMATION)) || (LA30_0 == SLASH))
                         {
                             alt30 = 1;
                         }
@@ -453,7 +453,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                                 // C:\\Bases\\ILI\\IliParser.g:278:29: ws k_OPTIONAL
                                 int alt31 = 2;
                                 int LA31_0 = input.LA(1);
-                                if ((((LA31_0 >= NEWLINE) && (LA31_0 <= WHITESPACE)) || (LA31_0 == 71)) || (LA31_0 == 79))
+                                if ((((LA31_0 >= NEWLINE) && (LA31_0 <= WHITESPACE)) || (LA31_0 == EXCLAMATION)) || (LA31_0 == SLASH))
                                 {
                                     alt31 = 1;
                                 }
@@ -572,7 +572,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                             // The attribute is added to the container only after its closing
                             // semicolon has been matched. A declaration that fails partway through
                             // leaves the container unchanged.
-                            Attribute attribute = new Attribute(name1, attributeType, optional, bez);
+                            Attribute attribute = new Attribute(attributeName, attributeType, optional, bez);
                             container.Add(attribute);
                             this.Item(attribute);
                         }
@@ -673,7 +673,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
         public AttributeType wertebereich()
         {
             AttributeType attributeType = null;
-            AttributeType attributeType4 = null;
+            AttributeType attributtypResult = null;
             string domainname = null;
             try
             {
@@ -686,7 +686,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 1:
                         // C:\\Bases\\ILI\\IliParser.g:290:5: attributtyp
                         this.PushFollow(FOLLOW_attributtyp_in_wertebereich3590);
-                        attributeType4 = this.attributtyp();
+                        attributtypResult = this.attributtyp();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -694,14 +694,14 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType4;
+                            attributeType = attributtypResult;
                         }
                         break;
                     case 2:
                         // C:\\Bases\\ILI\\IliParser.g:291:8: ( ws )? name
                         int alt39 = 2;
                         int LA39_0 = input.LA(1);
-                        if ((((LA39_0 >= NEWLINE) && (LA39_0 <= WHITESPACE)) || (LA39_0 == 71)) || (LA39_0 == 79))
+                        if ((((LA39_0 >= NEWLINE) && (LA39_0 <= WHITESPACE)) || (LA39_0 == EXCLAMATION)) || (LA39_0 == SLASH))
                         {
                             alt39 = 1;
                         }
@@ -821,7 +821,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt42 = 2;
                 int LA42_0 = input.LA(1);
-                if ((((LA42_0 >= NEWLINE) && (LA42_0 <= WHITESPACE)) || (LA42_0 == 71)) || (LA42_0 == 79))
+                if ((((LA42_0 >= NEWLINE) && (LA42_0 <= WHITESPACE)) || (LA42_0 == EXCLAMATION)) || (LA42_0 == SLASH))
                 {
                     alt42 = 1;
                 }
@@ -852,7 +852,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                 }
                 int alt43 = 2;
                 int LA43_0 = input.LA(1);
-                if ((((LA43_0 >= NEWLINE) && (LA43_0 <= WHITESPACE)) || (LA43_0 == 71)) || (LA43_0 == 79))
+                if ((((LA43_0 >= NEWLINE) && (LA43_0 <= WHITESPACE)) || (LA43_0 == EXCLAMATION)) || (LA43_0 == SLASH))
                 {
                     alt43 = 1;
                 }
@@ -896,16 +896,16 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
         public AttributeType basistyp()
         {
             AttributeType attributeType = null;
-            AttributeType attributeType2 = null;
-            AttributeType attributeType3 = null;
-            AttributeType attributeType4 = null;
-            AttributeType attributeType5 = null;
-            AttributeType attributeType6 = null;
-            AttributeType attributeType7 = null;
-            AttributeType attributeType8 = null;
-            AttributeType attributeType9 = null;
-            AttributeType attributeType10 = null;
-            AttributeType attributeType11 = null;
+            AttributeType koord2Result = null;
+            AttributeType koord3Result = null;
+            AttributeType laengeResult = null;
+            AttributeType flaechenmassResult = null;
+            AttributeType winkelResult = null;
+            AttributeType bereichResult = null;
+            AttributeType textResult = null;
+            AttributeType datumResult = null;
+            AttributeType horizAlignmentResult = null;
+            AttributeType vertAlignmentResult = null;
             try
             {
                 int alt44 = 11;
@@ -917,7 +917,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 1:
                         // C:\\Bases\\ILI\\IliParser.g:298:4: koord2
                         this.PushFollow(FOLLOW_koord2_in_basistyp3703);
-                        attributeType2 = this.koord2();
+                        koord2Result = this.koord2();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -925,13 +925,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType2;
+                            attributeType = koord2Result;
                         }
                         break;
                     case 2:
                         // C:\\Bases\\ILI\\IliParser.g:299:4: koord3
                         this.PushFollow(FOLLOW_koord3_in_basistyp3716);
-                        attributeType3 = this.koord3();
+                        koord3Result = this.koord3();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -939,13 +939,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType3;
+                            attributeType = koord3Result;
                         }
                         break;
                     case 3:
                         // C:\\Bases\\ILI\\IliParser.g:300:4: laenge
                         this.PushFollow(FOLLOW_laenge_in_basistyp3728);
-                        attributeType4 = this.laenge();
+                        laengeResult = this.laenge();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -953,13 +953,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType4;
+                            attributeType = laengeResult;
                         }
                         break;
                     case 4:
                         // C:\\Bases\\ILI\\IliParser.g:301:4: flaechenmass
                         this.PushFollow(FOLLOW_flaechenmass_in_basistyp3740);
-                        attributeType5 = this.flaechenmass();
+                        flaechenmassResult = this.flaechenmass();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -967,13 +967,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType5;
+                            attributeType = flaechenmassResult;
                         }
                         break;
                     case 5:
                         // C:\\Bases\\ILI\\IliParser.g:302:4: winkel
                         this.PushFollow(FOLLOW_winkel_in_basistyp3752);
-                        attributeType6 = this.winkel();
+                        winkelResult = this.winkel();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -981,13 +981,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType6;
+                            attributeType = winkelResult;
                         }
                         break;
                     case 6:
                         // C:\\Bases\\ILI\\IliParser.g:303:4: bereich
                         this.PushFollow(FOLLOW_bereich_in_basistyp3764);
-                        attributeType7 = this.bereich();
+                        bereichResult = this.bereich();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -995,13 +995,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType7;
+                            attributeType = bereichResult;
                         }
                         break;
                     case 7:
                         // C:\\Bases\\ILI\\IliParser.g:304:4: text
                         this.PushFollow(FOLLOW_text_in_basistyp3776);
-                        attributeType8 = this.text();
+                        textResult = this.text();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1009,13 +1009,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType8;
+                            attributeType = textResult;
                         }
                         break;
                     case 8:
                         // C:\\Bases\\ILI\\IliParser.g:305:4: datum
                         this.PushFollow(FOLLOW_datum_in_basistyp3789);
-                        attributeType9 = this.datum();
+                        datumResult = this.datum();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1023,7 +1023,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType9;
+                            attributeType = datumResult;
                         }
                         break;
                     case 9:
@@ -1046,7 +1046,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                     case 10:
                         // C:\\Bases\\ILI\\IliParser.g:307:4: horizAlignment
                         this.PushFollow(FOLLOW_horizAlignment_in_basistyp3820);
-                        attributeType10 = this.horizAlignment();
+                        horizAlignmentResult = this.horizAlignment();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1054,13 +1054,13 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType10;
+                            attributeType = horizAlignmentResult;
                         }
                         break;
                     case 11:
                         // C:\\Bases\\ILI\\IliParser.g:308:4: vertAlignment
                         this.PushFollow(FOLLOW_vertAlignment_in_basistyp3832);
-                        attributeType11 = this.vertAlignment();
+                        vertAlignmentResult = this.vertAlignment();
                         this.state._fsp--;
                         if (this.state.failed)
                         {
@@ -1068,7 +1068,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
                         }
                         if (this.state.backtracking == 0)
                         {
-                            attributeType = attributeType11;
+                            attributeType = vertAlignmentResult;
                         }
                         break;
                 }
@@ -1102,7 +1102,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt45 = 2;
                 int LA45_0 = input.LA(1);
-                if ((((LA45_0 >= NEWLINE) && (LA45_0 <= WHITESPACE)) || (LA45_0 == 71)) || (LA45_0 == 79))
+                if ((((LA45_0 >= NEWLINE) && (LA45_0 <= WHITESPACE)) || (LA45_0 == EXCLAMATION)) || (LA45_0 == SLASH))
                 {
                     alt45 = 1;
                 }
@@ -1218,7 +1218,7 @@ namespace BELDERIX.IM.CH.InterlisImport.ILI
             {
                 int alt46 = 2;
                 int LA46_0 = input.LA(1);
-                if ((((LA46_0 >= NEWLINE) && (LA46_0 <= WHITESPACE)) || (LA46_0 == 71)) || (LA46_0 == 79))
+                if ((((LA46_0 >= NEWLINE) && (LA46_0 <= WHITESPACE)) || (LA46_0 == EXCLAMATION)) || (LA46_0 == SLASH))
                 {
                     alt46 = 1;
                 }
