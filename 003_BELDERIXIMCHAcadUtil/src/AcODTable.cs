@@ -88,24 +88,24 @@ namespace BELDERIX.IM.CH.AcadUtil
 
 						// The records are fetched again so that the newly added record is
 						// included.
-						using (Records regords = table.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.ForWrite, false))
+						using (Records records = table.GetObjectTableRecords(0, objectID, Autodesk.Gis.Map.Constants.OpenMode.ForWrite, false))
 						{
-							if (regords.Count == 0)
+							if (records.Count == 0)
 							{
-								regords.Dispose();
+								records.Dispose();
 								return false;
 							}
 							// Every record of this table attached to the object gets the value. If
 							// no field has the given name, nothing changes and true is still
 							// returned.
-							foreach (Record record in regords)
+							foreach (Record record in records)
 							{
 								for (int i = 0; i < record.Count; i++)
 								{
 									if (table.FieldDefinitions[i].Name.CompareTo(columnName) == 0)
 									{
 										record[i].Assign(value);
-										regords.UpdateRecord(record);
+										records.UpdateRecord(record);
 										break;
 									}
 								}

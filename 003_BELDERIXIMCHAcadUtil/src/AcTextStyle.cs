@@ -78,7 +78,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 		/// </summary>
 		public ObjectId create()
 		{
-			ObjectId textStlyeId = ObjectId.Null;
+			ObjectId textStyleId = ObjectId.Null;
 			// The transaction and the document lock are released in the finally block, so every
 			// exit path, including a caught exception, disposes both; the transaction is committed
 			// only after a successful Add.
@@ -134,8 +134,8 @@ namespace BELDERIX.IM.CH.AcadUtil
 					// The table was opened for read; it must be upgraded to write before Add.
 					acTxtStyTbl.UpgradeOpen();
 					// Realize changes
-					textStlyeId = acTxtStyTbl.Add(acTxtStyTblRec);
-					if (textStlyeId.IsValid)
+					textStyleId = acTxtStyTbl.Add(acTxtStyTblRec);
+					if (textStyleId.IsValid)
 					{
 						// A new record must be registered with the transaction before commit, or
 						// it is not kept in the database.
@@ -162,7 +162,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 				acTrans.Dispose();
 				trylock.Dispose();
 			}
-			return textStlyeId;
+			return textStyleId;
 		}
 
 		/// <summary>
