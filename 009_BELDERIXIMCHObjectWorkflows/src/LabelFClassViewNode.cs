@@ -112,8 +112,8 @@ namespace BELDERIX.IM.CH.ObjectWorkflows {
       ContextMenuStrip.Items["delete"].Image = IconAsImage.DeleteFeature;
       ContextMenuStrip.Items.Add(new ToolStripSeparator());
       //Referenzsätze
-      ToolStripMenuItem midnReference = new ToolStripMenuItem(Properties.Resources.RefRecords, null, null, "reference");
-      ContextMenuStrip.Items.Add(midnReference);
+      ToolStripMenuItem refMenu = new ToolStripMenuItem(Properties.Resources.RefRecords, null, null, "reference");
+      ContextMenuStrip.Items.Add(refMenu);
       //Anzeigen
       ContextMenuStrip.Items.Add(new ToolStripMenuItem(Properties.Resources.ShowDlgForm, null, new EventHandler(this.ShowDialog_Click), "show"));
       ContextMenuStrip.Items["show"].Image = IconAsImage.Attributes;
@@ -131,11 +131,11 @@ namespace BELDERIX.IM.CH.ObjectWorkflows {
 
 
       //MenüItems für Referenzsätze
-      midnReference.DropDownItems.Add(new ToolStripMenuItem(Properties.Resources.NoRefRecord, null, new EventHandler(this.SelectRefRow_Click), "norefrow"));
+      refMenu.DropDownItems.Add(new ToolStripMenuItem(Properties.Resources.NoRefRecord, null, new EventHandler(this.SelectRefRow_Click), "norefrow"));
       foreach(ReferenceRow row in document.Connection.ReferenceRows[StructureNode.FeatureClass]) {
         ToolStripMenuItem item = new ToolStripMenuItem(row.Name, null, new EventHandler(this.SelectRefRow_Click), "refrow_" + row.Name);
         item.Tag = row;
-        midnReference.DropDownItems.Add(item);
+        refMenu.DropDownItems.Add(item);
       }
     }
     private void EnableDisableContextMnuItems() {

@@ -249,7 +249,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                     // The draw burst groups the deletions and tree rebuild into one map redraw.
                     using (var burst = document.Map.InitiateDrawBurst())
                     {
-                        var featureduleted = this.DeleteFeatures();
+                        var featureDeleted = this.DeleteFeatures();
                         // For a non-root node the grandparent's subtree is rebuilt whether or not
                         // deletion succeeded; its feature is passed only if it is one.
                         if (StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
@@ -263,7 +263,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                         else
                         {
                             // A deleted root clears the whole tree; a refused one stays selected.
-                            if (featureduleted)
+                            if (featureDeleted)
                                 StructureNode.BuildTreeView(null, null);
                             else
                                 StructureNode.SelectObject(Feature);

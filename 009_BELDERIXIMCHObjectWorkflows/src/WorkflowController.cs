@@ -180,10 +180,10 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
       ToolStripButton btnResetTree = new ToolStripButton();
       ToolStripButton btnRefrTree = new ToolStripButton();
       ToolStripButton btnCheck = new ToolStripButton();
-      ToolStripButton btnHiglightAll = new ToolStripButton();
-      ToolStripButton btnUnHiglightAll = new ToolStripButton();
-      ToolStripSeparator sepBtnsRtiIdentLogCode = new ToolStripSeparator();
-      ToolStripSeparator sepBtnsHiglight = new ToolStripSeparator();
+      ToolStripButton btnHighlightAll = new ToolStripButton();
+      ToolStripButton btnUnHighlightAll = new ToolStripButton();
+      ToolStripSeparator sepBtnsCheck = new ToolStripSeparator();
+      ToolStripSeparator sepBtnsHighlight = new ToolStripSeparator();
 
 
       // The toolbar is added after the tree; this order decides their z-order in the panel.
@@ -195,7 +195,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
 
       toolStrip.GripStyle = ToolStripGripStyle.Hidden;
       toolStrip.RenderMode = ToolStripRenderMode.System;
-      toolStrip.Items.AddRange(new ToolStripItem[] { btnSelObj, btnResetTree, btnRefrTree, sepBtnsRtiIdentLogCode, btnCheck, sepBtnsHiglight, btnHiglightAll, btnUnHiglightAll });
+      toolStrip.Items.AddRange(new ToolStripItem[] { btnSelObj, btnResetTree, btnRefrTree, sepBtnsCheck, btnCheck, sepBtnsHighlight, btnHighlightAll, btnUnHighlightAll });
       toolStrip.Location = new Point(0, 0);
 
       treeView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -230,17 +230,17 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
       btnCheck.Text = Properties.Resources.CheckObject;
       btnCheck.Click += new EventHandler(checkBtn_Click);
 
-      btnHiglightAll.DisplayStyle = ToolStripItemDisplayStyle.Image;
-      btnHiglightAll.Image = imageLst.Images["HighlightAll"];
-      btnHiglightAll.Name = "highlightAllBtn";
-      btnHiglightAll.Text = Properties.Resources.HighlightAll;
-      btnHiglightAll.Click += new EventHandler(highlightAllBtn_Click);
+      btnHighlightAll.DisplayStyle = ToolStripItemDisplayStyle.Image;
+      btnHighlightAll.Image = imageLst.Images["HighlightAll"];
+      btnHighlightAll.Name = "highlightAllBtn";
+      btnHighlightAll.Text = Properties.Resources.HighlightAll;
+      btnHighlightAll.Click += new EventHandler(highlightAllBtn_Click);
 
-      btnUnHiglightAll.DisplayStyle = ToolStripItemDisplayStyle.Image;
-      btnUnHiglightAll.Image = imageLst.Images["UnHighlightAll"];
-      btnUnHiglightAll.Name = "unHighlightAllBtn";
-      btnUnHiglightAll.Text = Properties.Resources.UnHighlightAll;
-      btnUnHiglightAll.Click += new EventHandler(unHighlightAllBtn_Click);
+      btnUnHighlightAll.DisplayStyle = ToolStripItemDisplayStyle.Image;
+      btnUnHighlightAll.Image = imageLst.Images["UnHighlightAll"];
+      btnUnHighlightAll.Name = "unHighlightAllBtn";
+      btnUnHighlightAll.Text = Properties.Resources.UnHighlightAll;
+      btnUnHighlightAll.Click += new EventHandler(unHighlightAllBtn_Click);
     }
 
     #region Events
