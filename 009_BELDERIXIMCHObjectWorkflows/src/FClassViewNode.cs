@@ -175,7 +175,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
 			ContextMenuStrip.Items.Add(new ToolStripMenuItem(Resources.DeleteFeatures, null, new EventHandler(DelFeatures_Click), "delete"));
 			ContextMenuStrip.Items["delete"].Image = IconAsImage.DeleteFeature;
 			ContextMenuStrip.Items.Add(new ToolStripSeparator());
-			var refMenu = new ToolStripMenuItem(Resources.RefRecords, null, (EventHandler)null, "reference");
+			var refMenu = new ToolStripMenuItem(Resources.RefRecords, null, null, "reference");
 			ContextMenuStrip.Items.Add(refMenu);
 			ContextMenuStrip.Items.Add(new ToolStripSeparator());
 			ContextMenuStrip.Items.Add(new ToolStripMenuItem(Resources.ShowDlgForm, null, new EventHandler(ShowDialog_Click), "show"));
