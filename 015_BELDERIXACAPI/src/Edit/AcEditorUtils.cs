@@ -119,8 +119,8 @@ namespace BELDERIX.AC.API.Edit
 
 					foreach (ObjectId objId in idCol)
 					{
-						var obj = docTransaction.GetObject(objId, OpenMode.ForWrite);
-						obj.Erase();
+						var dbObj = docTransaction.GetObject(objId, OpenMode.ForWrite);
+						dbObj.Erase();
 					}
 				}
 
@@ -169,17 +169,17 @@ namespace BELDERIX.AC.API.Edit
 					if (psr.Status == PromptStatus.OK)
 					{
 						var idCol = new ObjectIdCollection(psr.Value.GetObjectIds());
-						ObjectId vided = ObjectId.Null;
+						ObjectId matchedId = ObjectId.Null;
 						// check all of entities. if entity is equal to one of inside entities; remove from inside entities; remove from all entities.
 						foreach (ObjectId id in idCol)
 						{
 							bool duplicated = false;
-							foreach (ObjectId obj in idColIn)
+							foreach (ObjectId insideId in idColIn)
 							{
-								if (obj.Equals(id))
+								if (insideId.Equals(id))
 								{
 									duplicated = true;
-									vided = obj;
+									matchedId = insideId;
 									break;
 								}
 
@@ -188,14 +188,14 @@ namespace BELDERIX.AC.API.Edit
 							{
 								// Removing a matched id shrinks the inner list, so later objects
 								// need fewer comparisons.
-								idColIn.Remove(vided);
+								idColIn.Remove(matchedId);
 								continue;
 
 							}
 
-							var obj1 = (DBObject)docTransaction.GetObject(id, OpenMode.ForRead);
+							var dbObj = (DBObject)docTransaction.GetObject(id, OpenMode.ForRead);
 							// Bounds can be null for some objects; those are skipped.
-							Extents3d? extents3d = obj1.Bounds;
+							Extents3d? extents3d = dbObj.Bounds;
 							if (extents3d == null)
 								continue;
 
@@ -205,8 +205,8 @@ namespace BELDERIX.AC.API.Edit
 								new Point2d(extents3d.Value.MinPoint.X, extents3d.Value.MinPoint.Y),
 								new Point2d(extents3d.Value.MaxPoint.X, extents3d.Value.MaxPoint.Y))) == false)
 							{
-								obj1.UpgradeOpen();
-								obj1.Erase();
+								dbObj.UpgradeOpen();
+								dbObj.Erase();
 							}
 							else if (eraseOverlapedExtents)
 							{
@@ -217,8 +217,8 @@ namespace BELDERIX.AC.API.Edit
 									new Point2d(extents3d.Value.MinPoint.X, extents3d.Value.MinPoint.Y),
 									new Point2d(extents3d.Value.MaxPoint.X, extents3d.Value.MaxPoint.Y))) == false)
 								{
-									obj1.UpgradeOpen();
-									obj1.Erase();
+									dbObj.UpgradeOpen();
+									dbObj.Erase();
 								}
 							}
 						}
@@ -252,17 +252,17 @@ namespace BELDERIX.AC.API.Edit
 					if (psr.Status == PromptStatus.OK)
 					{
 						var idCol = new ObjectIdCollection(psr.Value.GetObjectIds());
-						var vided = ObjectId.Null;
+						var matchedId = ObjectId.Null;
 
 						foreach (ObjectId id in idCol)
 						{
 							var duplicated = false;
-							foreach (ObjectId obj in idColIn)
+							foreach (ObjectId crossedId in idColIn)
 							{
-								if (id.Equals(obj))
+								if (id.Equals(crossedId))
 								{
 									duplicated = true;
-									vided = obj;
+									matchedId = crossedId;
 									break;
 								}
 
@@ -270,12 +270,12 @@ namespace BELDERIX.AC.API.Edit
 
 							if (duplicated == false)
 							{
-								var obj1 = (DBObject)docTransaction.GetObject(id, OpenMode.ForWrite);
-								obj1.Erase();
+								var dbObj = (DBObject)docTransaction.GetObject(id, OpenMode.ForWrite);
+								dbObj.Erase();
 
-								// vided still holds the last matched id, not this one; this call
+								// matchedId still holds the last matched id, not this one; this call
 								// removes an earlier match from idColIn.
-								idColIn.Remove(vided);
+								idColIn.Remove(matchedId);
 							}
 						}
 					}
