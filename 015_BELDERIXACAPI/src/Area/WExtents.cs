@@ -143,10 +143,10 @@ public class WExtents : WAreaBase
         if (IsEmpty()) return null;
         using (var t = AcHelper.TM().StartTransaction())
         {
-            var minPt = new Point2d(MinPoint.X, MinPoint.Y);
-            var maxPt = new Point2d(MaxPoint.X, MinPoint.Y);
-            var maxPt1 = new Point2d(MaxPoint.X, MaxPoint.Y);
-            var minPt1 = new Point2d(MinPoint.X, MaxPoint.Y);
+            var lowerLeft = new Point2d(MinPoint.X, MinPoint.Y);
+            var lowerRight = new Point2d(MaxPoint.X, MinPoint.Y);
+            var upperRight = new Point2d(MaxPoint.X, MaxPoint.Y);
+            var upperLeft = new Point2d(MinPoint.X, MaxPoint.Y);
             // Falls back to layer "0" for a null or empty name.
             if (string.IsNullOrEmpty(layerName)) layerName = "0";
             var acLayer = new AcLayer(layerName);
@@ -157,10 +157,10 @@ public class WExtents : WAreaBase
             // Corners run counter-clockwise from the min corner.
             var pts = new Point2dCollection
             {
-                minPt,
-                maxPt,
-                maxPt1,
-                minPt1
+                lowerLeft,
+                lowerRight,
+                upperRight,
+                upperLeft
             };
             var acPline = new AcPolyline(pts);
             acPline.SetClosed(true);
@@ -182,16 +182,16 @@ public class WExtents : WAreaBase
         var area = 0.0;
         using (var t = AcHelper.TM().StartTransaction())
         {
-            var minPt = new Point2d(MinPoint.X, MinPoint.Y);
-            var maxPt = new Point2d(MaxPoint.X, MinPoint.Y);
-            var maxPt1 = new Point2d(MaxPoint.X, MaxPoint.Y);
-            var minPt1 = new Point2d(MinPoint.X, MaxPoint.Y);
+            var lowerLeft = new Point2d(MinPoint.X, MinPoint.Y);
+            var lowerRight = new Point2d(MaxPoint.X, MinPoint.Y);
+            var upperRight = new Point2d(MaxPoint.X, MaxPoint.Y);
+            var upperLeft = new Point2d(MinPoint.X, MaxPoint.Y);
             var pts = new Point2dCollection
             {
-                minPt,
-                maxPt,
-                maxPt1,
-                minPt1
+                lowerLeft,
+                lowerRight,
+                upperRight,
+                upperLeft
             };
             var acPline = new AcPolyline(pts);
             acPline.SetClosed(true);
@@ -206,15 +206,15 @@ public class WExtents : WAreaBase
     {
         // Extents are held in WCS, but DrawVector takes UCS points. The vectors are temporary
         // graphics, not entities.
-        var mixPt = Transform(new Point3d(MinPoint.X, MinPoint.Y, 0), WCS, UCS);
-        var maxPt = Transform(new Point3d(MaxPoint.X, MinPoint.Y, 0), WCS, UCS);
-        var maxPt1 = Transform(new Point3d(MaxPoint.X, MaxPoint.Y, 0), WCS, UCS);
-        var mixPt1 = Transform(new Point3d(MinPoint.X, MaxPoint.Y, 0), WCS, UCS);
+        var lowerLeft = Transform(new Point3d(MinPoint.X, MinPoint.Y, 0), WCS, UCS);
+        var lowerRight = Transform(new Point3d(MaxPoint.X, MinPoint.Y, 0), WCS, UCS);
+        var upperRight = Transform(new Point3d(MaxPoint.X, MaxPoint.Y, 0), WCS, UCS);
+        var upperLeft = Transform(new Point3d(MinPoint.X, MaxPoint.Y, 0), WCS, UCS);
         var ed = AcHelper.Editor();
-        ed.DrawVector(mixPt, maxPt, RED, true);
-        ed.DrawVector(maxPt, maxPt1, RED, true);
-        ed.DrawVector(maxPt1, mixPt1, RED, true);
-        ed.DrawVector(mixPt1, mixPt, RED, true);
+        ed.DrawVector(lowerLeft, lowerRight, RED, true);
+        ed.DrawVector(lowerRight, upperRight, RED, true);
+        ed.DrawVector(upperRight, upperLeft, RED, true);
+        ed.DrawVector(upperLeft, lowerLeft, RED, true);
     }
 
     public void ZoomCommand()
