@@ -171,17 +171,17 @@ namespace BELDERIX.AC.API.Styles
 
                 // Cycle through the linetype table to
                 // find the line style by name.
-                SymbolTableEnumerator tes = lineTypeTable.GetEnumerator();
-                while (tes.MoveNext())
+                SymbolTableEnumerator lineTypeEnumerator = lineTypeTable.GetEnumerator();
+                while (lineTypeEnumerator.MoveNext())
                 {
-                    ObjectId textStyleId = tes.Current;
-                    LinetypeTableRecord ltr = (LinetypeTableRecord)tr.GetObject(textStyleId,OpenMode.ForRead);
+                    ObjectId lineTypeId = lineTypeEnumerator.Current;
+                    LinetypeTableRecord ltr = (LinetypeTableRecord)tr.GetObject(lineTypeId,OpenMode.ForRead);
                     // The comparison is ordinal and case-sensitive, while Has in the table check
                     // is not, which can make a case-different name end with DuplicateKey.
                     if (Name == ltr.Name)
                     {
                         retApiCode = ErrorStatus.OK;
-                        lineStyleId = textStyleId;
+                        lineStyleId = lineTypeId;
                         break;
                     }
                 }
@@ -206,7 +206,7 @@ namespace BELDERIX.AC.API.Styles
         /// <returns>ObjectId  of Line Style with Name</returns>
         public ObjectId GetObjectId()
         {
-            ObjectId textStyleId = ObjectId.Null;
+            ObjectId lineTypeId = ObjectId.Null;
 
             Transaction tr = AcHelper.TM().StartTransaction();
 
@@ -218,18 +218,18 @@ namespace BELDERIX.AC.API.Styles
 
                 // Returns Null when absent; the finally block still disposes tr.
                 if (!lineTypeTable.Has(Name))
-                    return textStyleId;
+                    return lineTypeId;
 
                 // Cycle through the linetype table to
                 // find the line style by name.
-                SymbolTableEnumerator tes = lineTypeTable.GetEnumerator();
-                while (tes.MoveNext())
+                SymbolTableEnumerator lineTypeEnumerator = lineTypeTable.GetEnumerator();
+                while (lineTypeEnumerator.MoveNext())
                 {
-                    ObjectId id = tes.Current;
+                    ObjectId id = lineTypeEnumerator.Current;
                     LinetypeTableRecord ltr = (LinetypeTableRecord)tr.GetObject(id, OpenMode.ForRead);
                     if (Name == ltr.Name)
                     {
-                        textStyleId = id;
+                        lineTypeId = id;
                         break;
                     }
                 }
@@ -245,7 +245,7 @@ namespace BELDERIX.AC.API.Styles
                 tr.Dispose();
             }
 
-            return textStyleId;
+            return lineTypeId;
         }
 
 
