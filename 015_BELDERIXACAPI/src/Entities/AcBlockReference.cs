@@ -226,14 +226,14 @@ namespace BELDERIX.AC.API.Entities
         /// </summary>
         public ObjectId CreateAndAppendToDB(Transaction tr)
         {
-            ObjectId onjectId = ObjectId.Null;
+            ObjectId objectId = ObjectId.Null;
             var entity = Create();
             if (entity != null)
             {
-                onjectId = this.AppendToDatabase(entity, tr);
+                objectId = this.AppendToDatabase(entity, tr);
             }
 
-            return onjectId;
+            return objectId;
         }
     }
 }

@@ -235,20 +235,20 @@ namespace BELDERIX.AC.API.Entities
         private Polyline CreateFromPoints()
         {
             Polyline polyline;
-            int num;
+            int pointCount;
             // Fewer than two points raises InvalidInput, which Create catches and reports before
             // returning null.
-            if (points == null || (num = points.Count) < 2)
+            if (points == null || (pointCount = points.Count) < 2)
                 throw new Autodesk.AutoCAD.Runtime.Exception(ErrorStatus.InvalidInput);
             polyline = new Polyline();
             // A last point equal to the first is removed and the polyline is marked closed
             // instead, so A,B,C,A becomes A,B,C closed. This edits the stored point list and sets
             // the closed flag for later calls too.
-            if (points[0] == points[num - 1])
+            if (points[0] == points[pointCount - 1])
             {
                 closed = true;
                 polyline.Closed = closed;
-                points.RemoveAt(num - 1);
+                points.RemoveAt(pointCount - 1);
             }
             else
             {
