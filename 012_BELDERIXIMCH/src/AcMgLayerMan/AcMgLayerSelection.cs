@@ -10,8 +10,6 @@ using Autodesk.Gis.Map.Platform;
 using OSGeo.MapGuide;
 using BELDERIX.IM.CH.Serialization;
 using BELDERIX.IM.CH.AcadUtil;
-using AcMgLaySelection = Autodesk.Map.IM.Forms.Application;
-using ActiveDocument_2picecs = Autodesk.AutoCAD.ApplicationServices.Document;
 using BELDERIX.IM.CH.AcMgLayerMan.Properties;
 
 namespace BELDERIX.IM.CH.AcMgLayerMan
