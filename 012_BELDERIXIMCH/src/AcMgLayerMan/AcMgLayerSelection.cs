@@ -16,7 +16,7 @@ namespace BELDERIX.IM.CH.AcMgLayerMan
 {
     /// <summary>
     /// Save and Read in %AcMgLayerManPath%\DM_Settings directory MgLayerSettings
-    /// %AcMgLayerManPath% is from ActiveAcMgLaySelection.Settings and ReadString("DISPLAYMODEL", "REPOSITORYPATH")
+    /// %AcMgLayerManPath% is from activeApplication.Settings and ReadString("DISPLAYMODEL", "REPOSITORYPATH")
     /// Save and Read file MgLayerMan using MgLayerSettings in this directory.
     /// </summary>
 	public class AcMgLayerSelection
@@ -69,32 +69,32 @@ namespace BELDERIX.IM.CH.AcMgLayerMan
         /// <returns></returns>
         public void read_TBSettings()
         {
-            Autodesk.Map.IM.Forms.Application ActiveAcMgLaySelection = Autodesk.Map.IM.Forms.Application.Active;
+            Autodesk.Map.IM.Forms.Application activeApplication = Autodesk.Map.IM.Forms.Application.Active;
             try
             {
-                if (ActiveAcMgLaySelection.Connection == null) return;
+                if (activeApplication.Connection == null) return;
 
-                ActiveAcMgLaySelection.Refresh();
+                activeApplication.Refresh();
 
-                if (ActiveAcMgLaySelection.Settings == null)
+                if (activeApplication.Settings == null)
                 {
                     m_AcMgLayerManPath = "C:\\AcMgLayerMan";
                     return;
                 }
 
-                // if AcMgLayerMan no defined, SuppliedDataPath==ActiveAcMgLaySelection.RootDirectory
+                // if AcMgLayerMan no defined, SuppliedDataPath==activeApplication.RootDirectory
                 String SuppliedDataPath = String.Empty;
-                if (ActiveAcMgLaySelection.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.User))
+                if (activeApplication.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.User))
                 {
-                    SuppliedDataPath = ActiveAcMgLaySelection.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.User);
+                    SuppliedDataPath = activeApplication.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.User);
                 }
-                else if (ActiveAcMgLaySelection.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.System))
+                else if (activeApplication.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.System))
                 {
-                    SuppliedDataPath = ActiveAcMgLaySelection.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.System);
+                    SuppliedDataPath = activeApplication.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Autodesk.Map.IM.Settings.Dependency.System);
                 }
                 else
                 {
-                    SuppliedDataPath = ActiveAcMgLaySelection.RootDirectory;
+                    SuppliedDataPath = activeApplication.RootDirectory;
                 }
 
                 m_AcMgLayerManPath = SuppliedDataPath;
