@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.FDOLayerManager.Controller
                 XmlSerializer _writer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
                 using (StreamWriter _file = new StreamWriter(path, false))
                 {
-                    _writer.Serialize(_file, (object)definition);
+                    _writer.Serialize(_file, definition);
                     _file.Flush();
                 }
 
