@@ -19,7 +19,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
     {
         private Autodesk.Map.IM.Forms.Document document;
 
-        public UtilityFeatureViewNode(WfStructureNode structurenode, Autodesk.Map.IM.Forms.Document doc, string imagekey, Autodesk.Map.IM.Data.Feature f) : base(structurenode, (Feature)f)
+        public UtilityFeatureViewNode(WfStructureNode structurenode, Autodesk.Map.IM.Forms.Document doc, string imagekey, Autodesk.Map.IM.Data.Feature f) : base(structurenode, f)
         {
             this.ImageKey = imagekey;
             this.SelectedImageKey = imagekey;
@@ -76,7 +76,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
             // Deletes every attribute/geometry pair returned for this feature, not just the node's
             // own feature.
             UtilityFeatureClass userfeatureclass = ((WfUtilityNode)StructureNode).UtilityFClass;
-            foreach (UtilityFeature uf in userfeatureclass.GetUtilityFeatures((Feature)Feature))
+            foreach (UtilityFeature uf in userfeatureclass.GetUtilityFeatures(Feature))
                 userfeatureclass.DeleteFeature(uf);
             return true;
         }
@@ -92,7 +92,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
             var featurelist = new Autodesk.Map.IM.Data.FeatureList();
             // Collects both the attribute and the geometry feature of each utility feature, then
             // recurses into child nodes, so the list covers the whole subtree.
-            foreach (var uf in ((WfUtilityNode)StructureNode).UtilityFClass.GetUtilityFeatures((Feature)Feature))
+            foreach (var uf in ((WfUtilityNode)StructureNode).UtilityFClass.GetUtilityFeatures(Feature))
             {
                 featurelist.AddRange(new FeatureList(uf.AttrFeature));
                 featurelist.AddRange(new FeatureList(uf.GeomFeature));
@@ -176,7 +176,7 @@ namespace BELDERIX.IM.CH.ObjectWorkflows
                 {
                     // highlight objects
                     var wfn = (WfUtilityNode)StructureNode;
-                    document.HighlightFeatures(wfn.UtilityFClass.GetUtilityFeatures((Feature)Feature), false);
+                    document.HighlightFeatures(wfn.UtilityFClass.GetUtilityFeatures(Feature), false);
                 }
                 catch (ApplicationException uex)
                 {
