@@ -34,7 +34,7 @@ namespace BELDERIX.IM.CH.JobCheckers
         /// <param name="rootNodeCaption">The root node caption.</param>
         /// <exception cref="System.ArgumentNullException">Thrown if the rootNodeCaption is null reference.</exception>
         public DataCheckerController(Document document, FeatureExplorerUserControl control,
-            string rootNodeCaption) : this(document, control, rootNodeCaption, (GenericDelegate<UniversalController>)null)
+            string rootNodeCaption) : this(document, control, rootNodeCaption, null)
         {
         }
 
@@ -75,7 +75,7 @@ namespace BELDERIX.IM.CH.JobCheckers
         /// <param name="control">The control.</param>
         /// <param name="rootNodeCaption">The caption of the root node.</param>
         public DataCheckerController(Document document, WebFeatureExplorerUserControl control,
-            string rootNodeCaption) : this(document, control, rootNodeCaption, (GenericDelegate<UniversalController>)null)
+            string rootNodeCaption) : this(document, control, rootNodeCaption, null)
         {
         }
 
