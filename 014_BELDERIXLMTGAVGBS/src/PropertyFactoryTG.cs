@@ -463,7 +463,7 @@ namespace BELDERIX.LM.TG.AVGBS
                                 // The flags passed are false/false here, versus true for projected
                                 // buildings and the underground flag for single-object buildings.
                                 Building b = CreateBuilding(fidbuilding, egid, false, false, reader.GetDouble(3), reader.GetDouble(1));
-                                (b.AvgbsBuilding as GB2AVGrundstuecksbeschriebGebaeude).Gebaeudeart = GetBuildingTypeLc(fidbuilding);
+                                b.AvgbsBuilding.Gebaeudeart = GetBuildingTypeLc(fidbuilding);
                                 dictBuildings.Add(fidbuilding, b);
                             }
                         }
@@ -536,7 +536,7 @@ namespace BELDERIX.LM.TG.AVGBS
                                 // Column 3 is the underground flag; only the first row seen for a
                                 // building decides it.
                                 Building b = CreateBuilding(fidbuilding, egid, false, reader.GetBoolean(3), buildingarea, partarea);
-                                (b.AvgbsBuilding as GB2AVGrundstuecksbeschriebGebaeude).Gebaeudeart = GetBuildingTypeSo(fidbuilding);
+                                b.AvgbsBuilding.Gebaeudeart = GetBuildingTypeSo(fidbuilding);
                                 dictBuildings.Add(fidbuilding, b);
                             }
                         }
@@ -584,7 +584,7 @@ namespace BELDERIX.LM.TG.AVGBS
                                 }
 
                                 Building b = CreateBuilding(fidbuilding, egid, true, false, reader.GetDouble(3), reader.GetDouble(1));
-                                (b.AvgbsBuilding as GB2AVGrundstuecksbeschriebGebaeude).Gebaeudeart = GetBuildingTypeProj(fidbuilding);
+                                b.AvgbsBuilding.Gebaeudeart = GetBuildingTypeProj(fidbuilding);
                                 dictBuildings.Add(fidbuilding, b);
                             }
                         }
