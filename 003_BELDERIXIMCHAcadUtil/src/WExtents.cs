@@ -189,10 +189,10 @@ namespace BELDERIX.IM.CH.AcadUtil
             Editor ed = Ac.Editor();
             // Color 1 with highlighting draws temporary vectors that are not stored in the
             // database.
-            ed.DrawVector(p1, p2, 1, true);
-            ed.DrawVector(p2, p3, 1, true);
-            ed.DrawVector(p3, p4, 1, true);
-            ed.DrawVector(p4, p1, 1, true);
+            ed.DrawVector(p1, p2, RED, true);
+            ed.DrawVector(p2, p3, RED, true);
+            ed.DrawVector(p3, p4, RED, true);
+            ed.DrawVector(p4, p1, RED, true);
         }
 
         // We zoom by command, because when API zooms the Regen() is not 
