@@ -257,9 +257,9 @@ namespace BELDERIX.API.Core.Linq
             {
                 return Fx.None;
             }
-            var item = list.GetEnumerator();
+            var enumerator = list.GetEnumerator();
             // Reads at most one element, so infinite sequences are fine.
-            return item.MoveNext() ? Fx.Some(item.Current) : Fx.None;
+            return enumerator.MoveNext() ? Fx.Some(enumerator.Current) : Fx.None;
         }
         public static IEnumerable<Func<T2, R>> Map<T1, T2, R>(this IEnumerable<T1> list, Func<T1, T2, R> func)
         {
@@ -315,17 +315,17 @@ namespace BELDERIX.API.Core.Linq
 
         public static IEnumerable<T> DropWhile<T>(this IEnumerable<T> @this, Func<T, bool> pred)
         {
-            var notDroped = true;
+            var dropping = true;
             foreach (var item in @this)
             {
                 // Once an item is yielded the flag stays false, so later matches are kept.
                 // Example: pred x < 3 over {1,2,5,1} yields {5,1}.
-                if (notDroped && pred(item))
+                if (dropping && pred(item))
                 {
                     continue;
                 }
                 yield return item;
-                notDroped = false;
+                dropping = false;
             }
         }
 
