@@ -48,10 +48,10 @@ namespace BELDERIX.IM.CH.FDOLayerManager.Controller
         {
             try
             {
-                XmlSerializer _writer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
+                XmlSerializer _serializer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
                 using (StreamReader _file = new StreamReader(path))
                 {
-                    FdoLayerManagerDefinition definition = _writer.Deserialize(_file) as FdoLayerManagerDefinition;
+                    FdoLayerManagerDefinition definition = _serializer.Deserialize(_file) as FdoLayerManagerDefinition;
                     if (CanReadVersion(definition.FdoVersion))
                     {
                         return definition;
