@@ -191,7 +191,7 @@ namespace BELDERIX.IM.CH.JobCreator
             {
                 if (ChkBxDocuments.Checked)
                 {
-                    String invalidNameInDocments = "";
+                    String invalidNameInDocuments = "";
 
                     // Each SetItemChecked also raises ItemCheck, which repeats the name check.
                     // Documents whose name is taken stay unchecked and are reported together in
@@ -204,13 +204,13 @@ namespace BELDERIX.IM.CH.JobCreator
 
                         else
                         {
-                            invalidNameInDocments += Environment.NewLine + "- " + doc.Document.Name;
+                            invalidNameInDocuments += Environment.NewLine + "- " + doc.Document.Name;
                         }
                     }
 
-                    if (invalidNameInDocments.Length > 0)
+                    if (invalidNameInDocuments.Length > 0)
                     {
-                        workflowSupport.Application.MessageBox(String.Format(Properties.Resources.MsgJobNameUsedInDocuments, invalidNameInDocments));
+                        workflowSupport.Application.MessageBox(String.Format(Properties.Resources.MsgJobNameUsedInDocuments, invalidNameInDocuments));
                     }
 
                     if (this.ChkLstDocuments.CheckedItems.Count > 0 &&
@@ -327,21 +327,21 @@ namespace BELDERIX.IM.CH.JobCreator
                 return true;
             }
 
-            string invalidNameInDocments = Properties.Resources.MsgJobNameUsedInDocuments;
+            string invalidNameInDocuments = Properties.Resources.MsgJobNameUsedInDocuments;
             bool breturn = false;
 
             foreach (JobCreatorDocument doc in this.ChkLstDocuments.CheckedItems)
             {
                 if (!IsJobNameValidInDocument(doc.Document))
                 {
-                    invalidNameInDocments += Environment.NewLine + "- " + doc.Document.Name;
+                    invalidNameInDocuments += Environment.NewLine + "- " + doc.Document.Name;
                     breturn = true;
                 }
             }
 
             if (breturn)
             {
-                workflowSupport.Document.Application.MessageBox(invalidNameInDocments);
+                workflowSupport.Document.Application.MessageBox(invalidNameInDocuments);
                 BtnCreate.Enabled = false;
                 return false;
             }
