@@ -8,7 +8,7 @@ namespace BELDERIX.IM.CH.AcadUtil
     public class AcStopWatch
     {
         private System.Diagnostics.Stopwatch  stopWatch;
-        bool isStoped;      //  Bei dispose nur Zeit melden wenn nicht geschehen
+        bool isStopped;      //  Bei dispose nur Zeit melden wenn nicht geschehen
         TimeSpan ts = TimeSpan.Zero;
 
         public AcStopWatch()
@@ -35,7 +35,7 @@ namespace BELDERIX.IM.CH.AcadUtil
 
         private void Dispose()
         {
-            if (!isStoped)
+            if (!isStopped)
             {
                 StopAndWriteTime();
             }
