@@ -14,7 +14,7 @@ namespace BELDERIX.AC.API.Time
     public class AcStopWatch
     {
         private readonly Stopwatch stopWatch;
-        private bool isStoped;
+        private bool isStopped;
         private TimeSpan ts = TimeSpan.Zero;
 
         public AcStopWatch()
@@ -42,9 +42,9 @@ namespace BELDERIX.AC.API.Time
 
         public void Dispose()
         {
-            // isStoped is never set in this class, so Dispose always stops the watch and writes
+            // isStopped is never set in this class, so Dispose always stops the watch and writes
             // the time.
-            if (isStoped) return;
+            if (isStopped) return;
             this.StopAndWriteTime();
         }
 
