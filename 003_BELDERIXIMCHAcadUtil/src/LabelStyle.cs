@@ -670,17 +670,17 @@ namespace BELDERIX.IM.CH.AcadUtil
 					{
 						// Both radii are filled by the ref call below. A zero in either keeps the
 						// ellipse ratio at 1.0, which draws a circle.
-						double cirumscrribedCircleRadius = 0.0;
+						double circumscribedCircleRadius = 0.0;
 						double circumscribedEllipseRadiusY = 0.0;
 						Point3d circumscribedCircleCenter =
-							AcMath.GetMidPointFromBoundary(ref cirumscrribedCircleRadius, ref circumscribedEllipseRadiusY, boundingPoints, esri_elev_span);
+							AcMath.GetMidPointFromBoundary(ref circumscribedCircleRadius, ref circumscribedEllipseRadiusY, boundingPoints, esri_elev_span);
 
 						//Circumscribed Circle around the Label
 						if (CircumscribedCircleUsed)
 						{
 							Circle circumscribedCircle = new Circle();
 							circumscribedCircle.Center = circumscribedCircleCenter;
-							circumscribedCircle.Radius = cirumscrribedCircleRadius;
+							circumscribedCircle.Radius = circumscribedCircleRadius;
 
 							circumscribedCircle.LayerId = LayerId;
 							circumscribedCircle.Color = CircumscribedColor;
@@ -703,11 +703,11 @@ namespace BELDERIX.IM.CH.AcadUtil
 								rotationalDirectionVector = new Vector3d(Math.Cos(angle), Math.Sin(angle), 0.0);
 							}
 
-							rotationalDirectionVector = rotationalDirectionVector * cirumscrribedCircleRadius;
+							rotationalDirectionVector = rotationalDirectionVector * circumscribedCircleRadius;
 
 							double radiusRatio = 1.0;
-							if (circumscribedEllipseRadiusY != 0 && cirumscrribedCircleRadius != 0)
-								radiusRatio = circumscribedEllipseRadiusY / cirumscrribedCircleRadius;
+							if (circumscribedEllipseRadiusY != 0 && circumscribedCircleRadius != 0)
+								radiusRatio = circumscribedEllipseRadiusY / circumscribedCircleRadius;
 							double startAngle = 0.0;
 							double endAngle = Math.PI * 2.0;
 
