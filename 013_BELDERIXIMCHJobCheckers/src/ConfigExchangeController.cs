@@ -1,279 +1,300 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Data.Jobs3;
 
 using BELDERIX.IM.CH.JobCheckers.DataModel;
+using BELDERIX.IM.CH.JobCheckers;
+using BELDERIX.IM.CH.JobCheckers.Properties;
 
 namespace BELDERIX.IM.CH.JobCheckers
 {
     /// <summary>
-    /// A single validation rule for imported rules. Run decides pass or fail, and BuildErrorMessage
-    /// gives the text for a failure, or null when the rule passes. The two methods must judge a
-    /// rule the same way so that the messages match the result.
+    /// Exchanges job checker rules as XML and writes them into the database. Every rule is first
+    /// run through the configuration checks built here, and only rules that pass all of them are
+    /// written.
     /// </summary>
-    public abstract class ConfigurationCheck
+    public class ConfigExchangeController
     {
-        private ImportMode applicableImportModes;
-        private TBConnection tbConnection;
+        private List<ConfigurationCheck> configurationChecks;
+        private TBConnection connection;
 
-        /// <summary>
-        /// Flags naming the import modes in which this check applies.
-        /// </summary>
-        public ImportMode ApplicableImportModes
+        public List<ConfigurationCheck> ConfigurationChecks
         {
-            get { return applicableImportModes; }
-            set { applicableImportModes = value; }
+            get { return configurationChecks; }
+            set { configurationChecks = value; }
         }
 
         public TBConnection Connection
         {
-            get { return tbConnection; }
-            set { tbConnection = value; }
+            get { return connection; }
+            set { connection = value; }
         }
 
-        public abstract bool Run(JobCheckerConfig configuration);
-        public abstract string BuildErrorMessage(JobCheckerConfig configuration);
-    }
 
-    /// <summary>
-    /// Fails when the named topic does not exist. It applies to both Replace and Add.
-    /// </summary>
-    class TopicConfCheck : ConfigurationCheck
-    {
-        public TopicConfCheck(TBConnection connection)
+
+        /// <summary>
+        /// The four checks are created in this order, and Check runs them in the same order.
+        /// FailedConfigurationChecks therefore lists failures in this order too.
+        /// </summary>
+        public ConfigExchangeController(TBConnection connection)
         {
-            ApplicableImportModes = ImportMode.Replace | ImportMode.Add;
             Connection = connection;
+            ConfigurationChecks = new List<ConfigurationCheck>();
+
+            // configure configChecks
+            TopicConfCheck topicConfCheck = new TopicConfCheck(Connection);
+            DataCheckConfCheck dataCheckConfCheck = new DataCheckConfCheck(Connection);
+            JobStateTransConfCheck jobStateTransConfCheck = new JobStateTransConfCheck(Connection);
+            ExistsConfCheck existsConfCheck = new ExistsConfCheck(Connection);
+
+            ConfigurationChecks.Add(topicConfCheck);
+            ConfigurationChecks.Add(dataCheckConfCheck);
+            ConfigurationChecks.Add(jobStateTransConfCheck);
+            ConfigurationChecks.Add(existsConfCheck);
         }
 
-        public override string BuildErrorMessage(JobCheckerConfig configuration)
+        /// <summary>
+        /// Produces one result per rule, with validity decided by every check whose
+        /// ApplicableImportModes include the mode. A rule with no applicable check stays valid. All
+        /// checks run even after one fails, so every failure is recorded.
+        /// </summary>
+        public ConfigurationCheckResultList Check(ImportMode mode, JobCheckerConfigList configurations)
         {
-            if (!Connection.Topics.Contains(configuration.Topic))
+            ConfigurationCheckResultList configurationCheckResultList = new ConfigurationCheckResultList();
+            configurationCheckResultList.ImportMode = mode;
+
+            foreach (JobCheckerConfig config in configurations.JobCheckers)
             {
-                return string.Format(Properties.Resources.TopicDoesNotExist, configuration.Topic); ;
-            }
+                ConfigurationCheckResult result = new ConfigurationCheckResult();
+                result.JobCheckerConfig = config;
+                result.IsConfValid = true;
 
-            return null;
-        }
-
-        public override bool Run(JobCheckerConfig configuration)
-        {
-            if (!Connection.Topics.Contains(configuration.Topic))
-            {
-                return false;
-            }
-
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// Fails when either state name is unknown, or when no transition leads from the first state to
-    /// the second. States are resolved by name and transitions are matched by state ID.
-    /// </summary>
-    class JobStateTransConfCheck : ConfigurationCheck
-    {
-        public JobStateTransConfCheck(TBConnection connection)
-        {
-            ApplicableImportModes = ImportMode.Replace | ImportMode.Add;
-            Connection = connection;
-        }
-
-        public override string BuildErrorMessage(JobCheckerConfig configuration)
-        {
-            // The "from" state is tested before the "to" state, so when both are missing only the
-            // "from" name is reported.
-            JobState stateFrom = Connection.JobStates[configuration.JobStateFrom];
-            JobState stateTo = Connection.JobStates[configuration.JobStateTo];
-
-            if (stateFrom == null)
-            {
-                return string.Format(Properties.Resources.JobStateDoesNotExist, configuration.JobStateFrom);
-            }
-
-            if (stateTo == null)
-            {
-                return string.Format(Properties.Resources.JobStateDoesNotExist, configuration.JobStateTo);
-            }
-
-            foreach (JobStateTransition jobStateTransition in Connection.JobStateTransitions)
-            {
-                if (jobStateTransition.PredecessorStateID == stateFrom.ID &&
-                    jobStateTransition.SuccessorStateID == stateTo.ID)
+                foreach (ConfigurationCheck confCheck in ConfigurationChecks)
                 {
-                    return null;
+                    // HasFlag is true for a mode of zero, so with ImportMode zero every check
+                    // would run.
+                    if (confCheck.ApplicableImportModes.HasFlag(mode))
+                    {
+                        // run all applicable checks
+                        if (!confCheck.Run(config))
+                        {
+                            result.IsConfValid = false;
+                            result.FailedConfigurationChecks.Add(confCheck);
+                        }
+                    }
                 }
+
+                configurationCheckResultList.ConfigurationCheckResults.Add(result);
             }
 
-            return string.Format(Properties.Resources.JobStateTransitionDoesNotExist, configuration.JobStateTransition());
+            return configurationCheckResultList;
         }
 
-        public override bool Run(JobCheckerConfig configuration)
+        /// <summary>
+        /// Serializes the rule list to the file. FileMode.Create overwrites an existing file.
+        /// </summary>
+        public void Export(JobCheckerConfigList configurations, string filename)
         {
-            JobState stateFrom = Connection.JobStates[configuration.JobStateFrom];
-            JobState stateTo = Connection.JobStates[configuration.JobStateTo];
-
-            if (stateFrom == null || stateTo == null)
+            try
             {
-                return false;
-            }
+                XmlSerializer configList = new XmlSerializer(typeof(JobCheckerConfigList));
 
-            foreach (JobStateTransition jobStateTransition in Connection.JobStateTransitions)
+                FileStream fileStream = new FileStream(filename, FileMode.Create);
+                configList.Serialize(fileStream, configurations);
+
+                fileStream.Close();
+            }
+            catch (Exception)
             {
-                if (jobStateTransition.PredecessorStateID == stateFrom.ID &&
-                    jobStateTransition.SuccessorStateID == stateTo.ID)
-                {
-                    return true;
-                }
+                throw;
             }
-
-            return false;
-        }
-    }
-
-    /// <summary>
-    /// Fails when no data check has the given name.
-    /// </summary>
-    class DataCheckConfCheck : ConfigurationCheck
-    {
-        public DataCheckConfCheck(TBConnection connection)
-        {
-            ApplicableImportModes = ImportMode.Replace | ImportMode.Add;
-            Connection = connection;
         }
 
-        public override string BuildErrorMessage(JobCheckerConfig configuration)
+        /// <summary>
+        /// Serializes into memory and rewinds the stream to the start, so the caller can read it
+        /// without seeking. The caller owns the returned stream.
+        /// </summary>
+        public Stream Export(JobCheckerConfigList configurations)
         {
-            if (!Connection.DataChecks.Contains(configuration.DataCheck))
+            MemoryStream memStr = new MemoryStream();
+
+            try
             {
-                return string.Format(Properties.Resources.DataCheckDoesNotExist, configuration.DataCheck);
+                XmlSerializer configList = new XmlSerializer(typeof(JobCheckerConfigList));
+                configList.Serialize(memStr, configurations);
+
+                // Without this rewind, a reader would begin at the end of the stream and get no
+                // data.
+                memStr.Seek(0, SeekOrigin.Begin);
             }
-
-            return null;
-        }
-
-        public override bool Run(JobCheckerConfig configuration)
-        {
-            if (!Connection.DataChecks.Contains(configuration.DataCheck))
+            catch (Exception)
             {
-                return false;
+                throw;
             }
 
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// Used only in Add mode, where it rejects a rule whose topic, data check and transition
-    /// already form a job checker. In Replace mode the existing checkers are deleted anyway, so a
-    /// duplicate cannot occur there.
-    /// </summary>
-    class ExistsConfCheck : ConfigurationCheck
-    {
-        public ExistsConfCheck(TBConnection connection)
-        {
-            ApplicableImportModes = ImportMode.Add;
-            Connection = connection;
+            return memStr;
         }
 
-        public override string BuildErrorMessage(JobCheckerConfig configuration)
+        /// <summary>
+        /// Writes the valid rules from a check result into the database. In Replace mode all
+        /// existing job checkers are deleted first, even if no rule turns out to be valid.
+        /// </summary>
+        public void Import(ConfigurationCheckResultList checkResult)
         {
             JobCheckerList currentJobCheckers = new JobCheckerList(Connection);
-            Topic topic = Connection.Topics[configuration.Topic];
-            long dataCheckID = -1;
-            long jobStateTransID = -1;
 
-            // get JobStateTransition ID
-            foreach (JobStateTransition jobStateTrans in Connection.JobStateTransitions)
+            // delete all existing JobCheckers
+            if (checkResult.ImportMode.HasFlag(ImportMode.Replace))
             {
-                if (jobStateTrans.PredecessorState.Name.Equals(configuration.JobStateFrom) &&
-                    jobStateTrans.SuccessorState.Name.Equals(configuration.JobStateTo))
+                currentJobCheckers.Clear();
+            }
+
+            // add all valid configurations
+            foreach (JobCheckerConfig jobCheckerConfig in checkResult.GetValidConfigurations().JobCheckers)
+            {
+                // The rule stores names, so each name is turned back into a database ID here. -1
+                // marks an ID that was not found.
+                Topic topic = Connection.Topics[jobCheckerConfig.Topic];
+                long dataCheckID = -1;
+                long jobStateTransID = -1;
+
+                // get JobStateTransition ID
+                foreach (JobStateTransition jobStateTrans in Connection.JobStateTransitions)
                 {
-                    jobStateTransID = jobStateTrans.ID;
-                    break;
+                    // The first transition matching both state names by exact, case-sensitive
+                    // comparison wins.
+                    if (jobStateTrans.PredecessorState.Name.Equals(jobCheckerConfig.JobStateFrom) &&
+                        jobStateTrans.SuccessorState.Name.Equals(jobCheckerConfig.JobStateTo))
+                    {
+                        jobStateTransID = jobStateTrans.ID;
+                        break;
+                    }
+                }
+
+                // get DataCheck ID
+                foreach (DataCheck dataCheck in Connection.DataChecks)
+                {
+                    if (dataCheck.Name.Equals(jobCheckerConfig.DataCheck))
+                    {
+                        dataCheckID = dataCheck.ID;
+                        break;
+                    }
+                }
+
+                // This repeats the existence test because the database may have changed since
+                // Check ran. A rule that no longer resolves is skipped without any error.
+                if (topic != null && dataCheckID != -1 && jobStateTransID != -1)
+                {
+                    JobChecker jobChecker = new JobChecker();
+                    jobChecker.CheckID = dataCheckID;
+                    jobChecker.TopicID = topic.ID;
+                    jobChecker.JobStateTransitionID = jobStateTransID;
+
+                    currentJobCheckers.Add(jobChecker);
                 }
             }
-
-            // get DataCheck ID
-            foreach (DataCheck dataCheck in Connection.DataChecks)
-            {
-                if (dataCheck.Name.Equals(configuration.DataCheck))
-                {
-                    dataCheckID = dataCheck.ID;
-                    break;
-                }
-            }
-
-            // The missing parts are reported in a fixed order: topic, then data check, then
-            // transition. Only the first missing one is named.
-            if (topic == null)
-            {
-                   return string.Format(Properties.Resources.TopicDoesNotExist, configuration.Topic);
-            }
-
-            if (dataCheckID == -1)
-            {
-                    return string.Format(Properties.Resources.DataCheckDoesNotExist, configuration.DataCheck);
-            }
-            
-            if (jobStateTransID == -1)
-            {
-                return string.Format(Properties.Resources.JobStateTransitionDoesNotExist, configuration.JobStateTransition());
-            }
-
-            // When any existing job checker has the same three IDs, the rule counts as a
-            // duplicate.
-            if (currentJobCheckers.Get(dataCheckID, topic.ID, jobStateTransID).Count > 0)
-            {
-                return string.Format(Properties.Resources.JobCheckerAlreadyExists, configuration.Topic, 
-                    configuration.DataCheck, configuration.JobStateTransition());
-            }
-
-            return null;
         }
 
-        public override bool Run(JobCheckerConfig configuration)
+        /// <summary>
+        /// Runs the checks and the import in a single step, and returns the check result so the
+        /// caller can report the rules that were rejected.
+        /// </summary>
+        public ConfigurationCheckResultList Import(ImportMode mode, JobCheckerConfigList configurations)
         {
-            JobCheckerList currentJobCheckers = new JobCheckerList(Connection);
-            Topic topic = Connection.Topics[configuration.Topic];
-            long dataCheckID = -1;
-            long jobStateTransID = -1;
+            ConfigurationCheckResultList checkResult = Check(mode, configurations);
+            Import(checkResult);
+            return checkResult;
+        }
 
-            // get JobStateTransition ID
-            foreach (JobStateTransition jobStateTrans in Connection.JobStateTransitions)
-            {
-                if (jobStateTrans.PredecessorState.Name.Equals(configuration.JobStateFrom) &&
-                    jobStateTrans.SuccessorState.Name.Equals(configuration.JobStateTo))
-                {
-                    jobStateTransID = jobStateTrans.ID;
-                    break;
-                }
-            }
+        /// <summary>
+        /// Builds rules from the job checkers now in the database. If a topic, data check or
+        /// transition can no longer be found, its name is left unset instead of failing.
+        /// </summary>
+        public JobCheckerConfigList Read()
+        {
+            JobCheckerConfigList resultConfigs = new JobCheckerConfigList();
+            JobCheckerList jobCheckerList = new JobCheckerList(Connection);
 
-            // get DataCheck ID
-            foreach (DataCheck dataCheck in Connection.DataChecks)
+            foreach (JobChecker jobChecker in jobCheckerList)
             {
-                if (dataCheck.Name.Equals(configuration.DataCheck))
-                {
-                    dataCheckID = dataCheck.ID;
-                    break;
-                }
-            }
+                JobCheckerConfig jobCheckerConfig = new JobCheckerConfig();
+                // The ID is kept only so an exported rule can be traced back. Import does not read
+                // it.
+                jobCheckerConfig.ID = jobChecker.ID;
 
-            // A rule whose parts do not resolve also fails here. That failure is already reported
-            // by the other checks.
-            if (topic != null && dataCheckID != -1 && jobStateTransID != -1)
-            {
-                if (currentJobCheckers.Get(dataCheckID, topic.ID, jobStateTransID).Count > 0)
+                Topic topic = Connection.Topics[jobChecker.TopicID];
+                if (topic != null)
                 {
-                    return false;
+                    jobCheckerConfig.Topic = topic.Name;
                 }
 
-                return true;
+                DataCheck dataCheck = Connection.DataChecks[jobChecker.CheckID];
+                if (dataCheck != null)
+                {
+                    jobCheckerConfig.DataCheck = dataCheck.Name;
+                }
+
+                foreach (JobStateTransition jobStateTrans in Connection.JobStateTransitions)
+                {
+                    if (jobStateTrans.ID == jobChecker.JobStateTransitionID)
+                    {
+                        jobCheckerConfig.JobStateFrom = jobStateTrans.PredecessorState.Name;
+                        jobCheckerConfig.JobStateTo = jobStateTrans.SuccessorState.Name;
+                        break;
+                    }
+                }
+
+                resultConfigs.JobCheckers.Add(jobCheckerConfig);
             }
 
-            return false;
+            return resultConfigs;
+        }
+
+        /// <summary>
+        /// Deserializes a rule list from an XML file. XmlSerializer throws
+        /// InvalidOperationException on malformed XML.
+        /// </summary>
+        public JobCheckerConfigList Read(string fileName)
+        {
+            JobCheckerConfigList config = null;
+
+            try
+            {
+                XmlSerializer configList = new XmlSerializer(typeof(JobCheckerConfigList));
+
+                FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                config = (JobCheckerConfigList)configList.Deserialize(fileStream);
+
+                fileStream.Close();
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            return config;
+        }
+
+        /// <summary>
+        /// Reads from the stream's current position and leaves the stream open.
+        /// </summary>
+        public JobCheckerConfigList Read(Stream s)
+        {
+            JobCheckerConfigList config = null;
+
+            try
+            {
+                XmlSerializer configList = new XmlSerializer(typeof(JobCheckerConfigList));
+                config = (JobCheckerConfigList)configList.Deserialize(s);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            return config;
         }
     }
 }

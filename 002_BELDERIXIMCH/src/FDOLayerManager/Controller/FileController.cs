@@ -28,7 +28,7 @@ namespace BELDERIX.IM.CH.FDOLayerManager.Controller
                 XmlSerializer _writer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
                 using (StreamWriter _file = new StreamWriter(path, false))
                 {
-                    _writer.Serialize(_file, (object)definition);
+                    _writer.Serialize(_file, definition);
                     _file.Flush();
                 }
 
@@ -48,10 +48,10 @@ namespace BELDERIX.IM.CH.FDOLayerManager.Controller
         {
             try
             {
-                XmlSerializer _writer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
+                XmlSerializer _serializer = new XmlSerializer(typeof(FdoLayerManagerDefinition));
                 using (StreamReader _file = new StreamReader(path))
                 {
-                    FdoLayerManagerDefinition definition = _writer.Deserialize(_file) as FdoLayerManagerDefinition;
+                    FdoLayerManagerDefinition definition = _serializer.Deserialize(_file) as FdoLayerManagerDefinition;
                     if (CanReadVersion(definition.FdoVersion))
                     {
                         return definition;
