@@ -21,7 +21,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 
         public string GetTID()
         {
-            return ((GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAVBemerkung)(object)this).TID;
+            return ((GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebAVBemerkung)this).TID;
         }
 
         public int GetArtIndex()

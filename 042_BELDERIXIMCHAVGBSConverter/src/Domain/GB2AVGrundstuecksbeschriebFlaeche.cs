@@ -12,7 +12,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
     {
         public string GetTID()
         {
-            return ((GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebFlaeche)(object)this).TID;
+            return ((GB2AVGrundstuecksbeschriebGB2AVGrundstuecksbeschriebFlaeche)this).TID;
         }
 
         public string GetLiegenschaftNummer()

@@ -22,7 +22,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain
 
         public string GetTID()
         {
-            return ((GB2AVMutationstabelleGB2AVMutationstabelleAVBemerkung)(object)this).TID;
+            return ((GB2AVMutationstabelleGB2AVMutationstabelleAVBemerkung)this).TID;
         }
 
         public int GetArtIndex()
