@@ -46,24 +46,24 @@ namespace BELDERIX.IM.CH.AVGBS
         private static AVGBS CreateAVGBSInstance(TBConnection connection)
         {
             AVGBS avgbs = new AVGBS(connection);
-            Type impl = GetImplementationType(typeof (FilenameFactory), avgbs.CurrentImplementation);
+            Type filenameFactoryType = GetImplementationType(typeof (FilenameFactory), avgbs.CurrentImplementation);
             // The cast throws InvalidCastException if the resolved type does not derive from the
             // cast target.
             avgbs.FilenameFactory =
-                (BELDERIX.IM.CH.AVGBS.Implementations.CH.FilenameFactory) Activator.CreateInstance(impl, connection);
+                (BELDERIX.IM.CH.AVGBS.Implementations.CH.FilenameFactory) Activator.CreateInstance(filenameFactoryType, connection);
 
-            Type impl1 = GetImplementationType(typeof (PropertyFactory), avgbs.CurrentImplementation);
+            Type propertyFactoryType = GetImplementationType(typeof (PropertyFactory), avgbs.CurrentImplementation);
             avgbs.PropertyFactory =
-                (BELDERIX.IM.CH.AVGBS.Implementations.CH.PropertyFactory) Activator.CreateInstance(impl1, connection);
+                (BELDERIX.IM.CH.AVGBS.Implementations.CH.PropertyFactory) Activator.CreateInstance(propertyFactoryType, connection);
 
-            Type impl2 = GetImplementationType(typeof (MutationFactory), avgbs.CurrentImplementation);
-            avgbs.MutationFactory = (MutationFactory) Activator.CreateInstance(impl2, connection);
+            Type mutationFactoryType = GetImplementationType(typeof (MutationFactory), avgbs.CurrentImplementation);
+            avgbs.MutationFactory = (MutationFactory) Activator.CreateInstance(mutationFactoryType, connection);
 
-            Type impl3 = GetImplementationType(typeof(EnfStateImpWriter), avgbs.CurrentImplementation);
-            avgbs.EnforcementStateImpWriter = (BELDERIX.IM.CH.AVGBS.Implementations.CH.EnfStateImpWriter)Activator.CreateInstance(impl3, connection);
+            Type enforcementStateImpWriterType = GetImplementationType(typeof(EnfStateImpWriter), avgbs.CurrentImplementation);
+            avgbs.EnforcementStateImpWriter = (BELDERIX.IM.CH.AVGBS.Implementations.CH.EnfStateImpWriter)Activator.CreateInstance(enforcementStateImpWriterType, connection);
 
-            Type impl4 = GetImplementationType(typeof(OwnershipImpWriter), avgbs.CurrentImplementation);
-            avgbs.OwnershipImpWriter = (BELDERIX.IM.CH.AVGBS.Implementations.CH.OwnershipImpWriter)Activator.CreateInstance(impl4, connection);
+            Type ownershipImpWriterType = GetImplementationType(typeof(OwnershipImpWriter), avgbs.CurrentImplementation);
+            avgbs.OwnershipImpWriter = (BELDERIX.IM.CH.AVGBS.Implementations.CH.OwnershipImpWriter)Activator.CreateInstance(ownershipImpWriterType, connection);
 
             return avgbs;
         }
