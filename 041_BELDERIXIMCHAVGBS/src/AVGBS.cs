@@ -470,16 +470,16 @@ namespace BELDERIX.IM.CH.AVGBS {
                 // abs() lets any nonzero stored value, including a negative one, mean true; a
                 // missing row or NULL keeps the default of true.
                 command.CommandText = "select abs(ITEMVALUE) from TB_SETTINGS where USER_ID = 'ALL' and ITEMTHEMA = 'AVGBS' and ITEMKEY = 'USE_DEL_JOBS'";
-                Object obj = command.ExecuteScalar();
-                if (obj != null && obj.GetType() != typeof(DBNull))
+                Object value = command.ExecuteScalar();
+                if (value != null && value.GetType() != typeof(DBNull))
                 {
-                    this.useDeletedJobs = Convert.ToBoolean(obj);
+                    this.useDeletedJobs = Convert.ToBoolean(value);
                 }
                 command.CommandText = "select ITEMVALUE from TB_SETTINGS where USER_ID = 'ALL' and ITEMTHEMA = 'AVGBS' and ITEMKEY = 'SENDERNAME'";
-                obj = command.ExecuteScalar();
-                if (obj != null && obj.GetType() != typeof(DBNull))
+                value = command.ExecuteScalar();
+                if (value != null && value.GetType() != typeof(DBNull))
                 {
-                    this.senderName = obj.ToString();
+                    this.senderName = value.ToString();
                 }
             }
         }
@@ -489,10 +489,10 @@ namespace BELDERIX.IM.CH.AVGBS {
             using (Command command = new Command("", this.connection))
             {
                 command.CommandText = "select ITEMVALUE from TB_SETTINGS where USER_ID = 'ALL' and ITEMTHEMA = 'AVGBS' and ITEMKEY = 'LANGUAGE'";
-                Object obj = command.ExecuteScalar();
-                if (obj != null && obj.GetType() != typeof(DBNull))
+                Object value = command.ExecuteScalar();
+                if (value != null && value.GetType() != typeof(DBNull))
                 {
-                    this.language = obj.ToString().ToLower();
+                    this.language = value.ToString().ToLower();
                 }                
             }
             
