@@ -126,20 +126,20 @@ namespace BELDERIX.IM.CH.AVGBS.DataModel
                 DataParameter paramId = new DataParameter("id", DbDataType.Int64, System.Data.ParameterDirection.Input);
                 cmdUpdate.Parameters.Add(paramId);
 
-                foreach (IntersectionNode is1 in major.Intersections)
+                foreach (IntersectionNode intersectionNode in major.Intersections)
                 {
-                    Autodesk.Map.IM.Data.Intersection intersection = updateHelper.TBConnection.Intersections[is1.Name];
+                    Autodesk.Map.IM.Data.Intersection intersection = updateHelper.TBConnection.Intersections[intersectionNode.Name];
                     // Intersections defined in the graph but missing from the database are skipped
                     // without any message.
                     if (intersection != null)
                     {
                         // The job states are saved through the object model, while the caption is
                         // written with SQL afterwards.
-                        intersection.JobStates = is1.ExecuteInJobStates;
+                        intersection.JobStates = intersectionNode.ExecuteInJobStates;
                         intersection.Update();
 
                         //Translate the caption
-                        paramCaption.Value = resxtranslator.GetLocalizedString(is1.Caption);
+                        paramCaption.Value = resxtranslator.GetLocalizedString(intersectionNode.Caption);
                         // The caption is written with SQL instead of through the object model, so
                         // it can be used in job menus.
                         paramId.Value = intersection.ID;
