@@ -778,7 +778,7 @@ namespace BELDERIX.IM.CH.InterlisExport
 
             Job actualJob = Connection.Jobs.Selected;
 
-            // #5511 Change job for the following itf-table
+            // Change job for the following itf-table
             bool jobChanged = false;
 
             // Each ILI table may name its own job to read from. This is done only when the user
@@ -2406,7 +2406,7 @@ namespace BELDERIX.IM.CH.InterlisExport
             {
                 throw new ArgumentNullException(itfWriter == null ? "itfWriter" : "stringWithNewLines");
             }
-            //#234954 - we must make sure that the "\r\n" within our strings are actually written.
+            // we must make sure that the "\r\n" within our strings are actually written.
             // so we split the strings in the database and write them with itfWriter.WriteLine
             StringReader lineReader = new StringReader(stringWithNewLines);
             String temp = lineReader.ReadLine();
