@@ -435,10 +435,10 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
         public bool RerangeLandcoversAreas(double propertyArea, GB2AVGrundstuecksbeschriebBodbdAnteil[] landcoverAreas)
         {
             int countAreas = 0;
-            var hasArt1 = false;
+            var isBuildingCoverInvolved = false;
             double totalLandcoverAreaSum = 0;
-            double totalLandcoverArtAnteil1 = 0;
-            double totalLandcoverArtAnteil2 = 0;
+            double totalBuildingAreas = 0;
+            double totalLandAreas = 0;
 
             foreach (var landcoverArea in landcoverAreas)
             {
@@ -446,12 +446,12 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
 
                 if (landcoverArea.Art == GB2AVBBArt.Gebaeude)
                 {
-                    totalLandcoverArtAnteil1 += landcoverArea.Flaechenmass;
-                    hasArt1 = true;
+                    totalBuildingAreas += landcoverArea.Flaechenmass;
+                    isBuildingCoverInvolved = true;
                 }
                 else
                 {
-                    totalLandcoverArtAnteil2 += landcoverArea.Flaechenmass;
+                    totalLandAreas += landcoverArea.Flaechenmass;
                 }
 
                 totalLandcoverAreaSum += landcoverArea.Flaechenmass;
@@ -461,7 +461,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
 
             // In case there is building landcover (Gebaeude)
             // and that's the only area => assign everything to this area.
-            if (hasArt1 && countAreas == 1)
+            if (isBuildingCoverInvolved && countAreas == 1)
             {
                 landcoverAreas[0].Flaechenmass = propertyArea;
                 return true;
@@ -469,7 +469,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
 
             GB2AVGrundstuecksbeschriebBodbdAnteil maxSRFArea = null;
             
-            var anteilFactor = totalLandcoverArtAnteil2 / 100;
+            var anteilFactor = totalLandAreas / 100;
 
             double inc = 0;
             foreach (var landcoverArea in landcoverAreas)
@@ -489,7 +489,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Domain {
                 }
             }
 
-            var diff = propertyArea - (inc + totalLandcoverArtAnteil1);
+            var diff = propertyArea - (inc + totalBuildingAreas);
             if (diff != 0 && maxSRFArea != null)
             {
                 maxSRFArea.Flaechenmass = maxSRFArea.Flaechenmass + diff;
