@@ -923,7 +923,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				{
 					// Deletes FeatureClasses
 					FeatureClasses fClasses = connection.FeatureClasses;
-					bool firstErrorData1 = true;
+					bool firstFeatureClassError = true;
 					if (status != null)
 					{
 						status.Minimum = 0;
@@ -951,7 +951,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 							}
 							catch (Exception exc)
 							{
-								if (firstErrorData1)
+								if (firstFeatureClassError)
 								{
 									string text = string.Empty;
 									text = Resources.ExportConfig_DeleteModelInDatabase_DeletingFeatureClass + Environment.NewLine;
@@ -961,7 +961,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 										exc = exc.InnerException;
 									}
 									errorText += text;
-									firstErrorData1 = false;
+									firstFeatureClassError = false;
 								}
 							}
 						}
@@ -974,7 +974,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 
 				if (deleteFC)
 				{
-					bool firstErrorData2 = true;
+					bool firstViewError = true;
 					// The first failing drop aborts the rest of the views.
 					try
 					{
@@ -1012,7 +1012,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					}
 					catch (Exception exc)
 					{
-						if (firstErrorData2)
+						if (firstViewError)
 						{
 							string text = String.Empty;
 							text = Resources.ExportConfig_DeleteModelInDatabase_DeletingViews + Environment.NewLine;
@@ -1022,7 +1022,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 								exc = exc.InnerException;
 							}
 							errorText += text;
-							firstErrorData2 = false;
+							firstViewError = false;
 						}
 					}
 				}
@@ -1030,7 +1030,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				if (deleteView)
 				{
 					Topics topics = connection.Topics;
-					bool firstErrorData4 = true;
+					bool firstTopicError = true;
 					List<string> parentIds = new List<string> ();
 					// Only topics that have a parent are deleted in this loop, and only when they
 					// have no feature classes and no children. Their parents are remembered for a
@@ -1051,10 +1051,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 							catch (Exception exc)
 							{
 								string text = String.Empty;
-								if (firstErrorData4)
+								if (firstTopicError)
 								{
 									text = Resources.ExportConfig_DeleteModelInDatabase_DeleteTopic + Environment.NewLine;
-									firstErrorData4 = false;
+									firstTopicError = false;
 								}
 								while (exc != null)
 								{
