@@ -629,7 +629,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				// Update Topic with an ParentTopic
 
 
-				bool success1 = true;
+				bool firstTopicError = true;
 				int i = 0;
 				bool nextrun = true;
 				// Child topics are created in repeated passes until each parent exists. The cap of
@@ -666,10 +666,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 						catch (Exception exc)
 						{
 							string text = String.Empty;
-							if (success1)
+							if (firstTopicError)
 							{
 								text = Resources.ExportConfig_InsertTopics_CreatingTopic;
-								success1 = false;
+								firstTopicError = false;
 								success = false;
 							}
 							while (exc != null)
@@ -1152,7 +1152,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 			}
 			try
 			{
-				ExportConfig obj = null;
+				ExportConfig exportConfig = null;
 
 				XmlSerializer serializer = new XmlSerializer (typeof (ExportConfig));
 				using (XmlTextReader textReader = new XmlTextReader (fileName))
@@ -1164,14 +1164,14 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					// setting errorText.
 					if (serializer != null && serializer.CanDeserialize (textReader))
 					{
-						obj = serializer.Deserialize (textReader) as ExportConfig;
+						exportConfig = serializer.Deserialize (textReader) as ExportConfig;
 						// The parameterless constructor used by the serializer leaves document
 						// unset, so it has to be set here before any database method is called.
-						obj.setDocument (document);
+						exportConfig.setDocument (document);
 					}
 				}
 
-				return obj;
+				return exportConfig;
 			}
 			catch (Exception exc)
 			{
@@ -1387,19 +1387,19 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					}
 				}
 				// Can't determine if model already exists, check model_name
-				bool exists2 = false;
+				bool existsByModelName = false;
 				if (!exists)
 				{
 					foreach (IliModel model in modelList)
 					{
 						if (String.Equals (currentIEConfig.cIliModel.MODEL_NAME, model.ModelName, StringComparison.InvariantCultureIgnoreCase))
 						{
-							exists2 = true;
+							existsByModelName = true;
 							break;
 						}
 					}
 				}
-				if (exists || exists2)
+				if (exists || existsByModelName)
 				{
 					if (!replaceModel)
 					{
