@@ -452,10 +452,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
             ExportConfig ieConfiguration = new ExportConfig(dataObject.Document);
             string errorMessage = string.Empty;
             bool ok = true;
-            // ok1 holds the result of building and ok the overall result. A delete overwrites ok,
+            // configOk holds the result of building and ok the overall result. A delete overwrites ok,
             // but the file is written only if building succeeded.
-            bool ok1 = ieConfiguration.CreateFromModel(dataObject.IliModel, ref errorMessage, status);
-            ok = ok1;
+            bool configOk = ieConfiguration.CreateFromModel(dataObject.IliModel, ref errorMessage, status);
+            ok = configOk;
             AddLogTitle(dataObject);
             if (!string.IsNullOrEmpty(errorMessage))
             {
@@ -481,17 +481,17 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Export
                 }
                 if (!ok) return false;
             }
-            if (ok1)
+            if (configOk)
             {
                 // When no file is chosen, nothing is serialized and no error is logged.
                 if (dataObject.IEConfigFile != null && !string.IsNullOrEmpty(dataObject.IEConfigFile.Name))
                 {
-                    ok1 = ieConfiguration.Serialize(dataObject.IEConfigFile.FullName, ref errorMessage);
+                    configOk = ieConfiguration.Serialize(dataObject.IEConfigFile.FullName, ref errorMessage);
                 }
             }
             // Any message still set after these steps fails the run, even when the last call
             // returned true.
-            if (!ok1 || !string.IsNullOrEmpty(errorMessage))
+            if (!configOk || !string.IsNullOrEmpty(errorMessage))
             {
                 AddLogMessage(errorMessage, LogMessageType.Error);
                 ok = false;

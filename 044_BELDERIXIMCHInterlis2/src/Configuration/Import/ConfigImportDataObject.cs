@@ -256,29 +256,29 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration.Import
     private void GetOrSetModel()
     {
       // if exists
-      IliModel iliModel1 = null;
+      IliModel selectedModel = null;
       bool bFound = false;
       foreach (IliModel mdl in IliModel.GetAll(this.Document.Connection))
       {
         if (String.Equals(IliModelNameIecFile, mdl.ModelName, StringComparison.InvariantCultureIgnoreCase))
         {
-          iliModel1 = mdl;
+          selectedModel = mdl;
           bFound = true;
           break;
         }
       }
       if (!bFound)
       {
-        iliModel1 = new IliModel(DbTableFactory.GetFactory(this.Document.Connection).
+        selectedModel = new IliModel(DbTableFactory.GetFactory(this.Document.Connection).
           GetTable("IL2_MODEL").CreateRow())
         {
           ModelName = iliModelNameIecFile,
           Caption   = iliModelCaptionIecFile
         };
       }
-      IliModel        = iliModel1;
+      IliModel        = selectedModel;
       // Seeds the user caption from the model, which also pushes it back into IliModelCaption.
-      IliModelCaptionUser = iliModel1.Caption;
+      IliModelCaptionUser = selectedModel.Caption;
     }
 
     public string ExistingIliModels
