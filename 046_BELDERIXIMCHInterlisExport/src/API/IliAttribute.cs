@@ -314,13 +314,13 @@ namespace BELDERIX.IM.CH.InterlisExport.API
             // With the ACTIVE filter this returns active rows only, even though the summary says
             // all. An empty table gives an empty list, not null.
             Rows rows = table.GetRows(AdditionalWhereClause);
-            List<IliAttribute> mtls = new List<IliAttribute>(rows.Count);
+            List<IliAttribute> result = new List<IliAttribute>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliAttribute(row));
+                result.Add(new IliAttribute(row));
             }
 
-            return mtls;
+            return result;
         }
 
         /// <summary>
@@ -371,13 +371,13 @@ namespace BELDERIX.IM.CH.InterlisExport.API
 
             DataParameter parameter = new DataParameter("id", DbDataType.Integer, id, System.Data.ParameterDirection.Input);
             Rows rows = table.GetRows(true, whereClause, new DataParameter[] { parameter }, orderClause);
-            List<IliAttribute> mtls = new List<IliAttribute>(rows.Count);
+            List<IliAttribute> result = new List<IliAttribute>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliAttribute(row));
+                result.Add(new IliAttribute(row));
             }
 
-            return mtls;
+            return result;
         }
 
         #endregion

@@ -264,13 +264,13 @@ values (
             // Because the filter is null, this loads every export row in the table. That can be
             // large, since WriteRows adds one row per exported feature.
             Rows rows = table.GetRows(AdditionalWhereClause);
-            List<IliExport> mtls = new List<IliExport>(rows.Count);
+            List<IliExport> result = new List<IliExport>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliExport(row));
+                result.Add(new IliExport(row));
             }
 
-            return mtls;
+            return result;
         }
 
         /// <summary>
@@ -319,13 +319,13 @@ values (
 
             DataParameter parameter = new DataParameter("id", DbDataType.Integer, id, System.Data.ParameterDirection.Input);
             Rows rows = table.GetRows(true, whereClause, new DataParameter[] { parameter }, orderClause);
-            List<IliExport> mtls = new List<IliExport>(rows.Count);
+            List<IliExport> result = new List<IliExport>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliExport(row));
+                result.Add(new IliExport(row));
             }
 
-            return mtls;
+            return result;
         }
 
         #endregion

@@ -256,13 +256,13 @@ namespace BELDERIX.IM.CH.InterlisExport.API
             // Returns every row, because there is no extra filter. An empty table gives an empty
             // list.
             Rows rows = table.GetRows(AdditionalWhereClause);
-            List<IliLabelDef> mtls = new List<IliLabelDef>(rows.Count);
+            List<IliLabelDef> result = new List<IliLabelDef>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliLabelDef(row));
+                result.Add(new IliLabelDef(row));
             }
 
-            return mtls;
+            return result;
         }
 
         /// <summary>
@@ -312,13 +312,13 @@ namespace BELDERIX.IM.CH.InterlisExport.API
             // Bound as an integer, for example "ILI_TABLE_ID = :id" with id 42.
             DataParameter parameter = new DataParameter("id", DbDataType.Integer, id, System.Data.ParameterDirection.Input);
             Rows rows = table.GetRows(true, whereClause, new DataParameter[] { parameter }, orderClause);
-            List<IliLabelDef> mtls = new List<IliLabelDef>(rows.Count);
+            List<IliLabelDef> result = new List<IliLabelDef>(rows.Count);
             foreach (Row row in rows)
             {
-                mtls.Add(new IliLabelDef(row));
+                result.Add(new IliLabelDef(row));
             }
 
-            return mtls;
+            return result;
         }
 
         #endregion
