@@ -932,14 +932,14 @@ namespace BELDERIX.IM.CH.InterlisExport
                             switch (iliDbType)
                             {
                                 case IliDatabaseType.NumericType:
-                                    double? num = (double?)row[position];
-                                    if (num == null)
+                                    double? numericValue = (double?)row[position];
+                                    if (numericValue == null)
                                     {
                                         itfWriter.Write(WHITESPACE + GetUndefined(ila.Optional, ila.IliName));
                                     }
                                     else
                                     {
-                                        itfWriter.Write(WHITESPACE + num.Value.ToString(CultureInfo.InvariantCulture));
+                                        itfWriter.Write(WHITESPACE + numericValue.Value.ToString(CultureInfo.InvariantCulture));
                                     }
                                     position++;
                                     break;

@@ -815,11 +815,11 @@ namespace BELDERIX.IM.CH.InterlisExport
             protected virtual MultiPolygon BuildPerimeterForTopology(AreaTopology topology)
             {
                 // Ermittle Gebiet in das Polgyone fallen, die diese Periemter berühren
-                Struct polygonIntersectMask2 = new Struct();
-                polygonIntersectMask2.AnyInteract = true;
+                Struct polygonIntersectMask = new Struct();
+                polygonIntersectMask.AnyInteract = true;
                 // Finds every topology polygon that interacts with the drawn perimeter, including
                 // those only partly inside.
-                ICollection<long> polygonFIDs = topology.PolygonClass.GetFeatureIDs(polygonIntersectMask2, this.Perimeter);
+                ICollection<long> polygonFIDs = topology.PolygonClass.GetFeatureIDs(polygonIntersectMask, this.Perimeter);
 
                 PlanePartition<int> topologyOuterPerimeterPlanePartition = new PlanePartition<int>();
                 List<int> topologyOuterPerimeterPlanePartitionKeys = new List<int>();
@@ -879,7 +879,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                 {
                     Polygon2D[] unionedPerimeters = topologyCompletePerimeterPlanePartition.CalculateUnionAreas(topologyCompletePerimeterPlanePartitionKeys);
                     var retVal = false;
-                    var retVal2 = new MultiPolygon();
+                    var result = new MultiPolygon();
                     foreach (Polygon2D polygon in unionedPerimeters)
                     {
                         if (polygon.InnerRingCount != 0) 
@@ -890,11 +890,11 @@ namespace BELDERIX.IM.CH.InterlisExport
                                 polygon.RemoveInnerRingAt(i);
                             }
                         }
-                        retVal2.Add(polygon.ToPolygon());
+                        result.Add(polygon.ToPolygon());
                     }
                     if (retVal == false)
                     {
-                        return retVal2;
+                        return result;
                     }
                     topologyCompletePerimeterPlanePartition = new PlanePartition<int>();
                     topologyCompletePerimeterPlanePartitionKeys.Clear();

@@ -317,9 +317,9 @@ namespace BELDERIX.IM.CH.InterlisExport.Configuration
                                                 break;
                                             }
 
-                                            CIliRelation ciliRelation1 = new CIliRelation(relation);
+                                            CIliRelation newCiliRelation = new CIliRelation(relation);
 
-                                            m_Relations.Add(ciliRelation1);
+                                            m_Relations.Add(newCiliRelation);
                                             break;
                                         }
                                     }

@@ -244,11 +244,11 @@ namespace BELDERIX.IM.CH.InterlisExport.DataModel
             if ((iliModel != null) && iliModel.Attributes.Contains("CAPTION"))
             {
                 // check for missing model captions in destination database
-                string sql2 = "SELECT 1 from {0} where {1} is NULL";
+                string sql = "SELECT 1 from {0} where {1} is NULL";
                 using (Command command = TBConnection.CreateCommand())
                 {
                     command.CommandText = string.Format(CultureInfo.InvariantCulture,
-                        sql2,
+                        sql,
                         "ILI_MODEL",
                         "CAPTION");
                     // ExecuteScalar returns null only when no row matches, so any row at all means
