@@ -3,6 +3,7 @@ using Autodesk.Map.IM.Config;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.AC.API.AcUtils;
 using BELDERIX.AC.API.Ribbons;
+using BELDERIX.IM.CH.ConstructionTools.Constants;
 
 namespace BELDERIX.IM.CH.ConstructionTools
 {
@@ -16,7 +17,7 @@ namespace BELDERIX.IM.CH.ConstructionTools
             {
                 // The ribbon tab is built by a queued command string rather than a direct call, so
                 // it runs only after initialization returns.
-                AcHelper.SendStringToExecute("AcRibbon_CustomCogos");
+                AcHelper.SendStringToExecute(ConstructionToolsConstants.CUSTOMCOGOS_COMMAND_RIBBONLOAD);
             }
         }
 

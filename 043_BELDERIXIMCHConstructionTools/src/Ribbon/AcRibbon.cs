@@ -4,6 +4,7 @@ using Autodesk.Windows;
 using Autodesk.AutoCAD.Ribbon;
 using BELDERIX.AC.API.Ribbons;
 using BELDERIX.IM.API.Modules.Constants;
+using BELDERIX.IM.CH.ConstructionTools.Constants;
 using BELDERIX.IM.CH.ConstructionTools.Properties;
 using Autodesk.AutoCAD.Runtime;
 
@@ -23,9 +24,9 @@ namespace BELDERIX.IM.CH.ConstructionTools.Ribbon
             RibbonTabName = ModulesConstants.RIBBON_TABS["TAB_ID_GB_CH_TOOLS"].Item1;
             RibbonTabTitle = ModulesConstants.RIBBON_TABS["TAB_ID_GB_CH_TOOLS"].Item2;
 
-            RibbonPanelId = "PANEL_ID_COGOS";
-            RibbonPanelPosition = 50;
-            RibbonPanelName = "COGO_CHANGE_RADIUS";
+            RibbonPanelId = ConstructionToolsConstants.RIBBON_PANEL_ID;
+            RibbonPanelPosition = ConstructionToolsConstants.RIBBON_PANEL_POSITION;
+            RibbonPanelName = ConstructionToolsConstants.RIBBON_PANEL_NAME;
             RibbonPanelTitle = Resources.AcRibbonPanel_Title;
 
             ThemeSupport = false;
@@ -35,7 +36,7 @@ namespace BELDERIX.IM.CH.ConstructionTools.Ribbon
         /// Registers the default ribbon events and builds the panel, passing false to
         /// CreateRibbonPanelIfNotExisting.
         /// </summary>
-        [CommandMethod("AcRibbon_CustomCogos")]
+        [CommandMethod(ConstructionToolsConstants.CUSTOMCOGOS_COMMAND_RIBBONLOAD)]
         public void AcRibbon_CogoChangeRadius()
         {
             RegisterDefaultEvents();
