@@ -222,9 +222,9 @@ namespace BELDERIX.IM.CH.InterlisExport.UI
 
 			// WriteFids is changed only when the document setting exists; otherwise exportData
 			// keeps its current value.
-			if (this.Document.Settings.Exists(SETTINGS_THEMA, "WriteFids", Dependency.DOCUMENT) == true)
+			if (this.Document.Settings.Exists(SETTINGS_THEMA, InterlisExportSettings.WRITE_FIDS, Dependency.DOCUMENT) == true)
 			{
-				this.exportData.WriteFids = this.Document.Settings.ReadBoolean(SETTINGS_THEMA, "WriteFids", Dependency.DOCUMENT);
+				this.exportData.WriteFids = this.Document.Settings.ReadBoolean(SETTINGS_THEMA, InterlisExportSettings.WRITE_FIDS, Dependency.DOCUMENT);
 			}
 
 			// The temporary perimeter drawing is erased before the export so it does not end up in

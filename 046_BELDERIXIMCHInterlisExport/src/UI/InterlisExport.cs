@@ -48,11 +48,11 @@ namespace BELDERIX.IM.CH.InterlisExport.UI
             var exportData = new ItfExportData(Connection);
 
             // write FIDs
-            foreach (var tbSetting in Connection.TbSettings.GetThemeSettings("BELDERIX.IM.CH.InterlisExport"))
+            foreach (var tbSetting in Connection.TbSettings.GetThemeSettings(InterlisExportSettings.SETTINGS_THEMA))
             {
                 // Only the first setting whose key matches WriteFids, ignoring case, is used;
                 // every branch below ends the loop.
-                if (!tbSetting.Key.Equals("WriteFids", StringComparison.CurrentCultureIgnoreCase))
+                if (!tbSetting.Key.Equals(InterlisExportSettings.WRITE_FIDS, StringComparison.CurrentCultureIgnoreCase))
                 {
                     continue;
                 }
