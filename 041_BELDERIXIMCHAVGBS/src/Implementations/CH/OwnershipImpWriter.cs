@@ -355,10 +355,10 @@ namespace BELDERIX.IM.CH.AVGBS.Implementations.CH
         // Additional stuff
         protected virtual bool TryGetLmPropertyForProperty(GB2AVEigentumsverhaeltnisGB2AVEigentumsverhaeltnisGrundstueck property, ref long fidlmproperty)
         {
-            // Only properties whose type is the enum's zero value or selbstdauerndesRecht are
+            // Only properties whose type is Liegenschaft or selbstdauerndesRecht are
             // matched to an existing LM_OW_PROPERTY row. Every other type returns false without
             // querying, so FID_OW_PROPERTY stays unset for them.
-            if ((int)property.Art != 0 && property.Art != GB2AVGrundstuecksArtGB.selbstdauerndesRecht)
+            if (property.Art != GB2AVGrundstuecksArtGB.Liegenschaft && property.Art != GB2AVGrundstuecksArtGB.selbstdauerndesRecht)
             {
                 return false;
             }
