@@ -878,13 +878,13 @@ namespace BELDERIX.IM.CH.InterlisExport
                 while (true)
                 {
                     Polygon2D[] unionedPerimeters = topologyCompletePerimeterPlanePartition.CalculateUnionAreas(topologyCompletePerimeterPlanePartitionKeys);
-                    var retVal = false;
+                    var hadInnerRings = false;
                     var result = new MultiPolygon();
                     foreach (Polygon2D polygon in unionedPerimeters)
                     {
                         if (polygon.InnerRingCount != 0) 
                         {
-                            retVal = true;
+                            hadInnerRings = true;
                             for (int i = polygon.InnerRingCount - 1; i >= 0; i--)
                             {
                                 polygon.RemoveInnerRingAt(i);
@@ -892,7 +892,7 @@ namespace BELDERIX.IM.CH.InterlisExport
                         }
                         result.Add(polygon.ToPolygon());
                     }
-                    if (retVal == false)
+                    if (hadInnerRings == false)
                     {
                         return result;
                     }
