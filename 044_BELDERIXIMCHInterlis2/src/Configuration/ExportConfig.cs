@@ -629,7 +629,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				// Update Topic with an ParentTopic
 
 
-				bool success1 = true;
+				bool firstTopicError = true;
 				int i = 0;
 				bool nextrun = true;
 				// Child topics are created in repeated passes until each parent exists. The cap of
@@ -666,10 +666,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 						catch (Exception exc)
 						{
 							string text = String.Empty;
-							if (success1)
+							if (firstTopicError)
 							{
 								text = Resources.ExportConfig_InsertTopics_CreatingTopic;
-								success1 = false;
+								firstTopicError = false;
 								success = false;
 							}
 							while (exc != null)
@@ -923,7 +923,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				{
 					// Deletes FeatureClasses
 					FeatureClasses fClasses = connection.FeatureClasses;
-					bool firstErrorData1 = true;
+					bool firstFeatureClassError = true;
 					if (status != null)
 					{
 						status.Minimum = 0;
@@ -951,7 +951,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 							}
 							catch (Exception exc)
 							{
-								if (firstErrorData1)
+								if (firstFeatureClassError)
 								{
 									string text = string.Empty;
 									text = Resources.ExportConfig_DeleteModelInDatabase_DeletingFeatureClass + Environment.NewLine;
@@ -961,7 +961,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 										exc = exc.InnerException;
 									}
 									errorText += text;
-									firstErrorData1 = false;
+									firstFeatureClassError = false;
 								}
 							}
 						}
@@ -974,7 +974,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 
 				if (deleteFC)
 				{
-					bool firstErrorData2 = true;
+					bool firstViewError = true;
 					// The first failing drop aborts the rest of the views.
 					try
 					{
@@ -1012,7 +1012,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					}
 					catch (Exception exc)
 					{
-						if (firstErrorData2)
+						if (firstViewError)
 						{
 							string text = String.Empty;
 							text = Resources.ExportConfig_DeleteModelInDatabase_DeletingViews + Environment.NewLine;
@@ -1022,7 +1022,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 								exc = exc.InnerException;
 							}
 							errorText += text;
-							firstErrorData2 = false;
+							firstViewError = false;
 						}
 					}
 				}
@@ -1030,7 +1030,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 				if (deleteView)
 				{
 					Topics topics = connection.Topics;
-					bool firstErrorData4 = true;
+					bool firstTopicError = true;
 					List<string> parentIds = new List<string> ();
 					// Only topics that have a parent are deleted in this loop, and only when they
 					// have no feature classes and no children. Their parents are remembered for a
@@ -1051,10 +1051,10 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 							catch (Exception exc)
 							{
 								string text = String.Empty;
-								if (firstErrorData4)
+								if (firstTopicError)
 								{
 									text = Resources.ExportConfig_DeleteModelInDatabase_DeleteTopic + Environment.NewLine;
-									firstErrorData4 = false;
+									firstTopicError = false;
 								}
 								while (exc != null)
 								{
@@ -1152,7 +1152,7 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 			}
 			try
 			{
-				ExportConfig obj = null;
+				ExportConfig exportConfig = null;
 
 				XmlSerializer serializer = new XmlSerializer (typeof (ExportConfig));
 				using (XmlTextReader textReader = new XmlTextReader (fileName))
@@ -1164,14 +1164,14 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					// setting errorText.
 					if (serializer != null && serializer.CanDeserialize (textReader))
 					{
-						obj = serializer.Deserialize (textReader) as ExportConfig;
+						exportConfig = serializer.Deserialize (textReader) as ExportConfig;
 						// The parameterless constructor used by the serializer leaves document
 						// unset, so it has to be set here before any database method is called.
-						obj.setDocument (document);
+						exportConfig.setDocument (document);
 					}
 				}
 
-				return obj;
+				return exportConfig;
 			}
 			catch (Exception exc)
 			{
@@ -1387,19 +1387,19 @@ namespace BELDERIX.IM.CH.Interlis2.Configuration
 					}
 				}
 				// Can't determine if model already exists, check model_name
-				bool exists2 = false;
+				bool existsByModelName = false;
 				if (!exists)
 				{
 					foreach (IliModel model in modelList)
 					{
 						if (String.Equals (currentIEConfig.cIliModel.MODEL_NAME, model.ModelName, StringComparison.InvariantCultureIgnoreCase))
 						{
-							exists2 = true;
+							existsByModelName = true;
 							break;
 						}
 					}
 				}
-				if (exists || exists2)
+				if (exists || existsByModelName)
 				{
 					if (!replaceModel)
 					{
