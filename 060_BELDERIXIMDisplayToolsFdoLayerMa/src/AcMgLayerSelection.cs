@@ -163,7 +163,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         FileInfo fileInfo = new FileInfo(path);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
         {
-          path = (string)null;
+          path = null;
         }
       }
       return path;
@@ -177,11 +177,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       string path = this.AskLayerManFile(false);
       if (path != null)
       {
-        bool flag = true;
+        bool mayWrite = true;
         FileInfo fileInfo = new FileInfo(path);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-          flag = false;
-        if (flag)
+          mayWrite = false;
+        if (mayWrite)
         {
           MgLayerMan aMgLayerMan = this.CreateLayerManSettings();
           // The name is the file name cut at the first occurrence of the extension. For example,
@@ -201,11 +201,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     {
       if (filePath == null)
         return;
-      bool flag = true;
+      bool mayWrite = true;
       FileInfo fileInfo = new FileInfo(filePath);
       if (!overwrite && fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-        flag = false;
-      if (!flag)
+        mayWrite = false;
+      if (!mayWrite)
         return;
       MgLayerSettings aMgLayerSettings = this.getDMSettings();
       aMgLayerSettings.Name = fileInfo.Name;
@@ -222,11 +222,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       string aFilePath = this.AskSettingsFileForWrite();
       if (aFilePath != null)
       {
-        bool flag = true;
+        bool mayWrite = true;
         FileInfo fileInfo = new FileInfo(aFilePath);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-          flag = false;
-        if (flag)
+          mayWrite = false;
+        if (mayWrite)
         {
           MgLayerSettings aMgLayerSettings = this.createSettings();
           aMgLayerSettings.Name = fileInfo.Name;
@@ -422,8 +422,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       MgLayerSettings mgLayerSettings = new MgLayerSettings();
       mgLayerSettings.Name = "MgLayerSettings";
       mgLayerSettings.Description = "Description";
-      MgLayerSettingsMapLayer[] array = new MgLayerSettingsMapLayer[layers.Count];
-      int num = 0;
+      MgLayerSettingsMapLayer[] mapLayers = new MgLayerSettingsMapLayer[layers.Count];
+      int layerIndex = 0;
       foreach (MgLayerBase layer in layers)
       {
         MgLayerSettingsMapLayer colBase = new MgLayerSettingsMapLayer();
@@ -440,9 +440,9 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         {
           colBase.Group = layer.Group.Name;
         }
-        array[num++] = colBase;
+        mapLayers[layerIndex++] = colBase;
       }
-      mgLayerSettings.MapLayer = array;
+      mgLayerSettings.MapLayer = mapLayers;
       return mgLayerSettings;
     }
 
