@@ -65,7 +65,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Serialization
             }
             System.IO.TextWriter textWriter = new StreamWriter(filename);
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
-            xmlSerializer.Serialize(textWriter, (object)obj);
+            xmlSerializer.Serialize(textWriter, obj);
             textWriter.Close();
         }
 
