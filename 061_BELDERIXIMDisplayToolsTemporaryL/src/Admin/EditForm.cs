@@ -173,15 +173,15 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Admin
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                         Close();
                     }
-                    catch (SettingAlreadyExistsException ex1)
+                    catch (SettingAlreadyExistsException alreadyExists)
                     {
-                        errorProvider.SetError(NameTextBox, ex1.Message);
+                        errorProvider.SetError(NameTextBox, alreadyExists.Message);
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
                         // Any other failure is shown in full and the dialog stays open, so the
                         // user can retry or cancel.
-                        System.Windows.Forms.MessageBox.Show(ex2.ToString());
+                        System.Windows.Forms.MessageBox.Show(ex.ToString());
                     }
                 }
             
