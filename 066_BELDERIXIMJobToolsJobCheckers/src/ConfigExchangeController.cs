@@ -75,8 +75,8 @@ namespace BELDERIX.IM.JobTools.JobCheckers
                     //Somit können über die Replace-Eigenschaft auch Konfigurationen überschrieben bzw. aktualisiert werden.
                     if (cc.ApplicableImportModes.HasFlag(mode))
                     {
-                        bool result1 = cc.Run(configuration);
-                        if (!result1)
+                        bool passed = cc.Run(configuration);
+                        if (!passed)
                         {
                             ccr.IsConfValid = false;
                             ccr.FailedConfigurationChecks.Add(cc);
