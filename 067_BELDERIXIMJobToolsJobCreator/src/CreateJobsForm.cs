@@ -335,16 +335,16 @@ namespace BELDERIX.IM.JobTools.JobCreator
             }
 
             string errormessage = "";
-            bool flag = false;
+            bool nameUsed = false;
             foreach (JobCreatorDocument item in this.ChkLstDocuments.CheckedItems)
             {
                 if (!IsJobNameValidInDocument(item.Document))
                 {
                     errormessage += Environment.NewLine + "- " + item.Document.Name;
-                    flag = true;
+                    nameUsed = true;
                 }
             }
-            if (flag)
+            if (nameUsed)
             {
                 workflowSupport.Document.ApplicationObject.MessageBox(
                     String.Format(Properties.Resources.MsgJobNameUsedInDocuments, errormessage));
