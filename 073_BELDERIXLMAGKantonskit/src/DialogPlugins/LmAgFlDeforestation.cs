@@ -400,9 +400,9 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
             {
                 // The surface FID is bound as the parameter :fidTsur rather than concatenated into
                 // the SQL.
-                var parameter1 = new Autodesk.Map.IM.Data.Provider.DataParameter("fidTsur", Autodesk.Map.IM.Data.Provider.DbDataType.Integer, fidTsur, ParameterDirection.Input);
+                var fidTsurParameter = new Autodesk.Map.IM.Data.Provider.DataParameter("fidTsur", Autodesk.Map.IM.Data.Provider.DbDataType.Integer, fidTsur, ParameterDirection.Input);
 
-                command.Parameters.Add(parameter1);
+                command.Parameters.Add(fidTsurParameter);
                 // Walks from the surface through its centroid and real estate to the owning
                 // property, returning the property FID and number.
                 command.CommandText = @"select prop.FID, prop.PROPERTY_NUMBER  from 
@@ -421,11 +421,11 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                         // ignored.
                         while (reader.Read())
                         {
-                            string str1 = reader.GetString(1);
+                            string propertyNumber = reader.GetString(1);
                             long fidProp = reader.GetInt64(0);
-                            if (str1 != null)
+                            if (propertyNumber != null)
                             {
-                                return new DeforestationAreaInfo(fidProp, str1);
+                                return new DeforestationAreaInfo(fidProp, propertyNumber);
                             }
                         }
                     }
