@@ -189,9 +189,9 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
 
             // Set standard values
 
-            bool createLabelLe41308 = false;
-            bool createLabelLe41309 = false;
-            bool createLabelLe41310 = false;
+            bool labelLeSingleRegistered = false;
+            bool labelLeOnInsuranceRegistered = false;
+            bool labelLeOnPartRegistered = false;
 
             // Get is dereferenced directly, so a missing LM_BU_BUILDING_INSURANCE class throws an
             // exception here. This part is not protected by a try/catch.
@@ -213,18 +213,18 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                 long classId = Convert.ToInt64(reader["F_CLASS_ID"].ToString());
                 long labelDefId = Convert.ToInt64(reader["LABEL_DEF_ID"].ToString());
 
-                if ((classId == featureClass) && (labelDefId == labelLeSingle)) createLabelLe41308 = true;
-                if ((classId == featureClass) && (labelDefId == labelLeOnInsurance)) createLabelLe41309 = true;
-                if ((classId == featureClass) && (labelDefId == labelLeOnPart)) createLabelLe41310 = true;
+                if ((classId == featureClass) && (labelDefId == labelLeSingle)) labelLeSingleRegistered = true;
+                if ((classId == featureClass) && (labelDefId == labelLeOnInsurance)) labelLeOnInsuranceRegistered = true;
+                if ((classId == featureClass) && (labelDefId == labelLeOnPart)) labelLeOnPartRegistered = true;
             }
             // All three definitions use the same selection. Each one finds the linked building
             // rows through FID_BU_BUILDING_INSURANCE, and $id is replaced by the insurance feature
             // ID.
-            if (!createLabelLe41308)
+            if (!labelLeSingleRegistered)
                 updateHelper.TBConnection.RegenerateLabelList.Insert(featureClass, labelLeSingle, "select distinct LM_BU_BUILD_BUILD_INSUR.FID  from LM_BU_BUILD_BUILD_INSUR  where LM_BU_BUILD_BUILD_INSUR.FID_BU_BUILDING_INSURANCE = $id", "INSURANCE_NUMBER", true);
-            if (!createLabelLe41309)
+            if (!labelLeOnInsuranceRegistered)
                 updateHelper.TBConnection.RegenerateLabelList.Insert(featureClass, labelLeOnInsurance, "select distinct LM_BU_BUILD_BUILD_INSUR.FID  from LM_BU_BUILD_BUILD_INSUR  where LM_BU_BUILD_BUILD_INSUR.FID_BU_BUILDING_INSURANCE = $id", "INSURANCE_NUMBER", true);
-            if (!createLabelLe41310)
+            if (!labelLeOnPartRegistered)
                 updateHelper.TBConnection.RegenerateLabelList.Insert(featureClass, labelLeOnPart, "select distinct LM_BU_BUILD_BUILD_INSUR.FID  from LM_BU_BUILD_BUILD_INSUR  where LM_BU_BUILD_BUILD_INSUR.FID_BU_BUILDING_INSURANCE = $id", "INSURANCE_NUMBER", true);
 
             // Lets the user choose the position of definition 1316 by hand. Setting fixed values
