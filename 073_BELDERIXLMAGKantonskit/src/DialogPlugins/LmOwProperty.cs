@@ -70,11 +70,11 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
             {
                 try
                 {
-                    Control control1 = base.Dialog.Controls.Item("PROPERTY_NUMBER");
-                    if (control1 != null)
+                    Control propertyNumberControl = base.Dialog.Controls.Item("PROPERTY_NUMBER");
+                    if (propertyNumberControl != null)
                     {
-                        string propertyNumber = control1.Value;
-                        if (!this.CheckPropertyNumberIsUnique(control1.Value))
+                        string propertyNumber = propertyNumberControl.Value;
+                        if (!this.CheckPropertyNumberIsUnique(propertyNumberControl.Value))
                         {
                             //exists already
                             base.Application.MessageBox("Vorsicht: die Grundstücksnummer wurde schon vergeben.", Resources.genModulName, System.Windows.Forms.MessageBoxIcon.Hand);
