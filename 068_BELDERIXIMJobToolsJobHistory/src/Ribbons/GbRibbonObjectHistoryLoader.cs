@@ -295,7 +295,7 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
 
             // First button runs the object history fly-in command; the second runs
             // GB_SHOW_JOBFORM, which must match the CommandMethod name.
-            RibbonButton button = CreateRibbonButton(
+            RibbonButton objectHistoryButton = CreateRibbonButton(
                 Resources.PanelJobsObjectHistoryText,
                 DocumentFlyInObjectHistory.Commands.ObjectHistoryCommand,
                 Resources.BoxToolTitle,
@@ -304,10 +304,10 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
                 (System.Drawing.Icon)null,
                 ImageFactory.GetImage(ImageNames.JobHistory, ImageSizes.SIZE24x24, darkTheme),
                 RibbonItemSize.Large);
-            button.Orientation = System.Windows.Controls.Orientation.Vertical;
-            source.Items.Add(button);
+            objectHistoryButton.Orientation = System.Windows.Controls.Orientation.Vertical;
+            source.Items.Add(objectHistoryButton);
 
-            RibbonButton button2 = CreateRibbonButton(
+            RibbonButton openJobFormButton = CreateRibbonButton(
                 Resources.PanelJobsOpenFormTitle,
                 "GB_SHOW_JOBFORM",
                 Resources.BoxToolTitle,
@@ -316,8 +316,8 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
                 (System.Drawing.Icon)null,
                 ImageFactory.GetImage(ImageNames.JobsOpenForm, ImageSizes.SIZE48x48, darkTheme),
                 RibbonItemSize.Large);
-            button2.Orientation = System.Windows.Controls.Orientation.Vertical;
-            source.Items.Add(button2);
+            openJobFormButton.Orientation = System.Windows.Controls.Orientation.Vertical;
+            source.Items.Add(openJobFormButton);
 
             return source;
         }
