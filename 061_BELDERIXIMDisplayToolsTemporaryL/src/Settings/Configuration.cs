@@ -78,8 +78,8 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer.Settings
 				{
 					// Every setting of the type, including the one being saved, is first written
 					// back as not default, so at most one default stays per type.
-					var tmp = GetAllSettingsFromType(type);
-					foreach (Setting setting in tmp)
+					var settingsOfType = GetAllSettingsFromType(type);
+					foreach (Setting setting in settingsOfType)
 					{
 						settingsWriter.WriteSymbolSetting(setting.Name, setting.Type.ToString(), setting.FileName, false, setting.SymbolColor);
 					}
