@@ -703,15 +703,15 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode lcOelText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NAME_TBL", "FID_PARENT", "LM_LC_OBJECT_NAME", "FID"]);
             lcOelTextCentroidBuilding.Nodes.Add(lcOelText);
 
-            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
-            lcSymbol.ShowDlgAfterCreateFeature = true;
+            WfFClassNode lcObjectNumber = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
+            lcObjectNumber.ShowDlgAfterCreateFeature = true;
+            landCover.Nodes.Add(lcObjectNumber);
+
+            WfFClassNode lcObjectNumberText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER_TBL", "FID_PARENT", "LM_LC_OBJECT_NUMBER", "FID"]);
+            lcObjectNumber.Nodes.Add(lcObjectNumberText);
+
+            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SYMBOL"], workflowsupport.Document.Connection.Relations["LM_LC_SYMBOL", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
             landCover.Nodes.Add(lcSymbol);
-
-            WfFClassNode lcSymbolText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER_TBL", "FID_PARENT", "LM_LC_OBJECT_NUMBER", "FID"]);
-            lcSymbol.Nodes.Add(lcSymbolText);
-
-            WfFClassNode lcSymbolText2 = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SYMBOL"], workflowsupport.Document.Connection.Relations["LM_LC_SYMBOL", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
-            landCover.Nodes.Add(lcSymbolText2);
 
             return landCover;
         }
@@ -721,12 +721,12 @@ namespace BELDERIX.LM.SG.Kantonskit
         /// </summary>
         private static WfStructureNode GetWfLcSinglePointStructure(WorkflowSupport workflowsupport)
         {
-            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT"], null);
-            lcSymbol.ShowDlgAfterCreateFeature = true;
+            WfFClassNode lcSinglePoint = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT"], null);
+            lcSinglePoint.ShowDlgAfterCreateFeature = true;
 
-            WfFClassNode lcSymbolText2 = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_SINGLE_POINT_TBL", "FID_PARENT", "LM_LC_SINGLE_POINT", "FID"]);
-            lcSymbol.Nodes.Add(lcSymbolText2);
-            return lcSymbol;
+            WfFClassNode lcSinglePointText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_SINGLE_POINT_TBL", "FID_PARENT", "LM_LC_SINGLE_POINT", "FID"]);
+            lcSinglePoint.Nodes.Add(lcSinglePointText);
+            return lcSinglePoint;
         }
 
         /// <summary>
