@@ -384,7 +384,7 @@ namespace BELDERIX.LM.SO.AVGBS
         /// </summary>
         protected override List<Building> GetLandcoverBuildings(PropertyInfo property)
         {
-            var builgings = new Dictionary<long, Building>();
+            var buildings = new Dictionary<long, Building>();
 
             using (var command = new Command("", connection))
             {
@@ -401,9 +401,9 @@ namespace BELDERIX.LM.SO.AVGBS
                             var fid = reader.GetInt64(0);
                             // A building crossing several surfaces of the property is listed once
                             // and its partial areas are summed.
-                            if (builgings.ContainsKey(fid))
+                            if (buildings.ContainsKey(fid))
                             {
-                                builgings[fid].PartialArea += reader.GetDouble(1);
+                                buildings[fid].PartialArea += reader.GetDouble(1);
                             }
                             else
                             {
@@ -418,14 +418,14 @@ namespace BELDERIX.LM.SO.AVGBS
                                 // Land cover buildings are neither projected nor underground.
                                 var building = CreateBuilding(fid, dwh, false, false, reader.GetDouble(3), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(fid);
-                                builgings.Add(fid, building);
+                                buildings.Add(fid, building);
                             }
                         }
                     }
                 }
             }
 
-            return builgings.Values.ToList();
+            return buildings.Values.ToList();
         }
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace BELDERIX.LM.SO.AVGBS
         /// </summary>
         protected override List<Building> GetSingleObjectBuildings(PropertyInfo property)
         {
-            var builgings = new Dictionary<long, Building>();
+            var buildings = new Dictionary<long, Building>();
 
             using (var command = new Command("", connection))
             {
@@ -453,9 +453,9 @@ namespace BELDERIX.LM.SO.AVGBS
                             // When the same building returns several rows, only the first row's
                             // underground flag and building area are kept; later rows only add
                             // partial area.
-                            if (builgings.ContainsKey(fid))
+                            if (buildings.ContainsKey(fid))
                             {
-                                builgings[fid].PartialArea += reader.GetDouble(1);
+                                buildings[fid].PartialArea += reader.GetDouble(1);
                             }
                             else
                             {
@@ -467,14 +467,14 @@ namespace BELDERIX.LM.SO.AVGBS
 
                                 var building = CreateBuilding(fid, dwh, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(fid);
-                                builgings.Add(fid, building);
+                                buildings.Add(fid, building);
                             }
                         }
                     }
                 }
             }
 
-            return builgings.Values.ToList();
+            return buildings.Values.ToList();
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace BELDERIX.LM.SO.AVGBS
         /// </summary>
         protected override List<Building> GetProjectedBuildings(PropertyInfo property)
         {
-            var builgings = new Dictionary<long, Building>();
+            var buildings = new Dictionary<long, Building>();
 
             using (var command = new Command("", connection))
             {
@@ -497,9 +497,9 @@ namespace BELDERIX.LM.SO.AVGBS
                         while (reader.Read())
                         {
                             var fid = reader.GetInt64(0);
-                            if (builgings.ContainsKey(fid))
+                            if (buildings.ContainsKey(fid))
                             {
-                                builgings[fid].PartialArea += reader.GetDouble(1);
+                                buildings[fid].PartialArea += reader.GetDouble(1);
                             }
                             else
                             {
@@ -511,14 +511,14 @@ namespace BELDERIX.LM.SO.AVGBS
 
                                 var building = CreateBuilding(fid, dwh, true, false, reader.GetDouble(3), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeProj(fid);
-                                builgings.Add(fid, building);
+                                buildings.Add(fid, building);
                             }
                         }
                     }
                 }
             }
 
-            return builgings.Values.ToList();
+            return buildings.Values.ToList();
         }
 
         /// <summary>
