@@ -198,13 +198,13 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
             return true;
         }
 
-        private double GetPercentage(double segementArea, double allSegmentsArea)
+        private double GetPercentage(double segmentArea, double allSegmentsArea)
         {
             try
             {
                 // Floating-point division does not throw on a zero total; it yields infinity or
                 // NaN, which then flows into the correction.
-                return segementArea / (allSegmentsArea / 100);
+                return segmentArea / (allSegmentsArea / 100);
             }
             catch (Exception ex)
             {
@@ -213,11 +213,11 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
             }
         }
 
-        private double GetCorrectionArea(int differneceArea, double percentage)
+        private double GetCorrectionArea(int differenceArea, double percentage)
         {
             try
             {
-                return differneceArea * (percentage / 100);
+                return differenceArea * (percentage / 100);
             }
             catch (Exception ex)
             {
