@@ -33,7 +33,7 @@ namespace BELDERIX.IM.InterlisCH.DataModel
             // Definition of the tbm-file name
             string tbmFile;
             // Definition ili resource directory in DLL
-            string iliReource = "BELDERIX.IM.InterlisCH.ResourceILIimport.";
+            string iliResource = "BELDERIX.IM.InterlisCH.ResourceILIimport.";
 
 
             iliModelImport = false;
@@ -93,11 +93,11 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     try
                     {
                         // Read ili resource file
-                        var myFile_I = new StreamReader(GetResourceStream(iliReource + iliFile));
+                        var myFile_I = new StreamReader(GetResourceStream(iliResource + iliFile));
                         sr_I = myFile_I.ReadToEnd();
                         myFile_I.Close();
                         // Read tbm resource file
-                        var myFile_T = new StreamReader(GetResourceStream(iliReource + tbmFile));
+                        var myFile_T = new StreamReader(GetResourceStream(iliResource + tbmFile));
                         sr_T = myFile_T.ReadToEnd();
                         myFile_T.Close();
                         // Write ili file
@@ -120,12 +120,12 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     // Defintion Form input files
                     string formFile = "Forms.xml";
                     // Definition forms resource directory in DLL
-                    string formReource = "BELDERIX.IM.InterlisCH.ResourceForms.";
+                    string formResource = "BELDERIX.IM.InterlisCH.ResourceForms.";
 
                     try
                     {
                         // Read forms resource file
-                        var myFile_F = new StreamReader(GetResourceStream(formReource + formFile));
+                        var myFile_F = new StreamReader(GetResourceStream(formResource + formFile));
                         string str_F = myFile_F.ReadToEnd();
                         myFile_F.Close();
                         // Get temp directory
