@@ -145,9 +145,9 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.MapToAcad
 		/// counter-clockwise. The value is taken from 100, so 0 gon becomes 100 gon (pi/2) and 100
 		/// gon becomes 0.
 		/// </summary>
-		private static double OrientationMapGonToAcadRad(double ornientationMapGon)
+		private static double OrientationMapGonToAcadRad(double orientationMapGon)
 		{
-			return Calculations.FromGonsToRadians(100 - ornientationMapGon);
+			return Calculations.FromGonsToRadians(100 - orientationMapGon);
 		}
 
 		private static ObjectId GetTextStyleId(string textStyle, ILogger logger)
