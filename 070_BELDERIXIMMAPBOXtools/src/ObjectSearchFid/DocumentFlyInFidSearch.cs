@@ -390,13 +390,13 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
 
         private bool UnregisterCommand()
         {
-            var unregisteredSuccsessfully = false;
+            var unregisteredSuccessfully = false;
             var cmdReg = Document.ApplicationObject.Services.GetService(typeof(ICommandRegistry)) as ICommandRegistry;
             if (cmdReg != null)
             {
-                unregisteredSuccsessfully = cmdReg.Unregister(GB_COMMAND_FIDSEARCH);
+                unregisteredSuccessfully = cmdReg.Unregister(GB_COMMAND_FIDSEARCH);
             }
-            return unregisteredSuccsessfully;
+            return unregisteredSuccessfully;
         }
 
         /// <summary>
