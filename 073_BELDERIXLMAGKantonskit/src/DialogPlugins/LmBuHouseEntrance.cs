@@ -156,11 +156,11 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                         // A name table row is linked through its parent. The first parent of class
                         // LM_LO_LOCATION_NAME supplies the location. If there is none, nothing is
                         // written, but the dialog is still refreshed.
-                        foreach (Feature chosenParenFeature in chosenFeature.ParentFeatures)
+                        foreach (Feature chosenParentFeature in chosenFeature.ParentFeatures)
                         {
-                            if (chosenParenFeature.FeatureClass.Name == "LM_LO_LOCATION_NAME")
+                            if (chosenParentFeature.FeatureClass.Name == "LM_LO_LOCATION_NAME")
                             {
-                                editFeature.Attributes["FID_LO_LOCATION"].Value = chosenParenFeature.Attributes["FID_LO_LOCATION"].ValueLong;
+                                editFeature.Attributes["FID_LO_LOCATION"].Value = chosenParentFeature.Attributes["FID_LO_LOCATION"].ValueLong;
                                 fchouseNumber.UpdateFeature(ref editFeature);
                                 break;
                             }

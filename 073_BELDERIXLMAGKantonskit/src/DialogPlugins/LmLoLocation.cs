@@ -34,14 +34,14 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                 string colorString = this.Dialog.Controls.Item("DISPLAY_COLOR").Value;
                 if (!string.IsNullOrEmpty(colorString))
                 {
-                    var colorLonng = ColorHelper.GetColorLongValue(colorString);
+                    var colorLong = ColorHelper.GetColorLongValue(colorString);
                     // null means the colour string could not be converted. In that case the
                     // decimal field keeps its previous value.
-                    if (colorLonng != null)
+                    if (colorLong != null)
                     {
                         //we write the dezimal color whitch is used for symbology in AutoCAD.
                         //So we do not have to create a seperate colorset for Map BeldeRix and AutoCAD                        
-                        this.Dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value = Convert.ToString(colorLonng.Value);
+                        this.Dialog.Controls.Item("DISPLAY_COLOR_DECIMAL").Value = Convert.ToString(colorLong.Value);
                     }
                 }
             }

@@ -111,11 +111,11 @@ namespace BELDERIX.LM.AG.Kantonskit.ObjectRules
         /// Attributes the feature does not have are skipped silently, so the same rule can run on
         /// classes that lack a column.
         /// </summary>
-        private void SetValueOnFeature(Feature feature, string atttribut, object value)
+        private void SetValueOnFeature(Feature feature, string attribut, object value)
         {
-            if (feature.Attributes.Contains(atttribut))
+            if (feature.Attributes.Contains(attribut))
             {
-                feature.Attributes[atttribut].Value = value;
+                feature.Attributes[attribut].Value = value;
             }
         }
 
