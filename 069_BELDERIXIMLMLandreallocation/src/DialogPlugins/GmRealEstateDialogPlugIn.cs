@@ -27,8 +27,8 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
         private bool treeViewPlanInfoIsExists;
         private const string treeViewPlanInfoName = "$APIPLANINFOTREEVIEW";
 
-        private bool treeViewMunicpalityIsExists;
-        private const string treeViewMunicpalityName = "$APIMUNICIPALITYTREEVIEW";
+        private bool treeViewMunicipalityIsExists;
+        private const string treeViewMunicipalityName = "$APIMUNICIPALITYTREEVIEW";
 
         private bool treeViewFootNotesIsExists;
         private const string treeViewFootNotesName = "$APIFOOTNOTESTREEVIEW";
@@ -65,9 +65,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                 treeViewPlanInfoIsExists = true;
             }
 
-            if (Dialog.Controls.Contains(treeViewMunicpalityName))
+            if (Dialog.Controls.Contains(treeViewMunicipalityName))
             {
-                treeViewMunicpalityIsExists = true;
+                treeViewMunicipalityIsExists = true;
             }
 
             if (Dialog.Controls.Contains(treeViewFootNotesName))
@@ -107,12 +107,12 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     intersectionTreeviewSettings: this.GetPlanIntersectionSettings());
             }
 
-            if (treeViewMunicpalityIsExists)
+            if (treeViewMunicipalityIsExists)
             {
                 IntersectionTreeviewHelper.Initialize(
                     dialog: Dialog,
                     document: Document,
-                    treeviewName: treeViewMunicpalityName,
+                    treeviewName: treeViewMunicipalityName,
                     treeviewGroupText: Properties.Resources.InfosTreeviewMunicipalityGroupText,
                     getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
                     intersectionTreeviewSettings: this.GetMunicipalityIntersectionSettings());

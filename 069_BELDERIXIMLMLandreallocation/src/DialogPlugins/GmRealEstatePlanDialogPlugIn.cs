@@ -19,8 +19,8 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
         private bool treeViewPlanInfoIsExists;
         private const string treeViewPlanInfoName = "$APIPLANINFOTREEVIEW";
 
-        private bool treeViewMunicpalityIsExists;
-        private const string treeViewMunicpalityName = "$APIMUNICIPALITYTREEVIEW";
+        private bool treeViewMunicipalityIsExists;
+        private const string treeViewMunicipalityName = "$APIMUNICIPALITYTREEVIEW";
 
         /// <summary>
         /// @inheritDoc
@@ -44,9 +44,9 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                 treeViewPlanInfoIsExists = true;
             }
 
-            if (this.Dialog.Controls.Contains(treeViewMunicpalityName))
+            if (this.Dialog.Controls.Contains(treeViewMunicipalityName))
             {
-                treeViewMunicpalityIsExists = true;
+                treeViewMunicipalityIsExists = true;
             }
         }
 
@@ -80,12 +80,12 @@ namespace BELDERIX.IM.LM.Landreallocation.DialogPlugins
                     intersectionTreeviewSettings: this.GetPlanIntersectionSettings());
             }
 
-            if (treeViewMunicpalityIsExists)
+            if (treeViewMunicipalityIsExists)
             {
                 IntersectionTreeviewHelper.Initialize(
                     dialog: this.Dialog,
                     document: this.Document,
-                    treeviewName: treeViewMunicpalityName,
+                    treeviewName: treeViewMunicipalityName,
                     treeviewGroupText: Properties.Resources.InfosTreeviewMunicipalityGroupText,
                     getNodeTextFunc: IntersectionTreeviewHelper.GetNameNumberIdent,
                     intersectionTreeviewSettings: this.GetMunicipalityIntersectionSettings());
