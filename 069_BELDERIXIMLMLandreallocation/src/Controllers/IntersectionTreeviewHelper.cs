@@ -60,8 +60,8 @@ namespace BELDERIX.IM.LM.Landreallocation.Controllers
             var tcenChildFeatures = currentFeature.ChildFeatures.Where(tcenChildFeature => IsTcenFeatureClass(intersectionTreeviewSettings, tcenChildFeature));
             foreach (Feature tcenChildFeature in tcenChildFeatures)
             {
-                var tesurChildFeatures = tcenChildFeature.ParentFeatures.Where(tsurChildFeature => tsurChildFeature.FeatureClass.Name.Equals(intersectionTreeviewSettings.TsurFeatureClassName));
-                foreach (Feature tsurChildFeature in tesurChildFeatures)
+                var tsurChildFeatures = tcenChildFeature.ParentFeatures.Where(tsurChildFeature => tsurChildFeature.FeatureClass.Name.Equals(intersectionTreeviewSettings.TsurFeatureClassName));
+                foreach (Feature tsurChildFeature in tsurChildFeatures)
                 {
                     var intersectionChildFeatures = tsurChildFeature.CompoundChildFeatures.Where(intersectionChildFeature => intersectionChildFeature.FeatureClass.Name.Equals(intersectionTreeviewSettings.IntersectionFeatureClassName));
                     foreach (Feature intersectionChildFeature in intersectionChildFeatures)
