@@ -28,7 +28,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
             {                                
                 // Each statement touches one row by ID. A missing ID updates nothing and raises no
                 // error.
-                Command playground = new Command("update TB_LABEL_DEF set ABSOLUTE_OFFSET_X = 0.5, ABSOLUTE_OFFSET_Y = 0.25, " +
+                Command updateLabelDef = new Command("update TB_LABEL_DEF set ABSOLUTE_OFFSET_X = 0.5, ABSOLUTE_OFFSET_Y = 0.25, " +
                                             "IS_RELATIVE_ORIENTATION = 0, " +
                                             "ORIENTATION = 100, " +
                                             "OVERWRITE_LABEL_TEXT_WITH_NULL = 1, " +
@@ -37,28 +37,28 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                                             updateHelper.TBConnection);
                 // The statements run in sequence with no transaction in this code, so a failure
                 // part-way leaves the earlier rows already changed.
-                playground.ExecuteNonQuery();
+                updateLabelDef.ExecuteNonQuery();
                                                
-                playground = new Command("update TB_LABEL_DEF set ABSOLUTE_OFFSET_X = 0.5, ABSOLUTE_OFFSET_Y = 0.25, " +
+                updateLabelDef = new Command("update TB_LABEL_DEF set ABSOLUTE_OFFSET_X = 0.5, ABSOLUTE_OFFSET_Y = 0.25, " +
                                             "AUTO_LABEL = 1, " +
                                             "OVERWRITE_LABEL_TEXT_WITH_NULL = 0, " +
                                             "IS_RELATIVE_ORIENTATION = 0, " +
                                             "ORIENTATION = 100 " +                                              
                                             " where ID = 1269",
                                             updateHelper.TBConnection);
-                playground.ExecuteNonQuery();
+                updateLabelDef.ExecuteNonQuery();
                                 
                 // Only the null-overwrite flag changes here; every other setting of this label is
                 // left as it is.
-                playground = new Command("update TB_LABEL_DEF set OVERWRITE_LABEL_TEXT_WITH_NULL = 1 " +
+                updateLabelDef = new Command("update TB_LABEL_DEF set OVERWRITE_LABEL_TEXT_WITH_NULL = 1 " +
                                             " where ID = 1316",
                                             updateHelper.TBConnection);
-                playground.ExecuteNonQuery();
+                updateLabelDef.ExecuteNonQuery();
 
                                 
                // This statement also zeroes the relative offsets and sets a position along the
                // object, which the other labels do not receive.
-               playground = new Command("update TB_LABEL_DEF set AUTO_LABEL = 1, " +
+               updateLabelDef = new Command("update TB_LABEL_DEF set AUTO_LABEL = 1, " +
                                             "IS_RELATIVE_ORIENTATION  = 0, " +
                                             "POSITION_ALONG_OBJECT = 2, " +
                                             "ABSOLUTE_OFFSET_X =0, " +
@@ -72,7 +72,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DataModel
                                             updateHelper.TBConnection);
                 // A failed statement is reported as an error message of the update; the statements
                 // after it are skipped.
-                playground.ExecuteNonQuery();
+                updateLabelDef.ExecuteNonQuery();
         
             }
             catch
