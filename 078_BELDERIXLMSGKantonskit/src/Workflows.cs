@@ -263,22 +263,22 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
             // The entrance must own a label row with label_def_id 1316. A label row with any other
             // definition id does not satisfy this check.
-            branch.FeatureChecks.Add(new FeatureCheck(Resources.FCheckHEWithoutLabel, "select fid from lm_bu_house_entrance p where not exists(select 1 from lm_bu_house_entrance_tbl l where l.fid_parent=p.fid and l.label_def_id=1316) and p.fid=$id"));
-            building.Nodes.Add(branch);
+            houseEntrance.FeatureChecks.Add(new FeatureCheck(Resources.FCheckHEWithoutLabel, "select fid from lm_bu_house_entrance p where not exists(select 1 from lm_bu_house_entrance_tbl l where l.fid_parent=p.fid and l.label_def_id=1316) and p.fid=$id"));
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
