@@ -28,7 +28,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.Ribbon
             RibbonTabTitle = CRConstants.RIBBON_TABS["TAB_ID_GB_BOXTOOLS"].Item2;
             RibbonPanelId = "PANEL_ID_DwgExport";
             // The position value sets where this panel sits within the tab.
-            RibbonPanelPosition = 40;
+            RibbonPanelPosition = Constants.DwgExportConstants.RIBBON_PANEL_POSITION;
             RibbonPanelName = Resources.PanelDwgExportName;
             RibbonPanelTitle = Resources.PanelDwgExportTitle;
 
