@@ -247,7 +247,7 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
             RibbonTabName = ribbonTabName;
             RibbonTabTitle = ribbonTabTitle;
             RibbonPanelId = "PANEL_ID_Jobs";
-            RibbonPanelPosition = 70;
+            RibbonPanelPosition = Constants.JobHistoryConstants.RIBBON_PANEL_POSITION;
             RibbonPanelName = Resources.PanelJobsName;
             RibbonPanelTitle = Resources.PanelJobsTitle;
             ThemeSupport = true;
