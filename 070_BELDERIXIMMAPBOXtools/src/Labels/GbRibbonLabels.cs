@@ -48,7 +48,7 @@ namespace BELDERIX.IM.MAP.BOXtools.Labels
             this.RibbonTabName = ModulesConstants.RIBBON_TABS[this.RibbonTabId].Item1;
             this.RibbonTabTitle = ModulesConstants.RIBBON_TABS[this.RibbonTabId].Item2;
             this.RibbonPanelId = "PANEL_ID_Labels";
-            this.RibbonPanelPosition = 20;
+            this.RibbonPanelPosition = Constants.BOXtoolsConstants.LABELS_RIBBON_PANEL_POSITION;
             this.RibbonPanelName = Properties.Resources.PanelLabelName;
             this.RibbonPanelTitle = Properties.Resources.PanelLabelTitle;
             this.ThemeSupport = true;

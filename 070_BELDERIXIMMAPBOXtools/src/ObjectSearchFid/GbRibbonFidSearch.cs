@@ -27,7 +27,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
             RibbonTabTitle = ModulesConstants.RIBBON_TABS["TAB_ID_GB_BOXTOOLS"].Item2;
             RibbonPanelId = "PANEL_ID_Search";
             // Position of the search panel among the panels of the tab.
-            RibbonPanelPosition = 60;
+            RibbonPanelPosition = Constants.BOXtoolsConstants.SEARCH_RIBBON_PANEL_POSITION;
             RibbonPanelName = BELDERIX.IM.MAP.BOXtools.Properties.Resources.PanelSearchName;
             RibbonPanelTitle = BELDERIX.IM.MAP.BOXtools.Properties.Resources.PanelSearchTitle;
             ThemeSupport = true;
