@@ -23,7 +23,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
             try
             {
                 // Erstellung der Hauptkategorien für die Job Templates
-                string[] loadgedKategorien = new string[] { "OW", "LC", "PA", "CP", "TB", "HE", "AD", "MJ", "MO", "SE" };
+                string[] hauptkategorien = new string[] { "OW", "LC", "PA", "CP", "TB", "HE", "AD", "MJ", "MO", "SE" };
 
                 // Absplitten der Informationen der einzelnen Job Templates
                 // Eigentumswesen
@@ -103,7 +103,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
                 "LM_SE_SINGLE_POINT_TBL","LM_SE_SURFACE_ELEMENT","LM_SE_SURFACE_ELEMENT_L"};
 
                 // Hinzufügen der Job Templates mit den jeweiligen Objektklassen
-                foreach (var item in loadgedKategorien)
+                foreach (var item in hauptkategorien)
                 {
                     // Holds the display name from the resources, so a renamed resource creates a
                     // new template instead of updating the existing one.
@@ -114,7 +114,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
                     string[] requireFeatureClassnames;
 
                     // Each case copies its class list into a fresh array. A new category must be
-                    // added to loadgedKategorien, get its own case here and have a resource name,
+                    // added to hauptkategorien, get its own case here and have a resource name,
                     // otherwise the default branch aborts all later templates.
                     switch (item)
                     {
@@ -208,7 +208,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DataModel
                             }
                         default:
                             {
-                                // Reached only if a code in loadgedKategorien has no case here.
+                                // Reached only if a code in hauptkategorien has no case here.
                                 // The outer catch turns this into an info message.
                                 throw new InvalidOperationException("Fehler beim Hinzufügen!");
                             }
