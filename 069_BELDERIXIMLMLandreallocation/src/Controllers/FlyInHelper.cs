@@ -131,9 +131,9 @@ namespace BELDERIX.IM.LM.Landreallocation.Controllers
         }
 
         /// <summary>
-        /// The exband argument is never read, so no node built here is expanded by this method.
+        /// The expand argument is never read, so no node built here is expanded by this method.
         /// </summary>
-        private TreeNode GetNode(string text, string picFile, bool exband = true)
+        private TreeNode GetNode(string text, string picFile, bool expand = true)
         {
             return new TreeNode
             {
