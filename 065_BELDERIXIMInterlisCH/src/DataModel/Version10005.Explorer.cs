@@ -550,10 +550,10 @@ namespace BELDERIX.IM.InterlisCH.DataModel
 					// group condition, so every explorer item with a matching key and name gets
 					// the value, whichever group it belongs to. The key and value strings are put
 					// into the SQL text as they are.
-					Command caliasCommand = new Command("UPDATE TB_EXPLORER_ITEM set NODETYPES = '" + nodetypes.Value + "'  WHERE NODETYPES is NULL and KEY||'-'||NAME = '" + nodetypes.Key + "'", updateHelper.TBConnection);
+					Command nodetypesCommand = new Command("UPDATE TB_EXPLORER_ITEM set NODETYPES = '" + nodetypes.Value + "'  WHERE NODETYPES is NULL and KEY||'-'||NAME = '" + nodetypes.Key + "'", updateHelper.TBConnection);
 					// The affected row count is ignored. A key-name pair with no matching row
 					// changes nothing and raises no error.
-					caliasCommand.ExecuteNonQuery();
+					nodetypesCommand.ExecuteNonQuery();
 				}
 			}
 			else
