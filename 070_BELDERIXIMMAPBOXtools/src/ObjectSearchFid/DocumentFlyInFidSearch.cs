@@ -402,7 +402,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
         /// <summary>
         /// Zeigt das Info Fenster zum gefundenen Object an.
         /// </summary>
-        private void ShowInfo_Cklick(object sender, EventArgs e)
+        private void ShowInfo_Click(object sender, EventArgs e)
         {
             // Does nothing until a search or map pick has found an object.
             if (selectedFeature != null)
