@@ -226,7 +226,7 @@ namespace BELDERIX.IM.Metadata.DbTables
                 // Turns null into false; any other value passes through unchanged.
                 return obj ??
                        // false wenn auf null gesetzt
-                       (object)false;
+                       false;
             }
         }
     }
