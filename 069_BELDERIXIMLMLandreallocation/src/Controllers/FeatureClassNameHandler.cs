@@ -50,13 +50,13 @@ namespace BELDERIX.IM.LM.Landreallocation.Controllers
         {
             // All arrays are filled once here, so the getters never see an empty slot for the
             // three known states.
-            CollectAllArrarys();
+            CollectAllArrays();
         }
 
         /// <summary>
         /// collect all class names into arrays
         /// </summary>
-        private void CollectAllArrarys()
+        private void CollectAllArrays()
         {
             CollectReFeatureClasses();
             CollectReLineClasses();
