@@ -261,7 +261,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
         }
         private Dictionary<string, int> GetRoundDictionary(TBConnection masterConnection)
         {
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            Dictionary<string, int> roundDictionary = new Dictionary<string, int>();
             foreach (FeatureClass masterFeatureClass in masterConnection.FeatureClasses)
             {
                 // Only the first rule whose execute column is exactly "GEOM" is used, compared
@@ -275,15 +275,15 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Transfer
                         // The first rule parameter is taken as the number of decimals. If it is
                         // missing or not an integer, the catch falls back to the default of 3.
                         int roundValue = int.Parse(masterRule.Parameters.First());
-                        dictionary.Add(masterFeatureClass.Name, roundValue);
+                        roundDictionary.Add(masterFeatureClass.Name, roundValue);
                     }
                     catch
                     {
-                        dictionary.Add(masterFeatureClass.Name, DefaultRoundValue);
+                        roundDictionary.Add(masterFeatureClass.Name, DefaultRoundValue);
                     }
                 }
             }
-            return dictionary;
+            return roundDictionary;
         }
     }
 }
