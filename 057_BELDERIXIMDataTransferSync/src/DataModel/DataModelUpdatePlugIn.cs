@@ -67,7 +67,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.DataModel
         {
             // The explicit versions are listed first and the discovered update classes are
             // appended after them.
-            List<DocumentStructureUpdateVersionBase> collection = new List<DocumentStructureUpdateVersionBase>
+            List<DocumentStructureUpdateVersionBase> versions = new List<DocumentStructureUpdateVersionBase>
             {
                 new DocumentStructureUpdateVersion(
                     new VersionNumber(1, 0, 1),
@@ -78,9 +78,9 @@ namespace BELDERIX.IM.Data.Transfer.Sync.DataModel
                     Properties.Resources.Version210000Description,
                     new DocumentStructureUpdateVersion.StructureUpdateVersionMethod(Version210000.SetVersion))
             };
-            List<DocumentStructureUpdateVersionBase> enumerable = CollectAllStructureUpdateClasses();
-            collection.AddRange(enumerable);
-            return collection;
+            List<DocumentStructureUpdateVersionBase> structureUpdateClasses = CollectAllStructureUpdateClasses();
+            versions.AddRange(structureUpdateClasses);
+            return versions;
         }
     }
 
