@@ -65,15 +65,15 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     /// </summary>
     public void read_TBSettings()
     {
-      Autodesk.Map.IM.Forms.Application document = Autodesk.Map.IM.Forms.Application.Active;
+      Autodesk.Map.IM.Forms.Application application = Autodesk.Map.IM.Forms.Application.Active;
       try
       {
-        if (document.Connection == null)
+        if (application.Connection == null)
         {
           return;
         }
-        document.Refresh();
-        if (document.Settings == null)
+        application.Refresh();
+        if (application.Settings == null)
         {
           // Used only when a connection exists but no settings object is available.
           this.m_AcMgLayerManPath = "C:\\AcMgLayerMan";
@@ -81,17 +81,17 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         else
         {
           string path = string.Empty;
-          if (document.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing))
+          if (application.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing))
           {
-            path = document.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing);
+            path = application.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing);
           }
-          else if (document.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session))
+          else if (application.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session))
           {
-            path = document.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session);
+            path = application.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session);
           }
           else
           {
-            path = document.RootDirectory;
+            path = application.RootDirectory;
           }
           this.m_AcMgLayerManPath = path;
         }
@@ -108,10 +108,10 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     {
       string target = this.m_AcMgLayerManPath + m_DM_SettingsPath;
       string fullName = this.m_LayerSelectionDefault;
-      FileInfo fileInfo1 = new FileInfo(target + "\\" + fullName);
-      if (fileInfo1.Exists)
+      FileInfo fileInfo = new FileInfo(target + "\\" + fullName);
+      if (fileInfo.Exists)
       {
-        fileInfo1.Delete();
+        fileInfo.Delete();
       }
     }
 
@@ -125,8 +125,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     private void SaveDMSettingsIfNotExists(string dir, string fileName)
     {
       string fullName = dir + "\\" + fileName;
-      FileInfo fileInfo1 = new FileInfo(fullName);
-      if (fileInfo1.Exists)
+      FileInfo fileInfo = new FileInfo(fullName);
+      if (fileInfo.Exists)
       {
         return;
       }
