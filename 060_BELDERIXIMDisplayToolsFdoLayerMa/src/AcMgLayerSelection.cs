@@ -323,23 +323,23 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
 
     public string AskSettingsFileForRead()
     {
-      string areadDialogStartPath = null;
+      string readDialogStartPath = null;
       // Requires Settings_Man_FilePath to be set, because FileInfo throws on a null path. A path
       // without a directory part falls back to the repository path in askLayerSettingsFile.
       FileInfo fi = new FileInfo(Settings_Man_FilePath);
-      areadDialogStartPath = fi.DirectoryName;
-      bool asCheckFileExists = true;
+      readDialogStartPath = fi.DirectoryName;
+      bool checkFileExists = true;
 
-      return this.askLayerSettingsFile(areadDialogStartPath, asCheckFileExists);
+      return this.askLayerSettingsFile(readDialogStartPath, checkFileExists);
     }
 
     public string AskSettingsFileForWrite()
     {
-      string awriteDialogStartPath = null;
+      string writeDialogStartPath = null;
       FileInfo fi = new FileInfo(Settings_Man_FilePath);
-      awriteDialogStartPath = fi.DirectoryName;
-      bool asCheckFileExists = false;
-      return this.askLayerSettingsFile(awriteDialogStartPath, asCheckFileExists);
+      writeDialogStartPath = fi.DirectoryName;
+      bool checkFileExists = false;
+      return this.askLayerSettingsFile(writeDialogStartPath, checkFileExists);
     }
 
     private string askLayerSettingsFile(string dir, bool CheckFileExists)
