@@ -590,9 +590,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         if (aMgLayerSettings.MapLayer == null)
           return;
         MgLayerCollection currentMapLayers = MapViewer.GetCurrentMap().GetLayers();
-        foreach (MgLayerSettingsMapLayer mapLayerSettingsMapLayer in (IEnumerable<MgLayerSettingsMapLayer>)aMgLayerSettings.MapLayer)
+        foreach (MgLayerSettingsMapLayer settingsMapLayer in aMgLayerSettings.MapLayer)
         {
-          MgLayerSettingsMapLayer settingsMapLayer = mapLayerSettingsMapLayer;
           string vName = settingsMapLayer.Name;
           // Names are compared exactly. Only the first map layer with a given name is updated,
           // because of the break below.
@@ -626,8 +625,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
                     // layer already has data and no forced refresh is done. An empty result or an
                     // Mg exception during the read leads to ForceRefresh.
                     MgFeatureQueryOptions query = new MgFeatureQueryOptions();
-                    string vQuery = "";
-                    query.SetFilter(vQuery);
+                    query.SetFilter("");
                     MgFeatureReader reader = lb.SelectFeatures(query);
                     try
                     {
