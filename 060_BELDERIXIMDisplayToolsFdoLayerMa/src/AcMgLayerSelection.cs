@@ -694,7 +694,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
           }
           catch (System.Exception ex)
           {
-            string stackTrace = ex.Message;
+            string message = ex.Message;
             AcHelper.ErrorToCmdLine(ex, string.Format("MgLayer: {0}", mgLayerBase.Name));
           }
         }
