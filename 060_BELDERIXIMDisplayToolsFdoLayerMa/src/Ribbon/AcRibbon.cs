@@ -193,17 +193,17 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Ribbon
 
 			// The first combo lists definition files, and choosing one fills the second combo with
 			// that file's settings.
-			RibbonCombo ribbonComboBox1 = CreateRibbonComboBox(Resources.lmchFlmGroupFile);
-			ribbonComboBox1.CurrentChanged += new EventHandler<RibbonPropertyChangedEventArgs>(ribCombo_CurrentChanged);
+			RibbonCombo definitionComboBox = CreateRibbonComboBox(Resources.lmchFlmGroupFile);
+			definitionComboBox.CurrentChanged += new EventHandler<RibbonPropertyChangedEventArgs>(ribCombo_CurrentChanged);
 			// The combo fills itself from stored settings once WPF has initialized it, not when
 			// the panel is built.
-			ribbonComboBox1.Initialized += RibCombo1_Initialized;
-			this.ribbonComboBoxDefinition = ribbonComboBox1;
-			staticRibbonComboBoxDefinition = ribbonComboBox1;
+			definitionComboBox.Initialized += DefinitionComboBox_Initialized;
+			this.ribbonComboBoxDefinition = definitionComboBox;
+			staticRibbonComboBoxDefinition = definitionComboBox;
 
-			RibbonCombo ribbonComboBox2 = CreateRibbonComboBox(Resources.lmchFlmGroupSetting);
-			this.ribbonComboBoxSetting = ribbonComboBox2;
-			staticRibbonComboBoxSetting = ribbonComboBox2;
+			RibbonCombo settingComboBox = CreateRibbonComboBox(Resources.lmchFlmGroupSetting);
+			this.ribbonComboBoxSetting = settingComboBox;
+			staticRibbonComboBoxSetting = settingComboBox;
 
 			#endregion init Ribbon ComboBox's
 
@@ -215,9 +215,9 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Ribbon
 			rowPanelLeft1.Items.Add(ribbonButtonRevert);
 
 			var RibbonRowPanelModuleTools = new RibbonRowPanel() { };
-			RibbonRowPanelModuleTools.Items.Add(ribbonComboBox1);
+			RibbonRowPanelModuleTools.Items.Add(definitionComboBox);
 			RibbonRowPanelModuleTools.Items.Add(new RibbonRowBreak());
-			RibbonRowPanelModuleTools.Items.Add(ribbonComboBox2);
+			RibbonRowPanelModuleTools.Items.Add(settingComboBox);
 
 			var rowPanelLeft3 = new RibbonRowPanel();
 			rowPanelLeft3.Items.Add(ribbonButtonSetAllSettings);
@@ -240,7 +240,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn.Ribbon
 			return sourcePanel;
 		}
 
-		private void RibCombo1_Initialized(object sender, EventArgs e)
+		private void DefinitionComboBox_Initialized(object sender, EventArgs e)
 		{
 			LoadFromTBSettings();
 		}
