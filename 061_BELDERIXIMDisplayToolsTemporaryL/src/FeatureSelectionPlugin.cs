@@ -150,24 +150,24 @@ namespace BELDERIX.IM.DisplayTools.TemporaryLayer
             this.mnuFileSelection.Click += this.DefaultStandard_Click;
 
             // sub-menu: standard symbol
-            MenuItem mnu2Style1 = new MenuItem();
-            mnuCreate.MenuItems.Add(mnu2Style1, Resources.TemporaryLayers_UserDefStandard);
-            mnu2Style1.Click += this.UserStandard_Click;
+            MenuItem mnuUserStandard = new MenuItem();
+            mnuCreate.MenuItems.Add(mnuUserStandard, Resources.TemporaryLayers_UserDefStandard);
+            mnuUserStandard.Click += this.UserStandard_Click;
 
-            MenuItem mnu2Style1Color = new MenuItem();
-            mnuCreate.MenuItems.Add(mnu2Style1Color, Resources.TemporaryLayers_UserDefStandardColor);
-            mnu2Style1Color.Click += this.UserStandardColor_Click;
+            MenuItem mnuUserStandardColor = new MenuItem();
+            mnuCreate.MenuItems.Add(mnuUserStandardColor, Resources.TemporaryLayers_UserDefStandardColor);
+            mnuUserStandardColor.Click += this.UserStandardColor_Click;
 
             //// sub-menu: user-defined style
             if (this.configuration.AllowUserSymbols)
             {
-                MenuItem mnu2Style2 = new MenuItem();
-                mnuCreate.MenuItems.Add(mnu2Style2, Resources.TemporaryLayers_UserDefSymbol);
-                mnu2Style2.Click += this.UserSymbol_Click;
+                MenuItem mnuUserSymbol = new MenuItem();
+                mnuCreate.MenuItems.Add(mnuUserSymbol, Resources.TemporaryLayers_UserDefSymbol);
+                mnuUserSymbol.Click += this.UserSymbol_Click;
 
-                MenuItem mnu2Style2Color = new MenuItem();
-                mnuCreate.MenuItems.Add(mnu2Style2Color, Resources.TemporaryLayers_UserDefSymbolColor);
-                mnu2Style2Color.Click += this.UserSymbolColor_Click;
+                MenuItem mnuUserSymbolColor = new MenuItem();
+                mnuCreate.MenuItems.Add(mnuUserSymbolColor, Resources.TemporaryLayers_UserDefSymbolColor);
+                mnuUserSymbolColor.Click += this.UserSymbolColor_Click;
             }
         }
 
