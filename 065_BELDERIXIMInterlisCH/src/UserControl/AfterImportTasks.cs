@@ -208,9 +208,7 @@ namespace BELDERIX.IM.InterlisCH.UserControl
                    
                     if (topoElement.Type == TopologyType.Area)
                     {
-                        // Goes through object so the base Topology reference can be cast to the
-                        // AreaTopology subtype.
-                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology at = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)(object)topoElement;
+                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology at = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)topoElement;
 
                         Maintainance maintainance =
                             new Maintainance(workflowSupport.Document.Connection);
