@@ -208,11 +208,11 @@ namespace BELDERIX.IM.InterlisCH.UserControl
                    
                     if (topoElement.Type == TopologyType.Area)
                     {
-                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology at = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)topoElement;
+                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology areaTopology = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)topoElement;
 
                         Maintainance maintainance =
                             new Maintainance(workflowSupport.Document.Connection);
-                        maintainance.InitializeTopology(at,
+                        maintainance.InitializeTopology(areaTopology,
                             false, false, false, this.iStatusDispDummy); 
                     }
                 }
