@@ -108,7 +108,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
 
            // Only a confirmed choice continues. Cancelling leaves the record unchanged without a
            // message.
-           if (cMa.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out Feature chosenFeature, out chosenFc, out int inOkBtn, out int inCancelBtn))
+           if (cMa.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out Feature chosenFeature, out chosenFc, out int subIndex, out int subLayerIndex))
             {
                 long chosenFid = chosenFeature.FID;
                 FeatureClass fchouseNumber = this.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"];
