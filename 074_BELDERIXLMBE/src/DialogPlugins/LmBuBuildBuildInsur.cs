@@ -103,7 +103,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
             }
 
             // The pick returns false when the user cancels, and then nothing changes.
-            if (doc.Map.ChooseFeature(Resources.DlgLmBuBuildBuildInsurChooseBuilding, out Autodesk.Map.IM.Data.Feature feature, out Autodesk.Map.IM.Data.FeatureClass selectedFClass, out int x, out int y))
+            if (doc.Map.ChooseFeature(Resources.DlgLmBuBuildBuildInsurChooseBuilding, out Autodesk.Map.IM.Data.Feature feature, out Autodesk.Map.IM.Data.FeatureClass selectedFClass, out int subIndex, out int subLayerIndex))
             {
                 // Only a building may be linked; any other picked class ends in the norlavan00007
                 // message without an update.

@@ -78,7 +78,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
             }
 
             // A false result means the pick was cancelled and the record stays as it is.
-            if (doc.Map.ChooseFeature(Resources.DlgLmBuHouseEntrChooseLocation, out Autodesk.Map.IM.Data.Feature feature, out Autodesk.Map.IM.Data.FeatureClass selectedFClass, out int x, out int y))
+            if (doc.Map.ChooseFeature(Resources.DlgLmBuHouseEntrChooseLocation, out Autodesk.Map.IM.Data.Feature feature, out Autodesk.Map.IM.Data.FeatureClass selectedFClass, out int subIndex, out int subLayerIndex))
             {
                 Autodesk.Map.IM.Data.FeatureClass featClass = Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"];
                 // The current record is loaded before the class check, so a missing record is
