@@ -128,11 +128,11 @@ namespace BELDERIX.LM.GR.DialogPlugins
             }
             Feature feature;
             FeatureClass FC_BUBUILD;
-            int nParam1;
-            int nParam2;
+            int subIndex;
+            int subLayerIndex;
             long targetFID;
 
-            if (doc.Map.ChooseFeature("Wähle ein Gebäude aus: ", out feature, out FC_BUBUILD, out nParam1, out nParam2))
+            if (doc.Map.ChooseFeature("Wähle ein Gebäude aus: ", out feature, out FC_BUBUILD, out subIndex, out subLayerIndex))
             {
                 // only selection of one feature allowed - in setting you should define disabled layers!
                 if (FC_BUBUILD.Name.ToString() == "LM_BU_BUILDING")

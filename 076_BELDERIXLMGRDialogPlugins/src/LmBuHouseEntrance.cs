@@ -99,10 +99,10 @@ namespace BELDERIX.LM.GR.DialogPlugins
             }
             Feature feature;
             FeatureClass FC_BUBUILD;
-            int nParam1;
-            int nParam2;
+            int subIndex;
+            int subLayerIndex;
 
-            if (doc.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out feature, out FC_BUBUILD, out nParam1, out nParam2))
+            if (doc.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out feature, out FC_BUBUILD, out subIndex, out subLayerIndex))
             {
                 FeatureClass fc_HouseEntrance = Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"];
                 // The record is loaded before the picked class is checked, so a missing record is
