@@ -81,10 +81,10 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                 if (cFeatClass.Name.Equals("LM_BU_BUILDING"))
                 {
                     long cFID = cFeat.FID;
-                    FeatureClass cBuild_Insuc = Document.Connection.FeatureClasses["LM_BU_BUILD_BUILD_INSUR"];
+                    FeatureClass cBuild_Insur = Document.Connection.FeatureClasses["LM_BU_BUILD_BUILD_INSUR"];
                     // The current form record is reloaded from its class so that FID_BU_BUILDING
                     // is written on the stored row.
-                    Feature cCurFeat = cBuild_Insuc.GetFeature(Dialog.Record.Fid());
+                    Feature cCurFeat = cBuild_Insur.GetFeature(Dialog.Record.Fid());
                     if (cCurFeat == null)
                     {
                         Application.MessageBox("Konnte den aktuellen Datansatz nicht bestimmen!", "Hopperla...", MessageBoxIcon.Error);
@@ -95,7 +95,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                         // Stores the picked building's FID as the link. The update then persists
                         // it, and Refresh shows it on the form.
                         cCurFeat.Attributes["FID_BU_BUILDING"].Value = cFID;
-                        cBuild_Insuc.UpdateFeature(ref cCurFeat);
+                        cBuild_Insur.UpdateFeature(ref cCurFeat);
                         Dialog.Refresh();
                         Dialog.Activate();
                     }
