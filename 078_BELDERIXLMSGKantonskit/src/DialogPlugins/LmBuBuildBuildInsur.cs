@@ -182,14 +182,14 @@ namespace BELDERIX.LM.SG.Kantonskit.DialogPlugins
 					{
 						
 						string insurance_number			= feature.Attributes["INSURANCE_NUMBER"].Value.ToString();
-						string building_distritnumber	= feature.Attributes["BUILDING_DISTRICTNUMBER"].Value.ToString();
+						string building_districtnumber	= feature.Attributes["BUILDING_DISTRICTNUMBER"].Value.ToString();
 
 						string strIndex					= "";
 
 						// Collects the index of every link record whose insurance has the same
 						// number and district. Quotes are doubled so a quote in a value stays
 						// inside the SQL string literal.
-						DataReader reader	= new Command("select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE where INSURANCE_NUMBER = '" + insurance_number.Replace("'", "''") + "' and BUILDING_DISTRICTNUMBER = '" + building_distritnumber.Replace("'", "''") + "')", Document.Connection).ExecuteReader();
+						DataReader reader	= new Command("select INSURANCE_NUMBER_INDEX IDX from LM_BU_BUILD_BUILD_INSUR where FID_BU_BUILDING_INSURANCE in (select FID from LM_BU_BUILDING_INSURANCE where INSURANCE_NUMBER = '" + insurance_number.Replace("'", "''") + "' and BUILDING_DISTRICTNUMBER = '" + building_districtnumber.Replace("'", "''") + "')", Document.Connection).ExecuteReader();
 
 						int i = 0;
 
