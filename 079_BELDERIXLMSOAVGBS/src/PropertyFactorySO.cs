@@ -407,16 +407,16 @@ namespace BELDERIX.LM.SO.AVGBS
                             }
                             else
                             {
-                                string dwh = null;
+                                string egid = null;
                                 if (!reader.IsDBNull(2))
                                 {
                                     // The EGID is read as a number and passed on as text; null
                                     // stays null.
-                                    dwh = reader.GetInt64(2).ToString();
+                                    egid = reader.GetInt64(2).ToString();
                                 }
 
                                 // Land cover buildings are neither projected nor underground.
-                                var building = CreateBuilding(fid, dwh, false, false, reader.GetDouble(3), reader.GetDouble(1));
+                                var building = CreateBuilding(fid, egid, false, false, reader.GetDouble(3), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(fid);
                                 buildings.Add(fid, building);
                             }
@@ -459,13 +459,13 @@ namespace BELDERIX.LM.SO.AVGBS
                             }
                             else
                             {
-                                string dwh = null;
+                                string egid = null;
                                 if (!reader.IsDBNull(2))
                                 {
-                                    dwh = reader.GetInt64(2).ToString();
+                                    egid = reader.GetInt64(2).ToString();
                                 }
 
-                                var building = CreateBuilding(fid, dwh, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
+                                var building = CreateBuilding(fid, egid, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(fid);
                                 buildings.Add(fid, building);
                             }
@@ -503,13 +503,13 @@ namespace BELDERIX.LM.SO.AVGBS
                             }
                             else
                             {
-                                string dwh = null;
+                                string egid = null;
                                 if (!reader.IsDBNull(2))
                                 {
-                                    dwh = reader.GetInt64(2).ToString();
+                                    egid = reader.GetInt64(2).ToString();
                                 }
 
-                                var building = CreateBuilding(fid, dwh, true, false, reader.GetDouble(3), reader.GetDouble(1));
+                                var building = CreateBuilding(fid, egid, true, false, reader.GetDouble(3), reader.GetDouble(1));
                                 ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeProj(fid);
                                 buildings.Add(fid, building);
                             }
