@@ -69,7 +69,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
         {
             Database templateDB = null;
             // The lock lets WblockCloneObjects write into the active document's block table.
-            Autodesk.AutoCAD.ApplicationServices.DocumentLock m_TemplateDbLock = AcHelper.Doc().LockDocument();
+            Autodesk.AutoCAD.ApplicationServices.DocumentLock templateDbLock = AcHelper.Doc().LockDocument();
             try
             {
                 templateDB = new Database(false, true);
@@ -137,7 +137,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             finally
             {
                 templateDB?.Dispose();
-                m_TemplateDbLock.Dispose();
+                templateDbLock.Dispose();
             }
             return false;
         }

@@ -75,7 +75,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             Database templateDB = null;
             // The active document is locked so that cloning into its linetype table is allowed;
             // the lock is released in finally.
-            Autodesk.AutoCAD.ApplicationServices.DocumentLock m_TemplateDbLock = AcHelper.Doc().LockDocument();
+            Autodesk.AutoCAD.ApplicationServices.DocumentLock templateDbLock = AcHelper.Doc().LockDocument();
             try
             {
                 // Opened without a document and without default objects, so only what ReadDwgFile
@@ -131,7 +131,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             finally
             {
                 templateDB?.Dispose();
-                m_TemplateDbLock.Dispose();
+                templateDbLock.Dispose();
             }
             return false;
         }

@@ -69,7 +69,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             Database templateDB = null;
             // The lock is needed to write into the active drawing's text style table, and finally
             // always releases it.
-            Autodesk.AutoCAD.ApplicationServices.DocumentLock m_TemplateDbLock = AcHelper.Doc().LockDocument();
+            Autodesk.AutoCAD.ApplicationServices.DocumentLock templateDbLock = AcHelper.Doc().LockDocument();
             try
             {
                 templateDB = new Database(false, true);
@@ -117,7 +117,7 @@ namespace BELDERIX.IM.DWG.Export.PlugIn.StyleController
             finally
             {
                 templateDB?.Dispose();
-                m_TemplateDbLock.Dispose();
+                templateDbLock.Dispose();
             }
             return false;
         }
