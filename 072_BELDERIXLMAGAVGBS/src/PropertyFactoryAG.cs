@@ -447,7 +447,7 @@ namespace BELDERIX.LM.AG.AVGBS
                                 }
 
                                 var building = CreateBuilding(id, number, false, false, rd.GetDouble(3), rd.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(id);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeLc(id);
                                 
                                 buildings.Add(id, building);
                             }
@@ -493,7 +493,7 @@ namespace BELDERIX.LM.AG.AVGBS
                                 }
 
                                 var building = CreateBuilding(id, number, false, rd.GetBoolean(3), rd.GetDouble(4), rd.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(id);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeSo(id);
                                 buildings.Add(id, building);
                             }
                         }
@@ -537,7 +537,7 @@ namespace BELDERIX.LM.AG.AVGBS
                                 }
 
                                 var building = CreateBuilding(id, number, true, false, rd.GetDouble(3), rd.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeProj(id);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeProj(id);
                                 buildings.Add(id, building);
                             }
                         }
