@@ -415,7 +415,7 @@ private static string GetLandcoveringDescription(GB2AVBBArt type)
                                     l_regblegid = l_reader.GetInt64(2).ToString();
                                 }
                                 Building l_building = CreateBuilding(l_fid, l_regblegid, false, false, l_reader.GetDouble(3), l_reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)l_building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(l_fid);
+                                l_building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeLc(l_fid);
                                 lcBuildings.Add(l_fid, l_building);
                             }
 
@@ -468,7 +468,7 @@ private static string GetLandcoveringDescription(GB2AVBBArt type)
                                     l_regblegid = l_reader.GetInt64(2).ToString();
                                 }
                                 Building l_building = CreateBuilding(l_fid, l_regblegid, false, l_reader.GetBoolean(3), l_reader.GetDouble(4), l_reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)l_building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(l_fid);
+                                l_building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeSo(l_fid);
                                 soBuildings.Add(l_fid, l_building);
                             }
                         }
