@@ -439,7 +439,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 }
 
                                 var building = this.CreateBuilding(fidbuilding, regblegid, false, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = this.GetBuildingTypeLc(fidbuilding);
+                                building.AvgbsBuilding.Gebaeudeart = this.GetBuildingTypeLc(fidbuilding);
 
                                 buildings.Add(fidbuilding, building);
                             }
@@ -490,7 +490,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 }
 
                                 var building = this.CreateBuilding(fidbuilding, regblegid, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = "Einzelobjekt";
+                                building.AvgbsBuilding.Gebaeudeart = "Einzelobjekt";
 
                                 buildings.Add(fidbuilding, building);
                             }
@@ -540,7 +540,7 @@ namespace BELDERIX.LM.SG.AVGBS
                                 }
 
                                 var building = this.CreateBuilding(fidbuilding, regblegid, true, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = this.GetBuildingTypeProj(fidbuilding);
+                                building.AvgbsBuilding.Gebaeudeart = this.GetBuildingTypeProj(fidbuilding);
 
                                 buildings.Add(fidbuilding, building);
                             }
