@@ -417,7 +417,7 @@ namespace BELDERIX.LM.SO.AVGBS
 
                                 // Land cover buildings are neither projected nor underground.
                                 var building = CreateBuilding(fid, egid, false, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeLc(fid);
                                 buildings.Add(fid, building);
                             }
                         }
@@ -466,7 +466,7 @@ namespace BELDERIX.LM.SO.AVGBS
                                 }
 
                                 var building = CreateBuilding(fid, egid, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeSo(fid);
                                 buildings.Add(fid, building);
                             }
                         }
@@ -510,7 +510,7 @@ namespace BELDERIX.LM.SO.AVGBS
                                 }
 
                                 var building = CreateBuilding(fid, egid, true, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeProj(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeProj(fid);
                                 buildings.Add(fid, building);
                             }
                         }
