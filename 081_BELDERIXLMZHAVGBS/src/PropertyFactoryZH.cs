@@ -350,7 +350,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                                 string egid = null;
                                 if (!reader.IsDBNull(2)) egid = reader.GetInt64(2).ToString();
                                 Building building = CreateBuilding(fid, egid, false, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeLc(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeLc(fid);
                                 buildings.Add(fid, building);
                             }
                         }
@@ -392,7 +392,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                                 string egid = null;
                                 if (!reader.IsDBNull(2)) egid = reader.GetInt64(2).ToString();
                                 Building building = CreateBuilding(fid, egid, false, reader.GetBoolean(3), reader.GetDouble(4), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeSo(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeSo(fid);
                                 buildings.Add(fid, building);
                             }
                         }
@@ -432,7 +432,7 @@ namespace BELDERIX.LM.ZH.AVGBS
                                 string egid = null;
                                 if (!reader.IsDBNull(2)) egid = reader.GetInt64(2).ToString();
                                 Building building = CreateBuilding(fid, egid, true, false, reader.GetDouble(3), reader.GetDouble(1));
-                                ((GB2AVGrundstuecksbeschriebGebaeude)building.AvgbsBuilding).Gebaeudeart = GetBuildingTypeProj(fid);
+                                building.AvgbsBuilding.Gebaeudeart = GetBuildingTypeProj(fid);
                                 buildings.Add(fid, building);
                             }
                         }
