@@ -55,7 +55,7 @@ namespace BELDERIX.LM.AG.Kantonskit.Options
         private void DocumentOptionPage_Load(object sender, EventArgs e)
         {
             Text = MenueTitle;
-            piBo_Banner.Image = (System.Drawing.Image)EmbResHelper.GetLogoSmallBitmap();
+            piBo_Banner.Image = EmbResHelper.GetLogoSmallBitmap();
             btn_ChoosJMRFile.Image = TiffFactory.GetImage(TiffNames.TextDocument, true);
         }
 
