@@ -101,7 +101,7 @@ namespace BELDERIX.LM.SG.Kantonskit.Options
 		{
 			this.Text			=	MenueTitle;
 
-			piBo_Banner.Image	=	(Image) EmbResHelper.GetLogoSmallBitmap();
+			piBo_Banner.Image	=	EmbResHelper.GetLogoSmallBitmap();
 
 			btn_ChoosJMRFile.Image = TiffFactory.GetImage(TiffNames.ODSettingsPath, true, false);
 		}
