@@ -80,7 +80,7 @@ namespace BELDERIX.IM.LM.Landreallocation.DataModel
                     return MeasuringUnit.Ar;
 
                 default:
-                    return (MeasuringUnit?)null;
+                    return null;
             }
         }
 
