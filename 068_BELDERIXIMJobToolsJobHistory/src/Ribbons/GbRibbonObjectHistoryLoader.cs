@@ -301,7 +301,7 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
                 Resources.BoxToolTitle,
                 Resources.PanelJobsObjectHistoryContent,
                 Resources.PanelJobsObjectHistoryExpandedContent,
-                (System.Drawing.Icon)null,
+                null,
                 ImageFactory.GetImage(ImageNames.JobHistory, ImageSizes.SIZE24x24, darkTheme),
                 RibbonItemSize.Large);
             objectHistoryButton.Orientation = System.Windows.Controls.Orientation.Vertical;
@@ -313,7 +313,7 @@ namespace BELDERIX.IM.JobTools.JobHistory.Ribbons
                 Resources.BoxToolTitle,
                 Resources.PanelJobsOpenFormContent,
                 Resources.PanelJobsOpenFormExpandedContent,
-                (System.Drawing.Icon)null,
+                null,
                 ImageFactory.GetImage(ImageNames.JobsOpenForm, ImageSizes.SIZE48x48, darkTheme),
                 RibbonItemSize.Large);
             openJobFormButton.Orientation = System.Windows.Controls.Orientation.Vertical;
