@@ -162,7 +162,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
         {
             // Character 13 is carriage return, so Enter in the text box starts the same search as
             // the button.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 Search();
             }
