@@ -361,19 +361,19 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
@@ -428,19 +428,19 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
@@ -514,13 +514,13 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode symbolProjBui = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_PA_SYMBOL_PROJ"], workflowsupport.Document.Connection.Relations["LM_PA_SYMBOL_PROJ", "FID_PA_SURFACE_PROJ", "LM_PA_SURFACE_PROJ", "FID"]);
             surfaceProjBui.Nodes.Add(symbolProjBui);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.ShowDlgAfterCreateFeature = true;
-            branch.DigitizeMultipleFeatures = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            houseEntrance.DigitizeMultipleFeatures = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ASTTextHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ASTTextHasta);
+            houseEntrance.Nodes.Add(ASTTextHasta);
 
             WfFClassNode ndOwningBuilding = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILD_BUILD_INSUR"], workflowsupport.Document.Connection.Relations["LM_BU_BUILD_BUILD_INSUR", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndOwningBuilding);
