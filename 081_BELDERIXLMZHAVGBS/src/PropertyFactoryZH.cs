@@ -447,14 +447,14 @@ namespace BELDERIX.LM.ZH.AVGBS
         {
             string buildingNumber = null;
 
-            using (Command one = new Command("", connection))
+            using (Command command = new Command("", connection))
             {
                 // Ordered by descending FID so that, when a building has several insurance
                 // records, only the one with the highest FID is read.
-                one.CommandText = @"select bi.INSURANCE_NUMBER, bi.BUILDING_DISTRICTNUMBER from LM_BU_BUILDING_INSURANCE bi, LM_BU_BUILD_BUILD_INSUR bbi where bi.FID = bbi.FID_BU_BUILDING_INSURANCE and bbi.FID_BU_BUILDING = :fid order by bi.FID desc";
-                one.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
+                command.CommandText = @"select bi.INSURANCE_NUMBER, bi.BUILDING_DISTRICTNUMBER from LM_BU_BUILDING_INSURANCE bi, LM_BU_BUILD_BUILD_INSUR bbi where bi.FID = bbi.FID_BU_BUILDING_INSURANCE and bbi.FID_BU_BUILDING = :fid order by bi.FID desc";
+                command.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
 
-                using (DataReader reader = one.ExecuteReader())
+                using (DataReader reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
@@ -499,12 +499,12 @@ namespace BELDERIX.LM.ZH.AVGBS
         {
             int type = 0;
 
-            using (Command one = new Command("", connection))
+            using (Command command = new Command("", connection))
             {
-                one.CommandText = @"select s.ID_LC_TYPE from LM_LC_SURFACE s where s.ID_LC_TYPE is not null and s.FID_BU_BUILDING = :fid";
-                one.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
+                command.CommandText = @"select s.ID_LC_TYPE from LM_LC_SURFACE s where s.ID_LC_TYPE is not null and s.FID_BU_BUILDING = :fid";
+                command.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
 
-                using (DataReader reader = one.ExecuteReader())
+                using (DataReader reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
@@ -546,12 +546,12 @@ namespace BELDERIX.LM.ZH.AVGBS
         {
             int type = 0;
 
-            using (Command one = new Command("", connection))
+            using (Command command = new Command("", connection))
             {
-                one.CommandText = @"select so.ID_TYPE from LM_SO_SINGLE_OBJECT so where so.ID_TYPE is not null and so.FID_BU_BUILDING = :fid";
-                one.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
+                command.CommandText = @"select so.ID_TYPE from LM_SO_SINGLE_OBJECT so where so.ID_TYPE is not null and so.FID_BU_BUILDING = :fid";
+                command.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
 
-                using (DataReader reader = one.ExecuteReader())
+                using (DataReader reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
@@ -573,12 +573,12 @@ namespace BELDERIX.LM.ZH.AVGBS
         {
             int type = 0;
 
-            using (Command one = new Command("", connection))
+            using (Command command = new Command("", connection))
             {
-                one.CommandText = @"select s.ID_LC_TYPE from LM_PA_SURFACE_PROJ s where s.ID_LC_TYPE is not null and s.FID_BU_BUILDING = :fid";
-                one.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
+                command.CommandText = @"select s.ID_LC_TYPE from LM_PA_SURFACE_PROJ s where s.ID_LC_TYPE is not null and s.FID_BU_BUILDING = :fid";
+                command.Parameters.Add(new Autodesk.Map.IM.Data.Provider.DataParameter("fid", Autodesk.Map.IM.Data.Provider.DbDataType.Int64, fidbuilding, System.Data.ParameterDirection.Input));
 
-                using (DataReader reader = one.ExecuteReader())
+                using (DataReader reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
