@@ -245,10 +245,10 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                 var adjustment = CalculateDiffInOldArea(pair.Value) * -1;
                 if (adjustment != 0)
                 {
-                    Feature propType = fcProperty.GetFeature(pair.Value.FidProperty);
+                    Feature propertyFeature = fcProperty.GetFeature(pair.Value.FidProperty);
                     // A missing property feature marks the run as failed but lets the other
                     // parcels still be updated.
-                    if (propType is null)
+                    if (propertyFeature is null)
                     {
                         result = false;
                         continue;
@@ -257,7 +257,7 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                     // The adjusted area is the rounded old area plus the adjustment, so it equals
                     // the sum of the rounded pieces.
                     double adjusted = Math.Round(pair.Value.AreaOld, 0, MidpointRounding.AwayFromZero) + adjustment;
-                    if (!UpdateCommand(propType.Attributes["JOB_VERSION"].ValueLong, adjustment, adjusted))
+                    if (!UpdateCommand(propertyFeature.Attributes["JOB_VERSION"].ValueLong, adjustment, adjusted))
                     {
                         result = false;
                     }
