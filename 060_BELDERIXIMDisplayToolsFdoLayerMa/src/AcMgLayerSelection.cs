@@ -65,15 +65,15 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     /// </summary>
     public void read_TBSettings()
     {
-      Autodesk.Map.IM.Forms.Application document = Autodesk.Map.IM.Forms.Application.Active;
+      Autodesk.Map.IM.Forms.Application application = Autodesk.Map.IM.Forms.Application.Active;
       try
       {
-        if (document.Connection == null)
+        if (application.Connection == null)
         {
           return;
         }
-        document.Refresh();
-        if (document.Settings == null)
+        application.Refresh();
+        if (application.Settings == null)
         {
           // Used only when a connection exists but no settings object is available.
           this.m_AcMgLayerManPath = "C:\\AcMgLayerMan";
@@ -81,17 +81,17 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         else
         {
           string path = string.Empty;
-          if (document.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing))
+          if (application.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing))
           {
-            path = document.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing);
+            path = application.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Drawing);
           }
-          else if (document.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session))
+          else if (application.Settings.Exists("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session))
           {
-            path = document.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session);
+            path = application.Settings.ReadString("DISPLAYMODEL", "REPOSITORYPATH", Dependency.Session);
           }
           else
           {
-            path = document.RootDirectory;
+            path = application.RootDirectory;
           }
           this.m_AcMgLayerManPath = path;
         }
@@ -108,10 +108,10 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     {
       string target = this.m_AcMgLayerManPath + m_DM_SettingsPath;
       string fullName = this.m_LayerSelectionDefault;
-      FileInfo fileInfo1 = new FileInfo(target + "\\" + fullName);
-      if (fileInfo1.Exists)
+      FileInfo fileInfo = new FileInfo(target + "\\" + fullName);
+      if (fileInfo.Exists)
       {
-        fileInfo1.Delete();
+        fileInfo.Delete();
       }
     }
 
@@ -125,8 +125,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     private void SaveDMSettingsIfNotExists(string dir, string fileName)
     {
       string fullName = dir + "\\" + fileName;
-      FileInfo fileInfo1 = new FileInfo(fullName);
-      if (fileInfo1.Exists)
+      FileInfo fileInfo = new FileInfo(fullName);
+      if (fileInfo.Exists)
       {
         return;
       }
@@ -163,7 +163,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         FileInfo fileInfo = new FileInfo(path);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
         {
-          path = (string)null;
+          path = null;
         }
       }
       return path;
@@ -177,11 +177,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       string path = this.AskLayerManFile(false);
       if (path != null)
       {
-        bool flag = true;
+        bool mayWrite = true;
         FileInfo fileInfo = new FileInfo(path);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-          flag = false;
-        if (flag)
+          mayWrite = false;
+        if (mayWrite)
         {
           MgLayerMan aMgLayerMan = this.CreateLayerManSettings();
           // The name is the file name cut at the first occurrence of the extension. For example,
@@ -201,11 +201,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
     {
       if (filePath == null)
         return;
-      bool flag = true;
+      bool mayWrite = true;
       FileInfo fileInfo = new FileInfo(filePath);
       if (!overwrite && fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-        flag = false;
-      if (!flag)
+        mayWrite = false;
+      if (!mayWrite)
         return;
       MgLayerSettings aMgLayerSettings = this.getDMSettings();
       aMgLayerSettings.Name = fileInfo.Name;
@@ -222,11 +222,11 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       string aFilePath = this.AskSettingsFileForWrite();
       if (aFilePath != null)
       {
-        bool flag = true;
+        bool mayWrite = true;
         FileInfo fileInfo = new FileInfo(aFilePath);
         if (fileInfo.Exists && System.Windows.Forms.MessageBox.Show(Properties.Resources.Overwrite + ": \n" + fileInfo.FullName, "", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) != DialogResult.Yes)
-          flag = false;
-        if (flag)
+          mayWrite = false;
+        if (mayWrite)
         {
           MgLayerSettings aMgLayerSettings = this.createSettings();
           aMgLayerSettings.Name = fileInfo.Name;
@@ -323,23 +323,23 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
 
     public string AskSettingsFileForRead()
     {
-      string areadDialogStartPath = null;
+      string readDialogStartPath = null;
       // Requires Settings_Man_FilePath to be set, because FileInfo throws on a null path. A path
       // without a directory part falls back to the repository path in askLayerSettingsFile.
       FileInfo fi = new FileInfo(Settings_Man_FilePath);
-      areadDialogStartPath = fi.DirectoryName;
-      bool asCheckFileExists = true;
+      readDialogStartPath = fi.DirectoryName;
+      bool checkFileExists = true;
 
-      return this.askLayerSettingsFile(areadDialogStartPath, asCheckFileExists);
+      return this.askLayerSettingsFile(readDialogStartPath, checkFileExists);
     }
 
     public string AskSettingsFileForWrite()
     {
-      string awriteDialogStartPath = null;
+      string writeDialogStartPath = null;
       FileInfo fi = new FileInfo(Settings_Man_FilePath);
-      awriteDialogStartPath = fi.DirectoryName;
-      bool asCheckFileExists = false;
-      return this.askLayerSettingsFile(awriteDialogStartPath, asCheckFileExists);
+      writeDialogStartPath = fi.DirectoryName;
+      bool checkFileExists = false;
+      return this.askLayerSettingsFile(writeDialogStartPath, checkFileExists);
     }
 
     private string askLayerSettingsFile(string dir, bool CheckFileExists)
@@ -422,8 +422,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
       MgLayerSettings mgLayerSettings = new MgLayerSettings();
       mgLayerSettings.Name = "MgLayerSettings";
       mgLayerSettings.Description = "Description";
-      MgLayerSettingsMapLayer[] array = new MgLayerSettingsMapLayer[layers.Count];
-      int num = 0;
+      MgLayerSettingsMapLayer[] mapLayers = new MgLayerSettingsMapLayer[layers.Count];
+      int layerIndex = 0;
       foreach (MgLayerBase layer in layers)
       {
         MgLayerSettingsMapLayer colBase = new MgLayerSettingsMapLayer();
@@ -440,9 +440,9 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         {
           colBase.Group = layer.Group.Name;
         }
-        array[num++] = colBase;
+        mapLayers[layerIndex++] = colBase;
       }
-      mgLayerSettings.MapLayer = array;
+      mgLayerSettings.MapLayer = mapLayers;
       return mgLayerSettings;
     }
 
@@ -590,9 +590,8 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
         if (aMgLayerSettings.MapLayer == null)
           return;
         MgLayerCollection currentMapLayers = MapViewer.GetCurrentMap().GetLayers();
-        foreach (MgLayerSettingsMapLayer mapLayerSettingsMapLayer in (IEnumerable<MgLayerSettingsMapLayer>)aMgLayerSettings.MapLayer)
+        foreach (MgLayerSettingsMapLayer settingsMapLayer in aMgLayerSettings.MapLayer)
         {
-          MgLayerSettingsMapLayer settingsMapLayer = mapLayerSettingsMapLayer;
           string vName = settingsMapLayer.Name;
           // Names are compared exactly. Only the first map layer with a given name is updated,
           // because of the break below.
@@ -626,8 +625,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
                     // layer already has data and no forced refresh is done. An empty result or an
                     // Mg exception during the read leads to ForceRefresh.
                     MgFeatureQueryOptions query = new MgFeatureQueryOptions();
-                    string vQuery = "";
-                    query.SetFilter(vQuery);
+                    query.SetFilter("");
                     MgFeatureReader reader = lb.SelectFeatures(query);
                     try
                     {
@@ -696,7 +694,7 @@ namespace BELDERIX.IM.DisplayTools.FdoLayerManager.PlugIn
           }
           catch (System.Exception ex)
           {
-            string stackTrace = ex.Message;
+            string message = ex.Message;
             AcHelper.ErrorToCmdLine(ex, string.Format("MgLayer: {0}", mgLayerBase.Name));
           }
         }

@@ -263,22 +263,22 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
             // The entrance must own a label row with label_def_id 1316. A label row with any other
             // definition id does not satisfy this check.
-            branch.FeatureChecks.Add(new FeatureCheck(Resources.FCheckHEWithoutLabel, "select fid from lm_bu_house_entrance p where not exists(select 1 from lm_bu_house_entrance_tbl l where l.fid_parent=p.fid and l.label_def_id=1316) and p.fid=$id"));
-            building.Nodes.Add(branch);
+            houseEntrance.FeatureChecks.Add(new FeatureCheck(Resources.FCheckHEWithoutLabel, "select fid from lm_bu_house_entrance p where not exists(select 1 from lm_bu_house_entrance_tbl l where l.fid_parent=p.fid and l.label_def_id=1316) and p.fid=$id"));
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
@@ -361,19 +361,19 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
@@ -428,19 +428,19 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode ndASTTextRota = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILDING_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_BUILDING_TBL", "FID_PARENT", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndASTTextRota);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.DigitizeMultipleFeatures = true;
-            branch.ShowDlgAfterCreateFeature = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.DigitizeMultipleFeatures = true;
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ndHouseNFlecha = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_DESCRIPTION"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_DESCRIPTION", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFlecha);
+            houseEntrance.Nodes.Add(ndHouseNFlecha);
 
             WfFClassNode ndASTHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndASTHasta);
+            houseEntrance.Nodes.Add(ndASTHasta);
 
             WfFClassNode ndHouseNFletra = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME", "FID_BU_HOUSE_ENTRANCE", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ndHouseNFletra);
+            houseEntrance.Nodes.Add(ndHouseNFletra);
 
             WfFClassNode ndTexto = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_NAME_TBL", "FID_PARENT", "LM_BU_HOUSE_NAME", "FID"]);
             ndHouseNFletra.Nodes.Add(ndTexto);
@@ -514,13 +514,13 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode symbolProjBui = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_PA_SYMBOL_PROJ"], workflowsupport.Document.Connection.Relations["LM_PA_SYMBOL_PROJ", "FID_PA_SURFACE_PROJ", "LM_PA_SURFACE_PROJ", "FID"]);
             surfaceProjBui.Nodes.Add(symbolProjBui);
 
-            WfFClassNode branch = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
-            branch.ShowDlgAfterCreateFeature = true;
-            branch.DigitizeMultipleFeatures = true;
-            building.Nodes.Add(branch);
+            WfFClassNode houseEntrance = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
+            houseEntrance.ShowDlgAfterCreateFeature = true;
+            houseEntrance.DigitizeMultipleFeatures = true;
+            building.Nodes.Add(houseEntrance);
 
             WfFClassNode ASTTextHasta = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE_TBL"], workflowsupport.Document.Connection.Relations["LM_BU_HOUSE_ENTRANCE_TBL", "FID_PARENT", "LM_BU_HOUSE_ENTRANCE", "FID"]);
-            branch.Nodes.Add(ASTTextHasta);
+            houseEntrance.Nodes.Add(ASTTextHasta);
 
             WfFClassNode ndOwningBuilding = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_BU_BUILD_BUILD_INSUR"], workflowsupport.Document.Connection.Relations["LM_BU_BUILD_BUILD_INSUR", "FID_BU_BUILDING", "LM_BU_BUILDING", "FID"]);
             building.Nodes.Add(ndOwningBuilding);
@@ -703,15 +703,15 @@ namespace BELDERIX.LM.SG.Kantonskit
             WfFClassNode lcOelText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NAME_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NAME_TBL", "FID_PARENT", "LM_LC_OBJECT_NAME", "FID"]);
             lcOelTextCentroidBuilding.Nodes.Add(lcOelText);
 
-            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
-            lcSymbol.ShowDlgAfterCreateFeature = true;
+            WfFClassNode lcObjectNumber = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
+            lcObjectNumber.ShowDlgAfterCreateFeature = true;
+            landCover.Nodes.Add(lcObjectNumber);
+
+            WfFClassNode lcObjectNumberText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER_TBL", "FID_PARENT", "LM_LC_OBJECT_NUMBER", "FID"]);
+            lcObjectNumber.Nodes.Add(lcObjectNumberText);
+
+            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SYMBOL"], workflowsupport.Document.Connection.Relations["LM_LC_SYMBOL", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
             landCover.Nodes.Add(lcSymbol);
-
-            WfFClassNode lcSymbolText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_OBJECT_NUMBER_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_OBJECT_NUMBER_TBL", "FID_PARENT", "LM_LC_OBJECT_NUMBER", "FID"]);
-            lcSymbol.Nodes.Add(lcSymbolText);
-
-            WfFClassNode lcSymbolText2 = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SYMBOL"], workflowsupport.Document.Connection.Relations["LM_LC_SYMBOL", "FID_LC_SURFACE", "LM_LC_SURFACE", "FID"]);
-            landCover.Nodes.Add(lcSymbolText2);
 
             return landCover;
         }
@@ -721,12 +721,12 @@ namespace BELDERIX.LM.SG.Kantonskit
         /// </summary>
         private static WfStructureNode GetWfLcSinglePointStructure(WorkflowSupport workflowsupport)
         {
-            WfFClassNode lcSymbol = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT"], null);
-            lcSymbol.ShowDlgAfterCreateFeature = true;
+            WfFClassNode lcSinglePoint = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT"], null);
+            lcSinglePoint.ShowDlgAfterCreateFeature = true;
 
-            WfFClassNode lcSymbolText2 = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_SINGLE_POINT_TBL", "FID_PARENT", "LM_LC_SINGLE_POINT", "FID"]);
-            lcSymbol.Nodes.Add(lcSymbolText2);
-            return lcSymbol;
+            WfFClassNode lcSinglePointText = new WfFClassNode(workflowsupport.Document, workflowsupport.Document.Connection.FeatureClasses["LM_LC_SINGLE_POINT_TBL"], workflowsupport.Document.Connection.Relations["LM_LC_SINGLE_POINT_TBL", "FID_PARENT", "LM_LC_SINGLE_POINT", "FID"]);
+            lcSinglePoint.Nodes.Add(lcSinglePointText);
+            return lcSinglePoint;
         }
 
         /// <summary>

@@ -162,7 +162,7 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
         {
             // Character 13 is carriage return, so Enter in the text box starts the same search as
             // the button.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 Search();
             }
@@ -390,19 +390,19 @@ namespace BELDERIX.IM.MAP.BOXtools.ObjectSearchFid
 
         private bool UnregisterCommand()
         {
-            var unregisteredSuccsessfully = false;
+            var unregisteredSuccessfully = false;
             var cmdReg = Document.ApplicationObject.Services.GetService(typeof(ICommandRegistry)) as ICommandRegistry;
             if (cmdReg != null)
             {
-                unregisteredSuccsessfully = cmdReg.Unregister(GB_COMMAND_FIDSEARCH);
+                unregisteredSuccessfully = cmdReg.Unregister(GB_COMMAND_FIDSEARCH);
             }
-            return unregisteredSuccsessfully;
+            return unregisteredSuccessfully;
         }
 
         /// <summary>
         /// Zeigt das Info Fenster zum gefundenen Object an.
         /// </summary>
-        private void ShowInfo_Cklick(object sender, EventArgs e)
+        private void ShowInfo_Click(object sender, EventArgs e)
         {
             // Does nothing until a search or map pick has found an object.
             if (selectedFeature != null)

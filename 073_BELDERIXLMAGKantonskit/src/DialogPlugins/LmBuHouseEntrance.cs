@@ -108,7 +108,7 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
 
            // Only a confirmed choice continues. Cancelling leaves the record unchanged without a
            // message.
-           if (cMa.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out Feature chosenFeature, out chosenFc, out int inOkBtn, out int inCancelBtn))
+           if (cMa.Map.ChooseFeature("Wähle eine Lokalisierung aus: ", out Feature chosenFeature, out chosenFc, out int subIndex, out int subLayerIndex))
             {
                 long chosenFid = chosenFeature.FID;
                 FeatureClass fchouseNumber = this.Document.Connection.FeatureClasses["LM_BU_HOUSE_ENTRANCE"];
@@ -156,11 +156,11 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                         // A name table row is linked through its parent. The first parent of class
                         // LM_LO_LOCATION_NAME supplies the location. If there is none, nothing is
                         // written, but the dialog is still refreshed.
-                        foreach (Feature chosenParenFeature in chosenFeature.ParentFeatures)
+                        foreach (Feature chosenParentFeature in chosenFeature.ParentFeatures)
                         {
-                            if (chosenParenFeature.FeatureClass.Name == "LM_LO_LOCATION_NAME")
+                            if (chosenParentFeature.FeatureClass.Name == "LM_LO_LOCATION_NAME")
                             {
-                                editFeature.Attributes["FID_LO_LOCATION"].Value = chosenParenFeature.Attributes["FID_LO_LOCATION"].ValueLong;
+                                editFeature.Attributes["FID_LO_LOCATION"].Value = chosenParentFeature.Attributes["FID_LO_LOCATION"].ValueLong;
                                 fchouseNumber.UpdateFeature(ref editFeature);
                                 break;
                             }

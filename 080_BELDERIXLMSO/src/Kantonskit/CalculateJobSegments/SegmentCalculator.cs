@@ -198,13 +198,13 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
             return true;
         }
 
-        private double GetPercentage(double segementArea, double allSegmentsArea)
+        private double GetPercentage(double segmentArea, double allSegmentsArea)
         {
             try
             {
                 // Floating-point division does not throw on a zero total; it yields infinity or
                 // NaN, which then flows into the correction.
-                return segementArea / (allSegmentsArea / 100);
+                return segmentArea / (allSegmentsArea / 100);
             }
             catch (Exception ex)
             {
@@ -213,11 +213,11 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
             }
         }
 
-        private double GetCorrectionArea(int differneceArea, double percentage)
+        private double GetCorrectionArea(int differenceArea, double percentage)
         {
             try
             {
-                return differneceArea * (percentage / 100);
+                return differenceArea * (percentage / 100);
             }
             catch (Exception ex)
             {
@@ -245,10 +245,10 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                 var adjustment = CalculateDiffInOldArea(pair.Value) * -1;
                 if (adjustment != 0)
                 {
-                    Feature propType = fcProperty.GetFeature(pair.Value.FidProperty);
+                    Feature propertyFeature = fcProperty.GetFeature(pair.Value.FidProperty);
                     // A missing property feature marks the run as failed but lets the other
                     // parcels still be updated.
-                    if (propType is null)
+                    if (propertyFeature is null)
                     {
                         result = false;
                         continue;
@@ -257,7 +257,7 @@ namespace BELDERIX.LM.SO.Kantonskit.CalculateJobSegments
                     // The adjusted area is the rounded old area plus the adjustment, so it equals
                     // the sum of the rounded pieces.
                     double adjusted = Math.Round(pair.Value.AreaOld, 0, MidpointRounding.AwayFromZero) + adjustment;
-                    if (!UpdateCommand(propType.Attributes["JOB_VERSION"].ValueLong, adjustment, adjusted))
+                    if (!UpdateCommand(propertyFeature.Attributes["JOB_VERSION"].ValueLong, adjustment, adjusted))
                     {
                         result = false;
                     }
