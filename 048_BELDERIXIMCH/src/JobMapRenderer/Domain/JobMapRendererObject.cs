@@ -209,9 +209,9 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Domain
                 var jm_MidlineEO = new JM_Midline();
                 jm_MidlineEO.DrawLine = true;
                 jm_MidlineEO.ColorIndex = 1;
-                var jm_Underline21 = new JM_Underline();
-                jm_Underline21.DrawLine = true;
-                jm_Underline21.ColorIndex = 1;
+                var jm_UnderlineNewModified = new JM_Underline();
+                jm_UnderlineNewModified.DrawLine = true;
+                jm_UnderlineNewModified.ColorIndex = 1;
 
                 // Only labels that are missing or have no text properties are added, so label
                 // styles a user already configured are kept unchanged.
@@ -222,7 +222,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Domain
                     jmTxtNL.ColorIndex = 1;
                     jmTxtNL.JM_Overline = jm_Overline;
                     jmTxtNL.JM_Midline = jm_Midline;
-                    jmTxtNL.JM_Underline = jm_Underline21;
+                    jmTxtNL.JM_Underline = jm_UnderlineNewModified;
                     jmTxtNL.JM_Frame = jm_Frame;
                     newLabel.JM_TextProperties = jmTxtNL;
                     jmRendererConfigs.PropertyAreaLabels.NewLabel = newLabel;
@@ -246,7 +246,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Domain
                     jmTxtML.ColorIndex = 7;
                     jmTxtML.JM_Overline = jm_Overline;
                     jmTxtML.JM_Midline = jm_Midline;
-                    jmTxtML.JM_Underline = jm_Underline21;
+                    jmTxtML.JM_Underline = jm_UnderlineNewModified;
                     jmTxtML.JM_Frame = jm_Frame;
                     modifiedLabel.JM_TextProperties = jmTxtML;
                     jmRendererConfigs.PropertyAreaLabels.ModifiedLabel = modifiedLabel;
