@@ -115,7 +115,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Serialization
 		public static Stream getSchemaStream(string xsd_name, bool withException)
 		{
 			// Load the schema
-			Stream xmlSchema__1 = null;
+			Stream schemaStream = null;
 
 			string schemaName = null;
 			// The first resource whose name contains xsd_name wins, so a short name can match an
@@ -131,8 +131,8 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Serialization
 
 			if (schemaName != null)
 			{
-				xmlSchema__1 = Assembly.GetExecutingAssembly().GetManifestResourceStream(schemaName);
-				if (xmlSchema__1 == null & withException)
+				schemaStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(schemaName);
+				if (schemaStream == null & withException)
 				{
 					throw (new ApplicationException(String.Format("{0}: {1}", "Schema_not_found", schemaName)));
 				}
@@ -142,7 +142,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Serialization
 				throw (new ApplicationException(String.Format("{0}: {1}", "Schema_not_found", schemaName)));
 			}
 
-			return xmlSchema__1;
+			return schemaStream;
 		}
 
 	}
