@@ -558,18 +558,16 @@ namespace BELDERIX.IM.CH.LandCH
 			{
 				if (p.Interpretation == Interpretations.None)
 					continue;
-				// Despite its name, this flag is true while no point has matched the vertex. It
-				// turns false as soon as one matches.
-				bool found = true;
+				bool missing = true;
 				foreach (var p2 in points)
 				{
 					if (p2.Tolerance2DEquals(p, tolerance))
 					{
-						found = false;
+						missing = false;
 						break;
 					}
 				}
-				if (found)
+				if (missing)
 					return false;
 			}
 			return true;
