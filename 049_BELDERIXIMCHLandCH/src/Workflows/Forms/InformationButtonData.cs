@@ -505,7 +505,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 					try
 					{
 						String key = Convert.ToString(splittedString[0]);
-						bool flag = false;
+						bool matched = false;
 						foreach (ComboBoxData.DataItem dataItem1 in availableItems)
 						{
 							// Item text is matched ignoring case, with invariant culture, and the
@@ -513,14 +513,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 							if (string.Compare(key, dataItem1.Text, true, invariantCulture) == 0)
 							{
 								SelectedItem = dataItem1;
-								flag = true;
+								matched = true;
 								break;
 							}
 						}
 						// With no match, the first item in list order is selected, so
 						// AvailableComboBoxItems must be set before this runs. With no items, the
 						// selection stays as it was.
-						if (availableItems.Count > 0 && !flag)
+						if (availableItems.Count > 0 && !matched)
 							SelectedItem = (ComboBoxData.DataItem)availableItems[0];
 						// When the flag is false the stored content is skipped. An empty stored
 						// content never overwrites the current one.
