@@ -115,10 +115,10 @@ namespace BELDERIX.IM.CH.LandCH.Egrid
 				return false;
 
 			Regex exp = new Regex(@"([0-9])|(\+)|(\-)|(\.)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-			string s1 = exp.Replace(pref, "");
+			string rest = exp.Replace(pref, "");
 			// Removing every allowed character must leave nothing behind, and the total length
 			// must be 4.
-			if (pref.Length != 4 || s1.Trim().Length != 0)
+			if (pref.Length != 4 || rest.Trim().Length != 0)
 				return false;
 			return true;
 		}
