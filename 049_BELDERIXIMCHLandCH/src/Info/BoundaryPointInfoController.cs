@@ -195,8 +195,8 @@ namespace BELDERIX.IM.CH.LandCH.Info
                 // class size.
                 feature = this.document.Connection.FeatureClasses.Get(item.FeatureClassID)
                 .GetFeatures()
-                .Where((Autodesk.Map.IM.Data.Feature item2) => IsFeatureInRange(GetPointNumberValue(item2), incrementSize, prefix, min, max))
-                .OrderByDescending(item2 => this.GetPointNumberFromFeature(item2, prefix))
+                .Where((Autodesk.Map.IM.Data.Feature candidate) => IsFeatureInRange(GetPointNumberValue(candidate), incrementSize, prefix, min, max))
+                .OrderByDescending(candidate => this.GetPointNumberFromFeature(candidate, prefix))
                 .FirstOrDefault();
 
                 if (feature != null)
