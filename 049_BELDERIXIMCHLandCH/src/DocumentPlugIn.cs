@@ -481,17 +481,17 @@ namespace BELDERIX.IM.CH.LandCH
                 {
                     throw new InvalidDataModelException("LM_OW_REAL_ESTATE_L");
                 }
-                FeatureClass fc1 = Document.Connection.FeatureClasses["LM_OW_DPR_L"];
-                if (fc1 == null)
+                FeatureClass dprLineClass = Document.Connection.FeatureClasses["LM_OW_DPR_L"];
+                if (dprLineClass == null)
                 {
                     throw new InvalidDataModelException("LM_OW_DPR_L");
                 }
-                FeatureClass fc2 = Document.Connection.FeatureClasses["LM_OW_MINE_L"];
-                if (fc2 == null)
+                FeatureClass mineLineClass = Document.Connection.FeatureClasses["LM_OW_MINE_L"];
+                if (mineLineClass == null)
                 {
                     throw new InvalidDataModelException("LM_OW_MINE_L");
                 }
-                digitizeCheckFeatureClassId = new HashSet<long> { fc.ID, fc1.ID, fc2.ID};
+                digitizeCheckFeatureClassId = new HashSet<long> { fc.ID, dprLineClass.ID, mineLineClass.ID};
             }
             return digitizeCheckFeatureClassId.Contains(fcToDigitize.ID);
         }
@@ -651,11 +651,11 @@ namespace BELDERIX.IM.CH.LandCH
 
                 ElementFinder elementFinder = new ElementFinder(layerAreaTopology.Connection, layerAreaTopology);
 
-                foreach (Autodesk.Map.IM.Data.Feature planf1 in layerAreaTopology.PolygonClass.GetFeatures(true))
+                foreach (Autodesk.Map.IM.Data.Feature planFeature in layerAreaTopology.PolygonClass.GetFeatures(true))
                 {
                     // Features without polygon geometry produce no definition at all, so the
                     // result can hold fewer entries than the polygon class has features.
-                    Polygon planPolygon = planf1.Geometry as Polygon;
+                    Polygon planPolygon = planFeature.Geometry as Polygon;
                     if (planPolygon != null)
                     {
                         BoundingBox<Polygon2D> bounding = planPolygon.ToPolygon2D().CalculateBoundingBox();
@@ -669,7 +669,7 @@ namespace BELDERIX.IM.CH.LandCH
                         // Only the first centroid inside the polygon supplies the plan number.
                         // Without a centroid or a linked plan, the definition is still added but
                         // has no prefix.
-                        FeatureList plArea = elementFinder.CentroidsInside(planf1.FID);
+                        FeatureList plArea = elementFinder.CentroidsInside(planFeature.FID);
                         if (plArea != null && plArea.Count > 0)
                         {
                             PlPlanGeometry g = new PlPlanGeometry(plArea[0]);
