@@ -71,9 +71,9 @@ namespace BELDERIX.IM.CH.LandCH.Ribbon
             
             // The button sits alone in one row panel inside the panel source.
             Autodesk.Windows.RibbonPanelSource lp = CreateEmptyRibbonPanelSource();
-            Autodesk.Windows.RibbonRowPanel lrp_2 = new Autodesk.Windows.RibbonRowPanel();
-            lrp_2.Items.Add(rb_hs_landch);
-            lp.Items.Add(lrp_2);
+            Autodesk.Windows.RibbonRowPanel rowPanel = new Autodesk.Windows.RibbonRowPanel();
+            rowPanel.Items.Add(rb_hs_landch);
+            lp.Items.Add(rowPanel);
 
             return lp;
         }
