@@ -236,14 +236,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             List<FeatureClass> featureClasses = new List<FeatureClass>();
             //Punkt
-            FeatureClass sFeatureClass0 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.Point);
-            featureClasses.Add(sFeatureClass0);
+            FeatureClass pointFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.Point);
+            featureClasses.Add(pointFeatureClass);
             //Linie
-            FeatureClass sFeatureClass1 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.LineString);
-            featureClasses.Add(sFeatureClass1);
+            FeatureClass lineFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.LineString);
+            featureClasses.Add(lineFeatureClass);
             //Surface
-            FeatureClass sFeatureClass2 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.CompoundSurface);
-            featureClasses.Add(sFeatureClass2);
+            FeatureClass surfaceFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.CompoundSurface);
+            featureClasses.Add(surfaceFeatureClass);
             //Objektverbindungs-Feature
             FeatureClass connFeatureClass = Document.Connection.FeatureClasses["LM_SO_SURFACE_ELEMENT_L"];
             if (connFeatureClass == null)
