@@ -73,7 +73,7 @@ namespace BELDERIX.IM.CH.LandCH.API
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_AREA_TOTAL];
                 // Assigning null stores null in the attribute, clearing the area; the value is
                 // boxed as a nullable double.
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -93,7 +93,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_EGRIS_EGRID];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -113,7 +113,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_FID_AD_MUTPERIMETER];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -133,7 +133,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_FID_IDENTND];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -153,7 +153,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_COMPLETENESS];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -173,7 +173,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_QUALITY];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -193,7 +193,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_TYPE];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -213,7 +213,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_VALIDITY];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -237,7 +237,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_LEGALLY_VALID];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -257,7 +257,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ORIGIN];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -277,7 +277,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_PROPERTY_INDEX];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -297,7 +297,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_PROPERTY_NUMBER];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -321,7 +321,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_UFID];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -569,7 +569,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_DISPLAY];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -589,7 +589,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_FONTSIZE];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -609,7 +609,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_ID_TEXTSTYLE];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
@@ -629,7 +629,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             set
             {
                 Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_UFID];
-                attr.Value = (object)value;
+                attr.Value = value;
             }
         }
         
