@@ -244,7 +244,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 				// A NULL column gives null here, not an empty string, so callers can tell an unset
 				// description from a blank one.
 				if (attr.IsDBNull) return null;
-				return (string) attr.ValueString;
+				return attr.ValueString;
 			}
 			set 
 			{
@@ -390,7 +390,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 			{
 				Autodesk.Map.IM.Data.Attribute attr = this.Feature.Attributes[ATTRIBUTE_IDENTIFICATION];
 				if (attr.IsDBNull) return null;
-				return (string) attr.ValueString;
+				return attr.ValueString;
 			}
 			set 
 			{

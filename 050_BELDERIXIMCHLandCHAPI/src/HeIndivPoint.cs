@@ -251,7 +251,7 @@ namespace BELDERIX.IM.CH.LandCH.API
                 Attribute attribute = Feature.Attributes[ATTRIBUTE_TB_POINTNUMBER];
                 // The point number is text, so a value such as "12a" is kept exactly as stored,
                 // and a NULL column gives null.
-                return attribute.IsDBNull ? null : (string) attribute.ValueString;
+                return attribute.IsDBNull ? null : attribute.ValueString;
             }
 
             set

@@ -86,7 +86,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 			       // distinguishable.
 			       if (feature_point_number.IsDBNull) 
 			       {
-			       		return (string) null;
+			       		return null;
 			       }
 			       return feature_point_number.ValueString;
 			}

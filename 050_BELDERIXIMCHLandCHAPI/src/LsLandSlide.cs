@@ -111,7 +111,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 			       // A DB null reads as a null string, kept apart from an empty one.
 			       if (feature_identification.IsDBNull) 
 			       {
-			       		return (string) null;
+			       		return null;
 			       }
 			       return feature_identification.ValueString;
 			}
@@ -135,7 +135,7 @@ namespace BELDERIX.IM.CH.LandCH.API
 			       // An unset name reads as null.
 			       if (feature_name.IsDBNull) 
 			       {
-			       		return (string) null;
+			       		return null;
 			       }
 			       return feature_name.ValueString;
 			}

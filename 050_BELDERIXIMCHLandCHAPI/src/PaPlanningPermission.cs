@@ -49,7 +49,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             {
                 // An empty column reads as null, not as an empty string.
                 Attribute attribute = Feature.Attributes[ATTRIBUTE_AUTHORIZED_NUMBER];
-                return attribute.IsDBNull ? (string)null : attribute.ValueString;
+                return attribute.IsDBNull ? null : attribute.ValueString;
             }
             set
             { 
@@ -111,7 +111,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             {
                 // An empty column reads as null.
                 Attribute attribute = Feature.Attributes[ATTRIBUTE_DESCRIPTION];
-                return attribute.IsDBNull ? (string)null : attribute.ValueString;
+                return attribute.IsDBNull ? null : attribute.ValueString;
             }
             set
             { 
@@ -131,7 +131,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             {
                 // An empty column reads as null.
                 Attribute attribute = Feature.Attributes[ATTRIBUTE_IDENTIFICATION];
-                return attribute.IsDBNull ? (string)null : attribute.ValueString;
+                return attribute.IsDBNull ? null : attribute.ValueString;
             }
             set
             { 

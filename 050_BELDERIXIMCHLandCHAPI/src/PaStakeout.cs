@@ -52,7 +52,7 @@ namespace BELDERIX.IM.CH.LandCH.API
             {
                 // An empty column reads as null.
                 Attribute attribute = Feature.Attributes[ATTRIBUTE_DESCRIPTION];
-                return attribute.IsDBNull ? (string)null : attribute.ValueString;
+                return attribute.IsDBNull ? null : attribute.ValueString;
             }
             set
             { 

@@ -54,7 +54,7 @@ namespace BELDERIX.IM.CH.LandCH.API
         {
             // The point number is text. A database null reads as null, so callers must tell null
             // apart from an empty string.
-            get { Autodesk.Map.IM.Data.Attribute tbAttribute = this.Feature.Attributes[ATTRIBUTE_POINT_NUMBER]; return tbAttribute.IsDBNull ? (string)null : tbAttribute.ValueString; }
+            get { Autodesk.Map.IM.Data.Attribute tbAttribute = this.Feature.Attributes[ATTRIBUTE_POINT_NUMBER]; return tbAttribute.IsDBNull ? null : tbAttribute.ValueString; }
             set { Autodesk.Map.IM.Data.Attribute tbAttribute = this.Feature.Attributes[ATTRIBUTE_POINT_NUMBER]; tbAttribute.Value = value; }
         }
 

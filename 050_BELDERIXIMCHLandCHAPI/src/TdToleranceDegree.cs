@@ -87,7 +87,7 @@ namespace BELDERIX.IM.CH.LandCH.API
         Attribute attribute = Feature.Attributes[ATTRIBUTE_IDENTIFICATION];
         // A DBNull identification reads as null, so callers can tell it apart from an empty
         // string.
-        return attribute.IsDBNull ? (string)null : attribute.ValueString;
+        return attribute.IsDBNull ? null : attribute.ValueString;
       }
     }
 
