@@ -146,24 +146,24 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
         /// </summary>
         internal void MovePendingRelationUpdatesAsFeature(WriteType writeType)
         {
-            foreach (var feature1 in PendingRelationUpdatesAsFeature[writeType])
+            foreach (var featureClassToUpdate in PendingRelationUpdatesAsFeature[writeType])
             {
-                if (!PendingRelationUpdates.ContainsKey(feature1.Key))
+                if (!PendingRelationUpdates.ContainsKey(featureClassToUpdate.Key))
                 {
-                    PendingRelationUpdates.Add(feature1.Key, new Dictionary<long, (long currentFid, List<string> attrNames)>());
+                    PendingRelationUpdates.Add(featureClassToUpdate.Key, new Dictionary<long, (long currentFid, List<string> attrNames)>());
                 }
 
-                foreach (var attrName in feature1.Value)
+                foreach (var attrName in featureClassToUpdate.Value)
                 {
                     foreach (var tupleFidFeature in attrName.Value)
                     {
-                        if (!PendingRelationUpdates[feature1.Key].ContainsKey(tupleFidFeature.updateFeature.FID))
+                        if (!PendingRelationUpdates[featureClassToUpdate.Key].ContainsKey(tupleFidFeature.updateFeature.FID))
                         {
-                            PendingRelationUpdates[feature1.Key].Add(tupleFidFeature.updateFeature.FID, (tupleFidFeature.currentFid, new List<string>()));
+                            PendingRelationUpdates[featureClassToUpdate.Key].Add(tupleFidFeature.updateFeature.FID, (tupleFidFeature.currentFid, new List<string>()));
                         }
                         // A feature pending on several attributes ends up as one entry that lists
                         // every attribute name.
-                        PendingRelationUpdates[feature1.Key][tupleFidFeature.updateFeature.FID].attrNames.Add(attrName.Key);
+                        PendingRelationUpdates[featureClassToUpdate.Key][tupleFidFeature.updateFeature.FID].attrNames.Add(attrName.Key);
                     }
                 }
             }
