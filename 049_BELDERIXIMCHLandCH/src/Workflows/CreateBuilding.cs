@@ -276,10 +276,10 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 				return;
 			}
 			String houseEntranceNumber = null;
-			long? postalCode = null;
+			long? edid = null;
 			// Stays -1 only when no house entrance is created; when one is created, a missing
-			// office selection aborts the interaction.
-			long receivedOffice = -1;
+			// location selection aborts the interaction.
+			long locationFID = -1;
 			InformationButtonData houseEntranceData = HouseEntranceInformationDataObject;
 			if (createHouseEntrance)
 			{
@@ -291,18 +291,18 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 					}
 					if (!string.IsNullOrEmpty(houseEntranceData.Content2))
 					{
-						long edid;
-						if (!long.TryParse(houseEntranceData.Content2, out edid))
+						long parsedEdid;
+						if (!long.TryParse(houseEntranceData.Content2, out parsedEdid))
 						{
 							return;
 						}
-						postalCode = edid;
+						edid = parsedEdid;
 					}
 					if (houseEntranceData.SelectedItem != null)
 					{
 						// The tag is assumed to be a KeyValuePair<long, long>; only its key is
-						// passed on as the office.
-						receivedOffice = ((KeyValuePair<long, long>)houseEntranceData.SelectedItem.Tag).Key;
+						// passed on as the location.
+						locationFID = ((KeyValuePair<long, long>)houseEntranceData.SelectedItem.Tag).Key;
 					}
 					else
 					{
@@ -339,7 +339,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
 				if (createHouseEntrance)
 				{
-					DigitizeBuildingEntrance(building, houseEntranceNumber, postalCode, receivedOffice, false);
+					DigitizeBuildingEntrance(building, houseEntranceNumber, edid, locationFID, false);
 				}
 			}
 		}
