@@ -363,36 +363,36 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 return;
             }
 
-            string streetName = null;
-            long? houseNumber = null;
-            // -1 means no entrance type. It is passed on only when the entrance is not requested.
-            long entranceTypeId = -1;
+            string entranceNumber = null;
+            long? edid = null;
+            // -1 means no location. It is passed on only when the entrance is not requested.
+            long locationFID = -1;
             var houseEntranceInformationDataObject = HouseEntranceInformationDataObject;
 
             if (checkEntranceCreation)
             {
                 if (houseEntranceInformationDataObject != null)
                 {
-                    // The street and house number are optional; only the entrance type is
+                    // The entrance number and EDID are optional; only the location is
                     // required.
                     if (!string.IsNullOrEmpty(houseEntranceInformationDataObject.Content1))
                     {
-                        streetName = houseEntranceInformationDataObject.Content1;
+                        entranceNumber = houseEntranceInformationDataObject.Content1;
                     }
                     if (!string.IsNullOrEmpty(houseEntranceInformationDataObject.Content2))
                     {
                         // Content2 is the EDID; text that is not a number within the Int64
-                        // range ends the interaction, as a missing entrance type does.
-                        long parsedHouseNumber;
-                        if (!long.TryParse(houseEntranceInformationDataObject.Content2, out parsedHouseNumber))
+                        // range ends the interaction, as a missing location does.
+                        long parsedEdid;
+                        if (!long.TryParse(houseEntranceInformationDataObject.Content2, out parsedEdid))
                         {
                             return;
                         }
-                        houseNumber = parsedHouseNumber;
+                        edid = parsedEdid;
                     }
                     if (houseEntranceInformationDataObject.SelectedItem != null)
                     {
-                        entranceTypeId = ((KeyValuePair<long, long>)houseEntranceInformationDataObject.SelectedItem.Tag).Key;
+                        locationFID = ((KeyValuePair<long, long>)houseEntranceInformationDataObject.SelectedItem.Tag).Key;
                     }
                     else
                     {
@@ -434,7 +434,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 // Digitize entrance
                 if (checkEntranceCreation)
                 {
-                    DigitizeBuildingEntrance(building, streetName, houseNumber, entranceTypeId, ShowForm);
+                    DigitizeBuildingEntrance(building, entranceNumber, edid, locationFID, ShowForm);
                 }
             }
         }
