@@ -1,6 +1,7 @@
 using Autodesk.Windows;
 using BELDERIX.AC.API.Ribbons;
 using BELDERIX.IM.API.Modules.Constants;
+using BELDERIX.IM.CH.JobMapRenderer.Constants;
 using System.Windows.Controls;
 using Autodesk.AutoCAD.Ribbon;
 using Autodesk.AutoCAD.Runtime;
@@ -24,7 +25,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Ribbon
             RibbonTabTitle = ModulesConstants.RIBBON_TABS["TAB_ID_GB_CH_TOOLS"].Item2;
 
             RibbonPanelId = "PANEL_ID_JMRenderer";
-            RibbonPanelPosition = 32;
+            RibbonPanelPosition = JobMapRendererConstants.RIBBON_PANEL_POSITION;
             RibbonPanelName = "JobMapRenderer";
             RibbonPanelTitle = JobMapRendererResources.Ac_RibbonPanel_Title;
             ThemeSupport = false;
