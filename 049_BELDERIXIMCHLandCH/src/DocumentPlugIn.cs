@@ -675,10 +675,10 @@ namespace BELDERIX.IM.CH.LandCH
                             PlPlanGeometry g = new PlPlanGeometry(plArea[0]);
                             if (g.PlPlanFID.HasValue)
                             {
-                                PlPlan ownershipf = PlPlan.Get(Document.Connection, g.PlPlanFID.Value);
-                                if (ownershipf != null)
+                                PlPlan plan = PlPlan.Get(Document.Connection, g.PlPlanFID.Value);
+                                if (plan != null)
                                 {
-                                    pointNumberingPlanDefinition.Prefix = ownershipf.PlanNumber;
+                                    pointNumberingPlanDefinition.Prefix = plan.PlanNumber;
                                 }
                             }
                         }
