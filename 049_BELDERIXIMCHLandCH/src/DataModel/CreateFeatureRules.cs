@@ -162,10 +162,10 @@ namespace BELDERIX.IM.CH.LandCH.DataModel
 					}
 				}
 
-				FeatureClass tieoedeg = updateHelper.GetFeatureClass("LM_CP_PCP");
-				if (tieoedeg != null)
+				FeatureClass controlPoints = updateHelper.GetFeatureClass("LM_CP_PCP");
+				if (controlPoints != null)
 				{
-					foreach (RuleBase ruleBase in tieoedeg.RuleBases.ToList())
+					foreach (RuleBase ruleBase in controlPoints.RuleBases.ToList())
 					{
 						if (ruleBase.RuleDef.Name.Equals("CheckIsPointOnLine_BD"))
 						{
