@@ -62,24 +62,24 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             get
             {
                 // Throws if the data model lacks the class, so callers never get null.
-                FeatureClass en = Document.Connection.FeatureClasses["LM_SO_SINGLE_OBJECT"];
-                if (en == null)
+                FeatureClass featureClass = Document.Connection.FeatureClasses["LM_SO_SINGLE_OBJECT"];
+                if (featureClass == null)
                 {
                     throw new InvalidDataModelException("LM_SO_SINGLE_OBJECT");
                 }
-                return en;
+                return featureClass;
             }
         }
         internal FeatureClass MainLabelFeatureClass
         {
             get
             {
-                FeatureClass en = Document.Connection.FeatureClasses["LM_SO_OBJECT_NAME_TBL"];
-                if (en == null)
+                FeatureClass featureClass = Document.Connection.FeatureClasses["LM_SO_OBJECT_NAME_TBL"];
+                if (featureClass == null)
                 {
                     throw new InvalidDataModelException("LM_SO_OBJECT_NAME_TBL");
                 }
-                return en;
+                return featureClass;
             }
         }
 
