@@ -594,7 +594,7 @@ namespace BELDERIX.IM.CH.LandCH.DialogPlugIns
             Autodesk.Map.IM.Data.FeatureList bopList = this.Dialog.FeatureClass.GetFeatures();
 
             // holen der Nummerierungsbereiche
-            Autodesk.Map.IM.Data.FeatureList listCantSov = this.Document.Connection.FeatureClasses.Get("LM_ND_NUMBER_DOMAIN").GetFeatures();
+            Autodesk.Map.IM.Data.FeatureList numberDomainList = this.Document.Connection.FeatureClasses.Get("LM_ND_NUMBER_DOMAIN").GetFeatures();
 
             // Zuweisung der Liste der Grundstückarten
             Autodesk.Map.IM.Data.DomainEntries propCategorieList = this.Document.Connection.Domains.Get("LM_OW_PROP_CATEGORY_TBD").Entries;
@@ -603,7 +603,7 @@ namespace BELDERIX.IM.CH.LandCH.DialogPlugIns
             Autodesk.Map.IM.Data.DomainEntries cantonList = this.Document.Connection.Domains.Get("LM_ND_CANTON_TBD").Entries;
 
             // Übergabe der Listen an den Info-Controller
-            var propertyNumberController = new PropertyInfoController(bopList, listCantSov, propCategorieList, cantonList);
+            var propertyNumberController = new PropertyInfoController(bopList, numberDomainList, propCategorieList, cantonList);
 
             // Anzeige des Grundstück Info-DLG
             propertyNumberController.ShowInfoDialog();
