@@ -109,10 +109,10 @@ namespace BELDERIX.IM.Data.Export.Excel.DataModel
                 };
 
             // getting all annotated classes with special version sign
-            List<DocumentStructureUpdateVersionBase> specingClasses = CollectAllStructureUpdateClasses();
+            List<DocumentStructureUpdateVersionBase> annotatedClasses = CollectAllStructureUpdateClasses();
 
             // combining the results
-            versions.AddRange(specingClasses);
+            versions.AddRange(annotatedClasses);
 
             // returning all updates 
             return versions;
