@@ -64,16 +64,16 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
                 ///UPDATE TARGET: Only if relations target is not in domains
                 if (UpdateRequired(connection, rela, false))
                 {
-                    FeatureClass currentFeature = rela.ChildFeatureClass;
+                    FeatureClass currentFeatureClass = rela.ChildFeatureClass;
 
                     // The feature class list is matched by name, so the names must agree exactly
                     // with FeatureClass.Name.
-                    if (affectedFeatureClasses.Contains(currentFeature.Name))
+                    if (affectedFeatureClasses.Contains(currentFeatureClass.Name))
                     {
-                        FeatureList features = currentFeature.GetFeatures();
+                        FeatureList features = currentFeatureClass.GetFeatures();
 
                         ///UPDATE in LOG
-                        progressData.TaskStepName = $"{Resources.Progress_UpdateObjects} { currentFeature.Name}";
+                        progressData.TaskStepName = $"{Resources.Progress_UpdateObjects} { currentFeatureClass.Name}";
 
                         ///UPDATE in PROGRESS
                         progressData.Value = calc.GetNextRelationsTransferStep();
@@ -116,7 +116,7 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
                                     Feature tmpFeat = feat;
                                     // UpdateFeature takes the feature by ref, and a foreach
                                     // variable cannot be passed by ref, hence the local copy.
-                                    currentFeature.UpdateFeature(ref tmpFeat);
+                                    currentFeatureClass.UpdateFeature(ref tmpFeat);
 
                                     // Called after every single update, so any commit behaviour
                                     // applies per feature, not per class.
@@ -158,11 +158,11 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
                 ///UPDATE TARGET: Only if relations target is not in domains
                 if (UpdateRequired(toConnection, rela, true))
                 {
-                    FeatureClass currentFeature = rela.ChildFeatureClass;
-                    FeatureList features = currentFeature.GetFeatures();
+                    FeatureClass currentFeatureClass = rela.ChildFeatureClass;
+                    FeatureList features = currentFeatureClass.GetFeatures();
 
                     ///UPDATE in LOG
-                    progressData.TaskStepName = $"{Resources.Progress_UpdateObjects} { currentFeature.Name}";
+                    progressData.TaskStepName = $"{Resources.Progress_UpdateObjects} { currentFeatureClass.Name}";
 
                     ///UPDATE in PROGRESS
                     progressData.Value = calc.GetNextRelationsMergeStep();
@@ -216,7 +216,7 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
                             if (toUpdate)
                             {
                                 Feature tmpFeat = feat;
-                                currentFeature.UpdateFeature(ref tmpFeat);
+                                currentFeatureClass.UpdateFeature(ref tmpFeat);
 
                                 transaction.ConditionalCommitOnlyFilebased();
                             }
@@ -271,11 +271,11 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
             Dictionary<long, long> oldNewFidPairs = new Dictionary<long, long>();
 
             //Fill with old FIDS and associated OIDs
-            foreach (FeatureClass currentFeature in sourceConnection.FeatureClasses)
+            foreach (FeatureClass currentFeatureClass in sourceConnection.FeatureClasses)
             {
-                if (currentFeature.Attributes.Contains("ILI2_OID"))
+                if (currentFeatureClass.Attributes.Contains("ILI2_OID"))
                 {
-                    var features = currentFeature.GetFeatures();
+                    var features = currentFeatureClass.GetFeatures();
                     foreach (Feature feat in features)
                     {
                         string oid = feat.Attributes["ILI2_OID"].ValueString;
@@ -302,11 +302,11 @@ namespace BELDERIX.IM.Data.Transfer.Core.Transfer
             }
 
             //Fill with new FIDS and associate FIDS by OID
-            foreach (FeatureClass currentFeature in destinationConnection.FeatureClasses)
+            foreach (FeatureClass currentFeatureClass in destinationConnection.FeatureClasses)
             {
-                if (currentFeature.Attributes.Contains("ILI2_OID"))
+                if (currentFeatureClass.Attributes.Contains("ILI2_OID"))
                 {
-                    var features = currentFeature.GetFeatures();
+                    var features = currentFeatureClass.GetFeatures();
                     foreach (Feature feat in features)
                     {
                         string oid = feat.Attributes["ILI2_OID"].ValueString;
