@@ -389,8 +389,8 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality
             List<string> localityGroup = new List<string> { "IS_EMPTY" };
             valueAttributes.Add("LM_LO_LOCALITY_GROUP", localityGroup);
 
-            List<string> localiy = new List<string> { "ID_STATE", "CHANGING", "GEOM" };
-            valueAttributes.Add("LM_LO_LOCALITY", localiy);
+            List<string> locality = new List<string> { "ID_STATE", "CHANGING", "GEOM" };
+            valueAttributes.Add("LM_LO_LOCALITY", locality);
 
             List<string> localityName = new List<string> { "SHORT_TEXT", "INDEX_TEXT" };
             valueAttributes.Add("LM_LO_LOCALITY_NAME", localityName);
@@ -420,8 +420,8 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality
             List<string> localityGroup = new List<string> { "TEXT", "ID_LANGUAGE" };
             idAttributes.Add("LM_LO_LOCALITY_GROUP", localityGroup);
 
-            List<string> localiy = new List<string> { "FID_LO_LOCALITY_GROUP" };
-            idAttributes.Add("LM_LO_LOCALITY", localiy);
+            List<string> locality = new List<string> { "FID_LO_LOCALITY_GROUP" };
+            idAttributes.Add("LM_LO_LOCALITY", locality);
 
             List<string> localityName = new List<string> { "FID_LO_LOCALITY", "TEXT", "ID_LANGUAGE" };
             idAttributes.Add("LM_LO_LOCALITY_NAME", localityName);
@@ -451,8 +451,8 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality
             List<string> localityGroup = new List<string> { "ILI1_ID" };
             ili1Attributes.Add("LM_LO_LOCALITY_GROUP", localityGroup);
 
-            List<string> localiy = new List<string> { "ILI1_ID", "ILI1_ID_REF_LOCALITY_GROUP" };
-            ili1Attributes.Add("LM_LO_LOCALITY", localiy);
+            List<string> locality = new List<string> { "ILI1_ID", "ILI1_ID_REF_LOCALITY_GROUP" };
+            ili1Attributes.Add("LM_LO_LOCALITY", locality);
 
             List<string> localityName = new List<string> { "ILI1_ID", "ILI1_ID_REF_LO_LOCALITY" };
             ili1Attributes.Add("LM_LO_LOCALITY_NAME", localityName);
