@@ -426,8 +426,8 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             // Empty segments are removed, so a value of only semicolons gives an empty list, and
             // DigitizeServitude then returns false without any message.
-            string[] spitted = domainEntry.ShortValue.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string s in spitted)
+            string[] segments = domainEntry.ShortValue.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string s in segments)
             {
                 string trimmed = s.Trim();
                 if (trimmed.Equals(PointKey, StringComparison.InvariantCultureIgnoreCase))
