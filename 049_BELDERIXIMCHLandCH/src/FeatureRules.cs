@@ -460,7 +460,7 @@ namespace BELDERIX.IM.CH.LandCH
 					if (fc == null || fc.Type != FeatureClassType.Point)
 						continue;
 
-					if (!ExsistIdenticalPointCoord(feature.FID, geomOrg as Point, fc))
+					if (!ExistsIdenticalPointCoord(feature.FID, geomOrg as Point, fc))
 						continue;
 
 					result = false;
@@ -522,7 +522,7 @@ namespace BELDERIX.IM.CH.LandCH
 		/// <param name="point"></param>
 		/// <param name="fc"></param>
 		/// <returns></returns>
-		private bool ExsistIdenticalPointCoord(long featureID, Point point, FeatureClass fc)
+		private bool ExistsIdenticalPointCoord(long featureID, Point point, FeatureClass fc)
 		{
 			// The FID test excludes the point itself, so only another feature at an equal position
 			// counts. The SQL uses the Oracle Spatial sdo_relate function.

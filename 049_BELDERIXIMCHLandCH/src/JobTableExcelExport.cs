@@ -116,7 +116,7 @@ namespace BELDERIX.IM.CH.LandCH
             FillIntersections(StartRow, StartCol);
             FillRoundingDifferences();
             FillAreaTotal();
-            FillMuncipality();
+            FillMunicipality();
             FillJobName();
         }
 
@@ -275,7 +275,7 @@ namespace BELDERIX.IM.CH.LandCH
 
 #region Determining Municipality
 
-        private void FillMuncipality()
+        private void FillMunicipality()
         {
             Command cmd;
             DataReader dr;

@@ -126,7 +126,7 @@ namespace BELDERIX.IM.CH.LandCH.AdditionalVertexPoint
             // points are reported as NoAdditionalVerticeFound.
             if (vertexTsurTable.Rows.Count != vertexLineTable.Rows.Count)
             {
-                return this.GetAdditionlaVertexPointCoordinate(fidTsurFeature, vertexTsurTable, vertexLineTable);
+                return this.GetAdditionalVertexPointCoordinate(fidTsurFeature, vertexTsurTable, vertexLineTable);
             }
 
             return new AdditionalVertexPointResult(fidTsurFeature, AdditionalVertexPointStatus.NoAdditionalVerticeFound);
@@ -136,7 +136,7 @@ namespace BELDERIX.IM.CH.LandCH.AdditionalVertexPoint
         /// Surplus surface vertices are reported first. Surplus line vertices are looked at only if
         /// the surface side has none.
         /// </summary>
-        private AdditionalVertexPointResult GetAdditionlaVertexPointCoordinate(long fidTsurFeature, DataTable vertexTsurTable, DataTable vertexLineTable)
+        private AdditionalVertexPointResult GetAdditionalVertexPointCoordinate(long fidTsurFeature, DataTable vertexTsurTable, DataTable vertexLineTable)
         {
             var left = this.CreateVertexList(vertexTsurTable);
 

@@ -166,10 +166,10 @@ namespace BELDERIX.IM.CH.LandCH.AdjoiningPropertyCheck
                 // Only the entry for the TSUR feature class matters. When the job changed no TSUR
                 // feature, FirstOrDefault yields a default pair whose Value is null, which is
                 // reported as "no surface difference".
-                var modifedFidsOfRealestateTsurInCurrentJob = currentJob.GetModifiedFids()
+                var modifiedFidsOfRealestateTsurInCurrentJob = currentJob.GetModifiedFids()
                     .Where(kvp => kvp.Key.Name == FC_NAME_REALESTATE_TSUR).FirstOrDefault().Value;
 
-                if (modifedFidsOfRealestateTsurInCurrentJob == null)
+                if (modifiedFidsOfRealestateTsurInCurrentJob == null)
                 {
                     SetNoDiffMessage();
                     return;
@@ -191,7 +191,7 @@ namespace BELDERIX.IM.CH.LandCH.AdjoiningPropertyCheck
                 {
                     // Adjoining surfaces that this job did not modify are skipped; only the job's
                     // own edits can cause an area difference here.
-                    if (!modifedFidsOfRealestateTsurInCurrentJob.Contains(realEstate.Fid))
+                    if (!modifiedFidsOfRealestateTsurInCurrentJob.Contains(realEstate.Fid))
                         continue;
 
                     var realestateTsur = featureClassRealestateTsur.GetFeature(realEstate.Fid);

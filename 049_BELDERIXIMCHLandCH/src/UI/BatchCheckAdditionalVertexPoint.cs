@@ -236,7 +236,7 @@ namespace BELDERIX.IM.CH.LandCH.UI
             if (checkResult.Status == AdditionalVertexPointStatus.AdditionalVerticeTsurFound ||
                 checkResult.Status == AdditionalVertexPointStatus.AdditionalVerticeLineFound)
             {
-                string coordinateText = GetAdditionlaVertexPointCoordinateText(checkResult);
+                string coordinateText = GetAdditionalVertexPointCoordinateText(checkResult);
 
                 return new Tuple<bool, string>(
                     false,
@@ -249,7 +249,7 @@ namespace BELDERIX.IM.CH.LandCH.UI
             return new Tuple<bool, string>(false, "Unbekannter Fehler");
         }
 
-        private string GetAdditionlaVertexPointCoordinateText(AdditionalVertexPointResult additionalVertexPointResult)
+        private string GetAdditionalVertexPointCoordinateText(AdditionalVertexPointResult additionalVertexPointResult)
         {
             if (additionalVertexPointResult.AdditionalPoints != null && additionalVertexPointResult.AdditionalPoints.Count() > 0)
             {

@@ -274,10 +274,10 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             // Any option state that cannot be read aborts the whole interaction, even when that
             // option is not needed.
-            bool chechGeometryCreation = false;
+            bool checkGeometryCreation = false;
             if (CheckBoxGeometryDataObject != null && CheckBoxGeometryDataObject.CheckedItems != null)
             {
-                chechGeometryCreation = CheckBoxGeometryDataObject.CheckedItems.Length == 1;
+                checkGeometryCreation = CheckBoxGeometryDataObject.CheckedItems.Length == 1;
             }
             else
             {
@@ -289,7 +289,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             // Default topic. It is only used when geometry is not requested, where it is ignored.
             BuildingTopic buildingTopic = BuildingTopic.SingleObject;
 
-            if (chechGeometryCreation)
+            if (checkGeometryCreation)
             {
                 if (buildingTypeDataObject != null)
                 {
@@ -420,7 +420,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 }
 
                 // Draw building geometry
-                if (chechGeometryCreation)
+                if (checkGeometryCreation)
                 {
                     DigitizeBuildingGeometry(building, buildingTopic, selectedBuildingType, ShowForm);
                 }

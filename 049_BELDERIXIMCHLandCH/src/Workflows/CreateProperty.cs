@@ -335,11 +335,11 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 return false;
             }
 
-            OwRealEstate realEsratePart = new OwRealEstate(digitizedFeature);
+            OwRealEstate realEstatePart = new OwRealEstate(digitizedFeature);
             // The link to the property is set after Insert because the property FID is only
             // meaningful once the row exists.
-            realEsratePart.OwPropertyFID = property.FID;
-            result = realEsratePart.Update();
+            realEstatePart.OwPropertyFID = property.FID;
+            result = realEstatePart.Update();
             if (!result)
             {
                 // A failed link update is reported but still counts as success, so the property

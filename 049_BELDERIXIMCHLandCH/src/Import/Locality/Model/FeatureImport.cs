@@ -138,9 +138,9 @@ namespace BELDERIX.IM.CH.LandCH.Import.Locality.Model
             string attributsListString = string.Empty;
             foreach (var attributName in AttributesWithChanges)
             {
-                var exisingFeatureAttribute = ExistingFeature.Attributes[attributName];
+                var existingFeatureAttribute = ExistingFeature.Attributes[attributName];
                 var importFeatureAttribute = ImportFeature.Attributes[attributName];
-                exisingFeatureAttribute.Value = importFeatureAttribute.Value;
+                existingFeatureAttribute.Value = importFeatureAttribute.Value;
 
                 // Builds "A ,B ,"; the last two characters are cut off below, giving "A ,B".
                 attributsListString += attributName + " ,";
