@@ -127,7 +127,7 @@ namespace BELDERIX.IM.Data.Export.Excel.Workflows.UI
                 var progressData= new ProgressDataWpf(progressBarDialog.Dispatcher, checkedListBox.CheckedItems.OfType<OiExcelExport>().Count());
                 progressBarDialog.StatusDisplay = progressData;
                 exportWorker.DoWork += ExportWorker_DoWork;
-                exportWorker.RunWorkerCompleted += ExportWoker_Done;
+                exportWorker.RunWorkerCompleted += ExportWorker_Done;
                 progressBarDialog.StatusDisplay.StartTimer();
                 // The worker starts only once the dialog has loaded, so progress updates always
                 // reach a shown dialog.
@@ -169,7 +169,7 @@ namespace BELDERIX.IM.Data.Export.Excel.Workflows.UI
             }
         }
 
-        private void ExportWoker_Done(object sender, RunWorkerCompletedEventArgs e)
+        private void ExportWorker_Done(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarDialog.StatusDisplay.StopTimer();
             progressBarDialog.Close();
