@@ -33,13 +33,13 @@ namespace BELDERIX.IM.Data.Export.SDF.Model
         public BatchConfigWindowModel(Document document)
         {
             tbDocument = document;
-            IntiFeatureClasses();
+            InitFeatureClasses();
         }
 
         /// <summary>
         /// Only supported feature class types are listed, ordered by name.
         /// </summary>
-        private void IntiFeatureClasses()
+        private void InitFeatureClasses()
         {
             FeatureClassList = new ObservableCollection<BatchConfigFeatureClassSelectable>();
             foreach (var featureClass in tbDocument.Connection.FeatureClasses.OrderBy(fc => fc.Name))

@@ -20,21 +20,21 @@ namespace BELDERIX.IM.Data.Export.SDF.UI
             {
                 documentMenuType = DocumentContextMenuType.Admin;
             }
-            Menu menuToModifiy = menuEventArgs.Menus[documentMenuType];
+            Menu menuToModify = menuEventArgs.Menus[documentMenuType];
 
-            if (menuToModifiy == null)
+            if (menuToModify == null)
             {
                 return false;
             }
 
             // Looking up the tag first keeps repeated menu events from adding a second root item.
-            if (GetRootDocumentContextMenu(menuToModifiy) != null)
+            if (GetRootDocumentContextMenu(menuToModify) != null)
             {
                 return true;
             }
 
             // Root menu will be created
-            return CreateRootMenuItem(menuToModifiy);
+            return CreateRootMenuItem(menuToModify);
         }
 
         /// <summary>
