@@ -42,7 +42,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
                 // be wrong.
                 if (insertOrUpdateFeatureCount != featureItems.Count)
                 {
-                    return GetWritenFeatures(featureItems, targetFeatureClass, writeType, logger);
+                    return GetWrittenFeatures(featureItems, targetFeatureClass, writeType, logger);
                 }
 
                 // Assumes the bulk insert or update put the target FID on each Feature instance.
@@ -56,7 +56,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
                 logger.WriteDebug(string.Format(Resources.ExceptionDetails, ex.ToString()));
                 // The error is logged but not rethrown, so the caller still gets whatever mapping
                 // can be recovered.
-                return GetWritenFeatures(featureItems, targetFeatureClass, writeType, logger);
+                return GetWrittenFeatures(featureItems, targetFeatureClass, writeType, logger);
             }
         }
 
@@ -64,7 +64,7 @@ namespace BELDERIX.IM.Data.Tools.Import.Data
         /// Recovers a partial result after a failed bulk write. Only inserts are checked. For
         /// updates it returns null, so callers must handle a null mapping.
         /// </summary>
-        private static Dictionary<long, long> GetWritenFeatures(List<(Feature Feature, long SourceFid)> featureItems, FeatureClass targetFeatureClass, WriteType writeType, Logger logger)
+        private static Dictionary<long, long> GetWrittenFeatures(List<(Feature Feature, long SourceFid)> featureItems, FeatureClass targetFeatureClass, WriteType writeType, Logger logger)
         {
             var hasOid = targetFeatureClass.HasOID();
             if(writeType == WriteType.New)

@@ -30,7 +30,7 @@ namespace BELDERIX.IM.Data.Tools.Import.ImportSteps
             // this filter reads.
             if (importData.Settings.IgnoreInvalidRelationValues)
             {
-                IgnoreAttribuesWithThirdRelationOnly(importData);
+                IgnoreAttributesWithThirdRelationOnly(importData);
             }
 
             importData.Logger.WriteInfo(Resources.OrderByDependenies);
@@ -226,7 +226,7 @@ namespace BELDERIX.IM.Data.Tools.Import.ImportSteps
         /// Third relation attributes can't be imported because import throws an exception by missing value assignment
         /// </summary>
         /// <param name="importData"></param>
-        private void IgnoreAttribuesWithThirdRelationOnly(ImportData importData)
+        private void IgnoreAttributesWithThirdRelationOnly(ImportData importData)
         {
             foreach (var fc in importData.ImportFeatureClasses.Values)
             {
