@@ -274,10 +274,10 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             // Any option state that cannot be read aborts the whole interaction, even when that
             // option is not needed.
-            bool chechGeometryCreation = false;
+            bool checkGeometryCreation = false;
             if (CheckBoxGeometryDataObject != null && CheckBoxGeometryDataObject.CheckedItems != null)
             {
-                chechGeometryCreation = CheckBoxGeometryDataObject.CheckedItems.Length == 1;
+                checkGeometryCreation = CheckBoxGeometryDataObject.CheckedItems.Length == 1;
             }
             else
             {
@@ -289,7 +289,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             // Default topic. It is only used when geometry is not requested, where it is ignored.
             BuildingTopic buildingTopic = BuildingTopic.SingleObject;
 
-            if (chechGeometryCreation)
+            if (checkGeometryCreation)
             {
                 if (buildingTypeDataObject != null)
                 {
@@ -363,36 +363,36 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 return;
             }
 
-            string streetName = null;
-            long? houseNumber = null;
-            // -1 means no entrance type. It is passed on only when the entrance is not requested.
-            long entranceTypeId = -1;
+            string entranceNumber = null;
+            long? edid = null;
+            // -1 means no location. It is passed on only when the entrance is not requested.
+            long locationFID = -1;
             var houseEntranceInformationDataObject = HouseEntranceInformationDataObject;
 
             if (checkEntranceCreation)
             {
                 if (houseEntranceInformationDataObject != null)
                 {
-                    // The street and house number are optional; only the entrance type is
+                    // The entrance number and EDID are optional; only the location is
                     // required.
                     if (!string.IsNullOrEmpty(houseEntranceInformationDataObject.Content1))
                     {
-                        streetName = houseEntranceInformationDataObject.Content1;
+                        entranceNumber = houseEntranceInformationDataObject.Content1;
                     }
                     if (!string.IsNullOrEmpty(houseEntranceInformationDataObject.Content2))
                     {
                         // Content2 is the EDID; text that is not a number within the Int64
-                        // range ends the interaction, as a missing entrance type does.
-                        long parsedHouseNumber;
-                        if (!long.TryParse(houseEntranceInformationDataObject.Content2, out parsedHouseNumber))
+                        // range ends the interaction, as a missing location does.
+                        long parsedEdid;
+                        if (!long.TryParse(houseEntranceInformationDataObject.Content2, out parsedEdid))
                         {
                             return;
                         }
-                        houseNumber = parsedHouseNumber;
+                        edid = parsedEdid;
                     }
                     if (houseEntranceInformationDataObject.SelectedItem != null)
                     {
-                        entranceTypeId = ((KeyValuePair<long, long>)houseEntranceInformationDataObject.SelectedItem.Tag).Key;
+                        locationFID = ((KeyValuePair<long, long>)houseEntranceInformationDataObject.SelectedItem.Tag).Key;
                     }
                     else
                     {
@@ -420,7 +420,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 }
 
                 // Draw building geometry
-                if (chechGeometryCreation)
+                if (checkGeometryCreation)
                 {
                     DigitizeBuildingGeometry(building, buildingTopic, selectedBuildingType, ShowForm);
                 }
@@ -434,7 +434,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
                 // Digitize entrance
                 if (checkEntranceCreation)
                 {
-                    DigitizeBuildingEntrance(building, streetName, houseNumber, entranceTypeId, ShowForm);
+                    DigitizeBuildingEntrance(building, entranceNumber, edid, locationFID, ShowForm);
                 }
             }
         }

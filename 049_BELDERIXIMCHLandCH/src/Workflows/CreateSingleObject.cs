@@ -62,24 +62,24 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
             get
             {
                 // Throws if the data model lacks the class, so callers never get null.
-                FeatureClass en = Document.Connection.FeatureClasses["LM_SO_SINGLE_OBJECT"];
-                if (en == null)
+                FeatureClass featureClass = Document.Connection.FeatureClasses["LM_SO_SINGLE_OBJECT"];
+                if (featureClass == null)
                 {
                     throw new InvalidDataModelException("LM_SO_SINGLE_OBJECT");
                 }
-                return en;
+                return featureClass;
             }
         }
         internal FeatureClass MainLabelFeatureClass
         {
             get
             {
-                FeatureClass en = Document.Connection.FeatureClasses["LM_SO_OBJECT_NAME_TBL"];
-                if (en == null)
+                FeatureClass featureClass = Document.Connection.FeatureClasses["LM_SO_OBJECT_NAME_TBL"];
+                if (featureClass == null)
                 {
                     throw new InvalidDataModelException("LM_SO_OBJECT_NAME_TBL");
                 }
-                return en;
+                return featureClass;
             }
         }
 
@@ -236,14 +236,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows
 
             List<FeatureClass> featureClasses = new List<FeatureClass>();
             //Punkt
-            FeatureClass sFeatureClass0 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.Point);
-            featureClasses.Add(sFeatureClass0);
+            FeatureClass pointFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.Point);
+            featureClasses.Add(pointFeatureClass);
             //Linie
-            FeatureClass sFeatureClass1 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.LineString);
-            featureClasses.Add(sFeatureClass1);
+            FeatureClass lineFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.LineString);
+            featureClasses.Add(lineFeatureClass);
             //Surface
-            FeatureClass sFeatureClass2 = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.CompoundSurface);
-            featureClasses.Add(sFeatureClass2);
+            FeatureClass surfaceFeatureClass = base.GetSingleObjectFeatureClassOfFCType(FeatureClassType.CompoundSurface);
+            featureClasses.Add(surfaceFeatureClass);
             //Objektverbindungs-Feature
             FeatureClass connFeatureClass = Document.Connection.FeatureClasses["LM_SO_SURFACE_ELEMENT_L"];
             if (connFeatureClass == null)
