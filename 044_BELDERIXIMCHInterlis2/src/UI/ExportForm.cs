@@ -566,7 +566,7 @@ namespace BELDERIX.IM.CH.Interlis2.UI
             using (var exportWorker = new System.ComponentModel.BackgroundWorker())
             {
                 exportWorker.DoWork += ExportWorker_DoWork;
-                exportWorker.RunWorkerCompleted += ExportWoker_Done;
+                exportWorker.RunWorkerCompleted += ExportWorker_Done;
                 exportProgressBarDialog.StatusDisplay.StartTimer();
 
                 // The worker starts only once the WPF dialog has loaded, because ShowDialog blocks
@@ -605,7 +605,7 @@ namespace BELDERIX.IM.CH.Interlis2.UI
         /// </summary>
         /// <param name="sender">Source of the event.</param>
         /// <param name="e">An EventArgs that contains no event data.</param>
-        private void ExportWoker_Done(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        private void ExportWorker_Done(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // RunWorkerCompleted runs on the UI thread that started the worker, so closing the
             // dialog here ends ShowDialog in RunExport_Click.

@@ -560,12 +560,12 @@ namespace BELDERIX.IM.CH.Interlis2Export.UI
 
 			exportProgressBarDialog = new ExportProgressBarDialog();
 			exportProgressBarDialog.StatusDisplay = new ExportProgressDataWpf(exportProgressBarDialog.Dispatcher);
-			// The dialog is modal and blocks here until ExportWoker_Done closes it. Disposing the
+			// The dialog is modal and blocks here until ExportWorker_Done closes it. Disposing the
 			// worker only after ShowDialog returns keeps it alive for the whole export.
 			using (var exportWorker = new BackgroundWorker())
 			{
 				exportWorker.DoWork += ExportWorker_DoWork;
-				exportWorker.RunWorkerCompleted += ExportWoker_Done;
+				exportWorker.RunWorkerCompleted += ExportWorker_Done;
 				exportProgressBarDialog.StatusDisplay.StartTimer();
 				// The worker starts only once the WPF dialog has loaded, so its dispatcher and
 				// status display exist before progress is reported.
@@ -600,7 +600,7 @@ namespace BELDERIX.IM.CH.Interlis2Export.UI
 		/// The worker was started from the UI thread, so this handler runs on the UI thread and may
 		/// touch controls and show message boxes.
 		/// </summary>
-		private void ExportWoker_Done(object sender, RunWorkerCompletedEventArgs e)
+		private void ExportWorker_Done(object sender, RunWorkerCompletedEventArgs e)
 		{
 			exportProgressBarDialog.StatusDisplay.StopTimer();
 			exportProgressBarDialog.Close();

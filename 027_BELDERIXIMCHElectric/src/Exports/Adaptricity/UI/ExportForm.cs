@@ -213,10 +213,10 @@ namespace BELDERIX.IM.CH.Electric.Exports.Adaptricity.UI
             using (var exportWorker = new BackgroundWorker())
             {
                 exportWorker.DoWork += this.ExportWorker_DoWork;
-                exportWorker.RunWorkerCompleted += this.ExportWoker_Done;
+                exportWorker.RunWorkerCompleted += this.ExportWorker_Done;
                 this.exportProgressBarDialog.StatusDisplay.StartTimer();
                 // The worker starts only once the dialog has loaded, so progress updates have a
-                // live dispatcher to post to. ShowDialog blocks until ExportWoker_Done closes the
+                // live dispatcher to post to. ShowDialog blocks until ExportWorker_Done closes the
                 // dialog, and only then does the using block dispose the worker.
                 this.exportProgressBarDialog.Loaded += (s, x) =>
                 {
@@ -243,7 +243,7 @@ namespace BELDERIX.IM.CH.Electric.Exports.Adaptricity.UI
             }
         }
 
-        private void ExportWoker_Done(object sender, RunWorkerCompletedEventArgs e)
+        private void ExportWorker_Done(object sender, RunWorkerCompletedEventArgs e)
         {
             // Closing the dialog ends the blocking ShowDialog call in RunExport_Click.
             this.exportProgressBarDialog.StatusDisplay.StopTimer();
