@@ -326,7 +326,7 @@ namespace BELDERIX.IM.CH.AcRibbons
             // Initialized fires when the control is first realised in the ribbon, which is after
             // both combo fields are assigned below. LoadFromTBSettings clears both combos, so both
             // must be set by then.
-            ribbonComboFile.Initialized += RibCombo1_Initialized;
+            ribbonComboFile.Initialized += DefinitionComboBox_Initialized;
             ribbonComboBoxDefinition = ribbonComboFile;
             // This static copy lets SetCurrentCommandItemCombo1 and later AcRibbon instances reach
             // the live combo. It always refers to the most recently built panel.
@@ -373,7 +373,7 @@ namespace BELDERIX.IM.CH.AcRibbons
             return ribbonPanelSource;
         }
 
-        private void RibCombo1_Initialized(object sender, EventArgs e)
+        private void DefinitionComboBox_Initialized(object sender, EventArgs e)
         {
             LoadFromTBSettings();
         }
