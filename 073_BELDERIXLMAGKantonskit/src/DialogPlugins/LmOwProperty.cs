@@ -177,21 +177,21 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
             {
                 try
                 {
-                    Control control1 = base.Dialog.Controls.Item("PROPERTY_NUMBER");
-                    if (control1 != null)
+                    Control propertyNumberControl = base.Dialog.Controls.Item("PROPERTY_NUMBER");
+                    if (propertyNumberControl != null)
                     {
                         // Both checks add warnings, not errors.
-                        if (control1.ColumnValue.Equals(System.DBNull.Value))
+                        if (propertyNumberControl.ColumnValue.Equals(System.DBNull.Value))
                         {
-                            e.AddWarning(control1, "Die Grundstücksnummer darf nicht leer sein!");
+                            e.AddWarning(propertyNumberControl, "Die Grundstücksnummer darf nicht leer sein!");
                         }
                         else
                         {
-                            string propertyNumber = control1.Value;
-                            if (!this.CheckPropertyNumberIsUnique(control1.Value))
+                            string propertyNumber = propertyNumberControl.Value;
+                            if (!this.CheckPropertyNumberIsUnique(propertyNumberControl.Value))
                             {
                                 //exists already
-                                e.AddWarning(control1, "Vorsicht: die Grundstücksnummer wurde schon vergeben");
+                                e.AddWarning(propertyNumberControl, "Vorsicht: die Grundstücksnummer wurde schon vergeben");
                             }
                         }
                     }
