@@ -42,7 +42,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
 
         private void ExcelExportDocumentPlugIn_Load(object sender, EventArgs e)
         {
-            // Prevent this plug-in from running in MasterPortal (CR-34128)
+            // Prevent this plug-in from running in MasterPortal
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.MasterPortal)
             {
                 return;
@@ -67,7 +67,7 @@ namespace BELDERIX.IM.Data.Export.Excel.DocumentPlugIns
         {
             base.OnInitMenus(sender, e);
 
-            // Prevent this plug-in from adding menus in MasterPortal (CR-34128)
+            // Prevent this plug-in from adding menus in MasterPortal
             if (ProductInfo.CurrentlyRunning == Autodesk.Map.IM.Config.Product.MasterPortal)
             {
                 return;

@@ -268,7 +268,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
                     }
                     catch (System.Exception e)
                     {
-                        //BELDERIX-QGIS-2894 Fehlermeldung bereits vorhandener FIDs ist unverständlich.
                         if (e.GetType() == typeof(ArgumentException))
                         {
                             // A plain ArgumentException raised inside Dictionary.Insert is read as
@@ -290,7 +289,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
                     var timeElapsedString = string.Format("{0:00}:{1:00}:{2:00}.{3:00}",
                              elapsed.Hours, elapsed.Minutes, elapsed.Seconds,
                                  elapsed.Milliseconds / 10);
-                    //BELDERIX-QGIS-2898 Logausschrift bei der Übertragung einer Fachschalenseite ändern
                     if (counter > 0)
                     {
                         logger.WriteInfo(string.Format(Properties.Resources.DatabaseAccessObject_Log_FeatureClassTransfered, sourceFC.Name, timeElapsedString, counter));
@@ -329,7 +327,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
             Dictionary<long, long> matchingFeatureClassIds = new Dictionary<long, long>();
             foreach (var sourceFC in sourceFeatureClasses)
             {
-                //BELDERIX-QGIS-2942 Programmhänger wert im Hintergrund eine Exception exestiert
                 FeatureClass destinationFC;
                 if (destinationFcs.TryGet(sourceFC.Name, out destinationFC))
                 {
@@ -361,7 +358,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
             Dictionary<string, Feature> featureDictionary = new Dictionary<string, Feature>();
             foreach (Feature featuresWithOidFeature in featuresWithOid)
             {
-                //BELDERIX-QGIS-2913 FID kann nicht in Dictionary gefügt werden, weil eine doppelte FID darin vorkommt
                 var key = featuresWithOidFeature.Attributes[oidAttributName].ValueString;
                 if (featureDictionary.ContainsKey(key))
                 {

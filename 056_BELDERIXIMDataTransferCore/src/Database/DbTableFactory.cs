@@ -31,7 +31,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
             }
 
             DbTableFactory tableFactory;
-            //BELDERIX-QGIS-2982 doppelte WFS-FS-Seiten in QGIS
             UserTagKey key = new UserTagKey(typeof(DbTableFactory));
             if (connection.UserTags.TryGetValue<DbTableFactory>(key, out tableFactory))
             {
@@ -39,7 +38,6 @@ namespace BELDERIX.IM.Data.Transfer.Core.Database
             }
 
             DbTableFactory createdTableFactory = new DbTableFactory(connection);
-            //BELDERIX-QGIS-2982 doppelte WFS-FS-Seiten in QGIS
             connection.UserTags.Add<DbTableFactory>(key, createdTableFactory);
 
             return createdTableFactory;
