@@ -208,7 +208,9 @@ namespace BELDERIX.IM.InterlisCH.UserControl
                    
                     if (topoElement.Type == TopologyType.Area)
                     {
-                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology areaTopology = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)topoElement;
+                        // Goes through object so the base Topology reference can be cast to the
+                        // AreaTopology subtype.
+                        Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology areaTopology = (Autodesk.Map.IM.Data.Doc.Topologies.AreaTopology)(object)topoElement;
 
                         Maintainance maintainance =
                             new Maintainance(workflowSupport.Document.Connection);
