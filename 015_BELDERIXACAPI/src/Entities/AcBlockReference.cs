@@ -208,6 +208,9 @@ namespace BELDERIX.AC.API.Entities
         /// </summary>
         private void SetProperties(BlockReference blockReference)
         {
+            // SetDefaults runs first, so the database defaults do not reset the linetype and
+            // weight set below, and layer and colour from the base override them.
+            SetDefaults(blockReference);
             blockReference.Rotation = rotation;
             blockReference.ScaleFactors = scaleFactors;
             blockReference.LineWeight = lineWeight;
@@ -215,10 +218,6 @@ namespace BELDERIX.AC.API.Entities
             {
                 blockReference.Linetype = lineType;
             }
-
-            // SetDefaults runs last, so layer and colour from the base override database defaults,
-            // while rotation, scale and weight set above are kept.
-            SetDefaults(blockReference);
         }
 
         /// <summary>

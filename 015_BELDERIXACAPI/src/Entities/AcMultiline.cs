@@ -146,6 +146,7 @@ namespace BELDERIX.AC.API.Entities
         }
         private void SetProperties(Mline mline)
         {
+            SetDefaults(mline);
             mline.LineWeight = lineWeight;
             // A linetype name takes precedence over a linetype id when both are set.
             if (!string.IsNullOrEmpty(lineType))
@@ -158,7 +159,6 @@ namespace BELDERIX.AC.API.Entities
             }
             mline.LinetypeScale = linetypeScale;
             mline.Scale = scale;
-            SetDefaults(mline);
         }
         /// <summary>
         /// Needs at least two points. If the first and last points are equal, the Mline is closed

@@ -210,6 +210,7 @@ namespace BELDERIX.AC.API.Entities
 
         private void SetProperties(Polyline polyline)
         {
+            SetDefaults(polyline);
             // A zero or negative width is not applied, so the polyline keeps the width it already
             // has.
             if (constantWidth > 0)
@@ -229,7 +230,6 @@ namespace BELDERIX.AC.API.Entities
             }
             
             polyline.LinetypeScale = linetypeScale;                       
-            SetDefaults(polyline);
         }
 
         private Polyline CreateFromPoints()
