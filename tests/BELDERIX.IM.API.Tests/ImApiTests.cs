@@ -174,6 +174,17 @@ namespace BELDERIX.IM.API.Tests
         }
 
         [Fact]
+        public void TheDateHandlerAttachesItsCreationRuleToTheClassesWithTheAttribute()
+        {
+            var updateHelper = new DocumentStructure(Connection);
+#pragma warning disable CS0618
+            new DateHandlerFeatureRule { Connection = Connection }.RegisterAllFeatureClassesHavingDateCreationAttribute(updateHelper);
+#pragma warning restore CS0618
+
+            Assert.Contains(updateHelper.Messages, m => m.Value == "Feature rule GB_Insert_DateCreation_BI on WA_VALVE");
+        }
+
+        [Fact]
         public void SuspendedRulesStopRunningUntilTheyAreReactivated()
         {
             Run("OPTIONS AutofieldsPage userModificationCheckBox=True");

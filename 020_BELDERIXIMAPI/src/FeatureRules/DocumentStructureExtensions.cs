@@ -18,7 +18,7 @@ namespace BELDERIX.IM.API.FeatureRules
         /// </summary>
         public static void AddFeatureRules(
             this DocumentStructure updateHelperDocumentStructure,
-            Action<FeatureCancelEventArgs[], string[]> functionToCall,
+            BeforeInsertUpdateFeatureRuleDelegate functionToCall,
             IEnumerable<string> featureNames,
             Func<Exception, string, bool> onException)
         {
@@ -48,8 +48,7 @@ namespace BELDERIX.IM.API.FeatureRules
 
         /// <summary>
         /// Picks the AddFeatureRule overload that matches the delegate type. If none match, the
-        /// action does nothing, so a plain Action from AddFeatureRules registers nothing and raises
-        /// no error.
+        /// action does nothing and raises no error.
         /// </summary>
         private static Action<string> GetAddFeatureRuleAction(
             DocumentStructure updateHelperDocumentStructure,
