@@ -249,6 +249,15 @@ namespace BELDERIX.IM.API.Tests
         }
 
         [Fact]
+        public void TheBatchClientReportsNoSuccessForALogoThatFailsValidation()
+        {
+            Run($"BATCH ReportBatchController Mode=SetAndResize \"ImageFile={Logo(40, 8)}\"");
+
+            Assert.DoesNotContain("Report Logo Batch Message Success", output.ToString());
+            Assert.Equal("10,10,100,20", LogoControl());
+        }
+
+        [Fact]
         public void DatabaseChecksFindTheMisplacedLogoAndTheClassWithoutOid()
         {
             Run("DBCHECK OneClickReportLogo");

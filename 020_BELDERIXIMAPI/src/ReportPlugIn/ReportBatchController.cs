@@ -55,8 +55,8 @@ namespace BELDERIX.IM.API.ReportPlugIn
             {
                 if (ArgumentsAreValid())
                 {
-                    SetNewImage(conn, ImageFile);
-                    WriteSuccess();
+                    if (SetNewImage(conn, ImageFile))
+                        WriteSuccess();
                 }
             }
             else if(Mode.Equals(RESIZE) && ModeIsValid())
@@ -72,11 +72,11 @@ namespace BELDERIX.IM.API.ReportPlugIn
             Console.WriteLine(String.Format(Resources.ReportLogoBatchMessageSuccess, Environment.NewLine));
         }
 
-        private void SetNewImage(TBConnection conn, string imagePath)
+        private bool SetNewImage(TBConnection conn, string imagePath)
         {
             Console.WriteLine(Resources.ReportLogoBatchMessageSetAndResizeImage);
             ReportController controller = new ReportController();
-            controller.SetNewImageInReports(conn, imagePath);
+            return controller.SetNewImageInReports(conn, imagePath);
         }
         private void Resize(TBConnection conn)
         {

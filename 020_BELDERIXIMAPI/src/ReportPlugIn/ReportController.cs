@@ -113,22 +113,23 @@ namespace BELDERIX.IM.API.ReportPlugIn
             }
         }
 
-        internal void WriteSetting(TBConnection conn, string text, string itemKey, string dependency)
+        internal bool WriteSetting(TBConnection conn, string text, string itemKey, string dependency)
         {
             try
             {
                 if (conn == null || text == null || string.IsNullOrEmpty(itemKey))
-                    return;
+                    return false;
 
-                // When no setting exists, tbSetting is null; the exception is swallowed and
-                // nothing is written.
+                // When no setting exists, tbSetting is null; the exception is swallowed, nothing
+                // is written and false is returned.
                 var tbSetting = conn.TbSettings.GetSetting(ItemThema, itemKey, dependency, null);
                 tbSetting.Value = text;
                 conn.TbSettings.Update(tbSetting);
+                return true;
             }
             catch
             {
-                return;
+                return false;
             }
         }
         /*
@@ -149,17 +150,19 @@ namespace BELDERIX.IM.API.ReportPlugIn
         /*
          * set new image
          */
-        public void SetNewImageInReports(TBConnection conn, string imagePath)
+        public bool SetNewImageInReports(TBConnection conn, string imagePath)
         {
             // An invalid image leaves both the setting and the report layout untouched.
             if (ValidateImage(conn, imagePath))
             {
                 string image = GetImagePath(imagePath);
-                WriteSetting(conn, image, ItemKeyLogo, Dependency.ALL.ToString());
+                bool written = WriteSetting(conn, image, ItemKeyLogo, Dependency.ALL.ToString());
                 // The setting is written first, because repositioning reads the logo path back
                 // from settings.
                 RepositionImageInReports(conn);
+                return written;
             }
+            return false;
         }
 
         internal string GetImagePath(string text)
