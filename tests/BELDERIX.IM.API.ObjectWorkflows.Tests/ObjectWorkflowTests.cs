@@ -130,6 +130,34 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Tests
         }
 
         [Fact]
+        public void RemovingAHydrantUnlinksItFromTheBuilding()
+        {
+            Sql(@"CREATE TABLE WA_HYDRANT (FID INTEGER PRIMARY KEY, NAME TEXT, FID_BUILDING INTEGER REFERENCES LM_BU_BUILDING(FID));
+                  CREATE TABLE WA_HYDRANT_G (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES WA_HYDRANT(FID));
+                  INSERT INTO WA_HYDRANT VALUES (701, 'H1', 1);");
+            session.Execute("WORKFLOW wfHydrants");
+            session.Execute("WFBUTTON selObjBtn 1");
+
+            session.Execute("WFMENU \"LM_BU_BUILDING/FID: 1/WA_HYDRANT/FID: 701\" remove");
+
+            Assert.Equal(DBNull.Value, Scalar("SELECT FID_BUILDING FROM WA_HYDRANT WHERE FID = 701"));
+        }
+
+        [Fact]
+        public void DeletingAHydrantRebuildsItsBuilding()
+        {
+            Sql(@"CREATE TABLE WA_HYDRANT (FID INTEGER PRIMARY KEY, NAME TEXT, FID_BUILDING INTEGER REFERENCES LM_BU_BUILDING(FID));
+                  CREATE TABLE WA_HYDRANT_G (FID INTEGER PRIMARY KEY, GEOM POINT, FID_ATTR INTEGER REFERENCES WA_HYDRANT(FID));
+                  INSERT INTO WA_HYDRANT VALUES (701, 'H1', 1); INSERT INTO WA_HYDRANT_G VALUES (801, 'POINT (1 1)', 701);");
+            session.Execute("WORKFLOW wfHydrants");
+            session.Execute("WFBUTTON selObjBtn 1");
+
+            Assert.True(session.Execute("WFMENU \"LM_BU_BUILDING/FID: 1/WA_HYDRANT/FID: 701\" delete Yes"), output.ToString());
+
+            Assert.Equal(new[] { "LM_BU_BUILDING", "  FID: 1", "    WA_HYDRANT" }, Tree());
+        }
+
+        [Fact]
         public void CheckingTheObjectListsTheFindingsAndWritesTheirReport()
         {
             var report = Path.Combine(Path.GetTempPath(), $"h022-report-{Guid.NewGuid():N}.txt");

@@ -128,9 +128,8 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
     private void BuildContextMnu()
     {
       this.ContextMenuStrip.Items.Add(new ToolStripMenuItem(BELDERIX.IM.API.ObjectWorkflows.Properties.Resources.RemoveFeature, null, new EventHandler(this.RemoveFeature_Click), "remove"));
-      // "Remove" only unlinks. It is hidden for ParentIsParent nodes, which are handled by the
-      // ParentIsParent branch in RemoveFeature_Click.
-      if (this.StructureNode.RelationType != WfStructureNodeRelationType.ParentIsParent)
+      // "Remove" only unlinks, so it is hidden for nodes without a parent relation.
+      if (this.StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
         this.ContextMenuStrip.Items["remove"].Visible = true;
       else
         this.ContextMenuStrip.Items["remove"].Visible = false;
@@ -221,7 +220,7 @@ namespace BELDERIX.IM.API.ObjectWorkflows.Nodes
           bool deleted = this.DeleteFeatures();
           // Non-root nodes rebuild from the grandparent whether or not the delete fully succeeded.
           // This relies on Parent.Parent existing and throws otherwise.
-          if (this.StructureNode.RelationType != WfStructureNodeRelationType.ParentIsParent)
+          if (this.StructureNode.RelationType != WfStructureNodeRelationType.NoRelation)
           {
             BaseViewNode parent = (BaseViewNode) this.Parent.Parent;
             Feature parentFeature = null;
