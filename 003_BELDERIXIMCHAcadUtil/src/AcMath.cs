@@ -66,31 +66,30 @@ namespace BELDERIX.IM.CH.AcadUtil
         /// </summary>
         /// <param name="majorAxis">Länge der diagonalen Hauptachse.</param>
         /// <param name="minorAxis">Länge der diagonalen Nebenachse.</param>
-        /// <param name="pts">Puntceschar der Punkte: unten-links, unten-rechts,
-        /// oben-rechts, oben-links.</param>
+        /// <param name="pts">Puntceschar der Punkte: oben-links, oben-rechts,
+        /// unten-links, unten-rechts (wie MText.GetBoundingPoints).</param>
         /// <param name="offsetDist">Abstand der Punkte vom Ursprung.</param>
         /// <returns>Mittelpunkt.</returns>
         public static Point3d GetMidPointFromBoundary(
             ref double majorAxis, ref double minorAxis,
             Point3dCollection pts, double offsetDist)
         {
-            // The points must be given in the order lower-left, lower-right, upper-right,
-            // upper-left. Any collection with fewer than four points throws an exception here.
+            // The points must be given in the order upper-left, upper-right, lower-left,
+            // lower-right, so 0-2 and 1-3 are the left and right sides. Any collection with
+            // fewer than four points throws an exception here.
             LineSegment3d diag1 = new LineSegment3d(pts[0], pts[2]);
             LineSegment3d diag2 = new LineSegment3d(pts[1], pts[3]);
             LineSegment3d diag = new LineSegment3d(diag1.MidPoint, diag2.MidPoint);
-            // The result is the point halfway between the midpoints of the two diagonals. For a
-            // parallelogram it is the shared midpoint of the diagonals.
+            // The result is the point halfway between the midpoints of the left and right sides.
             Point3d midPoint = diag.MidPoint;
 
-            // For a parallelogram both diagonal midpoints are the same point, so this half-axis is
-            // zero before the offset is added.
+            // Half the width.
             majorAxis = midPoint.DistanceTo(diag1.MidPoint);
 
             LineSegment3d side1 = new LineSegment3d(pts[0], pts[1]);
             LineSegment3d side2 = new LineSegment3d(pts[2], pts[3]);
             LineSegment3d side = new LineSegment3d(side1.MidPoint, side2.MidPoint);
-            // This uses the midpoint of the bottom side only. For example, a 10 by 4 rectangle
+            // This uses the midpoint of the top side only. For example, a 10 by 4 rectangle
             // gives 2 here.
             minorAxis = midPoint.DistanceTo(side1.MidPoint);
 
@@ -145,8 +144,8 @@ namespace BELDERIX.IM.CH.AcadUtil
             Point3dCollection underlinePoints = new Point3dCollection();
             if (offsetDist == 0.0)
             {
-                // With a zero offset the top corners are returned unchanged, in the order
-                // upper-left and then upper-right.
+                // With a zero offset the bottom corners are returned unchanged, in the order
+                // lower-right and then lower-left.
                 underlinePoints.Add(pts[3]);
                 underlinePoints.Add(pts[2]);
                 return underlinePoints;

@@ -271,9 +271,9 @@ namespace BELDERIX.IM.CH.AcadUtil.Tests
             Assert.Equal(Math.PI, AcMath.convertGonToRadiant(300), 12);
 
             double major = 0, minor = 0;
-            var pts = new Point3dCollection { new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(10, 4, 0), new Point3d(0, 4, 0) };
+            var pts = new Point3dCollection { new Point3d(0, 4, 0), new Point3d(10, 4, 0), new Point3d(0, 0, 0), new Point3d(10, 0, 0) };
             var mid = AcMath.GetMidPointFromBoundary(ref major, ref minor, pts, 1.0);
-            Assert.Equal((5.0, 2.0, 3.0, 1.0), (mid.X, mid.Y, major, minor));
+            Assert.Equal((5.0, 2.0, 6.0, 3.0), (mid.X, mid.Y, major, minor));
         }
     }
 }
