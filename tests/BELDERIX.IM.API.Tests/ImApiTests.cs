@@ -174,6 +174,17 @@ namespace BELDERIX.IM.API.Tests
         }
 
         [Fact]
+        public void TheDateHandlerAttachesItsCreationRuleToTheClassesWithTheAttribute()
+        {
+            var updateHelper = new DocumentStructure(Connection);
+#pragma warning disable CS0618
+            new DateHandlerFeatureRule { Connection = Connection }.RegisterAllFeatureClassesHavingDateCreationAttribute(updateHelper);
+#pragma warning restore CS0618
+
+            Assert.Contains(updateHelper.Messages, m => m.Value == "Feature rule GB_Insert_DateCreation_BI on WA_VALVE");
+        }
+
+        [Fact]
         public void SuspendedRulesStopRunningUntilTheyAreReactivated()
         {
             Run("OPTIONS AutofieldsPage userModificationCheckBox=True");
@@ -235,6 +246,15 @@ namespace BELDERIX.IM.API.Tests
             Assert.Contains("Report Logo Batch Message Success", output.ToString());
             Assert.Equal(logo, session.Document.Settings.ReadString("BELDERIX.Reports.Options", "LogoPath", Dependency.ALL));
             Assert.Equal("1182,60,794,159", LogoControl());
+        }
+
+        [Fact]
+        public void TheBatchClientReportsNoSuccessForALogoThatFailsValidation()
+        {
+            Run($"BATCH ReportBatchController Mode=SetAndResize \"ImageFile={Logo(40, 8)}\"");
+
+            Assert.DoesNotContain("Report Logo Batch Message Success", output.ToString());
+            Assert.Equal("10,10,100,20", LogoControl());
         }
 
         [Fact]
