@@ -88,9 +88,9 @@ namespace BELDERIX.IM.CH.LandCH.Tests
 
             var log = File.ReadAllText(logFile);
             File.Delete(logFile);
-            // Surface 100 has the additional vertex; 110 none (the check logs that too, as an error).
+            // Surface 100 has the additional vertex; 110 none, which passes unlogged.
             Assert.Single(log.Split('\n').Where(l => l.Contains("Additional Vertice Found Error")));
-            Assert.Single(log.Split('\n').Where(l => l.Contains("No Additional Vertice Found")));
+            Assert.DoesNotContain("No Additional Vertice Found", log);
         }
 
         [Fact]

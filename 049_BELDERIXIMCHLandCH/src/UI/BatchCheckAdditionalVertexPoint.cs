@@ -244,7 +244,7 @@ namespace BELDERIX.IM.CH.LandCH.UI
             }
             else if (AdditionalVertexPointFinder.StatusMessages.ContainsKey(checkResult.Status))
             {
-                return new Tuple<bool, string>(false, AdditionalVertexPointFinder.StatusMessages[checkResult.Status]);
+                return new Tuple<bool, string>(checkResult.Status == AdditionalVertexPointStatus.NoAdditionalVerticeFound, AdditionalVertexPointFinder.StatusMessages[checkResult.Status]);
             }
             return new Tuple<bool, string>(false, "Unbekannter Fehler");
         }
