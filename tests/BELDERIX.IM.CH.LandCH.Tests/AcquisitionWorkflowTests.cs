@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using Autodesk.Map.IM.Data;
 using Autodesk.Map.IM.Update;
+using Autodesk.Map.IM.Workflows;
+using Autodesk.Map.IM.Workflows.Forms;
 using BELDERIX.IM.CH.LandCH.DataModel;
+using BELDERIX.IM.CH.LandCH.Workflows.Forms;
 using Belderix.Host;
 using Xunit;
 
@@ -159,6 +162,38 @@ namespace BELDERIX.IM.CH.LandCH.Tests
             Assert.Equal(new[] { "1 50" }, Features("LM_LC_SURFACE", "ID_LC_TYPE", "FID_BU_BUILDING"));
         }
     
+        [Fact]
+        public void TheHouseEntranceSettingsKeepTheLocationAndAHouseNumberWithASemicolon()
+        {
+            var items = new[] { new ComboBoxData.DataItem("Bahnhofstrasse"), new ComboBoxData.DataItem("Dorfstrasse") };
+            InformationButtonData Data() => new InformationButtonData(new WorkflowSupport(session.Document), "k", "T", "C", "T1", false, true, "T2", false, true, "LM", "Entrance") { AvailableComboBoxItems = items };
+            var saved = Data();
+            saved.SelectedItem = items[1];
+            saved.Content1 = "12;14";
+            saved.SaveSettings();
+
+            var retrieved = Data();
+            retrieved.RetrieveSettings();
+
+            Assert.Equal("Dorfstrasse 12;14", retrieved.SelectedItem?.Text + " " + retrieved.Content1);
+        }
+
+        [Fact]
+        public void TheInformationSettingsKeepTheItemAndAContentWithASemicolon()
+        {
+            var items = new[] { new ComboBoxData.DataItem("AV93"), new ComboBoxData.DataItem("AV01") };
+            InformationData Data() => new InformationData(new WorkflowSupport(session.Document), "k", "T", "C", "T1", "LM", "Information") { AvailableComboBoxItems = items };
+            var saved = Data();
+            saved.SelectedItem = items[1];
+            saved.Content = "Mauer;Nord";
+            saved.SaveSettings();
+
+            var retrieved = Data();
+            retrieved.RetrieveSettings();
+
+            Assert.Equal("AV01 Mauer;Nord", retrieved.SelectedItem?.Text + " " + retrieved.Content);
+        }
+
         [Fact]
         public void TheJobDatesFormWritesTheDatesOfTheMutationPerimeterOfAPendingJob()
         {

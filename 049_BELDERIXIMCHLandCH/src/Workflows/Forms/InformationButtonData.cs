@@ -491,15 +491,15 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			if (SettingsThema == null)
 				return;
 			CultureInfo invariantCulture = CultureInfo.InvariantCulture;
-			// The value is stored as "item;content1;content2". The empty default means nothing has
-			// been saved yet.
+			// The value is stored as "item;content1;content2", with "%" and ";" of the contents as
+			// "%25" and "%3B". The empty default means nothing has been saved yet.
 			string parseString = Document.Settings.ReadString(SettingsThema, SettingsKey,
 				SettingsDependency, "");
 			if (!string.IsNullOrEmpty(parseString))
 			{
 				string[] splittedString = parseString.Split(';');
-				// Exactly three parts are required. Any other count, for example when a saved
-				// content itself held a semicolon, leaves the selection and contents unchanged.
+				// Exactly three parts are required. Any other count leaves the selection and
+				// contents unchanged.
 				if (splittedString != null && splittedString.Length == 3)
 				{
 					try
@@ -526,7 +526,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 						// content never overwrites the current one.
 						if (IsGetTextBox1SettingsActive)
 						{
-							String content1 = Convert.ToString(splittedString[1]);
+							String content1 = Convert.ToString(splittedString[1]).Replace("%3B", ";").Replace("%25", "%");
 							if (!string.IsNullOrEmpty(content1))
 							{
 								Content1 = content1;
@@ -534,7 +534,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 						}
 						if (IsGetTextBox2SettingsActive)
 						{
-							String content2 = Convert.ToString(splittedString[2]);
+							String content2 = Convert.ToString(splittedString[2]).Replace("%3B", ";").Replace("%25", "%");
 							if (!string.IsNullOrEmpty(content2))
 							{
 								Content2 = content2;
@@ -571,14 +571,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 					parseString.Append(SelectedItem.Text.ToString(invariantCulture)).Append(";");
 					if (!string.IsNullOrEmpty(Content1))
 					{
-						parseString.Append(Content1.ToString(invariantCulture));
+						parseString.Append(Content1.ToString(invariantCulture).Replace("%", "%25").Replace(";", "%3B"));
 					}
 					// The separators are always written, so empty contents still give three parts.
 					// Example: item "A" with no contents is stored as "A;;".
 					parseString.Append(";");
 					if (!string.IsNullOrEmpty(Content2))
 					{
-						parseString.Append(Content2.ToString(invariantCulture));
+						parseString.Append(Content2.ToString(invariantCulture).Replace("%", "%25").Replace(";", "%3B"));
 					}
 					Document.Settings.Write(SettingsThema, SettingsKey, SettingsDependency,
 						parseString.ToString());

@@ -111,8 +111,8 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			}
 		}
 
-		/// <summary>The value is stored as "item;content"; the item is selected again, the content
-		/// only when it is not the next free number.</summary>
+		/// <summary>The value is stored as "item;content" ("%" and ";" of the content as "%25" and
+		/// "%3B"); the item is selected again, the content only when it is not the next free number.</summary>
 		public override void RetrieveSettings()
 		{
 			if (SettingsThema == null)
@@ -133,7 +133,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			}
 			if (!IsContentNextNumber && !string.IsNullOrEmpty(parts[1]))
 			{
-				Content = parts[1];
+				Content = parts[1].Replace("%3B", ";").Replace("%25", "%");
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			StringBuilder parseString = new StringBuilder(SelectedItem.Text).Append(";");
 			if (!string.IsNullOrEmpty(Content))
 			{
-				parseString.Append(Content);
+				parseString.Append(Content.Replace("%", "%25").Replace(";", "%3B"));
 			}
 			Document.Settings.Write(SettingsThema, SettingsKey, SettingsDependency, parseString.ToString());
 		}
