@@ -316,9 +316,10 @@ namespace BELDERIX.IM.CH.AVGBS.Tests
         public void DataModelUpdateFromVersion101AsksOnlyForAMissingSenderName()
         {
             Execute("DELETE FROM TB_SETTINGS WHERE ITEMKEY = 'SENDERNAME'; INSERT INTO TB_SETTINGS VALUES ('DATAMODEL', 'BELDERIX.IM.CH.AVGBS.DataModel.StructureUpdatePlugIn', '1.0.1', 'ALL')");
-            session.Execute("DATAMODELUPDATE StructureUpdatePlugIn \"TxtBxSenderName=Nachfuehrungsgeometer\" BtnOk");
+            session.Execute("DATAMODELUPDATE StructureUpdatePlugIn \"TxtBxSenderName=Nachfuehrungsgeometer\" ChkBxUseDelJobs=False BtnOk");
 
-            Assert.Equal("IMPLEMENTATION=CH|SENDERNAME=Nachfuehrungsgeometer", Query("select group_concat(ITEMKEY || '=' || ITEMVALUE, '|') from (select * from TB_SETTINGS where ITEMTHEMA = 'AVGBS' order by ITEMKEY)"));
+            // The choices of the dialog are stored with the sender name.
+            Assert.Equal("IMPLEMENTATION=CH|SENDERNAME=Nachfuehrungsgeometer|USE_DEL_JOBS=False", Query("select group_concat(ITEMKEY || '=' || ITEMVALUE, '|') from (select * from TB_SETTINGS where ITEMTHEMA = 'AVGBS' order by ITEMKEY)"));
             // Version 1.0.0 (its dialog and triggers) is not run again.
             Assert.Equal("0", Query("select count(*) from sqlite_master where type = 'trigger'"));
         }

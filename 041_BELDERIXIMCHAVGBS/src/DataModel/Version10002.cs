@@ -64,8 +64,9 @@ namespace BELDERIX.IM.CH.AVGBS.DataModel
 				}
 				form.ShowDialog();
                 
-				// Only the sender name is saved here, so any other changes the user makes in the
-				// dialog are discarded.
+				// The implementation and deleted-jobs choices are saved with the sender name.
+				settings.Write("AVGBS", "IMPLEMENTATION", Dependency.CurrentUserComputer, form.SelectedImplementation.Identificator);
+				settings.Write("AVGBS", "USE_DEL_JOBS", Dependency.CurrentUserComputer, form.UseDeletedJobs);
 				settings.Write("AVGBS", "SENDERNAME", Dependency.CurrentUserComputer, form.SenderName);
 			}
 		}
