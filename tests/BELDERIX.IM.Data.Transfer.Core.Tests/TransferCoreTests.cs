@@ -36,5 +36,25 @@ namespace BELDERIX.IM.Data.Transfer.Core.Tests
             Assert.Contains("slaveRadioButton clicked", output.ToString());
             Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file), false));
         }
+
+        [Fact]
+        public void ARoleChosenOverAnUnsetOneIsStored()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "h056_" + Path.GetRandomFileName() + ".sqlite");
+            using (var database = new SqliteConnection("Data Source=" + file))
+            using (var command = new SqliteCommand("CREATE TABLE TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT); INSERT INTO TB_SETTINGS VALUES ('OI_SYNC', 'OI_SYNC_CONNECTIONTYPE', '-1', 'ALL')", database))
+            {
+                database.Open();
+                command.ExecuteNonQuery();
+            }
+            Editor.Answers.Clear();
+            new[] { "slaveRadioButton", "okButton" }.ToList().ForEach(Editor.Answers.Enqueue);
+            using (new DialogAnswerer(new StringWriter()))
+            {
+                ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file));
+            }
+
+            Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file), false));
+        }
     }
 }

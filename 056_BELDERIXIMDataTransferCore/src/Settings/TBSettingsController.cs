@@ -15,8 +15,8 @@ namespace BELDERIX.IM.Data.Transfer.Core.Settings
         private const string MACHINEID = null;
 
         /// <summary>
-        /// Insert-only: an existing non-empty value for the key is left unchanged, and null or
-        /// empty input is ignored.
+        /// Inserts the value, or overwrites an existing non-empty value for the key; null or empty
+        /// input is ignored.
         /// </summary>
         public static void WriteSetting(TBConnection conn, string key, string value)
         {
@@ -28,6 +28,10 @@ namespace BELDERIX.IM.Data.Transfer.Core.Settings
             if (string.IsNullOrEmpty(ReadSetting(conn, key)))
             {
                 conn.TbSettings.Insert(new TbSetting(THEME, key, USERID, null, value));
+            }
+            else
+            {
+                conn.TbSettings.Update(new TbSetting(THEME, key, USERID, null, value));
             }
         }
 
