@@ -174,6 +174,15 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Tests
         }
 
         [Fact]
+        public void TheXsdNamespaceIsTheConfiguredOne()
+        {
+            using (var settings = new SettingsController())
+            {
+                Assert.Equal("http://www.interlis.ch/INTERLIS2.2", settings.GetXSDNamespace());
+            }
+        }
+
+        [Fact]
         public void ZipPacksTheExchangeFileWithThePlan()
         {
             File.WriteAllText(Path.Combine(folder, "Beschrieb.pdf"), "Plan");

@@ -133,7 +133,7 @@ namespace BELDERIX.IM.CH.AVGBS.Converter.Controllers
             avMutationsNummer = Settings.Default.AVMutationsNummer;
             nbIdent = Settings.Default.NBIdent;
             avMutationBeschrieb = Settings.Default.AVMutationBeschrieb;
-            xsdNamespace = Settings.Default.XMLDestinationFileNameFormat;
+            xsdNamespace = Settings.Default.XSDNamespace;
             xmlDestinationFileNameFormat = Settings.Default.XMLDestinationFileNameFormat;
         }
 
