@@ -11,10 +11,10 @@ namespace BELDERIX.IM.CH.InterlisExport.API
     {
 
         /// <summary>
-        /// Loads distinct rows from ILI_ATTRIBUTE with an empty where clause, in the given order.
-        /// The method has no ACTIVE filter, so inactive rows are included.
+        /// Loads distinct active rows from ILI_ATTRIBUTE whose column holds the given id, in the
+        /// given order.
         /// </summary>
-        public static List<IliAttribute> GetWithForeinKey(string columnName, string orderClause, Autodesk.Map.IM.Data.TBConnection connection)
+        public static List<IliAttribute> GetWithForeinKey(string columnName, long id, string orderClause, Autodesk.Map.IM.Data.TBConnection connection)
         {
             if (connection == null)
             {
@@ -27,8 +27,8 @@ namespace BELDERIX.IM.CH.InterlisExport.API
                 throw (new TableNotFoundException(TABLE_NAME, connection));
             }
 
-            // The empty where clause and null parameter list select every row of the table.
-            Rows rows = table.GetRows(true,"",null,orderClause);
+            // For example, columnName "ILI_TABLE_ID" gives "ILI_TABLE_ID = :id AND ACTIVE = 1".
+            Rows rows = table.GetRows(true, columnName + " = :id AND " + AdditionalWhereClause, new DataParameter[] { new DataParameter("id", DbDataType.Integer, id, System.Data.ParameterDirection.Input) }, orderClause);
             List<IliAttribute> prms = new List<IliAttribute>(rows.Count);
             foreach (Row row in rows)
             {
