@@ -115,6 +115,16 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void ALayerWhoseClassNameHasNoSchemaIsMarkedAsWell()
+        {
+            session.Execute("MAPFEATURE LM_CP_PCP \"POINT (40 40)\" JOB_OPERATION=deleted");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.Equal(new[] { 10.0, 40.0 }, Entities("lm_ErasedElements").OfType<BlockReference>().Select(b => b.Position.X).OrderBy(x => x));
+        }
+
+        [Fact]
         public void APropertyLabelDrawnAgainReplacesTheSameTextAtItsPlace()
         {
             using (var tr = AcHelper.TM().StartTransaction())

@@ -153,12 +153,10 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 
                         // Layer class names come as "Schema:Class" or, without a schema, with a
                         // "CalcProp" part; both forms are cut to the bare class name so they match
-                        // the configured names. Without ":" and without "CalcProp", IndexOf
-                        // returns -1, Remove gets -2 and throws, and the whole run ends in the
-                        // general catch.
+                        // the configured names. A name with neither is kept whole.
                         int indexSchemaName = mgLayer.FeatureClassName.IndexOf(":");
                         string fetureClassName;
-                        if (indexSchemaName == -1)
+                        if (indexSchemaName == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             fetureClassName = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);
                         else
                             fetureClassName = mgLayer.FeatureClassName.Remove(0, (indexSchemaName + 1));
@@ -181,7 +179,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 
                         int indexSchemaName = mgLayer.FeatureClassName.IndexOf(":");
                         string fetureClassName;
-                        if (indexSchemaName == -1)
+                        if (indexSchemaName == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             fetureClassName = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);
                         else
                             fetureClassName = mgLayer.FeatureClassName.Remove(0, (indexSchemaName + 1));

@@ -154,17 +154,17 @@ namespace BELDERIX.IM.CH.JobMapRenderer.AcUtil
                             // per class is taken (break), so a class shown on two layers is
                             // searched once.
                             int i = mgLayer.FeatureClassName.IndexOf(":");
-                            if (i == -1)
+                            if (i == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             {
-                                // A FeatureClassName without ':' must contain "CalcProp" preceded
-                                // by one character, or IndexOf returns -1 and Remove throws; the
-                                // exception then aborts the whole run in the outer catch.
+                                // A FeatureClassName without ':' but with "CalcProp" preceded by
+                                // one character is cut before that character.
                                 classNameOfLayer = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);  // remove CalcProp, _
                             }
                             else
                             {
                                 // Drops the schema prefix up to and including ':', so
-                                // "Schema:LM_CP_PCP" compares as "LM_CP_PCP".
+                                // "Schema:LM_CP_PCP" compares as "LM_CP_PCP"; a name with
+                                // neither ':' nor "CalcProp" is kept whole.
                                 classNameOfLayer = mgLayer.FeatureClassName.Remove(0, i + 1);
                             }
                             if (lineFeatureClass == classNameOfLayer)
@@ -185,7 +185,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.AcUtil
                         {
                             string classNameOfLayer;
                             int i = mgLayer.FeatureClassName.IndexOf(":");
-                            if (i == -1)
+                            if (i == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             {
                                 classNameOfLayer = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);  // remove CalcProp, _
                             }
