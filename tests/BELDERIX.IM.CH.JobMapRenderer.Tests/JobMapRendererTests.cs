@@ -125,6 +125,17 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void DeletedSystemLinesAreMarkedWhenNoNewSystemLineExists()
+        {
+            session.Execute("MAPFEATURE TB:LM_OW_REAL_ESTATE_L \"LINESTRING (0 60, 40 60)\" JOB_OPERATION=deleted SYSTEM_CREATED=1");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            var lineMarker = Entities("lm_ErasedElements").OfType<BlockReference>().Single(b => b.Position.Y == 60);
+            Assert.Equal(20, lineMarker.Position.X, 2);
+        }
+
+        [Fact]
         public void APropertyLabelDrawnAgainReplacesTheSameTextAtItsPlace()
         {
             using (var tr = AcHelper.TM().StartTransaction())

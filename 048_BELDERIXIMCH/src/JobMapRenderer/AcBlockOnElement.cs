@@ -217,15 +217,14 @@ namespace BELDERIX.IM.CH.JobMapRenderer
                     // gets its own filter text.
                     filterQueryOptions = "JOB_OPERATION in ('deleted') AND SYSTEM_CREATED = 1";
                     MgGeometryCollection oldGeomColin = getGeometrieCol(ref ltLayer, ref filterQueryOptions);
-                    // Without deleted system lines there is nothing to mark, and without new or
-                    // modified ones there is nothing to compare against; either case skips the
-                    // layer.
+                    // Without deleted system lines there is nothing to mark; without new or
+                    // modified ones every deleted one stays uncovered.
                     if (oldGeomColin == null || oldGeomColin.Count == 0)
                         continue;
 
                     filterQueryOptions = @"JOB_OPERATION in ('new', 'modified') AND (SYSTEM_CREATED = 1)";
                     MgGeometryCollection newGeomColin = getGeometrieCol(ref ltLayer, ref filterQueryOptions);
-                    if (newGeomColin == null || newGeomColin.Count == 0)
+                    if (newGeomColin == null)
                         continue;
 
                     // Tolerance for the union/difference, in map units; parts of old lines within

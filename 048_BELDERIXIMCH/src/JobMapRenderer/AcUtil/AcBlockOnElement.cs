@@ -231,12 +231,12 @@ namespace BELDERIX.IM.CH.JobMapRenderer.AcUtil
                     MgGeometryCollection mgGeometryCollectionToErase = getGeometrieCol(ref mgLayer, ref filterQueryOptions);
                     if (mgGeometryCollectionToErase != null && mgGeometryCollectionToErase.Count != 0)
                     {
-                        // Deleted system-created lines are only marked where a new or modified
-                        // system-created line exists on the same layer; if the layer has none,
-                        // nothing is marked for it.
+                        // Deleted system-created lines are marked where no new or modified
+                        // system-created line on the same layer covers them; if the layer has
+                        // none, every deleted one is uncovered.
                         filterQueryOptions = "JOB_OPERATION in ('new', 'modified') AND (SYSTEM_CREATED = 1)";
                         MgGeometryCollection mgGeometryCollection = getGeometrieCol(ref mgLayer, ref filterQueryOptions);
-                        if (mgGeometryCollection != null && mgGeometryCollection.Count != 0)
+                        if (mgGeometryCollection != null)
                         {
                             double toleranzer = 0.1;
                             MgGeometryCollection mgGeometryDifferenceCollection = new MgGeometryCollection();
