@@ -172,6 +172,19 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void TheConfiguredAttachmentPointAnchorsTheLabels()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));
+            File.WriteAllText(SampleFile, @"<JM_Renderer><FileVersion>1.0.2</FileVersion>
+  <IntersectionAreaLabels><JM_TextProperties><AttachmentPoint>TopLeft</AttachmentPoint><JM_Overline /><JM_Midline /><JM_Underline /><JM_Frame /></JM_TextProperties></IntersectionAreaLabels>
+</JM_Renderer>");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.All(Entities("lm_IntersectionAreaLabels").OfType<MText>(), t => Assert.Equal(AttachmentPoint.TopLeft, t.Attachment));
+        }
+
+        [Fact]
         public void AnOlderConfigurationIsReadUpdatedAndDecidesWhatIsWritten()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));

@@ -480,7 +480,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Controller
             style.FontName = tp.FontName;
             style.Bold = tp.Bold;
             style.Italic = tp.Italic;
-            LabelStyle.MapAttachmentPoint(tp.AttachmentPoint);
+            style.AttachmentPoint = LabelStyle.MapAttachmentPoint(tp.AttachmentPoint);
             style.Color = AcHelper.FromColorIndex(tp.ColorIndex);
             style.SetHeight(tp.Height, acLabelScale);
             style.Overline = tp.JM_Overline.DrawLine;
