@@ -473,7 +473,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 			style.FontName = tp.FontName;
 			style.Bold = tp.Bold;
 			style.Italic = tp.Italic;
-			AttachmentPoint attachmentPoint = LabelStyle.MapAttachmentPoint(tp.AttachmentPoint);
+			style.AttachmentPoint = LabelStyle.MapAttachmentPoint(tp.AttachmentPoint);
 			style.Color = Ac.FromColorIndex(tp.ColorIndex);
 			style.SetHeight(tp.Height, acLabelScale);
 			style.Overline = tp.JM_Overline.DrawLine;
