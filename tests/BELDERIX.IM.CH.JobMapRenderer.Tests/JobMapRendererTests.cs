@@ -115,6 +115,27 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
         }
 
         [Fact]
+        public void ALayerWhoseClassNameHasNoSchemaIsMarkedAsWell()
+        {
+            session.Execute("MAPFEATURE LM_CP_PCP \"POINT (40 40)\" JOB_OPERATION=deleted");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.Equal(new[] { 10.0, 40.0 }, Entities("lm_ErasedElements").OfType<BlockReference>().Select(b => b.Position.X).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void DeletedSystemLinesAreMarkedWhenNoNewSystemLineExists()
+        {
+            session.Execute("MAPFEATURE TB:LM_OW_REAL_ESTATE_L \"LINESTRING (0 60, 40 60)\" JOB_OPERATION=deleted SYSTEM_CREATED=1");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            var lineMarker = Entities("lm_ErasedElements").OfType<BlockReference>().Single(b => b.Position.Y == 60);
+            Assert.Equal(20, lineMarker.Position.X, 2);
+        }
+
+        [Fact]
         public void APropertyLabelDrawnAgainReplacesTheSameTextAtItsPlace()
         {
             using (var tr = AcHelper.TM().StartTransaction())
@@ -148,6 +169,19 @@ namespace BELDERIX.IM.CH.JobMapRenderer.Tests
             session.Execute("ac_JobRenderer 500");
 
             Assert.Equal(new[] { "100 (31,35)" }, Texts("lm_PropertyAreaLabels"));
+        }
+
+        [Fact]
+        public void TheConfiguredAttachmentPointAnchorsTheLabels()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SampleFile));
+            File.WriteAllText(SampleFile, @"<JM_Renderer><FileVersion>1.0.2</FileVersion>
+  <IntersectionAreaLabels><JM_TextProperties><AttachmentPoint>TopLeft</AttachmentPoint><JM_Overline /><JM_Midline /><JM_Underline /><JM_Frame /></JM_TextProperties></IntersectionAreaLabels>
+</JM_Renderer>");
+            session.Execute("JOB 3");
+            session.Execute("ac_JobRenderer 500");
+
+            Assert.All(Entities("lm_IntersectionAreaLabels").OfType<MText>(), t => Assert.Equal(AttachmentPoint.TopLeft, t.Attachment));
         }
 
         [Fact]

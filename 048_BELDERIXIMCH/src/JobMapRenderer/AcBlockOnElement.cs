@@ -153,12 +153,10 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 
                         // Layer class names come as "Schema:Class" or, without a schema, with a
                         // "CalcProp" part; both forms are cut to the bare class name so they match
-                        // the configured names. Without ":" and without "CalcProp", IndexOf
-                        // returns -1, Remove gets -2 and throws, and the whole run ends in the
-                        // general catch.
+                        // the configured names. A name with neither is kept whole.
                         int indexSchemaName = mgLayer.FeatureClassName.IndexOf(":");
                         string fetureClassName;
-                        if (indexSchemaName == -1)
+                        if (indexSchemaName == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             fetureClassName = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);
                         else
                             fetureClassName = mgLayer.FeatureClassName.Remove(0, (indexSchemaName + 1));
@@ -181,7 +179,7 @@ namespace BELDERIX.IM.CH.JobMapRenderer
 
                         int indexSchemaName = mgLayer.FeatureClassName.IndexOf(":");
                         string fetureClassName;
-                        if (indexSchemaName == -1)
+                        if (indexSchemaName == -1 && mgLayer.FeatureClassName.IndexOf("CalcProp") > 0)
                             fetureClassName = mgLayer.FeatureClassName.Remove(mgLayer.FeatureClassName.IndexOf("CalcProp") - 1);
                         else
                             fetureClassName = mgLayer.FeatureClassName.Remove(0, (indexSchemaName + 1));
@@ -219,15 +217,14 @@ namespace BELDERIX.IM.CH.JobMapRenderer
                     // gets its own filter text.
                     filterQueryOptions = "JOB_OPERATION in ('deleted') AND SYSTEM_CREATED = 1";
                     MgGeometryCollection oldGeomColin = getGeometrieCol(ref ltLayer, ref filterQueryOptions);
-                    // Without deleted system lines there is nothing to mark, and without new or
-                    // modified ones there is nothing to compare against; either case skips the
-                    // layer.
+                    // Without deleted system lines there is nothing to mark; without new or
+                    // modified ones every deleted one stays uncovered.
                     if (oldGeomColin == null || oldGeomColin.Count == 0)
                         continue;
 
                     filterQueryOptions = @"JOB_OPERATION in ('new', 'modified') AND (SYSTEM_CREATED = 1)";
                     MgGeometryCollection newGeomColin = getGeometrieCol(ref ltLayer, ref filterQueryOptions);
-                    if (newGeomColin == null || newGeomColin.Count == 0)
+                    if (newGeomColin == null)
                         continue;
 
                     // Tolerance for the union/difference, in map units; parts of old lines within
