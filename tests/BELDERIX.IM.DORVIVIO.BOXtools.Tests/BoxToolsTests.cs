@@ -128,6 +128,32 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
         }
 
         [Fact]
+        public void ReferenceRowsImportKeepsAnExistingRowThatNoUserCanOwnAgain()
+        {
+            // A document whose system database knows neither the row's owner nor the administrator.
+            var identifier = new Autodesk.Map.IM.Data.Provider.ConnectionIdentifier.SQLite { FileName = Path.GetTempFileName() };
+            var system = new Autodesk.Map.IM.Data.Sys.SysConnection(identifier);
+            system.Open();
+            using (var connection = new TBConnection(identifier, system))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE TB_USER (ID TEXT, NAME TEXT, ISADMIN INTEGER); CREATE TABLE WA_VALVE (FID INTEGER PRIMARY KEY, TYPE TEXT)", connection.Database).ExecuteNonQuery();
+                var valves = connection.FeatureClasses["WA_VALVE"];
+                var row = new ReferenceRow(valves) { Name = "Standard", IsPublic = true, UserId = Guid.NewGuid().ToString() };
+                row.Create();
+                row.ReferenceAttributes.Add(new Autodesk.Map.IM.Data.Attribute(valves.Attributes["TYPE"]) { Value = "Schieber" });
+                var controller = new ReferenceRowsController(connection, LogManager.GetLogger(GetType()));
+                Assert.True(controller.Export(file));
+
+                controller.Import(file, true, false);
+
+                Assert.Equal("Schieber", connection.ReferenceRows[valves].Single().ReferenceAttributes["TYPE"].ValueString);
+            }
+            system.Database.Dispose();
+            File.Delete(identifier.FileName);
+        }
+
+        [Fact]
         public void ReferenceRowsOverviewListsTheRowsByClassAndPublishesOneFromItsContextMenu()
         {
             var row = AddReferenceRow("Privat", false, "Schieber");

@@ -105,7 +105,8 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller
 
         /// <summary>
         /// With overwrite the existing row is deleted and then created anew, not updated in place.
-        /// A row that matches but is not overwritten is only logged.
+        /// A row that matches but is not overwritten is only logged; one that cannot be created is
+        /// logged by CreateInMap alone.
         /// </summary>
         private void ImportRow(ReferenceRowsConfigFileReferenceRow referenceRow, bool overwrite)
         {
@@ -114,8 +115,10 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller
                 if (overwrite)
                 {
                     referenceRow.DeleteIfExistingInMap(connection);
-                    referenceRow.CreateInMap(connection, logger);
-                    logger.Info(string.Format(Resources.ReferenceRowsMessageOverwriten, referenceRow.Name, referenceRow.FeatureClassName));
+                    if (referenceRow.CreateInMap(connection, logger))
+                    {
+                        logger.Info(string.Format(Resources.ReferenceRowsMessageOverwriten, referenceRow.Name, referenceRow.FeatureClassName));
+                    }
                 }
                 else
                 {
@@ -124,8 +127,10 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Controller
             }
             else
             {
-                referenceRow.CreateInMap(connection, logger);
-                logger.Info(string.Format(Resources.ReferenceRowsMessageImported, referenceRow.Name, referenceRow.FeatureClassName));
+                if (referenceRow.CreateInMap(connection, logger))
+                {
+                    logger.Info(string.Format(Resources.ReferenceRowsMessageImported, referenceRow.Name, referenceRow.FeatureClassName));
+                }
             }
         }
 

@@ -240,7 +240,7 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Domain
 
     /// <summary>
     /// The userId parameter and the UserId property are the same value when called from
-    /// CreateInMap.
+    /// CreateInMap and DeleteIfExistingInMap.
     /// </summary>
     private string GetUserId(TBConnection connection, string userId)
     {
@@ -294,14 +294,15 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.ReferenceRows.Domain
     }
 
     /// <summary>
-    /// Deletes corresponding <see cref="ReferenceRow"/> in the map if existing
+    /// Deletes corresponding <see cref="ReferenceRow"/> in the map if existing and if
+    /// <see cref="CreateInMap"/> finds a user for the new one (else the row could not be created again)
     /// </summary>
     /// <param name="connection">TBConnection to the database</param>
     /// <returns><c>true</c> if corresponding <see cref="ReferenceRow"/> was deleted</returns>
     public bool DeleteIfExistingInMap(TBConnection connection)
     {
       var existingReferenceRow = GetExistingReferenceRow(connection, false);
-      if (existingReferenceRow == null)
+      if (existingReferenceRow == null || string.IsNullOrEmpty(GetUserId(connection, UserId)))
       {
         return false;
       }
