@@ -152,6 +152,28 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void BreakerFormShowsTheCoordinatesOfItsPoint()
+        {
+            Forms("<Form FeatureClass=\"EL_BREAKER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
+
+            var dialog = ShowForm("EL_BREAKER", 2, new BreakerDialogPlugIn());
+
+            Assert.Equal("2’600’050.000 / 1’200’010.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+        }
+
+        [Fact]
+        public void FaultThrowerFormShowsTheCoordinatesOfItsPoint()
+        {
+            Sql(@"CREATE TABLE EL_FAULT_THROWER (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT); CREATE TABLE EL_FAULT_THROWER_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  INSERT INTO EL_FAULT_THROWER VALUES (4, 'F-1'); INSERT INTO EL_POINT VALUES (14, 'POINT (2600070 1200020)', 4, 1004);");
+            Forms("<Form FeatureClass=\"EL_FAULT_THROWER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
+
+            var dialog = ShowForm("EL_FAULT_THROWER", 4, new FaultThrowerDialogPlugIn());
+
+            Assert.Equal("2’600’070.000 / 1’200’020.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+        }
+
+        [Fact]
         public void AdaptricityExportWritesTheConductorAndTheDevicesAtItsEnds()
         {
             var folder = Path.Combine(Path.GetTempPath(), "adaptricity-" + Guid.NewGuid());

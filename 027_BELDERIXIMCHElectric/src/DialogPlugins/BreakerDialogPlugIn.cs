@@ -47,8 +47,8 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             // Links the breaker to its model table so model attributes are checked against the
             // chosen template.
             ModelAttributesCheckerSettings = new ModelAttributesCheckerSettings("EL_BREAKER", "EL_BREAKER_MODEL", ModelAttributesCheckerSettings.DefaultIgnoreAttributeNames);
-            // Built with the same point settings as the other point features, but its controls are
-            // never initialized and its label is never reloaded in this class.
+            // Built with the same point settings as the other point features: Load initializes its
+            // controls and RecordChecking reloads its label.
             dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "EL_POINT", "FID_ATTR", "FID");
             Load += Breaker_Load;
             RecordChecking += Breaker_RecordChecking;
@@ -65,7 +65,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
         }
 
         /// <summary>
-        /// Loads only the model attribute checker; no coordinate controls are set up here.
+        /// Loads the model attribute checker and sets up the coordinate controls.
         /// </summary>
         private void Breaker_Load(object sender, EventArgs e)
         {
@@ -73,15 +73,19 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 
             // Model attributes
             modelAttributesChecker.Load(this);
+
+            dialogPlugInCoordinatesExtension.InitControls();
         }
 
         /// <summary>
-        /// Only the model attribute check runs; the coordinate label is not refreshed.
+        /// The model attribute check runs, then the coordinate label is refreshed.
         /// </summary>
         private void Breaker_RecordChecking(object sender, RecordCheckingEventArgs e)
         {
             // Model attributes
             modelAttributesChecker.Check(this, sender, e);
+
+            dialogPlugInCoordinatesExtension.ReloadLabel();
         }
     }
 }

@@ -13,8 +13,8 @@ using System.Reflection;
 namespace BELDERIX.IM.CH.Electric.DialogPlugIns
 {
     /// <summary>
-    /// Edit-form add-in for fault throwers: checks attributes against EL_FAULT_THROWER_MODEL; the
-    /// coordinates extension is built but never initialized or reloaded here.
+    /// Edit-form add-in for fault throwers: checks attributes against EL_FAULT_THROWER_MODEL and
+    /// shows the coordinates of the point.
     /// </summary>
     public sealed class FaultThrowerDialogPlugIn : DialogPlugIn, IModelDialogPlugin
     {
@@ -56,12 +56,16 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             logger = LogManager.GetLogger(GetType());
 
             this.modelAttributesChecker.Load(this);
+
+            dialogPlugInCoordinatesExtension.InitControls();
         }
 
         private void FaultThrower_RecordChecking(object sender, RecordCheckingEventArgs e)
         {
-            // Only the model attributes are checked; the coordinates label is not reloaded.
+            // The model attributes are checked, then the coordinates label is reloaded.
             modelAttributesChecker.Check(this, sender, e);
+
+            dialogPlugInCoordinatesExtension.ReloadLabel();
         }
     }
 }
