@@ -244,6 +244,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void SiteFormButtonOpensTheFormOfTheFeatureOfASiteRecord()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_SI_CONST_PROFILE (FID, FID_FEATURE) VALUES (701, 102);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_CONST_PROFILE""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_CONST_PROFILE"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSiteDialogPlugIn() }, new[] { 701L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
+
+            Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 102", output.ToString());
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();

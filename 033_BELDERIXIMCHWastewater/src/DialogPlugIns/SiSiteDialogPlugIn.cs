@@ -144,12 +144,12 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         /// </summary>
         private void SiSiteDialogPlugIn_ModeChanging(object sender, EventArgs e)
         {
-            // Design mode enables the buttons and every other mode disables them, so they are
-            // never clickable while a record is being viewed or edited.
+            // View mode enables the buttons and every other mode disables them, as on the other
+            // site forms.
             switch (Dialog.Mode)
             {
-                case DialogMode.Design:
-                    // design mode, enable map selecting if connected with map, enable form showing
+                case DialogMode.View:
+                    // view mode, enable map selecting if connected with map, enable form showing
                     // change map selecting
                     if (this.isMapConnect)
                     {
