@@ -258,6 +258,20 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
+        public void SolidsRetentionFormButtonOpensTheFormOfItsFeature()
+        {
+            Network();
+            Sql(@"INSERT INTO WW_SI_SOLIDS_RETENTION (FID, FID_FEATURE) VALUES (702, 101);
+                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_SOLIDS_RETENTION""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
+            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_SOLIDS_RETENTION"]);
+
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSolidsRetentionDialogPlugIn() }, new[] { 702L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
+
+            Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 101", output.ToString());
+        }
+
+        [Fact]
         public void SiteFormToolBarDigitizesDetailAreasOfTheSite()
         {
             Network();

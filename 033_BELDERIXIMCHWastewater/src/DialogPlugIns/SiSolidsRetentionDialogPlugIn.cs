@@ -110,11 +110,11 @@ namespace BELDERIX.IM.CH.Wastewater.DialogPlugIns
         /// </summary>
         private void PlugIn_ModeChanging(object sender, EventArgs e)
         {
-            // Design mode enables the buttons and every other mode disables them.
+            // View mode enables the buttons and every other mode disables them.
             switch (Dialog.Mode)
             {
-                case DialogMode.Design:
-                    //  design mode, enable map selecting if connected with map, enable form showing
+                case DialogMode.View:
+                    //  view mode, enable map selecting if connected with map, enable form showing
                     //  change map selecting
                     if (this.isMapConnect)
                     {
