@@ -174,6 +174,18 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void RiserFormShowsTheCoordinatesOfItsPoint()
+        {
+            Sql(@"CREATE TABLE EL_RISER (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT); CREATE TABLE EL_RISER_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  INSERT INTO EL_RISER VALUES (5, 'R-1'); INSERT INTO EL_POINT VALUES (15, 'POINT (2600080 1200030)', 5, 1005);");
+            Forms("<Form FeatureClass=\"EL_RISER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
+
+            var dialog = ShowForm("EL_RISER", 5, new RiserDialogPlugIn());
+
+            Assert.Equal("2’600’080.000 / 1’200’030.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+        }
+
+        [Fact]
         public void AdaptricityExportWritesTheConductorAndTheDevicesAtItsEnds()
         {
             var folder = Path.Combine(Path.GetTempPath(), "adaptricity-" + Guid.NewGuid());

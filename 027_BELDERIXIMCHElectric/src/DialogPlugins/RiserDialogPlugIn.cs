@@ -47,7 +47,7 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             // Coordinates are looked up in EL_POINT by matching its FID_ATTR to this record's FID.
             this.dialogPlugInCoordinatesExtension = new DialogPlugInCoordinatesExtension(this, "EL_POINT", "FID_ATTR", "FID");
 
-            // RecordChecking uses the checker that Load prepares.
+            // RecordChecking uses the checker and the coordinate controls that Load prepares.
             this.Load += Riser_Load;
             this.RecordChecking += Riser_RecordChecking;
         }
@@ -80,6 +80,8 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
             this.logger = LogManager.GetLogger(this.GetType());
 
             modelAttributesChecker.Load(this);
+
+            dialogPlugInCoordinatesExtension.InitControls();
         }
 
         /// <summary>
@@ -89,9 +91,9 @@ namespace BELDERIX.IM.CH.Electric.DialogPlugIns
         /// <param name="e"></param>
         private void Riser_RecordChecking(object sender, RecordCheckingEventArgs e)
         {
-            // Only the model attributes are checked here; no coordinate label is reloaded for this
-            // form.
             modelAttributesChecker.Check(this, sender, e);
+
+            dialogPlugInCoordinatesExtension.ReloadLabel();
         }
     }
 }
