@@ -152,37 +152,21 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
-        public void BreakerFormShowsTheCoordinatesOfItsPoint()
-        {
-            Forms("<Form FeatureClass=\"EL_BREAKER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
-
-            var dialog = ShowForm("EL_BREAKER", 2, new BreakerDialogPlugIn());
-
-            Assert.Equal("2’600’050.000 / 1’200’010.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
-        }
-
-        [Fact]
-        public void FaultThrowerFormShowsTheCoordinatesOfItsPoint()
+        public void PointFeatureFormsShowTheCoordinatesOfTheirPoint()
         {
             Sql(@"CREATE TABLE EL_FAULT_THROWER (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT); CREATE TABLE EL_FAULT_THROWER_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
-                  INSERT INTO EL_FAULT_THROWER VALUES (4, 'F-1'); INSERT INTO EL_POINT VALUES (14, 'POINT (2600070 1200020)', 4, 1004);");
-            Forms("<Form FeatureClass=\"EL_FAULT_THROWER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
-
-            var dialog = ShowForm("EL_FAULT_THROWER", 4, new FaultThrowerDialogPlugIn());
-
-            Assert.Equal("2’600’070.000 / 1’200’020.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
-        }
-
-        [Fact]
-        public void RiserFormShowsTheCoordinatesOfItsPoint()
-        {
-            Sql(@"CREATE TABLE EL_RISER (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT); CREATE TABLE EL_RISER_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  CREATE TABLE EL_RISER (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT); CREATE TABLE EL_RISER_MODEL (FID INTEGER PRIMARY KEY, USER_FLAG_MODEL TEXT);
+                  INSERT INTO EL_FAULT_THROWER VALUES (4, 'F-1'); INSERT INTO EL_POINT VALUES (14, 'POINT (2600070 1200020)', 4, 1004);
                   INSERT INTO EL_RISER VALUES (5, 'R-1'); INSERT INTO EL_POINT VALUES (15, 'POINT (2600080 1200030)', 5, 1005);");
-            Forms("<Form FeatureClass=\"EL_RISER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
+            Forms("<Form FeatureClass=\"EL_BREAKER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form><Form FeatureClass=\"EL_FAULT_THROWER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form><Form FeatureClass=\"EL_RISER\"><Label Name=\"$APISHOWCOORDINATE\" /></Form>");
 
-            var dialog = ShowForm("EL_RISER", 5, new RiserDialogPlugIn());
+            var breaker = ShowForm("EL_BREAKER", 2, new BreakerDialogPlugIn());
+            var faultThrower = ShowForm("EL_FAULT_THROWER", 4, new FaultThrowerDialogPlugIn());
+            var riser = ShowForm("EL_RISER", 5, new RiserDialogPlugIn());
 
-            Assert.Equal("2’600’080.000 / 1’200’030.000", ((Label)dialog.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+            Assert.Equal("2’600’050.000 / 1’200’010.000", ((Label)breaker.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+            Assert.Equal("2’600’070.000 / 1’200’020.000", ((Label)faultThrower.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
+            Assert.Equal("2’600’080.000 / 1’200’030.000", ((Label)riser.Controls.ApiItem("$APISHOWCOORDINATE")).Text);
         }
 
         [Fact]

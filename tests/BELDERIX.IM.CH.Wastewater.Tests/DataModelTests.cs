@@ -244,30 +244,18 @@ namespace BELDERIX.IM.CH.Wastewater.Tests
         }
 
         [Fact]
-        public void SiteFormButtonOpensTheFormOfTheFeatureOfASiteRecord()
+        public void SiteFormButtonsOpenTheFormOfTheFeatureOfAViewedRecord()
         {
             Network();
             Sql(@"INSERT INTO WW_SI_CONST_PROFILE (FID, FID_FEATURE) VALUES (701, 102);
+                  INSERT INTO WW_SI_SOLIDS_RETENTION (FID, FID_FEATURE) VALUES (702, 101);
                   CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
-                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_CONST_PROFILE""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
-            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_CONST_PROFILE"]);
+                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_CONST_PROFILE""><Button Name=""$WWSHOWFORMFEATURE"" /></Form><Form FeatureClass=""WW_SI_SOLIDS_RETENTION""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
 
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSiteDialogPlugIn() }, new[] { 701L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_CONST_PROFILE"]), new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSiteDialogPlugIn() }, new[] { 701L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
+            session.ShowForm(session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_SOLIDS_RETENTION"]), new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSolidsRetentionDialogPlugIn() }, new[] { 702L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
 
             Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 102", output.ToString());
-        }
-
-        [Fact]
-        public void SolidsRetentionFormButtonOpensTheFormOfItsFeature()
-        {
-            Network();
-            Sql(@"INSERT INTO WW_SI_SOLIDS_RETENTION (FID, FID_FEATURE) VALUES (702, 101);
-                  CREATE TABLE TB_FORMS (NAME TEXT PRIMARY KEY, DEFINITION TEXT);
-                  INSERT INTO TB_FORMS VALUES ('Wastewater.xml', '<Forms><Form FeatureClass=""WW_SI_SOLIDS_RETENTION""><Button Name=""$WWSHOWFORMFEATURE"" /></Form></Forms>');");
-            var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["WW_SI_SOLIDS_RETENTION"]);
-
-            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { new DialogPlugIns.SiSolidsRetentionDialogPlugIn() }, new[] { 702L }, new[] { "%View", "$WWSHOWFORMFEATURE" });
-
             Assert.Contains("Form WW_PO_MA_MANHOLE shows FIDs: 101", output.ToString());
         }
 
