@@ -526,7 +526,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 						// content never overwrites the current one.
 						if (IsGetTextBox1SettingsActive)
 						{
-							String content1 = Convert.ToString(splittedString[1]).Replace("%3B", ";").Replace("%25", "%");
+							String content1 = InformationData.FromStored(Convert.ToString(splittedString[1]));
 							if (!string.IsNullOrEmpty(content1))
 							{
 								Content1 = content1;
@@ -534,7 +534,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 						}
 						if (IsGetTextBox2SettingsActive)
 						{
-							String content2 = Convert.ToString(splittedString[2]).Replace("%3B", ";").Replace("%25", "%");
+							String content2 = InformationData.FromStored(Convert.ToString(splittedString[2]));
 							if (!string.IsNullOrEmpty(content2))
 							{
 								Content2 = content2;
@@ -571,14 +571,14 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 					parseString.Append(SelectedItem.Text.ToString(invariantCulture)).Append(";");
 					if (!string.IsNullOrEmpty(Content1))
 					{
-						parseString.Append(Content1.ToString(invariantCulture).Replace("%", "%25").Replace(";", "%3B"));
+						parseString.Append(InformationData.ToStored(Content1.ToString(invariantCulture)));
 					}
 					// The separators are always written, so empty contents still give three parts.
 					// Example: item "A" with no contents is stored as "A;;".
 					parseString.Append(";");
 					if (!string.IsNullOrEmpty(Content2))
 					{
-						parseString.Append(Content2.ToString(invariantCulture).Replace("%", "%25").Replace(";", "%3B"));
+						parseString.Append(InformationData.ToStored(Content2.ToString(invariantCulture)));
 					}
 					Document.Settings.Write(SettingsThema, SettingsKey, SettingsDependency,
 						parseString.ToString());

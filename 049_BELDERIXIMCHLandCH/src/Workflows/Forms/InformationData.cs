@@ -133,7 +133,7 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			}
 			if (!IsContentNextNumber && !string.IsNullOrEmpty(parts[1]))
 			{
-				Content = parts[1].Replace("%3B", ";").Replace("%25", "%");
+				Content = FromStored(parts[1]);
 			}
 		}
 
@@ -144,9 +144,15 @@ namespace BELDERIX.IM.CH.LandCH.Workflows.Forms
 			StringBuilder parseString = new StringBuilder(SelectedItem.Text).Append(";");
 			if (!string.IsNullOrEmpty(Content))
 			{
-				parseString.Append(Content.Replace("%", "%25").Replace(";", "%3B"));
+				parseString.Append(ToStored(Content));
 			}
 			Document.Settings.Write(SettingsThema, SettingsKey, SettingsDependency, parseString.ToString());
 		}
+
+		/// <summary>A content as stored: "%" and ";" as "%25" and "%3B", so ";" only separates the parts.</summary>
+		internal static string ToStored(string content) => content.Replace("%", "%25").Replace(";", "%3B");
+
+		/// <summary>A stored content read back, the reverse of <see cref="ToStored"/>.</summary>
+		internal static string FromStored(string stored) => stored.Replace("%3B", ";").Replace("%25", "%");
 	}
 }
