@@ -15,23 +15,12 @@ namespace BELDERIX.IM.Data.Transfer.Core.Tests
         [Fact]
         public void TheRoleOfAModelIsAskedForOnceAndStored()
         {
-            var file = Path.Combine(Path.GetTempPath(), "h056_" + Path.GetRandomFileName() + ".sqlite");
-            using (var database = new SqliteConnection("Data Source=" + file))
-            using (var command = new SqliteCommand("CREATE TABLE WA_PIPE (FID INTEGER PRIMARY KEY)", database))
-            {
-                database.Open();
-                command.ExecuteNonQuery();
-            }
+            var file = Document("CREATE TABLE WA_PIPE (FID INTEGER PRIMARY KEY)");
             var output = new StringWriter();
             var connection = new TBConnection(file);
 
             Assert.Equal(IndustryModelType.NotSet, ConnectionTypeSettingsController.GetConnectionType(connection, false));
-            Editor.Answers.Clear();
-            new[] { "slaveRadioButton", "okButton" }.ToList().ForEach(Editor.Answers.Enqueue);
-            using (new DialogAnswerer(output))
-            {
-                Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(connection));
-            }
+            Assert.Equal(IndustryModelType.Slave, ChooseSlave(connection, output));
 
             Assert.Contains("slaveRadioButton clicked", output.ToString());
             Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file), false));
@@ -40,21 +29,34 @@ namespace BELDERIX.IM.Data.Transfer.Core.Tests
         [Fact]
         public void ARoleChosenOverAnUnsetOneIsStored()
         {
+            var file = Document("CREATE TABLE TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT); INSERT INTO TB_SETTINGS VALUES ('OI_SYNC', 'OI_SYNC_CONNECTIONTYPE', '-1', 'ALL')");
+            ChooseSlave(new TBConnection(file), new StringWriter());
+
+            Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file), false));
+        }
+
+        /// <summary>A new document file made by the given SQL.</summary>
+        private static string Document(string sql)
+        {
             var file = Path.Combine(Path.GetTempPath(), "h056_" + Path.GetRandomFileName() + ".sqlite");
             using (var database = new SqliteConnection("Data Source=" + file))
-            using (var command = new SqliteCommand("CREATE TABLE TB_SETTINGS (ITEMTHEMA TEXT, ITEMKEY TEXT, ITEMVALUE TEXT, USER_ID TEXT); INSERT INTO TB_SETTINGS VALUES ('OI_SYNC', 'OI_SYNC_CONNECTIONTYPE', '-1', 'ALL')", database))
+            using (var command = new SqliteCommand(sql, database))
             {
                 database.Open();
                 command.ExecuteNonQuery();
             }
+            return file;
+        }
+
+        /// <summary>Asks for the role of the connection and answers the window with "slave".</summary>
+        private static IndustryModelType ChooseSlave(TBConnection connection, TextWriter output)
+        {
             Editor.Answers.Clear();
             new[] { "slaveRadioButton", "okButton" }.ToList().ForEach(Editor.Answers.Enqueue);
-            using (new DialogAnswerer(new StringWriter()))
+            using (new DialogAnswerer(output))
             {
-                ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file));
+                return ConnectionTypeSettingsController.GetConnectionType(connection);
             }
-
-            Assert.Equal(IndustryModelType.Slave, ConnectionTypeSettingsController.GetConnectionType(new TBConnection(file), false));
         }
     }
 }

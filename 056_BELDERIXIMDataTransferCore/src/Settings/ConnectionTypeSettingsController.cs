@@ -32,8 +32,8 @@ namespace BELDERIX.IM.Data.Transfer.Core.Settings
                     industryModelType = selectOption.SelectedConnectionType;
                 }
 
-                // Only a missing or unusable stored value (read as NotSet) reaches this point, and
-                // WriteSetting overwrites it, so a stored type is never overwritten here.
+                // Only a missing or unusable stored value (read as NotSet) reaches this point;
+                // WriteSetting replaces it, so a usable stored type is never overwritten here.
                 InsertSetting(connection, industryModelType);
 
                 //Register client table
