@@ -249,6 +249,17 @@ namespace BELDERIX.IM.API.Tests
         }
 
         [Fact]
+        public void TheBatchClientStoresALogoWhereNoLogoSettingExistsYet()
+        {
+            var logo = Logo(300, 60);
+            Run($"BATCH ReportBatchController Mode=SetAndResize \"ImageFile={logo}\"");
+
+            Assert.Contains("Report Logo Batch Message Success", output.ToString());
+            Assert.Equal(logo, session.Document.Settings.ReadString("BELDERIX.Reports.Options", "LogoPath", Dependency.ALL));
+            Assert.Equal("1182,60,794,159", LogoControl());
+        }
+
+        [Fact]
         public void TheBatchClientReportsNoSuccessForALogoThatFailsValidation()
         {
             Run($"BATCH ReportBatchController Mode=SetAndResize \"ImageFile={Logo(40, 8)}\"");

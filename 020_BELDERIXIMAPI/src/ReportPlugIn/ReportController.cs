@@ -120,9 +120,14 @@ namespace BELDERIX.IM.API.ReportPlugIn
                 if (conn == null || text == null || string.IsNullOrEmpty(itemKey))
                     return false;
 
-                // When no setting exists, tbSetting is null; the exception is swallowed, nothing
-                // is written and false is returned.
+                // When no setting exists yet, a new one is inserted, with the dependency as its user
+                // ("ALL").
                 var tbSetting = conn.TbSettings.GetSetting(ItemThema, itemKey, dependency, null);
+                if (tbSetting == null)
+                {
+                    conn.TbSettings.Insert(new TbSetting(ItemThema, itemKey, dependency, null, text));
+                    return true;
+                }
                 tbSetting.Value = text;
                 conn.TbSettings.Update(tbSetting);
                 return true;
