@@ -365,8 +365,9 @@ namespace BELDERIX.IM.API.Tests
             Assert.False(Connection.FeatureClasses["WA_VALVE"].ReadOnly);
         }
 
-        [Fact]
-        public void ExplorerProfilesAreImportedOnceAndReplacedOnOverride()
+        /// <summary>A profile file with the profile Water (WA_VALVE with node type Feature, and a class
+        /// the document lacks), and the node type Feature (4) in the document.</summary>
+        private string ProfileFile()
         {
             var version = new System.Resources.ResourceManager("BELDERIX.IM.API.Properties.Resources", typeof(LicenseManager).Assembly).GetString("EmcXMLFileVersion");
             var file = Path.Combine(Path.GetTempPath(), "h020-profiles.xml");
@@ -376,6 +377,13 @@ namespace BELDERIX.IM.API.Tests
 <TreeItem><GroupDefID>7</GroupDefID><ItemType>FeatureClass</ItemType><Name>WA_GONE</Name><Key>998</Key><Caption>Gone</Caption><CategoryID>0</CategoryID><StatementID>0</StatementID><NodeTypes /></TreeItem></TreeItems>
 </Profile></ExplorerProfileConfigFile>");
             Execute("CREATE TABLE TB_EXPLORER_NODETYPE (ID INTEGER PRIMARY KEY, NAME TEXT); INSERT INTO TB_EXPLORER_NODETYPE VALUES (4, 'Feature')");
+            return file;
+        }
+
+        [Fact]
+        public void ExplorerProfilesAreImportedOnceAndReplacedOnOverride()
+        {
+            var file = ProfileFile();
 
             var first = new EmcController(Connection);
             first.ReadEmc(file);
@@ -391,6 +399,20 @@ namespace BELDERIX.IM.API.Tests
             Assert.Equal("10|WA_VALVE|4|", Scalar("SELECT KEY || '|' || CAPTION || '|' || NODETYPES FROM TB_EXPLORER_ITEM"));
             Assert.False(missingFile.IsInit);
             Assert.Equal("Emc Error Msg File Not Found", missingFile.EmcControllerMsg);
+        }
+
+        [Fact]
+        public void AnImportedProfileLeavesTheNodeTypesOfAnotherExplorersItemAlone()
+        {
+            var file = ProfileFile();
+            var controller = new EmcController(Connection);
+            Execute("INSERT INTO TB_EXPLORER_ITEM (ID, GROUPDEF_ID, KEY, NAME) VALUES (90, 99, 10, 'WA_VALVE')");
+
+            controller.ReadEmc(file);
+            controller.ImportEmc(EmcEnum.ImportType.CreateOnlyNew);
+
+            Assert.Equal("4|", Scalar("SELECT NODETYPES FROM TB_EXPLORER_ITEM WHERE GROUPDEF_ID <> 99"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT NODETYPES FROM TB_EXPLORER_ITEM WHERE ID = 90"));
         }
 
         [Fact]

@@ -224,9 +224,11 @@ namespace BELDERIX.IM.API.ExplorerManager
                 // Work arround because NODETYPE is ReadOnly !!!
                 foreach (var ent in expInitNodeTypes)
                 {
-                    // Only rows whose NODETYPES is still null are updated. The row is matched by
-                    // KEY || '-' || NAME, which is the same key format built above.
-                    new Command("UPDATE TB_EXPLORER_ITEM set NODETYPES = '" + SqlHelper.EscapeSingleQuotes(ent.Value) + "'  WHERE NODETYPES is NULL and KEY || '-' || NAME = '" + SqlHelper.EscapeSingleQuotes(ent.Key) + "'", treeExp.Connection).ExecuteNonQuery();
+                    // Only rows of this group def whose NODETYPES is still null are updated. The row is
+                    // matched by KEY || '-' || NAME, which is the same key format built above.
+                    var command = new Command("UPDATE TB_EXPLORER_ITEM set NODETYPES = '" + SqlHelper.EscapeSingleQuotes(ent.Value) + "'  WHERE NODETYPES is NULL and GROUPDEF_ID = :groupDefId and KEY || '-' || NAME = '" + SqlHelper.EscapeSingleQuotes(ent.Key) + "'", treeExp.Connection);
+                    command.Parameters.Add(new DataParameter("groupDefId", DbDataType.Int64, treeGrpDef.ID, System.Data.ParameterDirection.Input));
+                    command.ExecuteNonQuery();
                 }
 
             }
