@@ -106,6 +106,31 @@ namespace BELDERIX.IM.CH.Gas.Tests
         }
 
         [Fact]
+        public void PressureZoneAttributeRuleJoinsNoGeometryOfAnotherFeatureNorOfAnEarlierInsert()
+        {
+            var rules = new GBGasFeatureRules { Connection = Connection };
+            Sql("INSERT INTO GA_LINE VALUES (202, 'LINESTRING (21 1, 25 1)', 101, 3, 4), (203, 'LINESTRING (22 2, 24 2)', NULL, NULL, 2)");
+            var lines = Connection.FeatureClasses["GA_LINE"];
+            var pipe = Connection.FeatureClasses["GA_PI_PIPE"].GetFeature(101);
+            var valve = Connection.FeatureClasses["GA_PO_VA_VALVE"].GetFeature(300);
+
+            // The lines of two pipes in two zones inserted together: the valve, linked to neither, is asked no zone.
+            RunWithAnswers(() =>
+            {
+                rules.GB_GA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(lines.GetFeature(200)), new FeatureCancelEventArgs(lines.GetFeature(202)) });
+                rules.GB_GA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(valve) });
+            });
+            // A line inserted before it is linked (as the pipe workflow does) serves the next pipe, not a later valve.
+            rules.GB_GA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(lines.GetFeature(203)) });
+            rules.GB_GA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(pipe) });
+            rules.GB_GA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(valve) });
+
+            Assert.DoesNotContain(Resources.GBGasFeatureRulesPrintZoneSelection, output.ToString());
+            Assert.Equal(2L, pipe.Attributes["FID_PRESSUREZONE"].ValueLong);
+            Assert.True(valve.Attributes["FID_PRESSUREZONE"].IsDBNull);
+        }
+
+        [Fact]
         public void PipeFormCopiesTheSumOfItsLineLengthsAndAsksBeforeOverwriting()
         {
             ShowForm("GA_PI_PIPE", 100, new PipeDialogPlugIn(), "%DataSelect", "$GACOPYLENGTH");

@@ -108,13 +108,12 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
                 var feature = eventArg.Feature;
 
                 // Rebuilt per attribute feature from the cached geometry features that belong to
-                // it (its own FID, or those whose FID_ATTR names it); where none does, every
-                // cached FID is joined.
+                // it (its own FID, or those whose FID_ATTR names it); where none does, the cached
+                // FIDs whose FID_ATTR names no feature are joined.
                 var key = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == feature.FID).ToArray();
                 if (key.Length == 0)
                 {
-                    key = new long[GeomFeatureList.Count];
-                    GeomFeatureList.Keys.CopyTo(key, 0);
+                    key = GeomFeatureList.Keys.Where(fid => !GeomAttrList.ContainsKey(fid)).ToArray();
                 }
 
                 var fctClassName = "";
@@ -127,6 +126,11 @@ namespace BELDERIX.IM.CH.Gas.ObjectRules
                         continue;
                     }
                     fctClassName = dictEntry.Value;
+                }
+                // A joined geometry serves this feature only, so a later insert never joins it again.
+                foreach (var fid in key)
+                {
+                    GeomFeatureList.Remove(fid);
                 }
 
                 // With an empty cache the pressure zone is left untouched.
