@@ -48,6 +48,7 @@ namespace BELDERIX.IM.InterlisCH.Tests
                   CREATE TABLE ILI_IMPORT (FID INTEGER PRIMARY KEY, NAME TEXT);
                   INSERT INTO TB_DICTIONARY (F_CLASS_ID, F_CLASS_NAME, F_CLASS_TYPE) VALUES (1, 'V_DAM_GRUNDSTUECK_TBL', 'V'), (2, 'V_DAM_HFP_TBL', 'V'), (3, 'V_DAM_BOFLAECHE_TSUR', 'V');
                   INSERT INTO TB_DATAMODELCODE VALUES (4, '84.20.5');
+                  INSERT INTO TB_VERSION VALUES (2, '84.20.5', '1.00.00', NULL);
                   INSERT INTO TB_GN_CONTROL VALUES (1, 0), (2, 0);
                   INSERT INTO ILI_IMPORT VALUES (1, 'Gemeinde A'), (2, 'Gemeinde B');");
             var explorer = connection.TreeExplorer;
@@ -94,7 +95,8 @@ namespace BELDERIX.IM.InterlisCH.Tests
             Assert.Equal("DM.01-AV-CH_LV95_24d.ili:0|DM.01-AV-CH_LV95_24d.tbm:1", Scalar("SELECT group_concat(FILENAME || ':' || FILETYPE, '|') FROM (SELECT * FROM ILI_Files ORDER BY ID)"));
             Assert.Contains("DM01AVCH24LV95D", (string)Scalar("SELECT CONTENT FROM ILI_Files WHERE FILENAME LIKE '%.ili'"));
             Assert.Equal("5|2.17.1", Scalar("SELECT ID || '|' || DATA_MODEL_CODE FROM TB_DATAMODELCODE WHERE ID > 4"));
-            Assert.Equal("6|2.17.1|2.00.00|1", Scalar("SELECT ID || '|' || DATA_MODEL_CODE || '|' || VERSION_NUMBER || '|' || (VERSION_DATE IS NOT NULL) FROM TB_VERSION"));
+            // Each table's new id follows its own highest one.
+            Assert.Equal("3|2.17.1|2.00.00|1", Scalar("SELECT ID || '|' || DATA_MODEL_CODE || '|' || VERSION_NUMBER || '|' || (VERSION_DATE IS NOT NULL) FROM TB_VERSION WHERE ID > 2"));
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM TB_FORMS WHERE NAME = 'FormsAVCHILI.xml'"));
             Assert.Equal(2L, Scalar("SELECT SUM(ISLOCKED) FROM TB_GN_CONTROL"));
             Assert.DoesNotContain(updateHelper.Messages, m => m.Key == UpdateMessageType.Error);

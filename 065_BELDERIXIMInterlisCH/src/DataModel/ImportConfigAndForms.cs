@@ -76,10 +76,8 @@ namespace BELDERIX.IM.InterlisCH.DataModel
                     var commDMC = new Command(sSqlUpdateDMC, (Connection)updateHelper.TBConnection);
                     commDMC.ExecuteNonQuery();
 
-                    // The id comes from tb_datamodelcode, not tb_version, and that table already
-                    // holds the row inserted just before, so this id is one above the old maximum
-                    // there.
-                    sSqlUpdateV = "insert into tb_version (id, data_model_code, version_number, version_date) select nvl(max(id) + 1, 1), '2.17.1', '2.00.00', SYSDATE  from tb_datamodelcode";
+                    // The new id is max(id)+1 of tb_version itself, or 1 for an empty table.
+                    sSqlUpdateV = "insert into tb_version (id, data_model_code, version_number, version_date) select nvl(max(id) + 1, 1), '2.17.1', '2.00.00', SYSDATE  from tb_version";
                     var commV = new Command(sSqlUpdateV, (Connection)updateHelper.TBConnection);
                     commV.ExecuteNonQuery();
 
