@@ -256,13 +256,14 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Tests
         [Fact]
         public void DeletingAnAddedFeatureLeavesNoRecordAndADeletedUpdateKeepsItsHash()
         {
-            var slave = NewSqliteFile(SlaveCopy + "INSERT INTO WA_PIPE VALUES (4, 'CH000000000PIPE3', 'Pipe C', 1);");
+            // Pipe 5 has no OID yet, so its record has none either.
+            var slave = NewSqliteFile(SlaveCopy + "INSERT INTO WA_PIPE VALUES (4, 'CH000000000PIPE3', 'Pipe C', 1), (5, NULL, 'Pipe D', 1);");
             using (var connection = new TBConnection(slave))
             {
                 var rules = new SyncFeatureRules();
                 var pipes = connection.FeatureClasses["WA_PIPE"];
-                rules.GB_OI_DataSync_BI(new[] { new FeatureCancelEventArgs(pipes.GetFeature(4)) });
-                rules.GB_OI_DataSync_BD(new[] { new FidCancelEventArgs(pipes, 4) });
+                rules.GB_OI_DataSync_BI(new[] { new FeatureCancelEventArgs(pipes.GetFeature(4)), new FeatureCancelEventArgs(pipes.GetFeature(5)) });
+                rules.GB_OI_DataSync_BD(new[] { new FidCancelEventArgs(pipes, 4), new FidCancelEventArgs(pipes, 5) });
                 rules.GB_OI_DataSync_BU(new[] { new FeatureCancelEventArgs(pipes.GetFeature(2)) });
             }
             var hash = Scalar(slave, "SELECT HASH_ORIGINAL FROM OI_SYNCHRO WHERE FID = 2");

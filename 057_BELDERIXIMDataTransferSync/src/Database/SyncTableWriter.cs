@@ -187,8 +187,8 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
         }
 
         /// <summary>
-        /// Does the same as GetFeaturesByOID but filters the entries by FID. The feature itself is
-        /// still looked up by the entry's OID.
+        /// Does the same as GetFeaturesByOID but filters the entries by FID, and looks the feature
+        /// up by that FID, so an entry with no stored OID finds its feature too.
         /// </summary>
         internal IEnumerable<TransferFeature> GetFeaturesByFID(TBConnection conn, long featureFid)
         {
@@ -203,7 +203,7 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
                     string hash = synchroModel.HASH_ORIGINAL;
 
                     FeatureClass slaveFeatureClass = conn.FeatureClasses.Get(fc);
-                    Feature slaveFeature = slaveFeatureClass.GetFeatures().FirstOrDefault(item => item.GetOID().Equals(oid));
+                    Feature slaveFeature = slaveFeatureClass.GetFeature(fid);
 
                     TransferFeature feature = new TransferFeature(oid, fid, hash, type)
                     {
