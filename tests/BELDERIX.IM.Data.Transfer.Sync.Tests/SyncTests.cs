@@ -254,6 +254,18 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Tests
         }
 
         [Fact]
+        public void AnEditPassesOverARecordOfAClassTheDrawingNoLongerHas()
+        {
+            var slave = NewSqliteFile(SlaveCopy + "INSERT INTO OI_SYNCHRO (FID, FEATURE_CLASS_ID, FEATURE_OID, HASH_ORIGINAL, TYPE) VALUES (2, 30, 'CH00000000GONE1', '', 2);");
+            using (var connection = new TBConnection(slave))
+            {
+                new SyncFeatureRules().GB_OI_DataSync_BU(new[] { new FeatureCancelEventArgs(connection.FeatureClasses["WA_PIPE"].GetFeature(2)) });
+            }
+
+            Assert.Equal("30:2,21:2", Scalar(slave, "SELECT GROUP_CONCAT(FEATURE_CLASS_ID || ':' || TYPE) FROM OI_SYNCHRO"));
+        }
+
+        [Fact]
         public void DeletingAnAddedFeatureLeavesNoRecordAndADeletedUpdateKeepsItsHash()
         {
             // Pipe 5 has no OID yet, so its record has none either.

@@ -169,9 +169,11 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
                     TransferObjectType type = (TransferObjectType)synchroModel.TYPE;
                     string hash = synchroModel.HASH_ORIGINAL;
 
-                    // Get is used here instead of TryGet, so an entry whose class is not in the
-                    // connection is not skipped the way GetModifiedFeatures skips it.
-                    FeatureClass slaveFeatureClass = conn.FeatureClasses.Get(fc);
+                    // An entry whose class is not in the connection is skipped, as GetModifiedFeatures
+                    // skips it.
+                    FeatureClass slaveFeatureClass;
+                    if (!conn.FeatureClasses.TryGet(fc, out slaveFeatureClass))
+                        continue;
                     // SlaveFeature stays null when no feature in the class has this OID.
                     Feature slaveFeature = slaveFeatureClass.GetFeatures().FirstOrDefault(item => item.GetOID().Equals(oid));
 
@@ -202,7 +204,9 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
                     TransferObjectType type = (TransferObjectType)synchroModel.TYPE;
                     string hash = synchroModel.HASH_ORIGINAL;
 
-                    FeatureClass slaveFeatureClass = conn.FeatureClasses.Get(fc);
+                    FeatureClass slaveFeatureClass;
+                    if (!conn.FeatureClasses.TryGet(fc, out slaveFeatureClass))
+                        continue;
                     Feature slaveFeature = slaveFeatureClass.GetFeature(fid);
 
                     TransferFeature feature = new TransferFeature(oid, fid, hash, type)
