@@ -94,6 +94,29 @@ namespace BELDERIX.IM.CH.LandCH.Tests
         }
 
         [Fact]
+        public void TheBatchCheckRunAgainWithAFolderForItsLogEndsWithItsMessage()
+        {
+            var logFile = Path.GetTempFileName();
+            var check = new UI.BatchCheckAdditionalVertexPoint(session.Document.Connection) { LogFile = logFile, CheckFeatureClassNames = new Autodesk.Map.IM.Batch.StringCollection { "LM_REAL_ESTATE_TSUR" } };
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                check.Run();
+                // The folder cannot be opened as the log: the run ends with its message.
+                check.LogFile = Path.GetTempPath();
+                check.Run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            File.Delete(logFile);
+            Assert.Contains(Properties.Resources.BatchCheckEndsWithException, output.ToString());
+        }
+
+        [Fact]
         public void TheAdjoiningPropertyCheckComparesTheSurfacesTheSelectedMutationChangedBesideItsPerimeter()
         {
             // Mutation 3 (ownership pending) has the perimeter of surface 100 and wrote surface 120 beside it (version 7, replacing 5).

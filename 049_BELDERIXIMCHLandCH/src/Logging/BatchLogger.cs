@@ -151,9 +151,12 @@ namespace BELDERIX.IM.CH.LandCH.Logging
         /// </summary>
         public void Dispose()
         {
-            // The footer is written before disposing, and on every Dispose call; the finalizer
-            // writes no footer and does not dispose the inner logger.
-            logger.WriteFooter();
+            // The footer is written before the first dispose only; the finalizer writes no footer
+            // and does not dispose the inner logger.
+            if (!isDisposed)
+            {
+                logger.WriteFooter();
+            }
             Dispose(true);
             GC.SuppressFinalize(this);
         }
