@@ -169,9 +169,11 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
                     TransferObjectType type = (TransferObjectType)synchroModel.TYPE;
                     string hash = synchroModel.HASH_ORIGINAL;
 
-                    // Get is used here instead of TryGet, so an entry whose class is not in the
-                    // connection is not skipped the way GetModifiedFeatures skips it.
-                    FeatureClass slaveFeatureClass = conn.FeatureClasses.Get(fc);
+                    // An entry whose class is not in the connection is skipped, as GetModifiedFeatures
+                    // skips it.
+                    FeatureClass slaveFeatureClass;
+                    if (!conn.FeatureClasses.TryGet(fc, out slaveFeatureClass))
+                        continue;
                     // SlaveFeature stays null when no feature in the class has this OID.
                     Feature slaveFeature = slaveFeatureClass.GetFeatures().FirstOrDefault(item => item.GetOID().Equals(oid));
 
@@ -187,8 +189,8 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
         }
 
         /// <summary>
-        /// Does the same as GetFeaturesByOID but filters the entries by FID. The feature itself is
-        /// still looked up by the entry's OID.
+        /// Does the same as GetFeaturesByOID but filters the entries by FID, and looks the feature
+        /// up by that FID, so an entry with no stored OID finds its feature too.
         /// </summary>
         internal IEnumerable<TransferFeature> GetFeaturesByFID(TBConnection conn, long featureFid)
         {
@@ -202,8 +204,10 @@ namespace BELDERIX.IM.Data.Transfer.Sync.Database
                     TransferObjectType type = (TransferObjectType)synchroModel.TYPE;
                     string hash = synchroModel.HASH_ORIGINAL;
 
-                    FeatureClass slaveFeatureClass = conn.FeatureClasses.Get(fc);
-                    Feature slaveFeature = slaveFeatureClass.GetFeatures().FirstOrDefault(item => item.GetOID().Equals(oid));
+                    FeatureClass slaveFeatureClass;
+                    if (!conn.FeatureClasses.TryGet(fc, out slaveFeatureClass))
+                        continue;
+                    Feature slaveFeature = slaveFeatureClass.GetFeature(fid);
 
                     TransferFeature feature = new TransferFeature(oid, fid, hash, type)
                     {
