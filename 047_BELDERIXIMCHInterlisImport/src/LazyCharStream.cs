@@ -157,8 +157,8 @@ namespace BELDERIX.IM.CH.InterlisImport
             public MarkData(LazyCharStream stream)
             {
                 // The mark holds only positions, not buffer contents. Characters dropped from the
-                // front while it is the top mark are gathered here so they can be put back on
-                // rewind.
+                // front while it is the top mark, or while a mark later released above it was, are
+                // gathered here so they can be put back on rewind.
                 this.droppedCharacters = new Stack<ReadChar>();
                 this.lineIndex = stream.lineIndex;
                 this.charIndex = stream.charIndex;
@@ -179,6 +179,20 @@ namespace BELDERIX.IM.CH.InterlisImport
             public void DropCharacter(ReadChar character)
             {
                 this.droppedCharacters.Push(character);
+            }
+
+            /// <summary>
+            /// Hands the characters dropped while this mark was on top to the mark below it,
+            /// oldest first, so that rewinding to that mark puts them back as well.
+            /// </summary>
+            /// <param name="below">The mark that is on top once this one is released.</param>
+            public void PassDroppedCharacters(MarkData below)
+            {
+                ReadChar[] dropped = this.droppedCharacters.ToArray();
+                for (int i = dropped.Length - 1; i >= 0; i--)
+                {
+                    below.DropCharacter(dropped[i]);
+                }
             }
 
             /// <summary>
@@ -546,8 +560,12 @@ namespace BELDERIX.IM.CH.InterlisImport
             while (marker < this.marks.Count)
             {
                 // Releasing a marker also drops all marks taken after it. Characters they saved
-                // are not put back.
-                this.marks.Pop();
+                // go to the mark below, which holds them for its own rewind.
+                MarkData released = this.marks.Pop();
+                if (this.marks.Count != 0)
+                {
+                    released.PassDroppedCharacters(this.marks.Peek());
+                }
             }
         }
 

@@ -83,5 +83,25 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
             Assert.Equal(new[] { "5:B@1,0", "85:ä@1,1", "78:;@1,2", "83:\r\n@1,3", "71:!@2,0", "71:!@2,1", "84: @2,2",
                 "53:x@2,3", "83:\r@2,4", "8:E@3,0", "17:N@3,1", "7:D@3,2", "77:.@3,3" }, read);
         }
+
+        [Fact]
+        public void RewindingToAnOuterMarkAfterAnInnerOneIsReleasedGivesBackEveryCharacter()
+        {
+            // A token's text taken up to 'e' lets the stream drop what lies behind the current character.
+            var stream = new LazyCharStream(new StringReader("abcdef"));
+            Assert.Equal("abcde", stream.Substring(0, 5));
+            int outer = stream.Mark();
+            stream.Consume();
+            int inner = stream.Mark();
+            stream.Consume();
+            stream.Release(inner);
+            stream.Consume();
+            stream.Rewind(outer);
+
+            var read = "";
+            for (int i = 0; i < 4; i++, stream.Consume())
+                read += (char)stream.LA(1);
+            Assert.Equal("abcd", read);
+        }
     }
 }
