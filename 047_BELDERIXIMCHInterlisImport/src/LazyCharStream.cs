@@ -320,6 +320,7 @@ namespace BELDERIX.IM.CH.InterlisImport
                     }
 
                     this.bufferIndex -= delta;
+                    this.index -= delta;
                     this.charIndex = value;
                 }
                 else if (value > charIndex)
@@ -614,9 +615,10 @@ namespace BELDERIX.IM.CH.InterlisImport
                 }
 
                 this.bufferIndex -= delta;
-                this.charIndex = index;
+                this.charIndex -= delta;
+                this.index = index;
             }
-            else if (index > charIndex)
+            else if (index > this.index)
             {
                 int delta = index - this.index;
                 for (int i = 0; i < delta; i++)

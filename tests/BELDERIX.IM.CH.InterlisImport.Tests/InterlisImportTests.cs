@@ -103,5 +103,23 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
                 read += (char)stream.LA(1);
             Assert.Equal("abcd", read);
         }
+
+        [Fact]
+        public void SeekingAndSettingTheColumnMoveTheIndexAndTheColumnTogether()
+        {
+            var stream = new LazyCharStream(new StringReader("ab\ncdef"));
+            for (int i = 0; i < 5; i++)
+                stream.Consume();
+            stream.Seek(4);
+            Assert.Equal(new[] { 4, 2, 1, 'd' }, new[] { stream.Index, stream.Line, stream.CharPositionInLine, stream.LA(1) });
+            stream.CharPositionInLine = 0;
+            Assert.Equal(new[] { 3, 0, 'c' }, new[] { stream.Index, stream.CharPositionInLine, stream.LA(1) });
+
+            // Cut sequences count in the column only, so the column lies ahead of the index.
+            stream = new LazyCharStream(new StringReader("--ab")) { SequenceToCut = new int[] { '-' } };
+            Assert.Equal('a', stream.LA(1));
+            stream.Seek(1);
+            Assert.Equal(new[] { 1, 'b' }, new[] { stream.Index, stream.LA(1) });
+        }
     }
 }
