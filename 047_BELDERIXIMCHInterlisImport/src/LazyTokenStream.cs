@@ -102,8 +102,8 @@ namespace BELDERIX.IM.CH.InterlisImport
                 this.droppedTokens = new Stack<IToken>();
                 this.startIndex = stream.startIndex;
                 this.bufferIndex = stream.bufferIndex;
-                // Only positions are saved. Tokens dropped while this mark is on top are collected
-                // in droppedTokens.
+                // Only positions are saved. Tokens dropped while this mark is on top, or while a
+                // mark later released above it was, are collected in droppedTokens.
                 this.currentLookback = stream.currentLookback;
             }
 
@@ -120,6 +120,20 @@ namespace BELDERIX.IM.CH.InterlisImport
             public void DropToken(IToken token)
             {
                 this.droppedTokens.Push(token);
+            }
+
+            /// <summary>
+            /// Hands the tokens dropped while this mark was on top to the mark below it, oldest
+            /// first, so that rewinding to that mark puts them back as well.
+            /// </summary>
+            /// <param name="below">The mark that is on top once this one is released.</param>
+            public void PassDroppedTokens(MarkData below)
+            {
+                IToken[] dropped = this.droppedTokens.ToArray();
+                for (int i = dropped.Length - 1; i >= 0; i--)
+                {
+                    below.DropToken(dropped[i]);
+                }
             }
 
             /// <summary>
@@ -517,8 +531,13 @@ namespace BELDERIX.IM.CH.InterlisImport
 
             while (marker < this.marks.Count)
             {
-                // Marks above the marker are released too. Tokens they saved are not put back.
-                this.marks.Pop();
+                // Marks above the marker are released too. Tokens they saved go to the mark below,
+                // which holds them for its own rewind.
+                MarkData released = this.marks.Pop();
+                if (this.marks.Count != 0)
+                {
+                    released.PassDroppedTokens(this.marks.Peek());
+                }
             }
         }
 

@@ -85,7 +85,7 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
         }
 
         [Fact]
-        public void RewindingToAnOuterMarkAfterAnInnerOneIsReleasedGivesBackEveryCharacter()
+        public void RewindingToAnOuterMarkAfterAnInnerOneIsReleasedGivesBackEveryCharacterAndToken()
         {
             // A token's text taken up to 'e' lets the stream drop what lies behind the current character.
             var stream = new LazyCharStream(new StringReader("abcdef"));
@@ -101,6 +101,21 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
             var read = "";
             for (int i = 0; i < 4; i++, stream.Consume())
                 read += (char)stream.LA(1);
+            Assert.Equal("abcd", read);
+
+            // The same with the tokens, none of them kept behind the current one.
+            var tokens = new LazyTokenStream(new ILILexer(new LazyCharStream(new StringReader("abcdef"))), 0);
+            outer = tokens.Mark();
+            tokens.Consume();
+            inner = tokens.Mark();
+            tokens.Consume();
+            tokens.Release(inner);
+            tokens.Consume();
+            tokens.Rewind(outer);
+
+            read = "";
+            for (int i = 0; i < 4; i++, tokens.Consume())
+                read += tokens.LT(1).Text;
             Assert.Equal("abcd", read);
         }
 
