@@ -83,5 +83,58 @@ namespace BELDERIX.IM.CH.InterlisImport.Tests
             Assert.Equal(new[] { "5:B@1,0", "85:ä@1,1", "78:;@1,2", "83:\r\n@1,3", "71:!@2,0", "71:!@2,1", "84: @2,2",
                 "53:x@2,3", "83:\r@2,4", "8:E@3,0", "17:N@3,1", "7:D@3,2", "77:.@3,3" }, read);
         }
+
+        [Fact]
+        public void RewindingToAnOuterMarkAfterAnInnerOneIsReleasedGivesBackEveryCharacterAndToken()
+        {
+            // A token's text taken up to 'e' lets the stream drop what lies behind the current character.
+            var stream = new LazyCharStream(new StringReader("abcdef"));
+            Assert.Equal("abcde", stream.Substring(0, 5));
+            int outer = stream.Mark();
+            stream.Consume();
+            int inner = stream.Mark();
+            stream.Consume();
+            stream.Release(inner);
+            stream.Consume();
+            stream.Rewind(outer);
+
+            var read = "";
+            for (int i = 0; i < 4; i++, stream.Consume())
+                read += (char)stream.LA(1);
+            Assert.Equal("abcd", read);
+
+            // The same with the tokens, none of them kept behind the current one.
+            var tokens = new LazyTokenStream(new ILILexer(new LazyCharStream(new StringReader("abcdef"))), 0);
+            outer = tokens.Mark();
+            tokens.Consume();
+            inner = tokens.Mark();
+            tokens.Consume();
+            tokens.Release(inner);
+            tokens.Consume();
+            tokens.Rewind(outer);
+
+            read = "";
+            for (int i = 0; i < 4; i++, tokens.Consume())
+                read += tokens.LT(1).Text;
+            Assert.Equal("abcd", read);
+        }
+
+        [Fact]
+        public void SeekingAndSettingTheColumnMoveTheIndexAndTheColumnTogether()
+        {
+            var stream = new LazyCharStream(new StringReader("ab\ncdef"));
+            for (int i = 0; i < 5; i++)
+                stream.Consume();
+            stream.Seek(4);
+            Assert.Equal(new[] { 4, 2, 1, 'd' }, new[] { stream.Index, stream.Line, stream.CharPositionInLine, stream.LA(1) });
+            stream.CharPositionInLine = 0;
+            Assert.Equal(new[] { 3, 0, 'c' }, new[] { stream.Index, stream.CharPositionInLine, stream.LA(1) });
+
+            // Cut sequences count in the column only, so the column lies ahead of the index.
+            stream = new LazyCharStream(new StringReader("--ab")) { SequenceToCut = new int[] { '-' } };
+            Assert.Equal('a', stream.LA(1));
+            stream.Seek(1);
+            Assert.Equal(new[] { 1, 'b' }, new[] { stream.Index, stream.LA(1) });
+        }
     }
 }
