@@ -371,6 +371,29 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Tests
         }
 
         [Fact]
+        public void SaveReportsRunAgainWithAFolderForItsLogEndsWithItsMessage()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var client = new SaveReports(Connection) { FileSavePath = folder, FileSaveFormat = "PDF", LogFile = file, ReportNames = new Autodesk.Map.IM.Batch.DataNodes() };
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                client.Run();
+                // The folder cannot be opened as the log: the run ends with its message.
+                client.LogFile = Path.GetTempPath();
+                client.Run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+
+            Assert.Contains(Properties.Resources.BatchSaveReportsEndsWithException, output.ToString());
+        }
+
+        [Fact]
         public void MultiConfigImportWritesTheFormsReportsAndDataChecksIntoEachCheckedProject()
         {
             var sysFile = Path.GetTempFileName();

@@ -104,9 +104,12 @@ namespace BELDERIX.IM.DORVIVIO.BOXtools.Batch
 
         public void Dispose()
         {
-            // The footer is written before disposal, because the logger is gone after
-            // Dispose(true).
-            logger.WriteFooter();
+            // The footer is written before the first disposal only, because the logger is gone
+            // after Dispose(true).
+            if (!isDisposed)
+            {
+                logger.WriteFooter();
+            }
 
             // dispose begin
             Dispose(true);
