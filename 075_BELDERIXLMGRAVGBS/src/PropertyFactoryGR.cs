@@ -118,7 +118,7 @@ namespace BELDERIX.LM.GR.AVGBS
                 {
                     // A level of 0 or null counts as level 1, so a level-2 right still finds
                     // rights without a level.
-                    l_command.CommandText = "select d.FID_OW_PROPERTY, nvl(d.AREA_NOMINAL,0) INTERS_AREA " +
+                    l_command.CommandText = "select d.FID_OW_PROPERTY, nvl(sum(din.AREA_NOMINAL),0) INTERS_AREA " +
                         "from LM_OW_DPR d, LM_OW_DPR din where din.FID = :fid and decode(d.DPR_LEVEL,0,1,NULL,1,d.DPR_LEVEL) = :dprlevel " +
                         "and sdo_relate(d.GEOM, din.GEOM, 'mask=contains+covers') = 'TRUE' " + 
                         "group by d.FID_OW_PROPERTY";

@@ -56,6 +56,28 @@ namespace BELDERIX.LM.GR.AVGBS.Tests
         }
 
         [Fact]
+        public void BatchExportsTheAreaABuildingRightTakesOfTheBuildingRightItLiesIn()
+        {
+            // Building right 111 (level 2, 100 m2) lies inside building right 110 (level 1, 2500 m2).
+            using (var command = session.Document.Connection.Database.CreateCommand())
+            {
+                command.CommandText = @"ALTER TABLE LM_OW_DPR ADD AREA_NOMINAL REAL; ALTER TABLE LM_IS_DPR_ESTATE ADD AREA_NOMINAL REAL;
+                    INSERT INTO LM_OW_PROPERTY VALUES (110, '110', NULL, 1, 4, 1, NULL, NULL), (111, '111', NULL, 1, 4, 1, NULL, NULL);
+                    INSERT INTO LM_OW_DPR VALUES (210, 110, 1, 2500, 'POLYGON ((200 0, 250 0, 250 50, 200 50, 200 0))', 2500), (211, 111, 2, 100, 'POLYGON ((210 10, 220 10, 220 20, 210 20, 210 10))', 100);
+                    INSERT INTO LM_IS_DPR_ESTATE VALUES (210, 300, 2500, 2500);";
+                foreach (var table in new[] { "LM_IS_DPR_LOCALNA", "LM_IS_DPR_MUNICIP", "LM_IS_DPR_PCP", "LM_IS_DPR_PLAN", "LM_IS_DPR_SO_LINE", "LM_IS_DPR_SO_POIN", "LM_IS_DPR_SURFACE", "LM_IS_DPR_SURF_PR", "LM_IS_SO_SURF_DPR" })
+                {
+                    command.CommandText += $" CREATE TABLE {table} (FID_PRIM INTEGER, FID_SEC INTEGER, AREA REAL, AREA_NOMINAL REAL);";
+                }
+                command.ExecuteNonQuery();
+            }
+
+            var xml = Export("OperationMode=4 PropertyFids=111", "261_Grundstuecksbeschrieb_Teil_*.xml");
+
+            Assert.Contains("<flaeche REF=\"x111\" />\n        <liegt_auf REF=\"x110\" />\n        <Flaechenmass>100</Flaechenmass>", xml);
+        }
+
+        [Fact]
         public void BatchExportsThePendingJobUnderItsNumberDomainAndIdentification()
         {
             var xml = Export("OperationMode=5 JobId=7", "0200000042_Mutation_M1234_*.xml");
