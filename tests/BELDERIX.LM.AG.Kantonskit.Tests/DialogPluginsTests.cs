@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BELDERIX.LM.AG.Kantonskit.DataModel;
+using BELDERIX.LM.AG.Kantonskit.DialogPlugins;
 using Belderix.Host;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -49,6 +52,23 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             Assert.Equal(new[] { "100:CH123456789095", "101:CH471100004225", "103:" }, Rows("SELECT FID || ':' || COALESCE(EGRIS_EGRID, '') FROM LM_OW_PROPERTY WHERE FID IN (100, 101, 103) ORDER BY FID"));
             Assert.Contains("E-GRID erfolgreich eingetragen!", output.ToString());
             Assert.Contains("Nicht genug Angaben für die Funktion!", output.ToString());
+        }
+
+        [Fact]
+        public void EgridInputChecksATextPastedThroughTheContextMenu()
+        {
+            using (var window = new DialogPlugInEGRIDInput())
+            {
+                var box = (TextBox)window.Controls["txtBo_EGRIDinput"];
+                // Typed (the key released), then an invalid E-GRID pasted over it with the text box's menu.
+                box.Text = "CH123456789095";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.None) });
+                Assert.True(window.Controls["btn_OK"].Enabled);
+                box.SelectAll();
+                box.Paste("CH123456789096");
+
+                Assert.False(window.Controls["btn_OK"].Enabled);
+            }
         }
 
         [Fact]

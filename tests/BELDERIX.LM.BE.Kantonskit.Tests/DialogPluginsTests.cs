@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.LM.BE.DialogPlugins;
 using BELDERIX.LM.BE.Kantonskit.DialogPlugins;
@@ -59,6 +61,23 @@ namespace BELDERIX.LM.BE.Kantonskit.Tests
 
             Assert.Equal(new[] { "100:CH123456789095", "101:CH471100004225" }, Rows("SELECT FID || ':' || EGRIS_EGRID FROM LM_OW_PROPERTY WHERE FID < 102 ORDER BY FID"));
             Assert.Contains("EGRID wurde erfolgreich gespeichert.", output.ToString());
+        }
+
+        [Fact]
+        public void EgridInputChecksATextPastedThroughTheContextMenu()
+        {
+            using (var window = new DialogPlugInEGRIDInput())
+            {
+                var box = (TextBox)window.Controls["txtBo_EGRIDinput"];
+                // Typed (the key released), then an invalid E-GRID pasted over it with the text box's menu.
+                box.Text = "CH123456789095";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.None) });
+                Assert.True(window.Controls["btn_OK"].Enabled);
+                box.SelectAll();
+                box.Paste("CH123456789096");
+
+                Assert.False(window.Controls["btn_OK"].Enabled);
+            }
         }
 
         [Fact]

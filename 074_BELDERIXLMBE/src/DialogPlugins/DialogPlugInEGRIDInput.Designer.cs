@@ -41,6 +41,7 @@ namespace BELDERIX.LM.BE.DialogPlugins
       this.txtBo_EGRIDinput.Name = "txtBo_EGRIDinput";
       this.txtBo_EGRIDinput.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtBo_EGRIDinput_KeyDown);
       this.txtBo_EGRIDinput.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtBo_EGRIDinput_KeyUp);
+      this.txtBo_EGRIDinput.TextChanged += new System.EventHandler(this.txtBo_EGRIDinput_KeyUp);
       // 
       // lblEGRIDInput
       // 
