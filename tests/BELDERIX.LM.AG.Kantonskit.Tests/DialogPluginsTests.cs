@@ -105,6 +105,22 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         }
 
         [Fact]
+        public void InsuranceFormShowsADashOnceNoNumberAbove9000IsLeft()
+        {
+            var plugIn = new LmBuBuildingInsurance();
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["LM_BU_BUILDING_INSURANCE"]);
+            var label = (Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$GBLASTINSURANCENUMBER");
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 300L }, new string[0]);
+            Assert.Equal("9250", label.Text);
+
+            // The numbers are changed to ones below 9000, then the user moves to another record.
+            new SqliteCommand("UPDATE LM_BU_BUILDING_INSURANCE SET INSURANCE_NUMBER = '17'", session.Document.Connection.Database).ExecuteNonQuery();
+            plugIn.OnRecordMoved(dialog, new Autodesk.Map.IM.Forms.Events.RecordMovedEventArgs());
+
+            Assert.Equal("-", label.Text);
+        }
+
+        [Fact]
         public void HouseEntranceTakesTheLocationOfARoadSectionOrOfALocationNamesParent()
         {
             session.Execute("FORM LM_BU_HOUSE_ENTRANCE 500 %Edit $GBHOUSEENTERSELECTLOCAL 600");

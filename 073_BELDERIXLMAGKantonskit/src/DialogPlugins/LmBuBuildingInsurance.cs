@@ -58,11 +58,15 @@ namespace BELDERIX.LM.AG.Kantonskit.DialogPlugins
                             highestNumber = currentNumber;
                         }
                 }
-                // The label changes only when the maximum exceeds 9000. For example, a maximum of
-                // 8500 leaves the previous text, "-" at first.
+                // Only a maximum above 9000 is shown; a maximum of 8500, for example, shows "-",
+                // also where an earlier record showed a higher one.
                 if (highestNumber > 9000)
                 {
                     infoNumberLabel.Text = string.Format("{0}", highestNumber);
+                }
+                else
+                {
+                    infoNumberLabel.Text = "-";
                 }
             }
         }
