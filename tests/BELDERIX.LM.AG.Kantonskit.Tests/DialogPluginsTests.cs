@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BELDERIX.LM.AG.Kantonskit.DataModel;
+using BELDERIX.LM.AG.Kantonskit.DialogPlugins;
 using Belderix.Host;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -52,6 +55,23 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
         }
 
         [Fact]
+        public void EgridInputChecksATextPastedThroughTheContextMenu()
+        {
+            using (var window = new DialogPlugInEGRIDInput())
+            {
+                var box = (TextBox)window.Controls["txtBo_EGRIDinput"];
+                // Typed (the key released), then an invalid E-GRID pasted over it with the text box's menu.
+                box.Text = "CH123456789095";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.None) });
+                Assert.True(window.Controls["btn_OK"].Enabled);
+                box.SelectAll();
+                box.Paste("CH123456789096");
+
+                Assert.False(window.Controls["btn_OK"].Enabled);
+            }
+        }
+
+        [Fact]
         public void EgridDeleteRemovesAnOwnEgridAndRefusesAForeignOne()
         {
             session.Execute("FORM LM_OW_PROPERTY 101 \"e-GRIS EGRID/Delete EGRID\"");
@@ -82,6 +102,22 @@ namespace BELDERIX.LM.AG.Kantonskit.Tests
             Assert.Contains("$GBLASTINSURANCEINDEX = Verwendet: 1 | 2 | 4", output.ToString());
             Assert.Contains("Es konnte kein passendes Objekt bestimmt werden!", output.ToString());
             Assert.Contains("$GBLASTINSURANCENUMBER = 9250", output.ToString());
+        }
+
+        [Fact]
+        public void InsuranceFormShowsADashOnceNoNumberAbove9000IsLeft()
+        {
+            var plugIn = new LmBuBuildingInsurance();
+            var dialog = session.Document.Dialogs.Item(session.Document.Connection.FeatureClasses["LM_BU_BUILDING_INSURANCE"]);
+            var label = (Autodesk.Map.IM.Forms.Label)dialog.Controls.ApiItem("$GBLASTINSURANCENUMBER");
+            session.ShowForm(dialog, new Autodesk.Map.IM.Forms.DialogPlugIn[] { plugIn }, new[] { 300L }, new string[0]);
+            Assert.Equal("9250", label.Text);
+
+            // The numbers are changed to ones below 9000, then the user moves to another record.
+            new SqliteCommand("UPDATE LM_BU_BUILDING_INSURANCE SET INSURANCE_NUMBER = '17'", session.Document.Connection.Database).ExecuteNonQuery();
+            plugIn.OnRecordMoved(dialog, new Autodesk.Map.IM.Forms.Events.RecordMovedEventArgs());
+
+            Assert.Equal("-", label.Text);
         }
 
         [Fact]
