@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Autodesk.Map.IM.Forms;
 using BELDERIX.LM.SG.Kantonskit.DialogPlugins;
 using Belderix.Host;
@@ -37,6 +39,23 @@ namespace BELDERIX.LM.SG.Kantonskit.Tests
             session.Stop();
             session.Document.Connection.Dispose();
             File.Delete(file);
+        }
+
+        [Fact]
+        public void EgridInputChecksATextPastedThroughTheContextMenu()
+        {
+            using (var window = new DialogPlugInEGRIDInput())
+            {
+                var box = (TextBox)window.Controls["txtBo_EGRIDinput"];
+                // Typed (the key released), then an invalid E-GRID pasted over it with the text box's menu.
+                box.Text = "CH123456789095";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.None) });
+                Assert.True(window.Controls["btn_OK"].Enabled);
+                box.SelectAll();
+                box.Paste("CH123456789096");
+
+                Assert.False(window.Controls["btn_OK"].Enabled);
+            }
         }
 
         [Fact]

@@ -42,6 +42,7 @@ namespace BELDERIX.LM.SG.Kantonskit.DialogPlugins
             this.txtBo_EGRIDinput.Size = new System.Drawing.Size(247, 20);
             this.txtBo_EGRIDinput.TabIndex = 0;
             this.txtBo_EGRIDinput.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtBo_EGRIDinput_KeyUp);
+            this.txtBo_EGRIDinput.TextChanged += new System.EventHandler(this.txtBo_EGRIDinput_KeyUp);
             // 
             // lblEGRIDInput
             // 
