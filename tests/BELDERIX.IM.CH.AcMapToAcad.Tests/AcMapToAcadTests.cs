@@ -88,6 +88,10 @@ namespace BELDERIX.IM.CH.AcMapToAcad.Tests
             // The file keeps only the feature inside the window, and the drawing is closed.
             Assert.Matches("^\\S+ Polyline 20,15,0 30,20,0 ROADS$", Assert.Single(File.ReadAllLines(drawing)));
             Assert.DoesNotContain(AcApplication.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>(), d => d.Name == drawing);
+
+            // The next time the dialog opens with the extents box as it was left, so the window is again not drawn.
+            session.Execute($"AC_MAPTOACAD \"textBox_FileLocation={drawing}\" textBox_SelectDrawing_Template= radioButton_UseSelectedWindow 10,10 60,40 checkBox_openAfterCreated=False checkBox_Clip=False button_Export");
+            Assert.Matches("^\\S+ Polyline 20,15,0 30,20,0 ROADS$", Assert.Single(File.ReadAllLines(drawing)));
         }
 
         [Fact]

@@ -48,6 +48,7 @@ namespace BELDERIX.IM.CH.AcMapToAcad
             this.checkBox_openAfterCreated.Checked = dataObject.OpenAfterCreated;
             this.checkBox_XData.Checked = dataObject.CreateXData;
             this.checkBox_Clip.Checked = dataObject.Clip;
+            this.checkBox_DrawExtents.Checked = dataObject.DrawExtents;
 
             // Defaults that hold when SelectionType matches neither branch below; in that case the
             // window-only controls keep their designer enabled state.
