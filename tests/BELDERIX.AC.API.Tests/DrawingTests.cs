@@ -197,9 +197,16 @@ namespace BELDERIX.AC.API.Tests
         public void FencedPolylinesAreClippedAtTheBorderOfTheExtents()
         {
             DrawLines((5, 15));
+            // A closed one whose first vertex, given twice, is still outside when its closing segment
+            // leaves the extents: that segment too ends at the border.
+            var closed = new AcPolyline(new Point2dCollection { new Point2d(5, 15), new Point2d(5, 15), new Point2d(5, 5), new Point2d(8, 5) });
+            closed.SetClosed(true);
+            var closedId = closed.CreateAndAppendToDatabase();
             AcEditorUtils.ClipFenceEntities(new WExtents(new Point2d(0, 0), 10, 10));
-            var clipped = (Polyline)Assert.Single(ModelSpace());
+            var clipped = (Polyline)ModelSpace().First();
             Assert.Equal(new[] { new Point2d(5, 5), new Point2d(10, 5) }, new[] { clipped.GetPoint2dAt(0), clipped.GetPoint2dAt(1) });
+            var clippedClosed = Open<Polyline>(closedId);
+            Assert.Equal(new[] { new Point2d(6.5, 10), new Point2d(5, 10), new Point2d(5, 5), new Point2d(8, 5) }, Enumerable.Range(0, clippedClosed.NumberOfVertices).Select(clippedClosed.GetPoint2dAt));
         }
 
         [Fact]

@@ -439,7 +439,7 @@ namespace BELDERIX.AC.API.Edit
 										{
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 1;
-											pline.SetPointAt(indexCurrentIteration++, intPts2d[0]);
+											pline.SetPointAt(indexCurrentIteration++ % pline.NumberOfVertices, intPts2d[0]);
 										}
 
 										intPts2d = InterSections(lineSegment, arcSegment, l1);
@@ -447,7 +447,7 @@ namespace BELDERIX.AC.API.Edit
 										{
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 2;
-											pline.SetPointAt(indexCurrentIteration++, intPts2d[0]);
+											pline.SetPointAt(indexCurrentIteration++ % pline.NumberOfVertices, intPts2d[0]);
 										}
 
 										intPts2d = InterSections(lineSegment, arcSegment, l2);
@@ -455,7 +455,7 @@ namespace BELDERIX.AC.API.Edit
 										{
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 3;
-											pline.SetPointAt(indexCurrentIteration++, intPts2d[0]);
+											pline.SetPointAt(indexCurrentIteration++ % pline.NumberOfVertices, intPts2d[0]);
 										}
 
 										intPts2d = InterSections(lineSegment, arcSegment, l3);
@@ -463,7 +463,7 @@ namespace BELDERIX.AC.API.Edit
 										{
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 4;
-											pline.SetPointAt(indexCurrentIteration++, intPts2d[0]);
+											pline.SetPointAt(indexCurrentIteration++ % pline.NumberOfVertices, intPts2d[0]);
 										}
 
 										// Two crossings are put into travel order, so the start
@@ -472,11 +472,11 @@ namespace BELDERIX.AC.API.Edit
 										{
 											var segmentStart = lineSegment != null ? lineSegment.StartPoint : arcSegment.StartPoint;
 											var firstHit = pline.GetPoint2dAt(i);
-											var secondHit = pline.GetPoint2dAt(i + 1);
+											var secondHit = pline.GetPoint2dAt((i + 1) % pline.NumberOfVertices);
 											if (firstHit.GetDistanceTo(segmentStart) > secondHit.GetDistanceTo(segmentStart))
 											{
 												pline.SetPointAt(i, secondHit);
-												pline.SetPointAt(i + 1, firstHit);
+												pline.SetPointAt((i + 1) % pline.NumberOfVertices, firstHit);
 												intersectionPointSegment = l0.IsOn(firstHit) ? 1 : l1.IsOn(firstHit) ? 2 : l2.IsOn(firstHit) ? 3 : 4;
 											}
 										}
@@ -540,8 +540,8 @@ namespace BELDERIX.AC.API.Edit
 											// Moves the outside end vertex onto the border and
 											// zeroes its bulge, so the segment that follows from
 											// the crossing point is drawn straight.
-											pline.SetPointAt(i + 1, intPts2d[0]);
-											pline.SetBulgeAt(i + 1, 0);
+											pline.SetPointAt((i + 1) % pline.NumberOfVertices, intPts2d[0]);
+											pline.SetBulgeAt((i + 1) % pline.NumberOfVertices, 0);
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 1;
 											continue;
@@ -550,8 +550,8 @@ namespace BELDERIX.AC.API.Edit
 										intPts2d = InterSections(lineSegment, arcSegment, l1);
 										if (intPts2d != null)
 										{
-											pline.SetPointAt(i + 1, intPts2d[0]);
-											pline.SetBulgeAt(i + 1, 0);
+											pline.SetPointAt((i + 1) % pline.NumberOfVertices, intPts2d[0]);
+											pline.SetBulgeAt((i + 1) % pline.NumberOfVertices, 0);
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 2;
 											continue;
@@ -560,8 +560,8 @@ namespace BELDERIX.AC.API.Edit
 										intPts2d = InterSections(lineSegment, arcSegment, l2);
 										if (intPts2d != null)
 										{
-											pline.SetPointAt(i + 1, intPts2d[0]);
-											pline.SetBulgeAt(i + 1, 0);
+											pline.SetPointAt((i + 1) % pline.NumberOfVertices, intPts2d[0]);
+											pline.SetBulgeAt((i + 1) % pline.NumberOfVertices, 0);
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 3;
 											continue;
@@ -571,8 +571,8 @@ namespace BELDERIX.AC.API.Edit
 										intPts2d = InterSections(lineSegment, arcSegment, l3);
 										if (intPts2d != null)
 										{
-											pline.SetPointAt(i + 1, intPts2d[0]);
-											pline.SetBulgeAt(i + 1, 0);
+											pline.SetPointAt((i + 1) % pline.NumberOfVertices, intPts2d[0]);
+											pline.SetBulgeAt((i + 1) % pline.NumberOfVertices, 0);
 											endNextSegmentIsNotHit = true;
 											intersectionPointSegment = 4;
 											continue;
