@@ -537,6 +537,8 @@ namespace BELDERIX.IM.CH.AcadUtil
                             {
                                 Ac.ErrorToCmdLine(e);
                                 Ac.WriteMessageToCmdLine(string.Format("Polyline: {0}, NumberOfVertices: {1}, Vertex: {2}", currentPolylineCounter, pl.NumberOfVertices, i));
+                                // Rethrown, so the transaction is not committed with a half-clipped polyline.
+                                throw;
                             }
 
                             if (!restart)

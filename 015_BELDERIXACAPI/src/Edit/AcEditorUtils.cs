@@ -591,11 +591,11 @@ namespace BELDERIX.AC.API.Edit
 						}
 						catch (Autodesk.AutoCAD.Runtime.Exception exp)
 						{
-							// A runtime error abandons the rest of this polyline's pass, but the
-							// other polylines are still processed and the transaction is
-							// committed.
+							// A runtime error is shown and rethrown, so the transaction is not
+							// committed with a half-clipped polyline.
 							AcHelper.ErrorToCmdLine(exp);
 							AcHelper.WriteMessageToCmdLine(string.Format("Polyline: {0}, NumberOfVertices: {1}, Vertex: {2}", numPolyline, pline.NumberOfVertices, numPolylineVertex1));
+							throw;
 						}
 
 						if (instructLimit == false)
