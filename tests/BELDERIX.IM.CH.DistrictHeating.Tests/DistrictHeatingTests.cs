@@ -144,6 +144,32 @@ namespace BELDERIX.IM.CH.DistrictHeating.Tests
         }
 
         [Fact]
+        public void NetworkAreaAttributeRuleQueriesNoGeometryOfAnotherFeatureNorOfAnEarlierInsert()
+        {
+            UtilityTables();
+            Sql("INSERT INTO DH_POINT VALUES (705, 'POINT (5 5)', NULL, 601), (706, 'POINT (15 5)', NULL, 602)");
+            var rules = new FeatureRules { Connection = Connection };
+            var points = Connection.FeatureClasses["DH_POINT"];
+            var feeder = Connection.FeatureClasses["DH_FEEDER"].GetFeature(1);
+            var site = Connection.FeatureClasses["DH_SITE"].GetFeature(300);
+
+            // The points of two armatures in two areas inserted together: the feeder, linked to neither, is asked no area.
+            using (new DialogAnswerer(output))
+            {
+                rules.GB_DH_SetNetworkArea_G_BI(new[] { new FeatureCancelEventArgs(points.GetFeature(705)), new FeatureCancelEventArgs(points.GetFeature(706)) });
+                rules.GB_DH_SetNetworkArea_A_BI(new[] { new FeatureCancelEventArgs(feeder) });
+            }
+            // A main surface inserted before its site (as the site workflow does) serves the site, not a later feeder.
+            rules.GB_DH_SetNetworkArea_G_BI(new[] { new FeatureCancelEventArgs(Connection.FeatureClasses["DH_SITE_POLYGON"].GetFeature(310)) });
+            rules.GB_DH_SetNetworkArea_A_BI(new[] { new FeatureCancelEventArgs(site) });
+            rules.GB_DH_SetNetworkArea_A_BI(new[] { new FeatureCancelEventArgs(feeder) });
+
+            Assert.DoesNotContain("Window \"\"Network area\" from \"Pressure zone\"\" closed", output.ToString());
+            Assert.Equal(100L, site.Attributes["FID_NETWORK_AREA"].ValueLong);
+            Assert.True(feeder.Attributes["FID_NETWORK_AREA"].IsDBNull);
+        }
+
+        [Fact]
         public void FeederFormLinksTheSiteAndTheHydraulicNodePickedInTheMapAndRefusesOtherClasses()
         {
             var dialog = session.Document.Dialogs.Item(Connection.FeatureClasses["DH_FEEDER"]);

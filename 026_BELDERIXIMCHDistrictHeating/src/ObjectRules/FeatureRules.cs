@@ -87,7 +87,8 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 		/// <summary>
 		/// Every feature in the batch gets the area found for the collected geometries that belong
 		/// to it: its own FID, or the geometries whose FID_ATTR names it. Where none belongs to it,
-		/// all collected FIDs are queried together, against the class of the last collected entry.
+		/// the collected FIDs whose FID_ATTR names no feature are queried together, against the class
+		/// of the last of them. The queried FIDs are dropped from the list.
 		/// </summary>
 		[BeforeInsertUpdateFeatureRuleDef(75, "GB_DH_SetNetworkArea_A_BI", "FCDescriptionSetNetworkAreaABI", RuleTriggerEvent.BeforeInsert, "1.00.01")]
 		public void GB_DH_SetNetworkArea_A_BI(FeatureCancelEventArgs[] eventArgs, params string[] parameters)
@@ -97,8 +98,7 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 				long[] geomFids = GeomFeatureList.Keys.Where(fid => fid == feature.FID || GeomAttrList.TryGetValue(fid, out long attrFid) && attrFid == feature.FID).ToArray();
 				if (geomFids.Length == 0)
 				{
-					geomFids = new long[GeomFeatureList.Count];
-					GeomFeatureList.Keys.CopyTo(geomFids, 0);
+					geomFids = GeomFeatureList.Keys.Where(fid => !GeomAttrList.ContainsKey(fid)).ToArray();
 				}
 				string geomClassName = string.Empty;
 				foreach (KeyValuePair<long, string> geomFeature in GeomFeatureList)
@@ -108,6 +108,11 @@ namespace BELDERIX.IM.CH.DistrictHeating.ObjectRules
 						continue;
 					}
 					geomClassName = geomFeature.Value;
+				}
+				// A queried geometry serves this feature only, so a later insert never queries it again.
+				foreach (long fid in geomFids)
+				{
+					GeomFeatureList.Remove(fid);
 				}
 				// Without collected FIDs or a class name no area is searched and the attribute
 				// stays as it was.
