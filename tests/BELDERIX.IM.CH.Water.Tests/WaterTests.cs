@@ -84,6 +84,33 @@ namespace BELDERIX.IM.CH.Water.Tests
         }
 
         [Fact]
+        public void PressureZoneAttributeRuleJoinsNoGeometryOfAnotherFeatureNorOfAnEarlierInsert()
+        {
+            var rules = new WelbeTroFeatureRules { Connection = Connection };
+            Sql(@"INSERT INTO WA_PI_PIPE (FID, NAME_NUMBER) VALUES (11, 'L-11');
+                  INSERT INTO WA_POINT (FID, GEOM, FID_ATTR, F_CLASS_ID_ATTR) VALUES (2002, 'POINT (15 5)', 21, 102);
+                  INSERT INTO WA_LINE (FID, GEOM) VALUES (1002, 'LINESTRING (12 1, 15 1)')");
+            var points = Connection.FeatureClasses["WA_POINT"];
+            var pipe = Connection.FeatureClasses["WA_PI_PIPE"].GetFeature(11);
+            var hydrant = Connection.FeatureClasses["WA_PO_HY_HYDRANT"].GetFeature(30);
+
+            // The points of two valves in two zones inserted together: the hydrant, linked to neither, is asked no zone.
+            using (new DialogAnswerer(output))
+            {
+                rules.GB_WA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(points.GetFeature(2000)), new FeatureCancelEventArgs(points.GetFeature(2002)) });
+                rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(hydrant) });
+            }
+            // A line inserted before it is linked (as the pipe workflow does) serves the next pipe, not a later hydrant.
+            rules.GB_WA_SetPressureZone_G_BI(new[] { new FeatureCancelEventArgs(Connection.FeatureClasses["WA_LINE"].GetFeature(1002)) });
+            rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(pipe) });
+            rules.GB_WA_SetPressureZone_A_BI(new[] { new FeatureCancelEventArgs(hydrant) });
+
+            Assert.DoesNotContain("Window \"Welbe Tro Feature Rules Print Zone Selection\" closed", output.ToString());
+            Assert.Equal(502L, pipe.Attributes["FID_PRESSUREZONE"].ValueLong);
+            Assert.True(hydrant.Attributes["FID_PRESSUREZONE"].IsDBNull);
+        }
+
+        [Fact]
         public void NewHydrantLabelGetsItsComplexTextFromTheHydrant()
         {
             Sql("INSERT INTO WA_PO_HY_HYDRANT_TBL (FID, GEOM, FID_PARENT, LABEL_DEF_ID) VALUES (300, 'POINT (12 12)', 30, 5233)");

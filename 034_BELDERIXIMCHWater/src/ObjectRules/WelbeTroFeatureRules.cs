@@ -105,12 +105,11 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
 
                 // The stored geometry FIDs that belong to this attribute feature (its own FID, or
                 // those whose FID_ATTR names it) are joined against the zones; where none does,
-                // every stored FID is joined.
+                // the stored FIDs whose FID_ATTR names no feature are joined.
                 long[] geomfids = GeomFeatureList.Keys.Where(fid => fid == attrFeature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == attrFeature.FID).ToArray();
                 if (geomfids.Length == 0)
                 {
-                    geomfids = new long[GeomFeatureList.Count];
-                    GeomFeatureList.Keys.CopyTo(geomfids, 0);
+                    geomfids = GeomFeatureList.Keys.Where(fid => !GeomAttrList.ContainsKey(fid)).ToArray();
                 }
                 string fcname = "";
                 // The class name of the last joined entry is kept. The join therefore assumes the
@@ -122,6 +121,11 @@ namespace BELDERIX.IM.CH.Water.ObjectRules
                         continue;
                     }
                     fcname = item.Value;
+                }
+                // A joined geometry serves this feature only, so a later insert never joins it again.
+                foreach (long fid in geomfids)
+                {
+                    GeomFeatureList.Remove(fid);
                 }
 
                 if (geomfids.Length != 0)
