@@ -131,6 +131,34 @@ namespace BELDERIX.IM.CH.Electric.Tests
         }
 
         [Fact]
+        public void SupplyAreaAttributeRuleJoinsNoPointOfAnotherDeviceNorOfAnEarlierInsert()
+        {
+            Sql(@"INSERT INTO EL_SUPPLY_AREA VALUES (8, 'POLYGON ((2600200 1200000, 2600300 1200000, 2600300 1200100, 2600200 1200100, 2600200 1200000))', 'Area 8', NULL, NULL);
+                  UPDATE EL_POINT SET GEOM = 'POINT (2600250 1200010)' WHERE FID = 12;
+                  INSERT INTO EL_SWITCH VALUES (4, 'S4', NULL, NULL, NULL, 1, 1);
+                  INSERT INTO EL_POINT (FID, GEOM) VALUES (14, 'POINT (2600020 1200020)')");
+            var rule = new SupplyAreaFeatureRule { Connection = Connection };
+            var points = Connection.FeatureClasses["EL_POINT"];
+            var device = Connection.FeatureClasses["EL_SWITCH"].GetFeature(1);
+            var other = Connection.FeatureClasses["EL_SWITCH"].GetFeature(4);
+
+            // The points of the switch and the breaker, in two areas, inserted together: a switch linked to neither is asked no area.
+            using (new DialogAnswerer(output))
+            {
+                rule.GB_EL_SetSupplyArea_G_BI(new[] { new FeatureCancelEventArgs(points.GetFeature(11)), new FeatureCancelEventArgs(points.GetFeature(12)) });
+                rule.GB_EL_SetSupplyArea_A_BI(new[] { new FeatureCancelEventArgs(other) });
+            }
+            // A point inserted before it is linked serves the next device, not a later one.
+            rule.GB_EL_SetSupplyArea_G_BI(new[] { new FeatureCancelEventArgs(points.GetFeature(14)) });
+            rule.GB_EL_SetSupplyArea_A_BI(new[] { new FeatureCancelEventArgs(device) });
+            rule.GB_EL_SetSupplyArea_A_BI(new[] { new FeatureCancelEventArgs(other) });
+
+            Assert.DoesNotContain("Window", output.ToString());
+            Assert.Equal(7L, device.Attributes["FID_SUPPLY_AREA"].ValueLong);
+            Assert.True(other.Attributes["FID_SUPPLY_AREA"].IsDBNull);
+        }
+
+        [Fact]
         public void SupplyAreaRuleLeavesADeviceOutsideEveryAreaWithout()
         {
             Sql("UPDATE EL_POINT SET GEOM = 'POINT (2600500 1200500)' WHERE FID = 11");

@@ -86,23 +86,27 @@ namespace BELDERIX.IM.CH.Electric.ObjectRules
 
             foreach (var c in eventArgs)
             {
-                long[] geomFids = GeomFeatureList.Select(elem => elem.Key).ToArray();
+                long[] geomFids = GeomFeatureList.Keys.Where(fid => !GeomAttrList.ContainsKey(fid)).ToArray();
                 string geomTableName;
-                // The table name comes from the first entry only, so all collected fids are
-                // assumed to belong to that one class.
-                var firstElem = GeomFeatureList.First();
-                geomTableName = firstElem.Value;
+                // The table name comes from the first of these fids only, so they are assumed to
+                // belong to that one class.
+                geomTableName = geomFids.Length != 0 ? GeomFeatureList[geomFids[0]] : null;
                 var ownFids = GeomFeatureList.Keys.Where(fid => fid == c.Feature.FID || GeomAttrList.TryGetValue(fid, out var attrFid) && attrFid == c.Feature.FID).ToArray();
                 if (ownFids.Length != 0)
                 {
                     geomFids = ownFids;
                     geomTableName = GeomFeatureList[ownFids[0]];
                 }
+                // A joined geometry serves this feature only, so a later insert never joins it again.
+                foreach (var fid in geomFids)
+                {
+                    GeomFeatureList.Remove(fid);
+                }
                 if (!string.IsNullOrEmpty(geomTableName))
                 {
                     // A container uses only the collected geometries that belong to it (its own
-                    // fid, or those whose FID_ATTR names it); otherwise all collected geometry fids
-                    // are used.
+                    // fid, or those whose FID_ATTR names it); otherwise the collected geometry fids
+                    // whose FID_ATTR names no feature are used.
                     var success = GetJoinGeomWithArea(c, "EL_SUPPLY_AREA", geomTableName, geomFids, true, out var areaFid);
                     if (success)
                     {
