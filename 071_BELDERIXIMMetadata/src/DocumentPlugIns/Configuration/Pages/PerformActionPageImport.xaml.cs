@@ -83,6 +83,12 @@ namespace BELDERIX.IM.Metadata.DocumentPlugIns.Configuration.Pages
                         status.PerformStep();
                     }
                 }
+                else
+                {
+                    // A file the controller refuses (missing, unreadable, of another version or
+                    // with no settings) is reported as a file that fails to load.
+                    this.AddLogMessage(Properties.Resources.ErrorImportMessage, LogMessageType.Error);
+                }
 
                 // Fills the bar even when the file did not load and the loop never ran.
                 status.Value = status.Maximum;
